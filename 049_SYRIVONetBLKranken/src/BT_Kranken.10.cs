@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.Kranken
                             if (_of != null)
                             {
                                 // The premium starts at 0 euros yearly. If nothing below sets it,
-                                // a zero amount is still added to the product.
+                                // a zero amount is still added to the tariff.
                                 BT_Beitrag _of_beitrag = new BT_Beitrag()
                                 {
                                     ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
@@ -79,10 +79,10 @@ namespace SYRIVO.Net.BL.Kranken
                                         BT_Person _person_temp = HolePartner(_prt.VersichertePerson[0].PartnerID) as BT_Person;
                                         int _alter = BerechneAlter(_person_temp.Geburtsdatum_DateTime, _of.Beginn_DateTime, _of.TarifID);
                                         BT_BTRG _btrg = GetBeitraege();
-                                        // Sex is keyed 0 for weiblich and 1 otherwise.
+                                        // Sex is keyed 1 for weiblich and 0 otherwise, as the tables (M/F).
                                         // Berechnungsgrundlage _0 maps to no discount, _1 to
                                         // discount, and any other value to mixed.
-                                        int _geschlecht = _person_temp.Geschlecht.Value == BT_ST_Geschlecht.Weiblich_2 ? 0 : 1;
+                                        int _geschlecht = _person_temp.Geschlecht.Value == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0;
                                         BT_BTRG.Rabatt _rbt = _of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Einzel_0 ? BT_BTRG.Rabatt.Einzel : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppe_1 ? BT_BTRG.Rabatt.Gruppen : BT_BTRG.Rabatt.Mitarbeiter);
                                         decimal wert = Convert.ToDecimal(_btrg.Beitrag(_of.TarifID, _geschlecht, _alter, _rbt, true, null, "GrundBeitragPlus"));
 
@@ -135,9 +135,9 @@ namespace SYRIVO.Net.BL.Kranken
                                         BT_BTRG _btrg = GetBeitraege();
                                         BT_Person _person_temp = HolePartner(_prt.VersichertePerson[0].PartnerID) as BT_Person;
                                         int _alter = BerechneAlter(_person_temp.Geburtsdatum_DateTime, _of.Beginn_DateTime, _of.TarifID);
-                                        // A missing sex is treated like weiblich here, and a
+                                        // A missing sex is treated like maennlich here, and a
                                         // missing Berechnungsgrundlage like _0.
-                                        int _geschlecht = _person_temp.Geschlecht == null ? 0 : _person_temp.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 0 : 1;
+                                        int _geschlecht = _person_temp.Geschlecht == null ? 0 : _person_temp.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0;
                                         BT_BTRG.Rabatt _rbt = _of.Berechnungsgrundlage == null ? BT_BTRG.Rabatt.Einzel : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Einzel_0 ? BT_BTRG.Rabatt.Einzel : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppe_1 ? BT_BTRG.Rabatt.Gruppen : BT_BTRG.Rabatt.Mitarbeiter));
                                         decimal wert = Convert.ToDecimal(_btrg.Beitrag(_of.TarifID, _geschlecht, _alter, _rbt, true, null, "GrundBeitragPlus"));
 
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.Kranken
                                 // enumerating it throws InvalidOperationException.
                                 if (_gzabk != null)
                                     _of.Kondition.Add(_gzabk);
-                                _p.Beitrag.Add(_of_beitrag);
+                                _of.Beitrag.Add(_of_beitrag);
                             }
                         }
                     }

@@ -266,10 +266,10 @@ namespace SYRIVO.Net.BL.Kranken
     {
       return new List<object>()
       {
-        BT_ST_Berechnungsgrundlage.Abschlussalter,
-        BT_ST_Berechnungsgrundlage.Endalter,
-        BT_ST_Berechnungsgrundlage.Beginn,
-        BT_ST_WeitereBerechnungsgrundlage.FixesDatum
+        BT_ST_Berechnungsgrundlage.Einzel_0,
+        BT_ST_Berechnungsgrundlage.Gruppe_1,
+        BT_ST_Berechnungsgrundlage.Mitarbeiter_2,
+        BT_ST_WeitereBerechnungsgrundlage.GoPTarife_GruppentarifeohneProvision_0
       };
     }
 

@@ -462,10 +462,10 @@ namespace SYRIVO.Net.BL.Kranken
                 {
                     fakt = BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS;
                 }
-                kVerz.Add(BT_Tarif.KV_TARIFE.PBST_PS1, fakt);
+                kVerz.Add(BT_Tarif.KV_TARIFE.PTS, fakt);
             }
-            // Gap 1 less what PS1 already pays. Together with PS1 the total is capped at 130, and
-            // PS2 alone at 80. Example: gap1 = 3000, fakt = 40 gives 100 - 40 = 60.
+            // Gap 1 less what PTS already pays. Together with PTS the total is capped at 130, and
+            // PTF1 alone at 80. Example: gap1 = 3000, fakt = 40 gives 100 - 40 = 60.
             int tblTsA = Convert.ToInt32(Math.Ceiling(_luecke1 / 30)) - fakt;
             if (tblTsA > 0)
             {
@@ -478,7 +478,7 @@ namespace SYRIVO.Net.BL.Kranken
                 {
                     tblTsA = 80;
                 }
-                kVerz.Add(BT_Tarif.KV_TARIFE.PBST_PS2, tblTsA);
+                kVerz.Add(BT_Tarif.KV_TARIFE.PTF1, tblTsA);
             }
             else
             {
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.Kranken
                 // back.
                 tblTsA = 0;
             }
-            // Gap 2 less everything already proposed. PS2 and PS3 together may not exceed 80, and
+            // Gap 2 less everything already proposed. PTF1 and PTF2 together may not exceed 80, and
             // all tariffs together may not exceed 130.
             int tblTsB = Convert.ToInt32(Math.Ceiling(_luecke2 / 30)) - fakt - tblTsA;
             if (tblTsB > 0)
@@ -503,14 +503,14 @@ namespace SYRIVO.Net.BL.Kranken
                 // limit, so it is added only while still positive.
                 if (tblTsB > 0)
                 {
-                    kVerz.Add(BT_Tarif.KV_TARIFE.PBST_PS3, tblTsB);
+                    kVerz.Add(BT_Tarif.KV_TARIFE.PTF2, tblTsB);
                 }
             }
             else
             {
                 tblTsB = 0;
             }
-            // Same cascade for gap 3. PS2 to PS4 share the 80 cap, and all four share the 130 cap.
+            // Same cascade for gap 3. PTF1 to PTF3 share the 80 cap, and all four share the 130 cap.
             int tblTsC = Convert.ToInt32(Math.Ceiling(_luecke3 / 30)) - fakt - tblTsB - tblTsA;
             if (tblTsC > 0)
             {
@@ -524,7 +524,7 @@ namespace SYRIVO.Net.BL.Kranken
                 }
                 if (tblTsC > 0)
                 {
-                    kVerz.Add(BT_Tarif.KV_TARIFE.PBST_PS4, tblTsC);
+                    kVerz.Add(BT_Tarif.KV_TARIFE.PTF3, tblTsC);
                 }
             }
             // Tariffs whose share is zero are absent from the result, not present with zero.

@@ -216,13 +216,13 @@ namespace SYRIVO.Net.BL.Kranken {
             {
                 switch (_tarif.Berechnungsgrundlage)
                 {
-                    case BT_ST_Berechnungsgrundlage.keine:
+                    case BT_ST_Berechnungsgrundlage.Einzel_0:
                         eReturn = BT_BTRG.Rabatt.Einzel;
                         _tarif.Einzeltarif = false;
                         break;
-                    case BT_ST_Berechnungsgrundlage.VP:
+                    case BT_ST_Berechnungsgrundlage.Gruppe_1:
                         // Travel health tariffs are always priced as single tariffs, whether the
-                        // basis is VP or employee.
+                        // basis is group or employee.
                         if (IstAuslandsreisekranken(_tarif.TarifID))
                         {
                             //Gruppen & Stufen außer Kraft setzen
@@ -255,9 +255,9 @@ namespace SYRIVO.Net.BL.Kranken {
             }
             else if (_tarif.WeitereBerechnungsgrundlage != null)
             {
-                // A further basis other than keine leaves the level at Einzel and Einzeltarif
+                // A further basis other than GoP leaves the level at Einzel and Einzeltarif
                 // unchanged; a tariff with neither basis set also returns Einzel.
-                if (_tarif.WeitereBerechnungsgrundlage == BT_ST_WeitereBerechnungsgrundlage.keine)
+                if (_tarif.WeitereBerechnungsgrundlage == BT_ST_WeitereBerechnungsgrundlage.GoPTarife_GruppentarifeohneProvision_0)
                 {
                     eReturn = BT_BTRG.Rabatt.Nettotarife;
                     //Gruppen & Stufen außer Kraft setzen

@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.Kranken
         public virtual void BestueckeTarifBeitraege(BT_Tarif _tar, BT_Person _pers, bool _vollvers = false, bool _istMitversicherungInFamilienversicherung = false)
         {
             BT_BTRG btrg = GetBeitraege();
-            int _gsex = _pers.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 0 : 1;           //  Geschlecht männlich oder unbekannt
+            int _gsex = _pers.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0;           //  Geschlecht männlich oder unbekannt
 
             if (!_tar.AnwartschaftID.HasValue)
                 _tar.AnwartschaftID = BT_ST_Anwartschaft.KeineAnwartschaft_0;

@@ -78,9 +78,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return null;
                 }
 
-                int _ptf_a = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01) ?? 0;
-                int _ptf_b = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02) ?? 0;
-                int _ptf_c = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03) ?? 0;
+                int _ptf_a = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+                int _ptf_b = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+                int _ptf_c = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
                 // Cumulative monthly benefits for the three PTF levels, using 30 days per month.
                 // Missing tariffs count as 0. Example: day rates of 50, 30 and 20 give 1500, 2400
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return -1;
                 }
 
-                return (this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts) ?? 0) * 30;
+                return (this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0) * 30;
             }
         }
 
@@ -129,9 +129,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return 0;
                 }
 
-                BT_Tarif _tarPtfA = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01.ToString());
-                BT_Tarif _tarPtfB = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02.ToString());
-                BT_Tarif _tarPtfC = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03.ToString());
+                BT_Tarif _tarPtfA = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.PTF1.ToString());
+                BT_Tarif _tarPtfB = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.PTF2.ToString());
+                BT_Tarif _tarPtfC = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.PTF3.ToString());
 
                 decimal _beitragPtfA = _tarPtfA != null ? _tarPtfA.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
                 decimal _beitragPtfB = _tarPtfB != null ? _tarPtfB.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return 0;
                 }
 
-                BT_Tarif _tarPts = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts.ToString());
+                BT_Tarif _tarPts = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.PTS.ToString());
                 return _tarPts == null ? 0 : _tarPts.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
             }
         }
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return 0;
                 }
 
-                BT_Tarif _tarNPV = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege.ToString());
+                BT_Tarif _tarNPV = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.NPV.ToString());
                 return _tarNPV == null ? 0 : _tarNPV.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
             }
         }
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 // Indexing the recommendation throws if it lacks the PTS key, and a null
                 // recommendation gives 0. The fourth element is the recommended PTS day rate as a
                 // monthly amount.
-                int _pts = _tarifeEmpfehlung != null ? _tarifeEmpfehlung[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts] : 0;
+                int _pts = _tarifeEmpfehlung != null ? _tarifeEmpfehlung[BT_Tarif.KV_TARIFE.PTS] : 0;
 
                 return new decimal[]
                 {
@@ -213,9 +213,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return null;
                 }
 
-                int _ptf_a = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01) ?? 0;
-                int _ptf_b = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02) ?? 0;
-                int _ptf_c = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03) ?? 0;
+                int _ptf_a = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+                int _ptf_b = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+                int _ptf_c = this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
                 return new int[] { _ptf_a, _ptf_b, _ptf_c };
             }
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return 0;
                 }
 
-                return this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts) ?? 0;
+                return this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0;
             }
         }
 
@@ -243,7 +243,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return 0;
                 }
 
-                return this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege) ?? 0;
+                return this.KrankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0;
             }
         }
 
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return null;
                 }
 
-                BT_Tarif _tarNPV = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege);
+                BT_Tarif _tarNPV = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.NPV);
                 // The NPV monthly benefit counts as the ambulant care deficit. The inpatient
                 // deficit is 30% of it and the cash deficit 20%, each rounded half away from zero.
                 // Example: 20 per day gives 600, 180 and 120.
@@ -266,9 +266,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 decimal _pflegeDefiziteStationaer = Math.Round(_pflegeDefiziteAmbulante * (decimal)0.3, MidpointRounding.AwayFromZero);
                 decimal _pflegeDefiziteBar = Math.Round(_pflegeDefiziteAmbulante * (decimal)0.2, MidpointRounding.AwayFromZero);
 
-                BT_Tarif _tarPTF1 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01).FirstOrDefault();
-                BT_Tarif _tarPTF2 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02).FirstOrDefault();
-                BT_Tarif _tarPTF3 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03).FirstOrDefault();
+                BT_Tarif _tarPTF1 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTF1).FirstOrDefault();
+                BT_Tarif _tarPTF2 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTF2).FirstOrDefault();
+                BT_Tarif _tarPTF3 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTF3).FirstOrDefault();
 
                 decimal _pflegeGeldLeistungPft1 = Math.Round((this.PflegeTagegeld(_tarPTF1) ?? 0) * 30, MidpointRounding.AwayFromZero);
                 // PTF benefits are cumulative over the three levels. Each level adds the monthly
@@ -299,14 +299,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return null;
                 }
 
-                BT_Tarif _tarNPV = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege);
+                BT_Tarif _tarNPV = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.NPV);
                 decimal _pflegeDefiziteAmbulante = Math.Round((this.PflegeTagegeld(_tarNPV) ?? 0) * 30, MidpointRounding.AwayFromZero);
                 decimal _pflegeDefiziteStationaer = Math.Round(_pflegeDefiziteAmbulante * (decimal)0.3, MidpointRounding.AwayFromZero);
                 decimal _pflegeDefiziteBar = Math.Round(_pflegeDefiziteAmbulante * (decimal)0.2, MidpointRounding.AwayFromZero);
 
-                BT_Tarif _tarPTF1 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01).FirstOrDefault();
-                BT_Tarif _tarPTF2 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02).FirstOrDefault();
-                BT_Tarif _tarPTF3 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03).FirstOrDefault();
+                BT_Tarif _tarPTF1 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTF1).FirstOrDefault();
+                BT_Tarif _tarPTF2 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTF2).FirstOrDefault();
+                BT_Tarif _tarPTF3 = _krankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTF3).FirstOrDefault();
 
                 decimal _pflegeGeldLeistungPft1 = Math.Round((this.PflegeTagegeld(_tarPTF1) ?? 0) * 30, MidpointRounding.AwayFromZero);
                 decimal _pflegeGeldLeistungPft2 = Math.Round(_pflegeGeldLeistungPft1 + ((this.PflegeTagegeld(_tarPTF2) ?? 0) * 30), MidpointRounding.AwayFromZero);
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
                 // The PTS monthly benefit is added in full to every level, on top of the ambulant
                 // figures.
-                BT_Tarif _tarPTS = this.KrankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts).FirstOrDefault();
+                BT_Tarif _tarPTS = this.KrankenProdukt.HoleTarife(BT_Tarif.KV_TARIFE.PTS).FirstOrDefault();
                 decimal _pflegeGeldPTS = Math.Round((this.PflegeTagegeld(_tarPTS) ?? 0) * 30, MidpointRounding.AwayFromZero);
 
                 return new int[]
@@ -356,31 +356,31 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 Dictionary<BT_Tarif.KV_TARIFE, int> _tarifeEmpfohlen = this.berechnePflegeVorschlag(_ptfLuecke_normal ?? 0, _ptsLuecke_normal ?? 0, _ptfLuecke_bar ?? 0);
 
                 // Restrisikobetrachtung PTS (IF-6409)
-                int _alter = BT_Kranken.BerechneAlter(_versichertePerson.Geburtsdatum_DateTime, _krankenProdukt.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster(), BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts));
+                int _alter = BT_Kranken.BerechneAlter(_versichertePerson.Geburtsdatum_DateTime, _krankenProdukt.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster(), BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTS));
                 // Insured persons at or under the child transition age (16 when none is
                 // configured) get only PTF 01 at 50 per day, which replaces any other
                 // recommendation.
                 if (_alter <= (this.PflegeDaten.UebergangsalterKind ?? 16))
                 {
                     _tarifeEmpfohlen.Clear();
-                    _tarifeEmpfohlen.Add(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01, 50);
+                    _tarifeEmpfohlen.Add(BT_Tarif.KV_TARIFE.PTF1, 50);
                 }
 
                 decimal _ptf_1 = 0;
                 decimal _ptf_2 = 0;
                 decimal _ptf_3 = 0;
 
-                if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01))
+                if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.PTF1))
                 {
-                    _ptf_1 = _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01];
+                    _ptf_1 = _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.PTF1];
 
-                    if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02))
+                    if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.PTF2))
                     {
-                        _ptf_2 = _ptf_1 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02];
+                        _ptf_2 = _ptf_1 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.PTF2];
 
-                        if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03))
+                        if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.PTF3))
                         {
-                            _ptf_3 = _ptf_2 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03];
+                            _ptf_3 = _ptf_2 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.PTF3];
                         }
                         else
                         {
@@ -393,24 +393,24 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                         _ptf_3 = _ptf_1;
                     }
                 }
-                else if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02))
+                else if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.PTF2))
                 {
-                    _ptf_2 = _ptf_1 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02];
+                    _ptf_2 = _ptf_1 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.PTF2];
 
-                    if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03))
+                    if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.PTF3))
                     {
-                        _ptf_3 = _ptf_2 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03];
+                        _ptf_3 = _ptf_2 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.PTF3];
                     }
                     else
                     {
                         _ptf_3 = _ptf_2;
                     }
                 }
-                else if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03))
+                else if (_tarifeEmpfohlen.ContainsKey(BT_Tarif.KV_TARIFE.PTF3))
                 {
                     // Without PTF 01 and 02, _ptf_2 is still 0 here, so level 3 equals PTF 03's
                     // day rate alone.
-                    _ptf_3 = _ptf_2 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03];
+                    _ptf_3 = _ptf_2 + _tarifeEmpfohlen[BT_Tarif.KV_TARIFE.PTF3];
                 }
                 else
                 {
@@ -452,25 +452,25 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             // NPV is added with a day rate of 20 and its premiums are filled in only when it is
             // missing, so an NPV tariff that already exists keeps its day rate.
-            if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege.ToString()))
+            if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.NPV.ToString()))
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(20, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege.ToString());
-                BT_Tarif _tarNPV = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege);
+                _krankenProdukt.SetzeOderLoescheTagegeld(20, BT_Tarif.KV_TARIFE.NPV.ToString());
+                BT_Tarif _tarNPV = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.NPV);
                 this.BestueckeTarifBeitraege(_tarNPV, _krankenProdukt.GetVersichertePerson(this.PartnerListe), false, false);
             }
 
             if (_pts > 0)
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(_pts, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(_pts, BT_Tarif.KV_TARIFE.PTS.ToString());
             }
             else
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTS.ToString());
             }
 
-            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01.ToString());
-            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02.ToString());
-            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03.ToString());
+            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTF1.ToString());
+            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTF2.ToString());
+            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTF3.ToString());
         }
 
         /// <summary>
@@ -490,41 +490,41 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             if (_ptf1 > 0)
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(_ptf1, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(_ptf1, BT_Tarif.KV_TARIFE.PTF1.ToString());
             }
             else
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTF1.ToString());
             }
 
             if (_ptf2 > 0)
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(_ptf2, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(_ptf2, BT_Tarif.KV_TARIFE.PTF2.ToString());
             }
             else
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTF2.ToString());
             }
 
             if (_ptf3 > 0)
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(_ptf3, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(_ptf3, BT_Tarif.KV_TARIFE.PTF3.ToString());
             }
             else
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTF3.ToString());
             }
 
             if (_pts > 0)
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(_pts, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(_pts, BT_Tarif.KV_TARIFE.PTS.ToString());
             }
             else
             {
-                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts.ToString());
+                _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.PTS.ToString());
             }
 
-            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege.ToString());
+            _krankenProdukt.SetzeOderLoescheTagegeld(null, BT_Tarif.KV_TARIFE.NPV.ToString());
         }
 
         #endregion
@@ -594,13 +594,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             {
                 if (_ptf1 < 0)
                 {
-                    _vers.TryGetValue(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_01, out _ptf1);
+                    _vers.TryGetValue(BT_Tarif.KV_TARIFE.PTF1, out _ptf1);
                     _ptf1 *= 30;
                 }
 
                 if (_ptf2 < 0)
                 {
-                    _vers.TryGetValue(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02, out _ptf2);
+                    _vers.TryGetValue(BT_Tarif.KV_TARIFE.PTF2, out _ptf2);
                     // PTF levels are cumulative. Level 2 is level 1's monthly amount plus the
                     // recommended daily rate of tariff 02 times 30. TryGetValue leaves 0 when the
                     // key is missing, so the level then equals the one below it.
@@ -609,7 +609,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
                 if (_ptf3 < 0)
                 {
-                    _vers.TryGetValue(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03, out _ptf3);
+                    _vers.TryGetValue(BT_Tarif.KV_TARIFE.PTF3, out _ptf3);
                     _ptf3 = _ptf2 + _ptf3 * 30;
                 }
 
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     }
                     else
                     {
-                        _vers.TryGetValue(BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts, out _pts);
+                        _vers.TryGetValue(BT_Tarif.KV_TARIFE.PTS, out _pts);
                         _pts *= 30;
                     }
                 }

@@ -30,12 +30,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		BruttoSVFrei,
 		[System.Runtime.Serialization.EnumMember(Value="Festbetrag")]
 		Festbetrag,
-		[System.Runtime.Serialization.EnumMember(Value="Abschlussalter")]
-		Abschlussalter,
-		[System.Runtime.Serialization.EnumMember(Value="Beginn")]
-		Beginn,
-		[System.Runtime.Serialization.EnumMember(Value="Endalter")]
-		Endalter,
 		[System.Runtime.Serialization.EnumMember(Value="R05")]
 		R05,
 		[System.Runtime.Serialization.EnumMember(Value="No_R99")]

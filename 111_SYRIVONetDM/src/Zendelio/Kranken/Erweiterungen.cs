@@ -274,8 +274,6 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Umlagesatz,
         [System.Runtime.Serialization.EnumMember(Value="keine")]
         keine,
-        [System.Runtime.Serialization.EnumMember(Value="FixesDatum")]
-        FixesDatum,
         [System.Runtime.Serialization.EnumMember(Value="GruppeI")]
         GruppeI,
         [System.Runtime.Serialization.EnumMember(Value="SummaryTarif")]
