@@ -45,8 +45,8 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         public bool? IstNulleintrag { get; set; }
 
         /// <summary>
-        /// Concatenates the tariff enum names, e.g. a single KOMFORTVOLL_300 gives
-        /// "KOMFORTVOLL_300"; an empty list gives "Kein", which FuelleBipro treats as the empty
+        /// Concatenates the tariff enum names, e.g. a single TOP3 gives
+        /// "TOP3"; an empty list gives "Kein", which FuelleBipro treats as the empty
         /// choice.
         /// </summary>
         public string Identifizierer

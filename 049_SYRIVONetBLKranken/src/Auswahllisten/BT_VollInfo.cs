@@ -18,7 +18,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
             get
             {
-                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.KOMFORTVOLL_300 }, Text = "Komforttarif (300 EUR/150 EUR Selbstbehalt - TOP3)" };
+                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.TOP3 }, Text = "Komforttarif (300 EUR/150 EUR Selbstbehalt - TOP3)" };
             }
         }
 
@@ -26,7 +26,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
             get
             {
-                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.KOMFORTVOLL_300_BRE }, Text = "Komforttarif BRE (300 EUR/150 EUR Selbstbehalt - TOP3+)" };
+                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.TOP3PLUS }, Text = "Komforttarif BRE (300 EUR/150 EUR Selbstbehalt - TOP3+)" };
             }
         }
 
@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
             get
             {
-                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.KOMFORTVOLL_600 }, Text = "Komforttarif (600 EUR/300 EUR Selbstbehalt - TOP6)" };
+                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.TOP6 }, Text = "Komforttarif (600 EUR/300 EUR Selbstbehalt - TOP6)" };
             }
         }
 
@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
             get
             {
-                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.KOMFORTVOLL_600_BRE }, Text = "Komforttarif BRE (600 EUR/300 EUR Selbstbehalt - TOP6+)" };
+                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.TOP6PLUS }, Text = "Komforttarif BRE (600 EUR/300 EUR Selbstbehalt - TOP6+)" };
             }
         }
 
@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
             get
             {
-                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.HAUSTARZTTARIF }, Text = "Hausarzttarif (600 EUR/300 EUR Selbstbehalt - HAT6)" };
+                return new BT_VollInfo { Tarife = new List<BT_Tarif.KV_TARIFE>() { BT_Tarif.KV_TARIFE.HAT6 }, Text = "Hausarzttarif (600 EUR/300 EUR Selbstbehalt - HAT6)" };
             }
         }
 
