@@ -175,7 +175,7 @@ namespace SYRIVO.Service
                     // An action runs only when its checkbox comes back carrying the Save flag.
                     if (info.Kennzeichen.HasValue)
                     {
-                        if (info.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Save))
+                        if (info.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Aktualisiert))
                         {
                             // A fresh GUID name keeps repeated prints from overwriting each other
                             // in the shared folder.
@@ -190,7 +190,7 @@ namespace SYRIVO.Service
                     BT_ErfassungsfeldInfo info = infos.Single(x => x.Schluessel == "H2b");
                     if (info.Kennzeichen.HasValue)
                     {
-                        if (info.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Save))
+                        if (info.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Aktualisiert))
                         {
                             // This step relies on DatevDruckDic being filled by an earlier "H2a"
                             // save; with a null or empty dictionary, Select or First throws here.
@@ -277,7 +277,7 @@ namespace SYRIVO.Service
                     BT_ErfassungsfeldInfo info = infos.Single(x => x.Schluessel == "H2c");
                     if (info.Kennzeichen.HasValue)
                     {
-                        if (info.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Save))
+                        if (info.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Aktualisiert))
                         {
                             // SingleOrDefault still dereferences .Wert, so a missing "H2c_f1" or
                             // "H2c_f2" pair throws instead of being skipped.

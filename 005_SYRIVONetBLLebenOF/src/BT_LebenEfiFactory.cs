@@ -1503,7 +1503,7 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var efi = BT_ErfassungsfeldFabrik.InfoOberpunkt("TabellenZeile", "Tabellenzeile");
-                efi.Typ = BT_Typ.TabellenZeile;
+                efi.Typ = BT_Typ.TabelleZeile;
                 return efi;
             }
         }

@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             // A new button group is added to the row on every call, so calling this twice creates
             // a second reset button.
-            BT_ErfassungsfeldInfo grupp = new BT_ErfassungsfeldInfo() { Schluessel = "GruppeButtonZeile", Typ = BT_Typ.Gruppe, AnzeigeText = "ButtonZeile" };
+            BT_ErfassungsfeldInfo grupp = new BT_ErfassungsfeldInfo() { Schluessel = "GruppeButtonZeile", Typ = BT_Typ.ButtonZeile, AnzeigeText = "ButtonZeile" };
             grupp.AddTo(zeile);
             var info = new BT_ErfassungsfeldInfo<bool?> { AnzeigeText = "Filter zurücksetzen", Wert = false, PflichtFeld = false, UpdateNoetig = true };
             info.Schluessel = GetEfiSchluesselFuerButtonLoeschen(_index);

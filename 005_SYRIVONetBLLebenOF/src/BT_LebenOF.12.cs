@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                 // Fixed presets are shown read-only, so the user cannot untick
                                 // them.
                                 if (grund.SollFestVorbelegtWerden == true)
-                                    erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                                    erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                                 liste.Add(erfassungsfeldInfo);
                             }

@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.LebenOF
         public static BT_ErfassungsfeldInfo GetButtonZeileZuruecksetzen()
         {
             BT_ErfassungsfeldInfo efiGruppeButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            efiGruppeButtonZeile.Typ = BT_Typ.Gruppe;
+            efiGruppeButtonZeile.Typ = BT_Typ.ButtonZeile;
             BT_ErfassungsfeldInfo<Boolean?> efiButtonLoescheFelderImBipro = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonZuruecksetzen", "Zurücksetzen");
             efiButtonLoescheFelderImBipro.PflichtFeld = false;
             efiButtonLoescheFelderImBipro.Typ = BT_Typ.Button;
@@ -302,7 +302,7 @@ namespace SYRIVO.Net.BL.LebenOF
         public static BT_ErfassungsfeldInfo GetButtonzeileZuruecksetzen()
         {
             BT_ErfassungsfeldInfo efiGruppeButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            efiGruppeButtonZeile.Typ = BT_Typ.Gruppe;
+            efiGruppeButtonZeile.Typ = BT_Typ.ButtonZeile;
             BT_ErfassungsfeldInfo<Boolean?> efiButtonLoescheFelderImBipro = BT_ErfassungsfeldFabrik.InfoBool("ButtonZuruecksetzen", "Zurücksetzen");
             efiButtonLoescheFelderImBipro.Typ = BT_Typ.Button;
             efiButtonLoescheFelderImBipro.Wert = false;

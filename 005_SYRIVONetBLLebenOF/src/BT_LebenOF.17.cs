@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // The checkbox is read-only because its value is driven by the condition on
                     // "Antrag" below, not by the user.
-                    hinweisseitenCheckbox.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                    hinweisseitenCheckbox.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
 
 
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             BT_DMSchnittstelleErweiterungen.AddBedingung(_gruppe, BT_BedingungFabrik.SetWert(antrag, BT_Vergleich.Gleich, true,
                                                                                                                  new[] { new Tuple<string, object>(hinweisseiten, true) }, new[] { new Tuple<string, object>(hinweisseiten, false) }));
                             //Checkbox immer einblenden (kaum andere sinnvolle Möglichkeit zur Hand) und readonly
-                            hinweisseitenCheckboxUk.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                            hinweisseitenCheckboxUk.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                             _gruppe.Add(hinweisseitenCheckboxUk);
                         }
                     }

@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     AlleBuzAuspraegungen,
                     PartnerListe);
                 efiBuzVerlaengerteLeistungsdauerJN.AddKennzeichen(
-                    BT_Kennzeichen.Readonly);
+                    BT_Kennzeichen.NurAnzeige);
                 if (listeSoll.Count > 0)
                 {
                     IBT_Meldung meldung = listeSoll.FirstOrDefault();
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 AktuellerBenutzer))
             {
                 efiHandwerkerschutzJN.Kennzeichen =
-                    BT_Kennzeichen.Readonly;
+                    BT_Kennzeichen.NurAnzeige;
             }
 
             efiHandwerkerschutzJN.AddTo(gruppe,

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenOF
                (Daten != null && Daten.HatVermittlerBesonderesPasswortFuerEntwickler()))
             {
                 var efiButtons = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "Button Zeile");
-                efiButtons.Typ = BT_Typ.Gruppe;
+                efiButtons.Typ = BT_Typ.ButtonZeile;
                 // Adds the buttons without the result buttons.
                 GetDebugButtonsOhneMitErgebnissen(efiButtons, false);
 

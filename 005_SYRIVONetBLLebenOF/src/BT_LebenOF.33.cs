@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                     if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_WertsicherungSperren))
                     {
-                        efiWert.AddKennzeichen(BT_Kennzeichen.Readonly);
+                        efiWert.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -347,7 +347,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 if (_aktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_GarantiefondsAuswahlSperren))
                 {
-                    efiGarantiefonds.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efiGarantiefonds.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 // Rights decide the default in this order: DWS first, then Garant Dynamik. Presets
@@ -683,12 +683,12 @@ namespace SYRIVO.Net.BL.LebenOF
                 // Private annuities opened from a series offer keep their insurer read-only.
                 if (AufrufAusSerienangebot && _lebenProdukt.IstPrivateRente())
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 // Rentenkompass presets lock the field and store NLV as insurer.
                 if (IstRentenkompass && IstVoreinstellungBl)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.NLV.Schluessel, _lebenProdukt);
                 }
                 efi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);

@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // eindeutiger Wert
                 BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt, abfrageStruktur.MinWert, hauptversicherung.DauerInMonate());
-                efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             return efi;
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (rentenbeginn == BT_RentenbeginnInfo.VollendetesLebensjahr.Schluessel
                 || rentenbeginn == BT_RentenbeginnInfo.GesetzlicherRentenbeginn.Schluessel)
             {
-                monateEfi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                monateEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 monateEfi.PflichtFeld = false;
             }
 
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // With the statutory pension start the end age follows from it and is not editable.
             if (!string.IsNullOrEmpty(rentenbeginn) && rentenbeginn == BT_RentenbeginnInfo.GesetzlicherRentenbeginn.Schluessel)
             {
-                endAlterEfi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                endAlterEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             // Presets only store a default, so the limits are dropped to keep any preset value
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             efi.StandardWert = BT_UeberschussInfo.DynamischeBonusrente.Schluessel;
                             if (_istVoreinstellungBl)
                             {
-                                efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                             }
                         }
                     }
@@ -491,7 +491,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // it to resolve the message.
             if (!gibBeitragsuntergrenzenFehler)
             {
-                efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
 
@@ -558,7 +558,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (hauptversicherung.IstBasisRente())
             {
                 berechnungMitDynamikEfi.StandardWert = true;
-                berechnungMitDynamikEfi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                berechnungMitDynamikEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             // Here the default is forced to true but the field stays editable.

@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 else if (AufrufAusSerienangebot)
                 {
                     efi.StandardWert = BT_VorgabeEndalterDauerInfo.Endalter.Schluessel;
-                    efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 efi.AddToMitRefLebenProdukt(
@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     if (_lebenProdukt.IstIbu())
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                        efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     else
                     {

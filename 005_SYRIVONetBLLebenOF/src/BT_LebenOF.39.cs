@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         BT_DMSchnittstelleErweiterungen.AddMeldung(_beitragsDepotPar, iblistMeldung.FirstOrDefault());
                     }
                 }
-                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
+                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             // With a deposit preset type, a deposit object is forced to exist and the field is
@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (_lebenProdukt.Beitragsdepot == null)
                     _lebenProdukt.Beitragsdepot = new BT_Beitragsdepot();
-                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
+                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 _beitragsDepotPar.PflichtFeld = false;
             }
             BT_DMSchnittstelleErweiterungen.AddToMitRefLebenProdukt(_beitragsDepotPar, _gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 
                 if (BT_VorgabeArtInfo.IstVorgabeArtBeitragsdepot(_lebenProdukt))
                 {
-                    _efiVorgabeBeitragsdepot.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
+                    _efiVorgabeBeitragsdepot.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 BT_ErfassungsfeldInfo<decimal?> _efiBeitragsdepoteinzahlung = BT_LebenEfiFactory.BeitragsdepoteinzahlungEfi(AktuellerBenutzer);
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenOF
             _efiEintrittsalter.Einheit = "Jahren";
             _efiEintrittsalter.UpdateNoetig = false;
             _efiEintrittsalter.PflichtFeld = false;
-            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
+            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             var _eintrittsalterKI = new BT_EintrittsalterHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
 
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenOF
             _efiEintrittsalter.Einheit = "Jahren";
             _efiEintrittsalter.UpdateNoetig = false;
             _efiEintrittsalter.PflichtFeld = false;
-            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
+            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             var _eintrittsalterKI = new BT_EintrittsalterHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
 

@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // Tariftabelle
                 if (bVergleich) AOList.Add(BT_BildschirmausgabeFabrik.TextTabelle3("", Bez1, Bez2, true));
-                else AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif", Bez1, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+                else AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif", Bez1, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
 
                 // Versicherungssumme
                 decimal versSumme = MeineHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 else
                 {
                     AOList.Add(BT_BildschirmausgabeFabrik.LeerZeile());
-                    AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif", Bez1, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+                    AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif", Bez1, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
                 }
             }
 
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             if (bVergleich) AOList.Add(BT_BildschirmausgabeFabrik.Tabelle3("mtl. Rente vor Steuer", RenteMtlNachVsolBuzM, RenteMtlNachVsolBuzM2, true));
-            else AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mtl. Rente vor Steuer", RenteMtlNachVsolBuzM, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+            else AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mtl. Rente vor Steuer", RenteMtlNachVsolBuzM, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
 
             // Radari Boni
             string BonusAusDurschuestenRadariBoni = string.Empty;
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (bVergleich)
                     AOList.Add(BT_BildschirmausgabeFabrik.Tabelle3("+ Bonusrente", BonusAusDurschuestenRadariBoni, BonusAusDurschuestenRadariBoni2, true));
                 else
-                    AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bonusrente", BonusAusDurschuestenRadariBoni, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+                    AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bonusrente", BonusAusDurschuestenRadariBoni, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
             }
 
             // Radari Boni (Nur wenn BBU mit Risiko)
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (bVergleich)
                         AOList.Add(BT_BildschirmausgabeFabrik.Tabelle3("+ Bonusrente", BonusAusDurschuestenRadariBoni, BonusAusDurschuestenRadariBoni2, true));
                     else
-                        AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bonusrente", BonusAusDurschuestenRadariBoni, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+                        AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bonusrente", BonusAusDurschuestenRadariBoni, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
                 }
             }
 
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 else
                 {
                     if (Rentenversicherungsbeitrag != zuZahlenderBeitrag)
-                        AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("zu zahlender Beitrag", zuZahlenderBeitrag, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+                        AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("zu zahlender Beitrag", zuZahlenderBeitrag, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
                 }
             }
 
@@ -493,10 +493,10 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             else
             {
-                Ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte Kapitalabfindung", this.GarantierteKapitalabfindung(produkt, Dauer), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+                Ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte Kapitalabfindung", this.GarantierteKapitalabfindung(produkt, Dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
             }
 
-            Ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", this.GarantierteRenteMtl(produkt, Dauer), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Zentriert, 2, 1, true));
+            Ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", this.GarantierteRenteMtl(produkt, Dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Zentriert, 2, 1, true));
             BausteinUeberschriftErleben(Ausgabe, produkt, true);
             BausteinMtlRenteAusuebungPflegeoption(Ausgabe, person, produkt);
             BausteinBeiTod(Ausgabe, produkt);

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
         public void BausteinTarifbezeichnung(List<BT_AusgabeObjekt> _ausgabeListe, BT_Produkt _produkt, string _praefix = null, bool _istEingerueckt = true, bool _seitenumbruch = true)
         {
-            var _object = BT_BildschirmausgabeFabrik.Tabelle1(GetTarifBezeichnungFuerBildschirmausgabeMitStufe(_produkt, _praefix), string.Empty, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, _seitenumbruch);
+            var _object = BT_BildschirmausgabeFabrik.Tabelle1(GetTarifBezeichnungFuerBildschirmausgabeMitStufe(_produkt, _praefix), string.Empty, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, _seitenumbruch);
             // When indented, the row takes the same height as an expander row.
             _object.GleicheHoeheWieExpander = _istEingerueckt;
             _ausgabeListe.Add(_object);

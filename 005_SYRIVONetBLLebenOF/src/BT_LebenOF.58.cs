@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("ab 4. Jahr EUR Wert der Anteile zuzüglich 5,0 % der Beitragssumme"));
                     // The guaranteed death benefit is formatted with 0 decimals. A null result
                     // from the converter is shown as an empty cell.
-                    _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens aber", Basis.BT_AllgemeineFunktionen.KonvertToString(hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung), 0) ?? "", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                    _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens aber", Basis.BT_AllgemeineFunktionen.KonvertToString(hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung), 0) ?? "", true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
                     if (hauptVersicherung.IstVWL())
                     {
                         _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("+ Überschüsse"));
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 string art = hauptVersicherung.IstDoppelInvestSofortRente() ? "Wert des Vertrags" : "EUR-Wert der Anteile";
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftFettNormal("bei Tod ", art));
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("zuzüglich 5 % der Beitragssumme"));
-                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens aber ", GarantierteTodesfallleistung(hauptVersicherung), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens aber ", GarantierteTodesfallleistung(hauptVersicherung), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
             }
             else
             {
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("ab " + ab.ToShortDateString()));
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("EUR-Wert der Anteile"));
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("zuzüglich 5 % der Beitragssumme"));
-                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens aber", GarantierteTodesfallleistung(hauptVersicherung), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens aber", GarantierteTodesfallleistung(hauptVersicherung), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("bis " + ab.ToShortDateString() + ": siehe §1 der Tarifbedingungen"));
                 return;
             }
@@ -145,11 +145,11 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (hauptVersicherung.IstEinmalbeitrag())
             {
-                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("vorhandener Vertragswert, mindestens Einmalbeitrag", string.Empty, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("vorhandener Vertragswert, mindestens Einmalbeitrag", string.Empty, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
             }
             else
             {
-                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("vorhandener Vertragswert, mindestens eingezahlte Beiträge für die Hauptversicherung", string.Empty, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("vorhandener Vertragswert, mindestens eingezahlte Beiträge für die Hauptversicherung", string.Empty, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
             }
         }
 
@@ -297,11 +297,11 @@ namespace SYRIVO.Net.BL.LebenOF
             // premium year.
             if (hauptVersicherung.IstEinmalbeitrag())
             {
-                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens", GarantierteTodesfallleistung(hauptVersicherung, 1, hauptVersicherung.Beginn_DateTime.Value), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens", GarantierteTodesfallleistung(hauptVersicherung, 1, hauptVersicherung.Beginn_DateTime.Value), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
             }
             else
             {
-                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens pro Beitragsjahr", GarantierteTodesfallleistung(hauptVersicherung, 1, hauptVersicherung.Beginn_DateTime.Value), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1));
+                _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("mindestens pro Beitragsjahr", GarantierteTodesfallleistung(hauptVersicherung, 1, hauptVersicherung.Beginn_DateTime.Value), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1));
             }
 
             // The age is taken at contract start, not today. A missing start date skips the "bis"

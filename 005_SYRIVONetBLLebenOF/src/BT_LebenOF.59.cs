@@ -45,8 +45,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
                                              sZuschlag,
                                              sZuschlagErgzText,
-                                             _ausrichtung1: HorizontaleAusrichtung.Links,
-                                             _ausrichtung2: HorizontaleAusrichtung.Rechts));
+                                             _ausrichtung1: HorizontaleAusrichtung.Linksbuendig,
+                                             _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig));
                 }
             }
         }
@@ -215,8 +215,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
 
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte Erlebensfallleistung", garantierteKapitalabfindung, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", garantierteRente, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte Erlebensfallleistung", garantierteKapitalabfindung, _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", garantierteRente, _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig));
             }
         }
 
@@ -455,13 +455,13 @@ namespace SYRIVO.Net.BL.LebenOF
             // age compares as false and leads to the dated text.
             if (_vp.Lebensalter() >= 7 && _vp.Lebensalter().HasValue)
             {
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert", GarantierteTodesfallleistung(_hv), _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert", GarantierteTodesfallleistung(_hv), _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig));
             }
             else
             {
                 // ToShortDateString uses the current culture's date format.
                 string ab17Jahre = versorgtBis17.ToShortDateString();
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert ab " + ab17Jahre, GarantierteTodesfallleistung(_hv), _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert ab " + ab17Jahre, GarantierteTodesfallleistung(_hv), _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig));
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("bis " + ab17Jahre + " siehe § 1 der Bedingungen"));
             }
 
@@ -511,7 +511,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     bezeichnung = string.Format("{0} bei {1:0} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(quellenhinweis) + ")", bezeichnung, _hv.Hochrechnungszins);
                 }
 
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, sAblaufleistungKonzept, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, sAblaufleistungKonzept, _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig));
             }
 
             #endregion

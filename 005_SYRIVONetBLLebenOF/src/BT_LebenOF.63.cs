@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // string itself, not passed in as a format argument.
                             string ueberschrift = String.Format("mögliche Ablaufleistung bei {0:0} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(1) + ")", postHv.Hochrechnungszins);
                             string inhalt = GesamteKapitalabfindungMitBwr(_produkt, null, dauer);
-                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(ueberschrift, inhalt, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
+                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(ueberschrift, inhalt, _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
                         }
                         else
                             if ((postHv.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                             liste.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Erleben"));
                             string inhalt = GesamteKapitalabfindungMitBwr(_produkt,null, dauer);
-                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Ablaufleistung", inhalt, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
+                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Ablaufleistung", inhalt, _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
                         }
                     }
                 }

@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod garantiert"));
                         _ausgabeListe.Add(
                             BT_BildschirmausgabeFabrik.Tabelle1("aus HV", GarantierteTodesfallleistung(hauptvers), true,
-                                false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                                false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
                     }
                     else
                     {
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod"));
                     _ausgabeListe.Add(
                         BT_BildschirmausgabeFabrik.Tabelle1("pro Beitragsjahr", GarantierteTodesfallleistung(hauptvers),
-                            true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                            true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
                 }
                 else if (_zeile[7])
                 {
@@ -225,8 +225,8 @@ namespace SYRIVO.Net.BL.LebenOF
                                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod garantiert"));
                                 _ausgabeListe.Add(
                                     BT_BildschirmausgabeFabrik.Tabelle1("aus HV",
-                                        GarantierteTodesfallleistung(hauptvers), true, false, HorizontaleAusrichtung.Links,
-                                        HorizontaleAusrichtung.Rechts));
+                                        GarantierteTodesfallleistung(hauptvers), true, false, HorizontaleAusrichtung.Linksbuendig,
+                                        HorizontaleAusrichtung.Rechtsbuendig));
                             }
                             else
                             {

@@ -548,7 +548,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                 // preset value.
                                 if (grundContra.SollFestVorbelegtWerden == true)
                                 {
-                                    efi.AddKennzeichen((BT_Kennzeichen.Gesperrt));
+                                    efi.AddKennzeichen((BT_Kennzeichen.NurAnzeige));
                                 }
 
                                 ret.Add(efi);

@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenOF
       // that fund. This assumes the selection list was filled above.
       if (!BT_Basis.IstTarifVorhanden(BT_Tarifezugriff.L_FondsfilterungSperren, AktuellerBenutzer) && efPadFondsauswahl.AuswahlListe.Count == 1)
       {
-        efPadFondsauswahl.AddKennzeichen(BT_Kennzeichen.Readonly);
+        efPadFondsauswahl.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         BT_AuswahlEintrag<int?> auswahl = efPadFondsauswahl.AuswahlListe.FirstOrDefault();
         if (auswahl != null)
           efPadFondsauswahl.Wert = auswahl.Schluessel;

@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 BT_ErfassungsfeldInfo _spalte0 =
                     BT_ErfassungsfeldFabrik.InfoOberpunkt("Zuzahlung", "Zuzahlung");
                 _spalte0.Schluessel = GetZuzahlungZeileSchluessel(_i);
-                _spalte0.Typ = BT_Typ.Gruppe;
+                _spalte0.Typ = BT_Typ.ButtonZeile;
                 _spalte0.AddKennzeichen(BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe);
                 _tabelle.Add(_spalte0);
 

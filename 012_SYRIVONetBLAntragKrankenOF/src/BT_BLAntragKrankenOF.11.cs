@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 // background. Changing the layout here without changing the other rows misaligns
                 // the columns.
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
-                    "nicht versicherbar", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true,
+                    "nicht versicherbar", false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5, true, true,
                     BT_Hintergrundfarbe.ROT));
             }
 
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 }
 
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
-                    "Anfrage in der Generaldirektion", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true,
+                    "Anfrage in der Generaldirektion", false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5, true, true,
                     BT_Hintergrundfarbe.ROT));
             }
 
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 }
 
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
-                    "Info-Anforderung", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true,
+                    "Info-Anforderung", false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5, true, true,
                     BT_Hintergrundfarbe.ROT));
             }
 
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
                                                                                                           "Leistungsausschluss wegen " + ergebnis.Kondition[0].Grund, false, false,
-                                                                                                          HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5,
+                                                                                                          HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5,
                                                                                                           true,
                                                                                                           true, BT_Hintergrundfarbe.ROT));
                 }
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
                                                                                                           "Risikozuschlag " + ergebnis.Kondition[0].Wert + "% wegen " + ergebnis.Kondition[0].Grund, false, false,
-                                                                                                          HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5,
+                                                                                                          HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5,
                                                                                                           true,
                                                                                                           true, BT_Hintergrundfarbe.ROT));
                 }
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
                                                                                                           "Risikozuschlag " + ergebnis.Kondition[1].Wert + "% wegen " + ergebnis.Kondition[1].Grund, false, false,
-                                                                                                          HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5,
+                                                                                                          HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5,
                                                                                                           true,
                                                                                                           true, BT_Hintergrundfarbe.ROT));
                 }
@@ -321,8 +321,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         string _tarifIdText = BT_KrankenBasis.TarifIdFuerAusgabe(BT_KrankenBasis.KV_TarifID(((BT_Tarif)_baustein).TarifID));
 
                         _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":", "ohne Erschwernis", false, false,
-                            HorizontaleAusrichtung.Links,
-                            HorizontaleAusrichtung.Links, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
+                            HorizontaleAusrichtung.Linksbuendig,
+                            HorizontaleAusrichtung.Linksbuendig, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
                     }
                 }
                 #endregion
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 // One summary row replaces the per-tariff list when nothing was rejected, referred
                 // or surcharged and no documents are due.
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("alle Tarife:", "ohne Erschwernis", false, false,
-                HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
+                HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Linksbuendig, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
 
                 #endregion
             }

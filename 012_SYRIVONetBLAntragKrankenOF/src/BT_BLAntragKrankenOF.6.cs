@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             //beantragt nur ausfüllbar, wenn beantragt ist aktiv
             if (beantragteVersicherung == null)
             {
-                beantragt.AddKennzeichen(BT_Kennzeichen.Readonly);
+                beantragt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             beantragt.AddTo(elternInfo, person,  GetWertSonstigeKrankenversicherungObj);
@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             if (beantragteVersicherung == null
                 || string.IsNullOrEmpty(beantragteVersicherung.Ablehnungsgrund))
             {
-                ablehnungAn.AddKennzeichen(BT_Kennzeichen.Readonly);
+                ablehnungAn.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             ablehnungAn.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             if (beantragteVersicherung == null
                 || !beantragteVersicherung.GekuendigtZum_DateTime.HasValue)
             {
-                ablehnungAm.AddKennzeichen(BT_Kennzeichen.Readonly);
+                ablehnungAm.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             ablehnungAm.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         // status makes it read-only.
                         if (person.Familienstand != BT_ST_Familienstand.Ledig_1)
                         {
-                            beitragsbegrenzung.AddKennzeichen(BT_Kennzeichen.Readonly);
+                            beitragsbegrenzung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                         beitragsbegrenzung.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
                     }

@@ -25,12 +25,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
     public static BT_KundePartnerInfo Kunde
     {
-      get { return new BT_KundePartnerInfo("Kunde", BT_VP.KUNDE); }
+      get { return new BT_KundePartnerInfo("Kunde", BT_VP.Kunde); }
     }
 
     public static BT_KundePartnerInfo Ehegatte
     {
-      get { return new BT_KundePartnerInfo("Ehegatte", BT_VP.EHEGATTE); }
+      get { return new BT_KundePartnerInfo("Ehegatte", BT_VP.Partner); }
     }
 
     /// <summary>
@@ -39,12 +39,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
     /// </summary>
     public static BT_KundePartnerInfo Partner
     {
-      get { return new BT_KundePartnerInfo("Partner", BT_VP.EHEGATTE); }
+      get { return new BT_KundePartnerInfo("Partner", BT_VP.Partner); }
     }
 
     public static BT_KundePartnerInfo Lebenspartner
     {
-      get { return new BT_KundePartnerInfo("Lebenspartner", BT_VP.EHEGATTE); }
+      get { return new BT_KundePartnerInfo("Lebenspartner", BT_VP.Partner); }
     }
 
     public static BT_KundePartnerInfo KeinKindergeld
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
       if (partner != null && partner.PartnerID == zuordnung.PartnerID)
       {
         // Inside an analysis the spouse appears as "Partner". Elsewhere the stored spouse ID maps
-        // to "Ehegatte", also for a registered partnership, because both share BT_VP.EHEGATTE.
+        // to "Ehegatte", also for a registered partnership, because both share BT_VP.Partner.
         if(analyseSteuer == true || analyseRiester == true)
           return Partner;
         return Ehegatte;
@@ -217,13 +217,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
       // If the customer has no usable PartnerID, this branch is skipped and the assignment stays
       // as it was.
-      if (info.Zuordnung == BT_VP.KUNDE && kunde != null && !string.IsNullOrWhiteSpace(kunde.PartnerID))
+      if (info.Zuordnung == BT_VP.Kunde && kunde != null && !string.IsNullOrWhiteSpace(kunde.PartnerID))
       {
         dialogZuordnung.PartnerID = kunde.PartnerID;
         return;
       }
 
-      if (info.Zuordnung == BT_VP.EHEGATTE)
+      if (info.Zuordnung == BT_VP.Partner)
       {
         // With no partner on record, a new person is created and registered in the business
         // process so the child can point at its ID.

@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.AntragOF
             BT_ErfassungsfeldInfo<bool?> okDatenpaar = new BT_ErfassungsfeldInfo<bool?>
                                                             {
                                                                 Typ = BT_Typ.Bool,
-                                                                Kennzeichen = BT_Kennzeichen.ReadOnly,
+                                                                Kennzeichen = BT_Kennzeichen.NurAnzeige,
                                                                 AnzeigeText = "Übernehmen",
                                                                 Schluessel = _gruppe.Schluessel + "OK",
                                                                 UpdateNoetig = true,

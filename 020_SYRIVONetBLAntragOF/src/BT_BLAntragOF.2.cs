@@ -454,7 +454,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 // tree but hidden for every other method.
                 if (this.Antrag.Unterschriftsverfahren != BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03)
                 {
-                    lErfassungsfeldInfoLabelUnterschrift.AddKennzeichen(BT_Kennzeichen.Versteckt);
+                    lErfassungsfeldInfoLabelUnterschrift.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
 

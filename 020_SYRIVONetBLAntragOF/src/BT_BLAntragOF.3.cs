@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // recurses into its children.
             BT_ErfassungsfeldInfo gruppeButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt(
                 "GruppeButtonZeile" + "Senden", "ButtonZeile");
-            gruppeButtonZeile.Typ = BT_Typ.Gruppe;
+            gruppeButtonZeile.Typ = BT_Typ.ButtonZeile;
             _antragUnterschreibenUeber.Add(gruppeButtonZeile);
 
             BT_ErfassungsfeldInfo<bool?> buttonPdfHinzu = BT_ErfassungsfeldFabrik.InfoBool("ButtonPdfHinzufuegen",

@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.AntragOF
             gvTn.AddTo(vereinbarungen, p, GetWertGvPartner);
             // Sichtbarkeit des Gruppenvertragsfeld ändern, je nach ausgewähtem Gruppenvertragspartner
             var gvNr = new BT_ErfassungsfeldInfo<string> { Schluessel = "Gruppenvertragsnummer", AnzeigeText = "Gruppenvertrag Nr.", Typ = BT_Typ.Gruppenvertragsnummer };
-            gvNr.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+            gvNr.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             // The group contract number is hidden in exactly the cases where the free-text fields
             // are shown.
             if (gv.WertText() == "Individueller Vertragspartner" || gv.WertText() == "Sonstiger")

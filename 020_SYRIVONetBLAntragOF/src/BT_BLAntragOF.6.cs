@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.AntragOF
             {
                 // kundedaten bei "Kundenrechner" werden als "Nur_Lese_Felder" 
                 // dargestellt
-                kundendaten.AddKennzeichen(BT_Kennzeichen.Readonly);
+                kundendaten.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             bool expanderExist = false;

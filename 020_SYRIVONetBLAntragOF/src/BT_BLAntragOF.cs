@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.AntragOF
         {
             BT_ErfassungsfeldInfo _layout = BT_ErfassungsfeldFabrik.InfoOberpunkt("ExpanderVerbraucherinformationenVVGaushaendigen", "Verbraucherinformationen (VVG) aushändigen");
             _layout.AnzeigeText = string.Empty;
-            _layout.AddKennzeichen(BT_Kennzeichen.KeineBez);
+            _layout.AddKennzeichen(BT_Kennzeichen.Button);
 
             BT_ErfassungsfeldInfo<string> formAent = BT_BasisEfiFactory.FormDerAushaendigungEfi;
             formAent.AuswahlListe = BT_FormDerAushaendigung.ListeBrille().ToList();
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.AntragOF
             if (TAA.IstBrilleVersicherung()) {
                 //Überschrift (Label nicht benötigt) der Gruppe 'Antrag anzeigen' soll in der BÜ nicht angezeigt werden. Als Hinweis genügt eine Überschrift oberhalb der EFi-Felder.
                 _gruppe.AnzeigeText = string.Empty;
-                _gruppe.AddKennzeichen(BT_Kennzeichen.KeineBez);
+                _gruppe.AddKennzeichen(BT_Kennzeichen.Button);
             }
 
             // Hinweis für Ausgabe ohne Prüfung

@@ -56,7 +56,7 @@ namespace SYRIVO.Net.Service.Leben
             {
                 // Fields flagged as multi elements skip the required and range checks of their
                 // own. Their children are still checked below.
-                if (!e.Kennzeichen.HasValue || ((e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiElement) == false) && (e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiElementZwingend) == false)))
+                if (!e.Kennzeichen.HasValue || ((e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.UnbewerteterFehler) == false) && (e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.UnbewerteterFehler) == false)))
                 {
                     if (valid && e.PflichtFeld && !e.isInMulti(p))
                     {

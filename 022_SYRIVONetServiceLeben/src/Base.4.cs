@@ -124,7 +124,7 @@ namespace SYRIVO.Net.Service.Leben
 
                     AnzeigeText = "Benutzer- und Programmeinstellungen",
                     PflichtFeld = false,
-                    Kennzeichen = BT_Kennzeichen.D,
+                    Kennzeichen = BT_Kennzeichen.ExpanderStandard,
                     Wert = string.IsNullOrWhiteSpace(cp.SelctProfile) ? "Standard" : cp.SelctProfile,
                     Bedingungen = new List<Tuple<string, string, string>>(new[]{new Tuple<string, string, string> ("true", "Wert = nld_varx2.Wert", "") }),
                     KindInfos = new List<BT_ErfassungsfeldInfo>(new BT_ErfassungsfeldInfo[] {
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.Service.Leben
                     Schluessel = "nld_varx3",
                     AnzeigeText = "Abschlussagentur",
                     Wert = abn,
-                    Kennzeichen = BT_Kennzeichen.Y
+                    Kennzeichen = BT_Kennzeichen.NurAnzeige
                         },
 })
 
@@ -180,11 +180,11 @@ namespace SYRIVO.Net.Service.Leben
                     {
                         if (rolle.Kennzeichen.HasValue)
                         {
-                            rolle.Kennzeichen = rolle.Kennzeichen | BT_Kennzeichen.B;
+                            rolle.Kennzeichen = rolle.Kennzeichen | BT_Kennzeichen.AnzeigeFett;
                         }
                         else
                         {
-                            rolle.Kennzeichen = BT_Kennzeichen.B;
+                            rolle.Kennzeichen = BT_Kennzeichen.AnzeigeFett;
                         }
 
                     }
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.Service.Leben
                        x => (x.Typ.HasValue
                          &&
                          (
-                           (x.Typ.Value == BT_Typ.Aktion
+                           (x.Typ.Value == BT_Typ.ButtonSenden
                             &&
                             (
                               (!x.Kennzeichen.HasValue || ((int)x.Kennzeichen.Value & 2) == 0)

@@ -132,7 +132,7 @@ namespace SYRIVO.Net.Service.Leben
                                 if (canContinue && 
                                     ( errFInfo.Kennzeichen.HasValue && 
                                       ( errFInfo.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR) ||
-                                        errFInfo.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_RESULTAT) ))
+                                        errFInfo.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR) ))
                                     )
                                 {
                                     // prueft ob ein Bildschirm mit Schlueseln ohne aktiven Bildschirm (EFIs) erzeugt wird

@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             // Every get returns a new group object, so children added by the Add methods never
             // reach a shared instance.
-            get { return new BT_ErfassungsfeldInfo { Schluessel = "GruppeButtonZeile", AnzeigeText = "ButtonZeile", Typ = BT_Typ.Gruppe }; }
+            get { return new BT_ErfassungsfeldInfo { Schluessel = "GruppeButtonZeile", AnzeigeText = "ButtonZeile", Typ = BT_Typ.ButtonZeile }; }
         }
 
         internal static BT_ErfassungsfeldInfo GetButtonZeilePdfAnzeigen()
@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // contract.
             if (!datum.HasValue)
             {
-                erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.WiedervorlageUngueltig);
+                erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Information);
                 BT_DMSchnittstelleErweiterungen.AddMeldung(erfassungsfeldInfo,
                                                            BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                                                                BT_ST_Meldungsart.Fehler,
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // "already sent" hint below.
             if (!termin.Datum_DateTime.HasValue)
             {
-                erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.WiedervorlageUngueltig);
+                erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Information);
                 BT_DMSchnittstelleErweiterungen.AddMeldung(erfassungsfeldInfo,
                                                            BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                                                                BT_ST_Meldungsart.Fehler,
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // call of Liste() must return a fresh list, not a shared one.
                 nettovorgabe.AuswahlListe.RemoveAll(x => x.Schluessel != BT_ST_NaeherungErfassung.Kundeneingabe.ToString());
                 nettovorgabe.StandardWert = BT_ST_NaeherungErfassung.Kundeneingabe.ToString();
-                nettovorgabe.AddKennzeichen(BT_Kennzeichen.DeaktiviertAendern);
+                nettovorgabe.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
             return nettovorgabe;
         }
@@ -673,7 +673,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // If the person has children or is under 23, the field only gets the Nachlesen marker.
             // The default computed above is not changed here.
             if (kinder.Any() || (alter.HasValue && alter < 23))
-                pvZusatz.AddKennzeichen(BT_Kennzeichen.Nachlesen);
+                pvZusatz.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             return pvZusatz;
         }
 
@@ -688,7 +688,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             if (idx != null)
                 schluessel += idx.Value;
             var efi = BT_ErfassungsfeldFabrik.InfoOberpunkt(schluessel, "bestehender Vertrag");
-            efi.Kennzeichen = BT_Kennzeichen.TabRechts;
+            efi.Kennzeichen = BT_Kennzeichen.Rechtsbuendig;
             return efi;
         }
 
@@ -1494,7 +1494,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 Schluessel = "ZalrorixBeitragssatz",
                 AnzeigeText = "Beitragssatz KV",
-                Kennzeichen = BT_Kennzeichen.PflichtfelderAusschalten,
+                Kennzeichen = BT_Kennzeichen.UnbewerteterFehler,
                 Einheit = "%",
                 StandardWert = BT_SozVers.BeitragssatzKVMitSonderbeitrag(steuerTermin, person.IstSelbststaendig()),
                 AnzeigeFormat = "###0.0"
@@ -1670,7 +1670,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     Schluessel = "GpvBeitragssatz",
                     AnzeigeText = "Beitragssatz PV",
-                    Kennzeichen = BT_Kennzeichen.PflichtfelderAusschalten,
+                    Kennzeichen = BT_Kennzeichen.UnbewerteterFehler,
                     Einheit = "%",
                     StandardWert =
                         BT_SozVers.BeitragssatzPflegeMitKinderlosenzuschlag(BT_DMErweiterungen.GetSteuerTermin(person), partnerliste,

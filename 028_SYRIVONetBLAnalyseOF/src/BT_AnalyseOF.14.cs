@@ -261,22 +261,22 @@ namespace SYRIVO.Net.BL.AnalyseOF
         // Marked as transferred even when the contract is not a property contract.
         if (efiSelbstbeteiligungJn != null)
         {
-          efiSelbstbeteiligungJn.AddKennzeichen(BT_Kennzeichen.ErfassungswertUebertragen);
+          efiSelbstbeteiligungJn.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
         }
       }
       // Every deductible field found is flagged as transferred, whichever contract type consumed
       // it.
       if (efiSelbstbeteiligung != null)
       {
-        efiSelbstbeteiligung.AddKennzeichen(BT_Kennzeichen.ErfassungswertUebertragen);
+        efiSelbstbeteiligung.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
       }
       if (efiSelbstbeteiligungTk != null)
       {
-        efiSelbstbeteiligungTk.AddKennzeichen(BT_Kennzeichen.ErfassungswertUebertragen);
+        efiSelbstbeteiligungTk.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
       }
       if (efiSelbstbeteiligungVk != null)
       {
-        efiSelbstbeteiligungVk.AddKennzeichen(BT_Kennzeichen.ErfassungswertUebertragen);
+        efiSelbstbeteiligungVk.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
       }
     }
 
@@ -414,7 +414,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       BT_ErfassungsfeldInfo gruppeEinzelnerFolgetermin = BT_ErfassungsfeldFabrik.InfoUeberschriftFett("Folgetermin" + position,
                                                                                                       "Folgetermin " + position);
       // Appointment groups are marked as not deletable.
-      gruppeEinzelnerFolgetermin.AddKennzeichen(BT_Kennzeichen.NichtLoeschbar);
+      gruppeEinzelnerFolgetermin.AddKennzeichen(BT_Kennzeichen.OFSperren);
       gruppeEinzelnerFolgetermin.AddTo(gruppeFolgetermin);
 
       // The date field requests an update on change, which the time and topic fields do not.
@@ -446,7 +446,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       BT_ErfassungsfeldInfo gruppeNotiz = new BT_ErfassungsfeldInfo("GrpAnalyse",
                                                                     "Ausgabe");
       // The output section starts expanded, unlike the other closing sections.
-      gruppeNotiz.AddKennzeichen(BT_Kennzeichen.AufGeklappt);
+      gruppeNotiz.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
       gruppeNotiz.AddTo(expanderUeberschrift);
 
       AddEfisSeitenAuswahlExpander(gruppeNotiz);

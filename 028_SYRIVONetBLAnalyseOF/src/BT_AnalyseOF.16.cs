@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       // adds or removes it when that answer changes, and null counts as not yes.
       if (boolOeltankJN != true)
       {
-        wohnenOeltankLiter.AddKennzeichen(BT_Kennzeichen.Ausblenden);
+        wohnenOeltankLiter.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
       }
       gruppeWohnen.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("WohnenOeltankJN", BT_Vergleich.Gleich, true, "WohnenOeltankLiter"));
 
@@ -303,8 +303,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
       // shows them once the answer becomes yes.
       if (boolNeubauGeplantJN != true)
       {
-        wohnenNeubauGeplantJahr.AddKennzeichen(BT_Kennzeichen.Ausblenden);
-        wohnenNeubauGeplantSumme.AddKennzeichen(BT_Kennzeichen.Ausblenden);
+        wohnenNeubauGeplantJahr.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+        wohnenNeubauGeplantSumme.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
       }
       gruppeWohnen.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("WohnenNeubauGeplantJN", BT_Vergleich.Gleich, true, "WohnenNeubauGeplantJahr", "WohnenNeubauGeplantSumme"));
 
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       {
         // Existing rented properties answer the yes/no question on their own, so the question is
         // hidden.
-        efiVermieteteImmobilie.AddKennzeichen(BT_Kennzeichen.Versteckt);
+        efiVermieteteImmobilie.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
         foreach (var immoblie in boxBesitzImmobilie)
         {
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       // box is still empty, no second empty box is added.
       if ((efiTypBesitzImmobilie == null) || efiTypBesitzImmobilie.HatWert())
       {
-        efiVermieteteImmobilie.AddKennzeichen(BT_Kennzeichen.Versteckt);
+        efiVermieteteImmobilie.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
         efiTypBesitzImmobilie = new BT_ErfassungsfeldInfo<string>
         {
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
           if (efiVermieteteImmobilie.Wert != true)
           {
-            efiTypBesitzImmobilie.AddKennzeichen(BT_Kennzeichen.Ausblenden);
+            efiTypBesitzImmobilie.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
           }
           expander.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("BesitzImmobilieJN", BT_Vergleich.Gleich, true, "BesitzImmobilieTyp0"));
         }
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       // The free text for extra hobbies is shown only while the hobby question is answered yes.
       if (hobbySonstigesJN.Wert != true)
       {
-        hobbySonstigesText.AddKennzeichen(BT_Kennzeichen.Ausblenden);
+        hobbySonstigesText.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
       }
       expander.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("HobbySonstigesJN", BT_Vergleich.Gleich, true, "HobbySonstigesText"));
     }

@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             else
             {
                 // neues Kind
-                efiGruppeKind.AddKennzeichen(BT_Kennzeichen.Grosser);
+                efiGruppeKind.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
 
                 BT_AnalyseEfiFactory.Vorname.AddTo(efiGruppeKind, kind, GetWertPersoenlicheDaten);
                 BT_AnalyseEfiFactory.Nachname.AddTo(efiGruppeKind, kind, GetWertPersoenlicheDaten);

@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             else
             {
                 CreateEfiAnzeigeText(efiGrpKundeVersorgungRisiko, vertrag);
-                efiGrpKundeVersorgungRisiko.AddKennzeichen(BT_Kennzeichen.AufklappenWenigerWichtig);
+                efiGrpKundeVersorgungRisiko.AddKennzeichen(BT_Kennzeichen.Expander);
 
                 BT_AnalyseEfiFactory.KfzVersicherungsart(vertrag).AddTo(efiGrpKundeVersorgungRisiko, analyseparameter, GetWertBestehenderVertragObj);
                 BT_AnalyseEfiFactory.Kennzeichen.AddTo(efiGrpKundeVersorgungRisiko, analyseparameter, GetWertBestehenderVertragObj);
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // and optional, so it never blocks input.
                 BT_ErfassungsfeldInfo<string> efiVersichertePerson = CreateEfiVersichertePerson(KundeAlsPerson, false);
                 efiVersichertePerson.AddTo(efiGrpUnfallAbsicherung, analyseparameter, GetWertBestehenderVertragObj);
-                efiVersichertePerson.RemoveKennzeichen(BT_Kennzeichen.Sichtbar);
+                efiVersichertePerson.RemoveKennzeichen(BT_Kennzeichen.Enabled);
                 efiVersichertePerson.PflichtFeld = false;
 
                 AddEfiAbfrageEvradorUndGesellschaft(efiGrpUnfallAbsicherung, analyseparameter);
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 if (vertrag != null)
                 {
-                    efiGrpUnfallAbsicherung.AddKennzeichen(BT_Kennzeichen.AufklappenWenigerWichtig);
+                    efiGrpUnfallAbsicherung.AddKennzeichen(BT_Kennzeichen.Expander);
 
                     if (istSchnellCheck)
                     {
@@ -408,7 +408,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             //vorhanden
             else
             {
-                efiGrpKundeVersorgungRisiko.AddKennzeichen(BT_Kennzeichen.AufklappenWenigerWichtig);
+                efiGrpKundeVersorgungRisiko.AddKennzeichen(BT_Kennzeichen.Expander);
                 AddEfiRechtsschutzVertrag(efiGrpKundeVersorgungRisiko, analyseparameter, istSchnellCheck);
 
                 //rundumschutz weitere eingabe -> dann den letzten
@@ -419,7 +419,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 // The sum field "VtrgSumme" is tied to the "VtrgSummeUnbegrenzt" flag; a condition
                 // sets or clears its visibility depending on whether that flag is true.
-                BT_BedingungGenerator cond = BT_BedingungFabrik.AddKennzeichen("VtrgSummeUnbegrenzt", BT_Vergleich.Gleich, true, "VtrgSumme", BT_Kennzeichen.Sichtbar);
+                BT_BedingungGenerator cond = BT_BedingungFabrik.AddKennzeichen("VtrgSummeUnbegrenzt", BT_Vergleich.Gleich, true, "VtrgSumme", BT_Kennzeichen.Enabled);
 
                 BT_DMSchnittstelleErweiterungen.AddBedingung(efiGrpKundeVersorgungRisiko, cond);
             }

@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
 			// The key "GruppeButtonZeile" is matched in SetWertAnalyseAuftrag to detect the sign
 			// or print button. Renaming it there or here breaks that check.
-			var efiGruppeButton = new BT_ErfassungsfeldInfo() { Schluessel = "GruppeButtonZeile", AnzeigeText = "Button Zeile", Typ = BT_Typ.Gruppe };
+			var efiGruppeButton = new BT_ErfassungsfeldInfo() { Schluessel = "GruppeButtonZeile", AnzeigeText = "Button Zeile", Typ = BT_Typ.ButtonZeile };
 			efiGruppeButton.AddTo(efiGruppe);
 
             var efiButtonUnterschreiben = BT_AnalyseEfiFactory.ButtonUnterschreiben;
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 			AddWerbeeinwilligungTelefon(efiGruppeWerbung);
 			AddWerbeeinwilligungEmail(efiGruppeWerbung);
 
-            var efiGruppeButton = new BT_ErfassungsfeldInfo() { Schluessel = "GruppeButtonZeile", AnzeigeText = "Button Zeile", Typ = BT_Typ.Gruppe };
+            var efiGruppeButton = new BT_ErfassungsfeldInfo() { Schluessel = "GruppeButtonZeile", AnzeigeText = "Button Zeile", Typ = BT_Typ.ButtonZeile };
             efiGruppeButton.AddTo(efiGruppeWerbung);
 
             var efiButtonUnterschreiben = BT_AnalyseEfiFactory.ButtonUnterschreiben;
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 			// checkbox "NichtGrau".
 			if (Analyse.EinwilligungInformationsanfrage != true)
 			{
-                efiTelefonerlaubnis.AddKennzeichen(BT_Kennzeichen.NichtGrau);
+                efiTelefonerlaubnis.AddKennzeichen(BT_Kennzeichen.Enabled);
 			}
             efiTelefonerlaubnis.AddTo(gruppeErklaerung, GetWertEfiWerbeeinwilligung);
         }
@@ -376,7 +376,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 			// was confirmed as true.
 			if (Analyse.EinwilligungInformationsanfrage != true)
             {
-                efiEmailerlaubnis.AddKennzeichen(BT_Kennzeichen.NichtGrau);
+                efiEmailerlaubnis.AddKennzeichen(BT_Kennzeichen.Enabled);
             }
 
             efiEmailerlaubnis.AddTo(gruppeErklaerung, GetWertEfiWerbeeinwilligung);
@@ -391,7 +391,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             if (Analyse.MailwerbungErwuenscht != true)
             {
                 efiemail.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                efiemail.AddKennzeichen(BT_Kennzeichen.NichtPflichtfeld);
+                efiemail.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
             }
             else
             {
@@ -415,13 +415,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                 "KontaktEmailAdresse",
                                 BT_Zugriff.Regelbasiert,
                                 BT_Methode.NichtPflichtfeld,
-                                BT_Kennzeichen.NichtPflichtfeld));
+                                BT_Kennzeichen.UnbewerteterFehler));
             bedingung.AnweisungenFalse.Add(
                 new BT_Anweisung(
                     "KontaktEmailAdresse",
                     BT_Zugriff.Regelbasiert,
                     BT_Methode.EmailInput,
-                    BT_Kennzeichen.NichtPflichtfeld));
+                    BT_Kennzeichen.UnbewerteterFehler));
 
 			BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeErklaerung, bedingung);
         }

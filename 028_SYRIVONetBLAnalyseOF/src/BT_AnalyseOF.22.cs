@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             else 
             {
-                efiNetto.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                efiNetto.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                 efiNetto.AddTo(gruppePerson, person, GetWertPersonObj); // Leseschutz
             }
             // GehaltNetto wird nur angezeigt bei Nettoberechnung
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             var anzeige = new BT_ErfassungsfeldInfo
             {
                 AnzeigeText = "Krankenversicherung",
-                Kennzeichen = BT_Kennzeichen.Eingeklappt,
+                Kennzeichen = BT_Kennzeichen.Expander,
             };
 
             // Einnahmensituation gesetzlich KV / privat KV

@@ -28,18 +28,18 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_ErfassungsfeldInfo efiAusgabenTabelle = BT_ErfassungsfeldFabrik.InfoOberpunkt(BT_AnalyseEfiSchluessel.TabelleAusgaben, "Tabelle Ausgaben");
             efiAusgabenTabelle.Typ = BT_Typ.Tabelle;
             BT_ErfassungsfeldInfo efiTabellenUeberschrift = BT_ErfassungsfeldFabrik.InfoOberpunkt(BT_AnalyseEfiSchluessel.TabellenUeberschrift, "Tabellenüberschrift");
-            efiTabellenUeberschrift.Typ = BT_Typ.TabellenUeberschrift;
+            efiTabellenUeberschrift.Typ = BT_Typ.TabelleUeberschrift;
             efiAusgabenTabelle.Add(efiTabellenUeberschrift);
             BT_ErfassungsfeldInfo<String> efiSpalte1 = BT_ErfassungsfeldFabrik.InfoString(BT_AnalyseEfiSchluessel.UeberschriftSpalte1, "Ausgabe");
-            efiSpalte1.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+            efiSpalte1.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             efiSpalte1.Typ = BT_Typ.Zeichenfolge;
             efiTabellenUeberschrift.Add(efiSpalte1);
             BT_ErfassungsfeldInfo<String> efiSpalte2 = BT_ErfassungsfeldFabrik.InfoString(BT_AnalyseEfiSchluessel.UeberschriftSpalte2, "EUR");
-            efiSpalte2.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+            efiSpalte2.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             efiSpalte2.Typ = BT_Typ.Zeichenfolge;
             efiTabellenUeberschrift.Add(efiSpalte2);
             BT_ErfassungsfeldInfo<String> efiSpalte3 = BT_ErfassungsfeldFabrik.InfoString(BT_AnalyseEfiSchluessel.UeberschriftSpalte3, "Zahlweise");
-            efiSpalte3.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+            efiSpalte3.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             efiSpalte3.Typ = BT_Typ.Zeichenfolge;
             efiTabellenUeberschrift.Add(efiSpalte3);
             efiAusgabeGruppe.Add(efiAusgabenTabelle);
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // and the labels are numbered from 1. Reading back, GetSchluesselIndex uses
                     // this suffix to find the credit, so key and list order must stay in step.
                     neueGruppeKredit = new BT_ErfassungsfeldInfo<string>("GruppeKredit" + loopIndex, "Kredit " + (loopIndex + 1));
-                    neueGruppeKredit.AddKennzeichen(BT_Kennzeichen.ElemAusgeklapptBeimOeffnen);
+                    neueGruppeKredit.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
                     neueGruppeKredit.AddTo(efiGruppeKredit);
 
                     BT_AnalyseEfiFactory.AusgabeArt.AddTo(neueGruppeKredit, ausgabe, GetWertKredit);
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 if (letztesKind != null &&
                     AufzuklappendeExpander.Contains(efiGruppeKredit.Schluessel))
                 {
-                    letztesKind.AddKennzeichen(BT_Kennzeichen.ExpanderAktualisieren);
+                    letztesKind.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     AufzuklappendeExpander.Remove(efiGruppeKredit.Schluessel);
                 }
             }
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             BT_ErfassungsfeldInfo efiGruppeGesundheit = new BT_ErfassungsfeldInfo("Gesundheit")
             {
-                Kennzeichen = BT_Kennzeichen.Ausklappen
+                Kennzeichen = BT_Kennzeichen.ExpanderAufklappen
             };
 
             efiGruppeGesundheit.Add(GetExpanderPrivateVersorgung(schnellCheck));
@@ -454,7 +454,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // so it is shown read-only for both client and partner.
             if (efiAltersrente.WertText() == BT_NaeherungErfassungInfo.Naeherungsrechnung.Schluessel)
             {
-                efiRente.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                efiRente.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             if (EhegatteBzwLebenspartner != null)
@@ -464,7 +464,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 efiRentePartner.AddTo(efiGruppeRente, analyseParamPartner, GetWertGewuenschteAltersrente, SetWertGewuenschteAltersrente, false);
                 if (efiAltersrente.WertText() == BT_NaeherungErfassungInfo.Naeherungsrechnung.Schluessel)
                 {
-                    efiRentePartner.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                    efiRentePartner.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
 
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             if (letztesKind != null &&
                 AufzuklappendeExpander.Contains(efiGruppeRente.Schluessel))
             {
-                letztesKind.AddKennzeichen(BT_Kennzeichen.ExpanderAktualisieren);
+                letztesKind.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 AufzuklappendeExpander.Remove(efiGruppeRente.Schluessel);
             }
 

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             _infoKVArt => _infoKVArt.Schluessel == "GehaltKVArt");
                         if (kvartInfo != null)
                         {
-                            kvartInfo.AddKennzeichen(BT_Kennzeichen.Neuberechnung);
+                            kvartInfo.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
                         }   
                     }
                     break;
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             else
             {
                 CreateEfiAnzeigeText(gruppeHaftpflicht, vertrag);
-                gruppeHaftpflicht.AddKennzeichen(BT_Kennzeichen.WerteUebernehmen);
+                gruppeHaftpflicht.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 BT_AnalyseEfiFactory.HaftpflichtVersicherungsart.AddTo(gruppeHaftpflicht, para, GetWertKompositVertraege);
                 AddEfiAbfrageEvradorUndGesellschaft(gruppeHaftpflicht, para);
                 BT_AnalyseEfiFactory.Vsnr.AddTo(gruppeHaftpflicht, para, GetWertKompositVertraege);
@@ -440,7 +440,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             else
             {
-                gruppeKt.AddKennzeichen(BT_Kennzeichen.WerteUebernehmen);
+                gruppeKt.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 // The insured-person field is built from the client, while para carries the person
                 // found for the contract.
                 CreateEfiVersichertePerson(KundeAlsPerson, false, false, true).AddTo(

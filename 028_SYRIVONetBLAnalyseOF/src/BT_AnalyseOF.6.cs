@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // later rebuild of the same group shows it closed again unless the key is added anew.
             if (AufzuklappendeExpander.Contains(abfrageSchluessel))
             {
-                aufzuklappendeGruppe.AddKennzeichen(BT_Kennzeichen.AufGeklappt);
+                aufzuklappendeGruppe.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
                 AufzuklappendeExpander.Remove(abfrageSchluessel);
             }
         }

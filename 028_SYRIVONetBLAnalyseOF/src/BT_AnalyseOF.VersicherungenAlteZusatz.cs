@@ -146,8 +146,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     // Bei Finanzierungsform "arbeitnehmerfinanziert" sollen Beitrag und
                     // Zahlungsweise nicht editierbar sein.
-                    efiBeitrag.AddKennzeichen(BT_Kennzeichen.ScreenReadOnly);
-                    efiZahlweise.AddKennzeichen(BT_Kennzeichen.ScreenReadOnly);
+                    efiBeitrag.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
+                    efiZahlweise.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 // AG Anteil
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // employer or employee financing it follows from the form.
                 if (lebenVertrag.BAV.Finanzierungsform != BT_ST_Finanzierungsform.Mischfinanziert)
                 {
-                    efiAnAnteil.AddKennzeichen(BT_Kennzeichen.ScreenReadOnly);
+                    efiAnAnteil.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
         }

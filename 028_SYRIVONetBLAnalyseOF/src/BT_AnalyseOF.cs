@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             // Hidden fields are checked only after the group branch, so a hidden field that has
             // real children is still printed as a group.
-            if (efi.HatKennzeichen(BT_Kennzeichen.DS_Versteckt))
+            if (efi.HatKennzeichen(BT_Kennzeichen.Unsichtbar))
                 return false;
 
             string strWert = GetWertText(efi as BT_ErfassungsfeldInfo<string>);

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 efiGrp.AnzeigeText += " " + GetAnzeigenameDerPerson(person);
                 // Only groups for a real contract may be hidden; the empty question group for null
                 // always stays visible.
-                efiGrp.AddKennzeichen(BT_Kennzeichen.KannAusgeblendetWerden);
+                efiGrp.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
                 // Passing SetWertBestehenderVertragObj makes the BU type field write back into the
                 // contract, unlike the read-only fields below.
@@ -182,14 +182,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             else
             {
-                efiGrp.AddKennzeichen(BT_Kennzeichen.KannAusgeblendetWerden);
+                efiGrp.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
                 BT_ErfassungsfeldInfo<string> versichertePerson = CreateEfiVersichertePerson(KundeAlsPerson, false, true);
                 // The insured person is read through GetWertZukunft, not GetWertExistenzsicherheit
                 // like the other fields.
                 versichertePerson.AddTo(efiGrp, bip, GetWertZukunft);
                 // The field is added but not shown in this section.
-                versichertePerson.RemoveKennzeichen(BT_Kennzeichen.KannAngezeigtWerden);
+                versichertePerson.RemoveKennzeichen(BT_Kennzeichen.Enabled);
                 AddEfiAbfrageEvradorUndGesellschaft(efiGrp, bip);
                 BT_AnalyseEfiFactory.Vsnr.AddTo(efiGrp, bip, GetWertExistenzsicherheit);
 
@@ -285,13 +285,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             else
             {
-                efiGrp.AddKennzeichen(BT_Kennzeichen.KannAusgeblendetWerden);
+                efiGrp.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
                 BT_AnalyseEfiFactory.RisikoArt().AddTo(efiGrp, bip, GetWertExistenzsicherheit, SetWertBestehenderVertragObj, false);
 
                 BT_ErfassungsfeldInfo<string> versichertePerson = CreateEfiVersichertePerson(KundeAlsPerson, false, true);
                 versichertePerson.AddTo(efiGrp, bip, GetWertZukunft);
-                versichertePerson.RemoveKennzeichen(BT_Kennzeichen.KannAngezeigtWerden);
+                versichertePerson.RemoveKennzeichen(BT_Kennzeichen.Enabled);
                 AddEfiAbfrageEvradorUndGesellschaft(efiGrp, bip);
                 BT_AnalyseEfiFactory.Vsnr.AddTo(efiGrp, bip, GetWertExistenzsicherheit);
 

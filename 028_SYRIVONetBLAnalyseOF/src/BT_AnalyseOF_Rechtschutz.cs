@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     // The field stays in the group and is only marked not visible, so it keeps its
                     // place for later reads.
-                    efiEigenbeteiligungWert.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                    efiEigenbeteiligungWert.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 BT_AnalyseEfiFactory.SbWert.AddTo(efiGruppeRechtsschutz, parameterliste, this.GetWertRechtsschutzVertrag);
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // This is a heading only, with no value. It is marked as a required entry in red, so
             // at least one of the risk kinds below is expected to be chosen.
             var efiArtText = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktRechtschutz", "Art");
-            efiArtText.AddKennzeichen(BT_Kennzeichen.FarbeRotPflichtEingabe);
+            efiArtText.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             efiArtText.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
             efiArtText.AddTo(efiGruppeRechtsschutz);
 

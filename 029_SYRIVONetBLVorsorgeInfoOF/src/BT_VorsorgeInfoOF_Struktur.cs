@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 
 			#region ButtonZeile
 
-			var buttonZeile = new BT_ErfassungsfeldInfo {Schluessel = "GruppeButtonZeile", AnzeigeText = "ButtonZeile", Typ = BT_Typ.Gruppe};
+			var buttonZeile = new BT_ErfassungsfeldInfo {Schluessel = "GruppeButtonZeile", AnzeigeText = "ButtonZeile", Typ = BT_Typ.ButtonZeile};
 			buttonZeile.AddTo(efi);
 			var speichern = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonSpeichern", AnzeigeText = "Speichern", Wert = false, Typ = BT_Typ.ButtonSchreiben};
 			buttonZeile.Add(speichern);
@@ -171,12 +171,12 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			var ansehen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonDrucken", AnzeigeText = "PDF anzeigen", Wert = false, Typ = BT_Typ.ButtonDrucken};
 			buttonZeile.Add(ansehen);
 
-			var berechnen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonBerechnen", AnzeigeText = "Berechnen", Wert = false, Typ = BT_Typ.ButtonAktualit, Kennzeichen = BT_Kennzeichen.KeinSpeichern};
+			var berechnen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonBerechnen", AnzeigeText = "Berechnen", Wert = false, Typ = BT_Typ.ButtonAktualit, Kennzeichen = BT_Kennzeichen.SetterNichtAufrufen};
 			buttonZeile.Add(berechnen);
 
 			//entwicklerbetrachtung
 			if (IstRechtVorhanden(BT_Rechtezugriff.EntwicklerSicht) || (Daten != null && Daten.HatVermittlerBesonderesPasswortFuerEntwickler())) {
-				var buttonZeileDebug = new BT_ErfassungsfeldInfo {Schluessel = "GruppeButtonZeileDebug", AnzeigeText = "ButtonZeile", Typ = BT_Typ.Gruppe};
+				var buttonZeileDebug = new BT_ErfassungsfeldInfo {Schluessel = "GruppeButtonZeileDebug", AnzeigeText = "ButtonZeile", Typ = BT_Typ.ButtonZeile};
 				buttonZeileDebug.AddTo(efi);
 
 				var biproMitErgebnissen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonBiPROMitErgebnissen", AnzeigeText = "BiPRO", Typ = BT_Typ.Dateianzeigen, Wert = false};
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 
 			#region Weiterleitung zu Modulen
 
-			var buttonZeileWeiterleitung = new BT_ErfassungsfeldInfo {Schluessel = "GruppeButtonZeile2", AnzeigeText = "ButtonZeile", Typ = BT_Typ.Gruppe};
+			var buttonZeileWeiterleitung = new BT_ErfassungsfeldInfo {Schluessel = "GruppeButtonZeile2", AnzeigeText = "ButtonZeile", Typ = BT_Typ.ButtonZeile};
 			buttonZeileWeiterleitung.AddTo(efi);
 
 			//Kompassrechner BU
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			{
 				Schluessel =  "EinkommenText",
 				AnzeigeText =  "Einkommen als Arbeitnehmer",
-				Kennzeichen = BT_Kennzeichen.Hinweis
+				Kennzeichen = BT_Kennzeichen.Information
 			};
 			efiEinkommenText.AddTo(efiExpanderPersoenlicheDaten);
 
@@ -347,7 +347,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 				}
 			} else {
 				// With no selectable classes the field is still added, but marked as not present.
-				efiLohnsteuerklasse.AddKennzeichen(BT_Kennzeichen.NichtVorhanden);
+				efiLohnsteuerklasse.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efiLohnsteuerklasse.AddTo(efiExpanderPersoenlicheDaten);
 			}
 

@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // details.
                     if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Normal)
                     {
-                        ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/OK_20xp.png", HorizontaleAusrichtung.Links));
+                        ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/OK_20xp.png", HorizontaleAusrichtung.Linksbuendig));
                         if (istfbAnmeldung) { sBuAntrag = "Die Anmeldung"; } else { sBuAntrag = "Der Antrag"; }
                         ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sBuAntrag + " wird zu normalen Bedingungen angenommen.", BT_Hintergrundfarbe.KeineFarbe));
                         // Only the first matching add-on tariff is reported, in the order TA6,
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     }
                     else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Keine)
                     {
-                        ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links));
+                        ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig));
                         ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Leider ist die Risikoprüfung aus technischen Gründen nicht möglich.", BT_Hintergrundfarbe.KeineFarbe));
                         if (istfbAnmeldung) { sBuAntrag = "Prüfung"; } else { sBuAntrag = "Antragsprüfung"; }
                         ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Deshalb ist eine " + sBuAntrag + " in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.KeineFarbe));
@@ -213,18 +213,18 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             }
                             // Conditional acceptance still shows the OK icon. If no flag matched,
                             // zusatzText stays empty and an empty line is added.
-                            ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/OK_20xp.png", HorizontaleAusrichtung.Links));
+                            ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/OK_20xp.png", HorizontaleAusrichtung.Linksbuendig));
                             ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(zusatzText, BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Ablehnung)
                         {
-                            ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links));
+                            ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig));
                             if (istfbAnmeldung) { sBuAntrag = "Zur Anmeldung"; } else { sBuAntrag = "Zum Antrag"; }
                             ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sBuAntrag + " sind weiterführende Informationen erforderlich.", BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Pruefung)
                         {
-                            ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links));
+                            ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig));
                             string sTextAV = "";
                             if (istfbAnmeldung) { sBuAntrag = "Prüfung"; } else { sBuAntrag = "Antragsprüfung"; }
                             sTextAV = "Es ist eine " + sBuAntrag + " in der Generaldirektion erforderlich.";

@@ -219,13 +219,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             desc += " kann zu normalen Bedingungen angenommen werden.";
                             _details = false;
                         }
-                        _grafik = new BT_GraphikObjekt($"/Res/OK_20xp.png", HorizontaleAusrichtung.Links, 1);
+                        _grafik = new BT_GraphikObjekt($"/Res/OK_20xp.png", HorizontaleAusrichtung.Linksbuendig, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(desc, BT_Hintergrundfarbe.EvradorBlau1)
                             );
                         break;
                     case BT_ST_ArtPruefergebnis.Pruefung:
-                        _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links, 1);
+                        _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(
                                 $"Für eine {key} sind weiterführende Informationen erforderlich.", BT_Hintergrundfarbe.EvradorBlau1));
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             ref _zwischenergebnisse);
                         break;
                     case BT_ST_ArtPruefergebnis.InfoAnforderung:
-                        _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links, 1);
+                        _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(
                                 $"Für eine {key} ist eine Prüfung in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.EvradorBlau1));
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         }
                         break;
                     case BT_ST_ArtPruefergebnis.Ablehnung:
-                        _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links, 1);
+                        _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch($"Eine {key} kann nicht angenommen werden.",
                                 BT_Hintergrundfarbe.EvradorBlau1));

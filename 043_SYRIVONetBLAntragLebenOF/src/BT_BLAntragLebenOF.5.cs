@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             };
 
             if (kennzeichensonstvermerken)
-                erfassungsfeldinfo_SonstigeVereinbarungen.AddKennzeichen(BT_Kennzeichen.Gesperrt);
+                erfassungsfeldinfo_SonstigeVereinbarungen.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             erfassungsfeldinfo_SonstigeVereinbarungen.AddTo(bezugsrechterfassungsfeldinfo, TAA, GetWertAntragObj);
 
@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
             if (kennzeichensonstvermerken)
             {
-                erfassungsfeldinfo_BesondereVoraussetzungen.AddKennzeichen(BT_Kennzeichen.Gesperrt);
+                erfassungsfeldinfo_BesondereVoraussetzungen.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             erfassungsfeldinfo_BesondereVoraussetzungen.AddTo(bezugsrechterfassungsfeldinfo, TAA, GetWertAntragObj);

@@ -193,7 +193,7 @@ namespace SYRIVO.Service
                     entscheidung.Verkaufsproduktlist.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault())
                 ).Elementarprodukt.OfType<BT_Tarif>().All(_tar => _tar.TarifID == null || _tar.TarifID == ((BT_Tarif.KV_TARIFE) (-1)).ToString()))
                 {
-                    throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.S, message: "Kein Tarif gewählt."));
+                    throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, message: "Kein Tarif gewählt."));
                 }
 
 

@@ -183,15 +183,7 @@ namespace SYRIVO.Net.BL.Basis
             VP1,
             VP2,
             Kunde,
-            Partner,
-            // Weitere Namen derselben Werte, wie sie in anderen Modulen verwendet werden
-            KUNDE = Kunde,
-            EHEGATTE = Partner,
-            Ehegatte = Partner,
-            Vp1 = VP1,
-            Vp2 = VP2,
-            Versicherte1 = VP1,
-            Versicherte2 = VP2
+            Partner
         }
 
         public enum BT_WorkFlowSchritt

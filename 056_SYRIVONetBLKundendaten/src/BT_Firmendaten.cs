@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.Kundendaten
                 // Menüzeile
 
                 var gruppeButton = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                gruppeButton.Typ = BT_Typ.Unterpunkt_0;
+                gruppeButton.Typ = BT_Typ.ButtonZeile;
 
                 // Zu Kunde wechseln
                 var btnZuKundeWechseln = new BT_ErfassungsfeldInfo<bool?>
@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.Kundendaten
 
                 var btnFirmaLaden = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonFirmaLaden", "Bestehende Firma laden");
                 btnFirmaLaden.PflichtFeld = false;
-                btnFirmaLaden.Typ = BT_Typ.Knopf_74;
+                btnFirmaLaden.Typ = BT_Typ.ButtonFallLaden;
                 btnFirmaLaden.Wert = false;
                 gruppeButton.Add(btnFirmaLaden);
 
@@ -314,17 +314,17 @@ namespace SYRIVO.Net.BL.Kundendaten
 
                 // Menüzeile
                 var gruppeButton2 = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "ButtonZeile");
-                gruppeButton2.Typ = BT_Typ.Unterpunkt_0;
+                gruppeButton2.Typ = BT_Typ.ButtonZeile;
                 var btnSave = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonSpeichern", "Speichern");
                 btnSave.PflichtFeld = false;
-                btnSave.Typ = BT_Typ.Knopf_2;
+                btnSave.Typ = BT_Typ.ButtonSpeichern;
                 btnSave.Wert = false;
                 gruppeButton2.Add(btnSave);
 
                 // Neue Erfassungsperson
                 var btnNeuePerson = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonNeueFirma", "Neue Firma");
                 btnNeuePerson.PflichtFeld = false;
-                btnNeuePerson.Typ = BT_Typ.Knopf_73;
+                btnNeuePerson.Typ = BT_Typ.ButtonNeuesAngebot;
                 btnNeuePerson.Wert = false;
                 gruppeButton2.Add(btnNeuePerson);
 

@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.Kundendaten
                 input.AddTo(efiUeberschrift);
 
                 BT_ErfassungsfeldInfo buttonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                buttonZeile.Typ = BT_Typ.Gruppe;
+                buttonZeile.Typ = BT_Typ.ButtonZeile;
 
                 // This button has no AnzeigeText variant from the factory, so it is built by hand.
                 // The single "NaviButton" data pair has an empty value.
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.Kundendaten
 
 
                 BT_ErfassungsfeldInfo buttonZeile2 = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "ButtonZeile");
-                buttonZeile2.Typ = BT_Typ.Gruppe;
+                buttonZeile2.Typ = BT_Typ.ButtonZeile;
 
                 BT_ErfassungsfeldInfo<bool?> efiSpeichern = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonSpeichern", "Speichern");
                 efiSpeichern.PflichtFeld = false;

@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       #region Anrede Titel Vorname Name
 
-      gruppeAnredeName.AddKennzeichen(BT_Kennzeichen.GROUPBOX);
+      gruppeAnredeName.AddKennzeichen(BT_Kennzeichen.MitRahmen);
 
       //AnredeTitel
       BT_ErfassungsfeldInfo<string> anredeTitel = new BT_ErfassungsfeldInfo<string>() { Schluessel = "AnredeTitel", AnzeigeText = "Anrede Titel", Typ = BT_Typ.BOLD_LABEL };
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "Absicherung",
         AnzeigeText = "Wie gut sind Sie abgesichert?",
-        Kennzeichen = BT_Kennzeichen.GROUPBOX | BT_Kennzeichen.BOLD
+        Kennzeichen = BT_Kennzeichen.MitRahmen | BT_Kennzeichen.AnzeigeFett
       };
       return returnEfi;
     }
@@ -350,7 +350,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "Realitaet",
         AnzeigeText = "Unvorhergesehene Ereignisse können Ihren Vorsorgeplan für das Berufsleben oder den Ruhestand beeinflussen.",
-        Kennzeichen = BT_Kennzeichen.BOLD | BT_Kennzeichen.GROUPBOX | BT_Kennzeichen.ABSTAENDE_VOR_NACH
+        Kennzeichen = BT_Kennzeichen.AnzeigeFett | BT_Kennzeichen.MitRahmen | BT_Kennzeichen.ABSTAENDE_VOR_NACH
       };
       return returnEfi;
     }
@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "RealitaetText",
         AnzeigeText = "Sichern Sie rechtzeitig Ihre Lebensqualität und Ihr Vermögen.",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "LebensplanUeberschrift",
         AnzeigeText = "Wie sieht Ihre persönliche Lebensplanung aus?",
-        Kennzeichen = BT_Kennzeichen.BOLD | BT_Kennzeichen.GROUPBOX | BT_Kennzeichen.ABSTAENDE_VOR_NACH
+        Kennzeichen = BT_Kennzeichen.AnzeigeFett | BT_Kennzeichen.MitRahmen | BT_Kennzeichen.ABSTAENDE_VOR_NACH
       };
       return returnEfi;
     }
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "LebensplanText1",
         AnzeigeText = "Gehört hat man davon schon oft genug - Lebensplanung.",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -440,7 +440,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "LebensplanText2",
         AnzeigeText = "„Aber das Leben ist ja eh nicht planbar - es kommt erstens anders und zweitens als man denkt.“ Diesen Satz kennen wir wohl alle.",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "LebensplanText3",
         AnzeigeText = "Oft ist dies die Ausrede Nummer 1, wenn es darum geht, Entscheidungen auf die lange Bank zu schieben.",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -520,7 +520,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "Vorsorge",
         AnzeigeText = "Sichern Sie sich schon heute ab, damit Ihre Ziele und Wünsche in Erfüllung gehen.",
-        Kennzeichen = BT_Kennzeichen.BOLD | BT_Kennzeichen.GROUPBOX | BT_Kennzeichen.ABSTAENDE_VOR_NACH
+        Kennzeichen = BT_Kennzeichen.AnzeigeFett | BT_Kennzeichen.MitRahmen | BT_Kennzeichen.ABSTAENDE_VOR_NACH
       };
       return returnEfi;
     }
@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "VorsorgeBerufsleben",
         AnzeigeText = "1. Berufsleben",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -542,7 +542,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "VorsorgeBerufsleben2",
         AnzeigeText = "Die private Absicherung gegen Berufsunfähigkeit ist wichtig, weil die Leistungen aus der gesetzlichen Rentenversicherung unzureichend sind.",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -553,7 +553,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "VorsorgeRuhestand",
         AnzeigeText = "2. Ruhestand",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -564,7 +564,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "VorsorgeRuhestand2",
         AnzeigeText = "Wer in den Ruhestand wechselt, möchte mehr Zeit für sich, aber dennoch den Lebensstandard so gut wie möglich halten. Deshalb ist es ratsam, sich vor dem Ende des Berufslebens Gedanken über künftige Bedürfnisse zu machen.",
-        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.GROUPBOX
+        Kennzeichen = BT_Kennzeichen.ABSTAENDE_VOR_NACH | BT_Kennzeichen.MitRahmen
       };
       return returnEfi;
     }
@@ -673,7 +673,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
         UpdateNoetig = true,
         PflichtFeld = true
       };
-      returnEfi.AddKennzeichen(BT_Kennzeichen.GROUPBOX);
+      returnEfi.AddKennzeichen(BT_Kennzeichen.MitRahmen);
       returnEfi.AddKennzeichen(BT_Kennzeichen.ABSTAENDE_VOR_NACH);
       return returnEfi;
     }
@@ -684,7 +684,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "Lebenssituation",
         AnzeigeText = "Wie ist Ihre aktuelle Lebenssituation?",
-        Kennzeichen = BT_Kennzeichen.BOLD
+        Kennzeichen = BT_Kennzeichen.AnzeigeFett
       };
       return returnEfi;
     }
@@ -695,7 +695,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "LebenssituationWeitere",
         AnzeigeText = "Weitere Angaben",
-        Kennzeichen = BT_Kennzeichen.GROUPBOX | BT_Kennzeichen.BOLD
+        Kennzeichen = BT_Kennzeichen.MitRahmen | BT_Kennzeichen.AnzeigeFett
       };
       return returnEfi;
     }
@@ -819,7 +819,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
         AnzeigeText = "Möchten Sie einen schnellen, unkomplizierten Überblick über Ihre derzeitige Versicherungssituation erhalten?"
                       + " Nutzen Sie unseren Schnell-Check und entscheiden Sie später, wann Sie Ihre ausführliche Versicherungsanalyse mit Ihrem Berater aufnehmen wollen.",
         Schluessel = "SchnellCheckText",
-        Kennzeichen = BT_Kennzeichen.BOLD
+        Kennzeichen = BT_Kennzeichen.AnzeigeFett
       };
       return returnEfi;
     }
@@ -830,7 +830,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         Schluessel = "SchnellCheckText2",
         AnzeigeText = "Lebensplanung",
-        Kennzeichen = BT_Kennzeichen.BOLD | BT_Kennzeichen.ABSTAENDE_VOR_NACH
+        Kennzeichen = BT_Kennzeichen.AnzeigeFett | BT_Kennzeichen.ABSTAENDE_VOR_NACH
       };
       return returnEfi;
     }

@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion ||
                             BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion)
                         {
-                            fachlicheAktionsNummerEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                            fachlicheAktionsNummerEfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
 
                         // Registers the getter and setter that the form calls to read and write
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         // risk check contexts it stays editable.
                         if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
-                            zuordungEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                            zuordungEfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         zuordungEfi.AddTo(parent, GetWertZuordung, SetWertZuordnung, true);
 
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         // still be chosen when an action is created or risk checked.
                         if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
-                            aktionsTypEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                            aktionsTypEfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         // The lookup action type's name is passed as a string key, so this
                         // overload of AddTo differs from those of the other fields.
@@ -551,7 +551,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
-                            calneDexDateiAnfuegenEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                            calneDexDateiAnfuegenEfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         calneDexDateiAnfuegenEfi.AddTo(parent, GetWertCalneDexDateiAnfuegen, SetWertCalneDexDateiAnfuegen, true);
 
@@ -680,7 +680,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
-                            aktionSichtbarNurMitPasswortEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                            aktionSichtbarNurMitPasswortEfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         aktionSichtbarNurMitPasswortEfi.AddTo(parent, GetWertAktionNurMitPasswortSichtbar, SetWertAktionNurMitPasswortSichtbar, true);
 

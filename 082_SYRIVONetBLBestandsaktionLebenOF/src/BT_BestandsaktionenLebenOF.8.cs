@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             //Erfassungsfeld ist nur für Angebot, kann nicht geändert werden daher Read Only
-                            efiNurnbergerBestandsaktion.Kennzeichen = BT_Kennzeichen.ReadOnly;
+                            efiNurnbergerBestandsaktion.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         // The getter and setter are bound as delegates. The field reads and writes
                         // the transaction through them, not through a copy.

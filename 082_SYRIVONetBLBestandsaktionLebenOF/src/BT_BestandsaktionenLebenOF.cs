@@ -156,20 +156,20 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 case "Allgemein":
                     efi = new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel };
-                    efi.AddKennzeichen(BT_Kennzeichen.NurLesen);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     efi.KindInfos = ReiterAllgemein();
                     break;
 
                 case "Personen":
                     efi = new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel };
-                    efi.AddKennzeichen(BT_Kennzeichen.NurLesen);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     efi.KindInfos = ReiterPersonenGeneric();
                     break;
 
                 case "AngebotAngebotPlus":
                     efi = new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel };
                     // This tab is both read-only and hidden.
-                    efi.AddKennzeichen(BT_Kennzeichen.NurLesen | BT_Kennzeichen.Unsichtbar);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige | BT_Kennzeichen.Unsichtbar);
                     efi.KindInfos = ReiterProduktGeneric();
                     break;
 

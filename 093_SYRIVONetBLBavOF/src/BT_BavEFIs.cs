@@ -2066,7 +2066,7 @@ namespace SYRIVO.Net.BL.BavOF
          }
          if (efi.AuswahlListe.Count == 1)
          {
-            efi.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+            efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
          }
          return efi;
       }
@@ -2494,7 +2494,7 @@ namespace SYRIVO.Net.BL.BavOF
          {
             efi.StandardWert = BT_AgVorhandenInfo.Vorhanden.Schluessel;
             efi.Wert = BT_AgVorhandenInfo.Vorhanden.Schluessel;
-            efi.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+            efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
          }
 
          return efi;

@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.BavOF
 
             if (produkt.IstPensionskasseMitarbeiter())
             {
-                jaNein.AddKennzeichen(BT_Kennzeichen.ReadOnly);   
+                jaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);   
             }
 
             return jaNein;
@@ -419,7 +419,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (efiBeitragsDauerMonate.Wert == null || efiBeitragsDauerMonate.Wert == 0)
             {
                 result.Einheit = "Jahren";
-                efiBeitragsDauerMonate.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                efiBeitragsDauerMonate.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             if (! maxBzDauer.HasValue)
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
             else
             {
-                result.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                result.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 if (vsElement.Beitrag.Count > 0)
                 {

@@ -523,11 +523,11 @@ namespace SYRIVO.Net.BL.BavOF {
                 }
 
                 var efiAlterJahre = new BT_ErfassungsfeldInfo<int?>("AlterJahre");
-                efiAlterJahre.AddKennzeichen(BT_Kennzeichen.Readonly);
+                efiAlterJahre.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 efiAlterJahre.AddTo(zeile, GetWertEfiZusageAllgemein);
 
                 var efiAlterMonate = new BT_ErfassungsfeldInfo<int?>("AlterMonate");
-                efiAlterMonate.AddKennzeichen(BT_Kennzeichen.Readonly);
+                efiAlterMonate.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 efiAlterMonate.AddTo(zeile, GetWertEfiZusageAllgemein);
             }
 
@@ -1226,7 +1226,7 @@ namespace SYRIVO.Net.BL.BavOF {
                     if (zusage.GetVersorgung<BT_AltersVersorgung>() == null) {
                         // wenn die Versorgung entfernt wurde, soll auch die Anzeige "VORGABE" entfernt werden
                         foreach (var kind in efi.ElternInfo.KindInfos.Where(x => x.Schluessel != efi.Schluessel)) {
-                            kind.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                            kind.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
                     }
                     break;
@@ -1276,7 +1276,7 @@ namespace SYRIVO.Net.BL.BavOF {
                             }
                             // wenn die Versorgung endfernt wurde, soll auch die Anzeige "VORGABE" entfernt werden
                             foreach (var kind in efi.ElternInfo.KindInfos.Where(x => x.Schluessel != efi.Schluessel)) {
-                                kind.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                                kind.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             }
                         }
                         break;
@@ -1360,7 +1360,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
                             // wenn die Versorgung entfernt wurde, soll auch die Anzeige "VORGABE" entfernt werden
                             foreach (var kind in efi.ElternInfo.KindInfos.Where(x => x.Schluessel != efi.Schluessel)) {
-                                kind.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                                kind.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             }
                         }
                         break;
@@ -1459,7 +1459,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 // decides whether it is shown again.
                 var anzahlEfi = efi.SucheEindeutigeGeschwisterInfo("SteigerungAnzahl");
                 if (anzahlEfi != null)
-                    anzahlEfi.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                    anzahlEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
         }
 
@@ -1916,7 +1916,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 return;
             bool steigerung = versorgung.Steigerung != null;
             string basisBetrag = steigerung ? "Grundbetrag" : "Festbetrag";
-            gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Vorgabe", (steigerung ? "Steigerungszusage" : "Festbetragszusage"), false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true, false));
+            gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Vorgabe", (steigerung ? "Steigerungszusage" : "Festbetragszusage"), false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
             // An amount takes precedence. A percentage is shown only when no amount is set, with
             // its reference depending on the benefit type.
             if (versorgung.Betrag.HasValue) {

@@ -820,7 +820,7 @@ namespace SYRIVO.Net.BL.BavOF
 
         static void aktualisiertKennzeichenEntfernen(BT_ErfassungsfeldInfo efi)
         {
-            efi.RemoveKennzeichen(BT_Kennzeichen.IstAktualisiert);
+            efi.RemoveKennzeichen(BT_Kennzeichen.Aktualisiert);
             efi.KindInfos.ForEach(x => aktualisiertKennzeichenEntfernen(x));
         }
 

@@ -652,7 +652,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "GruppePflegeaufwendungenKunde",
                     AnzeigeText = "Kunde",
                     Kennzeichen =
-                       BT_Kennzeichen.UeberschriftFett
+                       BT_Kennzeichen.AnzeigeFett
                 };
             }
         }
@@ -703,7 +703,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     Uid = "AngebotGewuenschtFuer",
                     Typ = BT_Typ.OptionalenButtonLinks,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe | BT_Kennzeichen.ZusatzFelder
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander | BT_Kennzeichen.MitLabels
                 };
             }
         }
@@ -748,8 +748,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "Familienstand",
                     Typ = BT_Typ.OptionalenButtonLinks,
                     Kennzeichen =
-                        BT_Kennzeichen.PnFGruppe |
-                        BT_Kennzeichen.ZusatzFelder,
+                        BT_Kennzeichen.GruppeOhneExpander |
+                        BT_Kennzeichen.MitLabels,
                 };
             }
         }
@@ -873,7 +873,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Max = 200,
                     UpdateNoetig = false,
                     PflichtFeld = false,
-                    Kennzeichen = BT_Kennzeichen.PM3Only,
+                    Kennzeichen = BT_Kennzeichen.Information,
                     Einheit = "Jahren",
                     StandardWert = 0
                 };
@@ -1448,7 +1448,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Schluessel = "AmbulantePflegeGewuenscht",
                     AnzeigeText = "Zusätzliche Absicherung bei ambulanter Pflege gewünscht",
                     Uid = "AmbulantePflegeGewuenscht",
-                    Kennzeichen = BT_Kennzeichen.ZusatzFelder,
+                    Kennzeichen = BT_Kennzeichen.MitLabels,
                     //21.04.2011 RLV-925
                     UpdateNoetig = true
                 };
@@ -1471,7 +1471,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "Beihilfetarif",
                     PflichtFeld = true,
                     UpdateNoetig = true,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                 };
             }
         }
@@ -1566,7 +1566,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "Vollversicherungstarif",
                     PflichtFeld = true,
                     UpdateNoetig = true,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                 };
             }
         }
@@ -1692,7 +1692,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "AmbulantTarif",
                     UpdateNoetig = true,
                     PflichtFeld = true,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                 };
             }
         }
@@ -1729,7 +1729,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "Zahntarif",
                     UpdateNoetig = true,
                     PflichtFeld = true,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                 };
             }
         }
@@ -1752,7 +1752,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     UpdateNoetig = true,
                     PflichtFeld = true,
                     StandardWert = true,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                     // Ende RLV-252  
                 };
             }
@@ -1774,7 +1774,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 UpdateNoetig = true,
                 PflichtFeld = true,
                 StandardWert = _standardWert,
-                Kennzeichen = BT_Kennzeichen.PnFGruppe
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                 // Ende RLV-252  
             };
             // Without a product or occupation criteria, the field is returned with only its
@@ -1789,7 +1789,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // mandatory, is flagged PM3Only, and both its current and default values are
                 // forced to false.
                 _erfassung.PflichtFeld = false;
-                _erfassung.AddKennzeichen(BT_Kennzeichen.PM3Only);
+                _erfassung.AddKennzeichen(BT_Kennzeichen.Information);
                 // Wert is set as well as StandardWert, so any value already entered is overwritten
                 // with false.
                 _erfassung.Wert = false;
@@ -1815,7 +1815,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // again, the product slots are cleared a second time, and a second notice is
                 // added.
                 _erfassung.PflichtFeld = false;
-                _erfassung.AddKennzeichen(BT_Kennzeichen.PM3Only);
+                _erfassung.AddKennzeichen(BT_Kennzeichen.Information);
                 _erfassung.Wert = false;
                 // Wert is overwritten here too, not only the default.
                 _erfassung.StandardWert = false;
@@ -2145,7 +2145,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "PflegeVersicherungAbschliessenJN",
                     PflichtFeld = true,
                     UpdateNoetig = true,
-                    Kennzeichen = BT_Kennzeichen.PnFGruppe
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
                 };
             }
         }
@@ -2405,7 +2405,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     AnzeigeText = "Tarif",
                     Uid = "RisikozuschlaegeTabelleLabel1",
                     Typ = BT_Typ.Label,
-                    Kennzeichen = BT_Kennzeichen.PM3Only
+                    Kennzeichen = BT_Kennzeichen.Information
                 };
 
                 return erfassung;
@@ -2425,7 +2425,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "RisikozuschlaegeTabelleLabel2",
                     AnzeigeText = "",
                     Typ = BT_Typ.Label,
-                    Kennzeichen = BT_Kennzeichen.PM3Only
+                    Kennzeichen = BT_Kennzeichen.Information
                 };
 
                 return erfassung;
@@ -2445,7 +2445,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "RisikozuschlaegeTabelleLabel3",
                     AnzeigeText = "Zuschlag in EUR",
                     Typ = BT_Typ.Label,
-                    Kennzeichen = BT_Kennzeichen.PM3Only
+                    Kennzeichen = BT_Kennzeichen.Information
                 };
 
                 return erfassung;
@@ -2462,7 +2462,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 AnzeigeText = "RisikozuschlaegeTabelleZeileTarifEfi",
                 Schluessel = "RisikozuschlaegeTabelleZeileTarif" + index,
                 Uid = "RisikozuschlaegeTabelleZeile" + index,
-                Typ = BT_Typ.TabellenZeile
+                Typ = BT_Typ.TabelleZeile
             };
 
             return erfassung;
@@ -2481,7 +2481,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     AnzeigeText = "Text",
                     Uid = "RisikozuschlaegeTarifText",
                     Typ = BT_Typ.Label,
-                    Kennzeichen = BT_Kennzeichen.PM3Only
+                    Kennzeichen = BT_Kennzeichen.Information
                 };
 
                 return erfassung;
@@ -2704,8 +2704,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                 BT_ErfassungsfeldInfo<string> erfassung = BT_ErfassungsfeldFabrik.InfoString("BeratungEmpfohleneAbsicherung", "Gewählte Absicherung");
                 // The flags are added one by one to the flags InfoString already set, and Typ is
                 // then forced to Label so the field is only shown.
-                erfassung.AddKennzeichen(BT_Kennzeichen.PM3Only);
-                erfassung.AddKennzeichen(BT_Kennzeichen.ZusatzFelder);
+                erfassung.AddKennzeichen(BT_Kennzeichen.Information);
+                erfassung.AddKennzeichen(BT_Kennzeichen.MitLabels);
                 erfassung.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 // RLV-1160 Typ auf "Label" für Storno-Fall
                 erfassung.Typ = BT_Typ.Label;
@@ -2729,7 +2729,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "BeratungAbweichendeAbsicherungBegruendung",
                     //Ende 14.09.2011
                     Kennzeichen =
-                    BT_Kennzeichen.UeberschriftFett,
+                    BT_Kennzeichen.AnzeigeFett,
                 };
             }
         }
@@ -2767,7 +2767,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Schluessel = "GruppeVerzicht",
                     AnzeigeText = "Verzicht",
                     Uid = "GruppeVerzicht",
-                    Kennzeichen = BT_Kennzeichen.UeberschriftFett
+                    Kennzeichen = BT_Kennzeichen.AnzeigeFett
                 };
             }
         }
@@ -2801,7 +2801,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 BT_ErfassungsfeldInfo _gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAngebotAntrag", "Angebot/Antrag");
                 // Kennzeichen is replaced by this assignment, not added to, so any flags set by
                 // InfoOberpunkt are dropped.
-                _gruppe.Kennzeichen = BT_Kennzeichen.KVFelder;
+                _gruppe.Kennzeichen = BT_Kennzeichen.GruppeOhneExpander;
                 _gruppe.Uid = "GruppeAngebotAntrag";
                 return _gruppe;
             }
@@ -2817,7 +2817,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 BT_ErfassungsfeldInfo _gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeZusatzerklaerungen", "Zusatzerklärungen");
                 // Kennzeichen is overwritten here as well, and KeineLinie suppresses the
                 // separating line.
-                _gruppe.Kennzeichen = BT_Kennzeichen.ZusatzFelder;
+                _gruppe.Kennzeichen = BT_Kennzeichen.MitLabels;
                 _gruppe.Uid = "GruppeZusatzerklaerungen";
                 _gruppe.Typ = BT_Typ.KeineLinie;
                 return _gruppe;
@@ -2834,7 +2834,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     AnzeigeText = "Angebot mit PC-Antrag",
                     Uid = "AngebotMitAntrag",
                     StandardWert = false,
-                    Kennzeichen = BT_Kennzeichen.AnteilePhaseKV | BT_Kennzeichen.ZusatzFelder,
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander | BT_Kennzeichen.MitLabels,
                     Typ = BT_Typ.KeineLinie
                 };
 
@@ -2851,7 +2851,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     AnzeigeText = "Verbraucherinformationen gemäß VVG",
                     Uid = "KrankenVVG",
                     StandardWert = false,
-                    Kennzeichen = BT_Kennzeichen.AnteilePhaseKV | BT_Kennzeichen.ZusatzFelder,
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander | BT_Kennzeichen.MitLabels,
                     Typ = BT_Typ.KeineLinie
                 };
 
@@ -2873,7 +2873,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     AnzeigeText = "Anlagen zur Gruppenversicherung",
                     Uid = "AnlagenZurGruppenversicherung",
                     StandardWert = false,
-                    Kennzeichen = BT_Kennzeichen.AnteilePhaseKV | BT_Kennzeichen.ZusatzFelder,
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander | BT_Kennzeichen.MitLabels,
                     Typ = BT_Typ.KeineLinie
                 };
 
@@ -2894,7 +2894,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     AnzeigeText = "Krankenkasse BKK Gildemeister Seidensticker",
                     Uid = "KrankenkasseBKKGildemeister",
                     StandardWert = false,
-                    Kennzeichen = BT_Kennzeichen.AnteilePhaseKV | BT_Kennzeichen.ZusatzFelder,
+                    Kennzeichen = BT_Kennzeichen.GruppeOhneExpander | BT_Kennzeichen.MitLabels,
                     Typ = BT_Typ.KeineLinie
                 };
 
@@ -2912,7 +2912,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // The factory sets checkbox, label and no line. AnteilePhaseKV is added on top and
                 // does not replace those flags.
                 BT_ErfassungsfeldInfo<bool?> _anschreiben = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("Anschreiben", "Individuelles Anschreiben", false);
-                _anschreiben.AddKennzeichen(BT_Kennzeichen.AnteilePhaseKV);
+                _anschreiben.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                 _anschreiben.Uid = "Anschreiben";
                 return _anschreiben;
             }
@@ -3305,7 +3305,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         public static BT_ErfassungsfeldInfo<bool?> BeendigungJNEfi(string _werbeName)
         {
             // The product name is inserted into the question. Key and Uid do not change with it.
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungBestehendeVersJN", AnzeigeText = "Sollen bestehende Versicherungen zur " + _werbeName + " weiterbestehen?", Uid = "BeendigungBestehendeVersJN", Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungBestehendeVersJN", AnzeigeText = "Sollen bestehende Versicherungen zur " + _werbeName + " weiterbestehen?", Uid = "BeendigungBestehendeVersJN", Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3314,7 +3314,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         public static BT_ErfassungsfeldInfo BeendigungNachteileUeberschriftEfi()
         {
             //Anfang RLV-246 und RLV-470 05.04.2012
-            return new BT_ErfassungsfeldInfo() { Schluessel = "BeendigungNachteileUeberschrift", AnzeigeText = "Falls \"Nein\", sind folgende mögliche Nachteile zu beachten:", Uid = "BeendigungNachteileUeberschrift", Kennzeichen = BT_Kennzeichen.UeberschriftFett };
+            return new BT_ErfassungsfeldInfo() { Schluessel = "BeendigungNachteileUeberschrift", AnzeigeText = "Falls \"Nein\", sind folgende mögliche Nachteile zu beachten:", Uid = "BeendigungNachteileUeberschrift", Kennzeichen = BT_Kennzeichen.AnzeigeFett };
             //Ende RLV-246 03.04.2012
         }
 
@@ -3323,7 +3323,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungAbschlusskostenEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungAbschlusskosten", AnzeigeText = "Neue Abschlusskosten", Uid = "BeendigungAbschlusskosten", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungAbschlusskosten", AnzeigeText = "Neue Abschlusskosten", Uid = "BeendigungAbschlusskosten", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3331,7 +3331,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungProvisionEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungProvision", AnzeigeText = "Neue Provisionskosten", Uid = "BeendigungProvision", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungProvision", AnzeigeText = "Neue Provisionskosten", Uid = "BeendigungProvision", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3339,7 +3339,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungStornoEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungStorno", AnzeigeText = "Neue Stornokosten", Uid = "BeendigungStorno", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungStorno", AnzeigeText = "Neue Stornokosten", Uid = "BeendigungStorno", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3347,7 +3347,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungVerlustAltersRueckstellungEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungVerlustAltersRueckstellung", AnzeigeText = "Verlust der angesparten Alterungsrückstellungen (vollständig oder teilweise)", Uid = "BeendigungVerlustAltersRueckstellung", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungVerlustAltersRueckstellung", AnzeigeText = "Verlust der angesparten Alterungsrückstellungen (vollständig oder teilweise)", Uid = "BeendigungVerlustAltersRueckstellung", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3355,7 +3355,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungBeitragsrueckerstattungEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "VerlustAnspruchBeitragsrueckerstattung", AnzeigeText = "Anspruch auf Auszahlung der Beitragsrückerstattung erlischt", Uid = "BeendigungBeitragsrueckerstattung", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "VerlustAnspruchBeitragsrueckerstattung", AnzeigeText = "Anspruch auf Auszahlung der Beitragsrückerstattung erlischt", Uid = "BeendigungBeitragsrueckerstattung", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3363,7 +3363,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungWegfallRisikenEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungWegfallRisiken", AnzeigeText = "Wegfall versicherter Risiken und Änderungen wesentlicher Leistungsinhalte", Uid = "BeendigungWegfallRisiken", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungWegfallRisiken", AnzeigeText = "Wegfall versicherter Risiken und Änderungen wesentlicher Leistungsinhalte", Uid = "BeendigungWegfallRisiken", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3371,7 +3371,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungGesundheitspruefungEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungGesundheitspruefung", AnzeigeText = "Neue Gesundheitsprüfung", Uid = "BeendigungGesundheitspruefung", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungGesundheitspruefung", AnzeigeText = "Neue Gesundheitsprüfung", Uid = "BeendigungGesundheitspruefung", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3379,7 +3379,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungHoehererBeitragEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungHoehererBeitrag", AnzeigeText = "Höherer Beitrag", Uid = "BeendigungHoehererBeitrag", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungHoehererBeitrag", AnzeigeText = "Höherer Beitrag", Uid = "BeendigungHoehererBeitrag", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3387,7 +3387,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<bool?> BeendigungSteuerEfi()
         {
-            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungSteuer", AnzeigeText = "Steuerliche Auswirkung", Uid = "BeendigungSteuerEfi", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "BeendigungSteuer", AnzeigeText = "Steuerliche Auswirkung", Uid = "BeendigungSteuerEfi", Typ = BT_Typ.Checkfeld, Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         /// <summary>
@@ -3395,7 +3395,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         /// </summary>
         public static BT_ErfassungsfeldInfo<string> BeendigungFreieEingabeEfi()
         {
-            return new BT_ErfassungsfeldInfo<string>() { Schluessel = "BeendigungFreieEingabe", AnzeigeText = "Sonstige Gründe", Uid = "BeendigungFreieEingabe", Kennzeichen = BT_Kennzeichen.AnteilePhaseKV };
+            return new BT_ErfassungsfeldInfo<string>() { Schluessel = "BeendigungFreieEingabe", AnzeigeText = "Sonstige Gründe", Uid = "BeendigungFreieEingabe", Kennzeichen = BT_Kennzeichen.GruppeOhneExpander };
         }
 
         #endregion
@@ -3409,7 +3409,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             //v.2.6.11.25319 - Feld im Storno berücksichtigen
             return new BT_ErfassungsfeldInfo<string>("Leistung" + index, "Leistung" + index)
             {
-                Kennzeichen = BT_Kennzeichen.PM3Only | BT_Kennzeichen.Storno,
+                Kennzeichen = BT_Kennzeichen.Information | BT_Kennzeichen.Deaktiviert,
                 Uid = "Leistung",
                 Typ = BT_Typ.Label
             };

@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 				{
 					// Hidden at first; the group is added but not shown until something sets it
 					// visible again.
-					efi.RemoveKennzeichen(BT_Kennzeichen.Visible);
+					efi.RemoveKennzeichen(BT_Kennzeichen.Enabled);
 					oberpunkt.Add(efi);
 
 					if (Daten.GetKinderZuPerson(VN.PartnerID).Contains(p))

@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             BT_ErfassungsfeldInfo<string> menue = BT_ErfassungsfeldFabrik.InfoString("GruppeAnalyseEintrag", persString);
             menue.Wert = persString;
-            menue.Kennzeichen = BT_Kennzeichen.Header;
+            menue.Kennzeichen = BT_Kennzeichen.Ueberschrift;
 
             AddBeratungsbogenErfassungsfelder(eindeutiger, _pers);
 

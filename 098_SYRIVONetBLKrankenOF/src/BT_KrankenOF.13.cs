@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             infBeratungsergebnis.Add(new BT_ErfassungsfeldInfo<String>{ Schluessel = "BeratungEmpfohleneAbsicherung", 
                 AnzeigeText = "Gewählte Absicherung", 
                 Uid = "GewaehlteAbsicherung",
-                Kennzeichen = BT_Kennzeichen.Spezial_3a, 
+                Kennzeichen = BT_Kennzeichen.PKZ_4_Sonderfall, 
                 Wert = this.EmpfehlungsText(_persid, 
                 true) } );
 

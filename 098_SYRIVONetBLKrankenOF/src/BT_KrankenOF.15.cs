@@ -475,7 +475,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     {
       BT_ErfassungsfeldInfo gruppeAngebotausgabe =
         BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAngebotsausgabe", "Angebotsausgabe");
-      gruppeAngebotausgabe.AddKennzeichen(BT_Kennzeichen.Druck_2097152);
+      gruppeAngebotausgabe.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 
       // Closing and output use different scope fields but the same choice list.
       BT_ErfassungsfeldInfo<string> umfangAusgabe = istabschluss ? BT_BasisEfiFactory.UmfangAusgabeAbschlussEfi : BT_BasisEfiFactory.UmfangAusgabeEfi;

@@ -23,12 +23,12 @@ namespace SYRIVO.Net.BL.KrankenOF
         {
             var gruppe = BT_KrankenEfiFactory.GruppeIndividuelleSeitenauswahl;
 
-            gruppe.SetKennzeichenFuerAlle(BT_Kennzeichen.Visible);
+            gruppe.SetKennzeichenFuerAlle(BT_Kennzeichen.Enabled);
 
             // Every other output scope locks the whole selection, because in those cases the
             // printed pages come from the scope itself.
             if( BT_UmfangDerAusgabeReiterAusgabe.GetUmfangDerAusgabeReiterAusgabe(Daten) != BT_UmfangDerAusgabeReiterAusgabe.Individuell.Schluessel)
-                gruppe.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                gruppe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             var kp = Verkaufsproduktlist.FirstOrDefault();
             // With no sales product the group is returned visible but empty, and none of the page
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 return;
 
             var efiPcAntrag = BT_KrankenEfiFactory.AngebotMitPCAntrag;
-            efiPcAntrag.Kennzeichen = BT_Kennzeichen.Aufklappbar;
+            efiPcAntrag.Kennzeichen = BT_Kennzeichen.Expander;
             efiPcAntrag.Typ = BT_Typ.Boolean;
 
             gruppe.Add(efiPcAntrag);
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 return;
 
             var efiInfosVvg = BT_KrankenEfiFactory.VerbraucherinfosGemaessVVG;
-            efiInfosVvg.Kennzeichen = BT_Kennzeichen.Aufklappbar;
+            efiInfosVvg.Kennzeichen = BT_Kennzeichen.Expander;
 
             // The VVG consumer information starts ticked when a document request for it already
             // exists for the first product.

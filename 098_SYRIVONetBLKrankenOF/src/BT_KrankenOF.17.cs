@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             var efi = BT_ErfassungsfeldFabrik.InfoBool("Kundeninformationsseiten", "Kundeninformationsseiten");
             // The entry is a heading for the page checkboxes, so it is marked as having no value
             // of its own.
-            efi.Kennzeichen = BT_Kennzeichen.Ungueltig;
+            efi.Kennzeichen = BT_Kennzeichen.UnbewerteterFehler;
             efi.Typ = BT_Typ.EfiUeberschrift;
             // The list is materialised once because the tariff checks below enumerate the products
             // many times; a lazy sequence would otherwise be re-run for every Any call.

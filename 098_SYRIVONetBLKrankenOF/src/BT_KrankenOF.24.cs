@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         // Only the unticked case records a value. A ticked preset records the
                         // description alone at 274.
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Ausland, _erfInfoBeratung.StandardWert, _person);
@@ -308,7 +308,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.KostenfreieArztwahlWahlleistung, _erfInfoBeratung.StandardWert, _person);
                     }
 
@@ -330,7 +330,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Optionstarif_AnnahmeEinesHausarztPlus, _erfInfoBeratung.StandardWert, _person);
                     }
 
@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Beamte, _erfInfoBeratung.StandardWert, _person);
                     }
                     
@@ -391,7 +391,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Beihilfe_AbsicherungRestkosten, _erfInfoBeratung.StandardWert, _person);
                     }
 
@@ -423,7 +423,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Krankheit_LueckeAnspruch, _erfInfoBeratung.StandardWert, _person);
                     }
 
@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 else
                 {
                     _erfInfoKrankenhaus.StandardWert = false;
-                    _erfInfoKrankenhaus.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                    _erfInfoKrankenhaus.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                     SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Krankenhausbehandlung, _erfInfoKrankenhaus.StandardWert, _person);
                 }
 
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Unfall, _erfInfoBeratung.StandardWert, _person);
                     }
 
@@ -500,7 +500,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Beihilfe_Luecken, _erfInfoBeratung.StandardWert, _person);
                     }
 
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung.StandardWert = false;
-                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Beitragsbefreiung, _erfInfoBeratung.StandardWert, _person);
                     }
                                             
@@ -545,7 +545,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 else
                 {
                     _erfInfoBeratung2.StandardWert = false;
-                    _erfInfoBeratung2.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                    _erfInfoBeratung2.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                     SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.ZahnarztKostenuebernahme, _erfInfoBeratung2.StandardWert, _person);
                 }
 
@@ -566,7 +566,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 else
                 {
                     _krankenhaustagegeld.StandardWert = false;
-                    _krankenhaustagegeld.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                    _krankenhaustagegeld.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                     SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Krankenhaustagegeld, _krankenhaustagegeld.StandardWert, _person);
                 }
 
@@ -587,7 +587,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung3.StandardWert = false;
-                        _erfInfoBeratung3.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung3.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.HerenundSehen, _erfInfoBeratung3.StandardWert, _person);
                     }
 
@@ -609,7 +609,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung3.StandardWert = false;
-                        _erfInfoBeratung3.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung3.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.AlternativeMethoden, _erfInfoBeratung3.StandardWert, _person);
                     }
 
@@ -636,7 +636,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     else
                     {
                         _erfInfoBeratung3.StandardWert = false;
-                        _erfInfoBeratung3.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoBeratung3.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Optionsrecht, _erfInfoBeratung3.StandardWert, _person);
                     }
 
@@ -687,7 +687,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (_krankenprodukt.HatTA() == true || _krankenprodukt.HatTS() == true || _krankenprodukt.HatTF() == true)
                         {
                             _erfInfoContra.StandardWert = false;
-                            _erfInfoContra.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                            _erfInfoContra.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         }
                         else
                         {
@@ -710,7 +710,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     if (_krankenprodukt.HatBE() == true || _krankenprodukt.HatBAE() == true)
                     {
                         _erfInfoContra.StandardWert = false;
-                        _erfInfoContra.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoContra.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         SetGrundContraEmpfehlungWertAktualisierung(BT_ST_GrundContra.BeihilfeluckenTarife, _erfInfoContra.StandardWert, _person);
                     }
                     else
@@ -742,7 +742,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     if (_krankenprodukt.HatSG1() || _krankenprodukt.HatSG2() || _krankenprodukt.HatS1() || _krankenprodukt.HatS2() || _krankenprodukt.HatBS220() || _krankenprodukt.HatBS221() || _krankenprodukt.HatBS230() || _krankenprodukt.HatBS250() || _krankenprodukt.HatBAS200() || _krankenprodukt.HatBAS220() || _krankenprodukt.HatBAS230() || _krankenprodukt.HatBAS250())
                     {
                         _erfInfoContra.StandardWert = false;
-                        _erfInfoContra.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoContra.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                     }
                     else
                     {
@@ -771,7 +771,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             _krankenprodukt.HatZZ20() == true || _krankenprodukt.HatPEG() == true || _krankenprodukt.HatHAT() == true)
                         {
                             _erfInfoContra2.StandardWert = false;
-                            _erfInfoContra2.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                            _erfInfoContra2.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                         }
                         else
                         {
@@ -795,7 +795,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     if (_krankenprodukt.HatPTF() == true || _krankenprodukt.HatPTS() == true || _krankenprodukt.HatNPV() == false)
                     {
                         _erfInfoContra.StandardWert = false;
-                        _erfInfoContra.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                        _erfInfoContra.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                     }
                     else
                     {
@@ -860,7 +860,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 SetGrundContraEmpfehlungBeschreibungAktualisierung(BT_ST_GrundContra.VersorgungsluckeMitKrankenbehandlung, _erfInfoContra.AnzeigeText, _person);
 
                 // This field is always flagged to fill in, whatever its preset.
-                _erfInfoContra.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
+                _erfInfoContra.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                 _erfInfoContra.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
             }
         }

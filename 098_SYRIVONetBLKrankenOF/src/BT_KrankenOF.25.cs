@@ -476,7 +476,7 @@ namespace SYRIVO.Net.BL.KrankenOF
           else
           {
             this.SetBeratungsbogenJN(true);
-            _erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+            _erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             return oTaaErweiterung.BeratungsbogenJN;
           }
         case "EinstiegAngebotPlusJN":

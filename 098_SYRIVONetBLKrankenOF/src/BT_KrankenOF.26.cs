@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // group, which hides the "continue without check" button.
             if ( GesundheitsfragenNoetig() == false )
             {
-                BT_ErfassungsfeldInfo erfGesundheitsfragen = new BT_ErfassungsfeldInfo() { Schluessel = "ButtonWeiterOhnePruefungAusblenden", Uid = "ButtonWeiterOhnePruefungAusblenden", Kennzeichen = BT_Kennzeichen.Ausgeblendet };
+                BT_ErfassungsfeldInfo erfGesundheitsfragen = new BT_ErfassungsfeldInfo() { Schluessel = "ButtonWeiterOhnePruefungAusblenden", Uid = "ButtonWeiterOhnePruefungAusblenden", Kennzeichen = BT_Kennzeichen.Unsichtbar };
                 efiStart.Add(erfGesundheitsfragen);
             }
 

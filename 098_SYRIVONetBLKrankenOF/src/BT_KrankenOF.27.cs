@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             var kVersichernJN = BT_KrankenEfiFactory.KundeVersichernJNEfi;
             if (!TAA.IstAngebotPlus())
             {
-                kVersichernJN.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                kVersichernJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             kVersichernJN.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // where the customer has no product. Otherwise it is hidden by default.
             if (!(_istBeihilfe && TAA.IstAngebotPlus() && KrankenProdukt(getKunde()) == null))
             {
-                aVersichernJN.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                aVersichernJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             var aPerson = getMinderjAnwaerter();
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // preset to false.
             if (KrankenProdukt(getKunde()) != null || KrankenProdukt(getPartner()) != null || AnzahlKinder > 0)
             {
-                aVersichernJN.AddKennzeichen(BT_Kennzeichen.VersichertStandard);
+                aVersichernJN.AddKennzeichen(BT_Kennzeichen.ExpanderStandard);
                 LoescheKrankenProduktFuerPerson(aPerson);
                 aVersichernJN.SetWert(false, false);
             }
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // Without a customer product, gender is neither shown by default nor required.
             if (KrankenProdukt(kunde) == null)
             {
-                kGeschlecht.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                kGeschlecht.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 kGeschlecht.PflichtFeld = false;
             }
 
@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 if (KrankenProdukt(getMinderjAnwaerter()) != null)
                 {
-                    kGeburtsdatum.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                    kGeburtsdatum.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     kGeburtsdatum.PflichtFeld = false;
                 }
 
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // product, since the trainee is then the only insured person.
                     if (KrankenProdukt(getMinderjAnwaerter()) != null)
                     {
-                        kBundesland.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                        kBundesland.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         kBundesland.PflichtFeld = false;
                     }
                     else
@@ -325,7 +325,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 if (KrankenProdukt(getMinderjAnwaerter()) != null)
                 {
                     kBeruecksichtigungsfaehigeKinder.SetWert(0, false);
-                    kBeruecksichtigungsfaehigeKinder.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                    kBeruecksichtigungsfaehigeKinder.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 kBeruecksichtigungsfaehigeKinder.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);
@@ -338,13 +338,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                 var kVerheiratetJN = BT_KrankenEfiFactory.VerheiratetJNEfi;
                 if (!TAA.IstAngebotPlus())
                 {
-                    kVerheiratetJN.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                    kVerheiratetJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 if (KrankenProdukt(getMinderjAnwaerter()) != null)
                 {
                     kVerheiratetJN.SetWert(false, false);
-                    kVerheiratetJN.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                    kVerheiratetJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 var bundesland = kunde.GetBundesland();
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Familie;
                     ErzeugePartner();
-                    kVerheiratetJN.RemoveKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                    kVerheiratetJN.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 kVerheiratetJN.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     LoescheKrankenProduktFuerPerson(getPartner());
                     if (KrankenProdukt(getPartner()) == null && AnzahlKinder == 0)
                     {
-                        aVersichernJN.RemoveKennzeichen(BT_Kennzeichen.VersichertStandard);
+                        aVersichernJN.RemoveKennzeichen(BT_Kennzeichen.ExpanderStandard);
                     }
                 }
             }
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
             if (!TAA.IstAngebotPlus())
             {
-                pVersichernJN.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                pVersichernJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             // A minor trainee with a product excludes the partner: the partner's product is
@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 LoescheKrankenProduktFuerPerson(getPartner());
                 pVersichernJN.SetWert(false, false);
-                pVersichernJN.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                pVersichernJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             pVersichernJN.AddTo(efiGruppeKunde, partner, GetWertPersonObj, pVersichernJN.StandardWert, SetWertPersonObj, false);
@@ -416,14 +416,14 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             if (((_istBeihilfe || Daten.Modulname == Modul.Krankenzusatz.ToString()) && !TAA.IstAngebotPlus()) || (_istPflege && !TAA.IstAngebotPlus()))
             {
-                kAnzahlKinder.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                kAnzahlKinder.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             kAnzahlKinder.UpdateNoetig = true;
             if (KrankenProdukt(getMinderjAnwaerter()) != null)
             {
                 kAnzahlKinder.SetWert(0, false);
-                kAnzahlKinder.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                kAnzahlKinder.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             kAnzahlKinder.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 var kAngabenEinkommenDose = BT_KrankenEfiFactory.AngabenEinkommenEfi(kunde);
                 if (Daten.Modulname == Modul.Krankenzusatz.ToString() && !TAA.IstAngebotPlus())
                 {
-                    kAngabenEinkommenDose.AddKennzeichen(BT_Kennzeichen.UnsichtbarStandard);
+                    kAngabenEinkommenDose.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
                 kAngabenEinkommenDose.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);
                 // The income group is added only when requested and when BedarfsgerechteAngaben

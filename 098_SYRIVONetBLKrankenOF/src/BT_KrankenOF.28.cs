@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 				// shown but cannot be edited.
 				if (base.Daten.Modulname == Modul.c_Kranken.ToString() && !base.TAA.IstAngebotPlus())
 				{
-					angabenEinkommenEfi.AddKennzeichen(BT_Kennzeichen.c_Anzeigen_und_nicht_Bearbeiten);
+					angabenEinkommenEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 				}
 				angabenEinkommenEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);
 			}

@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       if (AnzahlKinder == 1)
       {
         info.Schluessel = "kind" + i+"A";
-        info.AddKennzeichen(BT_Kennzeichen.Pflicht);
+        info.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
       }
 
 

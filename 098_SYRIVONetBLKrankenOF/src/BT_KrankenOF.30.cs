@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             // This flag is set on the finished group after all fields and conditions have been
             // added.
-            grp.AddKennzeichen(BT_Kennzeichen.VersionsStand_SIF);
+            grp.AddKennzeichen(BT_Kennzeichen.Information);
 
             return grp;
         }

@@ -386,12 +386,12 @@ namespace SYRIVO.Net.BL.KrankenOF
             //AbS-1790
             if (_istBeihilfe && (_person.PartnerID == KundeAlsPerson.PartnerID) && KrankenProdukt(KundeAlsPerson) == null)
             {
-                _efiBeruf.AddKennzeichen(BT_Kennzeichen.Nicht_Berechnungsrelevant);
+                _efiBeruf.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                 _efiBeruf.PflichtFeld = false;
 
                 if (KrankenProdukt(getMinderjAnwaerter()) != null)
                 {
-                    _efiStellung.AddKennzeichen(BT_Kennzeichen.Nicht_Berechnungsrelevant);
+                    _efiStellung.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                     _efiStellung.PflichtFeld = false;
                 }
                 else

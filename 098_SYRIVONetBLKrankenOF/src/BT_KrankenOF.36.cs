@@ -379,8 +379,8 @@ namespace SYRIVO.Net.BL.KrankenOF
 									if (tagegeldBestehend >= einkuenfte)
 									{
 										tagegeldWochen2.SetWert("Kein", false);
-										tagegeldWochen2.AddKennzeichen(BT_Kennzeichen.Nichtverfuegbar);
-										tagessatzTS2.AddKennzeichen(BT_Kennzeichen.Nichtverfuegbar);
+										tagegeldWochen2.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
+										tagessatzTS2.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 										tagessatzTS2.AddHinweis(String.Format(
 											"Die Summe der Tagessätze der Tarife TS darf maximal {0} EUR betragen.", einkuenfte));
 										tagessatzTS2.Max = Convert.ToInt32(einkuenfte) - tagegeldNeu > 0

@@ -47,12 +47,12 @@ namespace SYRIVO.Net.BL.KrankenOF
             buttonBerechnen.PflichtFeld = false;
             buttonBerechnen.Typ = BT_Typ.AktuelleSeite;
             buttonBerechnen.Wert = false;
-            buttonBerechnen.Kennzeichen = BT_Kennzeichen.OeffneNeueRechenseite;
+            buttonBerechnen.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
             // PDF output stays read-only until a screen output has been produced, since there is
             // nothing to print before a calculation.
             if (!BildschirmausgabeWurdeErzeugt)
             {
-                buttonDrucken.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                buttonDrucken.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             buttonZeile.Add(buttonBerechnen);
             return buttonZeile;
@@ -156,10 +156,10 @@ namespace SYRIVO.Net.BL.KrankenOF
             var person = produkt.GetVersichertePerson(PartnerListe);
 
             var ueberschriftNpvEfi = BT_KrankenEfiFactory.UeberschriftNPVEfi;
-            ueberschriftNpvEfi.AddKennzeichen(BT_Kennzeichen.Gedankenstrich);
+            ueberschriftNpvEfi.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
             if (produkt.IstPflegeversicherung())
             {
-                ueberschriftNpvEfi.AddKennzeichen(BT_Kennzeichen.KeineAntragsprüfung);
+                ueberschriftNpvEfi.AddKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
             }
             gruppe.Add(ueberschriftNpvEfi);
 
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // occupation; the out value nurNPV chooses which of the two hint texts is shown.
             if (person != null && GetPersonAllgemeinVersicherbar(person.PartnerID, out bool nurNPV) == false)
             {
-                npvJNEfi.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                npvJNEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 if (!nurNPV)
                 {
                     npvJNEfi.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // instead.
             if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8 && !efiFuerVoreinstellungen)
             {
-                npvJNEfi.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                npvJNEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 npvJNEfi.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(
                     BT_ST_Meldungsart.Hinweis,
                     BT_ST_Meldung.Allgemein,
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // it passed the entry-age check.
             if (beginn < BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege)
             {
-                npvJNEfi.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                npvJNEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 produkt.SetzeOderLoescheTarif(KV_TARIFE.NPL.ToString(), false);
             }
             npvJNEfi.AddTo(gruppe, produkt, GetWertProduktObj, npvJNEfi.StandardWert, SetWertProduktObj);
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 }
 
                 var ueberschriftPtfEfi = BT_KrankenEfiFactory.UeberschriftPTFEfi;
-                ueberschriftPtfEfi.AddKennzeichen(BT_Kennzeichen.Gedankenstrich);
+                ueberschriftPtfEfi.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                 ueberschriftPtfEfi.AddTo(pflegeAbsicherungGruppeEfi);
             }
             // With free daily rates, missing analysis data is created first, because the
@@ -421,7 +421,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     var ptsBeginnUeberschriftEfi = BT_KrankenEfiFactory.PflegebeduerftigkeitStationaerEfi;
                     ptsBeginnUeberschriftEfi.AnzeigeText = "Pflegetagegeld für stationäre Pflegebedürftigkeit";
-                    ptsBeginnUeberschriftEfi.AddKennzeichen(BT_Kennzeichen.Gedankenstrich);
+                    ptsBeginnUeberschriftEfi.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                     ptsBeginnUeberschriftEfi.AddTo(pflegeAbsicherungGruppeEfi);
 
                     // With no start date set, the age on the first day of next month is used, the

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             else
             {
                 // Fehler setzen
-                efiTarif.AddKennzeichen(BT_Kennzeichen.Plausibel_Falsch);
+                efiTarif.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                 // The warning text from the base check becomes a real-time test message on the
                 // field, next to the implausible marker.
                 BT_DMSchnittstelleErweiterungen.AddMeldung(efiTarif, BT_Singleton<BT_MeldungsFactory>.

@@ -708,8 +708,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                 switch (_tabSchluessel)
                 {
                     case "Allgemein": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Einstellungen", KindInfos = GetEinstellungenErfassungsfelder() };
-                    case "Personen": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Personen", KindInfos = GetPersonenErfassungsfelder(), Kennzeichen = BT_Kennzeichen.Produkt };
-                    case "Kompass": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Kompass", KindInfos = GetKompassErfassungsfelder(), Kennzeichen = BT_Kennzeichen.Kompass | BT_Kennzeichen.Produkt | BT_Kennzeichen.AngebotAngebotPlus };
+                    case "Personen": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Personen", KindInfos = GetPersonenErfassungsfelder(), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
+                    case "Kompass": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Kompass", KindInfos = GetKompassErfassungsfelder(), Kennzeichen = BT_Kennzeichen.IstSeitenButton | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
                     case "Kompakt":
                     case "Rechner":
                     case "Angebot":
@@ -718,26 +718,26 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // get the Angebot fields labelled "Angebot". Example: tab "Rechner" with
                         // Kundenrechner = true is shown as "Angebot".
                         if (Daten.BTVersion.Kundenrechner.HasValue && Daten.BTVersion.Kundenrechner.Value)
-                            return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Angebot", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.AngebotAngebotPlus};
-                        return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Kompakt", KindInfos = GetKompaktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.AngebotAngebotPlus };
-                    case "Produkt": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Produkt", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.AngebotAngebotPlus  };
+                            return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Angebot", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe};
+                        return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Kompakt", KindInfos = GetKompaktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
+                    case "Produkt": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Produkt", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe  };
                     case "AngebotAngebotPlus":
                         // Both branches use the same fields and flags; only the display text
                         // differs, "AngebotPlus" against "Angebot".
                         if(TAA.IstAngebotPlus())
                         {
-                            BT_ErfassungsfeldInfo ret = new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "AngebotPlus", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.AngebotAngebotPlus};
+                            BT_ErfassungsfeldInfo ret = new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "AngebotPlus", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe};
                             if (!TAA.IstAngebotPlus()) ret.AnzeigeText = "Angebot";
                             return ret;
                         }
-                        return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Angebot", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.AngebotAngebotPlus };
+                        return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Angebot", KindInfos = GetAngebotErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
                     case "Ausgabe": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Ausgabe", KindInfos = GetAusgabeErfassungsfelder(_pruefen) };
                     // Antrag, Gesundheit and Versicherungsschutz share the same flags: substitute
                     // editor, signature field and Antrag/AntragPlus.
-                    case "Antrag": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Antrag", KindInfos = GetAntragErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.BearbeiterersatzAktiv | BT_Kennzeichen.Signaturfeld | BT_Kennzeichen.AntragAntragPlus };
+                    case "Antrag": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Antrag", KindInfos = GetAntragErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.Enabled | BT_Kennzeichen.Pflichtfeld | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
                     case "Abschluss": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Abschluss", KindInfos = GetAbschlussErfassungsfelder(_pruefen) };
-                    case "Gesundheit": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.BearbeiterersatzAktiv | BT_Kennzeichen.Signaturfeld | BT_Kennzeichen.AntragAntragPlus };
-                    case "Versicherungsschutz": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Versicherungsschutz", KindInfos = GetVersicherungsschutzErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Produkt | BT_Kennzeichen.BearbeiterersatzAktiv | BT_Kennzeichen.Signaturfeld | BT_Kennzeichen.AntragAntragPlus };
+                    case "Gesundheit": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.Enabled | BT_Kennzeichen.Pflichtfeld | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
+                    case "Versicherungsschutz": return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Versicherungsschutz", KindInfos = GetVersicherungsschutzErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe | BT_Kennzeichen.Enabled | BT_Kennzeichen.Pflichtfeld | BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe };
                     default: break;
                 }
             }

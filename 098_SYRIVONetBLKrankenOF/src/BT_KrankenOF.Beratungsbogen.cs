@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         else
         {
           info.StandardWert = false;
-          info.AddKennzeichen(BT_Kennzeichen.Standardrueckgabe);
+          info.AddKennzeichen(BT_Kennzeichen.ExpanderStandard);
             
           // This recommendation value is pushed only in the false case, unlike block 2 below,
           // which pushes it in both cases.
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         {
           info.StandardWert = false;
           // Only the unchecked default carries Standardrueckgabe.
-          info.AddKennzeichen(BT_Kennzeichen.Standardrueckgabe);
+          info.AddKennzeichen(BT_Kennzeichen.ExpanderStandard);
 
           SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.BeratungBegruendungPflege, info.StandardWert, _person);
         }

@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             if (produkt.Versicherungsart != null && produkt.Versicherungsart == BT_ST_KVVersicherungart.Zusatzversicherung)
             {
-                krankentagegeldArbeitnehmerEfi.RemoveKennzeichen(BT_Kennzeichen.IE);
+                krankentagegeldArbeitnehmerEfi.RemoveKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
             }
 
             //Begrenztes Eintrittsalter
@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 produkt.LoescheTA();
                 krankentagegeldArbeitnehmerEfi.PflichtFeld = false;
                 krankentagegeldArbeitnehmerEfi.StandardWert = false;
-                krankentagegeldArbeitnehmerEfi.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                krankentagegeldArbeitnehmerEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 // The tariff-not-insurable hint is added only when the entry age check itself
                 // reports nothing, so the reason given is the occupation.

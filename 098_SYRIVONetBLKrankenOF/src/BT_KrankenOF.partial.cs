@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                               "BAK")));
 
           efiBeitragsentlastungJN.StandardWert = false;
-          efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+          efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
           produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.BET.ToString(), false);
         }
       }
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                             BT_Tarif.KV_TARIFE.BET)));
 
         efiBeitragsentlastungJN.StandardWert = false;
-        efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+        efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.BET.ToString(), false);
       }
 
@@ -190,11 +190,11 @@ namespace SYRIVO.Net.BL.KrankenOF
         // The value is set as well as the default, so an earlier yes stored in the field is also
         // reset.
         efiBeitragsentlastungJN.SetWert(false, false);
-        efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+        efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         TechnischeDaten.LoescheEintrag(GetSchluesselTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.BET.ToString(),
                                                                            versichertePerson.PartnerID));
         produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.BET.ToString(), false);
-        efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+        efiBeitragsentlastungJN.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       }
 
       efiBeitragsentlastungJN.AddTo(gruppe,
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       if (!berufkriterien.TFVersbar(istVollversicherung))
       {
         efiFreiberuflerTarifeVerwenden.PflichtFeld = false;
-        efiFreiberuflerTarifeVerwenden.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+        efiFreiberuflerTarifeVerwenden.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         efiFreiberuflerTarifeVerwenden.StandardWert = false;
         efiFreiberuflerTarifeVerwenden.AddMeldung(
           BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefmeldung,
@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             istFreiberuflerNeugruendung == false)
         {
           efiFreiberuflerTarifeVerwenden.PflichtFeld = false;
-          efiFreiberuflerTarifeVerwenden.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+          efiFreiberuflerTarifeVerwenden.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
           efiFreiberuflerTarifeVerwenden.Wert = false;
           efiFreiberuflerTarifeVerwenden.AddMeldung(
             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefmeldung,
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       else
       {
         efiFreiberuflerTarifeVerwenden.PflichtFeld = false;
-        efiFreiberuflerTarifeVerwenden.AddKennzeichen(BT_Kennzeichen.KeineAuswahl);
+        efiFreiberuflerTarifeVerwenden.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         efiFreiberuflerTarifeVerwenden.Wert = true;
         efiFreiberuflerTarifeVerwenden.AddMeldung(
           BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefmeldung,
@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       if (istBeihilfe)
       {
         efiVertragsstatus.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel != BT_ST_Berechnungsgrundlage.KeineBerechnungsgrundlage.ToString());
-        efiVertragsstatus.AddKennzeichen(BT_Kennzeichen.NichtEditierbar);
+        efiVertragsstatus.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       }
 
       if (!String.IsNullOrWhiteSpace(wert))
@@ -468,7 +468,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
       if (!TAA.IstAngebotPlus())
       {
-        efiVertragsstatus.AddKennzeichen(BT_Kennzeichen.NichtEditierbar);
+        efiVertragsstatus.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       }
 
       efiVertragsstatus.AddTo(gruppe,

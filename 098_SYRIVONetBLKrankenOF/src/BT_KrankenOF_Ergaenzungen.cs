@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
 
             var gruppeOBgrundsLeistungen = BT_ErfassungsfeldFabrik.InfoOberpunkt("Ordnungsbegriff", "Ordnungsbegriff");
-            gruppeOBgrundsLeistungen.Kennzeichen = BT_Kennzeichen.FreieEingabe;
+            gruppeOBgrundsLeistungen.Kennzeichen = BT_Kennzeichen.Enabled;
             gruppeKKWechsel.Add(gruppeOBgrundsLeistungen);
 
             // Typ None makes this entry a plain container; the four number fields below are added
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             kvNr.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 
             var gruppeGrundLeistKV = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeSubstitutiveKrankenversicherung", "Übertragungswert für die substitutive Krankenversicherung");
-            gruppeGrundLeistKV.AddKennzeichen(BT_Kennzeichen.FreieEingabe);
+            gruppeGrundLeistKV.AddKennzeichen(BT_Kennzeichen.Enabled);
             gruppeKKWechsel.Add(gruppeGrundLeistKV);
 
             var versicherungsendeKv = BT_ErfassungsfeldFabrik.InfoDatum("VersicherungsendeKv", "Zum Versicherungsende");
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             hoeheUebertragungswerteKV.AddTo(gruppeGrundLeistKV, person, GetWertPersonObj, SetWertPersonObj);
 
             var gruppeNeubestandKV = BT_ErfassungsfeldFabrik.InfoOberpunkt("UeberschriftNeubestand", "Davon aus Neubestand:");
-            gruppeNeubestandKV.Kennzeichen = BT_Kennzeichen.FreieEingabe;
+            gruppeNeubestandKV.Kennzeichen = BT_Kennzeichen.Enabled;
             gruppeGrundLeistKV.Add(gruppeNeubestandKV);
 
             var substitutiveKrankenversicherungNeubestand = BT_ErfassungsfeldFabrik.InfoDecimal("SubstitutiveKrankenversicherungNeubestand", "\tAus der substitutiven Krankenversicherung");
@@ -195,14 +195,14 @@ namespace SYRIVO.Net.BL.KrankenOF
             hoeheSbStufe.AddTo(gruppeGrundLeistKV, person, GetWertPersonObj, SetWertPersonObj);
 
             var gruppeGrundLeistPV = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppePflegepflichtversicherung", "Übertragungswert für die Pflegepflichtversicherung");
-            gruppeGrundLeistPV.AddKennzeichen(BT_Kennzeichen.FreieEingabe);
+            gruppeGrundLeistPV.AddKennzeichen(BT_Kennzeichen.Enabled);
             gruppeKKWechsel.Add(gruppeGrundLeistPV);
 
             var versicherungsendePv = BT_ErfassungsfeldFabrik.InfoDatum("VersicherungsendePv", "Zum Versicherungsende");
             // Same default as the health insurance end date, so both ends normally match the
             // product start.
             versicherungsendePv.StandardWert = base.Verkaufsprodukt.Beginn_DateTime;      // Vorbelegt mit Produktbeginn
-            versicherungsendePv.AddKennzeichen(BT_Kennzeichen.LiterarstatusBearbeiten);
+            versicherungsendePv.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             versicherungsendePv.AddTo(gruppeGrundLeistPV, person, GetWertPersonObj, SetWertPersonObj);
 
             var hoeheUebertragungswertePV = BT_ErfassungsfeldFabrik.InfoDecimal("HoeheUebertragungswertePV", "Tatsächliche Höhe des Übertragungswertes");
@@ -325,7 +325,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             btn.PflichtFeld = false;
             btn.Typ = BT_Typ.BoolSayingChoose;
             btn.Wert = false;
-            btn.Kennzeichen = BT_Kennzeichen.PreselectSave;
+            btn.Kennzeichen = BT_Kennzeichen.SpeichernAlsDialog;
             gruppeB.Add(btn);
 
             return gruppeB;
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // IstAngebotPlus.
             if (this.TAA.IstAngebotPlus())
             {
-                btnWE.AddKennzeichen(BT_Kennzeichen.Einrueckung);
+                btnWE.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
             }
 
             gruppeB.Add(btnWE);
@@ -369,7 +369,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             btnBW.Wert = false;
             // Assigning Kennzeichen replaces all flags, so this must stay after the factory call
             // and before the field is used.
-            btnBW.Kennzeichen = BT_Kennzeichen.PreselectSave;
+            btnBW.Kennzeichen = BT_Kennzeichen.SpeichernAlsDialog;
             gruppeB.Add(btnBW);
 
             return gruppeB;

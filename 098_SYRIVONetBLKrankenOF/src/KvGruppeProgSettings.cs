@@ -42,9 +42,9 @@ namespace SYRIVO.Net.BL.KrankenOF
             BT_ErfassungsfeldInfo efi_ = BT_KrankenEfiFactory.ProgrammeinstellungenEfi;
             // These marks keep the settings sub-group out of the PDF and the view and stop its
             // values being saved as parameters.
-            efi_.AddKennzeichen(BT_Kennzeichen.NOTINPDF);
-            efi_.AddKennzeichen(BT_Kennzeichen.NOTANSICHT);
-            efi_.AddKennzeichen(BT_Kennzeichen.NOTSAVEPARAMETER);
+            efi_.AddKennzeichen(BT_Kennzeichen.NurKopierbar);
+            efi_.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+            efi_.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
 
             // The fields are added in this order: quick-start offer, advice form, scanned
             // applications, risk surcharges. A field whose flag is false is left out, and the rest

@@ -50,7 +50,7 @@ namespace OBRENIX_OF
             {
                 Schluessel = VersicherungsnehmerExpander,
                 AnzeigeText = Versicherungsnehmer,
-                Kennzeichen = BT_Kennzeichen.einfachesEFIText,
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander,
             };
         }
 
@@ -445,7 +445,7 @@ namespace OBRENIX_OF
             {
                 Schluessel = ProduktauswahlOBRENIXExpander,
                 AnzeigeText = ProduktauswahlOBRENIX,
-                Kennzeichen = BT_Kennzeichen.einfachesEFIText
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander
             };
         }
 

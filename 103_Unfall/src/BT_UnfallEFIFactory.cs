@@ -84,7 +84,7 @@ namespace Unfall
                 // constant.
                 erfInfo.SetStandardWert(BT_Unfall.GetAktivschadenHilfe());
                 // Kennzeichen setzen auf länger bearbeiten
-                erfInfo.Kennzeichen = BT_Kennzeichen.LaengerBearbeiten;
+                erfInfo.Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite;
                 // The format "###0" shows whole numbers without thousands separators, so 1500.75
                 // is shown as 1501.
                 erfInfo.AnzeigeFormat = "###0";
@@ -140,7 +140,7 @@ namespace Unfall
                 // No default is set, so this field starts empty unless a value is entered.
                 var erfInfo = BT_ErfassungsfeldFabrik.InfoDecimal(BT_UnfallErfassungsfeldSchluessel.InvaliditaetHoechstsumme
                                      , "Höchstsumme");
-                erfInfo.Kennzeichen = BT_Kennzeichen.LaengerBearbeiten;
+                erfInfo.Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite;
                 erfInfo.AnzeigeFormat = "###0";
                 return erfInfo;
             }

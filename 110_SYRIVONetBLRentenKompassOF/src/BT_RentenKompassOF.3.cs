@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             };
             if (kundeIstBeamter)
             {
-                bruttoInfo.AddKennzeichen(BT_Kennzeichen.AnzeigeNurBeratungsgespraech);
+                bruttoInfo.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
             }
             bruttoInfo.AddTo(info, GetWertBedarfsermittlung, SetWertBedarfsermittlung);
 
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             // The net income is shown only in the consultation view when it is approximated.
             if (kunde.GetNettoVorgabeArt() == BT_ST_NaeherungErfassung.Naeherungsrechnung)
             {
-                nettoInfo.AddKennzeichen(BT_Kennzeichen.AnzeigeNurBeratungsgespraech);
+                nettoInfo.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
             }
             nettoInfo.AddTo(info, GetWertBedarfsermittlung, SetWertBedarfsermittlung);
 
@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             if (infoGrvVorgabeArt.Wert != BT_ST_NaeherungErfassung.Naeherungsrechnung.ToString())
             {
                 grvInfo.PflichtFeld = false;
-                grvInfo.AddKennzeichen(BT_Kennzeichen.AnzeigeNurBeratungsgespraech);
+                grvInfo.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
             }
 
             info.Add(GetGruppeVorhandeneVersorgung(kunde));
@@ -447,7 +447,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 {
                     Schluessel = "VorsorgeBav",
                     AnzeigeText = "Betriebliche Vorsorge",
-                    Kennzeichen = BT_Kennzeichen.SichtbarBeratungsgespraech
+                    Kennzeichen = BT_Kennzeichen.BeratungAufZeileReduzieren
                 };
                 fett01.AddTo(info);
 
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             {
                 Schluessel = "VorsorgePrv",
                 AnzeigeText = "Private Rentenversicherung",
-                Kennzeichen = BT_Kennzeichen.SichtbarBeratungsgespraech
+                Kennzeichen = BT_Kennzeichen.BeratungAufZeileReduzieren
             };
             fett02.AddTo(info);
 
@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             {
                 Schluessel = "VorsorgeWeitere",
                 AnzeigeText = "Weitere Einkünfte oder Bezüge",
-                Kennzeichen = BT_Kennzeichen.SichtbarBeratungsgespraech
+                Kennzeichen = BT_Kennzeichen.BeratungAufZeileReduzieren
             };
             fett03.AddTo(info);
 
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             {
                 BT_ErfassungsfeldInfo<Decimal?> vorsorgeZusatzversorgungOeD = BT_ErfassungsfeldFabrik.InfoDecimal("VorsorgeZusatzversorgungOeD", "Zusatzversorgung öffentlicher Dienst");
                 vorsorgeZusatzversorgungOeD.AnzeigeFormat = "#,##0";
-                vorsorgeZusatzversorgungOeD.AddKennzeichen(BT_Kennzeichen.AnzeigeNurBeratungsgespraech);
+                vorsorgeZusatzversorgungOeD.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
                 vorsorgeZusatzversorgungOeD.AddTo(info, GetWertVorhandeneVersorgung);
             }
 

@@ -89,9 +89,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			// validation; PflichtFeld is only reset here, never set back to true.
 			if (inflationseinstellungen.Wert != true)
 			{
-				inflation.AddKennzeichen(BT_Kennzeichen.Fehlerfrei);
+				inflation.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 				inflation.PflichtFeld = false;
-				grv.AddKennzeichen(BT_Kennzeichen.Fehlerfrei);
+				grv.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 				grv.PflichtFeld = false;
 			}
 			BT_BasisOF.FuegeBlockUnvollstaendigeAntragsdatenfuerSchnellerePolicierungHinzu(alles, Programmeinstellung, TAA);

@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                         // mode can be saved without user input.
                         foreach (var efi1 in dynamikEfiKindInfos.KindInfos)
                         {
-                            efi1.RemoveKennzeichen(BT_Kennzeichen.Eingabepflicht);
+                            efi1.RemoveKennzeichen(BT_Kennzeichen.Pflichtfeld);
                             efi1.RemoveKennzeichen(BT_Kennzeichen.Pflichtfeld);
                         }
                     }

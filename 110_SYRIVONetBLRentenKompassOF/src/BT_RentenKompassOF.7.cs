@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				// unlocked.
 				if (_risiko == BT_ST_Risikoprofil.Rendite || _risiko == BT_ST_Risikoprofil.Sicherheit)
 				{
-					efi.AddKennzeichen(BT_Kennzeichen.Readonly);
+					efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					// Reading the field's default value and writing it back discards the user's
 					// company choice, and FuelleBipro then fills the private product from the NLV
 					// entry. The private product therefore follows NLV whenever the profile is
@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				}
 				else
 				{
-					efi.RemoveKennzeichen(BT_Kennzeichen.Readonly);
+					efi.RemoveKennzeichen(BT_Kennzeichen.NurAnzeige);
 				}
 			}
 		}
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 						// the tab is only being checked. Unlike the other tabs, Bedarf ignores
 						// _pruefen.
 						AnalysePartnerDatenKunde.SeparatDurchgefuehrt = true;
-						efi.AddKennzeichen(BT_Kennzeichen.Eigenberechnung);
+						efi.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
 						efi.AddKennzeichen(BT_Kennzeichen.SetzeStandardWert);
 					}
 					break;
@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 					{
 						efi.AnzeigeText = "AngebotPlus";
 						efi.KindInfos = GetProduktErfassungsfelder(_pruefen);
-						efi.AddKennzeichen(BT_Kennzeichen.Eigenberechnung);
+						efi.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
 						efi.AddKennzeichen(BT_Kennzeichen.SetzeStandardWert);
 					}
 					break;
@@ -358,9 +358,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				string zuordnung = _zulagenRechner.ZulagenDaten.Kinder[_index].Zuordnung.PartnerID;
 
 				if (KundeAlsPerson != null && KundeAlsPerson.PartnerID == zuordnung)
-					return BT_Enumerationen.BT_VP.Vp1.ToString();
+					return BT_Enumerationen.BT_VP.VP1.ToString();
 				if (EhegatteBzwLebenspartner != null && EhegatteBzwLebenspartner.PartnerID == zuordnung)
-					return BT_Enumerationen.BT_VP.Vp2.ToString();
+					return BT_Enumerationen.BT_VP.VP2.ToString();
 			}
 			return null;
 		}

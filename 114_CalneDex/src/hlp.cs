@@ -70,7 +70,7 @@ namespace CalneDex
 				{
 					// Search fields and read-only fields skip the mandatory and range checks, but
 					// their children are still checked.
-					if (!e.Kennzeichen.HasValue || (!e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurKopierbar) && !e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ReadOnly)))
+					if (!e.Kennzeichen.HasValue || (!e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurKopierbar) && !e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurAnzeige)))
 					{
 						// A single mandatory field passes if its Wert is not null. Types without a
 						// Wert property pass this step.

@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.BavBasis
         /// <returns></returns>
         public BT_Person VP1(BT_Elementarprodukt elProdukt)
         {
-            return VP(elProdukt, BT_Enumerationen.BT_VP.Versicherte1);
+            return VP(elProdukt, BT_Enumerationen.BT_VP.VP1);
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.BavBasis
         /// <returns></returns>
         public BT_Person VP2(BT_Elementarprodukt elProdukt)
         {
-            return VP(elProdukt, BT_Enumerationen.BT_VP.Versicherte2);
+            return VP(elProdukt, BT_Enumerationen.BT_VP.VP2);
         }
 
         /// <summary>
@@ -328,9 +328,9 @@ namespace SYRIVO.Net.BL.BavBasis
                 {
                     switch (vpIdx)
                     {
-                        case BT_Enumerationen.BT_VP.Versicherte1:
+                        case BT_Enumerationen.BT_VP.VP1:
                             return KundeAlsPerson;
-                        case BT_Enumerationen.BT_VP.Versicherte2:
+                        case BT_Enumerationen.BT_VP.VP2:
                             return EhegatteBzwLebenspartner;
                     }
                 }
@@ -340,12 +340,12 @@ namespace SYRIVO.Net.BL.BavBasis
 
             BT_Person vp = null;
 
-            if (elProdukt.VersichertePerson != null && vpIdx == BT_Enumerationen.BT_VP.Versicherte1)
+            if (elProdukt.VersichertePerson != null && vpIdx == BT_Enumerationen.BT_VP.VP1)
             {
                 vp = BT_Geschaeftsvorgang.GetPartner(PartnerListe, elProdukt.VersichertePerson.PartnerID) as BT_Person;
 
             }
-            else if (elProdukt.MitversichertePerson != null && vpIdx == BT_Enumerationen.BT_VP.Versicherte2)
+            else if (elProdukt.MitversichertePerson != null && vpIdx == BT_Enumerationen.BT_VP.VP2)
             {
                 vp = BT_Geschaeftsvorgang.GetPartner(PartnerListe, elProdukt.MitversichertePerson.PartnerID) as BT_Person;
             }
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.BavBasis
             {
                 // For the second person, the first one is resolved first so that it also gets
                 // created and linked.
-                if (vpIdx == BT_Enumerationen.BT_VP.Versicherte2)
+                if (vpIdx == BT_Enumerationen.BT_VP.VP2)
                     VP1(elProdukt);//#23150, für Abrufe ggf. die Eintragung des 2. VP über notwendigen Legacy-Positionen
 
                 if (vp == null)
@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.BavBasis
                     PartnerListe.Add(vp);
                 }
 
-                if (vpIdx == BT_Enumerationen.BT_VP.Versicherte1)
+                if (vpIdx == BT_Enumerationen.BT_VP.VP1)
                 {
                     if (elProdukt.VersichertePerson == null)
                         elProdukt.VersichertePerson = new BT_VersichertePerson();

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // instead of an earlier user entry.
                 _daten.BeratungsbogenJN = null;
                 e.StandardWert = false;
-                e.AddKennzeichen(BT_Kennzeichen.Readonly);
+                e.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 e.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), Resource.HinweisBeratungsbogenNichtErlaubt));
                 return e;
             }
@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // the record ends up with.
                 _daten.BeratungsbogenJN = null;
                 e.StandardWert = true;
-                e.AddKennzeichen(BT_Kennzeichen.Readonly);
+                e.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 e.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), Resource.HinweisBeratungsbogenVerpflichtend));
 
                 //Sonderregelung Analyse: Wenn kein Tarifangebot wird standardwert "false" gesetzt.
@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 Schluessel = "BeratungsbogenVoreinstellung",
                 AnzeigeText = "Beratungsbogen",
-                Kennzeichen = BT_Kennzeichen.Mandatory
+                Kennzeichen = BT_Kennzeichen.Pflichtfeld
             };
 
             // The condition key must match the Schluessel of the field built by
@@ -224,7 +224,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 // The default is a percentage, 14.6 meaning 14.6 %, matching the unit set below.
                 efi.StandardWert = (decimal)14.6;
-                efi.AddKennzeichen(BT_Kennzeichen.Mandatory);
+                efi.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 efi.Einheit = "%";
                 return efi;
             }
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     Max = maxWert,
                     Wert = 5.5m
                 };
-                efi.Kennzeichen = BT_Kennzeichen.Readonly;
+                efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                 return efi;
             }
         }
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     Max = maxWert,
                     Wert = 25m
                 };
-                efi.Kennzeichen = BT_Kennzeichen.Readonly;
+                efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                 return efi;
             }
         }
@@ -862,7 +862,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     AnzeigeText = "DEBUG => Lebensalter",
                     UpdateNoetig = false,
                     PflichtFeld = false,
-                    Kennzeichen = BT_Kennzeichen.Readonly
+                    Kennzeichen = BT_Kennzeichen.NurAnzeige
                 };
             }
         }

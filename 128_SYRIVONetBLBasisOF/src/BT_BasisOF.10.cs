@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.BasisOF
       if (spaltenueberschriften.Any(s => !string.IsNullOrEmpty(s)))
       {
         BT_ErfassungsfeldInfo erfassungsfeldInfo2 = BT_ErfassungsfeldFabrik.InfoOberpunkt("TabellenUeberschrift", "Tabellenüberschrift");
-        erfassungsfeldInfo2.Typ = new BT_Typ?(BT_Typ.TabellenUeberschrift);
+        erfassungsfeldInfo2.Typ = new BT_Typ?(BT_Typ.TabelleUeberschrift);
         erfassungsfeldInfo1.Add(erfassungsfeldInfo2);
         int num = -1;
         foreach (string spaltenueberschrift in spaltenueberschriften)
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.BasisOF
       // The row container key uses lower-case "zeile", while the cell keys below use "Zeile"
       // followed by the row index and then the column index.
       BT_ErfassungsfeldInfo erfassungsfeldInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile" + zeilenIndex, "zeile" + zeilenIndex);
-      erfassungsfeldInfo.Typ = new BT_Typ?(BT_Typ.TabellenZeile);
+      erfassungsfeldInfo.Typ = new BT_Typ?(BT_Typ.TabelleZeile);
       int name = -1;
       foreach (string anzeigeString in anzeigeStrings)
       {
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
     public static void setAufklappenKennzeichenFuerElternInfo(BT_ErfassungsfeldInfo _expander)
     {
-      _expander.AddKennzeichen(BT_Kennzeichen.AufGeklappt);
+      _expander.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
       // Opens the chain of parents upwards. The recursion stops at the root or at the first parent
       // whose key contains "Tab", and that parent itself stays unflagged.
       if(_expander.ElternInfo != null && !_expander.ElternInfo.Schluessel.Contains("Tab"))

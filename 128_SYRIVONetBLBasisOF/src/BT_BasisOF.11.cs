@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 sepaVarianteIstAnzeigen = false;
                 BT_ErfassungsfeldInfo label2 =
                 BT_ErfassungsfeldFabrik.InfoOberpunkt("Sepatext1", "Für einen Online-Abschluss benötigen wir ein SEPA-Lastschriftmandat von Ihnen:");
-                label2.AddKennzeichen(BT_Kennzeichen.Lesend);
+                label2.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 label2.AddTo(_expander);
                 
             }
@@ -84,14 +84,14 @@ namespace SYRIVO.Net.BL.BasisOF
             // becomes read-only.
             if (WertKtoPflicht.WertBool() == true)
             {
-                WertKtoPflicht.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+                WertKtoPflicht.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             if (TAA.IstKundenrechner())
             {
                 WertKtoPflicht.Typ =
                 BT_Typ.Lastschrift;
-                WertKtoPflicht.AddKennzeichen(BT_Kennzeichen.Lesend);
+                WertKtoPflicht.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 WertKtoPflicht.AnzeigeText = @"Hiermit ermächtige ich die Beispiel Krankenversicherung AG mit der Gläubiger ID DE00ZZZ00000000000,"+
                                               " Zahlungen von meinem Konto mittels Lastschrift einzuziehen. Zugleich weise ich mein Kreditinstitut an,"+
                                               " die von der vertragsführenden Konzerngesellschaft auf mein Konto gezogenen Lastschriften einzulösen. ";
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.BasisOF
             WertZeileBLZ = new BT_ErfassungsfeldInfo <string>
                            {
                                Schluessel = "ZeileBLZInstitut",
-                               Typ = BT_Typ.ZeileBLZInstitut
+                               Typ = BT_Typ.BankleitzahlInstitut
                                , Wert = "ZeileBLZInstitut"
                            };
             
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 !TAA.IstKundenrechner())
             {
                 BT_ErfassungsfeldInfo WertZeileIban = BT_ErfassungsfeldFabrik.InfoOberpunkt("ZeileIBAN","IBAN");
-                WertZeileIban.Typ = BT_Typ.ZeileIBAN;
+                WertZeileIban.Typ = BT_Typ.Iban;
                 _expander.Add(WertZeileIban);
                 BT_ErfassungsfeldInfo<string>
                 WertIBANLand = BT_ErfassungsfeldFabrik.InfoComboBoxMitVorbelegung("IBANLand",
@@ -274,7 +274,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     WertIBANNbr.Max = "20";
                 }
                 WertIBANNbr.UpdateNoetig = true;
-                WertIBANNbr.Typ = BT_Typ.KurzIban;
+                WertIBANNbr.Typ = BT_Typ.IbanNummer;
                 WertIBANNbr.AddTo(WertZeileIban, _bankverbindung, GetWertBankverbindungObj);
                 // wenn Erkennung der eingegebenen IBAN noch nicht erfolgt ist, dann erfolgt sie hier
                 if (_bankverbindung != null && !BT_Bankverbindungsmethoden.PrueftIBAN(_bankverbindung, WertZeileIban, _pruefen))
@@ -302,7 +302,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                AnzeigeText = "IBAN",
                                Max = BT_Basis.GetMaxFeldlaenge("IBAN", typeof (BT_Bankverbindung)),
                                Min = BT_Basis.GetMinFeldlaenge("IBAN", typeof (BT_Bankverbindung)),
-                               Typ = BT_Typ.Textfeld,
+                               Typ = BT_Typ.TextBox,
                                PflichtFeld = true,
                                UpdateNoetig = true
                            };
@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // the account holder cannot be changed.
                 if (TAA.HatRiesterOderBasis() || TAA.GetLebenProdukte().Any(lp => lp.IstUnterstuetzungskasse() || lp.IstDirektversicherung()))
                 {
-                    WertKontoinhaber.AddKennzeichen(BT_Kennzeichen.ReadOnly); // evtl. ergänzen mit .AddKennzeichen()
+                    WertKontoinhaber.AddKennzeichen(BT_Kennzeichen.NurAnzeige); // evtl. ergänzen mit .AddKennzeichen()
                 }
 
                 // The account holder is stored on TAA, not on the bank connection, so it uses the
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         public static void ExpanderAufklappen(BT_ErfassungsfeldInfo _info)
         {
-            _info.AddKennzeichen(BT_Kennzeichen.ExpanderOffen);
+            _info.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             if(_info.ElternInfo!=null)ExpanderAufklappen(_info.ElternInfo);
         }
         #endregion

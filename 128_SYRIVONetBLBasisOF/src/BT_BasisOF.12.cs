@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 Schluessel = "ButtonWeitereEingaben",
                 AnzeigeText = "weitere Eingaben",
-                Typ = BT_Typ.STANDARD,
+                Typ = BT_Typ.Button,
                 PflichtFeld = false,
                 Uid = "weitereEingabenBtn",
                 Wert = false,
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     var buttonWeiter = BT_ErfassungsfeldFabrik.InfoBool("ButtonKontakt", "Weiter");
 
                     buttonWeiter.PflichtFeld = false;
-                    buttonWeiter.Typ = BT_Typ.STANDARD;
+                    buttonWeiter.Typ = BT_Typ.Button;
                     buttonWeiter.Wert = false;
 
                     buttonZeile.Add(buttonWeiter);
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.BasisOF
         public static BT_ErfassungsfeldInfo GetButtonZeile()
         {
             var buttonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            buttonZeile.Typ = BT_Typ.GRUPPE;
+            buttonZeile.Typ = BT_Typ.ButtonZeile;
             return buttonZeile;
         }
 
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             
             buttonBerechnen.PflichtFeld = false;
-            buttonBerechnen.Typ = BT_Typ.STANDARD;
+            buttonBerechnen.Typ = BT_Typ.Button;
             buttonBerechnen.Wert = false;
             // Assigning replaces any flags from the factory, so the calculate button carries only
             // PruefModus.
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.BasisOF
         public static BT_ErfassungsfeldInfo GetButtonZeile(string _schluessel, string _anzeigetext, BT_Typ? _typ, BT_Kennzeichen? _kennzeichen)
         {
             var buttonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            buttonZeile.Typ = BT_Typ.GRUPPE;
+            buttonZeile.Typ = BT_Typ.ButtonZeile;
             var testButton = BT_ErfassungsfeldFabrik.InfoBool(_schluessel, _anzeigetext);
 
             testButton.Typ = _typ;

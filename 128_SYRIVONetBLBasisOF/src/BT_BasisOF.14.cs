@@ -485,7 +485,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_ErfassungsfeldInfo<string> _plzOrt = new BT_ErfassungsfeldInfo<string> {
                 Schluessel = "ZeileTelefontypnummer1",
                 AnzeigeText = "Telefon",
-                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Telefonfeld
+                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Telefon
             };
 
             _plzOrt.AddTo(_gruppe);
@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_ErfassungsfeldInfo<string> _plzOrt = new BT_ErfassungsfeldInfo<string> {
                 Schluessel = "ZeileTelefontypnummer2",
                 AnzeigeText = "Telefon",
-                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Telefonfeld
+                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Telefon
             };
 
             _plzOrt.AddTo(_gruppe);

@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var anredeTitel = new BT_ErfassungsfeldInfo<string>
                                   {Schluessel = "AnredeTitel",
                                       AnzeigeText = "Anrede Titel",
-                                      Typ = BT_Typ.TextFeld,
+                                      Typ = BT_Typ.TextBox,
                                   };
             anredeTitel.AddTo(_gruppe);
 
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // GDV 3.0 Int - Bei Auslandsreise oder Übergabe eines KB oder BKV Angebots ist das Feld nur lesend
             if (istAuslandsreise || TAA != null && TAA.IstBKv())
             {
-                laenderkuerzel.AddKennzeichen(BT_Kennzeichen.Lesend);
+                laenderkuerzel.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             // String statt BT_ST_Laenderkennzeichen wegen Enumprobleme im DTO

@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				efiVersandMitStandardtext.StandardWert = true;
 				if (Daten.IstBrilleVersicherung())
 				{
-					efiVersandMitStandardtext.AddKennzeichen(BT_Kennzeichen.Versteckt);
+					efiVersandMitStandardtext.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 					efiVersandMitStandardtext.StandardWert = false;
 				}
 				efiVersandMitStandardtext.AddTo(expander, _antrag, GetWertAntragObj, SetWertAntragObj);
@@ -106,19 +106,19 @@ namespace SYRIVO.Net.BL.BasisOF
 
 				// Buttons
 				#region ButtonDruckenVVGVerschluesselt
-				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonDruckenVVGVerschluesselt", BT_Typ.PdfDruck, "PDF anzeigen", false);
+				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonDruckenVVGVerschluesselt", BT_Typ.ButtonDruckenPdf, "PDF anzeigen", false);
 				#endregion
 
 				#region ButtonEmailVVGVerschluesseltSenden
-				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonEmailVVGVerschluesseltSenden", BT_Typ.Email, "Senden", false);
+				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonEmailVVGVerschluesseltSenden", BT_Typ.ButtonSenden, "Senden", false);
 				#endregion
 
 				#region ButtonVVGSonstigesAusfuehren
-				AddButtonZurButtonzeileVVGAushaendigenMitDatenpaar(buttonzeile, "ButtonVVGSonstigesAusfuehren", BT_Typ.Senden, "Ausführen", "VVGAusfuehren", "VVGAusfuehren");
+				AddButtonZurButtonzeileVVGAushaendigenMitDatenpaar(buttonzeile, "ButtonVVGSonstigesAusfuehren", BT_Typ.ButtonSenden, "Ausführen", "VVGAusfuehren", "VVGAusfuehren");
 				#endregion
 
 				#region ButtonDrucken
-				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonDrucken", BT_Typ.PdfDruck, "PDF anzeigen", false);
+				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonDrucken", BT_Typ.ButtonDruckenPdf, "PDF anzeigen", false);
 				#endregion
 
 				#region Meldung
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				#endregion
 
 				#region ButtonBrennen
-				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonBrennen", BT_Typ.Brennen, "Brennen", false);
+				AddButtonZurButtonzeileVVGAushaendigen(buttonzeile, "ButtonBrennen", BT_Typ.Button_CD_BURN, "Brennen", false);
 				#endregion
 
 				// Festlegen, wie die Seite aufgebaut ist, z.B Formular der Aushändigung = Email
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.BasisOF
 					efiPasswortEmailVersandVollstaendigeUnterlagenVVG.AddUnsichtbarUndKeinSetter();
 					efiPasswortEmailVersandVollstaendigeUnterlagenVVG.Wert = null;
 					efiVersandMitStandardtext.AddUnsichtbarUndKeinSetter();
-          hinweistextEmail.AddKennzeichen(BT_Kennzeichen.Versteckt);
+          hinweistextEmail.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 					efiEmailAdresseEmpfaengerEmailVersandVollstaendigeUnterlagenVVG.AddUnsichtbarUndKeinSetter();
 					efiEmailAdresseVermittlerEmailVersandVollstaendigeUnterlagenVVG.AddUnsichtbarUndKeinSetter();
 
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.BasisOF
 						// and the hint about sending from the PDF reader are hidden instead.
 						if (_antrag.StandardtextVerwenden == true || TAA.IstBrilleVersicherung())
 						{
-              hinweistextEmail.AddKennzeichen(BT_Kennzeichen.Versteckt);
+              hinweistextEmail.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
               if (buttonDruckenVVGVerschluesselt != null) { buttonDruckenVVGVerschluesselt.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(); }
 							if (buttonVVGSonstigesAusfuehren != null) { buttonVVGSonstigesAusfuehren.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(); }
 						}
@@ -222,8 +222,8 @@ namespace SYRIVO.Net.BL.BasisOF
 				// Selecting e-mail removes the hidden and read-only marks from the password,
 				// address and send-button fields; the same list is used for both marks so they
 				// always change together.
-				expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Email.Schluessel, pflichfelderNichtAktiv, BT_Kennzeichen.Versteckt));
-				expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Email.Schluessel, pflichfelderNichtAktiv, BT_Kennzeichen.Nichtbearbeitbar));
+				expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Email.Schluessel, pflichfelderNichtAktiv, BT_Kennzeichen.Unsichtbar));
+				expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Email.Schluessel, pflichfelderNichtAktiv, BT_Kennzeichen.NurAnzeige));
 
 				foreach (string bedingungsErfassungsfeld in pflichfelderNichtAktiv)
 				{
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.BasisOF
 					};
 					// When standard text is off, the hint about sending from the PDF reader
 					// becomes visible.
-					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, false, keinStandardtext, BT_Kennzeichen.Versteckt));
+					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, false, keinStandardtext, BT_Kennzeichen.Unsichtbar));
 				}
 				#endregion
 
@@ -274,8 +274,8 @@ namespace SYRIVO.Net.BL.BasisOF
 					};
 					// With standard text on, the recipient and sender fields are unhidden and made
 					// editable; the direct-send button is unhidden by the condition further down.
-					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, true, alleMitStandardtext, BT_Kennzeichen.Versteckt));
-					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, true, alleMitStandardtext, BT_Kennzeichen.Nichtbearbeitbar));
+					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, true, alleMitStandardtext, BT_Kennzeichen.Unsichtbar));
+					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, true, alleMitStandardtext, BT_Kennzeichen.NurAnzeige));
 					foreach (string mitStandardtext in alleMitStandardtext)
 					{
 						// The sender address is never a required field, so only the recipient
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.BasisOF
 						{
 							buttonzeile.Schluessel + "." + buttonEmailVVGVerschluesseltSenden.Schluessel,
 						};
-						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, true, keineDirektEmail, BT_Kennzeichen.Versteckt));
+						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, true, keineDirektEmail, BT_Kennzeichen.Unsichtbar));
 					}
 				}
 				#endregion
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.BasisOF
 						};
 						// Without standard text, the encrypted PDF display button is unhidden,
 						// mirroring the initial state set for e-mail above.
-						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, false, keinDrucken, BT_Kennzeichen.Versteckt));
+						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiVersandMitStandardtext.Schluessel, BT_Vergleich.Gleich, false, keinDrucken, BT_Kennzeichen.Unsichtbar));
 					}
 				}
 				#endregion
@@ -337,13 +337,13 @@ namespace SYRIVO.Net.BL.BasisOF
 					var verfuegbareWertungenButton = new List<string>() { buttonzeile.Schluessel + "." + buttonDrucken.Schluessel };
 					if (!TAA.IstBrilleVersicherung())
 					{
-						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Papier.Schluessel, verfuegbareWertungenButton, BT_Kennzeichen.Versteckt));
+						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Papier.Schluessel, verfuegbareWertungenButton, BT_Kennzeichen.Unsichtbar));
 					}
 					else 
 					{
 						// For glasses insurance the print button is shown for every form except
 						// the other form, not only for paper.
-						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Ungleich, BT_FormDerAushaendigung.Sonstige.Schluessel, verfuegbareWertungenButton, BT_Kennzeichen.Versteckt));
+						expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Ungleich, BT_FormDerAushaendigung.Sonstige.Schluessel, verfuegbareWertungenButton, BT_Kennzeichen.Unsichtbar));
 					}
 				}
 
@@ -364,13 +364,13 @@ namespace SYRIVO.Net.BL.BasisOF
 				{
 					meldung.Schluessel,
 				};
-				expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Datentraeger.Schluessel, verfuegbareWertungenMeldung, BT_Kennzeichen.Versteckt));
+				expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Datentraeger.Schluessel, verfuegbareWertungenMeldung, BT_Kennzeichen.Unsichtbar));
 
 				// buttonBrennen
 				if (buttonBrennen != null)
 				{
 					var verfuegbareWertungenButtonBrennen = new List<string>() { buttonzeile.Schluessel + "." + buttonBrennen.Schluessel };
-					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Datentraeger.Schluessel, verfuegbareWertungenButtonBrennen, BT_Kennzeichen.Versteckt));
+					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Datentraeger.Schluessel, verfuegbareWertungenButtonBrennen, BT_Kennzeichen.Unsichtbar));
 				}
 				#endregion VVGAushaendigungDatentraeger
 
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				if (buttonVVGSonstigesAusfuehren != null)
 				{
 					var verfuegbareWertungenButtonAusfuehren = new List<string>() { buttonzeile.Schluessel + "." + buttonVVGSonstigesAusfuehren.Schluessel };
-					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Sonstige.Schluessel, verfuegbareWertungenButtonAusfuehren, BT_Kennzeichen.Versteckt));
+					expander.AddBedingung(BT_BedingungFabrik.DelKennzeichen(efiFormDerAushaendigung.Schluessel, BT_Vergleich.Gleich, BT_FormDerAushaendigung.Sonstige.Schluessel, verfuegbareWertungenButtonAusfuehren, BT_Kennzeichen.Unsichtbar));
 				}
 
 				#endregion

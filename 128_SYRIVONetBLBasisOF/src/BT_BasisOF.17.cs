@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
 			// InfoPunkt
 			BT_ErfassungsfeldInfo infoPunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-			infoPunkt.Typ = BT_Typ.A;
+			infoPunkt.Typ = BT_Typ.ButtonZeile;
 
 			// Runs before the encryption switch is added, so its info line comes first in the
 			// group.
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				// Min and Max are given as strings, here a password of 6 to 30 characters.
 				kennwortZurVerschluesselung.Min = "6";
 				kennwortZurVerschluesselung.Max =  "30";
-				kennwortZurVerschluesselung.Typ = BT_Typ.N;
+				kennwortZurVerschluesselung.Typ = BT_Typ.TextBoxPasswort;
 				kennwortZurVerschluesselung.AddTo(_gruppe, _antrag, GetWertAntragObj, SetWertAntragObj, false);
 			}
 
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.BasisOF
 					{
 						vermittlerMail.PflichtFeld = false;
 						if (Antrag.HatBav())
-							vermittlerMail.AddKennzeichen(BT_Kennzeichen.Gesperrt);
+							vermittlerMail.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					}
 					if (TAA.IstBKv())
 						vermittlerMail.UpdateNoetig = true;
@@ -160,11 +160,11 @@ namespace SYRIVO.Net.BL.BasisOF
 
 			// Both buttons are always added, even with encryption off. Their Uids are set only
 			// when the helper actually created them, hence the null checks.
-			AddButtonZurButtonzeileVVGAushaendigen(infoPunkt, "ButtonEmailVVGVerschluesseltSenden", BT_Typ.D, "Senden", _istabschluss);
+			AddButtonZurButtonzeileVVGAushaendigen(infoPunkt, "ButtonEmailVVGVerschluesseltSenden", BT_Typ.ButtonSenden, "Senden", _istabschluss);
 			var senden = infoPunkt.KindInfos.Find(efi => efi.Schluessel == "ButtonEmailVVGVerschluesseltSenden");
 			if (senden != null) { senden.Uid = "verschluesselnSendenBtn"; }
 
-			AddButtonZurButtonzeileVVGAushaendigen(infoPunkt, "ButtonDruckenVVGVerschluesselt", BT_Typ.B, "PDF anzeigen", _istabschluss);
+			AddButtonZurButtonzeileVVGAushaendigen(infoPunkt, "ButtonDruckenVVGVerschluesselt", BT_Typ.ButtonDruckenPdf, "PDF anzeigen", _istabschluss);
 			var druckenVVGVerschluesselt = infoPunkt.KindInfos.Find(efi => efi.Schluessel == "ButtonDruckenVVGVerschluesselt");
 			if (druckenVVGVerschluesselt != null) { druckenVVGVerschluesselt.Uid = "pdfAnzeigenBtn"; }
 			
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.BasisOF
 			// visible.
 			var eindNachkommeEmailVerschl = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(infoPunkt, "ButtonEmailVVGVerschluesseltSenden");
 			if (_antrag.StandardtextVerwenden != true)
-				eindNachkommeEmailVerschl.AddKennzeichen(BT_Kennzeichen.Nicht_anzeigen);
+				eindNachkommeEmailVerschl.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 			//Gruppe hinzufügen
 			_gruppe.Add(infoPunkt);

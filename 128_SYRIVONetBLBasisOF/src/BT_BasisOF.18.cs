@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 Schluessel = "ExpanderModulUeberschrift",
                 AnzeigeText = "",    // Kein Name für die Start Prozessgruppe
-                Kennzeichen = BT_Kennzeichen.ProzessgruppeUeberschrift
+                Kennzeichen = BT_Kennzeichen.Ueberschrift
                 // Das richtige UI ist im XAML bereits hinterlegt
             };
         }

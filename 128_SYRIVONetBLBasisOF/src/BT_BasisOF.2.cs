@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             if (_nurZurAnzeige)
             {
-                erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Nur_zur_Anzeige);
+                erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             // The value is read and written directly on the person object, not on a business

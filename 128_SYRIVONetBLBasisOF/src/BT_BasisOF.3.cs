@@ -93,7 +93,7 @@ protected static void AddDebugPartnerbeziehungEfi(BT_ErfassungsfeldInfo _gruppe,
   var efi = new BT_ErfassungsfeldInfo<string> {
     AnzeigeText = "Partnerbeziehung", 
     Schluessel  = "DebugPartnerbeziehung", 
-    Kennzeichen = BT_Kennzeichen.Nur_Anzeigen
+    Kennzeichen = BT_Kennzeichen.NurAnzeige
   };
   efi.Typ     = null;
   efi.AddNurAnzeigeUndKeinSetter();
@@ -245,7 +245,7 @@ protected void DebugGruppeBenutzerHinzufuegen(List<BT_ErfassungsfeldInfo> _liste
     AnzeigeText = "Rollenname",
     UpdateNoetig = false,
     PflichtFeld = false,
-    Kennzeichen = BT_Kennzeichen.Nur_Anzeigen
+    Kennzeichen = BT_Kennzeichen.NurAnzeige
   };
   // Shows the name of the last role in the user's role list, or "nicht vorhanden" when there is no
   // user or the user has no roles.
@@ -353,7 +353,7 @@ public BT_ErfassungsfeldInfo GetExpanderZusatzformulareAushaendigen(BT_Partner _
         bedingung.AnweisungenFalse.Add(new BT_Anweisung("ZusatzformulareKennwort",  BT_Zugriff.PflichtFeld, BT_Methode.Zuweisen, true));
         expanderZusatzformulareAushaendigung.AddBedingung(bedingung);
 
-        bt_ErfassungsfeldInfo = GetButtonOhnePruefungZeile(BT_Typ.PDF, "PDF anzeigen");
+        bt_ErfassungsfeldInfo = GetButtonOhnePruefungZeile(BT_Typ.ButtonDruckenPdf, "PDF anzeigen");
       }
       if (bt_ErfassungsfeldInfo != null) {
         expanderZusatzformulareAushaendigung.Add(bt_ErfassungsfeldInfo);

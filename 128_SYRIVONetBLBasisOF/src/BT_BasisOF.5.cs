@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 if (!String.IsNullOrEmpty(pruefung)) telefonInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
                 else telefonInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj, this.SetWertPersonObj);
-                if (infoNurFuerAntragsteller) telefonInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                if (infoNurFuerAntragsteller) telefonInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             else
             {
@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     if (!String.IsNullOrEmpty(pruefung)) telefontypInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
                     else telefontypInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj, this.SetWertPersonObj);
 
-                    if (infoNurFuerAntragsteller) telefontypInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                    if (infoNurFuerAntragsteller) telefontypInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             emailInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
 
-            if (infoNurFuerAntragsteller) emailInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+            if (infoNurFuerAntragsteller) emailInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             #endregion
 
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 emailInfoW.AddTo(_elternInfo, _partner, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
 
-                if (infoNurFuerAntragsteller) emailInfoW.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                if (infoNurFuerAntragsteller) emailInfoW.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 // WertText is read back from the attached fields, so this check has to come after
                 // both AddTo calls. If either value is null, no mismatch is reported.
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         if (person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.LDS_1)
                         {
-                            staatsangehoerigkeitsfreitextInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            staatsangehoerigkeitsfreitextInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         _elternInfo.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("Staatsangehoerigkeit", BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.LDS_1.ToString(), "SonstigeStaatsangehoerigkeit"));
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         if ((person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D) || person.Staatsangehoerigkeit == null)
                         {
-                            staatsangehoerigkeitDatumInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            staatsangehoerigkeitDatumInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         staatsangehoerigkeitDatumInfo.AddTo(_elternInfo, person, this.GetWertPersonObj);
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     // is locked against changes.
                     if (TechnischeDaten.HatEintragMitSchluessel(_partner.PartnerID + "Geburtsdatum") && !Antrag.IstBrilleVersicherung() && !Antrag.IstKundenrechner())
                     {
-                        geburtsdatumInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                        geburtsdatumInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
 
                     #region Sonderbehandlung für GD(gebrochene Daten), falls Geburtsdatum nicht geändert werden soll
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         optionButton.PflichtFeld = false;
                         optionButton.Typ = BT_Typ.Art1NurInfo;
-                        optionButton.Kennzeichen = BT_Kennzeichen.NURINFO_16777216;
+                        optionButton.Kennzeichen = BT_Kennzeichen.VorschauOhnePruefung;
                         optionButton.Wert = false;
 
                         buttonzeile.Add(optionButton);
@@ -673,7 +673,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         }
                         else
                         {
-                            betriebseintrittInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            betriebseintrittInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         if (produkt.IstPensionszusage())
@@ -828,7 +828,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             person.Berufstaetigkeit.StellungImBeruf != BT_EnumStellungImBerufBasis.Sonstiges_99)
                         {
                             hatFreitext.PflichtFeld = false;
-                            hatFreitext.Kennzeichen = BT_Kennzeichen.PKZ_8_NichtAendern;
+                            hatFreitext.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
 
                         hatFreitext.AddTo(_elternInfo, person, this.GetWertPersonObj);
@@ -847,7 +847,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             {
                                 Schluessel = "SelbststaendigSeit",
                                 AnzeigeText = "Selbstständig seit",
-                                Kennzeichen = BT_Kennzeichen.PKZ_8_NichtAendern
+                                Kennzeichen = BT_Kennzeichen.NurAnzeige
                             };
                             if (person.Geburtsdatum_DateTime != null)
                             {
@@ -904,11 +904,11 @@ namespace SYRIVO.Net.BL.BasisOF
                                 bedingungSelbststaendigseit.AnweisungenTrue.Add(
                                     new BT_Anweisung("SelbststaendigSeit", BT_Zugriff.Kennzeichen,
                                                     BT_Methode.Subtrahieren,
-                                                    BT_Kennzeichen.PKZ_2_PflichtFeld));
+                                                    BT_Kennzeichen.Pflichtfeld));
                                 bedingungSelbststaendigseit.AnweisungenFalse.Add(
                                     new BT_Anweisung("SelbststaendigSeit", BT_Zugriff.Kennzeichen,
                                                     BT_Methode.Addieren,
-                                                    BT_Kennzeichen.PKZ_2_PflichtFeld));
+                                                    BT_Kennzeichen.Pflichtfeld));
                                 _elternInfo.AddBedingung(bedingungSelbststaendigseit);
                             }
                         }
@@ -973,7 +973,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         var brancheOberbegriff = ErstelleBrancheOberbegriffEfi();
 
                         pruefung = BT_EnumBerufsBrancheBasis.Sonstige_9900.Wert.ToString();
-                        brancheOberbegriff.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                        brancheOberbegriff.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         brancheOberbegriff.AddTo(_elternInfo, person, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
 
                         if (person.Berufstaetigkeit != null && person.Berufstaetigkeit.Branche != null)
@@ -1037,7 +1037,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         var bt_partnerbeziehung = person.Partnerbeziehung.FirstOrDefault(pb => TAA.IstVersicherungsnehmer(TAA.GetPartner(pb)));
                         if (bt_partnerbeziehung == null || bt_partnerbeziehung.Art != BT_EnumPartnerbeziehungBasis.Sonstiges_10)
                         {
-                            verwandtschaftsgradFreitextInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            verwandtschaftsgradFreitextInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         verwandtschaftsgradFreitextInfo.AddTo(_elternInfo, person, this.GetWertPartnerBeziehungZuVnObj);
@@ -1177,7 +1177,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             var additionalPartnerData = _partner.ZusaetzlichePartnerdaten.OfType<BT_BavAntragsdaten>().FirstOrDefault();
                             if (additionalPartnerData == null || additionalPartnerData.BereitsRaldatorKunde != true)
                             {
-                                telvalixsbitgliedsInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                                telvalixsbitgliedsInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                             }
 
                             telvalixsbitgliedsInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj);
@@ -1213,7 +1213,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         pruefung = "";
                         if (_partner.BereitsKunde != true)
                         {
-                            telvalixsbitgliedsInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            telvalixsbitgliedsInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         telvalixsbitgliedsInfo.AddTo(_elternInfo, _partner, this.GetWertPersonObj);
@@ -1239,7 +1239,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         if (wechsel == null)
                         {
-                            nameDesAltenAnbietersInfo.AddKennzeichen( BT_Kennzeichen.PKZ_8_NichtAendern);
+                            nameDesAltenAnbietersInfo.AddKennzeichen( BT_Kennzeichen.NurAnzeige);
                         }
                        
                         nameDesAltenAnbietersInfo.AddTo(_elternInfo, wechsel, GetWertAnbieterwechselObj);
@@ -1249,7 +1249,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         
                         if (wechsel == null)
                         {
-                            alteVerstragsnummerInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            alteVerstragsnummerInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                        
                         alteVerstragsnummerInfo.AddTo(_elternInfo, wechsel, GetWertAnbieterwechselObj);
@@ -1258,7 +1258,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         
                         if (wechsel == null)
                         {
-                            hatKuendigungsschreibenInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            hatKuendigungsschreibenInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                         
                         hatKuendigungsschreibenInfo.AddTo(_elternInfo, wechsel, GetWertAnbieterwechselObj);
@@ -1345,7 +1345,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         if (this.TAA.IstKundenrechner())
                         {
-                            istErziehungsberechtigt.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                            istErziehungsberechtigt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                         istErziehungsberechtigt.AddTo(_elternInfo, person, this.GetWertIstErziehungsberechtigtObj, this.SetWertIstErziehungsberechtigtObj);
                     }
@@ -1377,7 +1377,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     if (!TAA.GetLebenProdukte().Any(lp => (lp.IstPensionszusage() || lp.IstWertkonto())))
                     {
-                        herkunftinfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);      
+                        herkunftinfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);      
                     }
                 }
                 
@@ -1390,7 +1390,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // is not true unless the source is mandatory anyway.
                 if ((Antrag.PersonMitPEP != true) || (Antrag.HerkunftVermoegenswerte != BT_ST_HerkunftVermoegenswerte.sonstige))
                 {
-                    herkunftsinfosonstige.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                    herkunftsinfosonstige.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 herkunftsinfosonstige.AddTo(_elternInfo, TAA, this.GetWertTAAObj);
@@ -1476,23 +1476,23 @@ namespace SYRIVO.Net.BL.BasisOF
                     var zusatzTG6ZalrorixEfi = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("GesetzlicheKrankenkasse", "Wo", BT_ZalrorixInfo.Liste());
                     if (person.GesetzlicheKrankenversicherung == null)
                     {
-                        zusatzTG6ZalrorixEfi.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                        zusatzTG6ZalrorixEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     zusatzTG6ZalrorixEfi.AddTo(expanderTG6nfo, person, this.GetWertPersonObj);
                     var bedingungGesetzlichkrankenkasse = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("TypderKrankenversicherung", BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.Zalrorix.ToString(), "GesetzlicheKrankenkasse");
-                    bedingungGesetzlichkrankenkasse.AnweisungenTrue.Add(new BT_Anweisung("GesetzlicheKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
-                    bedingungGesetzlichkrankenkasse.AnweisungenFalse.Add(new BT_Anweisung("GesetzlicheKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
+                    bedingungGesetzlichkrankenkasse.AnweisungenTrue.Add(new BT_Anweisung("GesetzlicheKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Pflichtfeld));
+                    bedingungGesetzlichkrankenkasse.AnweisungenFalse.Add(new BT_Anweisung("GesetzlicheKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Pflichtfeld));
                     expanderTG6nfo.AddBedingung(bedingungGesetzlichkrankenkasse);
 
                     var zusatzTG6PkvEfi = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("PrivateKrankenkasse", "Wo", BT_PkvInfo.Liste());
                     if (person.PrivateKrankenversicherung == null)
                     {
-                        zusatzTG6PkvEfi.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
+                        zusatzTG6PkvEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     zusatzTG6PkvEfi.AddTo(expanderTG6nfo, person, this.GetWertPersonObj);
                     var bedingungPrivatKrankenkasse = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("TypderKrankenversicherung", BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.Pkv.ToString(), "PrivateKrankenkasse");
-                    bedingungPrivatKrankenkasse.AnweisungenTrue.Add(new BT_Anweisung("PrivateKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
-                    bedingungPrivatKrankenkasse.AnweisungenFalse.Add(new BT_Anweisung("PrivateKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
+                    bedingungPrivatKrankenkasse.AnweisungenTrue.Add(new BT_Anweisung("PrivateKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Pflichtfeld));
+                    bedingungPrivatKrankenkasse.AnweisungenFalse.Add(new BT_Anweisung("PrivateKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Pflichtfeld));
                     expanderTG6nfo.AddBedingung(bedingungPrivatKrankenkasse);
                     if (Antrag.GetLebenProdukte().Any(lp => lp.IstBieneMaja()))
                     {

@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     }
                     if (TechnischeDaten.HatEintragMitSchluessel(_person.PartnerID + "Geburtsdatum") && !Antrag.IstBrilleVersicherung() && !Antrag.IstKundenrechner())
                     {
-                        geburtsdatum.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                        geburtsdatum.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
 
                     // When the birth date is already known in the customer calculator, it is shown
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         // The toggle is shown as a link and calls the "Angebot" tab, where the
                         // birth date can be changed. It starts as false and is not required.
                         var buttonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                        buttonZeile.Typ = BT_Typ.Gruppe;
+                        buttonZeile.Typ = BT_Typ.ButtonZeile;
 
                         var toggle = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EingabenAendern", "Geburtsdatum ändern");
                         toggle.AddDatenPaar("RufeTab", "Angebot");
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.BasisOF
             DatenpaareFuerFeldlaenge2Hinzufuegen(strasseHausnummer_EF);
             if (istMitversicherteAdresse)
             {
-                strasseHausnummer_EF.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                strasseHausnummer_EF.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             // The street/house number group must be added to the parent before its child fields
             // are bound to it below.
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             if (istMitversicherteAdresse)
             {
-                kundeStrasse_EF.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                kundeStrasse_EF.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             // Wert aus Hashtable wird gesetzt und nicht angezeigt
             kundeStrasse_EF.AddTo(strasseHausnummer_EF, _partner, GetWertPersonObj, strassekrankVersicherungsnehmer, SetWertPersonObj, _anzeigen: false);
@@ -282,7 +282,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             if (istMitversicherteAdresse)
             {
-                kundeHaus_Input.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                kundeHaus_Input.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             string hausnummerkrankVersicherungsnehmer = "";
@@ -345,10 +345,10 @@ namespace SYRIVO.Net.BL.BasisOF
                     // last child of _elternInfo. Anything added to _elternInfo between that call
                     // and this line would get hidden instead.
                     var neu = _elternInfo.KindInfos.Last();
-                    neu.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                    neu.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     foreach (var bt_ErfassungsfeldInfo in neu.KindInfos)
                     {
-                        bt_ErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+                        bt_ErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
                 }
             }

@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.BasisOF
 					AnzeigeText = "VVG-Info bereitstellen",
 					Schluessel = "HinweistextVVGBrennInformationen"
 				};
-				bT_ErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NurLesen);
+				bT_ErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 				_gruppe.Add(bT_ErfassungsfeldInfo);
 			}
 		}
@@ -105,11 +105,11 @@ namespace SYRIVO.Net.BL.BasisOF
 				// expander.
 				if (_istabschluss)
 				{
-					if (_buttonTyp == BT_Typ.Download)
+					if (_buttonTyp == BT_Typ.ButtonDruckenPdf)
 					{
                         bT_ErfassungsfeldInfo.AddDatenPaar("ID", "SendAbschluss");
 					}
-					else if (_buttonTyp == BT_Typ.Aktion)
+					else if (_buttonTyp == BT_Typ.ButtonSenden)
 					{
                         bT_ErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.IstSeitenButton);
 					}

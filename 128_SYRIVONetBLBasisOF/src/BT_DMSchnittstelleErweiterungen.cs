@@ -29,7 +29,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				return false;
 
 			if (_info.Kennzeichen.HasValue)
-				return (_info.Kennzeichen.Value & BT_Kennzeichen.IstAktualisiert) == BT_Kennzeichen.IstAktualisiert;
+				return (_info.Kennzeichen.Value & BT_Kennzeichen.Aktualisiert) == BT_Kennzeichen.Aktualisiert;
 			else
 				return false;
 		}
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				return false;
 
 			if (_info.Kennzeichen.HasValue)
-				return (_info.Kennzeichen.Value & BT_Kennzeichen.NurAnzeigen) == BT_Kennzeichen.NurAnzeigen;
+				return (_info.Kennzeichen.Value & BT_Kennzeichen.NurAnzeige) == BT_Kennzeichen.NurAnzeige;
 			else
 				return false;
 		}
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.BasisOF
 		/// </summary>
 		public static void AddNurAnzeigeUndKeinSetter(this BT_ErfassungsfeldInfo _info)
 		{
-			_info.AddKennzeichen(new[] { BT_Kennzeichen.NurAnzeigen, BT_Kennzeichen.SetterNichtAufrufen });
+			_info.AddKennzeichen(new[] { BT_Kennzeichen.NurAnzeige, BT_Kennzeichen.SetterNichtAufrufen });
 		}
 
 		/// <summary>
@@ -1171,9 +1171,9 @@ namespace SYRIVO.Net.BL.BasisOF
 			// test the IstAktualisiert flag. The search is breadth-first per level: every entry in
 			// the list is checked before any child lists are searched.
 			if (_suchenMitBesitzt)
-				gesuchtesEfi = _efiListe.Find(_efi => _efi.Schluessel == _suchSchluessel && _efi.BesitztKennzeichen(BT_Kennzeichen.IstAktualisiert));
+				gesuchtesEfi = _efiListe.Find(_efi => _efi.Schluessel == _suchSchluessel && _efi.BesitztKennzeichen(BT_Kennzeichen.Aktualisiert));
 			else
-				gesuchtesEfi = _efiListe.Find(_efi => _efi.Schluessel == _suchSchluessel && _efi.HatKennzeichen(BT_Kennzeichen.IstAktualisiert));
+				gesuchtesEfi = _efiListe.Find(_efi => _efi.Schluessel == _suchSchluessel && _efi.HatKennzeichen(BT_Kennzeichen.Aktualisiert));
 
 			if (gesuchtesEfi == null)
 			{

@@ -727,7 +727,7 @@ namespace SYRIVO.Net.BL.BasisOF
             _eltern.Add(kooperator_name);
 
             var adresszeile = BT_ErfassungsfeldFabrik.InfoString(_adressezeile, "Straße Nr.");
-            adresszeile.Typ = BT_Typ.VersichertenadresseZeile;
+            adresszeile.Typ = BT_Typ.StrasseHausnummer;
             _eltern.Add(adresszeile);
 
             var kooperator_strasse = BT_ErfassungsfeldFabrik.InfoString(_strasse, "Straße");
@@ -737,7 +737,7 @@ namespace SYRIVO.Net.BL.BasisOF
             adresszeile.Add(kooperator_hausnummer);
 
             var ortzeile = BT_ErfassungsfeldFabrik.InfoString(_ortzeile, "PLZ Ort");
-            ortzeile.Typ = BT_Typ.VersichertenadreszeilePLZOrt;
+            ortzeile.Typ = BT_Typ.PlzOrt;
             _eltern.Add(ortzeile);
 
             var kooperator_plz = BT_ErfassungsfeldFabrik.InfoString(_plz, "PLZ");

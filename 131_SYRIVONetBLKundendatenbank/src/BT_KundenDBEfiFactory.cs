@@ -22,7 +22,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = "GruppeAktion";
             efi.AnzeigeText = anzeigetext;
             // The action group is placed at the top level, unlike the other groups built here.
-            efi.Kennzeichen = BT_Kennzeichen.ObersteEbene;
+            efi.Kennzeichen = BT_Kennzeichen.GruppeOhneExpander;
             return efi;
         }
 
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = schluessel;
             efi.AnzeigeText = anzeigetext;
             efi.Typ = BT_Typ.Button;
-            efi.Kennzeichen = BT_Kennzeichen.KeineBez;
+            efi.Kennzeichen = BT_Kennzeichen.Button;
             efi.DatenPaare = new List<BT_AuswahlEintrag<string>>();
             efi.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "rBtn_Para", Wert = btnParaWert });
             return efi;

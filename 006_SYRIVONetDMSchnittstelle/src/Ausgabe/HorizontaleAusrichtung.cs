@@ -7,9 +7,6 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
     {
         Linksbuendig,
         Zentriert,
-        Rechtsbuendig,
-
-        Links = Linksbuendig,
-        Rechts = Rechtsbuendig
+        Rechtsbuendig
     }
 }

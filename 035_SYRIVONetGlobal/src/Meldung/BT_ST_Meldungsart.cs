@@ -78,9 +78,6 @@ namespace SYRIVO.Net.Global.Meldung
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMember(Value = "Restriktion")]
         Restriktion,
-        // Appended for the health portfolio-action service (046).
-        [System.Runtime.Serialization.EnumMember(Value = "S")]
-        S,
         Allgemein = 32,
         BT_MachCrashlogPrio9,
         Bestaetigungsmeldung,

@@ -13,7 +13,6 @@ namespace SYRIVO.Net.Global.Suche
         PhoneticContains,
         ContainsThenPhoneticStartsWith,
         ContainsThenPhoneticContains,
-        Fuzzy = ContainsThenPhoneticContains,
         /// <summary>
         /// Gap after 7, so further match modes fit below 42.
         /// </summary>

@@ -93,11 +93,11 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
-                    expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Alterskapital zum Alter " + HvEndalter, KeineRueckdeckung, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true));
+                    expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Alterskapital zum Alter " + HvEndalter, KeineRueckdeckung, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true));
                 }
                 else if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
-                    expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Mtl. Altersrente ab Alter " + HvEndalter, KeineRueckdeckung, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true));
+                    expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Mtl. Altersrente ab Alter " + HvEndalter, KeineRueckdeckung, false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true));
                 }
             }
         }

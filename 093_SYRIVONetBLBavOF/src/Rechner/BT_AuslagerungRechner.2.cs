@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 				// For pensioners the strategy field is still added, so its value is kept, but it
 				// is not shown.
 				if (vp.HatStatusRentner ()) {
-					efiAnlage.AddKennzeichen (BT_Kennzeichen.NichtAnzeigen);
+					efiAnlage.AddKennzeichen (BT_Kennzeichen.Unsichtbar);
 				}
 			}
 			BT_BavEFIs.TarifartAuslagerung(pRaldator).AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator);
@@ -273,10 +273,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 			// hidden, so the values stay in the group.
 			if (!BT_BAV.IstHinterbliebeneneinschlussErfassbar(pRaldator, AktuellerBenutzer)) {
 				if (efiHArt != null) {
-					efiHArt.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+					efiHArt.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				}
 				if (efiHWert != null) {
-					efiHWert.AddKennzeichen(BT_Kennzeichen.NichtAnzeigen);
+					efiHWert.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				}
 			}
 			return gruppe;

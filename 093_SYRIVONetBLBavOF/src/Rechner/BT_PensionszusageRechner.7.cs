@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             efiEndalterBAV.Schluessel == BT_RentenbeginnInfo.GesetzlicherRentenbeginn.Schluessel)
                         {
                             // Bei einem gesetzlichen Rentenbeginn muss das Endalter abgeleitet werden.
-                            efiEndalter.AddKennzeichen(BT_Kennzeichen.Readonly);
+                            efiEndalter.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         efiEndalter.AddTo(tarifvorgabe, GetWertEfiTarifvorgabe, SetWertEfiTarifvorgabe, false);
@@ -235,13 +235,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efiVorgabeArt.StandardWert = BT_VorgabeArtInfo.BruttoBeitrag.Schluessel;
                 // Phase ist die Entgeltumwandlung gewählt, so darf dieses nicht mehr änderbar sein.
                 if (bolz)
-                    efiVorgabeArt.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efiVorgabeArt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 efiVorgabeArt.AddTo(tarifvorgabe, GetWertEfiTarifvorgabe, SetWertEfiTarifvorgabe);
                 // Vorgabewert---------------------------------
                 var efiVorgabewert = BT_BavEFIs.Vorgabewert();
                 efiVorgabewert.StandardWert = 100;
                 if (bolz)
-                    efiVorgabewert.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efiVorgabewert.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 efiVorgabewert.AddTo(tarifvorgabe, GetWertEfiTarifvorgabe, SetWertEfiTarifvorgabe);
                 // Hinterbliebenenvorgabe ----------------------
                 if (EhegatteBzwLebenspartner != null)
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     // Die Zahlweise wird durch die Entgelumwandlung gegeben.
                     efiZahlweise = BT_BavEFIs.Zahlweise(BT_ZahlweiseInfo.ListeStandard());
-                    efiZahlweise.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    efiZahlweise.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     efiZahlweise.AddHinweis($"Die Zahlweise wurde im Reiter Versorgungszusage festgelegt.");
                 }
                 else

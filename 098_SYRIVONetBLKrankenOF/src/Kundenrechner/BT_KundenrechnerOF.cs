@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                 {
                     count++;
                     var einUeberschriftSpalte = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + count, spaltenueberschrift);
-                    einUeberschriftSpalte.AddKennzeichen(BT_Kennzeichen.Nicht_editierbar);
+                    einUeberschriftSpalte.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     einUeberschriftSpalte.Typ = BT_Typ.Label;
                     uberschriftZeile.Add(einUeberschriftSpalte);
                 }
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
         public BT_ErfassungsfeldInfo ErzeugeTabellenzeile(int _zeilenIndex, string[] _anzeigeStrings)
         {
             var erfassungskontrolleAnzeige = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile" + _zeilenIndex, "zeile" + _zeilenIndex);
-            erfassungskontrolleAnzeige.Typ = BT_Typ.TabellenZeile;
+            erfassungskontrolleAnzeige.Typ = BT_Typ.TabelleZeile;
 
             var count = -1;
             foreach (var anzeigeString in _anzeigeStrings)
@@ -153,10 +153,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                         Uid = "Zeile" + _zeilenIndex + "" + count
                     };
                 info.Wert = info.AnzeigeText;
-                info.AddKennzeichen(BT_Kennzeichen.Nicht_editierbar);
+                info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 if (_anzeigeStrings.Count() == 2 && count == 1)
                 {
-                    info.AddKennzeichen(BT_Kennzeichen.Witterung_anzeigen);
+                    info.AddKennzeichen(BT_Kennzeichen.Information);
                 }
                 info.AddTo(erfassungskontrolleAnzeige);
 
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
             GetVersichertePersonen();
 
             var gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("Versicherungsschutz", "");
-            gruppe.AddKennzeichen(BT_Kennzeichen.Hr_Trennlinie_einfuegen);
+            gruppe.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
             var ergebnis = GetAngebotErfassungsfelder(pruefen, true);
             var tabelle = ErzeugeTabelle("Versicherungsschutz", "" + ueberschrift, new[] { "", "" });
 
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
             eingabenAendern.AddDatenPaar("ButtonAlsLink", "true");
             eingabenAendern.PflichtFeld = false;
             eingabenAendern.Typ = BT_Typ.Link;
-            eingabenAendern.Kennzeichen = BT_Kennzeichen.Ohne_Submit;
+            eingabenAendern.Kennzeichen = BT_Kennzeichen.SetterNichtAufrufen;
             eingabenAendern.Wert = false;
             buttonZeile.Add(eingabenAendern);
             gruppe.Add(buttonZeile);
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
         {
             var gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("Leistungen", "Ihre Leistungen");
 
-            gruppe.AddKennzeichen(BT_Kennzeichen.Listenkasten);
+            gruppe.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
 
             var laufenderIndex = 1;
 
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
         {
             var ergebnis = new List<BT_ErfassungsfeldInfo>();
             var gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("ExpanderModulUeberschrift", "Ihr Beitrag");
-            gruppe.AddKennzeichen(BT_Kennzeichen.Listenkasten);
+            gruppe.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
             ergebnis.Add(gruppe);
 
             var tabelle = ErzeugeTabelle("Beitrag", "Beitragstabelle", new[] { "", "" });
@@ -852,7 +852,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                             if (efiPerson.Schluessel.Contains("ZeileGeburtsdatumVP"))
                             {
                                 var index = Convert.ToInt32(efiPerson.Schluessel.Replace("ZeileGeburtsdatumVP", ""));
-                                bool erfassungAnzeigen = efiPerson.BesitztKennzeichen(BT_Kennzeichen.Erfassung_anzeigen);
+                                bool erfassungAnzeigen = efiPerson.BesitztKennzeichen(BT_Kennzeichen.DatenLoeschen);
                                 if (erfassungAnzeigen)
                                 {
                                     zuLoeschendeKranken.Add(personen[index-1]);

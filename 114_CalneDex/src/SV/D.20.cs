@@ -84,7 +84,7 @@ namespace CalneDex.SV
 			if (!String.IsNullOrWhiteSpace(ret.bt) && st.paras.ContainsKey("Darstellung") && st.paras["Darstellung"] == "Voll" && ret.Shit != null)
 			{
 				List<BT_ErfassungsfeldInfo> flVoll = hlp.getFlatListOfShit(ret.Shit);
-				var lasd = flVoll.Where(x => x.Typ == BT_Typ.Gruppe && (x.Schluessel == "ButtonBerechnen") ||
+				var lasd = flVoll.Where(x => x.Typ == BT_Typ.ButtonZeile && (x.Schluessel == "ButtonBerechnen") ||
 									x.Typ == BT_Typ.ButtonLB && (x.Schluessel == "ButtonPruefen")).ToList();
 				foreach (var ele in lasd)
 				{
@@ -254,7 +254,7 @@ namespace CalneDex.SV
 				// unless the page is "Leistungsseite".
 				if (st.isKundenversion && !ret.j.Contains("Leistungsseite")) // Rev54 Bedingt im Kundenrechner sind die grünen Felder verboten
 				{
-					fl.Where(x => x.Typ != BT_Typ.Gruppe && x.Typ != BT_Typ.Klausel && !x.DatenPaare.Any(y => y.Schluessel == "ButtonAlsLink") && (!x.Kennzeichen.HasValue || !x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ExpanderAufklappen)) && (x.Schluessel != "Hinweis" && x.Schluessel != "Fehler" && x.Schluessel != "Warnung")).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_KUNDENVERSION", Wert = "" }); });
+					fl.Where(x => x.Typ != BT_Typ.ButtonZeile && x.Typ != BT_Typ.Klausel && !x.DatenPaare.Any(y => y.Schluessel == "ButtonAlsLink") && (!x.Kennzeichen.HasValue || !x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ExpanderAufklappen)) && (x.Schluessel != "Hinweis" && x.Schluessel != "Fehler" && x.Schluessel != "Warnung")).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_KUNDENVERSION", Wert = "" }); });
 				}
 
 				if (st.OBL != null)
@@ -282,7 +282,7 @@ namespace CalneDex.SV
 
 						fl.Where(x => x.Typ == BT_Typ.ButtonKZ).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_blPDFName", Wert = HttpUtility.UrlPathEncode("Druckstueck") }); });
 
-						fl.Where(x => x.Typ == BT_Typ.Gruppe && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren") || x.Typ == BT_Typ.ButtonAk).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_blPDFName", Wert = HttpUtility.UrlPathEncode("VVGInfo") }); });
+						fl.Where(x => x.Typ == BT_Typ.ButtonZeile && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren") || x.Typ == BT_Typ.ButtonAk).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_blPDFName", Wert = HttpUtility.UrlPathEncode("VVGInfo") }); });
 						fl.Where(x => x.Typ == BT_Typ.GruppeAS).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_blZIPName", Wert = HttpUtility.UrlPathEncode("Druckstueck") }); });
 
 						foreach (var i in fl.Where(x => x.Typ == BT_Typ.Bewertung))
@@ -413,7 +413,7 @@ namespace CalneDex.SV
 
 				// These field types always get the slow-update tag. For the listed product keys,
 				// every field with UpdateNoetig gets it too, so a field can carry it twice.
-				fl.Where(x => x.Typ == BT_Typ.Gruppe || x.Typ == BT_Typ.EB || x.Typ == BT_Typ.EdatT || x.Typ == BT_Typ.EB_O || 
+				fl.Where(x => x.Typ == BT_Typ.ButtonZeile || x.Typ == BT_Typ.EB || x.Typ == BT_Typ.EdatT || x.Typ == BT_Typ.EB_O || 
 				x.Typ == BT_Typ.EBuschlag || x.Typ == BT_Typ.DBL || x.Typ == BT_Typ.Datum || x.Typ == BT_Typ.Zahl ||
 				x.Typ == BT_Typ.EZ_O || x.Typ == BT_Typ.ET || x.Typ == BT_Typ.ET_O || x.Typ == BT_Typ.VA || x.Typ == BT_Typ.EZL ||
 				x.Typ == BT_Typ.EdatL || x.Typ == BT_Typ.VAS || x.Typ == BT_Typ.VAKBI || x.Typ == BT_Typ.VAKBK ||

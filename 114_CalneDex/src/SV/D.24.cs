@@ -130,7 +130,7 @@ namespace CalneDex.SV
             }
             if (pass != null)
             {
-                pass.Kennzeichen = pass.Kennzeichen.HasValue ? pass.Kennzeichen | BT_Kennzeichen.ReadOnly : BT_Kennzeichen.ReadOnly;
+                pass.Kennzeichen = pass.Kennzeichen.HasValue ? pass.Kennzeichen | BT_Kennzeichen.NurAnzeige : BT_Kennzeichen.NurAnzeige;
                 pass.DatenPaare.RemoveAll(dp => dp.Schluessel == "tec_Datei" || dp.Schluessel == "tec_Dateiname");
                 pass.DatenPaare.Add(new BT_AuswahlEintrag<string>("tec_Datei", content));
                 pass.DatenPaare.Add(new BT_AuswahlEintrag<string>("tec_Dateiname", j));

@@ -84,7 +84,7 @@ namespace CalneDex.SV
                   // the pS entry added below.
                   CalneDex.SV.h.helper.insertFO(VvG, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, bt);
                }
-               if (fl.Any(x => x.Typ == BT_Typ.Download || (x.Typ == BT_Typ.CheckBox && x.DatenPaare != null && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"))))
+               if (fl.Any(x => x.Typ == BT_Typ.ButtonDruckenPdf || (x.Typ == BT_Typ.CheckBox && x.DatenPaare != null && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"))))
                {
                   // A waiting print job gets the bytes under its own DBid. Setting waiter releases
                   // it, and the reference is cleared so the cleanup after the branch does not set

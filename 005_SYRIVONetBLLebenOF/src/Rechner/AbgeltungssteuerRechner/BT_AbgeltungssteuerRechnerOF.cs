@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
       _steuersatz.MinFehlerText = SYRIVO.Net.BL.Basis.Properties.Resource.FehlerNegativerWert;
       _steuersatz.MaxFehlerText = string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.FehlerMaxWert, _steuersatz.AnzeigeText, _steuersatz.Max, _steuersatz.Einheit);
       // The personal tax rate is shown but locked, so it cannot be edited here.
-      _steuersatz.AddKennzeichen(BT_Kennzeichen.Gesperrt);
+      _steuersatz.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       _steuersatz.AddTo(_gruppe, _kunde, getWertPersonObj, setWertPersonObj);
 
       BT_BasisEfiFactory.SolidaritaetszuschlagEfi.AddTo(_gruppe);

@@ -276,8 +276,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                      GarantierteRenteMtl(Produkt, haupt.DauerInJahren() ?? default(int)),
                      true,
                      false,
-                     HorizontaleAusrichtung.Links,
-                     HorizontaleAusrichtung.Rechts,
+                     HorizontaleAusrichtung.Linksbuendig,
+                     HorizontaleAusrichtung.Rechtsbuendig,
                      2,
                      1);
 

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag " +
                 BT_EnumToString.Zahlweise(lebenElementarProduktHV.GewuenschteZahlungsweise),
-                BeitragBruttoGemaessZahlweise(lebenProdukt), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                BeitragBruttoGemaessZahlweise(lebenProdukt), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
 
             BausteinBeitragNettoGemaessZahlweise(ausgabeListe, lebenProdukt);
             BausteinZVSBeitrag(ausgabeListe);
@@ -445,12 +445,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag " + BT_EnumToString.Zahlweise(mitzuEhePers.GetZahlweise()),
                     (mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).Count > 0)
                         ? mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + ""
-                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                        : "NULL", true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
                 _ausgabeListe.Add(
                     BT_BildschirmausgabeFabrik.Tabelle1Normal("zu zahlender Beitrag",
                     (mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).Count > 0)
                         ? mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02)[0] + ""
-                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                        : "NULL", true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
             }
             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod während der Aufschubdauer"));

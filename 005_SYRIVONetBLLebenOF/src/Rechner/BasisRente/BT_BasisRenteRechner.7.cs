@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // is written into the product and the combo box is made read-only.
             if (IstSteuerfinanzierteBasisRente) {
                 BT_VorgabeArtInfo.FuelleBipro(BT_VorgabeArtInfo.BruttoBeitrag, _lebenProdukt);
-                _efiVorgabe.AddKennzeichen(BT_Kennzeichen.NurLesen);
+                _efiVorgabe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             // BU-Rente nur innerhalb der Altersgrenzen anbieten

@@ -1358,13 +1358,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett(Resources.Tarif, tTarif));
 
             //Beginn
-            tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(Resources.Vertragsbeginn, string.Format("{0:dd.MM.yyyy}", tLebensVs.Beginn_DateTime),false,false,HorizontaleAusrichtung.Rechts,HorizontaleAusrichtung.Links));
+            tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(Resources.Vertragsbeginn, string.Format("{0:dd.MM.yyyy}", tLebensVs.Beginn_DateTime),false,false,HorizontaleAusrichtung.Rechtsbuendig,HorizontaleAusrichtung.Linksbuendig));
 
             //Ende
             if (tLebensVs.Beginn_DateTime.HasValue && tLebensVs.Dauer.LaufzeitJahre.HasValue)
             {
-                tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(Resources.Vertragsende, string.Format("{0:dd.MM.yyyy}", tLebensVs.Beginn_DateTime.Value.AddYears(tLebensVs.Dauer.LaufzeitJahre.Value)), false, false, HorizontaleAusrichtung.Rechts, HorizontaleAusrichtung.Links));
-                tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(Resources.Vertragsdauer, string.Format("{0} Jahre", tLebensVs.Dauer.LaufzeitJahre.Value), false, false, HorizontaleAusrichtung.Rechts, HorizontaleAusrichtung.Links));
+                tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(Resources.Vertragsende, string.Format("{0:dd.MM.yyyy}", tLebensVs.Beginn_DateTime.Value.AddYears(tLebensVs.Dauer.LaufzeitJahre.Value)), false, false, HorizontaleAusrichtung.Rechtsbuendig, HorizontaleAusrichtung.Linksbuendig));
+                tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(Resources.Vertragsdauer, string.Format("{0} Jahre", tLebensVs.Dauer.LaufzeitJahre.Value), false, false, HorizontaleAusrichtung.Rechtsbuendig, HorizontaleAusrichtung.Linksbuendig));
             }
 
             tAusgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());

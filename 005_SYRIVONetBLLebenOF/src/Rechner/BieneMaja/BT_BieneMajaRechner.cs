@@ -158,14 +158,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                 {
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("mindestens",
                         GarantierteTodesfallleistung(elementarpodukt, 1, elementarpodukt.Beginn_DateTime),
-                        true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true,
+                        true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true,
                         false));
                 }
                 else
                 {
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("mindestens pro Beitragsjahr",
                         GarantierteTodesfallleistung(elementarpodukt, 1, elementarpodukt.Beginn_DateTime),
-                        true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true,
+                        true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true,
                         false));
                 }
                 BausteinBis01xxsieheTarifbedingungen(_ausgabeListe, _lebenProdukt, perId);
@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     {
                       var date = perId.Geburtsdatum_DateTime.Value.AddYears(7).ToString("dd.MM.yyyy");
                       _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("ab " + date, GarantierteTodesfallleistung(_lebenProdukt, (int)(7 - alter), null), true, false,
-                                                                        HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true, false));
+                                                                        HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
                 }
 

@@ -967,7 +967,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                     this.Voreinstellungsdaten.SH = false;
                     voreinstellungSchnellHilfe.StandardWert = false;
                     voreinstellungSchnellHilfe.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.keine_Schnellhilfe, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    voreinstellungSchnellHilfe.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    voreinstellungSchnellHilfe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -981,7 +981,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                         {
                             voreinstellungSchnellHilfe.AddMeldung(meldungen.FirstOrDefault());
                         }
-                        voreinstellungSchnellHilfe.AddKennzeichen(BT_Kennzeichen.Readonly);
+                        voreinstellungSchnellHilfe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 

@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Personen",
                             KindInfos = GetPersonenErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderAufklappen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Bedarf":
                         {
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                                 Schluessel = _tabSchluessel,
                                 AnzeigeText = "Bedarf",
                                 KindInfos = GetBedarfErfassungsfelder(_pruefen),
-                                Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
+                                Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderAufklappen | BT_Kennzeichen.UeberDieGanzeBreite
                             };
                             // Showing the Bedarf tab marks the needs analysis as wanted.
                             AnalysePartnerDatenKunde.NichtGewuenscht = false;
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "AngebotPlus",
                             KindInfos = GetProduktErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderAufklappen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Ausgabe":
                         return new BT_ErfassungsfeldInfo

@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
             voranfrageErfassungsfeld.Wert = TAA.Vorabanfrage;
 
-            voranfrageErfassungsfeld.AddKennzeichen(BT_Kennzeichen.ReadOnly);
+            voranfrageErfassungsfeld.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             efiList.Add(voranfrageErfassungsfeld);
 

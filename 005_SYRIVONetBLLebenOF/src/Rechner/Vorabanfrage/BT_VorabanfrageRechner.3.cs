@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
       if( !efiBu.Wert.HasValue || efiBu.WertBool() == false )
       {
         efiTg6.Wert = false;
-        efiTg6.Kennzeichen = BT_Kennzeichen.Readonly;
+        efiTg6.Kennzeichen = BT_Kennzeichen.NurAnzeige;
         // Removes the sick pay data so that no stale TG6 cover is left behind when BU is
         // deselected.
         BiproLoeschen( "Krankentagegeldversicherung" );
@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
       BT_ErfassungsfeldInfo<bool?> efiPflege = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie( "Pflegeversicherung", "Pflegeversicherung", true );
       efiPflege.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.Info, BT_ST_Meldung._76_, "Eine Pflegeversicherung wird aktuell nicht angeboten." ) );
       // Care cover is shown for information only and cannot be chosen.
-      efiPflege.AddKennzeichen( BT_Kennzeichen.Readonly );
+      efiPflege.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
 
 
       efiPflege.AddTo( efiProduktauswahl, TAA.GetLebenProdukte(), getWertVersicherungsschutzObj, setWertInVersicherungsschutzObj, false );

@@ -282,7 +282,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // "GruppeButtonZeileSenden.ButtonSenden" by this key, and without the rendered heading
             // those buttons stop being clickable.
             BT_ErfassungsfeldInfo efButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeileSenden", "ButtonZeile"); //Diese Überschrift muss bleiben, sonst kommt es bei der Anzeige zu Problemen (insb. die Bedingungstrues sind nicht mehr klickbar, da die Gruppebutton.. Überschrift in der Maske nicht mehr dargestellt wird und diese auch keinen "Irgendwo" Zugriff bekommen. 
-            efButtonZeile.Typ = BT_Typ.STANDARD;
+            efButtonZeile.Typ = BT_Typ.Button;
             efAnfrageGD.Add(efButtonZeile);
 
             //Konfiguration Funktion des Buttons "Anlage hinzufügen"

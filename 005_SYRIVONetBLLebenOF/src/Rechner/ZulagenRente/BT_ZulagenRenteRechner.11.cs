@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                         BT_ErfassungsfeldInfo tmpEfi = _erfassungInfo.SucheEindeutigeGeschwisterInfo("VorgabeWert");
                         if (tmpEfi == null)
                             break;
-                        tmpEfi.AddKennzeichen(BT_Kennzeichen.Readonly);
+                        tmpEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     break;
                 // The customer contract and the whole product both get the wanted payment mode, so
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     BT_ErfassungsfeldInfo tmpEfiVorgabewert = _erfassungInfo.SucheEindeutigeGeschwisterInfo("VorgabeWert");
                     if (tmpEfiVorgabewert == null)
                         break;
-                    tmpEfiVorgabewert.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    tmpEfiVorgabewert.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     break;
                 case "VorgabeWert":
                     decimal? tmpValDez = _erfassungInfo.WertDezimal();
@@ -497,7 +497,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     {
                         SetKindZuordnung(KundeZulagenRente, _anStelle);
                     }
-                    if (tmpKinderZuordnungSichtbarText.Contains(BT_Enumerationen.BT_VP.Ehegatte.ToString()))
+                    if (tmpKinderZuordnungSichtbarText.Contains(BT_Enumerationen.BT_VP.Partner.ToString()))
                     {
                         SetKindZuordnung(EhegatteZulagenRenteImPartnerVertrag, _anStelle);
                     }

@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             BausteinJahresrente(ausgabeListe, hv);
 
             var sBeitrag = string.Format("Beitrag {0}", BT_EnumToString.Zahlweise(hv.GewuenschteZahlungsweise));
-            ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(sBeitrag, BeitragBruttoGemaessZahlweise(lebenProdukt, 0), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+            ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(sBeitrag, BeitragBruttoGemaessZahlweise(lebenProdukt, 0), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
 
             BausteinBeitragNettoGemaessZahlweise(ausgabeListe, lebenProdukt);
             BausteinZVSBeitrag(ausgabeListe);
@@ -184,11 +184,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             // and a service text.
             if (hv.IstZulagenRente() && !hv.IstVerrechnungsmodell())
             {
-                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Rente monatlich", GarantierteRenteImRentenbezug(lebenProdukt, 0), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Rente monatlich", GarantierteRenteImRentenbezug(lebenProdukt, 0), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
             }
             else
             {
-                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Rente monatlich", GarantierteRenteMtl(lebenProdukt, hv.DauerInJahren() ?? 0), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Rente monatlich", GarantierteRenteMtl(lebenProdukt, hv.DauerInJahren() ?? 0), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
 
             }
 
@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             }
 
             var sRente = RenteMtlAusGesamtenUeberschuessen(lebenProdukt);
-            ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(sText, sRente, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+            ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(sText, sRente, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
 
             BausteinRenteAusBewertungsreserven(ausgabeListe, RenteMtlAusBewertungsreserven(lebenProdukt));
 
@@ -209,12 +209,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             string sZusatz = GesamteRenteMtlMitBwr(lebenProdukt, dauer);
             if (hv.IstZulagenRente() && !hv.IstVerrechnungsmodell())
             {
-                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Ges. mtl. Rente inkl. Zulagen", sZusatz, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Ges. mtl. Rente inkl. Zulagen", sZusatz, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
             }
             else
             {
                 var serviceText = GetGesamteRenteText(hv);
-                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(serviceText, sZusatz, true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(serviceText, sZusatz, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
             }
 
             BausteinRentensteigerung(hv, ausgabeListe);

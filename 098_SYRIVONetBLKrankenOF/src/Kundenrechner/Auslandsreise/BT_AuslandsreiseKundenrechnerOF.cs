@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
             var personen = GetVersichertePersonen();
 
             var infoGruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("Versicherungsschutz");
-            infoGruppe.AddKennzeichen(BT_Kennzeichen.Optional);
+            infoGruppe.AddKennzeichen(BT_Kennzeichen.Enabled);
 
             var tabelle = ErzeugeTabelle("Versicherungsschutz", "yyy" + ueberschrift, new string[] { "", "" });            //nicht übersetzen
 
@@ -425,13 +425,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
             infoGruppe.Add(tabelle);
           
             var infoGruppeChanger = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            infoGruppeChanger.Typ = BT_Typ.Gruppe;
+            infoGruppeChanger.Typ = BT_Typ.ButtonZeile;
             var info3 = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EingabenAendern", "Eingaben ändern");
             info3.AddDatenPaar("RufeTab", "Angebot");
             info3.AddDatenPaar("ButtonAlsLink", "true");
             info3.PflichtFeld=false;
             info3.Typ = BT_Typ.Button;
-            info3.Kennzeichen = BT_Kennzeichen.HatAktionBeiAenderung;
+            info3.Kennzeichen = BT_Kennzeichen.RechnenBeiWeiter;
             info3.Wert = false;
             infoGruppeChanger.Add(info3);
             infoGruppe.Add(infoGruppeChanger);
@@ -485,9 +485,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
              
                 var meSelf = BT_KrankenEfiFactory.KompassVarianteEfi;
                 meSelf.AnzeigeText = "Wen möchten Sie versichern?";
-                meSelf.RemoveKennzeichen(BT_Kennzeichen.BestimmtDenTarif);
-                meSelf.RemoveKennzeichen(BT_Kennzeichen.IstNurGruppenTabellenHeader);
-                        meSelf.AddKennzeichen(BT_Kennzeichen.IstRadioGruppe);
+                meSelf.RemoveKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
+                meSelf.RemoveKennzeichen(BT_Kennzeichen.Ueberschrift);
+                        meSelf.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
                 
                 if (DateTime.Now.Hour >= 5)
                     meSelf.AddTo(meta, null, GetWertPersonObj);
@@ -523,7 +523,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                 vgeb.AnzeigeText = "Ihr Geburtsdatum";
                 vgeb.Max = DateTime.Today.AddYears(-18);
                 vgeb.MaxFehlerText = String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAlterVNZuNiedrig, 18);
-                vgeb.AddKennzeichen(BT_Kennzeichen.IstRadioGruppe);
+                vgeb.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
                 vgeb.AddTo(meta, kunde, GetWertPersonObj, SetWertPersonObj);
                 var versPersonen = GetVersichertePersonen();
                 if (einzelFam.Wert == true || familie.Wert==true)
@@ -545,15 +545,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                     var zeile = BT_LebenEfiFactory.TabellenUeberschriftEfi;
                     tab.Add(zeile);
                     var y = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte1", "Person");
-                    y.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    y.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     y.Typ = BT_Typ.Text;
                     zeile.Add(y);
                     var z = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte2", "Geburtsdatum");
-                    z.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    z.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     z.Typ = BT_Typ.Text;
                     zeile.Add(z);
                     var w = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte3", "Beziehung zum Versicherungsnehmer");
-                    w.AddKennzeichen(BT_Kennzeichen.Readonly);
+                    w.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     w.Typ = BT_Typ.Text;
                     zeile.Add(w);
                     foreach (var vp in versPersonen)
@@ -602,7 +602,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
          
           var v1 = GetVersicherungsbeginnEfi(produkt);
           v1.AnzeigeText = "Gewünschter Versicherungsbeginn";
-          v1.AddKennzeichen(BT_Kennzeichen.IstRadioGruppe);
+          v1.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
           v1.AddTo(meta, produkt, GetWertProduktObj, null, SetWertProduktObj);
 
 
@@ -631,7 +631,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
         public BT_ErfassungsfeldInfo GetButtonZeileWeiterePerson()
         {
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("ButtonZeileWeiterePerson", "ButtonZeileWeiterePerson");
-            zeile.Typ = BT_Typ.Gruppe;
+            zeile.Typ = BT_Typ.ButtonZeile;
             var max = new BT_ErfassungsfeldInfo<bool?>()
             {
                 Schluessel = "ButtonWeitereEingaben",
@@ -652,8 +652,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
         {
             // The index makes row, field and key unique per person, e.g. "ZeileGeburtsdatumVP2".
             var zeileVp = BT_ErfassungsfeldFabrik.InfoOberpunkt("ZeileGeburtsdatumVP" + index, "Geburtsdatum der " + index + ". zu versichernden Person");
-            zeileVp.Typ = BT_Typ.TabellenZeile;
-            zeileVp.AddKennzeichen(BT_Kennzeichen.IstEineFamilie);
+            zeileVp.Typ = BT_Typ.TabelleZeile;
+            zeileVp.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             efi.Add(zeileVp);
             var textVp = new BT_ErfassungsfeldInfo<string>()
             {
@@ -681,8 +681,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                 var famStand = BT_KrankenEfiFactory.FamilienstandAuswahlEfi;
                 famStand.Schluessel += "VP" + index;
                 famStand.AnzeigeText = "Familienstand";
-                famStand.RemoveKennzeichen(BT_Kennzeichen.BestimmtDenTarif);
-                famStand.RemoveKennzeichen(BT_Kennzeichen.IstNurGruppenTabellenHeader);
+                famStand.RemoveKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
+                famStand.RemoveKennzeichen(BT_Kennzeichen.Ueberschrift);
 
                 bool istPartner = vp.Partnerbeziehung.Any(bez => bez.Art == BT_EnumPartnerbeziehungBasis.Lebenspartner_02);
                 bool istKind = vp.Partnerbeziehung.Any(bez => bez.Art == BT_EnumPartnerbeziehungBasis.Kind_03);
@@ -718,7 +718,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                     famK.StandardWert = true;
                     famK.PflichtFeld = true;
                     famK.AddTo(famStand, vp, GetWertPersonObj, famK.StandardWert, SetWertPersonObj);
-                    famStand.AddKennzeichen(BT_Kennzeichen.IstNurGruppenTabelle);
+                    famStand.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                     #endregion
                 }
                 #endregion
@@ -731,14 +731,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                 geschlecht1.Schluessel = "FamilienstandRolleVP" + index;
                 geschlecht1.AnzeigeText = "Familienstand";
                 geschlecht1.UpdateNoetig = true;
-                geschlecht1.RemoveKennzeichen(BT_Kennzeichen.BestimmtDenTarif);
-                geschlecht1.RemoveKennzeichen(BT_Kennzeichen.IstNurGruppenTabellenHeader);
+                geschlecht1.RemoveKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
+                geschlecht1.RemoveKennzeichen(BT_Kennzeichen.Ueberschrift);
                 // Before 5 o'clock the role is chosen from a plain list, which holds the partner
                 // entry only when a partner is still possible.
                 geschlecht1.AuswahlListe = AuswahllisteRolle(onlyPartner);
                 if (!onlyPartner)
                 {
-                    geschlecht1.AddKennzeichen(BT_Kennzeichen.IstNurGruppenTabelle);
+                    geschlecht1.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                 }
                 geschlecht1.AddTo(zeileVp, vp, GetWertPersonObj, SetWertPersonObj);
                 #endregion

@@ -603,7 +603,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
             // SetWertTabAngebot, however, uses the start date.
             geburtsdatum.Max = DateTime.Today.AddYears(-18);
             geburtsdatum.MaxFehlerText = "Als Versicherungsnehmer müssen Sie für den Online-Abschluss das 18. Lebensjahr vollendet haben. Gerne erhalten Sie unter 0123 456-7890 ein Angebot oder weitere Informationen. (Montag bis Freitag 8 bis 20 Uhr, Samstag 9 bis 13 Uhr)";
-            geburtsdatum.AddKennzeichen(BT_Kennzeichen.Observable);
+            geburtsdatum.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
             geburtsdatum.UpdateNoetig = true;
             geburtsdatum.AddTo(authomat, geburtsdatumPerson, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(this.GetWertPersonObj), new BT_ErfassungsfeldInfo.SetWertDelegateMitBiproObjekt(this.SetWertPersonObj));
 
@@ -635,17 +635,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
             {
                 gesetzlich.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausi, BT_ST_Meldung.unbekannt, "Leider können wir keinen Versicherungsschutz in der Sportlerversicherung (Tarif inForm) anbieten, da Sie nicht gesetzlich krankenversichert sind! Wir bitten um Ihr Verständnis!"));
             }
-            gesetzlich.AddKennzeichen(BT_Kennzeichen.Observable);
+            gesetzlich.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
 
             //Krankenkasse
             BT_ErfassungsfeldInfo<string> kasse = BT_KrankenEfiFactory.KrankenversicherungBeiEfi;
 
             kasse.PflichtFeld = true;
             kasse.UpdateNoetig = false;
-            kasse.AddKennzeichen(BT_Kennzeichen.Observable);
+            kasse.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
             kasse.AuswahlListe = BT_ZalrorixInfo.Liste().ToList();
             if (gesetzlich.WertBool() != true)
-                kasse.AddKennzeichen(BT_Kennzeichen.Visible);
+                kasse.AddKennzeichen(BT_Kennzeichen.Enabled);
 
             List<string> zalrorix = new List<string>() { "KrankenversicherungBei" };
             // The health-insurer field is shown only while GesetzlicheKVJN is true.
@@ -680,7 +680,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
                 {
                     if (efi is BT_ErfassungsfeldInfo<bool?>)
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.Observable);
+                        efi.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
                         efi.UpdateNoetig = false;
                         BT_ErfassungsfeldInfo<bool?> efib = efi as BT_ErfassungsfeldInfo<bool?>;
                         // A "yes" to a yes/no question excludes cover. Questions whose label
@@ -727,7 +727,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
             }
             BT_ErfassungsfeldInfo<DateTime?> beginnInfo2 = this.GetVersicherungsbeginnEfi(prod);
             beginnInfo2.AnzeigeText = "Gewünschter Versicherungsbeginn";
-            beginnInfo2.AddKennzeichen(BT_Kennzeichen.Observable);
+            beginnInfo2.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
             beginnInfo2.UpdateNoetig = true;
             beginnInfo2.AddTo(authomat, prod, this.GetWertProduktObj, null, this.SetWertProduktObj);
 

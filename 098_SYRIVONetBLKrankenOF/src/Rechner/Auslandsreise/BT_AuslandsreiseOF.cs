@@ -1118,10 +1118,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
             if (ohneExpander)
             {
-                efiGesamtvertrag.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KeinExpander);
+                efiGesamtvertrag.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GruppeOhneExpander);
             }
 
-            efiGesamtvertrag.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAllgemein);
+            efiGesamtvertrag.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAufZeileReduzieren);
 
             BT_ErfassungsfeldInfo<DateTime?> efiVersBeginn = GetVersicherungsbeginnEfi(produkt);
             // The start date field forces an update and carries the "RechneMich" marker, because a
@@ -1149,7 +1149,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
             if (!ohneExpander)
             {
-                efiGesamtvertrag.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.NeueSeiteNach);
+                efiGesamtvertrag.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Seitenteilung2zu1);
             }
 
             return efiGesamtvertrag;
@@ -1271,9 +1271,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
             if (ohneExpander)
             {
-                gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KeinExpander);
+                gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GruppeOhneExpander);
             }
-            gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAllgemein);
+            gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAufZeileReduzieren);
 
             var produkt = KrankenProdukt(getKunde());
 
@@ -1317,9 +1317,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
             if (ohneExpander)
             {
-                gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KeinExpander);
+                gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GruppeOhneExpander);
             }
-            gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAllgemein);
+            gruppeVersicherungsschutz.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAufZeileReduzieren);
             
             var produkt = KrankenProdukt(getPartner());
 
@@ -1386,13 +1386,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
                 if (ohneExpander)
                 {
-                    efiVersSchutzKind.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.KeinExpander);
+                    efiVersSchutzKind.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GruppeOhneExpander);
                 }
 
                 efiVersSchutzKind.AnzeigeText = "Versicherungsschutz " + (i + 1) + ". Kind";
 
                 // Kennzeichen für die Beratungsseite
-                efiVersSchutzKind.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAllgemein);
+                efiVersSchutzKind.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BeratungAufZeileReduzieren);
 
                 var gebDatKind = GetKindGebDat(i);
                 if (gebDatKind != null)
@@ -1484,7 +1484,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             else
             {
                 efiSelAAV.StandardWert = false;
-                efiSelAAV.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GrundNichtEmpfohlen);
+                efiSelAAV.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GrundNormalAusgeschaltet_SzenarioTrivial);
                 this.SetGrundProEmpfehlungWertAktualisierung(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_GrundPro.BP_AAV, efiSelAAV.StandardWert, _person);
             }
 
@@ -1503,7 +1503,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             else
             {
                 efiSelAAF.StandardWert = false;
-                efiSelAAF.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GrundNichtEmpfohlen);
+                efiSelAAF.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GrundNormalAusgeschaltet_SzenarioTrivial);
                 this.SetGrundProEmpfehlungWertAktualisierung(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_GrundPro.MD_AAF, efiSelAAF.StandardWert, _person);
             }
 
@@ -1680,7 +1680,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 var personMit = produkt.GetVersichertePerson(PartnerListe);
                 if (personMit != null)
                 {
-                    expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(GetNameVP(personMit), "mitversichert", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
+                    expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(GetNameVP(personMit), "mitversichert", false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig));
                 }
             }
 

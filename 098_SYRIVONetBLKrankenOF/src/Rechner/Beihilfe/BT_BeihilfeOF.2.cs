@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 if (AnzahlKinder == 1)
                 {
                     kindInfo.Schluessel = "GruppeKind";
-                    kindInfo.AddKennzeichen(BT_Kennzeichen.IstBeratungsrelevant);
+                    kindInfo.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                     // The single child's PartnerID goes on its own node too, although that node is
                     // not used as the field container.
                     kindInfo.AddDatenPaar(BT_DatenPaarEnum.PartnerID.ToString(), person.PartnerID);
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     vs.StandardWert = BT_VersicherungsstatusInfo.MitKindergeldberechtigung.Text;
                     vs.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Meldung_0076, 
                         String.Format(Resources.FehlerBeihilfeVersicherungsanspruch, "Das Kind")));
-                    vs.AddKennzeichen(BT_Kennzeichen.IstBeihilferelevant);
+                    vs.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                     vs.AddTo(parent, person, GetWertPersonObj, SetWertPersonObj, false);
                 }
 
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 {
                     efz_Bund_Kind_P.AnzeigeText = "Bundesland";
                     efz_Bund_Kind_P.UpdateNoetig = true;
-                    efz_Bund_Kind_P.AddKennzeichen(BT_Kennzeichen.IstBeratungsrelevant);
+                    efz_Bund_Kind_P.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                 }
                 efz_Bund_Kind_P.AddTo(parent, person, GetWertPersonObj, efz_Bund_Kind_P.StandardWert, SetWertPersonObj, false);
 

@@ -47,8 +47,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             if (vnGruppe != null && KrankenProdukt(getPartner()) == null && KrankenProdukt(getMinderjAnwaerter())==null && this.AnzahlKinder==0)
             {
                 vnGruppe.Schluessel = "GruppeVNA";
-                vnGruppe.AddKennzeichen(BT_Kennzeichen.DatenFixieren);
-                vnGruppe.AddKennzeichen(BT_Kennzeichen.LayoutDetailgruppe);
+                vnGruppe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
+                vnGruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             }
             #endregion
 
@@ -460,7 +460,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
             BT_ErfassungsfeldInfo tarifgruppe = BT_KrankenEfiFactory.GruppeTarifEfi;
             tarifgruppe.Uid = "GruppeTarif";
-            tarifgruppe.AddKennzeichen(BT_Kennzeichen.AusblendenWenn1);
+            tarifgruppe.AddKennzeichen(BT_Kennzeichen.Sack);
 
             // Count of insured persons. Example: customer with product, plus 2 children, gives 3,
             // so the tariff group gets the key suffix "A" and is not locked.
@@ -481,16 +481,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             if (anzahlVersicherten < 2)
             {
                 tarifgruppe.AnzeigeText = "Gesamtvertrag";
-                tarifgruppe.AddKennzeichen(BT_Kennzeichen.DatenFixieren);
+                tarifgruppe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             }
             else
             {
                 tarifgruppe.Schluessel += "A";
-                tarifgruppe.RemoveKennzeichen(BT_Kennzeichen.DatenFixieren);
+                tarifgruppe.RemoveKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
-            tarifgruppe.AddKennzeichen(BT_Kennzeichen.LayoutDetailgruppe);
+            tarifgruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 
 
             // Andernfalls die Infos zuordnen
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 efiBeitragszahlweise.AuswahlListe = BT_ZahlweiseInfo.AuswahlListe().ToList();
                 efiBeitragszahlweise.StandardWert = BT_ZahlweiseInfo.Monatlich.Schluessel;
                 efiBeitragszahlweise.UpdateNoetig = true;
-                efiBeitragszahlweise.AddKennzeichen(BT_Kennzeichen.PflichtFeld);
+                efiBeitragszahlweise.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 // Payment frequency defaults to monthly and is mandatory. It is read from and
                 // written to the shared product.
                 efiBeitragszahlweise.AddTo(tarifgruppe, krankenProdukt, GetWertProduktObj, SetWertProduktObj);
@@ -556,10 +556,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                             kundeGruppe.Schluessel = "GruppeTarifKunde";
                             if (!TAA.IstAngebotPlus())
                             {
-                                kundeGruppe.AddKennzeichen(BT_Kennzeichen.DatenFixieren);
+                                kundeGruppe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                             }
                             kundeGruppe.AnzeigeText = "Versicherungsschutz";
-                            kundeGruppe.AddKennzeichen(BT_Kennzeichen.LayoutDetailgruppe);
+                            kundeGruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                         }
                         
                         // Nach BK-Art
@@ -567,7 +567,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                             BT_KrankenEfiFactory.VersicherungsArtEfi;
 
                         efiBKValueVNehmer.AuswahlListe = BT_VersicherungsartInfo.AuswahlBeihilfe();
-                        efiBKValueVNehmer.AddKennzeichen(BT_Kennzeichen.PflichtFeld);
+                        efiBKValueVNehmer.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                         efiBKValueVNehmer.DatenPaare = null;
                         efiBKValueVNehmer.AddTo(kundeGruppe, krankenProdukt,
                             GetWertProduktObj, SetWertProduktObj);
@@ -766,7 +766,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 BT_ErfassungsfeldInfo<DateTime?> efiVersBeginn = GetVersicherungsbeginnEfi(kp);
                 efiVersBeginn.Wert = BT_AllgemeineFunktionen.NaechsterMonatsErster();
                 efiVersBeginn.Schluessel = "schl005";
-                efiVersBeginn.AddKennzeichen(BT_Kennzeichen.LayoutBesonderheit);
+                efiVersBeginn.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 tarifgruppe.Add(efiVersBeginn);
                 this.AddEfisUnvollstaendig(kundeGruppe, kp, meldungenString);
 
@@ -775,12 +775,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // The groups of incomplete persons and the customer group are given the
                 // AusblendenWenn1 flag.
                 if (partnerUnvollstaendig)
-                    partnerGruppe.AddKennzeichen(BT_Kennzeichen.AusblendenWenn1);
+                    partnerGruppe.AddKennzeichen(BT_Kennzeichen.Sack);
                 if (minderjAnwUnvollstaendig)
-                    minderjAnwGruppe.AddKennzeichen(BT_Kennzeichen.AusblendenWenn1);
+                    minderjAnwGruppe.AddKennzeichen(BT_Kennzeichen.Sack);
                 if (kindUnvollstaendig)
-                    kindGruppe.AddKennzeichen(BT_Kennzeichen.AusblendenWenn1);
-                vnGruppe.AddKennzeichen(BT_Kennzeichen.AusblendenWenn1);
+                    kindGruppe.AddKennzeichen(BT_Kennzeichen.Sack);
+                vnGruppe.AddKennzeichen(BT_Kennzeichen.Sack);
 
                 tarifgruppe.Add(kundeGruppe);
             }

@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 GetTarifGesetztFuerPerson(KV_TARIFE.Zahntarife_Beihilfe, person) || GetTarifGesetztFuerPerson(KV_TARIFE.Zahntarif_Beihilfe_Kinder_bis_100_Euro_00_Eigenanteil, person),
                 out var zahntarifPlausMeldungen))
             {
-                zahnTarifBeihilfe.Kennzeichen = BT_Kennzeichen.PostBack;
+                zahnTarifBeihilfe.Kennzeichen = BT_Kennzeichen.RechnenBeiWeiter;
             }
             else
             {
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 BT_InfoTarifBasis<BT_ZahnInfo>.FuelleBipro("Kein", produkt,
                                                            BT_ZahnInfo.Alle());
 
-                zahnTarifBeihilfe.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
+                zahnTarifBeihilfe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                 // Sobald wir von ambulanter/stationärer Beihilfe kein Häkchen locker bekommen, hängt auch das Häkchen
                 // für Zahn an EFI-Keys, die visible nur von doitAmbulant oder doitStationär abhängen. Damit wird das Zahnhäkchen
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // Outside the offer plus mode, the field is not shown in consultation.
             if (!TAA.IstAngebotPlus())
             {
-                zahnTarifBeihilfe.AddKennzeichen(BT_Kennzeichen.Visible_nicht_in_Beratung);
+                zahnTarifBeihilfe.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
             }
 
             // Wenn ein Produkt vorher einen Zahntarif muss es einen stationären Tarif gehabt haben
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 efiNeuePflegevers.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                     string.Format(BT_KrankenBasisResources.FehlerVersicherungsbeginnTarifErstAb, KV_TARIFE.BT_PVB.ToString(), BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege.ToShortDateString())));
                 efiNeuePflegevers.StandardWert = BT_PflegePflichtInfo.KeineAbsicherung.Text;
-                efiNeuePflegevers.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
+                efiNeuePflegevers.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 produkt.SetzeOderLoescheTarif(KV_TARIFE.BT_PVB.ToString(), false);
                 efiNeuePflegevers.UpdateNoetig = true;
                 efiNeuePflegevers.PflichtFeld = false;
@@ -380,18 +380,18 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // no leftover flag brings them back.
             BT_ErfassungsfeldInfo<Boolean?> efiPflege = BT_KrankenEfiFactory.PflegeVersicherungAbschliessenJN;
             efiPflege.Kennzeichen = null;
-            efiPflege.AddKennzeichen(BT_Kennzeichen.Nicht_Aendern);
+            efiPflege.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             efiPflege.StandardWert = false;
 
             // The wish for care coverage is reset to false before the check further down.
             PflegeabsicherungGewuenschtFuerProdukt(produkt.ID, false);
 
-            efiPflege.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
+            efiPflege.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             produkt.SetzeOderLoescheTarif(KV_TARIFE.BT_PVT, false);
             efiPflege.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
             if (!TAA.IstAngebotPlus())
             {
-                efiPflege.AddKennzeichen(BT_Kennzeichen.Visible_nicht_in_Beratung);
+                efiPflege.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
             }
             produkt.SetzeOderLoescheTarif(KV_TARIFE.BT_PVN, false);
             produkt.SetzeOderLoescheTarif(KV_TARIFE.BT_PVG, false);

@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_ErfassungsfeldInfo gruppieren = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnwartschaft", "Anwartschaft auf eine Beihilfeversicherung");
             // Outside the "Angebot Plus" mode the whole group is only shown as information.
             if (!TAA.IstAngebotPlus())
-                gruppieren.AddKennzeichen(BT_Kennzeichen.Info);
+                gruppieren.AddKennzeichen(BT_Kennzeichen.Information);
             gruppe.Add(gruppieren);
 
             BT_ErfassungsfeldInfo<string> auswahlAnwartschaft = BT_ErfassungsfeldFabrik.InfoStringPflicht("AuswahlAnwartschaft", "Art der Anwartschaft");
@@ -75,14 +75,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
 
-                gruppieren.AddKennzeichen(BT_Kennzeichen.Info);
+                gruppieren.AddKennzeichen(BT_Kennzeichen.Information);
             }
             else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Hessen_HES && !person.HatFreieHeilfuersorge())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
 
-                gruppieren.AddKennzeichen(BT_Kennzeichen.Info);
+                gruppieren.AddKennzeichen(BT_Kennzeichen.Information);
             }
             else if (((((versicherungsnehmer.PartnerID != person.PartnerID) && (person.IstBeamter()))) ||
                ((versicherungsnehmer.PartnerID == person.PartnerID))) &&
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 if (!person.HatFreieHeilfuersorge())
                 {
-                    gruppieren.AddKennzeichen(BT_Kennzeichen.Info);
+                    gruppieren.AddKennzeichen(BT_Kennzeichen.Information);
                     // KrankenProdukt(person) is called here, not the krankenprodukt fetched at the
                     // top.
                     BT_AnwartschaftInfo.FuelleBipro(KrankenProdukt(person), BT_AnwartschaftInfo.KeineAnwartschaft.Text);
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BET)));
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 // Anwartschaft nicht möglich
-                auswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.InFrage);
+                auswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
                 // Dental and PEG tariffs are removed because they would require a reservation that
                 // BET rules out.
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
                         // For police and soldiers the base tariff field is always marked as
                         // questionable, even when no matching type was found.
-                        beihilfeTarifAnwartschaft.AddKennzeichen(BT_Kennzeichen.InFrage);
+                        beihilfeTarifAnwartschaft.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                     }
                 }
                 
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }
                     else if (beihilfe != null && beihilfe.AnwartschaftID != BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben && ohneAnwartschaft)
-                        beihilfeStationaerAnwartschaft.AddKennzeichen(BT_Kennzeichen.InFrage);
+                        beihilfeStationaerAnwartschaft.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
                     beihilfeStationaerAnwartschaft.AddTo(gruppieren, krankenprodukt, GetWertProduktObj, SetWertProduktObj, false);
                 }
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     BT_ErfassungsfeldInfo<bool?> beihilfeErgaenzungAnwartschaft = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("BeihilfeErgaenzungAnwartschaft", "Ergänzungstarif (" + beihilfeErgaenz + ")");
                     beihilfeErgaenzungAnwartschaft.StandardWert = true;
                     if (beihilfe != null && beihilfe.AnwartschaftID != BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben && ohneAnwartschaft)
-                        beihilfeErgaenzungAnwartschaft.AddKennzeichen(BT_Kennzeichen.InFrage);
+                        beihilfeErgaenzungAnwartschaft.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
                     beihilfeErgaenzungAnwartschaft.AddTo(gruppieren, krankenprodukt, GetWertProduktObj, SetWertProduktObj, false);
                 }

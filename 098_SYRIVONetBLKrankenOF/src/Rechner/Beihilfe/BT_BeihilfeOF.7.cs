@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             gruppeKundeEfi.Schluessel = "unvollstaendig";
             gruppeKundeEfi.AnzeigeText = "Versicherungsschutz";
             gruppeKundeEfi.Uid = "Beihilfeversicherung";
-            gruppeKundeEfi.AddKennzeichen(BT_Kennzeichen.Fehlerbaum);
+            gruppeKundeEfi.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 
 
 
@@ -54,31 +54,31 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
                 // Every field in both branches is marked Nachtraglich, which lets the application
                 // be saved with these values still open.
-                schl1.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl1.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
 
                 schl1.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<string> schl2 = new BT_ErfassungsfeldInfo<string>() { Schluessel = "schl2", AnzeigeText = "Stationäre Ergänzung *", UpdateNoetig = false };
-                schl2.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl2.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl2.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<string> schl3 = new BT_ErfassungsfeldInfo<string>() { Schluessel = "schl3", AnzeigeText = "Beihilfeergänzungstarif", UpdateNoetig = false };
-                schl3.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl3.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
                 schl3.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 // Unlike schl7, this yes/no field starts as false rather than unset.
                 BT_ErfassungsfeldInfo<bool?> schl4 = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "schl4", AnzeigeText = "Krankenhaustagegeld (KHT) *", UpdateNoetig = false, StandardWert = false };
-                schl4.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl4.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl4.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<string> schl6 = new BT_ErfassungsfeldInfo<string>() { Schluessel = "schl6", AnzeigeText = "Pflegepflichtversicherung PVB *", UpdateNoetig = false };
-                schl6.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl6.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl6.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<bool?> schl7 = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "schl7", AnzeigeText = "Beitragsentlastung im Alter (BET) *", UpdateNoetig = false };
-                schl7.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl7.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl7.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
             }
             else
@@ -90,37 +90,37 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     schl1.AddHinweis(hinweis);
                 }
 
-                schl1.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl1.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl1.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<string> schl2 = new BT_ErfassungsfeldInfo<string>() { Schluessel = "schl2", AnzeigeText = "Stationäre Ergänzung *", UpdateNoetig = false };
-                schl2.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl2.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl2.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<string> schl3 = new BT_ErfassungsfeldInfo<string>() { Schluessel = "schl3", AnzeigeText = "Beihilfeergänzungstarif", UpdateNoetig = false };
-                schl3.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl3.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl3.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<bool?> schl4 = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "schl4", AnzeigeText = "Zahnersatz und -ergänzung *", UpdateNoetig = false, StandardWert = false };
-                schl4.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl4.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl4.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<bool?> schl5 = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "schl5", AnzeigeText = "Krankenhaustagegeld (KHT) *", UpdateNoetig = false, StandardWert = false };
-                schl5.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl5.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl5.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<string> schl6 = new BT_ErfassungsfeldInfo<string>() { Schluessel = "schl6", AnzeigeText = "Pflegepflichtversicherung PVB *", UpdateNoetig = false };
-                schl6.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl6.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl6.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo<bool?> schl7 = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "schl7", AnzeigeText = "Beitragsentlastung im Alter (BET) *", UpdateNoetig = false };
-                schl7.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                schl7.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 schl7.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
 
                 // The care cover field exists only for the plus offer and, unlike the other keys,
                 // starts with an upper-case letter, so lookups must match that spelling exactly.
                 BT_ErfassungsfeldInfo<bool?> Schl11 = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "Schl11", AnzeigeText = "Absicherung für den Pflegefall *", UpdateNoetig = false };
-                Schl11.AddKennzeichen(BT_Kennzeichen.Nachtraglich);
+                Schl11.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 Schl11.AddTo(gruppeKundeEfi, produkt, GetWertProduktObj, SetWertProduktObj);
             }
 

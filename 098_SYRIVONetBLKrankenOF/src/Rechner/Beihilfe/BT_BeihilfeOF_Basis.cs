@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     {
                         ret.Schluessel = "GruppeTarifMinderjAnwaerterA";
 
-                        ret.AddKennzeichen(BT_Kennzeichen.FamilienStartseite);
+                        ret.AddKennzeichen(BT_Kennzeichen.IstSeitenButton);
                     }
                     else
                     {
@@ -232,7 +232,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     if (anzahlPersonen == 1)
                     {
                         ret.AnzeigeText = "Versicherungsschutz";
-                        ret.AddKennzeichen(BT_Kennzeichen.FamilienHauptseite);
+                        ret.AddKennzeichen(BT_Kennzeichen.IstSeitenButton);
                     }
 
                     AddEfiArtVersicherung(ret, personMinderjAnwaerter);
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_KrankenProdukt beihilfe = HoleKrankenProdukt(person.PartnerID, null);
             BT_ErfassungsfeldInfo<string> VersicherungsArtEfi = BT_KrankenEfiFactory.VersicherungsArtEfi;
             VersicherungsArtEfi.AuswahlListe = BT_VersicherungsartInfo.AuswahlBeihilfe();
-            VersicherungsArtEfi.AddKennzeichen(BT_Kennzeichen.Notwendig);
+            VersicherungsArtEfi.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             VersicherungsArtEfi.AddTo(gruppe, beihilfe, GetWertProduktObj, new BT_ErfassungsfeldInfo.SetWertDelegateMitBiproObjekt(base.SetWertProduktObj), false);
         }
     }

@@ -597,22 +597,22 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
 
                         BT_ErfassungsfeldInfo<string> efiPtf = BT_ErfassungsfeldFabrik.InfoString("PflegeTagegeldPTF", "PTF");
                         efiPtf.Wert = "PTF";
-                        efiPtf.Kennzeichen = BT_Kennzeichen.EnumEditierbarGetter;
+                        efiPtf.Kennzeichen = BT_Kennzeichen.Enabled;
                         gruppeTarifKunde.Add(efiPtf);
 
                         BT_ErfassungsfeldInfo<string> efiPts = BT_ErfassungsfeldFabrik.InfoString("PflegeTagegeldPTS", "PTS");
                         efiPts.Wert = "PTS";
-                        efiPts.Kennzeichen = BT_Kennzeichen.EnumEditierbarGetter;
+                        efiPts.Kennzeichen = BT_Kennzeichen.Enabled;
                         gruppeTarifKunde.Add(efiPts);
 
                         BT_ErfassungsfeldInfo<string> efiKhtKunde = BT_ErfassungsfeldFabrik.InfoString("KrankenhausTagegeld", "KHT");
                         efiKhtKunde.Wert = "KHT";
-                        efiKhtKunde.Kennzeichen = BT_Kennzeichen.EnumEditierbarGetter;
+                        efiKhtKunde.Kennzeichen = BT_Kennzeichen.Enabled;
                         gruppeTarifKunde.Add(efiKhtKunde);
 
                         BT_ErfassungsfeldInfo<string> efiTa = BT_ErfassungsfeldFabrik.InfoString("KrankenTagegeld1", "TA");
                         efiTa.Wert = "TA";
-                        efiTa.Kennzeichen = BT_Kennzeichen.EnumEditierbarGetter;
+                        efiTa.Kennzeichen = BT_Kennzeichen.Enabled;
                         gruppeTarifKunde.Add(efiTa);
 
                         gruppe.Add(gruppeTarifKunde);
@@ -1351,10 +1351,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             List<BT_ErfassungsfeldInfo> result = new List<BT_ErfassungsfeldInfo>();
 
             BT_ErfassungsfeldInfo ueberschriftGruppe = BT_ErfassungsfeldFabrik.InfoUeberschriftGruppe("Ueberschr", "Krankenversicherung");
-            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.InvisibleOnGetter);
-            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.ButtonAnzeigen);
-            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.FensterschliessenbeiF10);
-            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.FehlerRights);
+            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.Button);
+            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.SpeichernAlsDialog);
+            ueberschriftGruppe.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 
             result.Add(ueberschriftGruppe);
 
@@ -1434,7 +1434,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
         {
             // Für Aktionen
             BT_ErfassungsfeldInfo erfassungsfeldInfoAktionEx = BT_ErfassungsfeldFabrik.InfoUeberschriftFett("GruppeAktion", "Aktionsauswahl");
-            erfassungsfeldInfoAktionEx.RemoveKennzeichen(BT_Kennzeichen.ButtonAnzeigen);
+            erfassungsfeldInfoAktionEx.RemoveKennzeichen(BT_Kennzeichen.Button);
             BT_ErfassungsfeldInfo<string> efiausw = BT_ErfassungsfeldFabrik.InfoComboBoxPflichtUpdate("WahlAktion", "Bestand wählen", GetAuswahllisteWahlAktion());
             // Falsche Berater sehen keine Aktionen.
             if (DarfZentatorBkv == false && DarfTelefonverkauf == false)
@@ -1443,7 +1443,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             }
             if (IstBestandsaktionOfNeu)
             {
-                efiausw.AddKennzeichen(BT_Kennzeichen.AusFenster);
+                efiausw.AddKennzeichen(BT_Kennzeichen.SpeichernAlsDialog);
             }
             efiausw.AddTo(erfassungsfeldInfoAktionEx, GetWertDatenObj, null, SetWertDatenObj, true);
             if (IstZentraleAktion)
@@ -1460,7 +1460,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             if (IstBestandsaktionOfNeu && IstAktionAusgewählt)
             {
                 BT_ErfassungsfeldInfo eButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                eButtonZeile.Typ = BT_Typ.STANDARD;
+                eButtonZeile.Typ = BT_Typ.Button;
                 erfassungsfeldInfoAktionEx.Add(eButtonZeile);
                 bool nurEinButton = IstZentatorBkv || IstTelefonverkauf || IstZentatorBkvSyvizo;
                 // The batch campaigns load XLSX files, while the central and decentral campaigns
@@ -1470,7 +1470,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                         {
                             new BT_AuswahlEintrag<string>("Filter", nurEinButton ? "Excel-Dateien (*.xlsx)|*.xlsx" : "CSV-Dateien (*.csv)|*.csv"),
                         };
-                btnDateiLaden.Typ = BT_Typ.Knopf_2;
+                btnDateiLaden.Typ = BT_Typ.ButtonSpeichern;
                 btnDateiLaden.Wert = false;
 
                 eButtonZeile.Add(btnDateiLaden);
@@ -1478,7 +1478,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 if (IstDezentraleAktion)
                 {
                     BT_ErfassungsfeldInfo eButtonZeile2 = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeileNext", "ButtonZeileNext");
-                    eButtonZeile2.Typ = BT_Typ.STANDARD;
+                    eButtonZeile2.Typ = BT_Typ.Button;
 
                     erfassungsfeldInfoAktionEx.Add(eButtonZeile2);
 
@@ -1490,7 +1490,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                     btnDateiLaden2.UpdateNoetig = true;
                     btnDateiLaden2.Typ = BT_Typ.KnopfDateiSpeichern;
                     btnDateiLaden2.Wert = false;
-                    btnDateiLaden2.Kennzeichen = BT_Kennzeichen.Verborgen;
+                    btnDateiLaden2.Kennzeichen = BT_Kennzeichen.Unsichtbar;
 
                     eButtonZeile2.Add(btnDateiLaden2);
                 }
@@ -1512,7 +1512,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             BT_ErfassungsfeldInfo gruppeGesamtvertrag = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeTarif", "Gesamtvertrag");
             if (IstTelefonverkauf || IstZentatorBkvSyvizo)
             {
-                gruppeGesamtvertrag.AddKennzeichen(BT_Kennzeichen.EnumEditierbarGetter);
+                gruppeGesamtvertrag.AddKennzeichen(BT_Kennzeichen.Enabled);
             }
 
             #region Versicherungsbeginn
@@ -1609,7 +1609,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 #region Umfang der Aktion
                 BT_ErfassungsfeldInfo erfassungsfeldInfoSeitenauswahl = BT_KrankenEfiFactory.GruppeIndividuelleSeitenauswahl;
                 erfassungsfeldInfoSeitenauswahl.AnzeigeText = "Umfang der Aktion";
-                erfassungsfeldInfoSeitenauswahl.SetKennzeichenFuerAlle(BT_Kennzeichen.FensterschliessenbeiF10);
+                erfassungsfeldInfoSeitenauswahl.SetKennzeichenFuerAlle(BT_Kennzeichen.SpeichernAlsDialog);
                 gruppeGesamtvertrag.Add(erfassungsfeldInfoSeitenauswahl);
 
                 if (Daten.Dokumentanforderung == null || Daten.Dokumentanforderung.Count == 0)
@@ -1728,7 +1728,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 if (produkt.HatKOMP() || produkt.HatKOMPZ() || produkt.HatCare())
                 {
-                    efiVorsorge.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+                    efiVorsorge.AddKennzeichen(BT_Kennzeichen.Button);
                     // These add-on tariffs exclude the preventive care tariff, so a tariff that is
                     // already selected is removed here, not only hidden.
                     produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Vorsorgezusatz_2014_83, false);
@@ -1758,7 +1758,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 if (produkt.HatKOMP() || produkt.HatKOMPZ() || produkt.HatCare() || produkt.HatPEG())
                 {
-                    efiZusatzzahn.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+                    efiZusatzzahn.AddKennzeichen(BT_Kennzeichen.Button);
                     meldungen.Add(meldung.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AendereProduktElement_4, "Die Auswahl eines Zahntarifs ist für den gewählten Ergänzungstarif nicht zulässig."));
                     efiZusatzzahn.AddMeldung(meldungen.FirstOrDefault());
                     return efiZusatzzahn;
@@ -1798,7 +1798,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 if (produkt.HatKOMP() || produkt.HatKOMPZ() || produkt.HatCare())
                 {
-                    ErgZahn.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+                    ErgZahn.AddKennzeichen(BT_Kennzeichen.Button);
                     meldungen.Add(meldung.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AendereProduktElement_4, "Die Auswahl eines Zahnergänzungstarif ist für den gewählten Ergänzungstarif nicht zulässig."));
                     ErgZahn.AddMeldung(meldungen.FirstOrDefault());
                     return ErgZahn;
@@ -1836,7 +1836,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 if (produkt.HatKOMP() || produkt.HatKOMPZ())
                 {
-                    efiTagegeld.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+                    efiTagegeld.AddKennzeichen(BT_Kennzeichen.Button);
                     produkt.LoescheTA();
                     meldungen.Add(meldung.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AendereProduktElement_4, "Die Auswahl eines Tagegeldtarifs ist für den gewählten Ergänzungstarif nicht zulässig."));
                     efiTagegeld.AddMeldung(meldungen.FirstOrDefault());
@@ -1857,7 +1857,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             }
 
             efiTagegeld = BT_ErfassungsfeldFabrik.InfoIntMitVorbelegungPflicht("KrankenFuerLebenTagegeldWert6", "Krankentagegeld in EUR nach 6 Wochen", 15);
-            efiTagegeld.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+            efiTagegeld.AddKennzeichen(BT_Kennzeichen.Button);
 
             #endregion Pflichtfeld
 
@@ -1900,7 +1900,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 #region GruppePflegeversicherung
                 BT_ErfassungsfeldInfo gruppePflegeversicherung = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppePflegeversicherung", "Ergänzung zur gesetzlichen Pflegeversicherung");
-                gruppePflegeversicherung.Kennzeichen = BT_Kennzeichen.ButtonAnzeigen;
+                gruppePflegeversicherung.Kennzeichen = BT_Kennzeichen.Button;
                 gruppeGesamtvertrag.Add(gruppePflegeversicherung);
                 BT_ErfassungsfeldInfo<string> efiförderPflege = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("FoerderPflege", "EVRIDEX Pflegjalvenex", new List<BT_AuswahlEintrag<string>>());
                 AddTarifToAuswahlliste(efiförderPflege, BT_Tarif.KV_TARIFE.Leer);
@@ -1908,7 +1908,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 efiförderPflege.AddTo(gruppePflegeversicherung, produkt, GetWertProduktObj, BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Leer), SetWertProduktObj);
 
                 BT_ErfassungsfeldInfo gruppeIndividuellePflegeAbsicherung = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeIndividuellePflegeAbsicherung", "Individuelle Absicherung");
-                gruppeIndividuellePflegeAbsicherung.Kennzeichen = BT_Kennzeichen.ButtonAnzeigen;
+                gruppeIndividuellePflegeAbsicherung.Kennzeichen = BT_Kennzeichen.Button;
                 gruppePflegeversicherung.Add(gruppeIndividuellePflegeAbsicherung);
 
                 BT_ErfassungsfeldInfo<int?> efiPtfWert1 = BT_ErfassungsfeldFabrik.InfoIntMitVorbelegungPflicht("AktionenPflegeTagegeldPTFWert1", "ab Pflegestufe I (PTF1)", 0);
@@ -1926,7 +1926,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 if (!IstZentraleAktion)
                 {
                     BT_ErfassungsfeldInfo gruppePflegeversicherung = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppePflegeversicherung", "Ergänzung zur gesetzlichen Pflegeversicherung");
-                    gruppePflegeversicherung.Kennzeichen = BT_Kennzeichen.ButtonAnzeigen;
+                    gruppePflegeversicherung.Kennzeichen = BT_Kennzeichen.Button;
                     gruppeGesamtvertrag.Add(gruppePflegeversicherung);
                     BT_ErfassungsfeldInfo<int?> efiPtsWert1 = BT_ErfassungsfeldFabrik.InfoIntMitVorbelegungPflicht("AktionenPflegeTagegeldPTSWert", "stationäre Pflege (PTS)", 0);
                     efiPtsWert1.AddTo(gruppePflegeversicherung, produkt, GetWertProduktObj, 0, SetWertProduktObj);
@@ -1979,7 +1979,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             BT_ErfassungsfeldInfo anrede = erfassungsfeldInfo.KindInfos.FirstOrDefault(k => k.Schluessel == "Anrede");
             if (anrede != null)
             {
-                anrede.AddKennzeichen(BT_Kennzeichen.EnumEditierbarGetter);
+                anrede.AddKennzeichen(BT_Kennzeichen.Enabled);
             }
 
             // alle Felder außer Straße/Hausnummer sollen Pflichtfelder sein
@@ -2016,15 +2016,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 BT_KrankenEfiFactory.ZahlweiseEfiMitAuswahl.AddTo(efiBankdaten, kp, GetWertProduktObj, SetWertProduktObj);
 
                 efiBankdaten.KindInfos.AddRange(tempEfis);
-                efiBankdaten.AddKennzeichen(BT_Kennzeichen.RechtsGruppiert);
-                efiBankdaten.AddKennzeichen(BT_Kennzeichen.ButtonAnzeigen);
+                efiBankdaten.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
+                efiBankdaten.AddKennzeichen(BT_Kennzeichen.Button);
 
                 efiBankdaten.AnzeigeText = "Zahlweg/-weise";
 
                 BT_ErfassungsfeldInfo temp = efiBankdaten.KindInfos.FirstOrDefault(k => k.Schluessel == "VnIstKontoinhaber");
                 if (temp != null)
                 {
-                    temp.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+                    temp.AddKennzeichen(BT_Kennzeichen.Button);
                 }
             }
             return efiBankdaten;
@@ -2037,18 +2037,18 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             List<BT_AuswahlEintrag<string>> AuswahlLieste = GetAuswahllisteZadBezug().ToList();
             BT_ErfassungsfeldInfo<string> efiRedesVN = BT_ErfassungsfeldFabrik.InfoComboBoxPflichtUpdate("ZadVersicherungsnehmer",
                                                                                               "VN – Versicherungsnehmer", AuswahlLieste);
-            efiRedesVN.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+            efiRedesVN.AddKennzeichen(BT_Kennzeichen.Button);
             // The policyholder and the payer default to the first entry ("Firma"). All other roles
             // default to the last entry ("Arbeitnehmer"). This depends on the order in
             // GetAuswahllisteZadBezug.
             efiRedesVN.AddTo(erfassungsfeldInfo, GetWertDatenObj, AuswahlLieste.First().Schluessel, SetWertDatenObj, true);
 
             BT_ErfassungsfeldInfo<string> efiRedesVP = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("ZadVersichertePerson", "VP – vers. Person", AuswahlLieste);
-            efiRedesVP.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+            efiRedesVP.AddKennzeichen(BT_Kennzeichen.Button);
             efiRedesVP.AddTo(erfassungsfeldInfo, GetWertDatenObj, AuswahlLieste.Last().Schluessel, SetWertDatenObj, true);
 
             BT_ErfassungsfeldInfo<string> efiRedesBZ = BT_ErfassungsfeldFabrik.InfoComboBoxPflichtUpdate("ZadBeitragszahler", "BZ – Beitragszahler", AuswahlLieste);
-            efiRedesBZ.AddKennzeichen(BT_Kennzeichen.ButtonNeuOrange);
+            efiRedesBZ.AddKennzeichen(BT_Kennzeichen.Button);
             efiRedesBZ.AddTo(erfassungsfeldInfo, GetWertDatenObj, AuswahlLieste.First().Schluessel, SetWertDatenObj, true);
 
             BT_ErfassungsfeldInfo<string> efiRedesBR = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("ZadBeitragsrueckerstattung",
@@ -2096,13 +2096,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             if (IstZentraleAktion || IstZentatorBkv || IstTelefonverkauf || IstZentatorBkvSyvizo || (IstDezentraleAktion && !BetrieblicheKrankenversicherung))
             {
                 BT_ErfassungsfeldInfo eButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                eButtonZeile.Typ = BT_Typ.STANDARD;
+                eButtonZeile.Typ = BT_Typ.Button;
                 BT_ErfassungsfeldInfo<bool?> btnAng = BT_ErfassungsfeldFabrik.InfoBool("ButtonAntraegeErstellenSchluessel", IstZentatorBkv || IstTelefonverkauf || IstZentatorBkvSyvizo ? "Anträge erstellen und senden" : "PDF-Anträge erstellen");
                 btnAng.DatenPaare = new List<BT_AuswahlEintrag<string>> { new BT_AuswahlEintrag<string>("CallPara", "Antrag") };
                 btnAng.UpdateNoetig = true;
                 btnAng.Typ = BT_Typ.KnopfExker;
                 btnAng.Wert = false;
-                btnAng.Kennzeichen = BT_Kennzeichen.Verborgen;
+                btnAng.Kennzeichen = BT_Kennzeichen.Unsichtbar;
                 eButtonZeile.Add(btnAng);
                 list.Add(eButtonZeile);
             }
@@ -2111,12 +2111,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             if (IstZentraleAktion || IstDezentraleAktion)
             {
                 BT_ErfassungsfeldInfo eButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "ButtonZeile");
-                eButtonZeile.Typ = BT_Typ.STANDARD;
+                eButtonZeile.Typ = BT_Typ.Button;
                 BT_ErfassungsfeldInfo<bool?> btnBei = BT_ErfassungsfeldFabrik.InfoBool("ButtonBeitraegeErstellenSchluessel", "nur Beiträge erstellen");
                 btnBei.DatenPaare = new List<BT_AuswahlEintrag<string>> { new BT_AuswahlEintrag<string>("NurBeitraege", ""), new BT_AuswahlEintrag<string>("CallPara", "Antrag") };
                 btnBei.UpdateNoetig = true;
                 btnBei.Typ = BT_Typ.KnopfExker;
-                btnBei.Kennzeichen = BT_Kennzeichen.Verborgen;
+                btnBei.Kennzeichen = BT_Kennzeichen.Unsichtbar;
                 btnBei.Wert = false;
                 eButtonZeile.Add(btnBei);
                 list.Add(eButtonZeile);

@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             // With a single financing variant its product section is always expanded.
             if (!HatWeitereFinanzierung(2))// bei Einzelanbindung sollen produktauswahl immer offen sein
             {
-                produktauswahl.AddKennzeichen(BT_Kennzeichen.AufklappenImmer);
+                produktauswahl.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             }
 
             BT_ErfassungsfeldInfo<string> finanzEfi = new BT_ErfassungsfeldInfo<string>()
@@ -446,7 +446,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 spaltenzaehler++;
                 BT_ErfassungsfeldInfo<string> uberschriftSpalte = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + spaltenzaehler, item);
                 // Header cells are text only and cannot be edited.
-                uberschriftSpalte.AddKennzeichen(BT_Kennzeichen.KeineBearbeitung);
+                uberschriftSpalte.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 uberschriftSpalte.Typ = BT_Typ.Text;
                 kleinGruppeTabelleKopf.Add(uberschriftSpalte);
             }

@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 var cb = BetrieblicheTarifCheckbox.TarifCheckBox(TAA.Verkaufsprodukt.First().Produkt.OfType<BT_KrankenProdukt>().ToList(), tarif, finanznum, aktFinanzNum, TAA.Finanzierung);
                 // Only the TAR_OE box is marked as holding a required field.
                 if (tarif == BT_Tarif.KV_TARIFE.TAR_OE)
-                    cb.AddKennzeichen(BT_Kennzeichen.EnthältPflichtfeld);
+                    cb.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 cb.AddTo(zeile, produkt, GetWertProduktObj, SetWertProduktObj, false);
             }
             return zeile;
@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             efi.UpdateNoetig = false;
             efi.PflichtFeld = false;
             // The daily rate must be a positive number; zero is rejected.
-            efi.Kennzeichen = BT_Kennzeichen.ZahlPositivOhneNull;
+            efi.Kennzeichen = BT_Kennzeichen.Number;
 
             var tabelle = ErzeugeTabelle("TA6", "TabelleTA6", new[]{ "", "" });
 
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             efi.Einheit = "";
             efi.UpdateNoetig = false;
             efi.PflichtFeld = false;
-            efi.Kennzeichen = BT_Kennzeichen.ZahlPositivOhneNull;
+            efi.Kennzeichen = BT_Kennzeichen.Number;
 
             var tabelle = ErzeugeTabelle("KHT", "TabelleKht", new[]{ "", "" });
 
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             efi.AnzeigeText = "Tagessatz";
             efi.UpdateNoetig = false;
             efi.PflichtFeld = false;
-            efi.Kennzeichen = BT_Kennzeichen.ZahlPositivOhneNull;
+            efi.Kennzeichen = BT_Kennzeichen.Number;
 
             var tabelle = ErzeugeTabelle("PTS", "TabellePts", new[]{ "", "" });
 

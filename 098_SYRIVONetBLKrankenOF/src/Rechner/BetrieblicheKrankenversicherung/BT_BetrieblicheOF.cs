@@ -58,13 +58,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
         protected override BT_ErfassungsfeldInfo GruppeIndividuelleSeitenauswahl()
         {
             BT_ErfassungsfeldInfo gruppe = BT_KrankenEfiFactory.GruppeIndividuelleSeitenauswahl;
-            gruppe.SetKennzeichenFuerAlle(BT_Kennzeichen.Aufklappbar);
+            gruppe.SetKennzeichenFuerAlle(BT_Kennzeichen.Expander);
 
             var umfang =  BT_UmfangDerAusgabeReiterAusgabe.GetUmfangDerAusgabeReiterAusgabe(Daten);
 			// The page checkboxes can be edited only when the output scope is "Individuell". Every
 			// preset scope fixes the pages and makes the group read-only.
 			if (umfang != BT_UmfangDerAusgabeReiterAusgabe.Individuell.Schluessel)
-				gruppe.AddKennzeichen(BT_Kennzeichen.Readonly);
+				gruppe.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             // Only the first sales product is used for the page selection. Each Add method below
             // reads it again by itself.
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             if (vkp == null) return;
             BT_ErfassungsfeldInfo<bool?> efi = BT_KrankenEfiFactory.AngebotMitPCAntrag;
             efi.AnzeigeText = "Angebot";
-            efi.Kennzeichen = BT_Kennzeichen.Unterueberschrift;
+            efi.Kennzeichen = BT_Kennzeichen.Ueberschrift;
             efi.Typ = BT_Typ.Bool;
             gruppe.Add(efi);
 
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             if (vkp == null) return;
             var efi = BT_KrankenEfiFactory.Antrag;
             efi.AnzeigeText = "Antragsunterlagen";
-            efi.Kennzeichen = BT_Kennzeichen.Unterueberschrift;
+            efi.Kennzeichen = BT_Kennzeichen.Ueberschrift;
             efi.Typ = BT_Typ.Bool;
             gruppe.Add(efi);
 
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             if (vkp == null) return;
 
             var efi = BT_KrankenEfiFactory.VerbraucherinfosGemaessVVG;
-            efi.Kennzeichen = BT_Kennzeichen.Unterueberschrift;
+            efi.Kennzeichen = BT_Kennzeichen.Ueberschrift;
             efi.Typ = BT_Typ.Bool;
             gruppe.Add(efi);
 
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             if (vkp == null) return;
 
             var efi = BT_KrankenEfiFactory.Kundeninformationsseiten;
-            efi.Kennzeichen = BT_Kennzeichen.Unterueberschrift;
+            efi.Kennzeichen = BT_Kennzeichen.Ueberschrift;
             gruppe.Add(efi);
 
             // The customer information heading stays in the group even when no product follows.

@@ -18,13 +18,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             // so that Tarif4CheckboxSchluessel can map a box back to its tariff.
             var cb = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel(CheckboxSchluessel(tarif), BT_KrankenBasis.TarifIdFuerAusgabe(tarif));
             cb.UpdateNoetig = true;
-            cb.AddKennzeichen(BT_Kennzeichen.EXTERN); // hat immer Datenanbindung
+            cb.AddKennzeichen(BT_Kennzeichen.Enabled); // hat immer Datenanbindung
             // A tariff first used in an earlier financing is locked in every later one. The box
             // gets PFLICHT_SW and the products are left as they are.
             if ((finanzNum4Tarif > 0) && // Tarif schon mal vorhanden?
                 (finanzNum4Tarif < aktFinanzNum)) // Später wurde schon mit diesem Tarif finanziert
             {
-                cb.AddKennzeichen(BT_Kennzeichen.PFLICHT_SW);
+                cb.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 return cb;
             }
             // Financing numbers are 1-based, so number n is at index n - 1. If the list has fewer
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     kvProdukt.SetzeOderLoescheTarif(tarif, false);
                 }
             }
-            cb.AddKennzeichen(BT_Kennzeichen.PFLICHT_SW);
+            cb.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             return cb;
         }
 

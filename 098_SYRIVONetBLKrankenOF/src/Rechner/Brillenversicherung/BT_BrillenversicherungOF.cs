@@ -564,19 +564,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
         private BT_ErfassungsfeldInfo GetGruppeKooperationInfo()
         {
             BT_ErfassungsfeldInfo expanderPDV = BT_ErfassungsfeldFabrik.InfoOberpunkt("Kooperation", "");
-            expanderPDV.AddKennzeichen(BT_Kennzeichen.Expander_zu);
+            expanderPDV.AddKennzeichen(BT_Kennzeichen.Expander);
             BT_ErfassungsfeldInfo tabellePDV = BT_ErfassungsfeldFabrik.InfoOberpunkt("Kooperation", "Tabelle");
             tabellePDV.Typ = BT_Typ.Tabelle;
 
             BT_ErfassungsfeldInfo tabelleUeber = BT_LebenEfiFactory.TabellenUeberschriftEfi;
             tabellePDV.Add(tabelleUeber);
             BT_ErfassungsfeldInfo<string> UeberschriftSpalte1 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte1", "Brillenversicherung nach Tarif BV");
-            UeberschriftSpalte1.AddKennzeichen(BT_Kennzeichen.Stringtyp_klein);
+            UeberschriftSpalte1.AddKennzeichen(BT_Kennzeichen.KeinZeilenUmbruch);
             UeberschriftSpalte1.Typ = BT_Typ.Stringtyp;
             tabelleUeber.Add(UeberschriftSpalte1);
 
             BT_ErfassungsfeldInfo<string> UeberschriftSpalte2 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte2", "in Kooperation mit");
-            UeberschriftSpalte2.AddKennzeichen(BT_Kennzeichen.Stringtyp_klein);
+            UeberschriftSpalte2.AddKennzeichen(BT_Kennzeichen.KeinZeilenUmbruch);
             UeberschriftSpalte2.Typ = BT_Typ.Stringtyp;
             tabelleUeber.Add(UeberschriftSpalte2);
             
@@ -605,7 +605,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
                                           + "Wird die Versicherungsleistung erst 36 oder mehr Monate nach Versicherungsbeginn bzw. nach der letzten Neubeschaffung der mit dieser Versicherung bezogenen Brille in Anspruch genommen, werden 85 % des "
                                           + " Rechnungsbetrags, höchstens 238,00 EUR, erstattet.";
             tabelleZeile1_Links.Wert = tabelleZeile1_Links.AnzeigeText;
-            tabelleZeile1_Links.AddKennzeichen(BT_Kennzeichen.Stringtyp_klein);
+            tabelleZeile1_Links.AddKennzeichen(BT_Kennzeichen.KeinZeilenUmbruch);
             tabelleZeile1_Links.AddTo(tabelleZeile1);
 
             KooperationGrafik().AddTo(tabelleZeile1);
@@ -618,19 +618,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
         private BT_ErfassungsfeldInfo GetBeitragInfo()
         {
             BT_ErfassungsfeldInfo expanderBeitrag = BT_ErfassungsfeldFabrik.InfoOberpunkt("Beitrag", "");
-            expanderBeitrag.AddKennzeichen(BT_Kennzeichen.Expander_zu);
+            expanderBeitrag.AddKennzeichen(BT_Kennzeichen.Expander);
             BT_ErfassungsfeldInfo tabelleBeitrag = BT_ErfassungsfeldFabrik.InfoOberpunkt("Beitrag", "Tabelle");
             tabelleBeitrag.Typ = BT_Typ.Tabelle;
 
             BT_ErfassungsfeldInfo tabelleUeber = BT_LebenEfiFactory.TabellenUeberschriftEfi;
             tabelleBeitrag.Add(tabelleUeber);
             BT_ErfassungsfeldInfo<string> UeberschriftSpalte1 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte1", "Gesamtbeitrag monatlich");
-            UeberschriftSpalte1.AddKennzeichen(BT_Kennzeichen.Stringtyp_klein);
+            UeberschriftSpalte1.AddKennzeichen(BT_Kennzeichen.KeinZeilenUmbruch);
             UeberschriftSpalte1.Typ = BT_Typ.Stringtyp;
             tabelleUeber.Add(UeberschriftSpalte1);
 
             BT_ErfassungsfeldInfo<string> UeberschriftSpalte2 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte2", "7,90 EUR");
-            UeberschriftSpalte2.AddKennzeichen(BT_Kennzeichen.Stringtyp_klein);
+            UeberschriftSpalte2.AddKennzeichen(BT_Kennzeichen.KeinZeilenUmbruch);
             UeberschriftSpalte2.Typ = BT_Typ.Stringtyp;
             tabelleUeber.Add(UeberschriftSpalte2);
 

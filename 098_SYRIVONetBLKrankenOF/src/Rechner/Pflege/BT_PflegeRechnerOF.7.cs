@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                                Schluessel = "BeratungEmpfohleneAbsicherung",
                                AnzeigeText = "Gewählte Absicherung",
                                Uid = "BeratungEmpfohleneAbsicherung", 
-                               Kennzeichen = BT_Kennzeichen.KeinEditierenFuerUser,
+                               Kennzeichen = BT_Kennzeichen.NurAnzeige,
                                Wert = EmpfehlungsText(_persid, true)
                                         
                              });
@@ -314,10 +314,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
         // The compact page names the customer group "GruppeVNA" so it is treated as the primary
         // group; it needs a negative result to count as filled.
         _efiVn.Schluessel = "GruppeVNA";
-        _efiVn.AddKennzeichen(BT_Kennzeichen.NegativErgebnissNoetig);
-        _efiVn.AddKennzeichen(BT_Kennzeichen.SchluesselErstrangig);
-        _efiVn.AddKennzeichen(BT_Kennzeichen.ParentZuordnungAnzeige);
-        _efiVn.AddKennzeichen(BT_Kennzeichen.NegativErgebnissNoetig);
+        _efiVn.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
+        _efiVn.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
+        _efiVn.AddKennzeichen(BT_Kennzeichen.MitLabels);
+        _efiVn.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
         GetGesamtvertragErfassungsfelder(_efiVn);
         _basisInfo.Add(_efiVn);
       }
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
       if (null == KrankenProdukt(getPartner()) && AnzahlKinder == 0)
       {
         _vngruppe.Schluessel = "GruppeVNA";
-        _vngruppe.AddKennzeichen(BT_Kennzeichen.NegativErgebnissNoetig);
+        _vngruppe.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
       }
 
 
@@ -627,8 +627,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
       var _ueberschriftUebersischtsgruppeNPV = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe("Versicherungsschutz",  "Versicherungsschutz");
       _ueberschriftUebersischtsgruppeNPV.Uid = "UebVersicherungsschutz";
-      _ueberschriftUebersischtsgruppeNPV.AddKennzeichen(BT_Kennzeichen.NegativErgebnissNoetig);
-      _ueberschriftUebersischtsgruppeNPV.AddKennzeichen(BT_Kennzeichen.ParentZuordnungAnzeige);
+      _ueberschriftUebersischtsgruppeNPV.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
+      _ueberschriftUebersischtsgruppeNPV.AddKennzeichen(BT_Kennzeichen.MitLabels);
       gruppe.Add(_ueberschriftUebersischtsgruppeNPV);
   
       AddNPVErfassungsfelder(gruppe, _prod, false, false, false);

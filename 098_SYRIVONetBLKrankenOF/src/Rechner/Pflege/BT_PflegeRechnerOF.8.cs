@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 // Outside the AngebotPlus mode the start date and payment frequency stay in the
                 // list but carry the hide flag.
                 if (!TAA.IstAngebotPlus())
-                    versBegEfi.AddKennzeichen(BT_Kennzeichen.TarifGesamtvertragVersBegAusblenden);
+                    versBegEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                 var zahlweiseEfi = BT_KrankenEfiFactory.ZahlweiseEfi;
                 // The selection list and default are set on every call, so monthly is the
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 zahlweiseEfi.StandardWert = BT_ZahlweiseInfo.Monatlich.Schluessel;
                 zahlweiseEfi.UpdateNoetig = true;
                 if (!TAA.IstAngebotPlus())
-                    zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.TarifGesamtvertragVersBegAusblenden);
+                    zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                 // Masken Kurzerfassung Gesamtvertrag
                 ((BT_ErfassungsfeldInfo<string>) zahlweiseEfi).AddTo(gesamtvertragEfis, pflegeProdukt, GetWertProduktObj, SetWertProduktObj);
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                         // always in the PflegeKompass case, so a lone person shows no heading row.
                         if (IstPflegeKompass() || (partner == null && AnzahlKinder == 0))
                         {
-                            gruppeKunde.AddKennzeichen(BT_Kennzeichen.ZeileAusblenden);
+                            gruppeKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             gruppeKunde.AnzeigeText = "";
                         }
 
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 if (person != null && !person.GetAbsicherungGewuenscht(BT_ST_Versorgungsart.Pflege) && AnzahlKinder == 0)
                 {
                     gruppePartner.AnzeigeText = "";
-                    gruppePartner.AddKennzeichen(BT_Kennzeichen.ZeileAusblenden);
+                    gruppePartner.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 gesamtvertragEfis.Add(gruppePartner);
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     {
                         //Nur ein Kind
                         gruppeEfianzeigekind.AnzeigeText = "";
-                        gruppeEfianzeigekind.AddKennzeichen(BT_Kennzeichen.ZeileAusblenden);
+                        gruppeEfianzeigekind.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
 
                     gesamtvertragEfis.Add(gruppeEfianzeigekind);

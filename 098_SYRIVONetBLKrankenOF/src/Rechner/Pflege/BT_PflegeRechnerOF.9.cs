@@ -57,7 +57,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             var abrufPTF = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("PtfJNCheckBox", "Pflegetagegeld ambulant / stationär (PTF)", false);
             abrufPTF.UpdateNoetig = true;
             // Marked as depending on settings so it is re-evaluated when they change.
-            abrufPTF.AddKennzeichen(BT_Kennzeichen.AbhaengigVonEinstellungen);
+            abrufPTF.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
             var abrufPTFuser = new BT_AuswahlEintrag<string>() {Schluessel = "RechneMich", 
                                                           Wert = "RechneMich"};
             abrufPTF.StandardWert = true;
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 // choice is written to the product anyway.
                 if (beitragAbfrage == null || beitragAbfrage.Betrag == null || beitragAbfrage.Betrag == 0)
                 {
-                PflegeVorgabeEFI.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+                PflegeVorgabeEFI.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 }
                 PflegeVorgabeEFI.DatenPaare = new List<BT_AuswahlEintrag<String>>() { new BT_AuswahlEintrag<string>() {Schluessel = "RechneMich", 
                                                           Wert = "RechneMich"} };
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             PflegeGesamtTagessatzPTFefi.Einheit = "EUR";
             PflegeGesamtTagessatzPTFefi.UpdateNoetig = true;
             PflegeGesamtTagessatzPTFefi.PflichtFeld = false;
-            PflegeGesamtTagessatzPTFefi.AddKennzeichen(BT_Kennzeichen.AbhaengigVonEinstellungen);
+            PflegeGesamtTagessatzPTFefi.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
             PflegeGesamtTagessatzPTFefi.DatenPaare = new List<BT_AuswahlEintrag<String>>() { new BT_AuswahlEintrag<string>() {Schluessel = "RechneMich", 
                                                           Wert = "RechneMich"} };
 
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     {
                 PflegeGesamtTagessatzPTFefi.PflichtFeld = false;
                 PflegeGesamtTagessatzPTFefi.StandardWert = 0;
-                PflegeGesamtTagessatzPTFefi.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+                PflegeGesamtTagessatzPTFefi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
 
             if (produkt.HatPTS())
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             PflegeGesamtbeitragPTFefi.Einheit = "EUR";
             PflegeGesamtbeitragPTFefi.UpdateNoetig = true;
             PflegeGesamtbeitragPTFefi.PflichtFeld = false;
-            PflegeGesamtbeitragPTFefi.AddKennzeichen(BT_Kennzeichen.AbhaengigVonEinstellungen);
+            PflegeGesamtbeitragPTFefi.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
             var gesamtbeitragAbrufPTF = new BT_AuswahlEintrag<string>() {Schluessel = "RechneMich", 
                                                           Wert = "RechneMich"};
             PflegeGesamtbeitragPTFefi.DatenPaare = new List<BT_AuswahlEintrag<String>>() { gesamtbeitragAbrufPTF };
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     {
                 PflegeGesamtbeitragPTFefi.PflichtFeld = true;
                 PflegeGesamtTagessatzPTFefi.PflichtFeld = false;
-            PflegeGesamtTagessatzPTFefi.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+            PflegeGesamtTagessatzPTFefi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             PflegeGesamtTagessatzPTFefi.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.HinweisGesamtbeitragPTF, "")));
                     }
             // Outside premium mode the premium defaults to 0 and its setter is forced.
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     {
                 PflegeGesamtbeitragPTFefi.StandardWert = 0;
                 PflegeGesamtbeitragPTFefi.PflichtFeld = false;
-                PflegeGesamtbeitragPTFefi.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+                PflegeGesamtbeitragPTFefi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
 
             PflegeGesamtbeitragPTFefi.AddTo(gruppe, produkt, GetWertProduktObj, SetWertProduktObj, false);
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             PflegestufeIEfi.Einheit = "EUR";
             PflegestufeIEfi.StandardWert = GetStandardwertPflegetagegeld(produkt, BT_TarifTagegeld.PTF);
             PflegestufeIEfi.UpdateNoetig = true;
-            PflegestufeIEfi.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+            PflegestufeIEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             // When PTF is not selected, the level field is hidden and neither written nor
             // required.
             if (abrufPTF.WertBool() != true)
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             PflegestufeIIEfi.Einheit = "EUR";
             PflegestufeIIEfi.StandardWert = GetStandardwertPflegetagegeld(produkt, BT_TarifTagegeld.PTF2);
             PflegestufeIIEfi.UpdateNoetig = true;
-            PflegestufeIIEfi.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+            PflegestufeIIEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
              if (abrufPTF.WertBool() != true)
             {
                 PflegestufeIIEfi.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             PflegestufeIIIEfi.Einheit = "EUR";
             PflegestufeIIIEfi.StandardWert = GetStandardwertPflegetagegeld(produkt, BT_TarifTagegeld.PTF3);
             PflegestufeIIIEfi.UpdateNoetig = true;
-            PflegestufeIIIEfi.AddKennzeichen(BT_Kennzeichen.SetterMussAufgerufenWerden);
+            PflegestufeIIIEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
               if (abrufPTF.WertBool() != true)
             {
                 PflegestufeIIIEfi.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();

@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz {
       BT_ErfassungsfeldInfo _versicherungsgruppe = BT_KrankenEfiFactory.GruppeTarifEfi;
       _versicherungsgruppe.AnzeigeText = "Versicherungsschutz";
       if (TAA.IstAngebotPlus()) {
-        _versicherungsgruppe.AddKennzeichen(BT_Kennzeichen.AntragELKTarif);
+        _versicherungsgruppe.AddKennzeichen(BT_Kennzeichen.Information);
         BT_ErfassungsfeldInfo<DateTime?> _bTVersicherungsbeginn =
           GetVersicherungsbeginnEfi(_krankenProdukt);
         // The start date defaults to the first day of the next month.
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz {
       {
         // Outside the offer-plus mode, a change of payment frequency is marked to trigger a
         // recalculation.
-        _zahlweise.AddKennzeichen(BT_Kennzeichen.Berechnung);
+        _zahlweise.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
       }
       _zahlweise.AddTo(
         _versicherungsgruppe, 

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // Non-Plus groups use the key "unvollstaendig" and Plus groups use
             // "unvollstaendigPlus", so the two layouts can be told apart by key.
             efiGruppe.Schluessel = "unvollstaendig";
-            efiGruppe.AddKennzeichen( BT_Kennzeichen.Aufgeklappt );
+            efiGruppe.AddKennzeichen( BT_Kennzeichen.ExpanderAufklappen );
             efiGruppe.AnzeigeText = "Versicherungsschutz";
 
             BT_ErfassungsfeldInfo<string> efi1 =
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             {
                efi1.AnzeigeText = "Ambulante Zusatzbausteine *";
             }
-            efi1.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efi1.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             efi1.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<string> efi2 =
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             {
                efi2.AnzeigeText = "Stationäre Zusatzbausteine *";
             }
-            efi2.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efi2.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             efi2.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<string> efi3 =
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             {
                efi3.AnzeigeText = "Zahn-Zusatzbausteine *";
             }
-            efi3.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efi3.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             efi3.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<bool?> efi4 =
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      Uid = "KrankentagegeldArbeitnehmerTA",
                      UpdateNoetig = false
                   };
-            efi4.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efi4.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             efi4.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<string> efi5 =
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   };
             // The weeks and daily-rate fields carry AnzeigePflicht instead of NurLesen, so they
             // stay in the list with the mandatory flag next to the read-only tariff fields.
-            efi5.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efi5.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             efi5.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<int?> efi6 =
@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      Schluessel = "Schl6",
                      UpdateNoetig = false
                   };
-            efi6.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efi6.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             efi6.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             // The self-employed sickness allowance is flagged AnzeigePflicht, unlike the employee
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      Uid = "KrankentagegeldSelbststaendigeTS",
                      UpdateNoetig = false
                   };
-            efi6a.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efi6a.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             efi6a.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<string> efi6b =
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      Uid = "KrankentagegeldNachWochen",
                      UpdateNoetig = false
                   };
-            efi6b.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efi6b.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             efi6b.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<bool?> efi7 =
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      Uid = "KrankenhaustagegeldKHT",
                      UpdateNoetig = false
                   };
-            efi7.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efi7.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             efi7.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
             BT_ErfassungsfeldInfo<string> efi8 =
@@ -176,11 +176,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // top-up. Option on full cover, further down, follows the opposite rule.
             if ( UebText.StartsWith( "Vollvers" ) )
             {
-               efi8.AddKennzeichen( BT_Kennzeichen.NurLesen );
+               efi8.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             }
             else if ( UebText.StartsWith( "Zusatzvers" ) )
             {
-               efi8.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+               efi8.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             }
             efi8.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
@@ -194,11 +194,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   };
             if ( UebText.StartsWith( "Vollvers" ) )
             {
-               efi9.AddKennzeichen( BT_Kennzeichen.NurLesen );
+               efi9.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             }
             else if ( UebText.StartsWith( "Zusatzvers" ) )
             {
-               efi9.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+               efi9.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             }
             efi9.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
@@ -214,11 +214,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // read-only.
             if ( UebText.StartsWith( "Vollvers" ) )
             {
-               efi10.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+               efi10.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
             }
             else if ( UebText.StartsWith( "Zusatzvers" ) )
             {
-               efi10.AddKennzeichen( BT_Kennzeichen.NurLesen );
+               efi10.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
             }
             efi10.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
@@ -227,14 +227,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
          // Plus branch: everything from here on is built only when TAA.IstAngebotPlus() is true.
          efiGruppe = BT_KrankenEfiFactory.GruppeTarifEfi;
          efiGruppe.Schluessel = "unvollstaendigPlus";
-         efiGruppe.AddKennzeichen( BT_Kennzeichen.Aufgeklappt );
+         efiGruppe.AddKennzeichen( BT_Kennzeichen.ExpanderAufklappen );
          efiGruppe.AnzeigeText = "Versicherungsschutz";
 
          BT_ErfassungsfeldInfo<DateTime?> efiPlus0 = BT_KrankenEfiFactory.VersicherungsbeginnEfi;
          efiPlus0.Schluessel = "Schl00";
          // The start date defaults to the first day of the following month and is read-only.
          efiPlus0.Wert = BT_AllgemeineFunktionen.NaechsterMonatsErster();
-         efiPlus0.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus0.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiGruppe.Add( efiPlus0 );
 
          BT_ErfassungsfeldInfo<string> efiPlus1 = BT_KrankenEfiFactory.ZahlweiseEfi;
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
          // changed here.
          efiPlus1.Wert = BT_ZahlweiseInfo.Monatlich.Schluessel;
          efiPlus1.UpdateNoetig = false;
-         efiPlus1.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus1.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiGruppe.Add( efiPlus1 );
 
          BT_ErfassungsfeldInfo<string> efiPlus2 =
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   AuswahlListe = BT_Auswahllisten.VertragsstatusListeKV.ToList(),
                   UpdateNoetig = false
                };
-         efiPlus2.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus2.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiGruppe.Add( efiPlus2 );
 
 
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             efiPlus3.Wert = "ZALRORIX Zusatzversicherung";
          }
 
-         efiPlus3.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus3.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiGruppe.Add( efiPlus3 );
 
 
@@ -300,8 +300,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
          // renamed below, so the heading describes the statutory add-ons.
          BT_ErfassungsfeldInfo efiPlus4 = BT_ErfassungsfeldFabrik.InfoOberpunkt( "ueb1", efiPlus3.Wert );
          efiPlus4.Uid = "Vollversicherung";
-         efiPlus4.AddKennzeichen( BT_Kennzeichen.Aufgeklappt );
-         efiPlus4.AddKennzeichen( BT_Kennzeichen.Profilierungsrelevant );
+         efiPlus4.AddKennzeichen( BT_Kennzeichen.ExpanderAufklappen );
+         efiPlus4.AddKennzeichen( BT_Kennzeichen.PruefenBeiWeiter );
 
          // From here on, label switches follow efiPlus3.Wert rather than UebText. Both give the
          // same answer for the two known prefixes, but when neither prefix matches, Wert stays
@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "Vollversicherungstarif",
                   UpdateNoetig = false
                };
-         efiPlus5.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus5.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" )
          {
             efiPlus5.AnzeigeText = "Ambulante Zusatzbausteine *";
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
          {
             efiPlus6.AnzeigeText = "Stationäre Zusatzbausteine *";
          }
-         efiPlus6.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus6.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiPlus6.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<string> efiPlus7 =
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "ZahnersatzUndZahnergaenzung",
                   UpdateNoetig = false
                };
-         efiPlus7.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus7.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" )
          {
             efiPlus7.AnzeigeText = "Zahn- Zusatzbausteine *";
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   AnzeigeText = "Krankentagegeld für Arbeitnehmer (TA) *",
                   UpdateNoetig = false
                };
-         efiPlus8.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus8.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiPlus8.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<string> efiPlus9 =
@@ -379,7 +379,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "KrankentagegeldNachWochen",
                   UpdateNoetig = false
                };
-         efiPlus9.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+         efiPlus9.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          efiPlus9.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<int?> efiPlus10 =
@@ -391,7 +391,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Schluessel = "Schl6",
                   UpdateNoetig = false
                };
-         efiPlus10.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+         efiPlus10.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          efiPlus10.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<bool?> efiPlus11 =
@@ -402,7 +402,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "KrankentagegeldSelbststaendigeTS",
                   UpdateNoetig = false
                };
-         efiPlus11.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+         efiPlus11.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          efiPlus11.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<string> efiPlus12 =
@@ -413,7 +413,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "KrankentagegeldNachWochen",
                   UpdateNoetig = false
                };
-         efiPlus12.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+         efiPlus12.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          efiPlus12.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<bool?> efiPlus13 =
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "KrankenhaustagegeldKHT",
                   UpdateNoetig = false
                };
-         efiPlus13.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus13.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiPlus13.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          BT_ErfassungsfeldInfo<string> efiPlus14 =
@@ -437,11 +437,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                };
          if ( UebText.StartsWith( "Vollvers" ) )
          {
-            efiPlus14.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efiPlus14.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          }
          else if ( UebText.StartsWith( "Zusatzvers" ) )
          {
-            efiPlus14.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efiPlus14.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
          efiPlus14.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
@@ -455,11 +455,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                };
          if ( UebText.StartsWith( "Vollvers" ) )
          {
-            efiPlus15.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efiPlus15.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          }
          else if ( UebText.StartsWith( "Zusatzvers" ) )
          {
-            efiPlus15.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efiPlus15.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
          efiPlus15.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
@@ -473,11 +473,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                };
          if ( UebText.StartsWith( "Vollvers" ) )
          {
-            efiPlus16.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efiPlus16.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
          else if ( UebText.StartsWith( "Zusatzvers" ) )
          {
-            efiPlus16.AddKennzeichen( BT_Kennzeichen.NurLesen );
+            efiPlus16.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          }
          efiPlus16.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
@@ -490,7 +490,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                   Uid = "AbsicherungFuerDenPflegefall",
                   UpdateNoetig = false
                };
-         efiPlus17.AddKennzeichen( BT_Kennzeichen.NurLesen );
+         efiPlus17.AddKennzeichen( BT_Kennzeichen.NurAnzeige );
          efiPlus17.AddTo( efiGruppe, produkt, GetWertProduktObj, SetWertProduktObj, false );
 
          // When there is no product or no element products, the group ends after the basic tariff
@@ -511,41 +511,41 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
          BT_ErfassungsfeldInfo efiPlus18 = BT_ErfassungsfeldFabrik.InfoOberpunkt( "ueb2", "Anwartschaft Krankheitskostenvollvers." );
          efiPlus18.Uid = "GruppeAnwartschaftAufVollversicherung";
-         efiPlus18.AddKennzeichen( BT_Kennzeichen.Aufgeklappt );
-         efiPlus18.AddKennzeichen( BT_Kennzeichen.Profilierungsrelevant );
+         efiPlus18.AddKennzeichen( BT_Kennzeichen.ExpanderAufklappen );
+         efiPlus18.AddKennzeichen( BT_Kennzeichen.PruefenBeiWeiter );
 
          // The waiting-period section on full cover is mandatory only for statutory top-up offers.
          if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" )
          {
-            efiPlus18.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efiPlus18.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
          efiGruppe.Add( efiPlus18 );
 
 
          BT_ErfassungsfeldInfo efiPlus19 = BT_ErfassungsfeldFabrik.InfoOberpunkt( "ueb3", "Wechsel PKV zu EVRIDEX KV" );
          efiPlus19.Uid = "KrankenkassenWechselJN";
-         efiPlus19.AddKennzeichen( BT_Kennzeichen.Aufgeklappt );
-         efiPlus19.AddKennzeichen( BT_Kennzeichen.Profilierungsrelevant );
+         efiPlus19.AddKennzeichen( BT_Kennzeichen.ExpanderAufklappen );
+         efiPlus19.AddKennzeichen( BT_Kennzeichen.PruefenBeiWeiter );
 
          // The insurer-switch section is mandatory only for statutory top-up offers.
          if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" )
          {
-            efiPlus19.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efiPlus19.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
          efiGruppe.Add( efiPlus19 );
 
 
          BT_ErfassungsfeldInfo efiPlus20 = BT_ErfassungsfeldFabrik.InfoOberpunkt( "ueb4", "Manuelle Risikozuschläge" );
          efiPlus20.Uid = "ManuelleRisikozuschlaege";
-         efiPlus20.AddKennzeichen( BT_Kennzeichen.Aufgeklappt );
-         efiPlus20.AddKennzeichen( BT_Kennzeichen.Profilierungsrelevant );
+         efiPlus20.AddKennzeichen( BT_Kennzeichen.ExpanderAufklappen );
+         efiPlus20.AddKennzeichen( BT_Kennzeichen.PruefenBeiWeiter );
 
          // Manual risk surcharges become mandatory only for top-up offers, and only when the
          // current user lacks the KV_ZuschlagZusatzErlaubt right. Users with that right, and all
          // full-cover offers, see the section without the mandatory flag.
          if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" && !AktuellerBenutzer.IstRechtVorhanden( BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt ) )
          {
-            efiPlus20.AddKennzeichen( BT_Kennzeichen.AnzeigePflicht );
+            efiPlus20.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
          efiGruppe.Add( efiPlus20 );
 

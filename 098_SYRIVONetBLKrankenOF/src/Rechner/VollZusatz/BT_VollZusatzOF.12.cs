@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             {
                 if (this.Daten.Modulname == Modul.KV_VollZusatz.ToString())
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.KeinAnzeigen);
+                    efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
             }
 
@@ -146,7 +146,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         efi = BT_KrankenEfiFactory.GruppenvertragBeiEfi;
                         efi.UpdateNoetig = true;
                         efi.AuswahlListe = SYRIVO.Net.BL.KrankenBasis.Auswahllisten.BT_GruppenvertragspartnerInfo.ListeGopTarife().ToList();
-                        efi.AddKennzeichen(BT_Kennzeichen.KeinAnzeigen);
+                        efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         // wert here still holds the preset Vertragsstatus read earlier (or empty),
                         // not a group-contract preset.
                         efi.AddTo(gruppe, produkt, this.GetWertProduktObj, wert, this.SetWertProduktObj);
@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             {
                 // Einzelperson
                 efi.Schluessel = "GruppeTarifPartnerA";
-                efi.AddKennzeichen(BT_Kennzeichen.NichtGeklontBezugnehmend);
+                efi.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
             else
             {
@@ -557,7 +557,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         // Einzelperson
                         gruppe.Schluessel = "kind" + idx + "A";
 
-                        gruppe.AddKennzeichen(BT_Kennzeichen.NichtGeklontBezugnehmend);
+                        gruppe.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                     }
                     else
                     {

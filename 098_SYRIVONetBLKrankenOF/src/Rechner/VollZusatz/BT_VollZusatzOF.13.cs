@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                string.Format(Resources.FehlerNurNPVFuerBeruf, person.GetKVBeruf())));
                 // With the occupation excluding cover, the field is locked so the user cannot pick
                 // a type the error already rules out.
-                efi.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             else
             {

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             #region Ergänzungen
             BT_ErfassungsfeldInfo eergaenzungen = BT_KrankenEfiFactory.GruppenZusatzversicherungEfi;
-            eergaenzungen.AddKennzeichen(BT_Kennzeichen.SCHNELLERFASSUNG);
+            eergaenzungen.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
             eergaenzungen.AnzeigeText = "Ergänzungen zur gesetzlichen Krankenversicherung";
 
             // Only the "Angebot Plus" offer nests the supplementary fields in their own group.
@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             #region ambulant
             BT_ErfassungsfeldInfo<string> eambulant = BT_KrankenEfiFactory.AmbulanteErgaenzungsEfi;
             eambulant.AnzeigeText = "Ambulante Zusatzbausteine";
-            eambulant.AddKennzeichen(BT_Kennzeichen.WICHTIG);
+            eambulant.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             // If the entry-age check for ASM fails, only the tariffs open from age 60 are offered
             // and the group contract list is not consulted.
             if (PruefeEintrittsalter(eambulant, produkt, BT_Tarif.KV_TARIFE.ASM, "", "SuH bzw. AMed"))
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     eambulant.AuswahlListe = BT_InfoTarifBasis<BT_AmbulantInfo>.AuswahlListe(produkt,
                         BT_AmbulantInfo.AlleNeuenOhneSport()).ToList();
-                    eambulant.RemoveKennzeichen(BT_Kennzeichen.ABRAHAM);
+                    eambulant.RemoveKennzeichen(BT_Kennzeichen.HG5);
                     eambulant.StandardWert = BT_InfoTarifBasis<BT_AmbulantInfo>.GetWert(standardwertprodukt, ams);
                 }
                 else
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             BT_ErfassungsfeldInfo<string> estationaer = BT_KrankenEfiFactory.StationaereErgaenzungsEfi;
             estationaer.AnzeigeText = "Stationäre Zusatzbausteine";
-            estationaer.Kennzeichen = BT_Kennzeichen.WICHTIG;
+            estationaer.Kennzeichen = BT_Kennzeichen.AnzeigeFett;
             // With Inform the inpatient choice is limited to "none" and an information message is
             // added. The message states that S_P, S_S and S_A cannot be combined with E_A.
             if (produkt.HatInform())
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         && !estationaer.StandardWert.Contains("SG1")
                         && !estationaer.StandardWert.Contains("SG2")
                         && !estationaer.StandardWert.Contains("kein"))
-                        estationaer.RemoveKennzeichen(BT_Kennzeichen.ABRAHAM);
+                        estationaer.RemoveKennzeichen(BT_Kennzeichen.HG5);
                 }
                 else
                 {
@@ -185,9 +185,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             BT_ErfassungsfeldInfo<string> ezahn = BT_KrankenEfiFactory.ZahnersatzErgaenzungEfi;
             ezahn.AnzeigeText = "Zahn-Zusatzbausteine";
             if (produkt.IstZusatzversicherung())
-                ezahn.Kennzeichen = BT_Kennzeichen.WICHTIG;
+                ezahn.Kennzeichen = BT_Kennzeichen.AnzeigeFett;
             else
-                ezahn.RemoveKennzeichen(BT_Kennzeichen.WICHTIG);
+                ezahn.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             List<BT_InfoTarifBasis<BT_ZahnInfo>> zahnsGruppenvertrag = GruppenvertragTarife.ZahnersatzErgaenzung(fVvGruppennummer, produkt, lebensalter).ToList();
             // The entry-age check runs only when the group contract offers more than one dental
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 if (TAA.IstAngebotPlus() == false)
                 {
                     ppflegeer.StandardWert = false;
-                    ppflegeer.AddKennzeichen(BT_Kennzeichen.NICHT_GEFUEHRT);
+                    ppflegeer.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
 
                 // Erneuter Hack für SchlüsselId 87728. TeamWiki-Referenz: 1001
@@ -321,8 +321,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // Care cover is marked as not wanted for this product before the field is
                     // added, so that AddTo reads the unset state.
                     base.PflegeabsicherungGewuenschtFuerProdukt(produkt.ID, false);
-                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ABRAHAM);
-                    ppflegeer.RemoveKennzeichen(BT_Kennzeichen.WICHTIG);
+                    ppflegeer.AddKennzeichen(BT_Kennzeichen.HG5);
+                    ppflegeer.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
                     ppflegeer.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null,
                         "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));

@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             BT_ErfassungsfeldInfo oberGruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt(_auswahlGruppe,
                 "Private Krankheitskostenvollversicherung");
             oberGruppe.Uid = "PrivateKrankheitskostenvollversicherung";
-            oberGruppe.AddKennzeichen(BT_Kennzeichen.UEberschriftOhneAuswahl);
+            oberGruppe.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
             // Only with IstAngebotPlus do the fields sit under their own heading. Otherwise
             // oberGruppe is the caller's group and all fields are added to it directly.
             if (TAA.IstAngebotPlus())
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             var zahnEfi = BT_KrankenEfiFactory.ZahnersatzErgaenzungEfi;
             // The flag is removed here so the dental field is not hidden in the overview. Its key
             // has to match the form.
-            zahnEfi.RemoveKennzeichen(BT_Kennzeichen.UnterdrueckeObo);
+            zahnEfi.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             //Setze Schlüssel auf ZahnTarifVoll um mit TA-Formular übereinzustimmen
             zahnEfi.Schluessel = "ZahnTarifVoll";
             zahnEfi.StandardWert = BT_InfoTarifBasis<BT_ZahnInfo>.GetWert(produktVoreinstellung,
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                                                                     BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege.
                                                                                         ToShortDateString())));
                     pflegeEfi.StandardWert = BT_PflegePflichtInfo.KeineAbsicherung.Text;
-                    pflegeEfi.AddKennzeichen(BT_Kennzeichen.Exklusiv);
+                    pflegeEfi.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
                     produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PFLEGEPFLICHT_WEGEN_SONST.ToString(), false);
                     pflegeEfi.UpdateNoetig = true;
                     pflegeEfi.PflichtFeld = false;
@@ -446,8 +446,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // The care wish is turned off before the field is added, so a care request
                     // stored for this product does not come back.
                     PflegeabsicherungGewuenschtFuerProdukt(produkt.ID, false);
-                    pfgAbschlJNEfi.AddKennzeichen(BT_Kennzeichen.Exklusiv);
-                    pfgAbschlJNEfi.RemoveKennzeichen(BT_Kennzeichen.UnterdrueckeObo);
+                    pfgAbschlJNEfi.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
+                    pfgAbschlJNEfi.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
                     pfgAbschlJNEfi.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info,
                                                                                 BT_ST_Meldung.
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 }
                 if (!TAA.IstAngebotPlus())
                 {
-                    pfgAbschlJNEfi.AddKennzeichen(BT_Kennzeichen.Ausgeblendet);
+                    pfgAbschlJNEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
                 if (TAA.IstAngebotPlus() == false || DisableTarife)
                 {

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    BT_ErfassungsfeldInfo gruppeAnwartschaft = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnwartschaft", "Anwartschaft Krankheitskostenvollvers."); gruppeAnwartschaft.Uid = "AnwartschaftAufeine Krankheitskostenvollversicherung"; 
    if (TAA.IstAngebotPlus() == false) 
    { 
-    gruppeAnwartschaft.AddKennzeichen(BT_Kennzeichen.NichtBeiAngebotPlus); 
+    gruppeAnwartschaft.AddKennzeichen(BT_Kennzeichen.Sack); 
    } 
    gruppe.Add(gruppeAnwartschaft); 
    BT_ErfassungsfeldInfo<string> ki_AuswahlAnwartschaft = BT_ErfassungsfeldFabrik.InfoStringPflicht("AuswahlAnwartschaft", "Art der Anwartschaft"); 
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    if (produkt.HatBET() && GruppenvertragTarife.IstTarifVersicherbar(iVertragsnummer, BT_Tarif.KV_TARIFE.BE)) 
    { 
     ki_AuswahlAnwartschaft.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Ohne_0, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BE))); 
-    ki_AuswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.NichtBeiFreigeaendert); 
+    ki_AuswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.Sack); 
     BT_AnwartschaftInfo.FuelleBipro(produkt, BT_AnwartschaftInfo.KeineAnwartschaft.Text); 
    } 
    ki_AuswahlAnwartschaft.AddTo(gruppeAnwartschaft, produkt, GetWertProduktObj, SetWertProduktObj, false); 
@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
      BT_ErfassungsfeldInfo<bool?> ki_VollTarif = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("VollTarifAnwartschaft", "Vollversicherungstarif (" + vollTarif + ")"); 
      ki_VollTarif.Uid = "Vollversicherungstarif"; 
      ki_VollTarif.StandardWert = true; 
-     ki_VollTarif.AddKennzeichen(BT_Kennzeichen.NichtBeiFreigeaendert); 
+     ki_VollTarif.AddKennzeichen(BT_Kennzeichen.Sack); 
      ki_VollTarif.AddTo(gruppeAnwartschaft, produkt, GetWertProduktObj, SetWertProduktObj, false); 
     } 
     string stationTarif = BT_StationaerInfo.GetWert(produkt, GruppenvertragTarife.VollStationaer(iVertragsnummer)); 
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
      BT_ErfassungsfeldInfo<bool?> ki_Stationaer = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("StationaerTarifAnwartschaft", "Stationär Tarif (" + stationTarif + ")"); 
      ki_Stationaer.Uid = "StationaerTarif"; 
      ki_Stationaer.StandardWert = true; 
-     ki_Stationaer.AddKennzeichen(BT_Kennzeichen.NichtBeiFreigeaendert); 
+     ki_Stationaer.AddKennzeichen(BT_Kennzeichen.Sack); 
      ki_Stationaer.AddTo(gruppeAnwartschaft, produkt, GetWertProduktObj, SetWertProduktObj, false); 
     } 
     else if (produkt.HatTarif(BT_Tarif.KV_TARIFE.NNPAM) || produkt.HatTarif(BT_Tarif.KV_TARIFE.NNPZD)) 
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
      BT_ErfassungsfeldInfo<bool?> ki_Zahn = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ZahnTarifAnwartschaft", "Zahnzusatztarif (" + zusatzTarif + ")"); 
      ki_Zahn.Uid = "Zahnzusatztarif"; 
      ki_Zahn.StandardWert = true; 
-     ki_Zahn.AddKennzeichen(BT_Kennzeichen.NichtBeiFreigeaendert); 
+     ki_Zahn.AddKennzeichen(BT_Kennzeichen.Sack); 
      ki_Zahn.AddTo(gruppeAnwartschaft, produkt, GetWertProduktObj, SetWertProduktObj, false); 
     } 
     // Hospital daily allowance is the only box that defaults to unticked and the only one without

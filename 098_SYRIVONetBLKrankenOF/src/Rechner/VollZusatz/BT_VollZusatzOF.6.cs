@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             }
 
             var efiPflegeversicherung = BT_KrankenEfiFactory.PflegepflichtVEfiJN;
-            efiPflegeversicherung.Kennzeichen = BT_Kennzeichen.Versicherung;
+            efiPflegeversicherung.Kennzeichen = BT_Kennzeichen.GruppeOhneExpander;
             efiPflegeversicherung.AddTo(gruppe, _produkt, GetWertVoreinstellungProduktObj, efiPflegeversicherung.StandardWert, SetWertProduktObj);
 
             var efiBeitragsentlastung = BT_KrankenEfiFactory.BeitragsentlastungsJNEfi;

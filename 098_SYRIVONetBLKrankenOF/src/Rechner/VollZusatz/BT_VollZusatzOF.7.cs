@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // Stationäre Zusatzbausteine
             var pStationaereErgaenzungEfi = BT_KrankenEfiFactory.StationaereErgaenzungsEfi;
             pStationaereErgaenzungEfi.AnzeigeText = "Stationäre Zusatzbausteine";
-            pStationaereErgaenzungEfi.Kennzeichen = BT_Kennzeichen.KeineInfoMeldung;
+            pStationaereErgaenzungEfi.Kennzeichen = BT_Kennzeichen.OhneWeitereEingaben;
             // Products with the Inform tariff get only the "none" selection list, defaulting to
             // the none key.
             if (_produkt.HatInform())
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // Zahn-Zusatzbausteine
             var pZahnErgaenzungEManuellEfi = BT_KrankenEfiFactory.ZahnersatzErgaenzungEfi;
             pZahnErgaenzungEManuellEfi.AnzeigeText = "Zahn-Zusatzbausteine";
-            pZahnErgaenzungEManuellEfi.Kennzeichen = BT_Kennzeichen.KeineInfoMeldung;
+            pZahnErgaenzungEManuellEfi.Kennzeichen = BT_Kennzeichen.OhneWeitereEingaben;
             if (_produkt.Bezeichnung.Contains("Erwachsene"))
             {
                 pZahnErgaenzungEManuellEfi.AuswahlListe =

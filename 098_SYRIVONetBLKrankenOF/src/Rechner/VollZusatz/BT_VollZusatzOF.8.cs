@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // Each care level falls back to 30 when GetEvradorStandard supplies no value
                     // of its own. The youth path below uses 5.
                     efiPflegestufe1.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.PTF1, 30);
-                    efiPflegestufe1.AddKennzeichen(BT_Kennzeichen.Eingabe | BT_Kennzeichen.AuswahlBox);
+                    efiPflegestufe1.AddKennzeichen(BT_Kennzeichen.Enabled | BT_Kennzeichen.StartMehrfachAuswahl);
                     efiPflegestufe1.AddTo(efiPflege, _produkt, GetWertVoreinstellungProduktObj, efiPflegestufe1.StandardWert, SetWertProduktObj);
                     // After AddTo, Wert is set to the default, so the shown value always starts at
                     // the default rather than a stored preset.
@@ -73,14 +73,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     BT_ErfassungsfeldInfo<Int32?> efiPflegestufe2 = BT_KrankenEfiFactory.PflegestufeIIEfi;
                     efiPflegestufe2.Schluessel = "VoreinstellungPflegeTagegeldPTFWert2";
                     efiPflegestufe2.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.PTF2, 30);
-                    efiPflegestufe2.AddKennzeichen(BT_Kennzeichen.Eingabe | BT_Kennzeichen.AuswahlBox);
+                    efiPflegestufe2.AddKennzeichen(BT_Kennzeichen.Enabled | BT_Kennzeichen.StartMehrfachAuswahl);
                     efiPflegestufe2.AddTo(efiPflege, _produkt, GetWertVoreinstellungProduktObj, efiPflegestufe2.StandardWert, SetWertProduktObj);
                     efiPflegestufe2.Wert = efiPflegestufe2.StandardWert;
 
                     BT_ErfassungsfeldInfo<Int32?> efiPflegestufe3 = BT_KrankenEfiFactory.PflegestufeIIIEfi;
                     efiPflegestufe3.Schluessel = "VoreinstellungPflegeTagegeldPTFWert3";
                     efiPflegestufe3.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.PTF3, 30);
-                    efiPflegestufe3.AddKennzeichen(BT_Kennzeichen.Eingabe | BT_Kennzeichen.AuswahlBox);
+                    efiPflegestufe3.AddKennzeichen(BT_Kennzeichen.Enabled | BT_Kennzeichen.StartMehrfachAuswahl);
                     efiPflegestufe3.AddTo(efiPflege, _produkt, GetWertVoreinstellungProduktObj, efiPflegestufe3.StandardWert, SetWertProduktObj);
                     efiPflegestufe3.Wert = efiPflegestufe3.StandardWert;
 
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     efiPflegestufe1.Schluessel = "VoreinstellungPflegeTagegeldPTFWert1";
                     // The youth default per care level is 5 when GetEvradorStandard gives none.
                     efiPflegestufe1.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.PTF1, 5);
-                    efiPflegestufe1.AddKennzeichen(BT_Kennzeichen.Eingabe | BT_Kennzeichen.AuswahlBox);
+                    efiPflegestufe1.AddKennzeichen(BT_Kennzeichen.Enabled | BT_Kennzeichen.StartMehrfachAuswahl);
                     efiPflegestufe1.AddTo(efiPflege1, _produkt, GetWertVoreinstellungProduktObj, efiPflegestufe1.StandardWert, SetWertProduktObj);
                     if (efiPflegestufe1.Wert == null) efiPflegestufe1.Wert = 0;
                     efiPflegestufe1.Wert = efiPflegestufe1.StandardWert;
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     BT_ErfassungsfeldInfo<Int32?> efiPflegestufe2 = BT_KrankenEfiFactory.PflegestufeIIEfi;
                     efiPflegestufe2.Schluessel = "VoreinstellungPflegeTagegeldPTFWert2";
                     efiPflegestufe2.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.PTF2, 5);
-                    efiPflegestufe2.AddKennzeichen(BT_Kennzeichen.Eingabe | BT_Kennzeichen.AuswahlBox);
+                    efiPflegestufe2.AddKennzeichen(BT_Kennzeichen.Enabled | BT_Kennzeichen.StartMehrfachAuswahl);
                     efiPflegestufe2.AddTo(efiPflege1, _produkt, GetWertVoreinstellungProduktObj, SetWertProduktObj);
                     if (efiPflegestufe2.Wert == null) efiPflegestufe2.Wert = 0;
                     efiPflegestufe2.Wert = efiPflegestufe2.StandardWert;
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     BT_ErfassungsfeldInfo<Int32?> efiPflegestufe3 = BT_KrankenEfiFactory.PflegestufeIIIEfi;
                     efiPflegestufe3.Schluessel = "VoreinstellungPflegeTagegeldPTFWert3";
                     efiPflegestufe3.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.PTF3, 5);
-                    efiPflegestufe3.AddKennzeichen(BT_Kennzeichen.Eingabe | BT_Kennzeichen.AuswahlBox);
+                    efiPflegestufe3.AddKennzeichen(BT_Kennzeichen.Enabled | BT_Kennzeichen.StartMehrfachAuswahl);
                     efiPflegestufe3.AddTo(efiPflege1, _produkt, GetWertVoreinstellungProduktObj, SetWertProduktObj);
                     // Attaches the home-care sub-group once all three care levels are in it.
                     efiPflege1.AddTo(efiPflege);

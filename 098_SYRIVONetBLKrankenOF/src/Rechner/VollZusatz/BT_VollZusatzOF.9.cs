@@ -103,15 +103,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     pGruppeKunde.Schluessel = "GruppeVN";
                     pGruppeKunde.UpdateNoetig = true;
-                    pGruppeKunde.AddKennzeichen(BT_Kennzeichen.VersicherungsNehmer);
+                    pGruppeKunde.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 }
                 else
                 {
                     pGruppeKunde.Schluessel = "GruppeVNA";
                     pGruppeKunde.UpdateNoetig = true;
-                    pGruppeKunde.RemoveKennzeichen(BT_Kennzeichen.VersicherungsNehmer);
+                    pGruppeKunde.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 }
-                pGruppeKunde.AddKennzeichen(BT_Kennzeichen.NurAnzeigen);
+                pGruppeKunde.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 personenInfos.Add(pGruppeKunde);
             }
 
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     if (!Geburtsdatum.HasValue)
                     {
                         if (pGruppeKinder != null)
-                            pGruppeKinder.AddKennzeichen(BT_Kennzeichen.UngueltigeEingabe);
+                            pGruppeKinder.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                     }
                 }
                 var kinder = new List<BT_Partner>();
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                 if (!Geburtsdatum.HasValue)
                                 {
                                     if (pGruppeKinder != null)
-                                        pGruppeKinder.AddKennzeichen(BT_Kennzeichen.UngueltigeEingabe);
+                                        pGruppeKinder.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                                 }
                             }
                         }
@@ -283,14 +283,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     if (((getPartner().Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.Selbststaendiger_04)
                         || (getPartner().Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.Freiberufler_05)) &&
                         ((getPartner().Berufstaetigkeit.SelbststaendigSeit_Datum == null || getPartner().Berufstaetigkeit.SelbststaendigSeit_Datum.Length < 10) && pGruppePartner != null))
-                        pGruppePartner.AddKennzeichen(BT_Kennzeichen.UngueltigeEingabe);
+                        pGruppePartner.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                 }
                 else
                 {
                     if (pGruppePartner != null)
                     {
                         pruefenKnopf = true;
-                        pGruppePartner.AddKennzeichen(BT_Kennzeichen.UngueltigeEingabe);
+                        pGruppePartner.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                     }
                 }
             }
@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         {
                             if (pGruppeKinder != null)
                             {
-                                pGruppeKinder.AddKennzeichen(BT_Kennzeichen.UngueltigeEingabe);
+                                pGruppeKinder.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                             }
                         }
                     }
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     else
                     {
                         startModul.Add(unvollerfis);
-                        pOberpunktPersonen.AddKennzeichen(BT_Kennzeichen.UngueltigeEingabe);
+                        pOberpunktPersonen.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                     }
                     if (efiButtonZeileWeitereEingabenBerechnen != null)
                         startModul.Add(efiButtonZeileWeitereEingabenBerechnen);
@@ -401,7 +401,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         if (!TAA.IstAngebotPlus())
                         {
                             gesamtvertrag.Schluessel = "GruppeTarif";
-                            gesamtvertrag.AddKennzeichen(BT_Kennzeichen.VersicherungsNehmer);
+                            gesamtvertrag.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                             if (aeVersicherungsArt != null)
                                 if (aeVersicherungsArt == BT_VersicherungsartInfo.OptionVollversicherung)
                                     gesamtvertrag.AnzeigeText = "";
@@ -410,10 +410,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         else
                         {
                             gesamtvertrag.Schluessel = "GruppeTarifA";
-                            gesamtvertrag.RemoveKennzeichen(BT_Kennzeichen.VersicherungsNehmer);
+                            gesamtvertrag.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
                         }
                         gesamtvertrag.UpdateNoetig = true;
-                        gesamtvertrag.AddKennzeichen(BT_Kennzeichen.NurAnzeigen);
+                        gesamtvertrag.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         startModul.Add(gesamtvertrag);
                     }
                     if (efiButtonZeileWeitereEingabenBerechnen != null)
@@ -421,7 +421,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         foreach (BT_ErfassungsfeldInfo kindInfo in efiButtonZeileWeitereEingabenBerechnen.KindInfos)
                         {
                             if (kindInfo.Schluessel == "ButtonWeitereEingaben")
-                                kindInfo.RemoveKennzeichen(BT_Kennzeichen.Button | BT_Kennzeichen.Textzeile);
+                                kindInfo.RemoveKennzeichen(BT_Kennzeichen.Button | BT_Kennzeichen.KeinZeilenUmbruch);
                             // The unconditional break means only the first child of the button row
                             // is examined; "ButtonWeitereEingaben" loses its button and text-line
                             // flags only when it is that first child.

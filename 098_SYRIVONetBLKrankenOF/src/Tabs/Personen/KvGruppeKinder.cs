@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                 if(of.AnzahlKinder == 1) 
                 {
                     efi_.Schluessel = "kind" + i + "A";
-                    efi_.AddKennzeichen(BT_Kennzeichen.PFLICHT);
+                    efi_.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 }
                 erfassungsfeldInfo_.Add(efi_);
 
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                 if (istBeihilfe || of.Daten.Modulname == SYRIVO.Net.Global.Version.Modul.TARIF.ToString())
                 {
                     if (!of.TAA.IstAngebotPlus())
-                        erfassungsfeldInfo_.AddKennzeichen(BT_Kennzeichen.PFLICHT);
+                        erfassungsfeldInfo_.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 }
                 if (erfassungsfeldInfo_ != null) efi.Add(erfassungsfeldInfo_);
             }

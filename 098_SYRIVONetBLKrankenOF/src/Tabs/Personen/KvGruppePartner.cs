@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             if (((BT_Basis)of).Daten.Modulname == Modul.G.ToString() && !((BT_Basis)of).TAA.IstAngebotPlus())
             {
                
-               angabenEinkommenEfi.AddKennzeichen(BT_Kennzeichen.KeinDruck);
+               angabenEinkommenEfi.AddKennzeichen(BT_Kennzeichen.NurKopierbar);
             }
 
             angabenEinkommenEfi.AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj, false);

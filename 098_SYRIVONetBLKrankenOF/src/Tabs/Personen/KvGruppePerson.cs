@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             BT_ErfassungsfeldInfo<bool?> efiVersichernJN = BT_KrankenEfiFactory.KundeVersichernJNEfi;
             if (istBeihilfe || !of.TAA.IstAngebotPlus())
             {
-                efiVersichernJN.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiVersichernJN.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
 			efiVersichernJN.AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
 		}
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 			BT_ErfassungsfeldInfo<bool?> efiVerheiratetJN = BT_KrankenEfiFactory.VerheiratetJNEfi;
             if (!of.TAA.IstAngebotPlus())
             {
-                efiVerheiratetJN.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiVerheiratetJN.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
 			efiVerheiratetJN.AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
 		}
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             var anwaerter = of.getMinderjAnwaerter(); 
             if (!istBeihilfe || !of.TAA.IstAngebotPlus())
             {
-                efiAnwaerterJN.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiAnwaerterJN.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
             efiAnwaerterJN.AddTo(efi, anwaerter, of.GetWertPersonObj, efiAnwaerterJN.StandardWert, of.SetWertPersonObj);
         }
@@ -329,14 +329,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 
             if(!of.TAA.IstAngebotPlus())
             {
-                efiPartnerVersichernJN.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiPartnerVersichernJN.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
             // Sachsen and NRW always let the partner choice be edited, even outside Angebot Plus.
             // This undoes the read-from-DB flag set just above.
             if (istBeihilfe && of.KundeAlsPerson.GetBundesland().HasValue && (of.KundeAlsPerson.GetBundesland().Value == BT_ST_Bundesland.Sachsen_SC || of.KundeAlsPerson.GetBundesland().Value == BT_ST_Bundesland.NordrheinWestfalen_NW))
             {
                 // SN und NRW
-                efiPartnerVersichernJN.RemoveKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiPartnerVersichernJN.RemoveKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
 			efiPartnerVersichernJN.AddTo(efi, efiPartner, of.GetWertPersonObj, efiPartnerVersichernJN.StandardWert, of.SetWertPersonObj);
 		}
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             // Pflegezusatz or care.
             if ( (istBeihilfe || of.Daten.Modulname == Modul.Pflegezusatz.ToString()) && !of.TAA.IstAngebotPlus() || (istPflege && !of.TAA.IstAngebotPlus()))
             {
-                efiAnzahlKinderVersichern.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiAnzahlKinderVersichern.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
             efiAnzahlKinderVersichern.AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
 
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 			BT_ErfassungsfeldInfo<bool?> efiEinkommenJN = BT_KrankenEfiFactory.AngabenEinkommenEfi(person);
             if (of.Daten.Modulname == Modul.Pflegezusatz.ToString() && !of.TAA.IstAngebotPlus())
             {
-                efiEinkommenJN.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                efiEinkommenJN.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
             }
             efiEinkommenJN.AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
 
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             {
                 if (!of.TAA.IstAngebotPlus())
                 {
-                    gruppeKV.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+                    gruppeKV.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                 }
             }
 
@@ -710,7 +710,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 					if (person.IstPolizist() && person.IstAzubi())
 					{
 						efiErgWL.SetWert(false, false);
-						efiErgWL.AddKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
+						efiErgWL.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
 
                         if (beihilfeDaten != null)
 						{

@@ -300,9 +300,9 @@ namespace CalneDex.SV.h
             abschnitt.Add(new BT_ErfassungsfeldInfo<DateTime?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Datum (BT_Typ.DatumMMJJJJ)", Typ = BT_Typ.DatumMMJJJJ, Wert = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1, 12, 0, 0) });
 
             // This field is marked ReadOnly here on its own, apart from the lock toggle.
-            abschnitt.Add(new BT_ErfassungsfeldInfo<DateTime?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Datum (BT_Typ.DatumTTMM) wird wohl gerade nicht verwendet", Kennzeichen = BT_Kennzeichen.ReadOnly, Typ = BT_Typ.DatumTTMM, Wert = DateTime.Now });
+            abschnitt.Add(new BT_ErfassungsfeldInfo<DateTime?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Datum (BT_Typ.DatumTTMM) wird wohl gerade nicht verwendet", Kennzeichen = BT_Kennzeichen.NurAnzeige, Typ = BT_Typ.DatumTTMM, Wert = DateTime.Now });
                     
-            abschnitt.Add(new BT_ErfassungsfeldInfo<DateTime?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Datum (BT_Typ.DatumJJJJ) wird wohl gerade nicht verwendet", Kennzeichen = BT_Kennzeichen.ReadOnly, Typ = BT_Typ.DatumJJJJ, Wert = DateTime.Now });
+            abschnitt.Add(new BT_ErfassungsfeldInfo<DateTime?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Datum (BT_Typ.DatumJJJJ) wird wohl gerade nicht verwendet", Kennzeichen = BT_Kennzeichen.NurAnzeige, Typ = BT_Typ.DatumJJJJ, Wert = DateTime.Now });
 
             gruppe.Add(abschnitt = new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Zusammengesetzte Felder Zeit" });
 
@@ -411,7 +411,7 @@ namespace CalneDex.SV.h
                 var f = hlp.getFlatListOfShit(x).Where(k => k.Schluessel!=_val_allDisabled_ID.ToString()).ToList();
                 // The flag is ORed in, so flags a field already has, such as the button flags,
                 // stay. Clearing PflichtFeld means no locked field is still marked as required.
-                f.ForEach(xx => { if (xx.Kennzeichen.HasValue) xx.Kennzeichen = xx.Kennzeichen.Value | BT_Kennzeichen.ReadOnly; else xx.Kennzeichen = BT_Kennzeichen.ReadOnly; xx.PflichtFeld = false; });
+                f.ForEach(xx => { if (xx.Kennzeichen.HasValue) xx.Kennzeichen = xx.Kennzeichen.Value | BT_Kennzeichen.NurAnzeige; else xx.Kennzeichen = BT_Kennzeichen.NurAnzeige; xx.PflichtFeld = false; });
             }
 
 

@@ -70,7 +70,7 @@ namespace CalneDex.SV.h
                                 },
                                 new BT_Wortgruppe{
                                      HorizontaleGroesse = 1,
-                                     Ausrichtung= HorizontaleAusrichtung.Rechts,
+                                     Ausrichtung= HorizontaleAusrichtung.Rechtsbuendig,
                                      WortListe = new BT_Wort[]{ new BT_Wort { Text = "FERTIG"} }.ToList()
                                 }
                             }.ToList()
@@ -85,12 +85,12 @@ namespace CalneDex.SV.h
                                 },
                                 new BT_Wortgruppe{
                                      HorizontaleGroesse = 3,
-                                     Ausrichtung= HorizontaleAusrichtung.Links,
+                                     Ausrichtung= HorizontaleAusrichtung.Linksbuendig,
                                      WortListe = new BT_Wort[]{ new BT_Wort { Text = "Was in der Mitte" }}.ToList()
                                 },
                                 new BT_Wortgruppe{
                                      HorizontaleGroesse = 1,
-                                     Ausrichtung= HorizontaleAusrichtung.Rechts,
+                                     Ausrichtung= HorizontaleAusrichtung.Rechtsbuendig,
                                      WortListe = new BT_Wort[]{ new BT_Wort { Text = "FERTIG"} }.ToList()
                                 }
                             }.ToList()
@@ -110,7 +110,7 @@ namespace CalneDex.SV.h
                                         },
                                         new BT_Wortgruppe{
                                              HorizontaleGroesse = 1,
-                                             Ausrichtung= HorizontaleAusrichtung.Rechts,
+                                             Ausrichtung= HorizontaleAusrichtung.Rechtsbuendig,
                                              WortListe = new BT_Wort[]{ new BT_Wort { Text = "FERTIG"} }.ToList()
                                         }
                                     }.ToList()

@@ -1436,7 +1436,7 @@ namespace CalneDex.SV.h
                         { 
                             if (shit.ElternInfo != null && shit.ElternInfo.KindInfos.Count < 2)
                             {
-                                if (shit.Kennzeichen == null || !shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.KeineBez))
+                                if (shit.Kennzeichen == null || !shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Button))
                                 {
                                     shit.Kennzeichen = shit.Kennzeichen == null ? BT_Kennzeichen.UeberDieGanzeBreite : shit.Kennzeichen.Value | BT_Kennzeichen.UeberDieGanzeBreite;
                                 }
@@ -1468,7 +1468,7 @@ namespace CalneDex.SV.h
                     // TC:1 is sent unless the field needs no update, is not one of the listed
                     // interactive types, is not a passive type, and is not one of the module or
                     // switch buttons.
-                    if (!(shit.UpdateNoetig == false && shit.Typ != BT_Typ.Integer && shit.Typ != BT_Typ.Email && shit.Typ != BT_Typ.PDFSignatur && !(shit.Kennzeichen != null && shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurAnzeige)) && shit.Typ != BT_Typ.Dropdown && shit.Typ != BT_Typ.DropdownPflicht && shit.Typ != BT_Typ.Button && shit.Typ != BT_Typ.AuswahllisteAlsRadiobuttons && shit.Schluessel != "ButtonModulWechsel" && shit.Schluessel != "ButtonModulBUKompassWechsel" && shit.Schluessel != "ButtonModulRentenkompassWechsel" && shit.Schluessel != "ButtonZuFirmaWechseln" && shit.Schluessel != "ButtonZuKundeWechseln"))
+                    if (!(shit.UpdateNoetig == false && shit.Typ != BT_Typ.Integer && shit.Typ != BT_Typ.ButtonSenden && shit.Typ != BT_Typ.PDFSignatur && !(shit.Kennzeichen != null && shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurAnzeige)) && shit.Typ != BT_Typ.Dropdown && shit.Typ != BT_Typ.DropdownPflicht && shit.Typ != BT_Typ.Button && shit.Typ != BT_Typ.AuswahllisteAlsRadiobuttons && shit.Schluessel != "ButtonModulWechsel" && shit.Schluessel != "ButtonModulBUKompassWechsel" && shit.Schluessel != "ButtonModulRentenkompassWechsel" && shit.Schluessel != "ButtonZuFirmaWechseln" && shit.Schluessel != "ButtonZuKundeWechseln"))
                     {
                         r.Add("TC:1");
                     }

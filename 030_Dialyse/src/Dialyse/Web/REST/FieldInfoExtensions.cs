@@ -43,7 +43,7 @@ namespace Dialyse.Web.REST {
                         KindInfos = new List<BT_ErfassungsfeldInfo>(),
                         Wert = val,
                     };
-                    if (aktK) p.Kennzeichen = BT_Kennzeichen.Aktualisieren;
+                    if (aktK) p.Kennzeichen = BT_Kennzeichen.Aktualisiert;
 
                 } else {
 
@@ -52,7 +52,7 @@ namespace Dialyse.Web.REST {
                         KindInfos = new List<BT_ErfassungsfeldInfo>(),
                         Wert = val
                     };
-                    if (aktK) pn.Kennzeichen = BT_Kennzeichen.Aktualisieren;
+                    if (aktK) pn.Kennzeichen = BT_Kennzeichen.Aktualisiert;
                     p.KindInfos.Add(pn);
                     p = pn;
                 }
@@ -91,7 +91,7 @@ namespace Dialyse.Web.REST {
                 };
                 // Intermediate nodes are marked for update only when aktK is set, but the leaf
                 // below always is.
-                if (aktK) pn.Kennzeichen = BT_Kennzeichen.Aktualisieren;
+                if (aktK) pn.Kennzeichen = BT_Kennzeichen.Aktualisiert;
                 p.KindInfos.Add(pn);
                 p = pn;
                 // New intermediate nodes are added to the list, so a later Append without navigate
@@ -103,7 +103,7 @@ namespace Dialyse.Web.REST {
                     Schluessel = pp[pp.Length - 1],
                     KindInfos = new List<BT_ErfassungsfeldInfo>(),
                     Wert = val,
-                    Kennzeichen = BT_Kennzeichen.Aktualisieren
+                    Kennzeichen = BT_Kennzeichen.Aktualisiert
                 };
                 p.KindInfos.Add(pn);
             }

@@ -435,11 +435,11 @@ namespace Dialyse.Web.REST {
                                         new BT_ErfassungsfeldInfo<DateTime?> { Schluessel =  "Versicherungsbeginn", Wert = new DateTime(DateTime.Now.Month == 12 ? DateTime.Now.Year + 1 : DateTime.Now.Year, DateTime.Now.Month == 12 ? 1 : DateTime.Now.Month + 1, 1, 12, 0, 0)},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Produktlinie", Wert = tabLvK},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "max"},
-                                        new BT_ErfassungsfeldInfo<bool?>{ Schluessel =  "BuzEingeschlossen", Wert = false, Kennzeichen = BT_Kennzeichen.GesperrtNurLesen}
+                                        new BT_ErfassungsfeldInfo<bool?>{ Schluessel =  "BuzEingeschlossen", Wert = false, Kennzeichen = BT_Kennzeichen.NurAnzeige}
                                     }.ToList() },
                                     new BT_ErfassungsfeldInfo{ Schluessel = "GruppeZusatzversicherung", KindInfos = new BT_ErfassungsfeldInfo[] {
                                         new BT_ErfassungsfeldInfo { Schluessel = "GruppeBUZ", KindInfos = new BT_ErfassungsfeldInfo[] {
-                                            new BT_ErfassungsfeldInfo<bool?>{ Schluessel =  "BuzEingeschlossen", Wert = false, Kennzeichen = BT_Kennzeichen.GesperrtNurLesen
+                                            new BT_ErfassungsfeldInfo<bool?>{ Schluessel =  "BuzEingeschlossen", Wert = false, Kennzeichen = BT_Kennzeichen.NurAnzeige
                                             },
                                         }.ToList() },
                                     }.ToList() },
@@ -485,7 +485,7 @@ namespace Dialyse.Web.REST {
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Gesellschaft", Wert = "PRITANIX"},
                                         new BT_ErfassungsfeldInfo<DateTime?> { Schluessel =  "Versicherungsbeginn", Wert = new DateTime(DateTime.Now.Month == 12 ? DateTime.Now.Year + 1 : DateTime.Now.Year, DateTime.Now.Month == 12 ? 1 : DateTime.Now.Month + 1, 1, 12, 0, 0)},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Produktlinie", Wert = tabLvK},
-                                        new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "individuell", Kennzeichen = BT_Kennzeichen.GesperrtNurLesen},
+                                        new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "individuell", Kennzeichen = BT_Kennzeichen.NurAnzeige},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "VorgabeArt", Wert = "Bruttobeitrag"},
                                     }.ToList() },
                                 }.ToList() },
@@ -502,7 +502,7 @@ namespace Dialyse.Web.REST {
                                 KindInfos = new BT_ErfassungsfeldInfo[]{
                                 new BT_ErfassungsfeldInfo{Schluessel = "GruppeHauptversicherung", KindInfos = new BT_ErfassungsfeldInfo[] {
                                     new BT_ErfassungsfeldInfo{ Schluessel = "GruppeVersicherungsschutz", KindInfos = new BT_ErfassungsfeldInfo[] {
-                                        new BT_ErfassungsfeldInfo<decimal?>{ Schluessel =  "VorgabeWert", Wert = Convert.ToDecimal(beitrag), Kennzeichen = BT_Kennzeichen.GesperrtNurLesen},
+                                        new BT_ErfassungsfeldInfo<decimal?>{ Schluessel =  "VorgabeWert", Wert = Convert.ToDecimal(beitrag), Kennzeichen = BT_Kennzeichen.NurAnzeige},
                                     }.ToList() },
                                 }.ToList() },
                             }.ToList()
@@ -545,7 +545,7 @@ namespace Dialyse.Web.REST {
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Gesellschaft", Wert = "PRITANIX"},
                                         new BT_ErfassungsfeldInfo<DateTime?> { Schluessel =  "Versicherungsbeginn", Wert = new DateTime(DateTime.Now.Month == 12 ? DateTime.Now.Year + 1 : DateTime.Now.Year, DateTime.Now.Month == 12 ? 1 : DateTime.Now.Month + 1, 1, 12, 0, 0)},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Produktlinie", Wert = tabLvK},
-                                        new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "individuell", Kennzeichen = BT_Kennzeichen.GesperrtNurLesen},
+                                        new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "individuell", Kennzeichen = BT_Kennzeichen.NurAnzeige},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "VorgabeArt", Wert = "Bruttobeitrag"},
                                     }.ToList() },
                                 }.ToList() },
@@ -563,7 +563,7 @@ namespace Dialyse.Web.REST {
                                     KindInfos = new BT_ErfassungsfeldInfo[]{
                                 new BT_ErfassungsfeldInfo{Schluessel = "GruppeHauptversicherung", KindInfos = new BT_ErfassungsfeldInfo[] {
                                     new BT_ErfassungsfeldInfo{ Schluessel = "GruppeVersicherungsschutz", KindInfos = new BT_ErfassungsfeldInfo[] {
-                                        new BT_ErfassungsfeldInfo<decimal?>{ Schluessel =  "VorgabeWert", Wert = Convert.ToDecimal(loc_bt1), Kennzeichen = BT_Kennzeichen.GesperrtNurLesen},
+                                        new BT_ErfassungsfeldInfo<decimal?>{ Schluessel =  "VorgabeWert", Wert = Convert.ToDecimal(loc_bt1), Kennzeichen = BT_Kennzeichen.NurAnzeige},
                                     }.ToList() },
                                 }.ToList() },
                             }.ToList()
@@ -715,7 +715,7 @@ namespace Dialyse.Web.REST {
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Gesellschaft", Wert = "PRITANIX"},
                                         new BT_ErfassungsfeldInfo<DateTime?> { Schluessel =  "Versicherungsbeginn", Wert = new DateTime(DateTime.Now.Month == 12 ? DateTime.Now.Year + 1 : DateTime.Now.Year, DateTime.Now.Month == 12 ? 1 : DateTime.Now.Month + 1, 1, 12, 0, 0)},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Produktlinie", Wert = tabLvK},
-                                        new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "individuell", Kennzeichen = BT_Kennzeichen.GesperrtNurLesen},
+                                        new BT_ErfassungsfeldInfo<string>{ Schluessel =  "Optimierung", Wert = "individuell", Kennzeichen = BT_Kennzeichen.NurAnzeige},
                                         new BT_ErfassungsfeldInfo<string>{ Schluessel =  "VorgabeArt", Wert = "Bruttobeitrag"},
                                     }.ToList() },
                                 }.ToList() },
@@ -732,7 +732,7 @@ namespace Dialyse.Web.REST {
                                 KindInfos = new BT_ErfassungsfeldInfo[]{
                                 new BT_ErfassungsfeldInfo{Schluessel = "GruppeHauptversicherung", KindInfos = new BT_ErfassungsfeldInfo[] {
                                     new BT_ErfassungsfeldInfo{ Schluessel = "GruppeVersicherungsschutz", KindInfos = new BT_ErfassungsfeldInfo[] {
-                                        new BT_ErfassungsfeldInfo<decimal?>{ Schluessel =  "VorgabeWert", Wert = Convert.ToDecimal(beitrag), Kennzeichen = BT_Kennzeichen.GesperrtNurLesen},
+                                        new BT_ErfassungsfeldInfo<decimal?>{ Schluessel =  "VorgabeWert", Wert = Convert.ToDecimal(beitrag), Kennzeichen = BT_Kennzeichen.NurAnzeige},
                                     }.ToList() },
                                 }.ToList() },
                             }.ToList()

@@ -320,8 +320,8 @@ namespace Dialyse.Web.REST
                                     KindInfos = new[] { 
                                         new BT_ErfassungsfeldInfo { Schluessel="GruppeVersorgungssituation",
                                             KindInfos = new BT_ErfassungsfeldInfo[]{
-                                                new BT_ErfassungsfeldInfo<Boolean?> { Schluessel="SituationVersorgung", Wert=true, Kennzeichen=BT_Kennzeichen.Excel_Zeile} ,
-                                                new BT_ErfassungsfeldInfo<Boolean?> { Schluessel="SituationGesundheit", Wert=true, Kennzeichen=BT_Kennzeichen.Excel_Zeile} ,
+                                                new BT_ErfassungsfeldInfo<Boolean?> { Schluessel="SituationVersorgung", Wert=true, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR} ,
+                                                new BT_ErfassungsfeldInfo<Boolean?> { Schluessel="SituationGesundheit", Wert=true, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR} ,
                                             }.ToList()
                                         }
                                     }.ToList()
@@ -342,14 +342,14 @@ namespace Dialyse.Web.REST
                                         new BT_ErfassungsfeldInfo { Schluessel="GruppeKunde", 
                                             KindInfos = 
                                             new BT_ErfassungsfeldInfo[]{
-                                                new BT_ErfassungsfeldInfo<DateTime?> { Schluessel="PersonGebDat", Wert=DateTime.Parse(GebDat), Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<string> { Schluessel="PersonGeschlecht", Wert=(geschlecht==0)?"Weiblich_2":"Maennlich_1", Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<string> { Schluessel="PersonStellung", Wert="Angestellter_01", Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<string> { Schluessel="PersonFamilienstand", Wert=stammdatenFamilienstand, Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<int?> { Schluessel="PersonAnzahlKinder", Wert=anzKinder, Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<string>  { Schluessel="AdresseBundesland", Wert=BndLand2Enum[Bundesland], Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<decimal?> { Schluessel="GehaltBruttoMtl", Wert=(decimal)MtlBrutto, Kennzeichen=BT_Kennzeichen.Excel_Zeile},
-                                                new BT_ErfassungsfeldInfo<string> { Schluessel="VorgabeArt", Wert="Näherung", Kennzeichen=BT_Kennzeichen.Excel_Zeile},
+                                                new BT_ErfassungsfeldInfo<DateTime?> { Schluessel="PersonGebDat", Wert=DateTime.Parse(GebDat), Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<string> { Schluessel="PersonGeschlecht", Wert=(geschlecht==0)?"Weiblich_2":"Maennlich_1", Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<string> { Schluessel="PersonStellung", Wert="Angestellter_01", Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<string> { Schluessel="PersonFamilienstand", Wert=stammdatenFamilienstand, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<int?> { Schluessel="PersonAnzahlKinder", Wert=anzKinder, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<string>  { Schluessel="AdresseBundesland", Wert=BndLand2Enum[Bundesland], Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<decimal?> { Schluessel="GehaltBruttoMtl", Wert=(decimal)MtlBrutto, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<string> { Schluessel="VorgabeArt", Wert="Näherung", Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
                                             }.ToList()
                                         },
                                         

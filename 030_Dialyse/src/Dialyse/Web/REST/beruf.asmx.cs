@@ -43,7 +43,7 @@ namespace Dialyse.Web.REST
 
         var ds = SYRIVO.Net.BL.LebenBasis.BT_LebenBerufe.LebenBerufsbezeichnungenAlsArray();
 
-        var ss = SYRIVO.Net.Global.Suche.BT_StringlistenSuche.GewichteteSuche(i, ds, SYRIVO.Net.Global.Suche.Suchmodi.Fuzzy);
+        var ss = SYRIVO.Net.Global.Suche.BT_StringlistenSuche.GewichteteSuche(i, ds, SYRIVO.Net.Global.Suche.Suchmodi.ContainsThenPhoneticContains);
 
         IEnumerable<string> erstes = ss.Select(_se => _se.Treffer);
 
@@ -127,7 +127,7 @@ namespace Dialyse.Web.REST
         List<string> result = new List<string>();
         GeoWebService.InitLogging();
         var ds = SYRIVO.Net.BL.LebenBasis.BT_LebenBerufe.LebenBerufsbezeichnungenAlsArray();
-        foreach (var treffer in SYRIVO.Net.Global.Suche.BT_StringlistenSuche.GewichteteSuche(suchStr, ds, SYRIVO.Net.Global.Suche.Suchmodi.Fuzzy).Select(_se => _se.Treffer))
+        foreach (var treffer in SYRIVO.Net.Global.Suche.BT_StringlistenSuche.GewichteteSuche(suchStr, ds, SYRIVO.Net.Global.Suche.Suchmodi.ContainsThenPhoneticContains).Select(_se => _se.Treffer))
         {
           result.Add(treffer);
         }

@@ -466,13 +466,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       if (gruppeVs != null)
       {
         gruppeVs.Schluessel = "GruppeVNA";
-        gruppeVs.AddKennzeichen(BT_Kennzeichen.EI_UPDATENOETIG);
+        gruppeVs.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
         // In the customer group only the birth date stays editable; every other field is locked.
         foreach (var kind in gruppeVs.KindInfos)
         {
           if (kind.Schluessel != "Geburtsdatum")
           {
-            kind.AddKennzeichen(BT_Kennzeichen.GESPERRT);
+            kind.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
           }
           else // Geburtsdatum
           {
@@ -495,8 +495,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
 
       BT_ErfassungsfeldInfo ueberschriftPersonendaten = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe("Ueb", "Personendaten");
-      ueberschriftPersonendaten.RemoveKennzeichen(BT_Kennzeichen.EI_UPDATENOETIG);
-      ueberschriftPersonendaten.AddKennzeichen(BT_Kennzeichen.WICHTIG);
+      ueberschriftPersonendaten.RemoveKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
+      ueberschriftPersonendaten.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
       ueberschriftPersonendaten.Uid = "TextUeberschrift";
 
       gruppeStart.Add(ueberschriftPersonendaten);
@@ -650,7 +650,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
 
         if (!TAA.IstAngebotPlus())
         {
-          versicherungsbeginnEfi.AddKennzeichen(BT_Kennzeichen.GESPERRT);
+          versicherungsbeginnEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         }
         //Zahlweise
         var efiZahlweise = BT_KrankenEfiFactory.ZahlweiseEfi;
@@ -661,7 +661,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         //Bei Angebotplus muss Zahlweise wählbar sein
         if (!TAA.IstAngebotPlus())
         {
-          efiZahlweise.AddKennzeichen(BT_Kennzeichen.GESPERRT);
+          efiZahlweise.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
         }
 
         efiZahlweise.AddTo(efi, krankenProdukt, GetWertProduktObj, SetWertProduktObj);
@@ -728,8 +728,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       // JN PTF
       var ptf = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("PtfJNCheckBox", "Pflegetagegeld ambulant / stationär (PTF)", false);
       ptf.UpdateNoetig = true;
-      ptf.AddKennzeichen(BT_Kennzeichen.WICHTIG);
-      ptf.AddKennzeichen(BT_Kennzeichen.GESPERRT);
+      ptf.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
+      ptf.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       ptf.StandardWert = true;
       ptf.DatenPaare = new List<BT_AuswahlEintrag<string>>()
           {
@@ -959,7 +959,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
 
       //Überschrift 
       var ueberschriftNPV = BT_KrankenEfiFactory.UeberschriftNPVEfi;
-      ueberschriftNPV.AddKennzeichen(BT_Kennzeichen.ZeileDarueber);
+      ueberschriftNPV.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
       gruppe.Add(ueberschriftNPV);
 
       //Tagessatz NPV
@@ -1904,7 +1904,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         Schluessel = "BeratungEmpfohleneAbsicherung",
         AnzeigeText = "Gewählte Absicherung",
         Uid = "BeratungEmpfohleneAbsicherung",
-        Kennzeichen = BT_Kennzeichen.GESPERRT | BT_Kennzeichen.WICHTIG,
+        Kennzeichen = BT_Kennzeichen.NurAnzeige | BT_Kennzeichen.AnzeigeFett,
         Wert = EmpfehlungsText(_persid, true)
       });
 

@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Einstellungen
 
            var eEinstellungenTagessaetzeFestJN = BT_KrankenEfiFactory.TagessaetzeFestEinstellenEfi;
            eEinstellungenTagessaetzeFestJN.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen, pflegeOf.PflegeDaten.TagessaetzeFestJN, pflegeOf.SetWertProgrammeinstellungenObj, false);
-           eEinstellungenTagessaetzeFestJN.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+           eEinstellungenTagessaetzeFestJN.AddKennzeichen(BT_Kennzeichen.Enabled);
            // The field is shown and set to true regardless of the stored value, so fixed rates
            // stay switched on for this page.
            eEinstellungenTagessaetzeFestJN.SetWert(true);
@@ -77,46 +77,46 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Einstellungen
         protected void Tagessaetze(BT_ErfassungsfeldInfo efi)
         {
             var eVersichertePersonenJN = BT_KrankenEfiFactory.FesteinstellungPTF1Efi;
-            eVersichertePersonenJN.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            eVersichertePersonenJN.AddKennzeichen(BT_Kennzeichen.Enabled);
             eVersichertePersonenJN.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
 
             var ePTF2 = BT_KrankenEfiFactory.FesteinstellungPTF2Efi;
-            ePTF2.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTF2.AddKennzeichen(BT_Kennzeichen.Enabled);
             ePTF2.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
             
             var ePTF3 = BT_KrankenEfiFactory.FesteinstellungPTF3Efi;
-            ePTF3.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTF3.AddKennzeichen(BT_Kennzeichen.Enabled);
             ePTF3.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
 
             var ePTS = BT_KrankenEfiFactory.FesteinstellungPTSEfi;
             ePTS.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
-            ePTS.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTS.AddKennzeichen(BT_Kennzeichen.Enabled);
 
             var eUeberleitungsalterJahre = BT_KrankenEfiFactory.PflegeUebergangsalterKindEfi;
             eUeberleitungsalterJahre.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
-            eUeberleitungsalterJahre.AddKennzeichen(BT_Kennzeichen.Aendern);
+            eUeberleitungsalterJahre.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
          
 
             var ePTF1Kind = BT_KrankenEfiFactory.FesteinstellungPTF1KindEfi;
-            ePTF1Kind.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTF1Kind.AddKennzeichen(BT_Kennzeichen.Enabled);
             ePTF1Kind.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
-            ePTF1Kind.AddKennzeichen(BT_Kennzeichen.Aendern);
+            ePTF1Kind.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
             var ePTF2Kind = BT_KrankenEfiFactory.FesteinstellungPTF2KindEfi;
-            ePTF2Kind.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTF2Kind.AddKennzeichen(BT_Kennzeichen.Enabled);
             ePTF2Kind.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
-            ePTF2Kind.AddKennzeichen(BT_Kennzeichen.Aendern);
+            ePTF2Kind.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
             var ePTF3Kind = BT_KrankenEfiFactory.FesteinstellungPTF3KindEfi;
-            ePTF3Kind.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTF3Kind.AddKennzeichen(BT_Kennzeichen.Enabled);
             ePTF3Kind.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
-            ePTF3Kind.AddKennzeichen(BT_Kennzeichen.Aendern);
+            ePTF3Kind.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
             var ePTSKind = BT_KrankenEfiFactory.FesteinstellungPTSKindEfi;
-            ePTSKind.AddKennzeichen(BT_Kennzeichen.Sichtbar);
+            ePTSKind.AddKennzeichen(BT_Kennzeichen.Enabled);
             ePTSKind.AddTo(efi, pflegeOf.PflegeDaten, pflegeOf.GetWertVoreinstellungen);
-            ePTSKind.AddKennzeichen(BT_Kennzeichen.Aendern);
+            ePTSKind.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
             // A pending calculator error is attached to the last child rate field, so it appears
             // next to the child rates.

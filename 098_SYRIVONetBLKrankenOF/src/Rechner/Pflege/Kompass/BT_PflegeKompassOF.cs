@@ -1772,7 +1772,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 				return;
 
 			// Fields with PflichtProP are set on the person only, not on the product.
-			if (_efi.Kennzeichen != null && _efi.Kennzeichen.Value.HasFlag(BT_Kennzeichen.PflichtProP))
+			if (_efi.Kennzeichen != null && _efi.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Pflichtfeld))
 				return;
 
 			SetWertProdukt(_efi, HoleKrankenProdukt(_person.PartnerID));
@@ -1828,13 +1828,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 			{
 				vsZeitraumEfi.UpdateNoetig = false;
 				vsZeitraumEfi.PflichtFeld = false;
-				vsZeitraumEfi.AddKennzeichen(BT_Kennzeichen.Frei);
+				vsZeitraumEfi.AddKennzeichen(BT_Kennzeichen.Enabled);
 			}
 			if (vsHGPEEfi != null)
 			{
 				vsHGPEEfi.UpdateNoetig = false;
 				vsHGPEEfi.PflichtFeld = false;
-				vsHGPEEfi.AddKennzeichen(BT_Kennzeichen.Frei);
+				vsHGPEEfi.AddKennzeichen(BT_Kennzeichen.Enabled);
 			}
 
 			BT_ErfassungsfeldInfo kundeEfiGruppe = BT_KrankenEfiFactory.GruppePflegeaufwendungenKundeEfi;
@@ -1889,7 +1889,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 					geburtsdatumEfi.Min = (BT_AllgemeineFunktionen.NaechsterMonatsErster()).AddYears(-71).AddHours(-12);
 				}
 			if (istKunde)
-				geburtsdatumEfi.Kennzeichen = BT_Kennzeichen.PflichtEfi;
+				geburtsdatumEfi.Kennzeichen = BT_Kennzeichen.Pflichtfeld;
 
 			geburtsdatumEfi.AddTo(gruppe, person, GetWertPersonObj, geburtsdatumEfi.StandardWert, SetWertPersonObj);
 

@@ -761,12 +761,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
             _geb.AddTo(_grVsg, _kunde, GetWertPersonObj, SetWertPersonObj, false);
 
             var _gr3 = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeErhoehungDerAbsicherung", "Erhöhung der Absicherung");
-            _gr3.AddKennzeichen(BT_Kennzeichen.S53_VerschachtelungReduzieren);
+            _gr3.AddKennzeichen(BT_Kennzeichen.BeratungAufZeileReduzieren);
             _gr3.AddTo(_grVsg);
 
             var _grLET = BT_ErfassungsfeldFabrik.InfoOberpunkt("LeistungErhoehenFuer", "Leistung erhöhen für");
             _grLET.UpdateNoetig = false;
-            _grLET.AddKennzeichen(BT_Kennzeichen.E02_WichtigeEingabe);
+            _grLET.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             _grLET.Typ = BT_Typ.Summe;
             _grLET.AddTo(_gr3);
 

@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
                 if (kvp.Beginn_DateTime != null)
                 {
                     lo.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Versicherungsbeginn", String.Format("{0:dd.MM.yyyy}", kvp.Beginn_DateTime),
-                        false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true, false, null));
+                        false, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false, null));
                 }
             }
 

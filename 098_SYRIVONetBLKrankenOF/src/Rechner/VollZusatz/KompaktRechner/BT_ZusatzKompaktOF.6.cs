@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			}
 
 			// Visibility is saved and the setters are called for this group.
-			gruppeTarife.AddKennzeichen(BT_Kennzeichen.SichtbarSichernSetterAufrufen);
+			gruppeTarife.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
 			// Stays 0 when there is no group contract or its number does not parse as an integer.
 			// `IstTarifVersicherbar` then decides for id 0.
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// below.
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TA5))
 			{
-				checkINFORMFuerAMBU.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkINFORMFuerAMBU.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TA5, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TA5.ToString(), person.PartnerID, false);
 			}
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SEZUSG2))));
 				// The twin starts hidden. It is shown only by the rules added after all groups
 				// exist.
-				informTarif.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				informTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 				ambuTarife.Add(informTarif);
 			}
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.STA))
 			{
-				checkZAHNFuerAMBU.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkZAHNFuerAMBU.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.STA, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.STA.ToString(), person.PartnerID, false);
 			}
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA), BT_Tarif.KV_TARIFE.TZP)));
 				}
 
-				ambuZahnTarif.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				ambuZahnTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 				ambuTarife.Add(ambuZahnTarif);
 			}
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZKMP))
 			{
-				checkSuH.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkSuH.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZKMP, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZKMP.ToString(), person.PartnerID, false);
 			}
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				// sets.
 				ambuSuHTarif.Schluessel = "SUHCheckBox_mitSUHBedingung";
 				ambuSuHTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP), BT_Tarif.KV_TARIFE.TZP)));
-				ambuSuHTarif.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				ambuSuHTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				ambuTarife.Add(ambuSuHTarif);
 			}
 
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZVORAUS))
 			{
-				checkVORAUSFuerAMBU.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkVORAUSFuerAMBU.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZVORAUS, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZVORAUS.ToString(), person.PartnerID, false);
 			}
@@ -256,7 +256,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TZP))
 			{
-				checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
 			}
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					// selected, only the TA5 conflict is named.
 					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar, BT_Tarif.KV_TARIFE.TZP, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_Tarif.KV_TARIFE.TZP80 + " oder " + BT_Tarif.KV_TARIFE.TZR80)));
 				}
-				checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				ambuTarife.Add(checkPEGVorausUndSuH);
 			}
 
@@ -294,21 +294,21 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				if (krankenProdukt.HatPEG())
 				{
 					// PEG ist versichert
-					checkSuH.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung); // gelb im IE-Tarifkalkulator
+					checkSuH.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler); // gelb im IE-Tarifkalkulator
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZKMP, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZKMP.ToString(), person.PartnerID, false);
 				}
 				else
 				{
 					// PEG ist nicht versichert
-					ambuSuHTarif.AddKennzeichen(BT_Kennzeichen.KeineWarnung); // grün im IE-Tarifkalkulator
+					ambuSuHTarif.AddKennzeichen(BT_Kennzeichen.HG5); // grün im IE-Tarifkalkulator
 				}
 
 				// PEG checked: the SuH box gets the KeineWarnung and Warnung flags. PEG not
 				// checked: the SuH twin gets KeineWarnung. Both rules are needed so that toggling
 				// in either direction updates the display.
-				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { checkSuH.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { ambuSuHTarif.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { checkSuH.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { ambuSuHTarif.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
 			}
 
 			//Regelmechanismus für PEG rechts mit AMBU-Zahn links
@@ -318,17 +318,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				// the TA5 rule comes later in the `informTarif` block.
 				if (krankenProdukt.HatPEG() || krankenProdukt.HatInform())
 				{
-					checkZAHNFuerAMBU.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+					checkZAHNFuerAMBU.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.STA, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.STA.ToString(), person.PartnerID, false);
 				}
 				else
 				{
-					ambuZahnTarif.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					ambuZahnTarif.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
-				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { checkZAHNFuerAMBU.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { ambuZahnTarif.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { checkZAHNFuerAMBU.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife /* gruppe */, BT_BedingungFabrik.AddKennzeichen(checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { ambuZahnTarif.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
 			}
 
 			// The outpatient group has to be in `gruppeTarife` before cross-group rules refer to
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TZP80))
 			{
-				zahnPEG80.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				zahnPEG80.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP80.ToString(), person.PartnerID, false);
 			}
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					zahnPEG80Info.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZP80, BT_Tarif.KV_TARIFE.TZR80)));
-					zahnPEG80Info.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					zahnPEG80Info.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnPEG80Info);
 				}
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					zahnPEG80Info2.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZP80, BT_Tarif.KV_TARIFE.TZP)));
-					zahnPEG80Info2.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					zahnPEG80Info2.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnPEG80Info2);
 				}
@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TZR80))
 			{
-				zahnZR.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				zahnZR.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZR80, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZR80.ToString(), person.PartnerID, false);
 			}
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					zahnZRInfo.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZR80, BT_Tarif.KV_TARIFE.TZP80)));
-					zahnZRInfo.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					zahnZRInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnZRInfo);
 				}
@@ -443,7 +443,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					zahnZRInfo2.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZR80, BT_Tarif.KV_TARIFE.TZP)));
-					zahnZRInfo2.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					zahnZRInfo2.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnZRInfo2);
 				}
@@ -462,7 +462,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZZV))
 			{
-				zahnZV.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				zahnZV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZZV.ToString(), person.PartnerID, false);
 			}
@@ -487,7 +487,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
 				}
-				checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 				zahn.Add(checkZVFuerZahnZVislZZ);
 			}
@@ -508,7 +508,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// from the product is complete.
 			if (krankenProdukt.HatInform() && checkPEGVorausUndSuH != null)
 			{
-				checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+				checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
 			}
@@ -523,59 +523,59 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					// TZP80 still remains selected.
 					if (krankenProdukt.HatPEG())
 					{
-						zahnPEG80.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+						zahnPEG80.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, false);
 						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP80.ToString(), person.PartnerID, false);
 					}
 					else
 					{
-						zahnPEG80Info2.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+						zahnPEG80Info2.AddKennzeichen(BT_Kennzeichen.HG5);
 					}
 
 					if (krankenProdukt.HatZEP80())
 					{
-						checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+						checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
 						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
 					}
 					else if (!krankenProdukt.HatZR() && !krankenProdukt.HatInform())
 					{
-						checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+						checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.HG5);
 					}
 
 					// These rules sit on `gruppeTarife` because they span two groups, so keys are
 					// written as "groupKey.fieldKey". New template instances are created only to
 					// read their keys.
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80Info2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80Info2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
 				}
 
 				if (zahnZRInfo2 != null)
 				{
 					if (krankenProdukt.HatPEG())
 					{
-						zahnZR.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+						zahnZR.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZR80, false);
 						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZR80.ToString(), person.PartnerID, false);
 					}
 					else
 					{
-						zahnZRInfo2.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+						zahnZRInfo2.AddKennzeichen(BT_Kennzeichen.HG5);
 					}
 
 					if (krankenProdukt.HatZR())
 					{
-						checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+						checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
 						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
 					}
 					else if (!krankenProdukt.HatZEP80() && !krankenProdukt.HatInform())
 					{
-						checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+						checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.HG5);
 					}
 
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZRInfo2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZRInfo2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
 				}
 			}
 
@@ -587,32 +587,32 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				// check below finds it cleared.
 				if (krankenProdukt.HatZEP80())
 				{
-					zahnZR.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+					zahnZR.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZR80, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZR80.ToString(), person.PartnerID, false);
 				}
 				else
 				{
-					zahnZRInfo.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					zahnZRInfo.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
 				if (krankenProdukt.HatZR())
 				{
-					zahnPEG80.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+					zahnPEG80.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP80.ToString(), person.PartnerID, false);
 				}
 				else
 				{
-					zahnPEG80Info.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					zahnPEG80Info.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
 				// Four rules: checking either box flags the other with a warning, and unchecking
 				// it flags the other's twin as fine.
-				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnPEG80.Schluessel, BT_Vergleich.Gleich, true, new List<string> { zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnZR.Schluessel, BT_Vergleich.Gleich, true, new List<string> { zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnPEG80.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { zahnZRInfo.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
-				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnZR.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { zahnPEG80Info.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnPEG80.Schluessel, BT_Vergleich.Gleich, true, new List<string> { zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnZR.Schluessel, BT_Vergleich.Gleich, true, new List<string> { zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnPEG80.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { zahnZRInfo.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
+				BT_DMSchnittstelleErweiterungen.AddBedingung(zahn /* gruppe */, BT_BedingungFabrik.AddKennzeichen(zahnZR.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { zahnPEG80Info.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
 			}
 
 			// The dental group has to be in `gruppeTarife` before the cross-group rules at the end
@@ -634,7 +634,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TSD1))
 			{
-				checkSG1FuerStationaer.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkSG1FuerStationaer.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD1, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD1.ToString(), person.PartnerID, false);
 			}
@@ -654,7 +654,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					checkSGZUSG2Info.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), tmpHinweis));
 				}
 
-				checkSGZUSG2Info.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkSGZUSG2Info.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				stationaer.Add(checkSGZUSG2Info);
 			}
 
@@ -676,7 +676,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TSD2))
 			{
-				checkSGZUSG1.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkSGZUSG1.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD2, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD2.ToString(), person.PartnerID, false);
 			}
@@ -695,7 +695,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 				}
 
-				checkKTTagegeldZUSGI.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkKTTagegeldZUSGI.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				stationaer.Add(checkKTTagegeldZUSGI);
 			}
 
@@ -717,7 +717,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// that name its key find a field.
 			if (!GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.SEZUSG2))
 			{
-				checkZUSG.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkZUSG.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SEZUSG2, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SEZUSG2.ToString(), person.PartnerID, false);
 				stationaer.Add(checkZUSG);
@@ -742,7 +742,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					checkSZG.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), tmpHinweis));
 				}
 
-				checkSZG.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkSZG.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				stationaer.Add(checkSZG);
 			}
 
@@ -765,7 +765,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TAG))
 			{
-				checkKTJN.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkKTJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TAG, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TAG.ToString(), person.PartnerID, false);
 			}
@@ -786,7 +786,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkTTarif5.AnzeigeText = "Tagessatz";
 				checkTTarif5.UpdateNoetig = false;
 				checkTTarif5.PflichtFeld = false;
-				checkTTarif5.Kennzeichen = BT_Kennzeichen.NuterExtraControl;
+				checkTTarif5.Kennzeichen = BT_Kennzeichen.AlsSchalter;
 
 				if (BT_DMSchnittstelleErweiterungen.WertBool(checkKTJN) != true)
 				{
@@ -808,13 +808,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			{
 				if (krankenProdukt.HatPEG() || krankenProdukt.HatAMED() || krankenProdukt.HatSG1() || krankenProdukt.HatSG2() || krankenProdukt.HatSZU())
 				{
-					checkINFORMFuerAMBU.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+					checkINFORMFuerAMBU.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TA5, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TA5.ToString(), person.PartnerID, false);
 				}
 				else
 				{
-					informTarif.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					informTarif.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
 				// For each of the five partners: checked means the TA5 box gets a warning, and
@@ -823,8 +823,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				// fields.
 				foreach (var item in new[] { checkPEGFuerAlles, checkZAHNFuerAMBU, checkSG1FuerStationaer, checkSGZUSG1, checkZUSG })
 				{
-					BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife, BT_BedingungFabrik.AddKennzeichen(item.Schluessel, BT_Vergleich.Gleich, true, new List<string> { checkINFORMFuerAMBU.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife, BT_BedingungFabrik.AddKennzeichen(item.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { informTarif.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife, BT_BedingungFabrik.AddKennzeichen(item.Schluessel, BT_Vergleich.Gleich, true, new List<string> { checkINFORMFuerAMBU.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5, BT_Kennzeichen.UnbewerteterFehler }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(ambuTarife, BT_BedingungFabrik.AddKennzeichen(item.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { informTarif.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.HG5 }));
 				}
 			}
 
@@ -833,11 +833,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			{
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SEZUSG2, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SEZUSG2.ToString(), person.PartnerID, false);
-				checkZUSG.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+				checkZUSG.AddKennzeichen(BT_Kennzeichen.HG5);
 			}
 			else
 			{
-				checkSZG.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+				checkSZG.AddKennzeichen(BT_Kennzeichen.HG5);
 			}
 
 			{
@@ -873,11 +873,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD1, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD1.ToString(), person.PartnerID, false);
-					checkSG1FuerStationaer.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					checkSG1FuerStationaer.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 				else
 				{
-					checkSGZUSG2Info.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					checkSGZUSG2Info.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
 				var bedingungen = new List<BT_EfiBedingung>();
@@ -911,11 +911,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD2, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD2.ToString(), person.PartnerID, false);
-					checkSGZUSG1.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					checkSGZUSG1.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 				else
 				{
-					checkKTTagegeldZUSGI.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					checkKTTagegeldZUSGI.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
 				var bedingungen = new List<BT_EfiBedingung>();
@@ -946,7 +946,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TAGM))
 			{
-				checkAllgAus.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkAllgAus.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				// Two overloads record the TAGM deselection: one takes the enum and person, the
 				// other the string and id.
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TAGM, person, false);
@@ -988,7 +988,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (einschnittBeginn)
 			{
-				pflege.RemoveKennzeichen(BT_Kennzeichen.PraeferenzTarif);
+				pflege.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
 			}
 
 			BT_ErfassungsfeldInfo<bool?> checkNPV = NPVEfi();
@@ -1007,10 +1007,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			if (!tarifOK || einschnittBeginn || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TNUERN))
 			{
-				checkNPV.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkNPV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TNUERN, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TNUERN.ToString(), person.PartnerID, false);
-				checkNPV.RemoveKennzeichen(BT_Kennzeichen.PraeferenzTarif);
+				checkNPV.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
 			}
 
 			// TNUERN requires monthly payment. Any other payment mode hides and deselects it, even
@@ -1020,7 +1020,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				BT_DMSchnittstelleErweiterungen.AddMeldung(checkNPV, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.HinweisTarifXnurBeiZahlweiseY, BT_Tarif.KV_TARIFE.TNUERN, "monatlicher")));
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TNUERN, false);
 				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TNUERN.ToString(), person.PartnerID, false);
-				checkNPV.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkNPV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 			}
 
 			checkNPV.AddTo(
@@ -1037,7 +1037,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			if (!GruppenvertragTarife.IstPflegeZusatzVersicherbar(bestandsgruppenID) || einschnittBeginn)
 			{
 				checkJNRechneMich.StandardWert = false;
-				checkJNRechneMich.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				checkJNRechneMich.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 			}
 			else
 			{
@@ -1070,7 +1070,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 				if (einschnittBeginn)
 				{
-					pflegeVorgabeInfo.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					pflegeVorgabeInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				}
 
 				BT_DMSchnittstelleErweiterungen.AddMeldung(pflegeVorgabeInfo, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), "Mit der Vorgabe von einem Gesamttagessatz von 60 EUR erzielen Sie eine bedarfsgerechte Absicherung"));
@@ -1098,7 +1098,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				pflegeGTsTarifPTF.Einheit = "EUR";
 				pflegeGTsTarifPTF.UpdateNoetig = true;
 				pflegeGTsTarifPTF.PflichtFeld = false;
-				pflegeGTsTarifPTF.AddKennzeichen(BT_Kennzeichen.NuterExtraControl);
+				pflegeGTsTarifPTF.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 				pflegeGTsTarifPTF.DatenPaare = new List<BT_AuswahlEintrag<string>>() {
 					new BT_AuswahlEintrag<string>() { Schluessel = "RechneMich", Wert = "RechneMich" }};
 
@@ -1115,7 +1115,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					pflegeGTsTarifPTF.PflichtFeld = false;
 					pflegeGTsTarifPTF.StandardWert = 0;
-					pflegeGTsTarifPTF.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					pflegeGTsTarifPTF.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				}
 
 				bool maxAngepasst = false;
@@ -1162,7 +1162,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkGesamtbeitragZSTA.Einheit = "EUR";
 				checkGesamtbeitragZSTA.UpdateNoetig = true;
 				checkGesamtbeitragZSTA.PflichtFeld = false;
-				checkGesamtbeitragZSTA.AddKennzeichen(BT_Kennzeichen.NuterExtraControl);
+				checkGesamtbeitragZSTA.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 				checkGesamtbeitragZSTA.DatenPaare = new List<BT_AuswahlEintrag<string>>() {
 					new BT_AuswahlEintrag<string>() { Schluessel = "RechneMich", Wert = "RechneMich" }};
 
@@ -1172,14 +1172,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					checkGesamtbeitragZSTA.PflichtFeld = true;
 					pflegeGTsTarifPTF.PflichtFeld = false;
-					pflegeGTsTarifPTF.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					pflegeGTsTarifPTF.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				}
 
 				if (einschnittBeginn || BT_DMSchnittstelleErweiterungen.WertText(pflegeVorgabeInfo) != "Beitrag")
 				{
 					checkGesamtbeitragZSTA.StandardWert = 0;
 					checkGesamtbeitragZSTA.PflichtFeld = false;
-					checkGesamtbeitragZSTA.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+					checkGesamtbeitragZSTA.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				}
 
 				checkGesamtbeitragZSTA.AddTo(
@@ -1221,8 +1221,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			checkPTarifPTF1.Einheit = "EUR";
 			checkPTarifPTF1.UpdateNoetig = false;
 			checkPTarifPTF1.PflichtFeld = false;
-			checkPTarifPTF1.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
-			checkPTarifPTF1.AddKennzeichen(BT_Kennzeichen.NuterExtraControl);
+			checkPTarifPTF1.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+			checkPTarifPTF1.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
 			if (BT_DMSchnittstelleErweiterungen.WertBool(checkJNRechneMich) != true)
 			{
@@ -1254,8 +1254,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			checkPTarifPTF2.Einheit = "EUR";
 			checkPTarifPTF2.UpdateNoetig = false;
 			checkPTarifPTF2.PflichtFeld = false;
-			checkPTarifPTF2.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
-			checkPTarifPTF2.AddKennzeichen(BT_Kennzeichen.NuterExtraControl);
+			checkPTarifPTF2.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+			checkPTarifPTF2.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
 			if (BT_DMSchnittstelleErweiterungen.WertBool(checkJNRechneMich) != true)
 			{
@@ -1284,8 +1284,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			checkPTarifPTF3.Einheit = "EUR";
 			checkPTarifPTF3.UpdateNoetig = false;
 			checkPTarifPTF3.PflichtFeld = false;
-			checkPTarifPTF3.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
-			checkPTarifPTF3.AddKennzeichen(BT_Kennzeichen.NuterExtraControl);
+			checkPTarifPTF3.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+			checkPTarifPTF3.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
 			if (BT_DMSchnittstelleErweiterungen.WertBool(checkJNRechneMich) != true)
 			{
@@ -1343,11 +1343,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			if (krankenProdukt != null && krankenProdukt.Beginn_DateTime != null
 				&& krankenProdukt.Beginn_DateTime < BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege)
 			{
-				pflegeJN.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				pflegeJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPS1, 0, 1);
 				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPS1), false);
 				pflegeJN.SetWert(false, false);
-				pflegeJN.RemoveKennzeichen(BT_Kennzeichen.PraeferenzTarif);
+				pflegeJN.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
 			}
 
 			pflegeJN.AddTo(
@@ -1369,7 +1369,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// group when it is hidden.
 			if (!GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TPS1))
 			{
-				pflegeJN.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
+				pflegeJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPS1, 0, 1);
 				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPS1), false);
 			}
@@ -1379,7 +1379,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			checkPTsTagegeldBEG.UpdateNoetig = false;
 			checkPTsTagegeldBEG.PflichtFeld = false;
 			checkPTsTagegeldBEG.Einheit = "EUR";
-			checkPTsTagegeldBEG.AddKennzeichen(BT_Kennzeichen.NuterExtraControl);
+			checkPTsTagegeldBEG.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
 			int? ptsTagessatz = produktTag.HoleTagegeld(BT_Tarif.KV_TARIFE.TPS1);
 
@@ -1390,7 +1390,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				|| BT_DMSchnittstelleErweiterungen.WertBool(pflegeJN) != true)
 			{
 				ptsTagessatz = 0;
-				checkPTsTagegeldBEG.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+				checkPTsTagegeldBEG.AddKennzeichen(BT_Kennzeichen.HG5);
 			}
 
 			int? tPF1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TPF1) ?? 0;
@@ -1433,22 +1433,22 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					if (krankenProdukt.HatPEG() || krankenProdukt.HatAMED() || krankenProdukt.HatSUH() || krankenProdukt.HatVORS() || krankenProdukt.HatZEP80() || krankenProdukt.HatZR())
 					{
-						checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+						checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.HG5);
 					}
 					else
 					{
-						zahnZV.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+						zahnZV.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, false);
 						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZZV.ToString(), person.PartnerID, false);
 					}
 				}
 				else if (krankenProdukt.HatPEG() || krankenProdukt.HatZEP80() || krankenProdukt.HatZR())
 				{
-					checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
+					checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 				else
 				{
-					zahnZV.AddKennzeichen(BT_Kennzeichen.ZeigeWarnung);
+					zahnZV.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
 					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, false);
 					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZZV.ToString(), person.PartnerID, false);
 				}

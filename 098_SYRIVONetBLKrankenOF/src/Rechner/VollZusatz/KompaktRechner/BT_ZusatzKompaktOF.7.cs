@@ -21,10 +21,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 Schluessel = "GruppeAmbulant",
                 Uid = "GruppeAmbulant",
                 AnzeigeText = "Ambulant",
-                Kennzeichen = BT_Kennzeichen.GruppeEinfuegen |
-                              BT_Kennzeichen.GruppePositionAnfang |
-                              BT_Kennzeichen.GruppeLegendeUnten |
-                              BT_Kennzeichen.GruppeLinie
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander |
+                              BT_Kennzeichen.StartMehrfachAuswahl |
+                              BT_Kennzeichen.MitLabels |
+                              BT_Kennzeichen.KopfDuennerStrich
             };
             return efi;
         }
@@ -39,12 +39,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "SUHCheckBox",
                 BT_AmbulantInfo.SuH.Text, false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             // Only in the direct-closing customer application does this benefit become mandatory;
             // all other application types leave it optional.
             if (Global.Version.BT_Version.GetBTAnwendungsTyp() == Global.Konfiguration.AnwendungsTyp.B2C_Direktabschluss)
             {
-                efi.AddKennzeichen(BT_Kennzeichen.Pflicht);
+                efi.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             }
             // Only this field and the NPV field get URL data pairs, which is why both are instance
             // methods rather than static.
@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "INFORMCheckBox",
                 BT_AmbulantInfo.Inform.Text, false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "AMEDCheckBox",
                 BT_AmbulantInfo.Amed.Text, false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "VORSCheckBox",
                 BT_AmbulantInfo.Vors.Text, false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -102,10 +102,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 Schluessel = "GruppeStationaer",
                 Uid = "GruppeStationaer",
                 AnzeigeText = "Stationär",
-                Kennzeichen = BT_Kennzeichen.GruppeEinfuegen |
-                              BT_Kennzeichen.GruppePositionAnfang |
-                              BT_Kennzeichen.GruppeLegendeUnten |
-                              BT_Kennzeichen.GruppeLinie
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander |
+                              BT_Kennzeichen.StartMehrfachAuswahl |
+                              BT_Kennzeichen.MitLabels |
+                              BT_Kennzeichen.KopfDuennerStrich
             };
             return efi;
         }
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "SZUCheckBox",
                 BT_StationaerInfo.ZweiBettZimmerUnfall.Text, false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "SG1CheckBox",
                 BT_StationaerInfo.EinBettZimmerPrivatarzt.Text, false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "SG2CheckBox",
                 BT_StationaerInfo.ZweiBettZimmerPrivatarzt.Text, false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "Krankenhaustagegeld (KHT)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -158,10 +158,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 Schluessel = "GruppeZahnZusatz",
                 Uid = "GruppeZahn",
                 AnzeigeText = "Zahn",
-                Kennzeichen = BT_Kennzeichen.GruppeEinfuegen |
-                              BT_Kennzeichen.GruppePositionAnfang |
-                              BT_Kennzeichen.GruppeLegendeUnten |
-                              BT_Kennzeichen.GruppeLinie
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander |
+                              BT_Kennzeichen.StartMehrfachAuswahl |
+                              BT_Kennzeichen.MitLabels |
+                              BT_Kennzeichen.KopfDuennerStrich
             };
             return efi;
         }
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "Zahnreinigung/-prophylaxe; KFO etc. (ZV)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "80 Prozent Zahnersatz (ZEP80)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "Verdopplung ZALRORIX-Festzuschuss (ZR)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -206,10 +206,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 Schluessel = "GruppePflegeversicherung",
                 Uid = "GruppePflege",
                 AnzeigeText = "Pflege",
-                Kennzeichen = BT_Kennzeichen.GruppeEinfuegen |
-                              BT_Kennzeichen.GruppePositionAnfang |
-                              BT_Kennzeichen.GruppeLegendeUnten |
-                              BT_Kennzeichen.GruppeLinie
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander |
+                              BT_Kennzeichen.StartMehrfachAuswahl |
+                              BT_Kennzeichen.MitLabels |
+                              BT_Kennzeichen.KopfDuennerStrich
             };
             return efi;
         }
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "MUSTERVERSICHERUNG Förderpflege (NPV)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             FuelleDatenPaareFuerURL(efi);
             return efi;
         }
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "Pflegetagegeld stationär (PTS)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 "Pflegetagegeld ambulant / stationär (PTF)",
                 false);
             efi.UpdateNoetig = true;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
@@ -255,10 +255,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 Schluessel = "GruppeKrankenTagegeld",
                 Uid = "GruppeKrankenTagegeld",
                 AnzeigeText = "Krankentagegeld",
-                Kennzeichen = BT_Kennzeichen.GruppeEinfuegen |
-                              BT_Kennzeichen.GruppePositionAnfang |
-                              BT_Kennzeichen.GruppeLegendeUnten |
-                              BT_Kennzeichen.GruppeLinie
+                Kennzeichen = BT_Kennzeichen.GruppeOhneExpander |
+                              BT_Kennzeichen.StartMehrfachAuswahl |
+                              BT_Kennzeichen.MitLabels |
+                              BT_Kennzeichen.KopfDuennerStrich
             };
             return efi;
         }
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 BT_KrankenBegrenzungen.MinTagessatzTA + " EUR)",
                 false);
             efi.UpdateNoetig = false;
-            efi.AddKennzeichen(BT_Kennzeichen.RechnerUpdateZusatzNoetig);
+            efi.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
             return efi;
         }
 
