@@ -12,7 +12,7 @@ namespace SYRIVO.Net.Global.IO
         /// <summary>
         /// Temporäres Verzeichnis für erzeugte Dateien (PDF, XML, CSV, Logs); wird bei Bedarf angelegt.
         /// </summary>
-        public static readonly string TEMP_VERZEICHNIS_EVRADOR = legeVerzeichnisAn(Path.Combine(Path.GetTempPath(), "Evrador"));
+        public static readonly string TEMP_VERZEICHNIS_EVRADOR = legeVerzeichnisAn(Path.Combine(Path.GetTempPath(), "evrador"));
 
         /// <summary>
         /// Temporäres Verzeichnis für die Dateien der Nürnberger-Bestandsaktionen.
