@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
@@ -33,32 +31,11 @@ namespace SYRIVO.Net.Service.Leben
     }
 
     /// <summary>
-    /// Result of a calculation call, serialized as a data contract. Each calculator service answers
-    /// with its own derived type (calcErfassungsfeldInfos_Return_*); those are its known types.
+    /// Result of a calculation call, serialized as a data contract.
     /// </summary>
     [DataContract]
-    [KnownType("AbgeleiteteTypen")]
     public class calcReturn
     {
-        /// <summary>
-        /// The types derived from calcReturn in the loaded assemblies that reference this one. The
-        /// services name their type by [ServiceKnownType] on their contract as well, but Mono's WCF
-        /// does not apply it to the operations inherited from ICalculationService.
-        /// </summary>
-        static IEnumerable<Type> AbgeleiteteTypen()
-        {
-            var eigene = typeof(calcReturn).Assembly;
-            return AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => a == eigene || a.GetReferencedAssemblies().Any(n => n.Name == eigene.GetName().Name))
-                .SelectMany(a =>
-                {
-                    try { return a.GetTypes(); }
-                    catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-                })
-                .Where(t => t.IsSubclassOf(typeof(calcReturn)) && !t.ContainsGenericParameters)
-                .ToList();
-        }
-
         private List<BT_ErfassungsfeldInfo> Corrs_;
         private List<BT_ErfassungsfeldInfo> nxtCorrs_;
 
