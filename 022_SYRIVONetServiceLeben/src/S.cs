@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Collections.ObjectModel;
+using System.Runtime.Serialization;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
 using SYRIVO.Service;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Konfiguration;
@@ -197,6 +202,83 @@ namespace SYRIVO.Net.Service.Leben
                 allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "calc:");
             }
             return ret;
+        }
+    }
+
+    /// <summary>
+    /// Gibt dem DataContractSerializer jeder SOAP-Operation eines Dienstes ihre bekannten Typen: die des
+    /// Vertrags ([ServiceKnownType]) und bei einem Rechner-Dienst S&lt;T, R&gt; dessen Ergebnistyp R. Monos WCF
+    /// reicht die bekannten Typen einer synchronen Operation nicht an den Serialisierer weiter (und die von
+    /// ICalculationService geerbten Reiter-Operationen erhalten die [ServiceKnownType] des abgeleiteten
+    /// Vertrags nicht); ohne sie scheitert jede Antwort eines abgeleiteten Typs (calcErfassungsfeldInfos_Return_*)
+    /// mit "Type ... is not expected". Eingetragen als Dienstverhalten (ErgebnisTypBekanntElement, Web.config).
+    /// </summary>
+    public sealed class ErgebnisTypBekannt : IServiceBehavior
+    {
+        public void Validate(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase)
+        {
+            var vertrag = serviceDescription.ServiceType == null ? null : serviceDescription.ServiceType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICalculationService<,>));
+            foreach (var endpoint in serviceDescription.Endpoints.Where(e => e.Binding.MessageVersion != MessageVersion.None))
+            {
+                foreach (var operation in endpoint.Contract.Operations.Where(o => o.Behaviors.Find<XmlSerializerOperationBehavior>() == null))
+                {
+                    if (vertrag != null && !operation.KnownTypes.Contains(vertrag.GetGenericArguments()[1]))
+                        operation.KnownTypes.Add(vertrag.GetGenericArguments()[1]);
+                    var bisher = operation.Behaviors.Find<DataContractSerializerOperationBehavior>();
+                    if (!(bisher is Serialisierung))
+                    {
+                        operation.Behaviors.Remove<DataContractSerializerOperationBehavior>();
+                        operation.Behaviors.Add(new Serialisierung(operation, bisher != null ? bisher.DataContractFormatAttribute : new DataContractFormatAttribute()));
+                    }
+                }
+            }
+        }
+
+        public void AddBindingParameters(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase, Collection<ServiceEndpoint> endpoints, BindingParameterCollection bindingParameters)
+        {
+        }
+
+        public void ApplyDispatchBehavior(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase)
+        {
+        }
+
+        /// <summary>
+        /// Der DataContractSerializer einer Operation mit ihren bekannten Typen.
+        /// </summary>
+        private sealed class Serialisierung : DataContractSerializerOperationBehavior
+        {
+            private readonly OperationDescription operation;
+
+            public Serialisierung(OperationDescription _operation, DataContractFormatAttribute _format) : base(_operation, _format)
+            {
+                operation = _operation;
+            }
+
+            public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
+            {
+                return base.CreateSerializer(type, name, ns, (knownTypes ?? new List<Type>()).Union(operation.KnownTypes).ToList());
+            }
+
+            public override XmlObjectSerializer CreateSerializer(Type type, System.Xml.XmlDictionaryString name, System.Xml.XmlDictionaryString ns, IList<Type> knownTypes)
+            {
+                return base.CreateSerializer(type, name, ns, (knownTypes ?? new List<Type>()).Union(operation.KnownTypes).ToList());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Konfigurationselement des Dienstverhaltens ErgebnisTypBekannt (behaviorExtensions).
+    /// </summary>
+    public sealed class ErgebnisTypBekanntElement : System.ServiceModel.Configuration.BehaviorExtensionElement
+    {
+        public override Type BehaviorType
+        {
+            get { return typeof(ErgebnisTypBekannt); }
+        }
+
+        protected override object CreateBehavior()
+        {
+            return new ErgebnisTypBekannt();
         }
     }
 }
