@@ -84,6 +84,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
                                 BT_ST_Produktattribut.MehrereVersicherteLeben,           
                             });
             sterbegeld.WeiteresProduktAttribut.Add(BT_ST_WeiteresProduktAttribut.AKanzlei);
+            // The entered value (field VorgabeWert, "Versicherungssumme") is the sum insured, as in
+            // the funeral-provision calculator; without this target SetVorgabeWert finds no place for it.
+            BT_VorgabeArtInfo.FuelleBipro(BT_VorgabeArtInfo.VersicherungssummeKapital, LebenProdukt);
         }
 
         private BT_KapitalbildendeVersicherung Sterbegeld

@@ -1,0 +1,338 @@
+// Stand-in for btLVS210.exe, the insurer's life calculation engine that
+// SYRIVO.Net.BL.Leben.BT_Leben.AufrufRechnung (055 BT_Leben.9.cs) starts from the folder named by
+// LebenKonfiguration/BtPlusPfad. The real program cannot be had; this one takes the same call
+//     btLVS210.exe "<LvWandlerIn_….xml>" "<LvWandlerOut_….xml>" ["-P <ids>"]
+// reads the BiPRO getOrder (or getOffer) document, computes a premium for every tariff of every
+// product and writes the same document back with the premiums filled in; its last output line is
+// READY. On an error it prints the reason and ends with exit code 1.
+//
+// Written into the document (where BT_LebenBasis reads it back):
+// - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode);
+// - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
+//   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
+// - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
+//   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert.
+//
+// Actuarial rule (sample bases, not the insurer's):
+// - mortality q(x) = min(1, 0.0006 + 0.00003·e^(0.095·x)) for men; women are rated 5 years younger;
+// - interest: the tariff's lv:Rechnungszins in % (0.9 % when missing), v = 1/(1+i);
+// - insurance age x = years between birth date and start, six months or more rounded up;
+// - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
+// - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
+//   term n when one is given, then S also on survival to n);
+// - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0005 + 0.00004·e^(0.07·x); a monthly
+//   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
+// - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
+// - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
+//   lifelong: 12R·v^n·npx·ä(x+n);
+// - capitalisation (type names containing "Kapitalisierung"): S after n years without mortality;
+// - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
+//   term, else to age 85 and at least 5 years for lifelong cover); gross = 1.08·P + 10 EUR;
+//   instalment = gross·(1+z)/k with k payments a year and z = 5 % monthly, 3 % quarterly, 2 % half-yearly;
+//   a single premium (payment mode 6) is 1.08 × the single premium.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace BtLvs210
+{
+    public static class Program
+    {
+        static readonly XNamespace Tarif = "http://www.bipro.net/namespace/tarifierung";
+        static readonly XNamespace Lv = "http://www.bipro.net/namespace/leben";
+        static readonly XNamespace Pa = "http://www.bipro.net/namespace/partner";
+        static readonly XNamespace Dt = "http://www.bipro.net/namespace/datentypen";
+        static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        const int Hoechstalter = 100;
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.WriteLine("Aufruf: btLVS210.exe <Eingabe.xml> <Ausgabe.xml>");
+                return -1;
+            }
+            try
+            {
+                var dok = XDocument.Load(args[0]);
+                foreach (var produkt in dok.Descendants(Tarif + "Produkt").ToList())
+                    RechneProdukt(dok, produkt);
+                dok.Save(args[1]);
+                Console.WriteLine("READY");
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+                return 1;
+            }
+        }
+
+        static void RechneProdukt(XDocument dok, XElement produkt)
+        {
+            var verkaufsprodukt = produkt.Parent;
+            DateTime beginn = Datum(Kind(produkt, Tarif + "Beginn")) ?? Datum(Kind(verkaufsprodukt, Tarif + "Beginn")) ?? new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+            int zahlweise = Zahl(Kind(produkt, Tarif + "GewuenschteZahlungsweise")) ?? Zahl(Kind(verkaufsprodukt, Tarif + "GewuenschteZahlungsweise"))
+                ?? Zahl(produkt.Elements(Tarif + "Beitrag").Select(b => Kind(b, Tarif + "Zahlungsweise")).FirstOrDefault(z => z != null)) ?? 8;
+            bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").Contains("Beitrag"));
+
+            decimal summeBrutto = 0, summeNetto = 0;
+            int laengsteZahldauer = 0;
+            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
+            {
+                var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
+                if (tarif == null)
+                    continue;
+                if (zahlweise == 6)
+                    tarif.Zahldauer = 1;
+                double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
+                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null);
+                double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) : 0;
+                if (beitragVorgabe && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
+                {
+                    // Premium as target: the entered instalment gives the benefit.
+                    decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt);
+                    if (vorgabe > 0 && vsol != null && einheitsBeitrag > 0)
+                    {
+                        double jahresNetto = (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
+                        leistung = Math.Max(0, Math.Floor(jahresNetto / einheitsBeitrag));
+                        SetzeKind(vsol, Tarif + "Wert", leistung.ToString("0", Inv), Tarif + "ArtID");
+                    }
+                }
+                if (leistung <= 0)
+                    continue;
+                double netto = leistung * einheitsBeitrag;
+                decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
+                SchreibeBeitrag(ep, bruttoRate, zahlweise);
+                summeBrutto += bruttoRate;
+                summeNetto += nettoRate;
+                laengsteZahldauer = Math.Max(laengsteZahldauer, zahlweise == 6 ? 1 : tarif.Zahldauer);
+            }
+            if (laengsteZahldauer == 0)
+                return;
+            SchreibeBeitrag(produkt, summeBrutto, zahlweise);
+            produkt.Elements(Lv + "Verlauf").Remove();
+            var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto));
+        }
+
+        /// <summary>Die Rechengrößen eines Tarifs (Elementarprodukts) und die Regeln oben.</summary>
+        sealed class Tarifwerte
+        {
+            public string Art;
+            public int Alter, Dauer, Zahldauer;
+            public bool Weiblich;
+            public double V;
+
+            public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
+            {
+                string typ = ((string)ep.Attribute(Xsi + "type") ?? "");
+                typ = typ.Substring(typ.IndexOf(':') + 1);
+                string art = typ.Contains("Todesfall") ? "Risiko" : typ.Contains("Kapitalisierung") ? "Kapitalisierung"
+                    : typ.Contains("Kapitalbildend") ? "Kapital" : typ.Contains("Arbeitskraft") ? "BU"
+                    : typ.Contains("Pflege") ? "Pflege" : typ.Contains("Rente") ? "Rente" : null;
+                if (art == null)
+                    return null;
+
+                string partnerId = (string)ep.Element(Lv + "VersichertePerson")?.Element(Pa + "PartnerID")
+                    ?? (string)dok.Descendants(Tarif + "Versicherungsnehmer").Elements(Pa + "PartnerID").FirstOrDefault();
+                var person = dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == partnerId);
+                DateTime? geburt = person != null ? Datum(person.Element(Pa + "Geburtsdatum")) : null;
+                if (geburt == null)
+                    throw new InvalidOperationException("Zum Tarif " + (string)Kind(ep, Tarif + "Bezeichnung") + " fehlt das Geburtsdatum der versicherten Person.");
+
+                var t = new Tarifwerte { Art = art, Weiblich = (string)person.Element(Pa + "Geschlecht") == "2" };
+                int monate = (beginn.Year - geburt.Value.Year) * 12 + beginn.Month - geburt.Value.Month - (beginn.Day < geburt.Value.Day ? 1 : 0);
+                t.Alter = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
+                if (t.Alter < 0 || t.Alter >= Hoechstalter)
+                    throw new InvalidOperationException("Das Eintrittsalter " + t.Alter + " liegt außerhalb der Rechnungsgrundlagen.");
+
+                double zins = (double)(Dezimal(ep.Element(Lv + "Rechnungszins")) ?? 0.9m);
+                t.V = 1 / (1 + zins / 100);
+
+                int? dauer = Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre"));
+                DateTime? ablauf = Datum(Kind(ep, Tarif + "Ablauf")) ?? Datum(Kind(produkt, Tarif + "Ablauf"));
+                if ((dauer ?? 0) <= 0 && ablauf > beginn)
+                    dauer = (int)Math.Round((ablauf.Value - beginn).TotalDays / 365.25);
+                bool lebenslang = false;
+                if ((dauer ?? 0) <= 0)
+                {
+                    switch (art)
+                    {
+                        case "Risiko": dauer = 20; break;
+                        case "BU": case "Rente": dauer = Math.Max(1, 67 - t.Alter); break;
+                        case "Kapitalisierung": dauer = 12; break;
+                        default: lebenslang = true; dauer = Hoechstalter - t.Alter; break;
+                    }
+                }
+                t.Dauer = Math.Max(1, Math.Min(dauer.Value, Hoechstalter - t.Alter));
+                if (art == "Pflege")
+                    t.Dauer = Hoechstalter - t.Alter;
+
+                int? zahldauer = Zahl(Kind(Kind(ep.Elements(Tarif + "Beitrag").FirstOrDefault(), Tarif + "Dauer"), Tarif + "LaufzeitJahre"))
+                    ?? Zahl(Kind(Kind(produkt.Elements(Tarif + "Beitrag").FirstOrDefault(), Tarif + "Dauer"), Tarif + "LaufzeitJahre"));
+                if ((zahldauer ?? 0) <= 0)
+                    zahldauer = lebenslang || art == "Pflege" ? Math.Max(5, Math.Min(85, 67 + 18) - t.Alter) : t.Dauer;
+                t.Zahldauer = Math.Max(1, Math.Min(zahldauer.Value, t.Dauer));
+                return t;
+            }
+
+            double Q(int x)
+            {
+                int alter = Weiblich ? x - 5 : x;
+                return x >= Hoechstalter ? 1 : Math.Min(1, 0.0006 + 0.00003 * Math.Exp(0.095 * alter));
+            }
+
+            double Ueberleben(int jahre)
+            {
+                double p = 1;
+                for (int k = 0; k < jahre; k++)
+                    p *= 1 - Q(Alter + k);
+                return p;
+            }
+
+            double RenteVorschuessig(int ab, int jahre, bool mitSterblichkeit)
+            {
+                double summe = 0, p = 1;
+                for (int k = 0; k < jahre && ab + k < Hoechstalter; k++)
+                {
+                    summe += Math.Pow(V, k) * (mitSterblichkeit ? p : 1);
+                    p *= 1 - Q(ab + k);
+                }
+                return summe;
+            }
+
+            /// <summary>Einmalbeitrag je Einheit der Leistung (1 EUR Summe oder 1 EUR Monatsrente).</summary>
+            double EinmalbeitragJeEinheit()
+            {
+                double a = 0, p = 1;
+                switch (Art)
+                {
+                    case "Risiko":
+                    case "Kapital":
+                        for (int k = 0; k < Dauer; k++)
+                        {
+                            a += Math.Pow(V, k + 1) * p * Q(Alter + k);
+                            p *= 1 - Q(Alter + k);
+                        }
+                        return Art == "Kapital" ? a + Math.Pow(V, Dauer) * p : a;
+                    case "BU":
+                    case "Pflege":
+                        for (int k = 0; k < Dauer; k++)
+                        {
+                            int x = Alter + k;
+                            double eintritt = Art == "BU" ? 0.0005 + 0.00004 * Math.Exp(0.07 * x) : 0.000005 * Math.Exp(0.11 * x);
+                            double leistungsjahre = Art == "BU" ? Dauer - k - 1 : 5;
+                            a += Math.Pow(V, k + 1) * p * eintritt * 12 * RenteVorschuessig(0, (int)leistungsjahre, false);
+                            p *= 1 - Q(x) - eintritt;
+                        }
+                        return a;
+                    case "Rente":
+                        return 12 * Math.Pow(V, Dauer) * Ueberleben(Dauer) * RenteVorschuessig(Alter + Dauer, Hoechstalter, true);
+                    default:
+                        return Math.Pow(V, Dauer);
+                }
+            }
+
+            public double JahresNettobeitragJeEinheit()
+            {
+                return EinmalbeitragJeEinheit() / RenteVorschuessig(Alter, Zahldauer, Art != "Kapitalisierung");
+            }
+        }
+
+        /// <summary>Rate der Zahlweise aus dem Jahresnettobeitrag (brutto: mit Kosten).</summary>
+        static decimal Rate(double jahresNetto, int zahlweise, bool brutto)
+        {
+            if (zahlweise == 6)
+                return Math.Round((decimal)(brutto ? 1.08 * jahresNetto : jahresNetto), 2);
+            double jahr = brutto ? 1.08 * jahresNetto + 10 : jahresNetto;
+            return Math.Round((decimal)(jahr * (1 + Zuschlag(zahlweise)) / Raten(zahlweise)), 2);
+        }
+
+        static double RateZuJahr(double rate, int zahlweise)
+        {
+            return zahlweise == 6 ? rate : rate * Raten(zahlweise) / (1 + Zuschlag(zahlweise));
+        }
+
+        static int Raten(int zahlweise) { return zahlweise == 8 ? 12 : zahlweise == 4 ? 4 : zahlweise == 2 ? 2 : 1; }
+
+        static double Zuschlag(int zahlweise) { return zahlweise == 8 ? 0.05 : zahlweise == 4 ? 0.03 : zahlweise == 2 ? 0.02 : 0; }
+
+        static decimal? BeitragBetrag(XElement e)
+        {
+            var b = e.Elements(Tarif + "Beitrag").FirstOrDefault(x => (string)x.Element(Tarif + "ArtID") == "01");
+            return b != null ? Dezimal(b.Element(Tarif + "Betrag")) : null;
+        }
+
+        /// <summary>Setzt Betrag und Zahlungsweise am Beitrag mit ArtID 01 (legt ihn an, wenn er fehlt).</summary>
+        static void SchreibeBeitrag(XElement e, decimal betrag, int zahlweise)
+        {
+            var b = e.Elements(Tarif + "Beitrag").FirstOrDefault(x => (string)x.Element(Tarif + "ArtID") == "01");
+            if (b == null)
+            {
+                b = new XElement(Tarif + "Beitrag", new XElement(Tarif + "ArtID", Typ("STE_BeitragBasis"), "01"));
+                var vor = e.Elements().FirstOrDefault(x => x.Name == Tarif + "VersicherungssummeOderLeistung" || x.Name == Tarif + "Sparte" || x.Name == Tarif + "Elementarprodukt" || x.Name.Namespace != Tarif && x.Name.LocalName != "Erweiterung");
+                if (vor != null) vor.AddBeforeSelf(b); else e.Add(b);
+            }
+            SetzeKind(b, Tarif + "Betrag", betrag.ToString("0.00", Inv), Tarif + "ArtID");
+            if (b.Element(Tarif + "Zahlungsweise") == null)
+                SetzeKind(b, Tarif + "Zahlungsweise", zahlweise.ToString(Inv), b.Element(Tarif + "Waehrung") != null ? Tarif + "Waehrung" : Tarif + "Betrag")
+                    .Add(Typ("ST_Zahlungsweise"));
+        }
+
+        static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag)
+        {
+            var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
+            for (int k = 0; k < jahre; k++)
+                v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", betrag.ToString("0.00", Inv))));
+            return v;
+        }
+
+        /// <summary>Setzt den Text des Kindelements (legt es hinter dem Element nach an, wenn es fehlt).</summary>
+        static XElement SetzeKind(XElement e, XName name, string wert, XName nach)
+        {
+            var k = e.Element(name);
+            if (k == null)
+            {
+                k = new XElement(name);
+                var n = e.Element(nach);
+                if (n != null) n.AddAfterSelf(k); else e.Add(k);
+            }
+            k.Value = wert;
+            return k;
+        }
+
+        /// <summary>xsi:type eines BiPRO-Datentyps, mit eigener Präfixbindung.</summary>
+        static object[] Typ(string datentyp)
+        {
+            return new object[] { new XAttribute(XNamespace.Xmlns + "vdt", Dt), new XAttribute(Xsi + "type", "vdt:" + datentyp) };
+        }
+
+        static XElement Kind(XElement e, XName name) { return e?.Element(name); }
+
+        static DateTime? Datum(XElement e)
+        {
+            DateTime d;
+            string s = e?.Value;
+            if (string.IsNullOrWhiteSpace(s) || !DateTime.TryParse(s.Length >= 10 ? s.Substring(0, 10) : s, Inv, DateTimeStyles.None, out d))
+                return null;
+            return d;
+        }
+
+        static int? Zahl(XElement e)
+        {
+            int z;
+            return e != null && int.TryParse(e.Value.Trim(), NumberStyles.Integer, Inv, out z) ? z : (int?)null;
+        }
+
+        static decimal? Dezimal(XElement e)
+        {
+            decimal d;
+            return e != null && decimal.TryParse(e.Value.Trim(), NumberStyles.Number, Inv, out d) ? d : (decimal?)null;
+        }
+    }
+}
