@@ -846,7 +846,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // empty.
                 if (konfiguration != null && konfiguration.BtPlusPfad.Length > 0)
                 {
-                    return konfiguration.BtPlusPfad;
+                    // A relative folder counts from the current folder: the engine is started with it as
+                    // its working folder, where Mono would look for a relative program path again.
+                    return System.IO.Path.GetFullPath(konfiguration.BtPlusPfad);
                 }
                 throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.DatenUngueltig,
                     string.Format("{0} {1}", "Die Konfiguration konnte nicht gelesen werden.", "BTPlus-Pfad konnte nicht automatisch gelesen werden.")));
