@@ -1,0 +1,191 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace Program.Tests.Host
+{
+    public class LebenRechnerTests
+    {
+        static string Wurzel()
+        {
+            string wurzel = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(wurzel, "109_SYRIVO")))
+                wurzel = Path.GetDirectoryName(wurzel.TrimEnd(Path.DirectorySeparatorChar));
+            return wurzel;
+        }
+
+        static int FreierPort()
+        {
+            var frei = new TcpListener(IPAddress.Loopback, 0);
+            frei.Start();
+            int port = ((IPEndPoint)frei.LocalEndpoint).Port;
+            frei.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// CalneDex D im Konsolen-Host 109: neue BU-Sitzung, Werte gesetzt, Berechnen. Die Knopfzeile (CT:0,
+        /// Berechnen CT:1) kommt an, die Rechnung läuft über die Rechenkern-Vertretung (stubs/btLVS210) und die
+        /// Ausgabe zeigt das Angebot zum eingegebenen Geburtsdatum.
+        /// </summary>
+        [Fact]
+        public void D_rechnet_Berufsunfaehigkeit()
+        {
+            string wurzel = Wurzel();
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            string exe = Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe");
+            int port = FreierPort();
+            string reservierungen = Path.Combine(Path.GetTempPath(), "urlacl-" + Guid.NewGuid().ToString("N"));
+            // BtPlusPfad des Hosts ist relativ zur Wurzel des Repositorys.
+            var startInfo = new ProcessStartInfo("mono", "\"" + exe + "\" http://localhost:" + port + "/Navigation")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = wurzel
+            };
+            startInfo.EnvironmentVariables["PATH"] = Path.Combine(wurzel, "stubs", "netsh") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
+            startInfo.EnvironmentVariables["NETSH_URLACL_FILE"] = reservierungen;
+            startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
+            string a = "http://localhost:" + port + "/Navigation/SV/D.svc/a";
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            using (var host = Process.Start(startInfo))
+            {
+                host.OutputDataReceived += (_s, _e) => { };
+                host.BeginOutputReadLine();
+                try
+                {
+                    Dictionary<string, object> antwort = null;
+                    for (int versuch = 0; antwort == null; versuch++)
+                    {
+                        try { antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } }); }
+                        catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
+                    }
+                    var felder = Blaetter(antwort).ToList();
+                    Assert.Contains(felder, f => (string)f["A"] == "Berechnen" && ((ArrayList)f["Z"]).Contains("CT:1"));
+
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                        { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
+                        { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null },
+                        { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1000" }
+                    };
+                    foreach (var feld in felder)
+                    {
+                        string wert;
+                        if (werte.TryGetValue((string)feld["A"], out wert))
+                            feld["W"] = wert ?? ((ArrayList)((ArrayList)feld["L"])[1])[0];
+                        else
+                            ((ArrayList)feld["Z"]).Add("KZ:1"); // SetterNichtAufrufen: unverändert
+                    }
+                    var dt = new Dictionary<string, object>();
+                    foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                        dt[schluessel] = antwort[schluessel];
+                    Bereinigen(dt);
+                    dt["tic"] = Guid.NewGuid().ToString();
+                    dt["sid"] = antwort["sid"];
+                    dt["bt"] = "BU";
+                    dt["ta"] = 1;
+                    dt["j"] = new object[0];
+                    var ergebnis = Post(json, a, dt);
+
+                    var j = (ArrayList)ergebnis["j"];
+                    Assert.Contains("tec_CalcPressed", j.Cast<string>());
+                    Assert.Contains("nCalc", j.Cast<string>());
+                    Assert.Contains("N2901", (string)ergebnis["au"]);
+                    Assert.Contains("15.05.1985", (string)ergebnis["au"]);
+                }
+                finally
+                {
+                    host.Kill();
+                    host.WaitForExit(10000);
+                    File.Delete(reservierungen);
+                }
+            }
+        }
+
+        static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                client.Headers["Content-Type"] = "application/json";
+                string antwort = client.UploadString(url, json.Serialize(new Dictionary<string, object> { { "dt", dt } }));
+                return (Dictionary<string, object>)json.Deserialize<Dictionary<string, object>>(antwort)["aResult"];
+            }
+        }
+
+        static IEnumerable<Dictionary<string, object>> Blaetter(Dictionary<string, object> ei)
+        {
+            foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+            {
+                if (((ArrayList)kind["K"]).Count == 0)
+                    yield return kind;
+                foreach (var blatt in Blaetter(kind))
+                    yield return blatt;
+            }
+        }
+
+        /// <summary>Kl und leere T lässt der Client weg (D liest sie nicht zurück).</summary>
+        static void Bereinigen(Dictionary<string, object> ei)
+        {
+            ei.Remove("Kl");
+            if (ei.ContainsKey("T") && ei["T"] == null)
+                ei.Remove("T");
+            foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+                Bereinigen(kind);
+        }
+
+        /// <summary>
+        /// Sterbegeld-Rechner (060) der Webanwendung unter xsp4: der Reiter Allgemein rechnet, und die Antwort
+        /// (Ergebnistyp calcErfassungsfeldInfos_Return_Sterbe) trägt die Prüfmeldung des Rechners.
+        /// </summary>
+        [Fact]
+        public void Sterbegeld_Dienst_antwortet_mit_seinem_Ergebnistyp()
+        {
+            string web = Path.Combine(Wurzel(), "030_Dialyse", "src", "Dialyse", "Web");
+            int port = FreierPort();
+            var startInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xsp4.exe") + "\" --address 127.0.0.1 --port " + port + " --root \"" + web + "\" --nonstop")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true
+            };
+            using (var xsp = Process.Start(startInfo))
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                try
+                {
+                    string antwort = null;
+                    for (int versuch = 0; antwort == null; versuch++)
+                    {
+                        client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                        client.Headers["SOAPAction"] = "\"http://tempuri.org/ICalculationService`2/GetTabAllgemein\"";
+                        try
+                        {
+                            antwort = client.UploadString("http://127.0.0.1:" + port + "/Leben/Service_Sterbegeld.svc",
+                                "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetTabAllgemein xmlns=\"http://tempuri.org/\"><cp/><dt/><withCheck>true</withCheck></GetTabAllgemein></s:Body></s:Envelope>");
+                        }
+                        catch (WebException) when (versuch < 60 && !xsp.HasExited) { Thread.Sleep(1000); }
+                    }
+                    Assert.Contains(":type=\"d4p1:calcErfassungsfeldInfos_Return_Sterbe\"", antwort);
+                    Assert.Contains("Zum Tarif N2904 fehlt das Geburtsdatum der versicherten Person.", antwort);
+                }
+                finally
+                {
+                    xsp.Kill();
+                    xsp.WaitForExit(10000);
+                }
+            }
+        }
+    }
+}
