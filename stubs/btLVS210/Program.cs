@@ -7,7 +7,8 @@
 // READY. On an error it prints the reason and ends with exit code 1.
 //
 // Written into the document (where BT_LebenBasis reads it back):
-// - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode);
+// - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode) and the
+//   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50, AuspraegungBerufsunfaehigkeit_30);
 // - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
@@ -84,6 +85,7 @@ namespace BtLvs210
             int laengsteZahldauer = 0;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
+                Merkmale(ep);
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
                 if (tarif == null)
                     continue;
@@ -118,6 +120,26 @@ namespace BtLvs210
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
             nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto));
+        }
+
+        /// <summary>
+        /// Die Eigenschaften des Tarifs als Produktattribute der Antwort, nach denen die Bildschirmausgabe ihre
+        /// Tarifzeilen wählt (005 TarifpaletteHinzufuegen): ein nicht fondsgebundener Tarif ist klassisch
+        /// (KlassischNichtFondsgebunden_50), eine Arbeitskraftabsicherung deckt Berufsunfähigkeit
+        /// (AuspraegungBerufsunfaehigkeit_30).
+        /// </summary>
+        static void Merkmale(XElement ep)
+        {
+            var attribute = ep.Elements(Lv + "Produktattribut").ToList();
+            if (attribute.Count == 0)
+                return;
+            var neue = new List<string>();
+            if (!attribute.Any(a => a.Value == "Fondsgebunden_01" || a.Value == "KlassischNichtFondsgebunden_50"))
+                neue.Add("KlassischNichtFondsgebunden_50");
+            if (((string)ep.Attribute(Xsi + "type") ?? "").EndsWith("ArbeitskraftAbsicherung") && !attribute.Any(a => a.Value.StartsWith("Auspraegung")))
+                neue.Add("AuspraegungBerufsunfaehigkeit_30");
+            foreach (var name in neue)
+                attribute.Last().AddAfterSelf(new XElement(Lv + "Produktattribut", new XAttribute(Xsi + "type", (string)attribute.Last().Attribute(Xsi + "type") ?? "dt:ST_Produktattribut"), name));
         }
 
         /// <summary>Die Rechengrößen eines Tarifs (Elementarprodukts) und die Regeln oben.</summary>
