@@ -33,12 +33,12 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// CalneDex D im Konsolen-Host 109: neue BU-Sitzung, Werte gesetzt, Berechnen. Die Knopfzeile (CT:0,
-        /// Berechnen CT:1) kommt an, die Rechnung läuft über die Rechenkern-Vertretung (stubs/btLVS210) und die
-        /// Ausgabe zeigt das Angebot zum eingegebenen Geburtsdatum.
+        /// CalneDex D im Konsolen-Host 109: je eine neue BU-Sitzung, Werte gesetzt (Dauer 20 Jahre), Berechnen. Die
+        /// Knopfzeile kommt an, die Rechnung läuft über die Rechenkern-Vertretung (stubs/btLVS210), und der
+        /// Monatsbeitrag für 1.000 EUR Rente steigt mit dem Eintrittsalter.
         /// </summary>
         [Fact]
-        public void D_rechnet_Berufsunfaehigkeit()
+        public void D_Berufsunfaehigkeitsbeitrag_steigt_mit_dem_Eintrittsalter()
         {
             string wurzel = Wurzel();
             string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
@@ -57,53 +57,20 @@ namespace Program.Tests.Host
             startInfo.EnvironmentVariables["NETSH_URLACL_FILE"] = reservierungen;
             startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
             string a = "http://localhost:" + port + "/Navigation/SV/D.svc/a";
-            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
             using (var host = Process.Start(startInfo))
             {
                 host.OutputDataReceived += (_s, _e) => { };
                 host.BeginOutputReadLine();
                 try
                 {
-                    Dictionary<string, object> antwort = null;
-                    for (int versuch = 0; antwort == null; versuch++)
+                    for (int versuch = 0; ; versuch++)
                     {
-                        try { antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } }); }
+                        try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
                         catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
                     }
-                    var felder = Blaetter(antwort).ToList();
-                    Assert.Contains(felder, f => (string)f["A"] == "Berechnen" && ((ArrayList)f["Z"]).Contains("CT:1"));
-
-                    var werte = new Dictionary<string, string>
-                    {
-                        { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
-                        { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
-                        { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null },
-                        { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1000" }
-                    };
-                    foreach (var feld in felder)
-                    {
-                        string wert;
-                        if (werte.TryGetValue((string)feld["A"], out wert))
-                            feld["W"] = wert ?? ((ArrayList)((ArrayList)feld["L"])[1])[0];
-                        else
-                            ((ArrayList)feld["Z"]).Add("KZ:1"); // SetterNichtAufrufen: unverändert
-                    }
-                    var dt = new Dictionary<string, object>();
-                    foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
-                        dt[schluessel] = antwort[schluessel];
-                    Bereinigen(dt);
-                    dt["tic"] = Guid.NewGuid().ToString();
-                    dt["sid"] = antwort["sid"];
-                    dt["bt"] = "BU";
-                    dt["ta"] = 1;
-                    dt["j"] = new object[0];
-                    var ergebnis = Post(json, a, dt);
-
-                    var j = (ArrayList)ergebnis["j"];
-                    Assert.Contains("tec_CalcPressed", j.Cast<string>());
-                    Assert.Contains("nCalc", j.Cast<string>());
-                    Assert.Contains("N2901", (string)ergebnis["au"]);
-                    Assert.Contains("15.05.1985", (string)ergebnis["au"]);
+                    decimal jung = BUBeitrag(a, "1995-05-15T12:00:00");
+                    decimal aelter = BUBeitrag(a, "1985-05-15T12:00:00");
+                    Assert.True(jung > 0 && aelter > jung, jung + " / " + aelter);
                 }
                 finally
                 {
@@ -112,6 +79,46 @@ namespace Program.Tests.Host
                     File.Delete(reservierungen);
                 }
             }
+        }
+
+        /// <summary>Neue BU-Sitzung in D, Werte setzen und berechnen; der Monatsbeitrag aus der Ausgabe.</summary>
+        static decimal BUBeitrag(string a, string geburtsdatum)
+        {
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } });
+            var felder = Blaetter(antwort).ToList();
+            Assert.Contains(felder, f => (string)f["A"] == "Berechnen" && ((ArrayList)f["Z"]).Contains("CT:1"));
+            var werte = new Dictionary<string, string>
+            {
+                { "Geburtsdatum *", geburtsdatum }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
+                { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null },
+                { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1000" },
+                { "Vorgabe", "Dauer" }, { "Dauer in Jahren *", "20" }
+            };
+            foreach (var feld in felder)
+            {
+                string wert;
+                var liste = feld["L"] as ArrayList;
+                if (!werte.TryGetValue((string)feld["A"], out wert) || (wert != null && liste != null && liste.Count > 0 && !liste.Cast<ArrayList>().Any(e => (string)e[0] == wert)))
+                    ((ArrayList)feld["Z"]).Add("KZ:1"); // SetterNichtAufrufen: unverändert
+                else
+                    feld["W"] = wert ?? ((ArrayList)liste[1])[0];
+            }
+            var dt = new Dictionary<string, object>();
+            foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                dt[schluessel] = antwort[schluessel];
+            Bereinigen(dt);
+            dt["tic"] = Guid.NewGuid().ToString();
+            dt["sid"] = antwort["sid"];
+            dt["bt"] = "BU";
+            dt["ta"] = 1;
+            dt["j"] = new object[0];
+            var ergebnis = Post(json, a, dt);
+            Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
+            var beitrag = System.Text.RegularExpressions.Regex.Match((string)ergebnis["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR", System.Text.RegularExpressions.RegexOptions.Singleline);
+            Assert.True(beitrag.Success, (string)ergebnis["au"]);
+            return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
         }
 
         static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
