@@ -1,0 +1,198 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace Program.Tests.Host
+{
+    public class LebenRechnerTests
+    {
+        static string Wurzel()
+        {
+            string wurzel = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(wurzel, "109_SYRIVO")))
+                wurzel = Path.GetDirectoryName(wurzel.TrimEnd(Path.DirectorySeparatorChar));
+            return wurzel;
+        }
+
+        static int FreierPort()
+        {
+            var frei = new TcpListener(IPAddress.Loopback, 0);
+            frei.Start();
+            int port = ((IPEndPoint)frei.LocalEndpoint).Port;
+            frei.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// CalneDex D im Konsolen-Host 109: je eine neue BU-Sitzung, Werte gesetzt (Dauer 20 Jahre), Berechnen. Die
+        /// Knopfzeile kommt an, die Rechnung läuft über die Rechenkern-Vertretung (stubs/btLVS210), und der
+        /// Monatsbeitrag für 1.000 EUR Rente steigt mit dem Eintrittsalter.
+        /// </summary>
+        [Fact]
+        public void D_Berufsunfaehigkeitsbeitrag_steigt_mit_dem_Eintrittsalter()
+        {
+            string wurzel = Wurzel();
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            string exe = Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe");
+            int port = FreierPort();
+            string reservierungen = Path.Combine(Path.GetTempPath(), "urlacl-" + Guid.NewGuid().ToString("N"));
+            // BtPlusPfad des Hosts ist relativ zur Wurzel des Repositorys.
+            var startInfo = new ProcessStartInfo("mono", "\"" + exe + "\" http://localhost:" + port + "/Navigation")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = wurzel
+            };
+            startInfo.EnvironmentVariables["PATH"] = Path.Combine(wurzel, "stubs", "netsh") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
+            startInfo.EnvironmentVariables["NETSH_URLACL_FILE"] = reservierungen;
+            startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
+            string a = "http://localhost:" + port + "/Navigation/SV/D.svc/a";
+            using (var host = Process.Start(startInfo))
+            {
+                host.OutputDataReceived += (_s, _e) => { };
+                host.BeginOutputReadLine();
+                try
+                {
+                    for (int versuch = 0; ; versuch++)
+                    {
+                        try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
+                        catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
+                    }
+                    decimal jung = BUBeitrag(a, "1995-05-15T12:00:00");
+                    decimal aelter = BUBeitrag(a, "1985-05-15T12:00:00");
+                    Assert.True(jung > 0 && aelter > jung, jung + " / " + aelter);
+                }
+                finally
+                {
+                    host.Kill();
+                    host.WaitForExit(10000);
+                    File.Delete(reservierungen);
+                }
+            }
+        }
+
+        /// <summary>Neue BU-Sitzung in D, Werte setzen und berechnen; der Monatsbeitrag aus der Ausgabe.</summary>
+        static decimal BUBeitrag(string a, string geburtsdatum)
+        {
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } });
+            var felder = Blaetter(antwort).ToList();
+            Assert.Contains(felder, f => (string)f["A"] == "Berechnen" && ((ArrayList)f["Z"]).Contains("CT:1"));
+            var werte = new Dictionary<string, string>
+            {
+                { "Geburtsdatum *", geburtsdatum }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
+                { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null },
+                { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1000" },
+                { "Vorgabe", "Dauer" }, { "Dauer in Jahren *", "20" }
+            };
+            foreach (var feld in felder)
+            {
+                string wert;
+                var liste = feld["L"] as ArrayList;
+                if (!werte.TryGetValue((string)feld["A"], out wert) || (wert != null && liste != null && liste.Count > 0 && !liste.Cast<ArrayList>().Any(e => (string)e[0] == wert)))
+                    ((ArrayList)feld["Z"]).Add("KZ:1"); // SetterNichtAufrufen: unverändert
+                else
+                    feld["W"] = wert ?? ((ArrayList)liste[1])[0];
+            }
+            var dt = new Dictionary<string, object>();
+            foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                dt[schluessel] = antwort[schluessel];
+            Bereinigen(dt);
+            dt["tic"] = Guid.NewGuid().ToString();
+            dt["sid"] = antwort["sid"];
+            dt["bt"] = "BU";
+            dt["ta"] = 1;
+            dt["j"] = new object[0];
+            var ergebnis = Post(json, a, dt);
+            Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
+            var beitrag = System.Text.RegularExpressions.Regex.Match((string)ergebnis["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR", System.Text.RegularExpressions.RegexOptions.Singleline);
+            Assert.True(beitrag.Success, (string)ergebnis["au"]);
+            return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
+        }
+
+        static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                client.Headers["Content-Type"] = "application/json";
+                string antwort = client.UploadString(url, json.Serialize(new Dictionary<string, object> { { "dt", dt } }));
+                return (Dictionary<string, object>)json.Deserialize<Dictionary<string, object>>(antwort)["aResult"];
+            }
+        }
+
+        static IEnumerable<Dictionary<string, object>> Blaetter(Dictionary<string, object> ei)
+        {
+            foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+            {
+                if (((ArrayList)kind["K"]).Count == 0)
+                    yield return kind;
+                foreach (var blatt in Blaetter(kind))
+                    yield return blatt;
+            }
+        }
+
+        /// <summary>Kl und leere T lässt der Client weg (D liest sie nicht zurück).</summary>
+        static void Bereinigen(Dictionary<string, object> ei)
+        {
+            ei.Remove("Kl");
+            if (ei.ContainsKey("T") && ei["T"] == null)
+                ei.Remove("T");
+            foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+                Bereinigen(kind);
+        }
+
+        /// <summary>
+        /// Sterbegeld-Rechner (060) der Webanwendung unter xsp4: der Reiter Allgemein rechnet, und die Antwort
+        /// (Ergebnistyp calcErfassungsfeldInfos_Return_Sterbe) trägt die Prüfmeldung des Rechners.
+        /// </summary>
+        [Fact]
+        public void Sterbegeld_Dienst_antwortet_mit_seinem_Ergebnistyp()
+        {
+            string web = Path.Combine(Wurzel(), "030_Dialyse", "src", "Dialyse", "Web");
+            int port = FreierPort();
+            var startInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xsp4.exe") + "\" --address 127.0.0.1 --port " + port + " --root \"" + web + "\" --nonstop")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true
+            };
+            using (var xsp = Process.Start(startInfo))
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                try
+                {
+                    string antwort = null;
+                    for (int versuch = 0; antwort == null; versuch++)
+                    {
+                        client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                        client.Headers["SOAPAction"] = "\"http://tempuri.org/ICalculationService`2/GetTabAllgemein\"";
+                        try
+                        {
+                            antwort = client.UploadString("http://127.0.0.1:" + port + "/Leben/Service_Sterbegeld.svc",
+                                "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetTabAllgemein xmlns=\"http://tempuri.org/\"><cp/><dt/><withCheck>true</withCheck></GetTabAllgemein></s:Body></s:Envelope>");
+                        }
+                        catch (WebException) when (versuch < 60 && !xsp.HasExited) { Thread.Sleep(1000); }
+                    }
+                    Assert.Contains(":type=\"d4p1:calcErfassungsfeldInfos_Return_Sterbe\"", antwort);
+                    Assert.Contains("Zum Tarif N2904 fehlt das Geburtsdatum der versicherten Person.", antwort);
+                }
+                finally
+                {
+                    xsp.Kill();
+                    xsp.WaitForExit(10000);
+                }
+            }
+        }
+    }
+}
