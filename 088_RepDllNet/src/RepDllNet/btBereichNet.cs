@@ -369,21 +369,24 @@ namespace RepDllNet
         //--------------------------------------
         public btBereichNet(zPointNet P1, zDimensionNet Dim, uint Stil = 0)
         {
-            rect = new zRectNet(P1, Dim);
             stil = new btStyleNet();
             stil.Value = Stil;
             ext_stil = new btStyleNet();
+            // Init resets the rectangle, so position and size are set after it.
             Init();
+            rect = new zRectNet(P1, Dim);
+            CalcIRect();
         }
 
 
         public btBereichNet(zPointNet p, int w, int h, uint Stil = 0)
         {
-            rect = new zRectNet(p, new zDimensionNet(w, h));
             stil = new btStyleNet();
             stil.Value = Stil;
             ext_stil = new btStyleNet();
             Init();
+            rect = new zRectNet(p, new zDimensionNet(w, h));
+            CalcIRect();
         }
 
         /// <summary>

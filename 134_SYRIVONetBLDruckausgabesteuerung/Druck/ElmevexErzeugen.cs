@@ -1,0 +1,57 @@
+// Erzeugt die Textbaustein-Dateien (.elmevex) dieses Ordners mit dem Schreiber der Report-Engine
+// (088 RepDllNet: btRepElmevexNet, ELMEVEX_NEW, ObjAppend, Save). Beispielvorlagen in einfachster
+// Form: je Baustein eine Gruppe mit dem Bausteinnamen als Titel und je Variable ein Wort, das der
+// Druck über den Variablennamen füllt (Var_Text). Aufruf aus dem Wurzelordner nach dem Build:
+//   csharp -r:088_RepDllNet/bin/Debug/net48/RepDllNet.dll 134_SYRIVONetBLDruckausgabesteuerung/Druck/ElmevexErzeugen.cs
+using System.IO;
+using RepDllNet;
+
+string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "Elmevex");
+
+// Datei -> Bausteine "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
+    { "BT_Leben_A.elmevex", new[] {
+        "BT000A006:BT000_Z68,Ergaenzung",
+        "BT000A010:VPText,BT000A010_Z1,BT000A010_Z2,BT000A010_Z3",
+        "BT000A007:Welcher",
+        "B004A3.12:BT003_Z1,BT000A15_Z1,BT000_Z3,BT000A15_Z2,BT000A15_Z3,BT004_Z6,BT000_Z10,Todesfallsumme,BT000_Z2,BT000A15_Z6,BT000A15_Z7,BT000_Z8,BT000A15_Z8,Netto,Raucher,Raucher2,RisikoGrp,RisikoGrp2",
+        "B000A16.1:BT000_Z4a,BT000_Z4b,BT000_Z26",
+        "000A17.a1:",
+        "B000A17.1:BT000_Z5,BT000_Z6",
+        "0_A29:BT000_Z49,BT000_Z8",
+        "0_A29b.1:BT000_Z48,Brutto,Netto",
+        "0_A29e.1:Brutto,Netto",
+        "BT004A101:BT000_Z7,BT000_Z21",
+        "4_A4a.1:",
+        "B000A14.3:" } },
+};
+
+foreach (var datei in dateien)
+{
+    string pfad = Path.Combine(ordner, datei.Key);
+    File.WriteAllBytes(pfad, new byte[0]);
+    var elmevex = new btRepElmevexNet(pfad, (int)btRepElmevexNet.ELMEVEX_NEW);
+    uint id = 0;
+    foreach (string baustein in datei.Value)
+    {
+        string[] teile = baustein.Split(':');
+        string[] variablen = teile[1].Length > 0 ? teile[1].Split(',') : new string[0];
+        var gruppe = new btGruppeNet(new btRepStdNet.zPointNet(0, 0), new btRepStdNet.zDimensionNet(1700, 10 + 50 * (variablen.Length + 1)));
+        gruppe.VarAdd(++id, teile[0]);
+        // Ein Wort genau im Ursprung verschiebt der Druck nicht mit der Gruppe (btWortNet.Move), daher 10 tiefer.
+        var titel = new btWortNet(new btRepStdNet.zPointNet(0, 10), 1700, 50, teile[0], btWortNet.TW_STANDARD);
+        titel.Schrift("Arial", 10, 0, 0, 0);
+        gruppe.AppendObj(titel);
+        for (int i = 0; i < variablen.Length; i++)
+        {
+            var wort = new btWortNet(new btRepStdNet.zPointNet(0, 10 + 50 * (i + 1)), 1700, 50, variablen[i], btWortNet.TW_STANDARD);
+            wort.Schrift("Arial", 10, 0, 0, 0);
+            wort.VarAdd((uint)(i + 1), variablen[i]);
+            gruppe.AppendObj(wort);
+        }
+        elmevex.ObjAppend(gruppe);
+    }
+    elmevex.Save();
+    elmevex.Close();
+    Console.WriteLine(pfad + ": " + datei.Value.Length + " Bausteine");
+}
