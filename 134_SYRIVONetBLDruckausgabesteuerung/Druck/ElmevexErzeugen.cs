@@ -8,7 +8,7 @@ using RepDllNet;
 
 string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "Elmevex");
 
-// Datei -> Bausteine "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// Datei -> Bausteine des Angebots (Leben und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -24,6 +24,17 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BT004A101:BT000_Z7,BT000_Z21",
         "4_A4a.1:",
         "B000A14.3:" } },
+    { "BT_Kranken_Angebot.elmevex", new[] {
+        "BT002A000:",
+        "BT004A000:name",
+        "BT004A001:nr,name",
+        "BT005A000:geburtsdatum,geschlecht",
+        "BT008A000:",
+        "BT010A000:rabattstufe,beginn",
+        "BT013A000:zahlweise",
+        "BT014A000:Nr,Name",
+        "BT020A000:zahlweise,Gesamt",
+        "BT600A001:" } },
 };
 
 foreach (var datei in dateien)
