@@ -1,8 +1,8 @@
 // Erzeugt die Textbaustein-Dateien (.elmevex) dieses Ordners mit dem Schreiber der Report-Engine
 // (088 RepDllNet: btRepElmevexNet, ELMEVEX_NEW, ObjAppend, Save). Beispielvorlagen in einfachster
 // Form: je Baustein eine Gruppe mit dem Bausteinnamen als Titel und je Variable ein Wort, das der
-// Druck über den Variablennamen füllt (Var_Text). Aufruf aus dem Wurzelordner nach dem Build:
-//   csharp -r:088_RepDllNet/bin/Debug/net48/RepDllNet.dll 134_SYRIVONetBLDruckausgabesteuerung/Druck/ElmevexErzeugen.cs
+// Druck über den Variablennamen füllt (Var_Text). Skript (.csx, nicht im Build) für Monos csharp; Aufruf aus dem Wurzelordner nach dem Build:
+//   csharp -r:088_RepDllNet/bin/Debug/net48/RepDllNet.dll 134_SYRIVONetBLDruckausgabesteuerung/Druck/ElmevexErzeugen.csx
 using System.IO;
 using RepDllNet;
 
