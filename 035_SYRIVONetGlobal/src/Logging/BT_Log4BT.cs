@@ -237,16 +237,22 @@ namespace SYRIVO.Net.Global.Logging
         {
             if (!m_isDisposed)
             {
-                Trace.TraceInformation("Waiting for Logging Queue {0}", m_derzeitigLaufendeLogger);
-                // Waits for queued entries first, so none are lost at shutdown.
-                Flush();
-                s_endeEvent.Set();
-                // Set before waking the thread, so the loop sees it after finishing the current
-                // batch.
-                _beendigung = true;
-                s_startLogEvent.Set();
-                // Blocks until the background thread has left its loop.
-                s_beendetEvent.WaitOne();
+                // When an application domain unloads, its threads are aborted before the finalizers
+                // run: the background thread is gone and would never signal the end, so the finalizer
+                // (and with it the unload) waited for ever.
+                if (s_mainThread.IsAlive)
+                {
+                    Trace.TraceInformation("Waiting for Logging Queue {0}", m_derzeitigLaufendeLogger);
+                    // Waits for queued entries first, so none are lost at shutdown.
+                    Flush();
+                    s_endeEvent.Set();
+                    // Set before waking the thread, so the loop sees it after finishing the current
+                    // batch.
+                    _beendigung = true;
+                    s_startLogEvent.Set();
+                    // Blocks until the background thread has left its loop.
+                    s_beendetEvent.WaitOne();
+                }
                 m_isDisposed = true;
                 Trace.TraceInformation("Log4BT disposed");
             }

@@ -37,12 +37,14 @@ namespace SYRIVO.Net.BL.Basis.Druck
 
             PdfReader _pdfReader = null;
             PdfStamper _pdfStamper = null;
+            FileStream _zielStrom = null;
             try
             {
                 _pdfReader = new PdfReader(_quelle);
                 int _anzahlSeiten = _pdfReader.NumberOfPages;
                 // The target file is created or overwritten before any page is stamped.
-                _pdfStamper = new PdfStamper(_pdfReader, File.Open(_ziel, FileMode.Create));
+                _zielStrom = File.Open(_ziel, FileMode.Create);
+                _pdfStamper = new PdfStamper(_pdfReader, _zielStrom);
 
                 // These two template fields would otherwise show up on the printout.
                 _pdfStamper.AcroFields.RemoveField("Y652_201305"); // entferne Textfeld mit Hintergrund "Vertrag übermittelt am: " welches aktuell im Print Template vorhanden ist
@@ -235,6 +237,10 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     _pdfStamper.Close();
                 if (_pdfReader != null)
                     _pdfReader.Close();
+                // Closing the stamper leaves the target stream open (iTextSharp.LGPLv2.Core), which
+                // kept the finished PDF locked for the rest of the process.
+                if (_zielStrom != null)
+                    _zielStrom.Close();
             }
         }
 

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using iTextSharp.text.pdf;
+using SYRIVO.Net.BL.Druckausgabesteuerung;
+using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.DM.Basis;
+using SYRIVO.Net.DM.Bipro.Allgemein;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Partner;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+using SYRIVO.Net.DM.Zendelio.Allgemein;
+using Xunit;
+
+namespace Program.Tests.Druck
+{
+    public class AngebotDruckTests
+    {
+        /// <summary>
+        /// Private-Rente-Angebot (Leben-Fabrik 005) mit gesetzten Werten über die Druckausgabesteuerung (134):
+        /// Druckausgabe Leben (118) legt die Bausteine aus BT_Leben_A.elmevex (134 Druck/Elmevex, Abschnitt
+        /// DruckausgabeKonfiguration der App.config) mit der Report-Engine (088) aus; das PDF enthält Name,
+        /// Geburtsdatum und Beitrag des Angebots.
+        /// </summary>
+        [Fact]
+        public void Drucke_Angebot_PrivateRente_enthaelt_Name_Geburtsdatum_und_Beitrag()
+        {
+            var rechner = BT_LebenFactory.CreatePrivateRente();
+            var taa = rechner.TAA;
+            var person = taa.Partner.OfType<BT_Person>().First();
+            person.Vorname = "Erika";
+            person.Name = "Mustermann";
+            person.Geburtsdatum = "1980-05-17";
+            var produkt = rechner.LebenProdukt;
+            // Was die Rechnung sonst setzt: Tarif, Beginn und Beitrag mit Zahlungsdauer.
+            produkt.GetHauptVersicherung().Bezeichnung = "NR1205";
+            produkt.SetBeginn(new DateTime(2027, 1, 1));
+            produkt.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = produkt.GetZahlweise(), Betrag = 123.45m, Dauer = new BT_Dauer { LaufzeitJahre = 30 } });
+            taa.Dokumentanforderung.Add(new BT_Dokumentanforderung
+            {
+                ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.BT_ST_DokumentartID_D400 },
+                DokumentID = new BT_List<string> { "Angebot" },
+                Dokumentquelle = BT_ST_Dokumentquelle.Printware,
+                ProduktID = produkt.ID
+            });
+            string pdfDatei = Path.Combine(Path.GetTempPath(), "angebot_" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                var meldungen = new BT_Druckausgabesteuerung(taa).Drucke(pdfDatei, true, null, "").ToList();
+                Assert.True(File.Exists(pdfDatei), string.Join(Environment.NewLine, meldungen.Select(_m => _m.Text)));
+
+                var reader = new PdfReader(pdfDatei);
+                var inhalt = new StringBuilder();
+                for (int seite = 1; seite <= reader.NumberOfPages; seite++)
+                    inhalt.Append(Encoding.GetEncoding(1252).GetString(reader.GetPageContent(seite)));
+                reader.Close();
+                Assert.Contains("(Erika Mustermann)", inhalt.ToString());
+                Assert.Contains("(17.05.1980)", inhalt.ToString());
+                Assert.Contains("(123,45 EUR)", inhalt.ToString());
+            }
+            finally
+            {
+                File.Delete(pdfDatei);
+            }
+        }
+    }
+}
