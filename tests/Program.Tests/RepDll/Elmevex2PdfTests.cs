@@ -22,7 +22,8 @@ namespace Program.Tests.RepDll
                 var seite = new btRepPageNet(new btRepStdNet.zDimensionNet(2100, 2970), g);
                 var wort = new btWortNet(new btRepStdNet.zPointNet(0, 0), 800, 100, "Versorgungsanalyse", btWortNet.TW_STANDARD);
                 wort.Schrift("Arial", 12, 0, 0, 0, g);
-                seite.InsertObj(2, 0, null, new btRepStdNet.zPointNet(0, 0), wort);
+                // At the top of the body area (4149), as the print places a page's first block.
+                seite.InsertObj(2, 4149, seite.PageArea(2), new btRepStdNet.zPointNet(0, 0), wort);
                 seiten.AppendPage(0, seite);
 
                 var pdf = new btElmevex2PdfNet(seiten);
