@@ -3,14 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using iTextSharp.text.pdf;
+using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Allgemein;
 using Xunit;
 
 namespace Program.Tests.Druck
@@ -18,7 +16,8 @@ namespace Program.Tests.Druck
     public class AngebotDruckTests
     {
         /// <summary>
-        /// Private-Rente-Angebot (Leben-Fabrik 005) mit gesetzten Werten über die Druckausgabesteuerung (134):
+        /// Private-Rente-Angebot (Leben-Fabrik 005) mit gesetzten Werten und der Angebotsseite aus der Seitenauswahl
+        /// über die Druckausgabesteuerung (134):
         /// Druckausgabe Leben (118) legt die Bausteine aus BT_Leben_A.elmevex (134 Druck/Elmevex, Abschnitt
         /// DruckausgabeKonfiguration der App.config) mit der Report-Engine (088) aus; das PDF enthält Name,
         /// Geburtsdatum und Beitrag des Angebots.
@@ -37,13 +36,8 @@ namespace Program.Tests.Druck
             produkt.GetHauptVersicherung().Bezeichnung = "NR1205";
             produkt.SetBeginn(new DateTime(2027, 1, 1));
             produkt.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = produkt.GetZahlweise(), Betrag = 123.45m, Dauer = new BT_Dauer { LaufzeitJahre = 30 } });
-            taa.Dokumentanforderung.Add(new BT_Dokumentanforderung
-            {
-                ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.BT_ST_DokumentartID_D400 },
-                DokumentID = new BT_List<string> { "Angebot" },
-                Dokumentquelle = BT_ST_Dokumentquelle.Printware,
-                ProduktID = produkt.ID
-            });
+            // Die Angebotsseite, wie die Seitenauswahl des Rechners sie anfordert (Dokumentquelle DMS).
+            BT_SeitenAuswahlInfo.Angebot(produkt, taa).AktualisiereDokAnforderungen(produkt, taa);
             string pdfDatei = Path.Combine(Path.GetTempPath(), "angebot_" + Guid.NewGuid().ToString("N") + ".pdf");
             try
             {
