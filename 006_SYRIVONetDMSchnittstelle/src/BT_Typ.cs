@@ -295,7 +295,6 @@ namespace SYRIVO.Net.DM.Schnittstelle
         AktuelleSeite = 276,
         Auswahllistenitem,
         Bild,
-        BoolSayingChoose,
         Boolean,
         Checkfeld,
         DatumMonatUndJahr,

@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // factory set.
             var btn = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonBerechnen", anzeigeTextBerechnenButton);
             btn.PflichtFeld = false;
-            btn.Typ = BT_Typ.BoolSayingChoose;
+            btn.Typ = BT_Typ.AnkreuzEinzelAuswahl;
             btn.Wert = false;
             btn.Kennzeichen = BT_Kennzeichen.SpeichernAlsDialog;
             gruppeB.Add(btn);
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 Schluessel = "ButtonWeitereEingaben",
                 AnzeigeText = "weitere Eingaben",
                 Uid = "weitereEingabenBtn",
-                Typ = BT_Typ.BoolSayingChoose,
+                Typ = BT_Typ.AnkreuzEinzelAuswahl,
                 PflichtFeld = false,
                 Wert = false,
                 DatenPaare = new List<BT_AuswahlEintrag<string>>() { new  BT_AuswahlEintrag<string>() { Schluessel = "ButtonWeitereEingaben", Wert = "ButtonWeitereEingaben" } },
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             gruppeB.Add(btnWE);
 
             btnBW.PflichtFeld = false;
-            btnBW.Typ = BT_Typ.BoolSayingChoose;
+            btnBW.Typ = BT_Typ.AnkreuzEinzelAuswahl;
             btnBW.Wert = false;
             // Assigning Kennzeichen replaces all flags, so this must stay after the factory call
             // and before the field is used.
