@@ -26,14 +26,14 @@ namespace SqlServerErsatz
 
         static readonly Tuple<Regex, string>[] Ersetzungen =
         {
-            R(@"\bsys\s*\.\s*tables\b", "(SELECT name FROM sqlite_master WHERE type='table')"),
+            R(@"\bsys\s*\.\s*tables\b", "(SELECT name FROM sqlite_master WHERE type='table' AND name NOT IN ('_prozeduren', 'sqlite_sequence'))"),
             R(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", "last_insert_rowid()"),
             R(@"@@ROWCOUNT\b", "changes()"),
             R(@"\bLEFT\s*\(", "sqlleft("),
             R(@"\bRIGHT\s*\(", "sqlright("),
             R(@"\b(LEN|DATALENGTH)\s*\(", "length("),
             R(@"\bISNULL\s*\(", "ifnull("),
-            R(@"\bDELETE\s+(?!FROM\b)", "DELETE FROM "),
+            R(@"(?<!\bON\s+)\bDELETE\s+(?!FROM\b)", "DELETE FROM "),
             R(@"\bINSERT\s+(?!INTO\b|OR\b)", "INSERT INTO "),
             R(@"\bWITH\s*\(\s*NOLOCK\s*\)", ""),
             R(@"\(\s*max\s*\)", ""),
