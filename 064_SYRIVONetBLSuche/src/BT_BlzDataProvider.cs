@@ -12,7 +12,7 @@ namespace SYRIVO.Net.BL.Suche {
         private Banken entitiesConnection;
 
         public BT_BlzDataProvider()
-            : base(new System.Data.Metadata.Edm.MetadataWorkspace(new string[] { "res://*/" }, new Assembly[] { Assembly.GetExecutingAssembly() })) {
+            : base(new System.Data.Entity.Core.Metadata.Edm.MetadataWorkspace(new string[] { "res://*/" }, new Assembly[] { Assembly.GetExecutingAssembly() })) {
         }
 
         public Banken BankenEntities {

@@ -1,7 +1,7 @@
 namespace SYRIVO.Net.BL.Suche
 {
-    using System.Data.Objects;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.EntityClient;
     
     public class Banken : ObjectContext
     {

@@ -1,7 +1,7 @@
 namespace SYRIVO.Net.BL.Suche
 {
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
     [EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.BL.Suche", Name="sBlz")]
     [Serializable()]

@@ -4,9 +4,9 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
     /// No Metadata Documentation available.
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="RechteZuTarife")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="RechteZuTarife")]
     [global::System.SerializableAttribute()]
-    public class RechteZuTarife : global::System.Data.Objects.DataClasses.EntityObject
+    public class RechteZuTarife : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int FK_Recht
         {
             get
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                     // Changing is reported before the write so the tracker can capture the
                     // original key value.
                     this.ReportPropertyChanging("FK_Recht");
-                    this._FK_Recht = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._FK_Recht = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("FK_Recht");
                 }
             }
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int FK_Tarif
         {
             get
@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 if (this._FK_Tarif != value)
                 {
                     this.ReportPropertyChanging("FK_Tarif");
-                    this._FK_Tarif = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._FK_Tarif = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("FK_Tarif");
                 }
             }
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.Guid rowguid
         {
             get
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // This always raises both events, so a same-value assignment still flags the
                 // property as modified.
                 this.ReportPropertyChanging("rowguid");
-                this._rowguid = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._rowguid = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("rowguid");
             }
         }
@@ -119,20 +119,20 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechteZuTarife_Rechte", "Rechte")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechteZuTarife_Rechte", "Rechte")]
         public Rechte Rechte
         {
             get
             {
                 // The value is null while the related Rechte is neither loaded nor attached, even
                 // if FK_Recht is set.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte").Value;
             }
             // A null here clears the relationship, unlike the RechteReference setter, which
             // ignores null.
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte").Value = value;
             }
         }
         /// <summary>
@@ -140,18 +140,18 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<Rechte> RechteReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<Rechte> RechteReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte");
             }
             set
             {
                 // A null assignment is skipped, so the existing reference object survives.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Rechte", "Rechte", value);
                 }
             }
         }
@@ -161,18 +161,18 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechteZuTarife_Tarife", "Tarife")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechteZuTarife_Tarife", "Tarife")]
         public Tarife Tarife
         {
             get
             {
                 // As with Rechte, the value depends on what is loaded or attached, not on
                 // FK_Tarif.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife").Value = value;
             }
         }
         /// <summary>
@@ -180,18 +180,18 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<Tarife> TarifeReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<Tarife> TarifeReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife");
             }
             set
             {
                 // The same null rule as RechteReference applies: null keeps the current reference.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Tarife>("BenutzerverwaltungSqlCE.FK_RechteZuTarife_Tarife", "Tarife", value);
                 }
             }
         }

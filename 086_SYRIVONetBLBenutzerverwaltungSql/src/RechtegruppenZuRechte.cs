@@ -4,9 +4,9 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
     /// No Metadata Documentation available.
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="RechtegruppenZuRechte")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="RechtegruppenZuRechte")]
     [global::System.SerializableAttribute()]
-    public class RechtegruppenZuRechte : global::System.Data.Objects.DataClasses.EntityObject
+    public class RechtegruppenZuRechte : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int FK_Rechtegruppe
         {
             get
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                     this.ReportPropertyChanging("FK_Rechtegruppe");
                     // SetValidValue on a non-nullable int simply returns the value. It is kept so
                     // every scalar goes through the same validation path.
-                    this._FK_Rechtegruppe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._FK_Rechtegruppe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("FK_Rechtegruppe");
                 }
             }
@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int FK_Recht
         {
             get
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 if (this._FK_Recht != value)
                 {
                     this.ReportPropertyChanging("FK_Recht");
-                    this._FK_Recht = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._FK_Recht = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("FK_Recht");
                 }
             }
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public bool RechtVorhanden
         {
             get
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // still raises both events, and on a tracked entity the property is marked
                 // modified.
                 this.ReportPropertyChanging("RechtVorhanden");
-                this._RechtVorhanden = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._RechtVorhanden = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("RechtVorhanden");
             }
         }
@@ -124,20 +124,20 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechtegruppenZuRechte_Rechte", "Rechte")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechtegruppenZuRechte_Rechte", "Rechte")]
         public Rechte Rechte
         {
             get
             {
                 // Reads through the relationship manager. If the related Rechte has not been
                 // loaded or attached, this returns null even when FK_Recht holds a value.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value;
             }
             // Assigning null here removes the relationship. Assigning an entity from a different
             // context is rejected by the relationship manager.
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value = value;
             }
         }
         /// <summary>
@@ -145,11 +145,11 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<Rechte> RechteReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<Rechte> RechteReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte");
             }
             set
             {
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // lets deserializers that write null leave the entity usable.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Rechte>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechte", "Rechte", value);
                 }
             }
         }
@@ -167,18 +167,18 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen")]
         public Rechtegruppen Rechtegruppen
         {
             get
             {
                 // Same pattern as Rechte: the value reflects only what is loaded or attached, not
                 // FK_Rechtegruppe directly.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value = value;
             }
         }
         /// <summary>
@@ -186,11 +186,11 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<Rechtegruppen> RechtegruppenReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<Rechtegruppen> RechtegruppenReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen");
             }
             set
             {
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // rather than clearing it.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Rechtegruppen>("BenutzerverwaltungSqlCE.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen", value);
                 }
             }
         }

@@ -4,9 +4,9 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
     /// No Metadata Documentation available.
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="Rollen")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="Rollen")]
     [global::System.SerializableAttribute()]
-    public class Rollen : global::System.Data.Objects.DataClasses.EntityObject
+    public class Rollen : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int PK_Rolle
         {
             get
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 if (this._PK_Rolle != value)
                 {
                     this.ReportPropertyChanging("PK_Rolle");
-                    this._PK_Rolle = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._PK_Rolle = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("PK_Rolle");
                 }
             }
@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public string Name
         {
             get
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // The false flag marks Name as non-nullable. SetValidValue throws a
                 // ConstraintException for null, so the field never becomes null through this
                 // setter.
-                this._Name = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                this._Name = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 this.ReportPropertyChanged("Name");
             }
         }
@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public string Bezeichnung
         {
             get
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 this.ReportPropertyChanging("Bezeichnung");
                 // The true flag allows null, so Bezeichnung can be cleared. The same holds for
                 // every other optional string in this class.
-                this._Bezeichnung = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                this._Bezeichnung = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("Bezeichnung");
             }
         }
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public string Beschreibung
         {
             get
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
             set
             {
                 this.ReportPropertyChanging("Beschreibung");
-                this._Beschreibung = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                this._Beschreibung = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("Beschreibung");
             }
         }
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public string Zielgruppe
         {
             get
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
             set
             {
                 this.ReportPropertyChanging("Zielgruppe");
-                this._Zielgruppe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                this._Zielgruppe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("Zielgruppe");
             }
         }
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.DateTime> GueltigAb
         {
             get
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 this.ReportPropertyChanging("GueltigAb");
                 // GueltigAb and GueltigBis are stored independently. Nothing here checks that
                 // GueltigAb lies before GueltigBis, or that either one is present.
-                this._GueltigAb = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._GueltigAb = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("GueltigAb");
             }
         }
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.DateTime> GueltigBis
         {
             get
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 this.ReportPropertyChanging("GueltigBis");
                 // A null GueltigBis is stored as is. Any meaning of an open end must come from the
                 // code that reads it.
-                this._GueltigBis = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._GueltigBis = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("GueltigBis");
             }
         }
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<int> FK_Berechtigungsstufe
         {
             get
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 this.ReportPropertyChanging("FK_Berechtigungsstufe");
                 // This is a plain nullable foreign key value with no navigation property in this
                 // class, so assigning it does not load or check a related record.
-                this._FK_Berechtigungsstufe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._FK_Berechtigungsstufe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("FK_Berechtigungsstufe");
             }
         }
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public string Ersteller
         {
             get
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 this.ReportPropertyChanging("Ersteller");
                 // Ersteller accepts null and any string. No format or length is enforced at this
                 // level.
-                this._Ersteller = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                this._Ersteller = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("Ersteller");
             }
         }
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.DateTime> Versionsnummer
         {
             get
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // Despite the name, Versionsnummer holds a nullable DateTime, not a number. It is
                 // set only by explicit assignment, never automatically by this setter.
                 this.ReportPropertyChanging("Versionsnummer");
-                this._Versionsnummer = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._Versionsnummer = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("Versionsnummer");
             }
         }
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public string Status
         {
             get
@@ -270,7 +270,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
             {
                 this.ReportPropertyChanging("Status");
                 // Status is a free nullable string. No set of allowed values is enforced here.
-                this._Status = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                this._Status = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("Status");
             }
         }
@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.Guid rowguid
         {
             get
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // rowguid is non-nullable but carries no key role. Re-assigning the same Guid
                 // still marks it modified.
                 this.ReportPropertyChanging("rowguid");
-                this._rowguid = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._rowguid = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("rowguid");
             }
         }
@@ -308,14 +308,14 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RollenZuTarife_Rollen", "RollenZuTarife")]
-        public global::System.Data.Objects.DataClasses.EntityCollection<RollenZuTarife> RollenZuTarife
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RollenZuTarife_Rollen", "RollenZuTarife")]
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<RollenZuTarife> RollenZuTarife
         {
             get
             {
                 // The returned EntityCollection is live. Adding or removing items changes the
                 // relationship on the tracked graph, not just a local list.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<RollenZuTarife>("BenutzerverwaltungSqlCE.FK_RollenZuTarife_Rollen", "RollenZuTarife");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<RollenZuTarife>("BenutzerverwaltungSqlCE.FK_RollenZuTarife_Rollen", "RollenZuTarife");
             }
             set
             {
@@ -324,7 +324,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // InitializeRelatedCollection.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<RollenZuTarife>("BenutzerverwaltungSqlCE.FK_RollenZuTarife_Rollen", "RollenZuTarife", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<RollenZuTarife>("BenutzerverwaltungSqlCE.FK_RollenZuTarife_Rollen", "RollenZuTarife", value);
                 }
             }
         }
@@ -334,21 +334,21 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "AgenturnummernZuRollen", "Agenturnummern")]
-        public global::System.Data.Objects.DataClasses.EntityCollection<Agenturnummern> Agenturnummern
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "AgenturnummernZuRollen", "Agenturnummern")]
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<Agenturnummern> Agenturnummern
         {
             get
             {
                 // This is a many-to-many association with no link entity class. Membership is
                 // changed only through this collection.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<Agenturnummern>("BenutzerverwaltungSqlCE.AgenturnummernZuRollen", "Agenturnummern");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<Agenturnummern>("BenutzerverwaltungSqlCE.AgenturnummernZuRollen", "Agenturnummern");
             }
             set
             {
                 // As with RollenZuTarife, a null value leaves the existing collection in place.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<Agenturnummern>("BenutzerverwaltungSqlCE.AgenturnummernZuRollen", "Agenturnummern", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<Agenturnummern>("BenutzerverwaltungSqlCE.AgenturnummernZuRollen", "Agenturnummern", value);
                 }
             }
         }
@@ -358,14 +358,14 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "RollenZuRechtegruppen", "Rechtegruppen")]
-        public global::System.Data.Objects.DataClasses.EntityCollection<Rechtegruppen> Rechtegruppen
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "RollenZuRechtegruppen", "Rechtegruppen")]
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<Rechtegruppen> Rechtegruppen
         {
             get
             {
                 // Also many-to-many, through RollenZuRechtegruppen. The collection is empty until
                 // loaded or filled, even if link rows exist in the store.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<Rechtegruppen>("BenutzerverwaltungSqlCE.RollenZuRechtegruppen", "Rechtegruppen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<Rechtegruppen>("BenutzerverwaltungSqlCE.RollenZuRechtegruppen", "Rechtegruppen");
             }
             set
             {
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 // collection.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<Rechtegruppen>("BenutzerverwaltungSqlCE.RollenZuRechtegruppen", "Rechtegruppen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<Rechtegruppen>("BenutzerverwaltungSqlCE.RollenZuRechtegruppen", "Rechtegruppen", value);
                 }
             }
         }

@@ -4,9 +4,9 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
     /// No Metadata Documentation available.
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="RollenZuDepots")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="BenutzerverwaltungSqlCE", Name="RollenZuDepots")]
     [global::System.SerializableAttribute()]
-    public class RollenZuDepots : global::System.Data.Objects.DataClasses.EntityObject
+    public class RollenZuDepots : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int FK_Rolle
         {
             get
@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 {
                     // Changing precedes the write so the original value is captured for tracking.
                     this.ReportPropertyChanging("FK_Rolle");
-                    this._FK_Rolle = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._FK_Rolle = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("FK_Rolle");
                 }
             }
@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public int FK_Depot
         {
             get
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
                 if (this._FK_Depot != value)
                 {
                     this.ReportPropertyChanging("FK_Depot");
-                    this._FK_Depot = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._FK_Depot = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("FK_Depot");
                 }
             }
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.Guid rowguid
         {
             get
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
             {
                 // This always reports a change, even when the Guid is unchanged.
                 this.ReportPropertyChanging("rowguid");
-                this._rowguid = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._rowguid = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("rowguid");
             }
         }
@@ -115,19 +115,19 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RollenZuDepots_Depot", "Depots")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("BenutzerverwaltungSqlCE", "FK_RollenZuDepots_Depot", "Depots")]
         public Depots Depots
         {
             get
             {
                 // This returns null until the related depot is loaded or attached, whatever
                 // FK_Depot holds.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots").Value;
             }
             // A null here clears the relationship, whereas DepotsReference ignores null.
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots").Value = value;
             }
         }
         /// <summary>
@@ -135,18 +135,18 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<Depots> DepotsReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<Depots> DepotsReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots");
             }
             set
             {
                 // A null assignment is skipped, so the existing EntityReference is kept.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<Depots>("BenutzerverwaltungSqlCE.FK_RollenZuDepots_Depot", "Depots", value);
                 }
             }
         }

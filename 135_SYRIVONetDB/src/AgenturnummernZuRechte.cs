@@ -1,7 +1,7 @@
 namespace SYRIVO.Net.DB {
     using System;
     using System.ComponentModel;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
     

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using System.Data.EntityClient;
-using System.Data.Metadata.Edm;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Metadata.Edm;
 using System.Reflection;
 using SYRIVO.Net.DB;
 

@@ -7,8 +7,8 @@ namespace SYRIVO.Net.DB
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="Rechtegruppen")]
-    public class Rechtegruppen : global::System.Data.Objects.DataClasses.EntityObject
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="Rechtegruppen")]
+    public class Rechtegruppen : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -33,7 +33,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Int32 PK_Rechtegruppe
         {
             get
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.DB
                 if (_PK_Rechtegruppe != value)
                 {
                     ReportPropertyChanging("PK_Rechtegruppe");
-                    _PK_Rechtegruppe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _PK_Rechtegruppe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("PK_Rechtegruppe");
                 }
             }
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.String Name
         {
             get
@@ -65,7 +65,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Name");
-                _Name = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                _Name = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("Name");
             }
         }
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.String Beschreibung
         {
             get
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Beschreibung");
-                _Beschreibung = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                _Beschreibung = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("Beschreibung");
             }
         }
@@ -97,19 +97,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RechtegruppenZuRechte_Rechtegruppen", "RechtegruppenZuRechte")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RechtegruppenZuRechte_Rechtegruppen", "RechtegruppenZuRechte")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.RechtegruppenZuRechte> RechtegruppenZuRechte
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.RechtegruppenZuRechte> RechtegruppenZuRechte
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.RechtegruppenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "RechtegruppenZuRechte");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.RechtegruppenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "RechtegruppenZuRechte");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.RechtegruppenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "RechtegruppenZuRechte", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.RechtegruppenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "RechtegruppenZuRechte", value);
                 }
             }
         }
@@ -119,19 +119,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RechtegruppenZuRechtegruppen", "Rechtegruppen1")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RechtegruppenZuRechtegruppen", "Rechtegruppen1")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rechtegruppen> Rechtegruppen1
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rechtegruppen> Rechtegruppen1
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen1");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen1");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen1", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen1", value);
                 }
             }
         }
@@ -141,19 +141,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RechtegruppenZuRechtegruppen", "Rechtegruppen")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RechtegruppenZuRechtegruppen", "Rechtegruppen")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rechtegruppen> Rechtegruppen2
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rechtegruppen> Rechtegruppen2
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RechtegruppenZuRechtegruppen", "Rechtegruppen", value);
                 }
             }
         }
@@ -163,19 +163,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RollenZuRechtegruppen", "Rollen")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RollenZuRechtegruppen", "Rollen")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rollen> Rollen
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rollen> Rollen
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rollen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rollen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rollen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rollen");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rollen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rollen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rollen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rollen", value);
                 }
             }
         }
@@ -187,8 +187,8 @@ namespace SYRIVO.Net.DB
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="RechtegruppenZuRechte")]
-    public class RechtegruppenZuRechte : global::System.Data.Objects.DataClasses.EntityObject
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="RechtegruppenZuRechte")]
+    public class RechtegruppenZuRechte : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -213,7 +213,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Int32 FK_Rechtegruppe
         {
             get
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.DB
                 if (_FK_Rechtegruppe != value)
                 {
                     ReportPropertyChanging("FK_Rechtegruppe");
-                    _FK_Rechtegruppe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _FK_Rechtegruppe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("FK_Rechtegruppe");
                 }
             }
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Int32 FK_Recht
         {
             get
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.DB
                 if (_FK_Recht != value)
                 {
                     ReportPropertyChanging("FK_Recht");
-                    _FK_Recht = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _FK_Recht = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("FK_Recht");
                 }
             }
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.Boolean RechtVorhanden
         {
             get
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("RechtVorhanden");
-                _RechtVorhanden = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _RechtVorhanden = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("RechtVorhanden");
             }
         }
@@ -280,17 +280,17 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RechtegruppenZuRechte_Rechte", "Rechte")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RechtegruppenZuRechte_Rechte", "Rechte")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::SYRIVO.Net.DB.Rechte Rechte
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte").Value = value;
             }
         }
         /// <summary>
@@ -298,17 +298,17 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<global::SYRIVO.Net.DB.Rechte> RechteReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<global::SYRIVO.Net.DB.Rechte> RechteReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<global::SYRIVO.Net.DB.Rechte>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechte", "Rechte", value);
                 }
             }
         }
@@ -318,17 +318,17 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::SYRIVO.Net.DB.Rechtegruppen Rechtegruppen
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen").Value = value;
             }
         }
         /// <summary>
@@ -336,17 +336,17 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<global::SYRIVO.Net.DB.Rechtegruppen> RechtegruppenReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<global::SYRIVO.Net.DB.Rechtegruppen> RechtegruppenReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.FK_RechtegruppenZuRechte_Rechtegruppen", "Rechtegruppen", value);
                 }
             }
         }
@@ -358,8 +358,8 @@ namespace SYRIVO.Net.DB
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="RechteUnterBerucksichtigungDerKennung")]
-    public class RechteUnterBerucksichtigungDerKennung : global::System.Data.Objects.DataClasses.EntityObject
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="RechteUnterBerucksichtigungDerKennung")]
+    public class RechteUnterBerucksichtigungDerKennung : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.String Agenturnummer
         {
             get
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.DB
                 if (_Agenturnummer != value)
                 {
                     ReportPropertyChanging("Agenturnummer");
-                    _Agenturnummer = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                    _Agenturnummer = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                     ReportPropertyChanged("Agenturnummer");
                 }
             }
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String Fremdnummer
         {
             get
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Fremdnummer");
-                _Fremdnummer = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Fremdnummer = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Fremdnummer");
             }
         }
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Int32 PK_Recht
         {
             get
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.DB
                 if (_PK_Recht != value)
                 {
                     ReportPropertyChanging("PK_Recht");
-                    _PK_Recht = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _PK_Recht = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("PK_Recht");
                 }
             }
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.String Name
         {
             get
@@ -463,7 +463,7 @@ namespace SYRIVO.Net.DB
                 if (_Name != value)
                 {
                     ReportPropertyChanging("Name");
-                    _Name = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                    _Name = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                     ReportPropertyChanged("Name");
                 }
             }
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.String Beschreibung
         {
             get
@@ -485,7 +485,7 @@ namespace SYRIVO.Net.DB
                 if (_Beschreibung != value)
                 {
                     ReportPropertyChanging("Beschreibung");
-                    _Beschreibung = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                    _Beschreibung = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                     ReportPropertyChanged("Beschreibung");
                 }
             }
@@ -495,7 +495,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Boolean StandardRecht
         {
             get
@@ -507,7 +507,7 @@ namespace SYRIVO.Net.DB
                 if (_StandardRecht != value)
                 {
                     ReportPropertyChanging("StandardRecht");
-                    _StandardRecht = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _StandardRecht = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("StandardRecht");
                 }
             }
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String BTplusName
         {
             get
@@ -527,7 +527,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("BTplusName");
-                _BTplusName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _BTplusName = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("BTplusName");
             }
         }
@@ -540,8 +540,8 @@ namespace SYRIVO.Net.DB
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="Rollen")]
-    public class Rollen : global::System.Data.Objects.DataClasses.EntityObject
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="Rollen")]
+    public class Rollen : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -564,7 +564,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Int32 PK_Rolle
         {
             get
@@ -576,7 +576,7 @@ namespace SYRIVO.Net.DB
                 if (_PK_Rolle != value)
                 {
                     ReportPropertyChanging("PK_Rolle");
-                    _PK_Rolle = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _PK_Rolle = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("PK_Rolle");
                 }
             }
@@ -586,7 +586,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.String Name
         {
             get
@@ -596,7 +596,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Name");
-                _Name = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                _Name = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("Name");
             }
         }
@@ -605,7 +605,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String Beschreibung
         {
             get
@@ -615,7 +615,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Beschreibung");
-                _Beschreibung = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Beschreibung = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Beschreibung");
             }
         }
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String Ersteller
         {
             get
@@ -634,7 +634,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Ersteller");
-                _Ersteller = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Ersteller = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Ersteller");
             }
         }
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.Int32> FK_Berechtigungsstufe
         {
             get
@@ -653,7 +653,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("FK_Berechtigungsstufe");
-                _FK_Berechtigungsstufe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _FK_Berechtigungsstufe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("FK_Berechtigungsstufe");
             }
         }
@@ -662,7 +662,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String Bezeichnung
         {
             get
@@ -672,7 +672,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Bezeichnung");
-                _Bezeichnung = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Bezeichnung = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Bezeichnung");
             }
         }
@@ -681,7 +681,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String Zielgruppe
         {
             get
@@ -691,7 +691,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Zielgruppe");
-                _Zielgruppe = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Zielgruppe = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Zielgruppe");
             }
         }
@@ -700,7 +700,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.DateTime> GueltigAb
         {
             get
@@ -710,7 +710,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("GueltigAb");
-                _GueltigAb = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _GueltigAb = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("GueltigAb");
             }
         }
@@ -719,7 +719,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.DateTime> GueltigBis
         {
             get
@@ -729,7 +729,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("GueltigBis");
-                _GueltigBis = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _GueltigBis = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("GueltigBis");
             }
         }
@@ -738,7 +738,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.Nullable<global::System.DateTime> Versionsnummer
         {
             get
@@ -748,7 +748,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Versionsnummer");
-                _Versionsnummer = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _Versionsnummer = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("Versionsnummer");
             }
         }
@@ -757,7 +757,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         public global::System.String Status
         {
             get
@@ -767,7 +767,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Status");
-                _Status = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Status = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Status");
             }
         }
@@ -780,19 +780,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RollenZuRechte_Rollen", "RollenZuRechte")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RollenZuRechte_Rollen", "RollenZuRechte")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.RollenZuRechte> RollenZuRechte
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.RollenZuRechte> RollenZuRechte
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.RollenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuRechte_Rollen", "RollenZuRechte");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.RollenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuRechte_Rollen", "RollenZuRechte");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.RollenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuRechte_Rollen", "RollenZuRechte", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.RollenZuRechte>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuRechte_Rollen", "RollenZuRechte", value);
                 }
             }
         }
@@ -802,19 +802,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "AgenturnummernZuRollen", "Agenturnummern")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "AgenturnummernZuRollen", "Agenturnummern")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Agenturnummern> Agenturnummern
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Agenturnummern> Agenturnummern
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Agenturnummern>("SYRIVO.NET.DBModel_Bnv.AgenturnummernZuRollen", "Agenturnummern");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Agenturnummern>("SYRIVO.NET.DBModel_Bnv.AgenturnummernZuRollen", "Agenturnummern");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Agenturnummern>("SYRIVO.NET.DBModel_Bnv.AgenturnummernZuRollen", "Agenturnummern", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Agenturnummern>("SYRIVO.NET.DBModel_Bnv.AgenturnummernZuRollen", "Agenturnummern", value);
                 }
             }
         }
@@ -824,19 +824,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "KennungenZuRollen", "Kennungen")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "KennungenZuRollen", "Kennungen")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Kennungen> Kennungen
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Kennungen> Kennungen
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Kennungen>("SYRIVO.NET.DBModel_Bnv.KennungenZuRollen", "Kennungen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Kennungen>("SYRIVO.NET.DBModel_Bnv.KennungenZuRollen", "Kennungen");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Kennungen>("SYRIVO.NET.DBModel_Bnv.KennungenZuRollen", "Kennungen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Kennungen>("SYRIVO.NET.DBModel_Bnv.KennungenZuRollen", "Kennungen", value);
                 }
             }
         }
@@ -846,19 +846,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RollenZuRechtegruppen", "Rechtegruppen")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RollenZuRechtegruppen", "Rechtegruppen")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rechtegruppen> Rechtegruppen
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Rechtegruppen> Rechtegruppen
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rechtegruppen");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rechtegruppen");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rechtegruppen", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Rechtegruppen>("SYRIVO.NET.DBModel_Bnv.RollenZuRechtegruppen", "Rechtegruppen", value);
                 }
             }
         }
@@ -868,19 +868,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RollenZuDepots_Rolle", "RollenZuDepots")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "FK_RollenZuDepots_Rolle", "RollenZuDepots")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.RollenZuDepots> RollenZuDepots
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.RollenZuDepots> RollenZuDepots
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.RollenZuDepots>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuDepots_Rolle", "RollenZuDepots");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.RollenZuDepots>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuDepots_Rolle", "RollenZuDepots");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.RollenZuDepots>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuDepots_Rolle", "RollenZuDepots", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.RollenZuDepots>("SYRIVO.NET.DBModel_Bnv.FK_RollenZuDepots_Rolle", "RollenZuDepots", value);
                 }
             }
         }
@@ -890,19 +890,19 @@ namespace SYRIVO.Net.DB
         /// </summary>
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RollenZuTarife", "Tarife")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SYRIVO.NET.DBModel_Bnv", "RollenZuTarife", "Tarife")]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Tarife> Tarife
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<global::SYRIVO.Net.DB.Tarife> Tarife
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Tarife>("SYRIVO.NET.DBModel_Bnv.RollenZuTarife", "Tarife");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<global::SYRIVO.Net.DB.Tarife>("SYRIVO.NET.DBModel_Bnv.RollenZuTarife", "Tarife");
             }
             set
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Tarife>("SYRIVO.NET.DBModel_Bnv.RollenZuTarife", "Tarife", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<global::SYRIVO.Net.DB.Tarife>("SYRIVO.NET.DBModel_Bnv.RollenZuTarife", "Tarife", value);
                 }
             }
         }
@@ -914,8 +914,8 @@ namespace SYRIVO.Net.DB
     /// </summary>
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="Rollen1")]
-    public class Rollen1 : global::System.Data.Objects.DataClasses.EntityObject
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SYRIVO.NET.DBModel_Bnv", Name="Rollen1")]
+    public class Rollen1 : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -938,7 +938,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         public global::System.Guid PK_Rollen
         {
             get
@@ -950,7 +950,7 @@ namespace SYRIVO.Net.DB
                 if (_PK_Rollen != value)
                 {
                     ReportPropertyChanging("PK_Rollen");
-                    _PK_Rollen = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _PK_Rollen = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("PK_Rollen");
                 }
             }
@@ -960,7 +960,7 @@ namespace SYRIVO.Net.DB
         /// No Metadata Documentation available.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         public global::System.String Name
         {
             get
@@ -970,7 +970,7 @@ namespace SYRIVO.Net.DB
             set
             {
                 ReportPropertyChanging("Name");
-                _Name = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                _Name = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("Name");
             }
         }

@@ -1,7 +1,7 @@
 namespace SYRIVO.Net.DB {
     using System;
-    using System.Data.EntityClient;
-    using System.Data.Objects;
+    using System.Data.Entity.Core.EntityClient;
+    using System.Data.Entity.Core.Objects;
 
     #region Contexts
 

@@ -3,7 +3,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
     #region using
     using System;
     using System.Collections.Generic;
-    using System.Data.Objects;
+    using System.Data.Entity.Core.Objects;
     using System.Linq;
     using System.Net;
     using System.Reflection;

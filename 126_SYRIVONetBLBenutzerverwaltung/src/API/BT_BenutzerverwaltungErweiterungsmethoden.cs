@@ -2,7 +2,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
 {
     using System;
     using System.Collections.Generic;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Linq;
     using System.Reflection;
 

@@ -4,7 +4,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.Contracts
     using System.Collections.Generic;
 
     using SYRIVO.Net.DB;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.EntityClient;
     using System.Data.SqlClient;
     using SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities;
     using SYRIVO.Net.BL.Benutzerverwaltung.API;

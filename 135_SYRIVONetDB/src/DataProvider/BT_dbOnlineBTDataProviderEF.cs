@@ -1,6 +1,6 @@
 using System;
-using System.Data.EntityClient;
-using System.Data.Metadata.Edm;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Metadata.Edm;
 using SYRIVO.Net.DB;
 
 namespace SYRIVO.Net.DB.DataProvider

@@ -1,6 +1,6 @@
-using System.Data.EntityClient;
-using System.Data.Objects;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Objects.DataClasses;
 using System.Xml.Serialization;
 
 namespace SYRIVO.Net.DB.EFModelle {

@@ -1,5 +1,5 @@
-using System.Data.EntityClient;
-using System.Data.Metadata.Edm;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Metadata.Edm;
 using System.Reflection;
 using SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell;
 
