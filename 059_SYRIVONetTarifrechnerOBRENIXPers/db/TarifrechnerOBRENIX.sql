@@ -1,0 +1,81 @@
+-- Database TarifrechnerOBRENIX (SQL Server), connection string "TarifrechnerOBRENIXEntitäten" (EF model of 059):
+-- premium tables of the property/casualty tariff calculator (130), its keys (companies, premium sets, tariff years,
+-- generations, variants), the motor control and base-premium tables and the calculator's exception log.
+-- The tables the calculator only reads hold sample data.
+CREATE TABLE [BEITRAG] (
+  [KG] int NOT NULL,
+  [BTRSET] int NOT NULL,
+  [TARIFJAHR] int NOT NULL,
+  [GUELTIGAB] datetime NOT NULL,
+  [VARIANTE] int NOT NULL,
+  [GRUPPE] int NOT NULL,
+  [UNTERGRUPPE] int NOT NULL,
+  [ELEMENTID] int NOT NULL,
+  [BEITRAGSSATZ_IN_EURO] float NOT NULL,
+  [BEITRAGSSATZ_IN_PROMILLE] float NOT NULL,
+  [MINDESTBEITRAG_IN_EURO] float NOT NULL,
+  [MAXIMALBEITRAG_IN_EURO] float NOT NULL,
+  [ERLAEUTERUNG] nvarchar(max) NULL,
+  [FAKTOR] float NOT NULL,
+  PRIMARY KEY ([KG], [BTRSET], [TARIFJAHR], [GUELTIGAB], [VARIANTE], [GRUPPE], [UNTERGRUPPE], [ELEMENTID]))
+GO
+CREATE TABLE [BEITRAGSSET] (
+  [ID] int NOT NULL,
+  [BESCHREIBUNG] nvarchar(max) NULL,
+  PRIMARY KEY ([ID]))
+GO
+CREATE TABLE [KONZERNGESELLSCHAFT] (
+  [ID] int NOT NULL,
+  [BESCHREIBUNG] nvarchar(max) NULL,
+  PRIMARY KEY ([ID]))
+GO
+CREATE TABLE [TARIFGENERATION] (
+  [DATUM] datetime NOT NULL,
+  PRIMARY KEY ([DATUM]))
+GO
+CREATE TABLE [TARIFJAHR] (
+  [JAHR] int NOT NULL,
+  PRIMARY KEY ([JAHR]))
+GO
+CREATE TABLE [KFZ_GRUNDBEITRAG] (
+  [BTRSET] int NOT NULL,
+  [TARIFJAHR] int NOT NULL,
+  [WKZ] int NOT NULL,
+  [KG] int NOT NULL,
+  [GUELTIGAB] datetime NOT NULL,
+  [VARIANTE] int NOT NULL,
+  [MERKMAL_VON] int NOT NULL,
+  [MERKMAL_BIS] int NOT NULL,
+  [KILOMETERKLASSE] int NOT NULL,
+  [REGIONALKLASSE] int NOT NULL,
+  [DECKUNGSART] int NOT NULL,
+  [BEITRAGSSATZ_IN_EURO] float NOT NULL,
+  PRIMARY KEY ([BTRSET], [TARIFJAHR], [WKZ], [KG], [GUELTIGAB], [VARIANTE], [MERKMAL_VON], [MERKMAL_BIS], [KILOMETERKLASSE], [REGIONALKLASSE], [DECKUNGSART]))
+GO
+CREATE TABLE [TARIFVARIANTE] (
+  [ID] int NOT NULL,
+  [BESCHREIBUNG] nvarchar(max) NULL,
+  PRIMARY KEY ([ID]))
+GO
+CREATE TABLE [KFZ_STEUERUNGSTABELLE] (
+  [TARIFJAHR] int NOT NULL,
+  [GRUPPE] int NOT NULL,
+  [BTRSET] int NOT NULL,
+  [FAHRZEUGART] nvarchar(max) NOT NULL,
+  [FAHRZEUGVERWENDUNG] nvarchar(max) NOT NULL,
+  [WKZ] int NULL,
+  [WKZ_GRUNDBEITRAG] int NULL,
+  [UNTERGRUPPE_KIU] int NULL,
+  [TYP_BERECHNUNG_GB] int NULL,
+  PRIMARY KEY ([TARIFJAHR], [GRUPPE], [BTRSET], [FAHRZEUGART], [FAHRZEUGVERWENDUNG]))
+GO
+CREATE TABLE [EXCEPTION_LOG] (
+  [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  [ERSTELLUNGZEITPUNKT] datetime NOT NULL,
+  [BENUTZER] nvarchar(max) NULL,
+  [SERVER] nvarchar(max) NULL,
+  [FEHLERMELDUNG] nvarchar(max) NULL,
+  [STACKTRACE] nvarchar(max) NULL,
+  [BIPRO_XML] nvarchar(max) NULL,
+  [FEHLERTYP] nvarchar(max) NULL)
+GO
