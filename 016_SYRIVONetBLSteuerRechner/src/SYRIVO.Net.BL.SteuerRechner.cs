@@ -53,10 +53,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             /// <summary>
             /// bei Berechnung ZALRORIX im Modul VersicherungscheckGesundheit
             /// </summary>
-            VersicherungscheckGesundheit,
-            pkv,
-            // Appended for the bAV front end (093).
-            Arbeitgeber,
+            VersicherungscheckGesundheit
         }
 
         /// <summary>

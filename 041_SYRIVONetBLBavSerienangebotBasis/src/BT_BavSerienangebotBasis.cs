@@ -1000,7 +1000,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             // The insured person is prefilled as an employee with private health insurance, with
             // the analysis period taken from the commitment date. The tax view is set to monthly.
             BT_ArbeitnehmerStatusInfo.FuelleBipro(BT_ArbeitnehmerStatusInfo.ArbeitnehmerItem.Schluessel, versichertePerson);
-            BT_KVInfo.FuelleBipro(BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.pkv).Schluessel, versichertePerson, BT_KVInfo.BT_KVAuspraegung.pkv);
+            BT_KVInfo.FuelleBipro(BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.BAV).Schluessel, versichertePerson, BT_KVInfo.BT_KVAuspraegung.BAV);
             BT_AnalyseZeitraumInfo.FuelleBipro(this.Produkt.BAV.Zusagedatum_Datum, versichertePerson, this.Produkt);
             if (versichertePerson.Einkommenssteuer == null)
             {

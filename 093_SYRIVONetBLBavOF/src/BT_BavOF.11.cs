@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.BavOF
                         return null;
                     return blArbeit.Value.ToString();
                 case "AnalyseKVArt":
-                    BT_KVInfo kvInfo = BT_KVInfo.Create(kunde, BT_KVInfo.BT_KVAuspraegung.pkv);
+                    BT_KVInfo kvInfo = BT_KVInfo.Create(kunde, BT_KVInfo.BT_KVAuspraegung.BAV);
                     if (kvInfo != null)
                         return kvInfo.Text;
                     return null;

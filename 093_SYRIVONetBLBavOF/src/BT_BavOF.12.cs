@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.BavOF
           }
         case "AnalyseKVArt":
           {
-          BT_KVInfo.FuelleBipro(efi.WertText(), person, BT_KVInfo.BT_KVAuspraegung.Arbeitgeber);
+          BT_KVInfo.FuelleBipro(efi.WertText(), person, BT_KVInfo.BT_KVAuspraegung.BAV);
           break;
           }
         case "AnalyseKrankenKasse":
