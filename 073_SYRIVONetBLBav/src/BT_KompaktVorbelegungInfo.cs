@@ -145,11 +145,11 @@ namespace SYRIVO.Net.BL.BAV
                 res.Add(VorteilsRenteMitInvestGarant);
                 res.Add(SBU);
             }
-            else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Fondsgebunden)
+            else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
             {
                 res.Add(InvestGarant);
             }
-            else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Indirekt)
+            else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
             {
                 res.Add(DaxRente);
                 res.Add(DaxVorteilsRente);
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.BAV
                     eintraege.Add(InvestGarant.AuswahlEintrag());
                     eintraege.Add(SBU.AuswahlEintrag());
                 }
-                else if (weg == BT_ST_Durchfuehrungsweg.Indirekt)
+                else if (weg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                 {
                     eintraege.Add(Konzept.AuswahlEintrag());
                 }
@@ -212,13 +212,13 @@ namespace SYRIVO.Net.BL.BAV
                     eintraege.Add(VorteilsRenteMitInvestGarant.AuswahlEintrag());
                     eintraege.Add(SBU.AuswahlEintrag());
                 }
-                else if (weg == BT_ST_Durchfuehrungsweg.Fondsgebunden)
+                else if (weg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                 {
                     eintraege.Add(InvestGarant.AuswahlEintrag());
 
                 }
 
-                else if (weg == BT_ST_Durchfuehrungsweg.Indirekt)
+                else if (weg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                 {
                     eintraege.Add(DaxRente.AuswahlEintrag());
                     eintraege.Add(DaxVorteilsRente.AuswahlEintrag());
