@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 // Nettogehalt
                 // Nettoberechnung nur ausführen, wenn Bruttobetrag angegeben / berücksichtigt wird 
-                if (person.Einkommen.FirstOrDefault().Bruttomonatseinkommen != null)
+                if (person.Einkommen.FirstOrDefault()?.Bruttomonatseinkommen != null)
                 {
                     // The partner flag tells the calculator whose net pay to compute. The result
                     // is read back just below.

@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 {
                     // Gesetzliches Krankentagesgeld
 
-                    decimal krankengeld = BT_SozVers.GesetzlichesKrankenTagegeld(termin, person, BT_ST_Zahlungsweise.taeglich);
+                    decimal krankengeld = BT_SozVers.GesetzlichesKrankenTagegeld(termin, person, BT_ST_Zahlungsweise.Monatlich_8);
 
                     SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Krankentagegeld, krankengeld);
                 }
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 // level 3 without it.
                 bool hatEigenanteil = pflegeStufe.HasValue && pflegeStufe.Value < 3;
 
-                decimal pflegeRente = BT_SozVers.GesetzlichePflegeRente(pflegeStufe ?? 3, hatEigenanteil, termin, BT_ST_Zahlungsweise.taeglich);
+                decimal pflegeRente = BT_SozVers.GesetzlichePflegeRente(pflegeStufe ?? 3, hatEigenanteil, termin, BT_ST_Zahlungsweise.Monatlich_8);
 
                 SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Pflege, pflegeRente);
 
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             }
             else
             {
-                SetVorhandeneVersorgung(mtlRente, versorgungsArt, recht, BT_ST_Zahlungsweise.taeglich, _btAnalysePartnerDaten);
+                SetVorhandeneVersorgung(mtlRente, versorgungsArt, recht, BT_ST_Zahlungsweise.Monatlich_8, _btAnalysePartnerDaten);
             }
         }
 
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     }
                     else
                     {
-                        v.Auszahlungsweise = BT_ST_Zahlungsweise.taeglich;
+                        v.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                     }
 
                     v.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
