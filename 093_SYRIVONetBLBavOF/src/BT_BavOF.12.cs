@@ -642,7 +642,7 @@ namespace SYRIVO.Net.BL.BavOF
       List<WorkFlowSchrittDaten> workflow = new List<WorkFlowSchrittDaten>();
       var allgemein = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Einstellungen",
         IstVoreinstellungsSeite = true,
         EfiName = "Allgemein"
@@ -652,7 +652,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var versorgung = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         IstVoreinstellungsSeite = false,
         EfiName = "Produkt"
         };
@@ -672,7 +672,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var analyse = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Steuer/SV",
         IstVoreinstellungsSeite = false,
         EfiName = "Analyse"
@@ -681,7 +681,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var ausgabe = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Ausgabe",
         IstVoreinstellungsSeite = false,
         EfiName = "Ausgabe"
@@ -690,7 +690,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var gesundheit = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Prüfung",
         IstVoreinstellungsSeite = false,
         EfiName = "Gesundheit"
@@ -703,7 +703,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
         var beratung = new WorkFlowSchrittDaten
           {
-          WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+          WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
           DisplayName = "Beratungsbogen",
           IstVoreinstellungsSeite = false,
           EfiName = "Beratung"
@@ -714,7 +714,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var antrag = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Antrag",
         IstVoreinstellungsSeite = false,
         EfiName = "Antrag"
@@ -723,7 +723,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var abschluss = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Abschluss",
         IstVoreinstellungsSeite = false,
         EfiName = "Abschluss"
