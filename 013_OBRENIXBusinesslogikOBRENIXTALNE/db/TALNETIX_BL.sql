@@ -78,3 +78,29 @@ CREATE TABLE [KONZERN] (
   [Bezeichnung] nvarchar(max) NULL,
   PRIMARY KEY ([Konzernnummer]))
 GO
+INSERT INTO [POSTLEITZAHL] ([Id], [Plz], [Ortsname], [Kgs], [Kzi], [Info], [Zbn]) VALUES
+  (1, '50667', 'Köln', '05315000', 'K', NULL, 1),
+  (2, '10115', 'Berlin', '11000000', 'B', NULL, 2),
+  (3, '60311', 'Frankfurt am Main', '06412000', 'F', NULL, 3),
+  (4, '51149', 'Köln', '05315000', 'K', NULL, 1),
+  (5, '51149', 'Köln-Porz', '05315000', 'K', NULL, 1)
+GO
+INSERT INTO [REGIONALKLASSE] ([Id], [Zbn], [Regionalklasse_kh], [Regionalklasse_tk], [Regionalklasse_vk], [Ab_tarifjahr], [Wkz]) VALUES
+  (1, 1, 8, 9, 6, 2015, 112),
+  (2, 2, 9, 10, 7, 2015, 112),
+  (3, 3, 7, 8, 5, 2015, 112)
+GO
+INSERT INTO [HERSTELLER] ([Id], [Bezeichnung], [Reihenfolge]) VALUES (1, 'VOLKSWAGEN', 1), (2, 'OPEL', 2), (3, 'BMW', 3)
+GO
+INSERT INTO [KONZERN] ([Konzernnummer], [Bezeichnung]) VALUES ('01', 'Volkswagen'), ('02', 'Opel')
+GO
+INSERT INTO [TYPKLASSE] ([Id], [Hsn], [Tsn], [Jahr], [Typklasse_kh], [Typklasse_tk], [Typklasse_vk], [Satzart], [Leistungsdaten_kW], [Leistungsdaten_PS], [Leistungsdaten_Hubraum], [Verkaufsbezeichnung], [Produktionsbeginn], [Produktionsende], [KonzernnummerId]) VALUES
+  (1, '0603', 'BGU', 2015, 15, 18, 17, 'P', 77, 105, 1197, 'VW GOLF 1.2 TSI', 2012, 2017, '01'),
+  (2, '0005', 'AAA', 2015, 16, 20, 19, 'P', 85, 116, 1598, 'OPEL ASTRA 1.6', 2011, 2016, '02')
+GO
+INSERT INTO [FAHRZEUGTYP] ([Id], [Hsn], [Tsn], [Konzernschluessel], [Fahrzeugleistung_kw], [Fahrzeugleistung_ps], [Hubraum], [Verkaufsbezeichnung], [Jahr]) VALUES
+  (1, '0603', 'BGU', '01', 77, 105, 1197, 'VW GOLF 1.2 TSI', 2015),
+  (2, '0005', 'AAA', '02', 85, 116, 1598, 'OPEL ASTRA 1.6', 2015)
+GO
+INSERT INTO [VERWALTUNGSBEZIRK] ([Id], [Verwaltungsbezirksschlüssel]) VALUES (1, 'K'), (2, 'B'), (3, 'F')
+GO

@@ -46,6 +46,7 @@ namespace SqlServerErsatz
         static Tuple<Regex, string> R(string muster, string ersatz) { return Tuple.Create(new Regex(muster, O), ersatz); }
 
         static readonly Regex Top = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*([^()]+?)\s*\)|(\d+))(\s+PERCENT)?", O);
+        static readonly Regex FallBit = new Regex(@"\bCASE\s+WHEN\b(?:(?!\bEND\b).)*?\bTHEN\s+CAST\s*\(\s*[01]\s+AS\s+bit\s*\)(?:(?!\bEND\b).)*\bEND\s+AS\s+(" + Ident + ")", O | RegexOptions.Singleline);
         static readonly Regex Umwandlung = new Regex(@"\b(?:TRY_)?(CONVERT|CAST)\s*\(", O);
         static readonly Regex Platzhalter = new Regex("\u0001(\\d+)\u0001|\u0002(\\d+)\u0002");
         static readonly Regex Prozedur = new Regex(@"^\s*CREATE\s+PROC(?:EDURE)?\s+(\S+)(.*?)\bAS\b(.*)$", O | RegexOptions.Singleline);
@@ -264,6 +265,13 @@ namespace SqlServerErsatz
         /// <summary>CONVERT(type, x[, style]) and CAST(x AS type) -> sqlconvert('type', x[, style]); notes the type of an aliased result column</summary>
         static string Umwandeln(string s, Dictionary<string, string> typen, List<string> texte)
         {
+            // EF6 (Any/All): CASE WHEN .. THEN cast(1 as bit) WHEN .. THEN cast(0 as bit) END AS alias is a bit column
+            foreach (Match f in FallBit.Matches(s))
+            {
+                string name = f.Groups[1].Value;
+                var p = Regex.Match(name, "\u0002(\\d+)\u0002");
+                typen[p.Success ? texte[int.Parse(p.Groups[1].Value)].Trim('[', ']') : name] = "bit";
+            }
             var treffer = Umwandlung.Matches(s).Cast<Match>().ToList();
             for (int k = treffer.Count - 1; k >= 0; k--)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities.EntityFrameworkModell;
@@ -17,7 +18,8 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
     {
         /// <summary>
         /// Speichert die Kennung mit ihren Rollen (neue Rollen samt Rechten, Tarifen und Depots),
-        /// ihren Rechten und ihren Freigaben. Vorhandene Zeilen bekommen Status und Antworten neu.
+        /// ihren Rechten und ihren Freigaben. Eine vorhandene Kennung bekommt ihren Status neu, vorhandene Freigaben
+        /// ihre Antwort; vorhandene Rollen bleiben, wie sie sind (geänderte Rollen kommen als neue Version).
         /// </summary>
         /// <param name="kennung"></param>
         public new void SpeicherKennung(IBT_Kennung kennung)
@@ -26,7 +28,8 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             int kennungId = kennung.Id.Value;
 
             var zeile = db.Kennungen.FirstOrDefault(item => item.PK_Kennung == kennungId);
-            if (zeile == null)
+            bool neueKennung = zeile == null;
+            if (neueKennung)
             {
                 db.AddToKennungen(new Kennungen { PK_Kennung = kennungId, Kennung = kennung.Kennung, Beschreibung = kennung.Beschreibung ?? "", Status = kennung.Status });
             }
@@ -54,18 +57,14 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
                     foreach (var depot in rolle.Depots.Where(item => item.Id.HasValue).GroupBy(item => item.Id.Value))
                         db.AddToRollenZuDepots(new RollenZuDepots { FK_Rolle = rolleId, FK_Depot = depot.Key, rowguid = Guid.NewGuid() });
                 }
-                else
-                {
-                    rollenZeile.Status = rolle.Status;
-                    rollenZeile.GueltigAb = rolle.GueltigAb;
-                    rollenZeile.GueltigBis = rolle.GueltigBis;
-                }
 
                 if (!db.KennungenZuRollen.Any(item => item.FK_Kennung == kennungId && item.FK_Rolle == rolleId))
                     db.AddToKennungenZuRollen(new KennungenZuRollen { FK_Kennung = kennungId, FK_Rolle = rolleId, rowguid = Guid.NewGuid() });
             }
 
-            foreach (var recht in kennung.Rechte.Where(item => item.Id.HasValue).GroupBy(item => item.Id.Value))
+            // Die Rechte einer Kennung lädt BT_Kennung über ihre gespeicherte Zeile nach; eine neue Kennung
+            // hat noch keine eigenen Rechte, nur die ihrer Rollen.
+            foreach (var recht in (neueKennung ? new List<IBT_Recht>() : kennung.Rechte).Where(item => item.Id.HasValue).GroupBy(item => item.Id.Value))
             {
                 int rechtId = recht.Key;
                 if (!db.KennungenZuRechte.Any(item => item.FK_Kennung == kennungId && item.FK_Recht == rechtId))
@@ -83,6 +82,42 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             }
 
             db.SaveChanges();
+        }
+    
+        /// <summary>
+        /// Holt die Rolle mit der höchsten Versionsnummer wie die Kompaktversion; die Rollen werden zuerst
+        /// ganz gelesen, denn ohne MARS nimmt die SQL-Server-Verbindung keine Tarifabfrage an, solange der
+        /// Leser der Rollen offen ist.
+        /// </summary>
+        public new IBT_Rolle HoleLetzteRolle(string _rollenname, string _status = null)
+        {
+            IBT_Rolle rolle = null;
+            foreach (Rollen result in this.Entitaeten.Rollen.ToList())
+            {
+                if (result.Name == _rollenname)
+                {
+                    if (rolle == null || !rolle.Versionsnummer.HasValue || result.Versionsnummer > rolle.Versionsnummer)
+                    {
+                        rolle = new BT_Rolle(result.PK_Rolle, result.Name, result.Bezeichnung, result.Ersteller, null
+                            , null, HoleTarifeByRolle(result.PK_Rolle), result.GueltigAb, result.GueltigBis, result.Status, result.Versionsnummer);
+                    }
+                }
+            }
+            return rolle;
+        }
+
+        /// <summary>
+        /// Alle Rollen mit ihren Tarifen wie in der Kompaktversion, die Rollen zuerst ganz gelesen (siehe HoleLetzteRolle).
+        /// </summary>
+        public new List<IBT_Rolle> HoleAlleRollen()
+        {
+            var result = new List<IBT_Rolle>();
+            foreach (Rollen item in Entitaeten.Rollen.ToList())
+            {
+                result.Add(new BT_Rolle(item.PK_Rolle, item.Name, item.Bezeichnung, item.Ersteller, null
+                    , null, HoleTarifeByRolle(item.PK_Rolle), item.GueltigAb, item.GueltigBis, item.Status, item.Versionsnummer));
+            }
+            return result;
         }
     }
 }
