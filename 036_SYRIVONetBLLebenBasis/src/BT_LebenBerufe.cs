@@ -122,14 +122,14 @@ namespace SYRIVO.Net.BL.LebenBasis
 		/// </summary>
 		public static List<string> EinfacheBerufesuche(string _suchbegriff)
 		{
-			var suchergebnisse = BT_StringlistenSuche.GewichteteSuche(_suchbegriff, LebenBerufsbezeichnungenAlsArray(), Suchmodi.AndVerknuepft, 65, true, true, true, false, false, false);
+			var suchergebnisse = BT_StringlistenSuche.GewichteteSuche(_suchbegriff, LebenBerufsbezeichnungenAlsArray(), Suchmodi.Berufe, 65, true, true, true, false, false, false);
 
 			return suchergebnisse.Select(_se => _se.Treffer).ToList();
 		}
 
 		public static List<string> SucheTrotzExaktemTrefferBerufesuche(string _suchbegriff)
 		{
-			var suchergebnisse = BT_StringlistenSuche.GewichteteSuche(_suchbegriff, LebenBerufsbezeichnungenAlsArray(), Suchmodi.AndVerknuepft, 65, true, true, true, false, false, true);
+			var suchergebnisse = BT_StringlistenSuche.GewichteteSuche(_suchbegriff, LebenBerufsbezeichnungenAlsArray(), Suchmodi.Berufe, 65, true, true, true, false, false, true);
 
 			return suchergebnisse.Select(_se => _se.Treffer).ToList();
 		}
