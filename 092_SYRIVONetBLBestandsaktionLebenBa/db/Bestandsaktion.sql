@@ -1,6 +1,7 @@
 -- Database of the portfolio actions (SQL Server), read and written by BT_BestandsaktionMelleNortenbankDatenService (092)
 -- and DatenBestandsAktionLebenHelper (115): prior-contract data, processing states, calculator mapping.
--- LebenBestandsaktionRechnerMapping holds sample rows only. spINSERT_VORVERTRAG is the INSERT it performs.
+-- LebenBestandsaktionRechnerMapping holds sample rows only: the assignments the multi-offer program lists
+-- (074 IstInAusschlussliste), NavigationsPunkt the navigation key of D's calculator (114 D.2.cs). spINSERT_VORVERTRAG is the INSERT it performs.
 CREATE TABLE [LebenbestandsaktionenVorvertragsdaten] ([Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [KundensatzId] varchar(50),
     [Vorvertragsnummer] varchar(50), [Betreuungsnummer] varchar(50), [Aktionsnummer] varchar(50), [Tarifstring] varchar(255),
     [Bruttobeitrag] varchar(50), [Nettobeitrag] varchar(50), [Zahlweise] varchar(50), [Teilbetrag_BUZ] varchar(50), [Vorvertragsstatus] varchar(50),
@@ -20,9 +21,9 @@ CREATE TABLE [LebenBestandsaktionRechnerMapping] ([Name] varchar(100) NOT NULL P
     [Beschreibung] nvarchar(max), [NavigationsPunkt] varchar(255), [Aktiv] bit)
 GO
 INSERT INTO [LebenBestandsaktionRechnerMapping] ([Name], [Anzeigename], [Mapping], [Beschreibung], [NavigationsPunkt], [Aktiv]) VALUES
-    ('Riester', 'Riester-Rente', 'Riester', 'Bestandsaktion Riester-Rente', 'Leben', 1),
-    ('BU', 'Berufsunfähigkeit', 'BU', 'Bestandsaktion Berufsunfähigkeit', 'Leben', 1),
-    ('Alt', 'Altes Mapping', 'Alt', 'nicht mehr aktiv', 'Leben', 0)
+    ('Berufsunfaehigkeit', 'Berufsunfähigkeit', 'Berufsunfaehigkeit', 'Bestandsaktion Berufsunfähigkeit', 'SL_BU', 1),
+    ('PrivatRente', 'Private Rente', 'PrivatRente', 'Bestandsaktion Private Rente', 'SL_PrivateRente', 1),
+    ('Alt', 'Altes Mapping', 'Alt', 'nicht mehr aktiv', 'SL_BU', 0)
 GO
 CREATE PROCEDURE [spINSERT_VORVERTRAG]
     @KundensatzId varchar(255), @Vorvertragsnummer varchar(255), @Betreuungsnummer varchar(255), @Aktionsnummer varchar(255), @Tarifstring varchar(255), @Bruttobeitrag varchar(255),
