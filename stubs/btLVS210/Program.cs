@@ -19,7 +19,7 @@
 // - insurance age x = years between birth date and start, six months or more rounded up;
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
-//   term n when one is given, then S also on survival to n);
+//   term n when one is given, then S also on survival to n); a term the request lacks is written back;
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0005 + 0.00004·e^(0.07·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
@@ -27,7 +27,7 @@
 //   lifelong: 12R·v^n·npx·ä(x+n);
 // - capitalisation (type names containing "Kapitalisierung"): S after n years without mortality;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
-//   term, else to age 85 and at least 5 years for lifelong cover); gross = 1.08·P + 10 EUR;
+//   term, for lifelong cover 25 years up to entry age 60, else to age 85); gross = 1.08·P + 10 EUR;
 //   instalment = gross·(1+z)/k with k payments a year and z = 5 % monthly, 3 % quarterly, 2 % half-yearly;
 //   a single premium (payment mode 6) is 1.08 × the single premium.
 using System;
@@ -176,8 +176,14 @@ namespace BtLvs210
                 int? zahldauer = Zahl(Kind(Kind(ep.Elements(Tarif + "Beitrag").FirstOrDefault(), Tarif + "Dauer"), Tarif + "LaufzeitJahre"))
                     ?? Zahl(Kind(Kind(produkt.Elements(Tarif + "Beitrag").FirstOrDefault(), Tarif + "Dauer"), Tarif + "LaufzeitJahre"));
                 if ((zahldauer ?? 0) <= 0)
-                    zahldauer = lebenslang || art == "Pflege" ? Math.Max(5, Math.Min(85, 67 + 18) - t.Alter) : t.Dauer;
+                    zahldauer = lebenslang || art == "Pflege" ? (t.Alter <= 60 ? 25 : 85 - t.Alter) : t.Dauer;
                 t.Zahldauer = Math.Max(1, Math.Min(zahldauer.Value, t.Dauer));
+                // The term used is written back when the request had none, so the offer shows it.
+                if ((Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
+                {
+                    ep.Elements(Tarif + "Dauer").Remove();
+                    ep.Add(new XElement(Tarif + "Dauer", new XElement(Tarif + "LaufzeitJahre", t.Dauer.ToString(Inv))));
+                }
                 return t;
             }
 

@@ -238,15 +238,18 @@ namespace SYRIVO.Net.Global.Logging
             if (!m_isDisposed)
             {
                 Trace.TraceInformation("Waiting for Logging Queue {0}", m_derzeitigLaufendeLogger);
-                // Waits for queued entries first, so none are lost at shutdown.
-                Flush();
+                // Waits for queued entries first, so none are lost at shutdown. When the runtime has
+                // already stopped the background thread (domain unload, process end), nobody works
+                // the queue or sets the end event any more, so neither wait may then block.
+                SpinWait.SpinUntil(() => this.m_derzeitigLaufendeLogger < 1 || !s_mainThread.IsAlive);
                 s_endeEvent.Set();
                 // Set before waking the thread, so the loop sees it after finishing the current
                 // batch.
                 _beendigung = true;
                 s_startLogEvent.Set();
                 // Blocks until the background thread has left its loop.
-                s_beendetEvent.WaitOne();
+                if (s_mainThread.IsAlive)
+                    s_beendetEvent.WaitOne();
                 m_isDisposed = true;
                 Trace.TraceInformation("Log4BT disposed");
             }

@@ -10,6 +10,7 @@ for quelle in *.txt; do
     Begrenzungen|Produktattribute) tr -d '\r\n' < "$quelle" > "$tmp/$name.txt" ;;
     *) cp "$quelle" "$tmp/$name.txt" ;;
   esac
+  touch -t 202601010000 "$tmp/$name.txt"
   rm -f "$name.zip"
   (cd "$tmp" && zip -q -X "$OLDPWD/$name.zip" "$name.txt")
   rm -rf "$tmp"

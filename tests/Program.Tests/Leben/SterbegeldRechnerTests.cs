@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.Leben
+{
+    public class SterbegeldRechnerTests
+    {
+        private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
+        {
+            return new[] { _efi }.Concat((_efi.KindInfos ?? new List<BT_ErfassungsfeldInfo>()).SelectMany(Felder));
+        }
+
+        /// <summary>
+        /// Sterbegeldrechner wie ihn der Rechnerdienst (060) führt: Reiter AngebotAngebotPlus lesen,
+        /// Geburtsdatum und Versicherungssumme eintragen, übernehmen und den Reiter ausgeben lassen; die
+        /// Ausgabe rechnet über btLVS210.exe (stubs/btLVS210, LebenKonfiguration BtPlusPfad ".").
+        /// </summary>
+        private static decimal RechneMonatsbeitrag(int _eintrittsalter, decimal _versicherungssumme)
+        {
+            var rechner = BT_LebenFactory.CreateSterbegeld();
+            var reiter = rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
+            var beginn = ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "Versicherungsbeginn")).Wert.Value;
+            ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "GebDat")).Wert = beginn.AddYears(-_eintrittsalter);
+            ((BT_ErfassungsfeldInfo<decimal?>)Felder(reiter).First(_f => _f.Schluessel == "VorgabeWert")).Wert = _versicherungssumme;
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
+
+            string altesVerzeichnis = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                var ausgabe = rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus");
+                var fehler = (ausgabe.Item2 ?? new BT_ErfassungsfeldInfo[0]).SelectMany(Felder).Where(_f => (_f.AnzeigeText ?? "").StartsWith("Fehler")).Select(_f => _f.AnzeigeText);
+                Assert.Empty(fehler);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = altesVerzeichnis;
+            }
+            string beitrag = rechner.BeitragBruttoGemaessZahlweise(rechner.LebenProdukt);
+            Assert.False(string.IsNullOrEmpty(beitrag), "kein Beitrag im Produkt");
+            return decimal.Parse(beitrag, CultureInfo.CurrentCulture);
+        }
+
+        [Fact]
+        public void MonatsbeitragSteigtMitEintrittsalterUndSumme()
+        {
+            decimal mit50 = RechneMonatsbeitrag(50, 5000m);
+            decimal mit65 = RechneMonatsbeitrag(65, 5000m);
+            decimal doppelteSumme = RechneMonatsbeitrag(50, 10000m);
+
+            Assert.True(mit50 > 0, "Beitrag " + mit50);
+            Assert.True(mit65 > mit50, mit50 + " -> " + mit65);
+            Assert.True(doppelteSumme > mit50, mit50 + " -> " + doppelteSumme);
+        }
+    }
+}
