@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace Program.Tests.EF
+{
+    /// <summary>
+    /// Startet den SQL-Server-Stand-in (stubs/SqlServer) auf dem Port, den App.config für die Datenbanken der
+    /// Entity-Framework-Modelle nennt (14339), mit frischem Datenordner: jede Datenbank entsteht aus ihrer
+    /// Schemadatei (NNN_*/db/Name.sql) mit den Beispielzeilen.
+    /// </summary>
+    public sealed class SqlServerErsatz : IDisposable
+    {
+        public const int Port = 14339;
+        private readonly Process prozess;
+        private readonly string daten = Path.Combine(Path.GetTempPath(), "sqlersatz-" + Guid.NewGuid().ToString("N"));
+
+        public SqlServerErsatz()
+        {
+            string wurzel = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(wurzel, "Program.sln")))
+                wurzel = Path.GetDirectoryName(wurzel.TrimEnd(Path.DirectorySeparatorChar));
+            string exe = Path.Combine(wurzel, "stubs", "SqlServer", "bin", "Debug", "net48", "SqlServer.exe");
+            prozess = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --data \"" + daten + "\" --schemas \"" + wurzel + "\"")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true
+            });
+            for (int versuch = 0; ; versuch++)
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) return; }
+                catch (SocketException) when (versuch < 100 && !prozess.HasExited) { Thread.Sleep(100); }
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!prozess.HasExited) prozess.Kill();
+            prozess.WaitForExit();
+            prozess.Dispose();
+            try { Directory.Delete(daten, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("SqlServerErsatz")]
+    public class SqlServerErsatzSammlung : ICollectionFixture<SqlServerErsatz>
+    {
+    }
+}
