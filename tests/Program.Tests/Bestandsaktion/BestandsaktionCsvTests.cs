@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Program.Tests.Bestandsaktion
 {
+    [Collection("Berufsbezeichnungen")]
     public class BestandsaktionCsvTests
     {
         // A header line and one data line, ';'-separated as BT_CsvZeile splits a row.

@@ -12,7 +12,7 @@ namespace Program.Tests.EF
         private static BT_ErfassungsfeldInfo Feld(string schluessel, string wert, bool aktualisiert = false)
         {
             var feld = new BT_ErfassungsfeldInfo<string> { Schluessel = schluessel, Wert = wert };
-            if (aktualisiert) feld.Kennzeichen = BT_Kennzeichen.IstAktualisiert;
+            if (aktualisiert) feld.Kennzeichen = BT_Kennzeichen.Aktualisiert;
             return feld;
         }
 
