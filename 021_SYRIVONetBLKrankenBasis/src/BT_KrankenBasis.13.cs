@@ -141,7 +141,6 @@ namespace SYRIVO.Net.BL.KrankenBasis
             Gesellschaftsbezeichnung,
             GesundheitsabfrageWurdeAbgeschlossen,
             IstVorschauOderSendenGeklickt,
-            OptionPTF,
             OptionZahn,
             PTF,
             PflegerechnerUebergabe,

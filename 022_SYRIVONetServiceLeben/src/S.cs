@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 using SYRIVO.Service;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Konfiguration;
@@ -211,7 +212,8 @@ namespace SYRIVO.Net.Service.Leben
     /// reicht die bekannten Typen einer synchronen Operation nicht an den Serialisierer weiter (und die von
     /// ICalculationService geerbten Reiter-Operationen erhalten die [ServiceKnownType] des abgeleiteten
     /// Vertrags nicht); ohne sie scheitert jede Antwort eines abgeleiteten Typs (calcErfassungsfeldInfos_Return_*)
-    /// mit "Type ... is not expected". Eingetragen als Dienstverhalten (ErgebnisTypBekanntElement, Web.config).
+    /// mit "Type ... is not expected". REST-Endpunkte erhalten das Endpunktverhalten JsonErgebnis.
+    /// Eingetragen als Dienstverhalten (ErgebnisTypBekanntElement, Web.config).
     /// </summary>
     public sealed class ErgebnisTypBekannt : IServiceBehavior
     {
@@ -232,6 +234,8 @@ namespace SYRIVO.Net.Service.Leben
                     }
                 }
             }
+            foreach (var endpoint in serviceDescription.Endpoints.Where(e => e.Binding.MessageVersion == MessageVersion.None && e.Behaviors.Find<JsonErgebnis>() == null))
+                endpoint.Behaviors.Add(new JsonErgebnis());
         }
 
         public void AddBindingParameters(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase, Collection<ServiceEndpoint> endpoints, BindingParameterCollection bindingParameters)
@@ -262,6 +266,66 @@ namespace SYRIVO.Net.Service.Leben
             public override XmlObjectSerializer CreateSerializer(Type type, System.Xml.XmlDictionaryString name, System.Xml.XmlDictionaryString ns, IList<Type> knownTypes)
             {
                 return base.CreateSerializer(type, name, ns, (knownTypes ?? new List<Type>()).Union(operation.KnownTypes).ToList());
+            }
+        }
+
+        /// <summary>
+        /// REST-Endpunkte (webHttp): Monos Formatierer schreibt die JSON-Antwort mit einem Serialisierer ohne
+        /// bekannte Typen; eine als object deklarierte Antwort (Pflegekosten) bliebe leer. Hinter dem
+        /// webHttp-Verhalten schreibt dieser Formatierer die JSON-Antwort einer Operation mit bekannten Typen
+        /// ([ServiceKnownType]) mit diesen Typen.
+        /// </summary>
+        private sealed class JsonErgebnis : IEndpointBehavior, IDispatchMessageFormatter
+        {
+            private readonly IDispatchMessageFormatter innen;
+            private readonly System.Runtime.Serialization.Json.DataContractJsonSerializer serialisierer;
+
+            public JsonErgebnis()
+            {
+            }
+
+            private JsonErgebnis(IDispatchMessageFormatter _innen, OperationDescription _operation)
+            {
+                innen = _innen;
+                serialisierer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(_operation.SyncMethod.ReturnType, _operation.KnownTypes);
+            }
+
+            public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+            {
+                foreach (var operation in endpoint.Contract.Operations.Where(o => o.KnownTypes.Any() && o.SyncMethod != null))
+                {
+                    var dispatch = endpointDispatcher.DispatchRuntime.Operations.FirstOrDefault(d => d.Name == operation.Name);
+                    if (dispatch != null && dispatch.Formatter != null)
+                        dispatch.Formatter = new JsonErgebnis(dispatch.Formatter, operation);
+                }
+            }
+
+            public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
+            {
+            }
+
+            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+            {
+            }
+
+            public void Validate(ServiceEndpoint endpoint)
+            {
+            }
+
+            public void DeserializeRequest(Message message, object[] parameters)
+            {
+                innen.DeserializeRequest(message, parameters);
+            }
+
+            public Message SerializeReply(MessageVersion messageVersion, object[] parameters, object result)
+            {
+                var antwort = innen.SerializeReply(messageVersion, parameters, result);
+                object format;
+                if (result == null || !antwort.Properties.TryGetValue(WebBodyFormatMessageProperty.Name, out format) || ((WebBodyFormatMessageProperty)format).Format != WebContentFormat.Json)
+                    return antwort;
+                var json = Message.CreateMessage(MessageVersion.None, null, result, serialisierer);
+                json.Properties.CopyProperties(antwort.Properties);
+                return json;
             }
         }
     }

@@ -1239,8 +1239,8 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 case "PtfJNCheckBox":
 
-                    // Null or false removes all PTF tariffs. The option entry per person is
-                    // removed for null and stored as "True"/"False" otherwise.
+                    // Null or false removes all PTF tariffs. The option entry per person (the key
+                    // GetPtfJN reads) is removed for null and stored as "True"/"False" otherwise.
                     if (_erfassungInfo.WertBool() == null || _erfassungInfo.WertBool() == false)
                     {
                         SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.PTF1, null, 1, true);
@@ -1251,11 +1251,11 @@ namespace SYRIVO.Net.BL.KrankenOF
                     if (_erfassungInfo.WertBool() == null)
                     {
                         // This line assumes the product has an insured person in PartnerListe.
-                        TechnischeDaten.LoescheEintrag(BT_TechnischeDatenEnum.OptionPTF + "_PTF_" + _krankenProdukt.GetVersichertePerson(PartnerListe).PartnerID);
+                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht("PTF", _krankenProdukt.GetVersichertePerson(PartnerListe).PartnerID));
                     }
                     else
                     {
-                        TechnischeDaten.SetzeWertZuSchluessel(BT_TechnischeDatenEnum.OptionPTF + "_PTF_" + _krankenProdukt.GetVersichertePerson(PartnerListe).PartnerID, _erfassungInfo.WertBool().ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht("PTF", _krankenProdukt.GetVersichertePerson(PartnerListe).PartnerID), _erfassungInfo.WertBool().ToString());
                     }
 
                     break;
