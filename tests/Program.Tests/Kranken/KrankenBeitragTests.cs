@@ -1,4 +1,8 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.ServiceModel.Description;
 using SV_WSKrankenSpezial;
 using SYRIVO.Service.RD.WSKrankenSpezial;
 using Xunit;
@@ -49,6 +53,36 @@ namespace Program.Tests.Kranken
             Assert.Equal(20, pflege.PTS);
             Assert.True(pflege.BeitragPTF > 0 && pflege.BeitragPTS > 0);
             Assert.True(pflege.Beitrag >= pflege.BeitragPTF + pflege.BeitragPTS);
+        }
+
+        /// <summary>
+        /// REST-Endpunkt Pflegekosten (127) wie im Web.config: webHttp mit JSON-Abfrage und dem Dienstverhalten
+        /// ErgebnisTypBekannt (022); die als object deklarierte Antwort kommt mit Beiträgen als JSON an.
+        /// </summary>
+        [Fact]
+        public void PflegekostenRestAntwortetMitEmpfohlenenLeistungenInJson()
+        {
+            var frei = new TcpListener(IPAddress.Loopback, 0);
+            frei.Start();
+            int port = ((IPEndPoint)frei.LocalEndpoint).Port;
+            frei.Stop();
+            var host = new ServiceHost(typeof(Service_WSKrankenSpezial), new Uri("http://localhost:" + port + "/Kranken"));
+            host.AddServiceEndpoint(typeof(IRestService_WSKrankenSpezial), new WebHttpBinding(), "rest").Behaviors.Add(new SYRIVO.Net.Global.Wcf.JsonQueryStringHttpBehavior());
+            host.Description.Behaviors.Add(new SYRIVO.Net.Service.Leben.ErgebnisTypBekannt());
+            host.Open();
+            try
+            {
+                string anfrage = "{\"Bundesland\":\"Bayern_BY\",\"Geburtsdatum\":\"\\/Date(327196800000)\\/\",\"Ptf1\":-1,\"Ptf2\":-1,\"Ptf3\":-1,\"Pts\":-1}";
+                byte[] json = new WebClient().DownloadData("http://localhost:" + port + "/Kranken/rest/Pflegekosten?request=" + Uri.EscapeDataString(anfrage));
+                var pflege = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(object), new[] { typeof(PflegeAppResponse), typeof(PflegeError) })
+                    .ReadObject(new System.IO.MemoryStream(json)) as PflegeAppResponse;
+                Assert.True(pflege != null, System.Text.Encoding.UTF8.GetString(json));
+                Assert.True(pflege.Beitrag > 0 && pflege.PTF1 > 0, System.Text.Encoding.UTF8.GetString(json));
+            }
+            finally
+            {
+                host.Close();
+            }
         }
     }
 }
