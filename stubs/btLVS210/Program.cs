@@ -20,12 +20,12 @@
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
 //   term n when one is given, then S also on survival to n); a term the request lacks is written back;
-// - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0005 + 0.00004·e^(0.07·x); a monthly
+// - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n);
-// - capitalisation (type names containing "Kapitalisierung"): S after n years without mortality;
+// - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
 //   term, for lifelong cover 25 years up to entry age 60, else to age 85); gross = 1.08·P + 10 EUR;
 //   instalment = gross·(1+z)/k with k payments a year and z = 5 % monthly, 3 % quarterly, 2 % half-yearly;
@@ -135,6 +135,9 @@ namespace BtLvs210
                 string art = typ.Contains("Todesfall") ? "Risiko" : typ.Contains("Kapitalisierung") ? "Kapitalisierung"
                     : typ.Contains("Kapitalbildend") ? "Kapital" : typ.Contains("Arbeitskraft") ? "BU"
                     : typ.Contains("Pflege") ? "Pflege" : typ.Contains("Rente") ? "Rente" : null;
+                // A capitalisation tariff is a capital product of the module LV_Kapitalisierung.
+                if (art == "Kapital" && ((string)dok.Descendants().FirstOrDefault(e => e.Name.LocalName == "Modulname") ?? "").Contains("Kapitalisierung"))
+                    art = "Kapitalisierung";
                 if (art == null)
                     return null;
 
@@ -142,10 +145,12 @@ namespace BtLvs210
                     ?? (string)dok.Descendants(Tarif + "Versicherungsnehmer").Elements(Pa + "PartnerID").FirstOrDefault();
                 var person = dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == partnerId);
                 DateTime? geburt = person != null ? Datum(person.Element(Pa + "Geburtsdatum")) : null;
+                if (geburt == null && art == "Kapitalisierung")
+                    geburt = beginn;
                 if (geburt == null)
-                    throw new InvalidOperationException("Zum Tarif " + (string)Kind(ep, Tarif + "Bezeichnung") + " fehlt das Geburtsdatum der versicherten Person.");
+                    throw new InvalidOperationException("Zum Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung")) + " fehlt das Geburtsdatum der versicherten Person.");
 
-                var t = new Tarifwerte { Art = art, Weiblich = (string)person.Element(Pa + "Geschlecht") == "2" };
+                var t = new Tarifwerte { Art = art, Weiblich = (string)person?.Element(Pa + "Geschlecht") == "2" };
                 int monate = (beginn.Year - geburt.Value.Year) * 12 + beginn.Month - geburt.Value.Month - (beginn.Day < geburt.Value.Day ? 1 : 0);
                 t.Alter = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
                 if (t.Alter < 0 || t.Alter >= Hoechstalter)
@@ -231,7 +236,7 @@ namespace BtLvs210
                         for (int k = 0; k < Dauer; k++)
                         {
                             int x = Alter + k;
-                            double eintritt = Art == "BU" ? 0.0005 + 0.00004 * Math.Exp(0.07 * x) : 0.000005 * Math.Exp(0.11 * x);
+                            double eintritt = Art == "BU" ? 0.0002 + 0.000002 * Math.Exp(0.16 * x) : 0.000005 * Math.Exp(0.11 * x);
                             double leistungsjahre = Art == "BU" ? Dauer - k - 1 : 5;
                             a += Math.Pow(V, k + 1) * p * eintritt * 12 * RenteVorschuessig(0, (int)leistungsjahre, false);
                             p *= 1 - Q(x) - eintritt;

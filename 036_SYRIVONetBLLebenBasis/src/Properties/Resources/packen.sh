@@ -15,3 +15,5 @@ for quelle in *.txt; do
   (cd "$tmp" && zip -q -X "$OLDPWD/$name.zip" "$name.txt")
   rm -rf "$tmp"
 done
+# The build does not see a changed zip behind a ResXFileRef: touching the .resx files makes it embed them again.
+touch ../Resources.resx ../../PIB/Summary.resx
