@@ -312,9 +312,12 @@ namespace BtLvs210
                 if (vor != null) vor.AddBeforeSelf(b); else e.Add(b);
             }
             SetzeKind(b, Tarif + "Betrag", betrag.ToString("0.00", Inv), Tarif + "ArtID");
+            // The premium is read back for the product's payment mode, so the Beitrag carries the one used.
             if (b.Element(Tarif + "Zahlungsweise") == null)
                 SetzeKind(b, Tarif + "Zahlungsweise", zahlweise.ToString(Inv), b.Element(Tarif + "Waehrung") != null ? Tarif + "Waehrung" : Tarif + "Betrag")
                     .Add(Typ("ST_Zahlungsweise"));
+            else
+                b.Element(Tarif + "Zahlungsweise").Value = zahlweise.ToString(Inv);
         }
 
         static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag)
