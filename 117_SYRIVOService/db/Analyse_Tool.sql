@@ -52,13 +52,13 @@ INSERT INTO [DE] ([ags], [name], [lat], [lon]) VALUES
     ('11000000', 'Berlin', 52.5200, 13.4050),
     ('14612000', 'Dresden', 51.0504, 13.7373)
 GO
--- specialists per type and region (sample rows)
+-- specialists per type (KV, BAV) and sales region (VD, as GeoWebService maps the federal states) (sample rows)
 CREATE TABLE [T_Spezi] ([id] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [speziTyp] nvarchar(20), [VD] nvarchar(20), [ort] nvarchar(100),
     [name] nvarchar(100), [tel] nvarchar(50), [mail] nvarchar(100))
 GO
 INSERT INTO [T_Spezi] ([speziTyp], [VD], [ort], [name], [tel], [mail]) VALUES
-    ('KV', 'NORD', 'Hamburg', 'Anna Beispiel', '040 1234560', 'anna.beispiel@example.org'),
-    ('KV', 'SUED', 'München', 'Bernd Muster', '089 1234560', 'bernd.muster@example.org'),
-    ('BAV', 'NORD', 'Hannover', 'Clara Probe', '0511 1234560', 'clara.probe@example.org'),
-    ('BAV', 'SUED', 'Stuttgart', 'David Test', '0711 1234560', 'david.test@example.org')
+    ('KV', 'VD Hanse', 'Hamburg', 'Anna Beispiel', '040 1234560', 'anna.beispiel@example.org'),
+    ('KV', 'VD Bayern', 'München', 'Bernd Muster', '089 1234560', 'bernd.muster@example.org'),
+    ('BAV', 'VD Niedersachsen', 'Hannover', 'Clara Probe', '0511 1234560', 'clara.probe@example.org'),
+    ('BAV', 'VD Baden-Württ.-Pfalz', 'Stuttgart', 'David Test', '0711 1234560', 'david.test@example.org')
 GO
