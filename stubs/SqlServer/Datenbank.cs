@@ -148,10 +148,11 @@ namespace SqlServerErsatz
                 for (int i = 1; i <= n; i++)
                 {
                     string name = Sqlite.ParameterName(st, i);
-                    if (name == null || parameter == null) continue;
-                    var p = parameter.FirstOrDefault(kv => string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase)
+                    if (name == null) continue;
+                    var p = (parameter ?? new Dictionary<string, object>()).FirstOrDefault(kv => string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase)
                                                       || string.Equals("@" + kv.Key, name, StringComparison.OrdinalIgnoreCase));
-                    Sqlite.Binden(st, i, p.Key == null ? null : p.Value);
+                    if (p.Key == null) throw new SqlFehler("Must declare the scalar variable \"" + name + "\".");
+                    Sqlite.Binden(st, i, p.Value);
                 }
                 var e = new Ergebnis { Art = a.Art };
                 int spalten = Sqlite.sqlite3_column_count(st);
