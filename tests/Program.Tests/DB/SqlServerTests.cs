@@ -18,7 +18,7 @@ namespace Program.Tests.DB
     /// </summary>
     public class SqlServerTests
     {
-        [Fact(Skip = "Läuft durch, aber der Testprozess endet danach nicht (ein Vordergrund-Thread aus dem Programmcode, noch nicht gefunden); README, Known limits")]
+        [Fact]
         public void Service1_Login_Optionen_und_Logout()
         {
             using (SqlServerStarten())
@@ -38,7 +38,7 @@ namespace Program.Tests.DB
             }
         }
 
-        [Fact(Skip = "Läuft durch, aber der Testprozess endet danach nicht (ein Vordergrund-Thread aus dem Programmcode, noch nicht gefunden); README, Known limits")]
+        [Fact]
         public void KUDBSVC_speichert_Kunde_mit_Angebot_und_laedt_ihn()
         {
             using (SqlServerStarten())
@@ -74,6 +74,14 @@ namespace Program.Tests.DB
         }
 
         const int Port = 14331;
+
+        static SqlServerTests()
+        {
+            // Jeder neue Logger lädt sonst die Benutzerverwaltung vor (PreLoadBerechtigungInCache); dieser Ladeversuch
+            // hinterlässt unter Mono einen Thread, der den Testprozess nicht enden lässt. Die Abläufe brauchen ihn nicht.
+            typeof(Logger).GetField("preLoadedBerechtigungInCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, true);
+        }
 
         static IDisposable SqlServerStarten()
         {
