@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Json;
+using System.Collections.Generic;
+using System.Text;
+using SYRIVO;
+using SYRIVO.Service;
+using Xunit;
+
+namespace Program.Tests.DB
+{
+    /// <summary>
+    /// Service1 (089) und KUDBSVC (011) gegen den SQL-Server-Ersatz (stubs/SqlServer) der Sammlung SqlServerErsatz
+    /// (Port 14339 der App.config, frischer Datenordner).
+    /// </summary>
+    [Collection("SqlServerErsatz")]
+    public class SqlServerTests
+    {
+        [Fact]
+        public void Service1_Login_Optionen_und_Logout()
+        {
+            {
+                var cp = new CallPara { client_id = Guid.NewGuid(), UserCreds = @"TEST\anmelder", commands = new List<string>() };
+                var dienst = new Service1();
+                dienst.Login(cp, cp.UserCreds, "online", false);
+                // wie der Host (109) nach der Anmeldung: die Sitzung in T_Session
+                using (var logger = new Logger()) logger.Session_Insert(cp.UserCreds, cp.client_id, "none");
+
+                Assert.Equal("", dienst.getOptions(cp, "anmelder").data.NavigationSelection);
+                dienst.setOptions(cp, "anmelder", new Options { NavigationSelection = "Leben/Rente", GraphIn3D = true });
+                var optionen = dienst.getOptions(cp, "anmelder").data;
+                Assert.Equal("Leben/Rente", optionen.NavigationSelection);
+                Assert.True(optionen.GraphIn3D);
+                Assert.Equal(1, dienst.Logout(cp, "anmelder", null).data);
+            }
+        }
+
+        [Fact]
+        public void KUDBSVC_speichert_Kunde_mit_Angebot_und_laedt_ihn()
+        {
+            {
+                var clientId = Guid.NewGuid();
+                using (var logger = new Logger()) logger.Session_Insert(@"TEST\vermittler", clientId, "none");
+                var auth = new KUDBSVC.Zugangsdaten { Benutzer = "vermittler", UserCredentials = Ticket(@"TEST\vermittler", clientId) };
+                var kudb = new KUDBSVC.KUDB();
+                var kunde = new KUDBSVC.Kunde { Name = "Muster", Vorname = "Erika", Geburtsdatum = new DateTime(1980, 5, 17), IstMitarbeiter = false };
+                var angebot = new KUDBSVC.Angebot { Sparte = "Leben", Produkt = "Rente", Beitrag = 123.45m, IstArchiv = false };
+
+                kudb.AngebotKundeSpeichern(auth, ref kunde, ref angebot);
+                KUDBSVC.Kunde geladen;
+                var angebote = kudb.AngeboteKundeLaden(auth, kunde.KuID, out geladen);
+
+                Assert.Equal("Erika", geladen.Vorname);
+                Assert.Equal(new DateTime(1980, 5, 17), geladen.Geburtsdatum);
+                Assert.Single(angebote);
+                Assert.Equal(angebot.AngID, angebote[0].AngID);
+                Assert.Equal(123.45m, angebote[0].Beitrag);
+                auth.UserCredentials = Ticket(@"TEST\vermittler", Guid.NewGuid());
+                Assert.Equal("ZeBRA Ticket ungültig.", Assert.Throws<Exception>(() => kudb.AngeboteKundeLaden(auth, kunde.KuID, out geladen)).Message);
+            }
+        }
+
+        /// <summary>das Ticket, das der Client schickt: Base64 eines JSON-Objekts mit UserCreds und client_id</summary>
+        static string Ticket(string benutzer, Guid clientId)
+        {
+            var daten = new Dictionary<string, string> { { "UserCreds", benutzer }, { "client_id", clientId.ToString() } };
+            var strom = new MemoryStream();
+            new DataContractJsonSerializer(typeof(Dictionary<string, string>)).WriteObject(strom, daten);
+            return Convert.ToBase64String(strom.ToArray());
+        }
+    }
+}
