@@ -317,27 +317,27 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 this.SetzeAusgabeAusfuehrlichesAngebot(lTAA);
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AngebotskurzzusammenfassungAngebot.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.Kurzdarstellung.ToString())
             {
                 this.SetzeKurzausgabeFuerAngebot(lTAA);
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.Verbraucherinformationen.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.VerbraucherinformationenGemaessVVG.ToString())
             {
                 this.SetzeVerbraucherinformationenGesamt(lProdukt);
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AngebotAntragGemaessVVGEntwurf.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.Vollstaendig.ToString())
             {
                 this.SetzeAusgabeVollstaendigGemaessVVGFuerAngebot();
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AntragInternVersichertePersonFuerNDV_NippTarok.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AntragAusfertigungFuerGD.ToString())
             {
                 this.SetzeDruckausgabeAntragAusfertigungFuerEvrador(lProdukt, false, true, true);
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AngebotAusfuehrlichInklusiveAntrag.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AusfuehrlichesAngebotInklusiveAntrag.ToString())
             {
                 this.SetzeAusgabeAusfuehrlichesAngebotInklusiveAntrag(lTAA);
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AngebotsausgabeInklusiveAntragUndKundeninfos.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AusfuehrlichesAngebotInklusiveAntragUndKundeninfos.ToString())
             {
                 this.SetzeAusgabeAusfuehrlichesAngebotInklusiveAntragUndKundeninfos(lTAA);
             }
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // This chain is evaluated separately from the one above, so the individual-choice
             // scope and the pension-gap scope each need their own branch here.
-            if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.ZuMeinerEntscheidungAufBasisIndividuellerAngaben.ToString())
+            if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.Individuell.ToString())
             {
                 this.SetzeKurzausgabeFuerAngebot(lTAA);
                 // BAV hat andere Kundeninformationen
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     base.SetzeAlleBenoetigteAnlagenZumAntrag(_produktbaustein, false);
                 }
             }
-            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.VersorgungsstaendeUndGesetzlicheSponsoringLuecke.ToString())
+            else if (_umfang == BT_Enumerationen.BT_UmfangAusgabe.AusgabeseitenSteuerSVAnalyse.ToString())
             {
                 this.SetzeAusgabeSteuerSvAnalyse(this.LebenProdukt, _daten);
             }
@@ -369,8 +369,8 @@ namespace SYRIVO.Net.BL.LebenOF
             // Page selection only applies when one of the two document choices, offer or closing,
             // is the individual choice; with any other scope the whole method returns before the
             // selection is applied, including the cover-letter free text below.
-            if (this.Daten.Dokumentenauswahl != BT_Enumerationen.BT_UmfangAusgabe.ZuMeinerEntscheidungAufBasisIndividuellerAngaben.ToString() &&
-                this.Daten.DokumentenauswahlAbschluss != BT_Enumerationen.BT_UmfangAusgabe.ZuMeinerEntscheidungAufBasisIndividuellerAngaben.ToString())
+            if (this.Daten.Dokumentenauswahl != BT_Enumerationen.BT_UmfangAusgabe.Individuell.ToString() &&
+                this.Daten.DokumentenauswahlAbschluss != BT_Enumerationen.BT_UmfangAusgabe.Individuell.ToString())
             {
                 return;
             }

@@ -8,7 +8,7 @@ using RepDllNet;
 
 string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "Elmevex");
 
-// Datei -> Bausteine des Angebots (Leben und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -23,7 +23,12 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "0_A29e.1:Brutto,Netto",
         "BT004A101:BT000_Z7,BT000_Z21",
         "4_A4a.1:",
-        "B000A14.3:" } },
+        "B000A14.3:",
+        // Berufsunfähigkeit (BU): Angaben zum Beruf, Tarifzeile mit Rente und Beitrag, Beitrag brutto/netto.
+        "A.BU.2.1:BT000_BU.Z8,BT000_BU.Z9,BT000_BU.Z15,BT000_BU.Z7,BT000_BU.Z16",
+        "BT005A5.3:BT005_Z1,Eintrittsalter,VBeginn,VEnde,BT000_Z2,MonatlicheRente,VDauer,BT005_Z3,Beitrag3",
+        "0_A29b.2:BT000_Z48,Brutto,Netto",
+        "5_A3a.4:EndeVertrag" } },
     { "BT_Kranken_Angebot.elmevex", new[] {
         "BT002A000:",
         "BT004A000:name",
