@@ -87,10 +87,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                             x_efiRech = efi;
                         }
                         SetPersonenErfassungsfelder(x_efiRech.KindInfos);
-                        // The chosen entry is dispatched again through this method by its own key,
+                        // An updated child is dispatched again through this method by its own key,
                         // and after that its children are dispatched one level down. Persons are
-                        // set first, so the product and tariff handlers find them.
-                        this.SetWert(new List<BT_ErfassungsfeldInfo>() { x_efiRech });
+                        // set first, so the product and tariff handlers find them. The entry itself
+                        // (no updated child) is not dispatched again: that would repeat this case
+                        // without end.
+                        if (x_efiRech != efi)
+                            this.SetWert(new List<BT_ErfassungsfeldInfo>() { x_efiRech });
                         SetWert(x_efiRech.KindInfos);
                         break;
                     case "Rechner":
