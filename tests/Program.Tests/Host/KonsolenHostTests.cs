@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Program.Tests.Host
 {
+    [Collection("Host")]
     public class KonsolenHostTests
     {
         /// <summary>

@@ -13,6 +13,7 @@ using Xunit;
 
 namespace Program.Tests.Host
 {
+    [Collection("Host")]
     public class WebAnwendungTests
     {
         /// <summary>
