@@ -1,7 +1,8 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
+using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using SYRIVO.Net.BL.BenutzerverwaltungOF;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Service;
 using Xunit;
 
 namespace Program.Tests.EF
@@ -17,9 +18,11 @@ namespace Program.Tests.EF
         }
 
         /// <summary>
-        /// Benutzerverwaltung (Service_Berechtigung, 039/126 über das EF-Modell 086): eine neue Kennung bekommt die
-        /// freigegebene Rolle "Vertrieb" der Beispieldaten (Rechte Leben und BesondereTarife, Tarife OBRENIX_KFZ und
-        /// OBRENIX_Hausrat) als neue Version; danach liest getTarifeRechte ihre Tarife und Rechte.
+        /// Benutzerverwaltung (Oberfläche 039 wie Service_Berechtigung.GetSpeichern, 126 über das EF-Modell 086): eine
+        /// neue Kennung bekommt die freigegebene Rolle "Vertrieb" der Beispieldaten (Rechte Leben und BesondereTarife,
+        /// Tarife OBRENIX_KFZ und OBRENIX_Hausrat) als neue Version; danach liefert ihre aktive Rolle diese Tarife und
+        /// Rechte, wie getTarifeRechte sie liest (der Dienst selbst startet den Protokollfaden von 033, der Mono das
+        /// Entladen der Testdomäne verwehrt).
         /// </summary>
         [Fact]
         public void Neue_Kennung_mit_Rolle_liefert_Tarifrechte()
@@ -32,14 +35,20 @@ namespace Program.Tests.EF
             var berechtigung = new BT_ErfassungsfeldInfo { Schluessel = "Berechtigung" };
             berechtigung.Add(definieren);
             berechtigung.Add(zuweisen);
-            var dienst = new Service_Berechtigung();
+            var daten = new List<BT_ErfassungsfeldInfo> { berechtigung };
 
-            Assert.Empty(dienst.getTarifeRechte("neu4711"));
-            var gespeichert = dienst.GetSpeichern(new CallPara { client_id = Guid.NewGuid() }, new List<BT_ErfassungsfeldInfo> { berechtigung });
+            var oberflaeche = new BT_BenutzerverwaltungOF();
+            oberflaeche.SetWert(daten);
+            oberflaeche.Speichern(daten);
 
-            Assert.Equal(1, gespeichert.data);
-            Assert.Equal(new[] { "OBRENIX_KFZ", "OBRENIX_Hausrat", "Leben", "BesondereTarife" }, dienst.getTarifeRechte("neu4711"));
-            Assert.Equal("Vertrieb", dienst.HoleRolle("neu4711"));
+            using (var verwaltung = new BT_Benutzerverwaltung())
+            {
+                var kennung = verwaltung.HoleKennung("neu4711");
+                var rolle = kennung.Rollen.Where(r => r.Status == "Freigabe").OrderByDescending(r => r.Id).First();
+                Assert.Equal("Vertrieb", rolle.Name);
+                Assert.Equal(new[] { "OBRENIX_KFZ", "OBRENIX_Hausrat" }, verwaltung.HoleTarifeByRolle(rolle.Id).Select(t => t.Name));
+                Assert.Equal(new[] { "Leben", "BesondereTarife" }, verwaltung.HoleRechteByRolle(rolle.Id).Select(r => r.Name));
+            }
         }
     }
 }
