@@ -8,7 +8,8 @@
 //
 // Written into the document (where BT_LebenBasis reads it back):
 // - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode) and the
-//   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50, AuspraegungBerufsunfaehigkeit_30);
+//   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50, AuspraegungBerufsunfaehigkeit_30,
+//   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
 // - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
@@ -126,7 +127,8 @@ namespace BtLvs210
         /// Die Eigenschaften des Tarifs als Produktattribute der Antwort, nach denen die Bildschirmausgabe ihre
         /// Tarifzeilen wählt (005 TarifpaletteHinzufuegen): ein nicht fondsgebundener Tarif ist klassisch
         /// (KlassischNichtFondsgebunden_50), eine Arbeitskraftabsicherung deckt Berufsunfähigkeit
-        /// (AuspraegungBerufsunfaehigkeit_30).
+        /// (AuspraegungBerufsunfaehigkeit_30), eine Sterbegeldversicherung ist eine Bestattungsversorgung
+        /// (Bestattungsversorgung_07, weiteres Attribut Sterbegeld).
         /// </summary>
         static void Merkmale(XElement ep)
         {
@@ -138,8 +140,15 @@ namespace BtLvs210
                 neue.Add("KlassischNichtFondsgebunden_50");
             if (((string)ep.Attribute(Xsi + "type") ?? "").EndsWith("ArbeitskraftAbsicherung") && !attribute.Any(a => a.Value.StartsWith("Auspraegung")))
                 neue.Add("AuspraegungBerufsunfaehigkeit_30");
+            // Sterbegeld ist eine Bestattungsversorgung (07) mit dem weiteren Attribut Sterbegeld.
+            bool sterbegeld = ep.Elements().Any(e => e.Name.LocalName == "Produktgruppe" && e.Value == "Sterbegeldversicherung");
+            if (sterbegeld && !attribute.Any(a => a.Value == "07"))
+                neue.Add("07");
             foreach (var name in neue)
                 attribute.Last().AddAfterSelf(new XElement(Lv + "Produktattribut", new XAttribute(Xsi + "type", (string)attribute.Last().Attribute(Xsi + "type") ?? "dt:ST_Produktattribut"), name));
+            var weitere = ep.Elements().Where(e => e.Name.LocalName == "Erweiterung").Elements().Where(e => e.Name.LocalName == "WeiteresProduktAttribut").ToList();
+            if (sterbegeld && weitere.Count > 0 && !weitere.Any(w => w.Value == "Sterbegeld"))
+                weitere.Last().AddAfterSelf(new XElement(weitere.Last().Name, weitere.Last().Attributes().Where(a => a.IsNamespaceDeclaration || a.Name == Xsi + "type"), "Sterbegeld"));
         }
 
         /// <summary>Die Rechengrößen eines Tarifs (Elementarprodukts) und die Regeln oben.</summary>
