@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.LebenOF
           
       BT_KapitalbildendeVersicherung tp = new BT_KapitalbildendeVersicherung();//Leben Teil
 
-      tp.Produktgruppe = BT_ST_Produktgruppe.KapitalbildendeVersicherung;
+      tp.Produktgruppe = BT_ST_Produktgruppe.Kapitallebensversicherung;
       tp.IstHauptversicherung = true;   
       tp.VersichertePerson = new BT_VersichertePerson() { PartnerID = versichertePerson.PartnerID };
       tTAA.Verkaufsprodukt.Last().Produkt.Last().Elementarprodukt.Add(tp);
@@ -596,7 +596,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
       BT_TodesfallAbsicherung tp = new BT_TodesfallAbsicherung();//Leben Teil
 
-      tp.Produktgruppe = BT_ST_Produktgruppe.TodesfallAbsicherung;
+      tp.Produktgruppe = BT_ST_Produktgruppe.Todesfallversicherung;
       tp.IstHauptversicherung = true;
       tp.VersichertePerson = new BT_VersichertePerson() { PartnerID = versichertePerson.PartnerID };
       // Attributes are added through ProduktAttributHinzufuegen, so attributes set by the
@@ -731,7 +731,7 @@ namespace SYRIVO.Net.BL.LebenOF
       var tp = tTAA.GetErstesLebenProdukt();
       tp.SetKonzernGesellschaft(BT_ST_Konzerngesellschaft.NorraDor.ToString());
       // The capitalisation product group marks this as a capitalisation tariff, not an endowment.
-      BT_KapitalbildendeVersicherung toHaupt = new BT_KapitalbildendeVersicherung() { IstHauptversicherung = true, Produktgruppe = BT_ST_Produktgruppe.Kapitalisation };
+      BT_KapitalbildendeVersicherung toHaupt = new BT_KapitalbildendeVersicherung() { IstHauptversicherung = true, Produktgruppe = BT_ST_Produktgruppe.Kapitalisierungsprodukt };
       toHaupt.SetVersichertePerson(versichertePerson);
       tTAA.SetVersicherungsNehmer(versichertePerson);
       tp.Elementarprodukt.Add(toHaupt);
