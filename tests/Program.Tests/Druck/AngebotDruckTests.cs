@@ -13,6 +13,7 @@ using Xunit;
 
 namespace Program.Tests.Druck
 {
+    [Collection("Druck")]
     public class AngebotDruckTests
     {
         /// <summary>

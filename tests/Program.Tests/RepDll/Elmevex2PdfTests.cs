@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Program.Tests.RepDll
 {
+    [Collection("Druck")]
     public class Elmevex2PdfTests
     {
         [Fact]
