@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.VersorgungsverpflichtungArbeitgeber.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.VersorgungsverpflichtungArbeitgeber.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BilanzielleAuswirkungen.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BilanzielleAuswirkungen.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Anschreiben.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Anschreiben.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Versorgungsanalyse.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Versorgungsanalyse.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -436,7 +436,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Vorabanfrage.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Vorabanfrage.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Kurzbeschreibung.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Kurzbeschreibung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -474,7 +474,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Berechnungsgrundlagen.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Berechnungsgrundlagen.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.ErgebnisVersorgungsberechtigter.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.ErgebnisVersorgungsberechtigter.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -510,7 +510,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.Angebot.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Allgemein,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.Angebot.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 			if (_taa != null && _lebenprodukt != null)
 			{
@@ -535,7 +535,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.AngebotsblattWiederanlage.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AngebotsblattWiederanlage.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -554,7 +554,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.AngebotDarlehensRechner.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AngebotDarlehensRechner.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.AngebotAbgeltungssteuerrechner.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AngebotAbgeltungssteuerrechner.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -592,7 +592,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.Antrag.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Antragsdokumente,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.Antrag.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 			if (_produkt != null && _produkt.BAV != null && _produkt.BAV.Wertkonto != null)
 			{
@@ -626,7 +626,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Antrag.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Antragsdokumente,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Antrag.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Unterstuetzungskasse_aktiv
 				};
 			}
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.Verlaufswerte.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Allgemein,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.Verlaufswerte.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 			// Unlike Angebot, this runs without a null check, so how null input behaves depends on
 			// LiefereTextVariableBt000_Z48.
@@ -659,7 +659,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.ErlaeuterungenHinweise.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Allgemein,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.ErlaeuterungenHinweise.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 			_info.DruckTextFuerInhaltsverzeichnis = _info.GuiText + " " + BT_BLAllgemein_Druckfunktion.LiefereTextVariableBt000_Z48(_lebenprodukt, _taa);
 			return _info;
@@ -678,7 +678,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.AufwandsLeistungsrechnung.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AufwandsLeistungsrechnung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -696,7 +696,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.UebersichtVarianten.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.UebersichtVarianten.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -714,7 +714,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.ErgebnisseArbeitnehmer.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.ErgebnisseArbeitnehmer.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -732,7 +732,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Gehaltsabrechnung.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Gehaltsabrechnung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -750,7 +750,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.ErgebnisseArbeitgeber.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.ErgebnisseArbeitgeber.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -768,7 +768,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.UebertragungswertBescheinigung.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Antragsdokumente,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.UebertragungswertBescheinigung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -783,7 +783,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Antragsdokumente,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -796,7 +796,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.Beratungsbogen.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Beratungsdokumente,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.Beratungsbogen.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 
 			// Dereferences _taa, so a null TAA throws. Without a first main life insurance the
@@ -868,7 +868,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BeratungsbogenBavArbeitnehmer.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Beratungsdokumente,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BeratungsbogenBavArbeitnehmer.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -886,7 +886,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BeratungsbogenBavArbeitgeber.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Beratungsdokumente,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BeratungsbogenBavArbeitgeber.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1018,7 +1018,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Dauerzulagenantrag.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Dauerzulagenantrag.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1056,7 +1056,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.EinwilligungserklaerungTelefonEmail.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.EinwilligungserklaerungTelefonEmail.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1106,7 +1106,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.HinweiseZurKrankenUndOderUnfallVersicherung.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Allgemein,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.HinweiseZurKrankenUndOderUnfallVersicherung.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 
 			BT_Produkt _lebenProdukt = _taa.GetErstesLebenProdukt();
@@ -1184,7 +1184,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Produktinformationsblatt.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Produktinformationsblatt.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					Sparte = BT_ST_Sparte.Leben_010
 				};
 			}
@@ -1222,7 +1222,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.AllgemeineVertragsdaten.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AllgemeineVertragsdaten.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1240,7 +1240,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.GarantierteTodesfallleistungen.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.GarantierteTodesfallleistungen.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1258,7 +1258,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Garantiewerte.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Garantiewerte.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1276,7 +1276,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Modellrechnung.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Modellrechnung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1294,7 +1294,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.Effektivkosten.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Effektivkosten.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1313,7 +1313,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.Information_Pflegeoption.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.Information_Pflegeoption.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 		}
 
@@ -1330,7 +1330,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.ZusatzinformationInvestmentorientierteRentenphase.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.ZusatzinformationInvestmentorientierteRentenphase.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1544,7 +1544,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.Verguetungsvereinbarung.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Andere,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.Verguetungsvereinbarung.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 			BT_Produkt _lebenProdukt = _taa.GetErstesLebenProdukt();
 			if (_lebenProdukt != null && _lebenProdukt.IstBav())
@@ -1579,7 +1579,7 @@ namespace SYRIVO.Net.BL.Basis
 				Schluessel = BT_Enumerationen.SeitenID.ZusatzvereinbarungBav.ToString(),
 				DokumentArt = BT_ST_DokumentartID.Andere,
 				DokumentID = new List<string> { BT_Enumerationen.SeitenID.ZusatzvereinbarungBav.ToString() },
-				Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+				Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 			};
 			if (produkt != null && produkt.IstBav())
 			{
@@ -1611,7 +1611,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.ZuzahlungBav.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.ZuzahlungBav.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -1629,7 +1629,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BA462.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BA462.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					DruckstueckNummer = BT_Enumerationen.SeitenID.BA462.ToString()
 				};
 			}
@@ -1764,7 +1764,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BA644.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BA644.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Unterstuetzungskasse_aktiv
 				};
 			}
@@ -1843,7 +1843,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BA818.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BA818.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.andere
 				};
 			}
@@ -1912,7 +1912,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BA874.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BA874.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2316,7 +2316,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Andere,
 					Schluessel = BT_Enumerationen.SeitenID.BA642.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BA642.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					DruckstueckNummer = BT_Enumerationen.SeitenID.BA642.ToString()
 				};
 			}
@@ -2335,7 +2335,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.AuslagerungVersorgungsverpflichtungen.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AuslagerungVersorgungsverpflichtungen.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2353,7 +2353,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.VersorgungsvorschlagTaldaza.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.VersorgungsvorschlagTaldaza.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2371,7 +2371,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.VersorgungsvorschlagRaldator.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.VersorgungsvorschlagRaldator.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2389,7 +2389,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.AuslagerungKurzinformation.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AuslagerungKurzinformation.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2407,7 +2407,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.AuslagerungMerkblaetter.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AuslagerungMerkblaetter.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2512,7 +2512,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.AngebotTaldaza.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AngebotTaldaza.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2530,7 +2530,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.AngebotRaldator.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AngebotRaldator.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2599,7 +2599,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Antragsdokumente,
 					Schluessel = BT_Enumerationen.SeitenID.AntragsbegleitscheinTelviVia.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.AntragsbegleitscheinTelviVia.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2614,7 +2614,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Beratungsdokumente,
 					Schluessel = BT_Enumerationen.SeitenID.BeratungsprotokollTelviVia.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BeratungsprotokollTelviVia.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2629,7 +2629,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.SonderblattFuerDUKlauselFuerSoldaten.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.SonderblattFuerDUKlauselFuerSoldaten.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2644,7 +2644,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.Absicherungsvorschlag.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Absicherungsvorschlag.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware,
 					DruckstueckNummer = "LV005_640"
 				};
 			}
@@ -2660,7 +2660,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					Schluessel = BT_Enumerationen.SeitenID.ErgebisseSteuerrechnung.ToString(),
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.ErgebisseSteuerrechnung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}
@@ -2834,7 +2834,7 @@ namespace SYRIVO.Net.BL.Basis
 					Schluessel = BT_Enumerationen.SeitenID.BkvLeistungsbeschreibung.ToString(),
 					DokumentArt = BT_ST_DokumentartID.Allgemein,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.BkvLeistungsbeschreibung.ToString() },
-					Dokumentenquelle = BT_ST_Dokumentquelle.DMS
+					Dokumentenquelle = BT_ST_Dokumentquelle.Printware
 				};
 			}
 		}

@@ -922,7 +922,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                 if (Daten != null && KlonDaten != null)
                     KlonDaten.Vermittler = Daten.Vermittler;
                 
-                if (Daten != null && Daten.Dokumentanforderung.Any(_da => _da.Dokumentquelle.HasValue && (_da.Dokumentquelle.Value == BT_ST_Dokumentquelle.Printware || _da.Dokumentquelle.Value == BT_ST_Dokumentquelle.DMS)))
+                if (Daten != null && Daten.Dokumentanforderung.Any(_da => _da.Dokumentquelle.HasValue && _da.Dokumentquelle.Value == BT_ST_Dokumentquelle.Printware))
                 {
                     SetRegistryFuerDruckausgabe();
                 }
@@ -980,9 +980,6 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                                 case BT_ST_Dokumentquelle.Passivschreibenpool:
                                     BearbeiteDokAnfFuerDokumentenpool(dokAnf);
                                     continue;
-                                // The page choice (BT_SeitenAuswahlInfo) marks the pages this print
-                                // lays out itself (offer, history values, ...) with the source DMS.
-                                case BT_ST_Dokumentquelle.DMS:
                                 case BT_ST_Dokumentquelle.Printware:
                                 {
                                     if (Daten.GetDokumentID(dokAnf) != BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString())
@@ -1391,7 +1388,6 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     }
                 }
                 else if ((dokAnf.Dokumentquelle == BT_ST_Dokumentquelle.Printware ||
-                          dokAnf.Dokumentquelle == BT_ST_Dokumentquelle.DMS ||
                           dokAnf.Dokumentquelle == BT_ST_Dokumentquelle.Dokumentenpool ||
                           dokAnf.Dokumentquelle == BT_ST_Dokumentquelle.Passivschreibenpool) &&
                          !dokAnf.ArtID.Contains(BT_ST_DokumentartID.VerbraucherinformationGuV))

@@ -37,7 +37,7 @@ namespace Program.Tests.Druck
             produkt.GetHauptVersicherung().Bezeichnung = "NR1205";
             produkt.SetBeginn(new DateTime(2027, 1, 1));
             produkt.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = produkt.GetZahlweise(), Betrag = 123.45m, Dauer = new BT_Dauer { LaufzeitJahre = 30 } });
-            // Die Angebotsseite, wie die Seitenauswahl des Rechners sie anfordert (Dokumentquelle DMS).
+            // Die Angebotsseite, wie die Seitenauswahl des Rechners sie anfordert (Dokumentquelle Printware).
             BT_SeitenAuswahlInfo.Angebot(produkt, taa).AktualisiereDokAnforderungen(produkt, taa);
             string pdfDatei = Path.Combine(Path.GetTempPath(), "angebot_" + Guid.NewGuid().ToString("N") + ".pdf");
             try

@@ -35,8 +35,6 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Drucken")]
 		Drucken,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="DMS")]
-		DMS,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Pdf")]
 		Pdf,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="LOCAL_EXTERNAL")]
