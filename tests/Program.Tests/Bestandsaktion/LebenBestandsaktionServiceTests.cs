@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using SYRIVO.Net.BL.Basis;
+using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.DM.Zendelio.Leben;
+using SYRIVO.Service;
+using Xunit;
+
+namespace Program.Tests.Bestandsaktion
+{
+    [Collection("SqlServerErsatz")]
+    public class LebenBestandsaktionServiceTests
+    {
+        private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
+        {
+            return new[] { _efi }.Concat((_efi.KindInfos ?? new List<BT_ErfassungsfeldInfo>()).SelectMany(Felder));
+        }
+
+        /// <summary>
+        /// Bestandsaktion Leben über den Dienst 009 (getPDF, Stapellauf): die Aktionsvorlage ist ein Sterbegeldangebot
+        /// (Rechner 005, Angebotsseite angefordert) mit den Bestandsaktionsdaten, wie der Dienst sie als "Stapel:" im
+        /// Aktionscode erhält; jede Zeile der CSV-Datei wird eingelesen (023), mit Vorgabewert (Versicherungssumme) aus
+        /// der Zeile gerechnet (113, Rechenkern-Vertretung stubs/btLVS210) und gedruckt (PDF). Die Bearbeitungsstände
+        /// liegen in der Datenbank Bestandsaktion des SQL-Server-Stand-ins.
+        /// </summary>
+        [Fact]
+        public void Bestandsaktion_aus_Csv_wird_gerechnet_und_gedruckt()
+        {
+            string altesVerzeichnis = Environment.CurrentDirectory;
+            CultureInfo alteKultur = Thread.CurrentThread.CurrentCulture;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            // Der Dienst liest den Beitrag des Angebots als Text der deutschen Oberfläche.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var rechner = BT_LebenFactory.CreateSterbegeld();
+                var reiter = rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
+                var beginn = ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "Versicherungsbeginn")).Wert.Value;
+                ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "GebDat")).Wert = beginn.AddYears(-50);
+                ((BT_ErfassungsfeldInfo<decimal?>)Felder(reiter).First(_f => _f.Schluessel == "VorgabeWert")).Wert = 5000m;
+                rechner.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
+                rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus");
+                BT_SeitenAuswahlInfo.Angebot(rechner.LebenProdukt, rechner.TAA).AktualisiereDokAnforderungen(rechner.LebenProdukt, rechner.TAA);
+                rechner.Daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(new BT_BestandsaktionDaten
+                {
+                    GUID = Guid.NewGuid().ToString(),
+                    FachlicheNummer = "BA-1",
+                    KBMAVNummer = "4711",
+                    EvradorBestandsaktion = false,
+                    Aktionsart = BT_ST_BestandsaktionAktionsArt.MitAngebot,
+                    Produktzuordnung = "Sterbegeld",
+                    Beschreibungstext = "Sterbegeld Aktion"
+                });
+                string vorlage;
+                using (var ms = new MemoryStream())
+                {
+                    rechner.Daten.Speichern(ms);
+                    vorlage = "Stapel:" + Convert.ToBase64String(ms.ToArray());
+                }
+
+                string[] zeilen = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Bestandsaktion", "Bestandsaktion.csv"), Encoding.UTF8);
+                var cp = new CallPara { client_id = Guid.NewGuid(), ServiceCall_id = Guid.NewGuid(), CallTime = DateTime.Now };
+                string lauf = Guid.NewGuid().ToString();
+                var ergebnisse = zeilen.Skip(1).Select(_z => new Service_LebenBestandsaktion().getPDF(cp, new[] { "BA-1", "Sterbegeld Aktion", "", vorlage }, zeilen[0].Split(';'), _z.Split(';'), lauf).data).ToList();
+
+                foreach (var r in ergebnisse)
+                {
+                    Assert.True(string.IsNullOrEmpty(r[2]) && string.IsNullOrEmpty(r[3]), r[2] + r[3]);
+                    Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(r[1]), 0, 4));
+                }
+                Assert.Contains("4711_Muster_Erika", ergebnisse[0][0]);
+                // Vorgabewert (Versicherungssumme) aus der Zeile und der dafür gerechnete Beitrag.
+                Assert.Equal("8000,00", ergebnisse[0][7]);
+                Assert.Equal("4000,00", ergebnisse[1][7]);
+                decimal beitrag8000 = decimal.Parse(ergebnisse[0][8]), beitrag4000 = decimal.Parse(ergebnisse[1][8]);
+                Assert.True(beitrag4000 > 0 && beitrag8000 > beitrag4000, beitrag4000 + " / " + beitrag8000);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = alteKultur;
+                Environment.CurrentDirectory = altesVerzeichnis;
+            }
+        }
+    }
+}
