@@ -304,9 +304,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     }
                     break;
                 case BT_AnalyseEfiSchluessel.VertragTodWert:
-                    // Writing the death benefit first fills the RISIKO payout on this contract
+                    // Writing the death benefit first fills the death (Tod) payout on this contract
                     // before the end date is copied over.
-                    BT_AuszahlungInfo.FuelleBipro(BT_AnalyseEfiSchluessel.Kapital, BT_ST_Versorgungsart.RISIKO, vertrag);
+                    BT_AuszahlungInfo.FuelleBipro(BT_AnalyseEfiSchluessel.Kapital, BT_ST_Versorgungsart.Tod, vertrag);
                     // The retirement contract with the same number is looked up, so the death
                     // benefit ends when the matching retirement benefit ends. If there is none, or
                     // it has no retirement benefit, the date is left as it is.
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         BT_Leistungsbaustein leistungAlter = vertragAlter.Leistung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter);
                         if (leistungAlter != null)
-                            vertrag.SetLeistungTermin(BT_ST_Versorgungsart.RISIKO, leistungAlter.Termin_DateTime);
+                            vertrag.SetLeistungTermin(BT_ST_Versorgungsart.Tod, leistungAlter.Termin_DateTime);
                     }
                     BT_Analyseparameter analyseparameter = new BT_Analyseparameter() { Person = person, Vertrag = vertrag };
                     SetWertBestehenderVertragObj(efiVertragsAttribut, analyseparameter);
@@ -327,9 +327,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // vertrag is used here without a null check, so a contract has to exist for
                     // this group.
                     vertrag.SetLeistungTermin(BT_ST_Versorgungsart.Alter, efiVertragsAttribut.WertDatum());
-                    BT_LebenVertrag vertragRisiko = GetVertraege(BT_ST_Versorgungsart.RISIKO).Where(x => (x.NummerImVersicherungscheck == idx)).FirstOrDefault();
+                    BT_LebenVertrag vertragRisiko = GetVertraege(BT_ST_Versorgungsart.Tod).Where(x => (x.NummerImVersicherungscheck == idx)).FirstOrDefault();
                     if (vertragRisiko != null)
-                        vertragRisiko.SetLeistungTermin(BT_ST_Versorgungsart.RISIKO, efiVertragsAttribut.WertDatum());
+                        vertragRisiko.SetLeistungTermin(BT_ST_Versorgungsart.Tod, efiVertragsAttribut.WertDatum());
                     break;
                 default:
                     BT_Analyseparameter analyseparameterDefault = new BT_Analyseparameter() { Person = person, Vertrag = vertrag };
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     neuerVertrag.Produktattribut.Add(BT_ST_Produktattribut.Y65_Risikoversicherung);
                     BT_Leistungsbaustein neueLeistung = new BT_Leistungsbaustein
                     {
-                        ArtID = BT_ST_Versorgungsart.RISIKO
+                        ArtID = BT_ST_Versorgungsart.Tod
                     };
                     neuerVertrag.Leistung.Add(neueLeistung);
                     // Numbering is counted over all term life contracts.

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using SYRIVO.Service;
+using Xunit;
+
+namespace Program.Tests.Analyse
+{
+    public class AnalyseServiceTests
+    {
+        private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
+        {
+            return new[] { _efi }.Concat((_efi.KindInfos ?? new List<BT_ErfassungsfeldInfo>()).SelectMany(Felder));
+        }
+
+        /// <summary>
+        /// Liest den Reiter, setzt die Werte (Schlüssel, oder Gruppe/Schlüssel) und schickt ihn zurück; was nicht
+        /// geändert ist, trägt wie beim Client SetterNichtAufrufen.
+        /// </summary>
+        private static void Reiter(shitBL _bl, string _tab, Dictionary<string, object> _werte)
+        {
+            var reiter = _bl.GetTabErfassungsfeld(_tab, false);
+            var gesetzt = new List<BT_ErfassungsfeldInfo>();
+            foreach (var wert in _werte)
+            {
+                string[] teile = wert.Key.Split('/');
+                var bereich = teile.Length > 1 ? Felder(reiter).First(_f => _f.Schluessel == teile[0]) : reiter;
+                var feld = Felder(bereich).First(_f => _f.Schluessel == teile.Last());
+                var p = feld.GetType().GetProperty("Wert");
+                p.SetValue(feld, wert.Value);
+                gesetzt.Add(feld);
+            }
+            foreach (var f in Felder(reiter).Where(_f => !Felder(_f).Any(gesetzt.Contains)).ToList())
+                f.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
+            _bl.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
+        }
+
+        private static IEnumerable<string> Texte(BT_AusgabeObjekt _objekt)
+        {
+            if (_objekt is BT_Wort)
+                return new[] { ((BT_Wort)_objekt).Text };
+            if (_objekt is BT_Wortgruppe)
+                return ((BT_Wortgruppe)_objekt).WortListe.SelectMany(Texte);
+            if (_objekt is BT_Zeile)
+                return ((BT_Zeile)_objekt).WortgruppenListe.SelectMany(Texte);
+            if (_objekt is BT_ExpanderObjekt)
+                return (((BT_ExpanderObjekt)_objekt).KindAusgabeObjekte ?? new List<BT_AusgabeObjekt>()).SelectMany(Texte);
+            return new string[0];
+        }
+
+        /// <summary>
+        /// Analyse des Dienstes 001 (shitBL, die Analyse-Logik von Service_AnalyseNeu): Kundin nicht berufstätig,
+        /// eine bestehende Risikolebensversicherung mit Kapitalleistung; die Ausgabe Existenzsicherheit rechnet die
+        /// vorhandene Hinterbliebenenversorgung daraus (monatlich), und die steigt mit der Versicherungssumme.
+        /// </summary>
+        private static decimal VorhandeneHinterbliebenenversorgung(decimal _kapital)
+        {
+            var bl = new shitBL();
+            Reiter(bl, "PersoenlicheDaten", new Dictionary<string, object>
+            {
+                { "Vorname", "Erika" }, { "Nachname", "Muster" }, { "Geschlecht", "Weiblich_2" },
+                { "PersGebDat", (DateTime?)new DateTime(1980, 3, 7) }, { "PersStellung", "UnbeschaeftigerNicht_14" }, { "PersFamStand", "Ledig_1" }
+            });
+            Reiter(bl, "Existenzsicherheit", new Dictionary<string, object> { { "GrpRisikoversicherung0/VertragVorhanden", (bool?)true } });
+            Reiter(bl, "Existenzsicherheit", new Dictionary<string, object> { { "RisikoVorgabeArt", "Einmalig_6" }, { "RisikoLeistung", (decimal?)_kapital } });
+
+            var ausgabe = bl.ErzeugeBildschirmausgabe("Existenzsicherheit");
+            Assert.Empty(ausgabe.Item2.Select(_m => _m.AnzeigeText));
+            var texte = ausgabe.Item1.SelectMany(Texte).ToList();
+            int hinterbliebene = texte.IndexOf("Hinterbliebenenvorsorge");
+            Assert.True(hinterbliebene >= 0, string.Join(" | ", texte));
+            string wert = texte[texte.IndexOf("Vorhandene Versorgung", hinterbliebene) + 1];
+            return decimal.Parse(wert.Replace("EUR", "").Trim(), new CultureInfo("de-DE"));
+        }
+
+        [Fact]
+        public void Vorhandene_Hinterbliebenenversorgung_aus_Risikolebensversicherung()
+        {
+            decimal einfach = VorhandeneHinterbliebenenversorgung(100000m);
+            decimal doppelt = VorhandeneHinterbliebenenversorgung(200000m);
+            Assert.True(einfach > 0 && doppelt > einfach, einfach + " / " + doppelt);
+        }
+    }
+}
