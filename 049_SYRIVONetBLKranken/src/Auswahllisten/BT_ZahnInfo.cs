@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 		/// </summary>
 		public static BT_ZahnInfo KomfortPlus
 		{
-			get { return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.ZEP80, BT_Tarif.KV_TARIFE.ZusatztarifZahnVorsorge }, Text = "Komfort plus (ZEP80, ZV)" }; }
+			get { return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.ZEP80, BT_Tarif.KV_TARIFE.ZV }, Text = "Komfort plus (ZEP80, ZV)" }; }
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 		/// </summary>
 		public static BT_ZahnInfo StartPlus
 		{
-			get { return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.ZR, BT_Tarif.KV_TARIFE.ZusatztarifZahnVorsorge }, Text = "Start plus (ZR, ZV)" }; }
+			get { return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.ZR, BT_Tarif.KV_TARIFE.ZV }, Text = "Start plus (ZR, ZV)" }; }
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 		/// </summary>
 		public static BT_ZahnInfo Vorsorge
 		{
-			get { return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.ZusatztarifZahnVorsorge }, Text = "Vorsorge (ZV)" }; }
+			get { return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.ZV }, Text = "Vorsorge (ZV)" }; }
 		}
 
 		/// <summary>

@@ -2477,7 +2477,6 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             XFZP,
             Zahn_Plus,
             Zahn_Premium,
-            ZusatztarifZahnVorsorge,
             _77,
             _79,
             mammo_Almero,
