@@ -16,7 +16,7 @@ namespace Program.Tests.Host
     [Collection("Host")]
     public class LebenRechnerTests
     {
-        static string Wurzel()
+        internal static string Wurzel()
         {
             string wurzel = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(wurzel, "109_SYRIVO")))
@@ -24,7 +24,7 @@ namespace Program.Tests.Host
             return wurzel;
         }
 
-        static int FreierPort()
+        internal static int FreierPort()
         {
             var frei = new TcpListener(IPAddress.Loopback, 0);
             frei.Start();
@@ -122,7 +122,7 @@ namespace Program.Tests.Host
             return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
         }
 
-        static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
+        internal static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
         {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
@@ -132,7 +132,7 @@ namespace Program.Tests.Host
             }
         }
 
-        static IEnumerable<Dictionary<string, object>> Blaetter(Dictionary<string, object> ei)
+        internal static IEnumerable<Dictionary<string, object>> Blaetter(Dictionary<string, object> ei)
         {
             foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
             {
@@ -144,7 +144,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Kl und leere T lässt der Client weg (D liest sie nicht zurück).</summary>
-        static void Bereinigen(Dictionary<string, object> ei)
+        internal static void Bereinigen(Dictionary<string, object> ei)
         {
             ei.Remove("Kl");
             if (ei.ContainsKey("T") && ei["T"] == null)

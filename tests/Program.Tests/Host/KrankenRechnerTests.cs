@@ -1,0 +1,122 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web.Script.Serialization;
+using Xunit;
+using static Program.Tests.Host.LebenRechnerTests;
+
+namespace Program.Tests.Host
+{
+    [Collection("Host")]
+    public class KrankenRechnerTests
+    {
+        /// <summary>
+        /// CalneDex D im Konsolen-Host 109: neue Sitzung des Zusatzrechners (bt KZ), Personendaten und dann Rabattstufe
+        /// und Zahnbausteine (ZEP80, ZV) gesetzt; die Bildschirmausgabe zeigt die aus den Beitragstabellen gerechneten
+        /// Tarifbeiträge und ihre Summe.
+        /// </summary>
+        [Fact]
+        public void D_Zahnzusatz_zeigt_die_Tarifbeitraege()
+        {
+            string wurzel = Wurzel();
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            int port = FreierPort();
+            string reservierungen = Path.Combine(Path.GetTempPath(), "urlacl-" + Guid.NewGuid().ToString("N"));
+            var startInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe") + "\" http://localhost:" + port + "/Navigation")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = wurzel
+            };
+            startInfo.EnvironmentVariables["PATH"] = Path.Combine(wurzel, "stubs", "netsh") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
+            startInfo.EnvironmentVariables["NETSH_URLACL_FILE"] = reservierungen;
+            startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
+            string a = "http://localhost:" + port + "/Navigation/SV/D.svc/a";
+            using (var host = Process.Start(startInfo))
+            {
+                host.OutputDataReceived += (_s, _e) => { };
+                host.BeginOutputReadLine();
+                try
+                {
+                    for (int versuch = 0; ; versuch++)
+                    {
+                        try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
+                        catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
+                    }
+                    var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
+                        { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                    };
+                    var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
+                    antwort = Senden(json, a, antwort, werte);
+                    werte["Rabattstufe *"] = "Einzel_0";
+                    werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
+                    string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte)["au"], "<[^>]+>", " ");
+                    var zep80 = Regex.Match(ausgabe, @"Tarif ZEP80\s+([0-9]+,[0-9]{2}) EUR");
+                    var zv = Regex.Match(ausgabe, @"Tarif ZV\s+([0-9]+,[0-9]{2}) EUR");
+                    var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9]+,[0-9]{2}) EUR");
+                    Assert.True(zep80.Success && zv.Success && summe.Success, ausgabe);
+                    var de = new System.Globalization.CultureInfo("de-DE");
+                    Assert.True(decimal.Parse(zep80.Groups[1].Value, de) > 0 && decimal.Parse(zv.Groups[1].Value, de) > 0, ausgabe);
+                    Assert.Equal(decimal.Parse(zep80.Groups[1].Value, de) + decimal.Parse(zv.Groups[1].Value, de), decimal.Parse(summe.Groups[1].Value, de));
+                }
+                finally
+                {
+                    host.Kill();
+                    host.WaitForExit(10000);
+                    File.Delete(reservierungen);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
+        /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
+        /// </summary>
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte)
+        {
+            Markieren(antwort, werte);
+            foreach (var feld in Blaetter(antwort))
+            {
+                string wert;
+                if (werte.TryGetValue((string)feld["A"], out wert))
+                    feld["W"] = wert;
+                else
+                    ((ArrayList)feld["Z"]).Add("KZ:1");
+            }
+            var dt = new Dictionary<string, object>();
+            foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                dt[schluessel] = antwort[schluessel];
+            Bereinigen(dt);
+            dt["tic"] = Guid.NewGuid().ToString();
+            dt["sid"] = antwort["sid"];
+            dt["bt"] = "KZ";
+            dt["ta"] = 1;
+            dt["j"] = new object[0];
+            return Post(json, a, dt);
+        }
+
+        static bool Markieren(Dictionary<string, object> ei, Dictionary<string, string> werte)
+        {
+            bool geaendert = false;
+            foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+            {
+                if ((((ArrayList)kind["K"]).Count == 0 && werte.ContainsKey((string)kind["A"])) | Markieren(kind, werte))
+                {
+                    ((ArrayList)kind["Z"]).Add("KZ:0");
+                    geaendert = true;
+                }
+            }
+            return geaendert;
+        }
+    }
+}
