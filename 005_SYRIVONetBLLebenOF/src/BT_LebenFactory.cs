@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
       BT_ArbeitskraftAbsicherung tep = new BT_ArbeitskraftAbsicherung();
       tep.IstHauptversicherung = true;
-      tep.Produktgruppe = BT_ST_Produktgruppe.GrundfaehigkeitAbsicherung;
+      tep.Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung;
       tep.VersichertePerson = new BT_VersichertePerson() { PartnerID = versichertePerson.PartnerID };
       // The component goes into the last product of the last sales product.
       tTAA.Verkaufsprodukt.Last().Produkt.Last().Elementarprodukt.Add(tep);
@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.LebenOF
       BT_Person versichertePerson = tTAA.NeuePersonErstellenUndHinzufuegen();
 
       BT_SchwereErkrankungAbsicherung tep = new BT_SchwereErkrankungAbsicherung();
-      tep.Produktgruppe = BT_ST_Produktgruppe.SchwereErkrankung;
+      tep.Produktgruppe = BT_ST_Produktgruppe.Dread_disease;
       tep.IstHauptversicherung = true;
       tep.VersichertePerson = new BT_VersichertePerson() { PartnerID = versichertePerson.PartnerID };
       // Both attributes are added through ProduktAttributHinzufuegen, so attributes already
@@ -528,7 +528,7 @@ namespace SYRIVO.Net.BL.LebenOF
       tbu.ID = Guid.NewGuid().ToString();
       tbu.Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente;
       tbu.Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU;
-      tbu.Produktgruppe = BT_ST_Produktgruppe.Arbeitskraftabsicherung;
+      tbu.Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung;
       tbu.Produktattribut = new BT_List<BT_ST_Produktattribut>(){BT_ST_Produktattribut.BeraterkennzeichenIXVARIABerater,
                                                                BT_ST_Produktattribut.Konkreter_Verweisungsberuf};
       // Premium refund and premium retention guarantee are both taken from the presets.
@@ -679,7 +679,7 @@ namespace SYRIVO.Net.BL.LebenOF
     public static BT_PflegeAbsicherung StandardPflegeRente()
     {
       BT_PflegeAbsicherung tp = new BT_PflegeAbsicherung();//Leben Teil
-      tp.Produktgruppe = BT_ST_Produktgruppe.Pflegekostenabsicherung;
+      tp.Produktgruppe = BT_ST_Produktgruppe.Pflegeversicherung;
       tp.IstHauptversicherung = true;
       // Replaces the attribute list as a whole with the default care attributes.
       tp.Produktattribut = new BT_List<BT_ST_Produktattribut>() 

@@ -515,7 +515,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
                 Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM,
                 UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08,
-                Produktgruppe = BT_ST_Produktgruppe.SGU
+                Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung
             };
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.SU_StellungnahmeMedizinischeNotwendigkeit);

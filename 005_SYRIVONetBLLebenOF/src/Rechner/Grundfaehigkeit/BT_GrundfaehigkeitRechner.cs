@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             {
                 hauptpolice.ID = Guid.NewGuid().ToString();
             }
-            hauptpolice.Produktgruppe = BT_ST_Produktgruppe.Arbeitskraftabsicherung;
+            hauptpolice.Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung;
 
             // When no insured person exists yet, a new partner ID links a new person to the main
             // cover.

@@ -1811,8 +1811,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Basis,
         [System.Runtime.Serialization.EnumMember(Value="L_7")]
         L_7,
-        [System.Runtime.Serialization.EnumMember(Value="SGU")]
-        SGU,
         [System.Runtime.Serialization.EnumMember(Value="SachManipulieren_AS_BU")]
         SachManipulieren_AS_BU,
         [System.Runtime.Serialization.EnumMember(Value="SchutzversicherungFuerArbeitskraft")]
@@ -1843,18 +1841,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SchweresGesundheitsproblemVersicherung,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfaehigkeitsversicherung")]
         Unfaehigkeitsversicherung,
-        [System.Runtime.Serialization.EnumMember(Value = "GrundfaehigkeitAbsicherung")]
-        GrundfaehigkeitAbsicherung,
-        [System.Runtime.Serialization.EnumMember(Value = "SchwereErkrankung")]
-        SchwereErkrankung,
-        [System.Runtime.Serialization.EnumMember(Value = "Arbeitskraftabsicherung")]
-        Arbeitskraftabsicherung,
         [System.Runtime.Serialization.EnumMember(Value = "KapitalbildendeVersicherung")]
         KapitalbildendeVersicherung,
         [System.Runtime.Serialization.EnumMember(Value = "TodesfallAbsicherung")]
         TodesfallAbsicherung,
-        [System.Runtime.Serialization.EnumMember(Value = "Pflegekostenabsicherung")]
-        Pflegekostenabsicherung,
         [System.Runtime.Serialization.EnumMember(Value = "Kapitalisation")]
         Kapitalisation,
         [System.Runtime.Serialization.EnumMember(Value = "SHG_1")]

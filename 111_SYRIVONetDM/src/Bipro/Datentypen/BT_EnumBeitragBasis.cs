@@ -42,13 +42,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 			get { return new BT_EnumBeitragBasis { Wert = BT_STE_BeitragBasis.BeiFondsgebundenenDerDer_06, EnumTyp = typeof(BT_STE_BeitragBasis) }; }
 		}
 
-		public static BT_EnumBeitragBasis DynamikProzent_10
-		{
-			get { return new BT_EnumBeitragBasis { Wert = BT_STE_BeitragBasis.DynamikProzent_10, EnumTyp = typeof(BT_STE_BeitragBasis) }; }
-		}
-
 		/// <summary>
-		/// Only the six entries above are recognised, numbered 01, 02, 04, 05, 06 and 10, with no 03.
+		/// Only the five entries above are recognised, numbered 01, 02, 04, 05 and 06, with no 03.
 		/// The key must equal Wert.ToString() exactly, including case. Any other key, null
 		/// included, reaches the exception.
 		/// </summary>
@@ -68,9 +63,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 			if (enumItem == BeiFondsgebundenenDerDer_06.Wert.ToString())
 				return BT_EnumBeitragBasis.BeiFondsgebundenenDerDer_06;
-
-			if (enumItem == DynamikProzent_10.Wert.ToString())
-				return BT_EnumBeitragBasis.DynamikProzent_10;
 
 			// The unknown key is formatted into the EnummemberNichtGefunden resource text, where
 			// null shows as empty.

@@ -42,12 +42,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// 06 - Bei fondsgebundenen: Der zahlbetrag gemäß §43.7 Abs
         /// </summary>
         [EnumMember(Value = "06")]
-        BeiFondsgebundenenDerDer_06,
-
-        /// <summary>
-        /// 10 - Dynamikbeitrag in Prozent (Produktbeitrag der Vorgabeberechnung, BT_Produkt.GetBeitraegeEntsprechendVorgabe)
-        /// </summary>
-        [EnumMember(Value = "10")]
-        DynamikProzent_10
+        BeiFondsgebundenenDerDer_06
     }
 }

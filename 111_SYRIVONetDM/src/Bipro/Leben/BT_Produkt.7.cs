@@ -147,10 +147,9 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 			// Throws if VorgabeBerechnung was never set, because that property has no lazy
 			// initialisation.
 			var _vorgabeIDs = VorgabeBerechnung.Select(_vorgabe => _vorgabe.ReferenzAufObjektID).ToList();
-			// On the product itself only dynamics-percentage premiums are taken, while the loop
-			// below adds every matching premium of the basic products. The product-level premiums
-			// come first in the result.
-			var _beitragsListe = Beitrag.Where(_beitrag => _vorgabeIDs.Contains(_beitrag.ObjektID) && _beitrag.ArtID == BT_EnumBeitragBasis.DynamikProzent_10).ToList();
+			// The product's own premium that a target names (a premium target in the product context,
+			// BT_VorgabeArtInfo.FuelleBipro) comes first, then the matching premiums of the basic products.
+			var _beitragsListe = Beitrag.Where(_beitrag => _vorgabeIDs.Contains(_beitrag.ObjektID)).ToList();
 
 			// Beiträge dazu holen
 			foreach (var _ep in this.Elementarprodukt)
