@@ -35,8 +35,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             switch (zw)
             {
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                 case BT_ST_Zahlungsweise.Monatlich_8:
-                case BT_ST_Zahlungsweise.Sonstiges_5:
                     {
                         // Without income entries, one of the two approximations must supply the
                         // figures.
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 return null;
                         }
 
-                        if (zw == BT_ST_Zahlungsweise.Monatlich_8)
+                        if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                         {
                             // Income tax needs an assessment type unless a tax rate approximation
                             // is used.
@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             }
                         }
 
-                        if (zw == BT_ST_Zahlungsweise.Sonstiges_5)
+                        if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             if (partnerObj.Einkommenssteuer == null || partnerObj.Einkommenssteuer.Lohnsteuerklasse == null)
                                 throw GetFehler("interner Fehler: Calc Steuer benötigt gültige BiPRO-Lohnsteuerklasse (I - VI)");
@@ -138,11 +138,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 // stKlasseV marks joint or class III cases for the surcharge
                                 // calculation. It is true for splitting in income tax or class III
                                 // in wage tax.
-                                if (zw == BT_ST_Zahlungsweise.Monatlich_8 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle)
+                                if (zw == BT_ST_Zahlungsweise.Jaehrlich_1 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle)
                                 {
                                     stKlasseV = true;
                                 }
-                                else if (zw == BT_ST_Zahlungsweise.Sonstiges_5 && partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III)
+                                else if (zw == BT_ST_Zahlungsweise.Monatlich_8 && partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III)
                                 {
                                     stKlasseV = true;
                                 }
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                                 // Under joint assessment, the spouse's children count toward the
                                 // joint child allowance.
-                                if (stKlasseV && otherObj != null && zw == BT_ST_Zahlungsweise.Monatlich_8)
+                                if (stKlasseV && otherObj != null && zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                                     anzSteuerlicheKinder += GetAnzahlSteuerlicherKinderZuPerson(new DateTime(jahr, monat, 1), otherObj.PartnerID, false, false);
 
                                 if (partnerObj.NaeherungsrechnungDurchZve()) /// Schritt (2)
@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         BT_DMErweiterungen.SetSteuerBruttoMtl(partnerObj, jahr, Math.Round(zveKunde / 12, 2));
 
                                     // Extra income counts only for income tax, not for wage tax.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8)
+                                    if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                                     {
                                         decimal? zusatzeinkuenfte = partnerObj.GetZusatzEinkuenfteJahr(jahr);
                                         if (zusatzeinkuenfte != null)
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                                     // Splitting adds the spouse's taxable income and extra income
                                     // to the client's before any allowances.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle && otherObj != null)
+                                    if (zw == BT_ST_Zahlungsweise.Jaehrlich_1 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle && otherObj != null)
                                     {
                                         decimal zvePartner = BT_DMErweiterungenAnalysePartnerDaten.CalcSteuerPflichtig(otherObj, zw, jahr, nettoVerlauf, TAA) * BT_DatenAllgemein.IntZahlweise(zw);
                                         decimal? zusatzeinkuenfteOther = otherObj.GetZusatzEinkuenfteJahr(jahr);
@@ -220,11 +220,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     {
                                         // Class VI gets no employee lump sum in wage tax. Income
                                         // tax always gets it unless the job is a mini job.
-                                        if ((zw == BT_ST_Zahlungsweise.Monatlich_8) || (partnerObj.Einkommenssteuer.Lohnsteuerklasse != BT_ST_Lohnsteuerklasse.VI))
+                                        if ((zw == BT_ST_Zahlungsweise.Jaehrlich_1) || (partnerObj.Einkommenssteuer.Lohnsteuerklasse != BT_ST_Lohnsteuerklasse.VI))
                                             zveKunde -= BT_Steuergroessen.AnPauschBetragAnno(partnerObj, monat, jahr, zw);
                                     }
 
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8 && otherObj != null)
+                                    if (zw == BT_ST_Zahlungsweise.Jaehrlich_1 && otherObj != null)
                                     {
                                         // AN Pauschbetrag für Splittingtabelle
                                         if (otherObj.IstAngestellt() || otherObj.IstBeamter())
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                             {
                                                 // Mini-Jobs enthalten in Gesamteinkommen -> kein AN Pauschbetrag
                                                 if (!BT_DMErweiterungen.IstMiniJob(otherObj, jahr, nettoVerlauf, TAA))
-                                                    zveKunde -= BT_Steuergroessen.AnPauschBetragAnno(otherObj, monat, jahr, BT_ST_Zahlungsweise.Monatlich_8);
+                                                    zveKunde -= BT_Steuergroessen.AnPauschBetragAnno(otherObj, monat, jahr, BT_ST_Zahlungsweise.Jaehrlich_1);
                                             }
                                         }
                                     }
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // Income tax picks the special expense allowance by
                                     // assessment, wage tax by tax class. The value is kept because
                                     // the iteration compares church tax with it.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8) // Einkommenssteuer
+                                    if (zw == BT_ST_Zahlungsweise.Jaehrlich_1) // Einkommenssteuer
                                         sonderAusgabenPauscheKunde = BT_Steuergroessen.SonderausgabenPauschbetragAnno(null, partnerObj.Einkommenssteuer.Veranlagung, jahr);
                                     else
                                         sonderAusgabenPauscheKunde = BT_Steuergroessen.SonderausgabenPauschbetragAnno(partnerObj.Einkommenssteuer.Lohnsteuerklasse, null, jahr);
@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                                     // Income tax deducts actual provision expenses. Wage tax uses
                                     // the flat provision allowance instead.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8)
+                                    if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                                     {
                                         decimal vorsorgeAufwand;
                                         // Vorsorgeaufwendungen als Sonderausgaben
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.Vorsorgeaufwendung, vorsorgeAufwand);
                                         zveKunde -= vorsorgeAufwand;
                                     }
-                                    else if (zw == BT_ST_Zahlungsweise.Sonstiges_5)
+                                    else if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                     {
                                         bool opIstEhegatteBzwLebenspartner = false;
                                         BT_Person opPerson = EhegatteBzwLebenspartner;
@@ -276,13 +276,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 decimal beitrag = 0;
                                 decimal kgZulKunde = 0, kgZulPartner = 0;
                                 decimal summeZulagen = 0;
-                                if (zw == BT_ST_Zahlungsweise.Monatlich_8) // Einkommenssteuer
+                                if (zw == BT_ST_Zahlungsweise.Jaehrlich_1) // Einkommenssteuer
                                 {
                                     // If the entry has no year, the current year is used for the
                                     // subsidy cap.
-                                    decimal zulageMax = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(verlaufsEintrag.Jahr ?? DateTime.Today.Year, BT_ST_Zahlungsweise.Monatlich_8, partnerMaxFF32_39);
-                                    kgZulKunde = verlaufsEintrag.GrundUndKinderZulageKunde(BT_ST_Zahlungsweise.Monatlich_8);
-                                    kgZulPartner = verlaufsEintrag.GrundUndKinderZulagePartner(BT_ST_Zahlungsweise.Monatlich_8);
+                                    decimal zulageMax = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(verlaufsEintrag.Jahr ?? DateTime.Today.Year, BT_ST_Zahlungsweise.Jaehrlich_1, partnerMaxFF32_39);
+                                    kgZulKunde = verlaufsEintrag.GrundUndKinderZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
+                                    kgZulPartner = verlaufsEintrag.GrundUndKinderZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
 
                                     // The shared cap is skipped while the other person is in
                                     // parental leave, as the Elternzeit check decides.
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         partnerObj.Einkommenssteuer.ZuVersteuerndesEinkommen = zveKunde;
 
                                     runIteration = false;
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8)
+                                    if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                                         verlaufsEintrag.Steuer = BT_Steuergroessen.Steuer(zveKunde, jahr, partnerObj.Einkommenssteuer.Veranlagung, null, null);
                                     else // Zahlweise==5
                                     {
@@ -387,14 +387,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         // The child allowance is applied to the floored taxable
                                         // income and cannot go below 0.
                                         zuVerSteuernAltN = Math.Max(0, zveKunde - BT_Steuergroessen.KinderFreiBetragAnno(partnerObj.Einkommenssteuer.Lohnsteuerklasse, jahr, anzSteuerlicheKinder, zw));
-                                        if (zw == BT_ST_Zahlungsweise.Monatlich_8)
+                                        if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                                         {
                                             steuerMin = BT_Steuergroessen.Steuer((decimal)zuVerSteuernAltN, jahr, partnerObj.Einkommenssteuer.Veranlagung, null, null);
                                             // Child benefit is fetched as a monthly amount and
                                             // scaled to a year. The child count is decimal and is
                                             // floored, so fractional counts get no benefit for the
                                             // fraction.
-                                            kindergeldKunde = BT_Steuergroessen.Kindergeld((int)Math.Floor(anzSteuerlicheKinder), jahr, BT_ST_Zahlungsweise.Sonstiges_5) * 12;
+                                            kindergeldKunde = BT_Steuergroessen.Kindergeld((int)Math.Floor(anzSteuerlicheKinder), jahr, BT_ST_Zahlungsweise.Monatlich_8) * 12;
                                             // Child allowance variant: the lower tax plus the
                                             // child benefit that would be given up. It is
                                             // comparable with the plain tax, which keeps the
@@ -445,7 +445,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                                 }
                                             }
                                         }
-                                        else if (zw == BT_ST_Zahlungsweise.Sonstiges_5)
+                                        else if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                         {
                                             // Classes V and VI get no child allowance reduction in
                                             // wage tax.
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         // Only income tax with a computed taxable income iterates.
                                         // Wage tax and the taxable-income approximation take a
                                         // single pass.
-                                        if (zw == BT_ST_Zahlungsweise.Monatlich_8 && !partnerObj.NaeherungsrechnungDurchZve())
+                                        if (zw == BT_ST_Zahlungsweise.Jaehrlich_1 && !partnerObj.NaeherungsrechnungDurchZve())
                                         {
                                             // Prüfe ob gegen Ausschlussbedingung für Iteration gelaufen wir
                                             if (Math.Abs(steuerVerlauf.Last() - (decimal)verlaufsEintrag.Kirchensteuer) >= 1 && steuerVerlauf.Count < 10)
@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         return null;
                     }
                 default:
-                    // Only monthly income tax and wage tax are supported. Any other payment mode
+                    // Only yearly income tax (Jaehrlich_1) and monthly wage tax (Monatlich_8) are supported. Any other payment mode
                     // is an error.
                     throw GetFehler("interner Fehler in CalcSteuer: Steuer kann nur monatlich oder jährlich berechnet werden");
             }

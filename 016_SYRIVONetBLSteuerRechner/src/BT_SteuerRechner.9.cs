@@ -149,9 +149,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		public static List<BT_ST_Lohnsteuerklasse> ErlaubteLohnsteuerklassen(BT_Person _person, BT_Person _partner, bool? _mitKindern, bool _nurErstesArbeitsverhaeltnis)
 		{
 			List<BT_ST_Lohnsteuerklasse> ergebnis = new List<BT_ST_Lohnsteuerklasse>();
-			// Classes are only offered for the BruttoLohn view. Anything else, including missing
+			// Classes are only offered for the monthly wage-tax view (Monatlich_8). Anything else, including missing
 			// tax data, gives an empty list.
-			if (_person == null || _person.Einkommenssteuer == null || _person.Einkommenssteuer.Betrachtungsweise != BT_ST_Zahlungsweise.BruttoLohn)
+			if (_person == null || _person.Einkommenssteuer == null || _person.Einkommenssteuer.Betrachtungsweise != BT_ST_Zahlungsweise.Monatlich_8)
 				return ergebnis;
 
 			switch (_person.Familienstand)
@@ -324,9 +324,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
         public static List<BT_AuswahlEintrag<string>> Liste(BT_Person person, bool mitSteuersatz)
         {
             List<BT_AuswahlEintrag<string>> ergebnis = new List<BT_AuswahlEintrag<string>>();
-            // Entries are only built for the Brutto view. Keys are enum names, or the text for the
+            // Entries are only built for the yearly income-tax view (Jaehrlich_1). Keys are enum names, or the text for the
             // tax rate entry, so Create(string) can read them back.
-            if (person != null && person.Einkommenssteuer != null && person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Brutto)
+            if (person != null && person.Einkommenssteuer != null && person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 ergebnis.Add(new BT_AuswahlEintrag<string>(BT_ST_Veranlagung.Grundtabelle.ToString(),
                     Create(BT_ST_Veranlagung.Grundtabelle).Text));

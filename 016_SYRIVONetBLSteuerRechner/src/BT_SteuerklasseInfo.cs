@@ -92,9 +92,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
         public static List<BT_AuswahlEintrag<string>> Liste(BT_Person person, BT_Person partner, bool? mitKindern, bool nurErstesArbeitsverhaeltnis)
         {
-            // Only a yearly income view yields a list; a missing person, missing income tax data
+            // Only the monthly wage-tax view yields a list; a missing person, missing income tax data
             // or any other payment interval gives an empty list.
-            if (person == null || person.Einkommenssteuer == null || (person.Einkommenssteuer.Betrachtungsweise != BT_ST_Zahlungsweise.Jaehrlich_1))
+            if (person == null || person.Einkommenssteuer == null || (person.Einkommenssteuer.Betrachtungsweise != BT_ST_Zahlungsweise.Monatlich_8))
             {
                 return new List<BT_AuswahlEintrag<string>>();
             }
@@ -106,10 +106,10 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
         public static List<BT_AuswahlEintrag<string>> ListjalveNexInfo(int? anzahlKinder)
         {
-            // A bare person with a yearly income view is built so the calculator returns the
+            // A bare person with the monthly wage-tax view is built so the calculator returns the
             // classes of a person without further data.
             BT_Person person = new BT_Person(); 
-            person.Einkommenssteuer = new BT_Einkommenssteuer() { Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1 };
+            person.Einkommenssteuer = new BT_Einkommenssteuer() { Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8 };
             // A null child count lifts to false here, so it is treated like no children; the first
             // employment flag is fixed to true.
             return BT_SteuerRechner.ErlaubteLohnsteuerklassen(person, null, anzahlKinder > 0, true).Select(item => Create(item).AuswahlEintrag()).ToList();
