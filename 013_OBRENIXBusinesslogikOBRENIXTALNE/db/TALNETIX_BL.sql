@@ -104,3 +104,11 @@ INSERT INTO [FAHRZEUGTYP] ([Id], [Hsn], [Tsn], [Konzernschluessel], [Fahrzeuglei
 GO
 INSERT INTO [VERWALTUNGSBEZIRK] ([Id], [Verwaltungsbezirksschlüssel]) VALUES (1, 'K'), (2, 'B'), (3, 'F')
 GO
+INSERT INTO [SCHADENFREIHEITSKLASSE] ([Id], [Deckung], [Bezeichnung], [Reihenfolge], [Klasse], [Beitragssatz], [Ab_tarifjahr], [Wkz]) VALUES
+  (1, 1, 'SF 0', 1, '0', 230, 201501, 51),
+  (2, 1, 'SF 1/2', 2, '1/2', 140, 201501, 51),
+  (3, 1, 'SF 1', 3, '1', 100, 201501, 51),
+  (4, 2, 'SF 0', 1, '0', 120, 201501, 51),
+  (5, 2, 'SF 1/2', 2, '1/2', 100, 201501, 51),
+  (6, 2, 'SF 1', 3, '1', 85, 201501, 51)
+GO
