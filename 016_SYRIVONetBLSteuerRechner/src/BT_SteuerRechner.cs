@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 // The history without pension products is only filled for the client when it is
                 // still empty; the spouse's values are always recalculated below.
-                this.CalcSozVers(kundeAlsPerson.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.Beitragsfrei_9, false);
+                this.CalcSozVers(kundeAlsPerson.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.Jaehrlich_1, false);
             }
             personen.Add(kundeAlsPerson);
             // The spouse counts only when married or in a registered partnership and a spouse
@@ -211,19 +211,19 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (mitPartner && (kundeAlsPerson.IstVerheiratet() || kundeAlsPerson.IstInEingetragenerLebenspartnerschaft()) && (partner = base.EhegatteBzwLebenspartner) != null)
             {
                 personen.Add(partner);
-                this.CalcSozVers(partner.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.Beitragsfrei_9, true);
+                this.CalcSozVers(partner.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.Jaehrlich_1, true);
             }
-            BT_Verlaufseintrag verlaufseintrag = nettoVerlaufOhneVersorgung.GetVerlaufseintrag(BT_ST_Zahlungsweise.Beitragsfrei_9, jahr);
+            BT_Verlaufseintrag verlaufseintrag = nettoVerlaufOhneVersorgung.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, jahr);
             decimal grvBeitrag = new decimal();
             if (verlaufseintrag != null)
             {
-                grvBeitrag = verlaufseintrag.SozialVersicherungAG(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9) + verlaufseintrag.SozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9);
+                grvBeitrag = verlaufseintrag.SozialVersicherungAG(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Jaehrlich_1) + verlaufseintrag.SozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
             foreach (BT_Person person in personen)
             {
                 // Each counted person adds a single's maximum, so a couple gets twice the annual
                 // cap before reductions.
-                maxBeitrag = maxBeitrag + BT_Steuergroessen.MaxBasisBeitragSingle(jahr, BT_ST_Zahlungsweise.Beitragsfrei_9);
+                maxBeitrag = maxBeitrag + BT_Steuergroessen.MaxBasisBeitragSingle(jahr, BT_ST_Zahlungsweise.Jaehrlich_1);
                 // Self-employed members of a professional pension scheme reduce the cap by their
                 // own scheme contribution only when no statutory pension contribution exists.
                 if (person.IstSelbststaendigVersorgungswerk() && person.Einkommenssteuer != null && grvBeitrag == decimal.Zero)
@@ -240,8 +240,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     // For civil servants a fictitious statutory pension contribution is taken off:
                     // gross capped at the eastern contribution ceiling, times the statutory rate.
                     // Example: gross 60,000, ceiling 80,000, rate 18.6 % gives 11,160.00.
-                    decimal bruttoeinkommen = BT_DMErweiterungen.SummeBruttoeinkommen(person, BT_ST_Zahlungsweise.Beitragsfrei_9, new int?(jahr), null, null);
-                    decimal bbgRente = BT_SozVers.BbgRenteOst(1, verlaufseintrag.Jahr.Value, BT_ST_Zahlungsweise.Beitragsfrei_9);
+                    decimal bruttoeinkommen = BT_DMErweiterungen.SummeBruttoeinkommen(person, BT_ST_Zahlungsweise.Jaehrlich_1, new int?(jahr), null, null);
+                    decimal bbgRente = BT_SozVers.BbgRenteOst(1, verlaufseintrag.Jahr.Value, BT_ST_Zahlungsweise.Jaehrlich_1);
                     decimal fiktiverBeitrag = decimal.Round(Math.Min(bruttoeinkommen, bbgRente) * BT_SozVers.BeitragssatzGrv(1, verlaufseintrag.Jahr.Value) / 100, 2);
                     maxBeitrag = maxBeitrag - fiktiverBeitrag;
                 }
@@ -253,8 +253,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 maxBeitrag = maxBeitrag - grvBeitrag;
                 if (personen.Count > 1)
                 {
-                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9);
-                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9);
+                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Jaehrlich_1);
+                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Jaehrlich_1);
                 }
             }
             // The yearly cap is split into payment periods; the result can be negative when

@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             // For these funding routes the provision is calculated with false as
                             // the third argument. The branch below passes true instead.
-                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Rente, false);
+                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Alter, false);
                         }
                         else if (cmdLebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => bu.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                         {
@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.Leben
                     {
                         if (cmdHauptVersicherung is BT_Rente)
                         {
-                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Rente,true);
+                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Alter,true);
                         }
                         else if (cmdLebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => bu.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                         {

@@ -13,7 +13,9 @@
 // - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
-//   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert.
+//   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
+//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
+// - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first.
 //
 // Actuarial rule (sample bases, not the insurer's):
 // - mortality q(x) = min(1, 0.0006 + 0.00003·e^(0.095·x)) for men; women are rated 5 years younger;
@@ -80,7 +82,7 @@ namespace BtLvs210
             DateTime beginn = Datum(Kind(produkt, Tarif + "Beginn")) ?? Datum(Kind(verkaufsprodukt, Tarif + "Beginn")) ?? new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
             int zahlweise = Zahl(Kind(produkt, Tarif + "GewuenschteZahlungsweise")) ?? Zahl(Kind(verkaufsprodukt, Tarif + "GewuenschteZahlungsweise"))
                 ?? Zahl(produkt.Elements(Tarif + "Beitrag").Select(b => Kind(b, Tarif + "Zahlungsweise")).FirstOrDefault(z => z != null)) ?? 8;
-            bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").Contains("Beitrag"));
+            bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
 
             decimal summeBrutto = 0, summeNetto = 0;
             int laengsteZahldauer = 0;
@@ -94,16 +96,29 @@ namespace BtLvs210
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null);
-                double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) : 0;
+                // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
+                bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
+                double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0;
                 if (beitragVorgabe && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
                 {
-                    // Premium as target: the entered instalment gives the benefit.
+                    // Premium as target: the entered instalment gives the benefit. A pension tariff without
+                    // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written.
                     decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt);
+                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital"))
+                    {
+                        vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
+                            new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" ? "GarantierteRente" : "Versicherungssumme"));
+                        if (tarif.Art == "Rente")
+                            vsol.Add(new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1"));
+                        var vor = ep.Elements(Tarif + "Beitrag").LastOrDefault();
+                        if (vor != null) vor.AddAfterSelf(vsol); else ep.AddFirst(vsol);
+                        jaehrlich = tarif.Art == "Rente";
+                    }
                     if (vorgabe > 0 && vsol != null && einheitsBeitrag > 0)
                     {
                         double jahresNetto = (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
                         leistung = Math.Max(0, Math.Floor(jahresNetto / einheitsBeitrag));
-                        SetzeKind(vsol, Tarif + "Wert", leistung.ToString("0", Inv), Tarif + "ArtID");
+                        SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
                 }
                 if (leistung <= 0)
@@ -134,7 +149,13 @@ namespace BtLvs210
         {
             var attribute = ep.Elements(Lv + "Produktattribut").ToList();
             if (attribute.Count == 0)
-                return;
+            {
+                // A tariff without attributes gets its first one before the product group (or at the end).
+                var erstes = new XElement(Lv + "Produktattribut", Typ("ST_Produktattribut"), "KlassischNichtFondsgebunden_50");
+                var vor = ep.Element(Lv + "Produktgruppe");
+                if (vor != null) vor.AddBeforeSelf(erstes); else ep.Add(erstes);
+                attribute.Add(erstes);
+            }
             var neue = new List<string>();
             if (!attribute.Any(a => a.Value == "Fondsgebunden_01" || a.Value == "KlassischNichtFondsgebunden_50"))
                 neue.Add("KlassischNichtFondsgebunden_50");

@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
 				if (IstSteuerlicheBetrachtungGewuenscht)
 				{
-					BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart._1_VorSteuer, true);
+					BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart.Alter, true);
 				}
 
 				return Meldungen;
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
 							if (IstSteuerlicheBetrachtungGewuenscht)
 							{
-								BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart._1_VorSteuer, true);
+								BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart.Alter, true);
 							}
 						}
 					}

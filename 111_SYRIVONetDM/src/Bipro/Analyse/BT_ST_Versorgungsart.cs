@@ -191,8 +191,6 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		BetrieblicheAltersvorsorge,
 		[System.Runtime.Serialization.EnumMember(Value = "EigeneBerufsunfaehigkeitsrente")]
 		EigeneBerufsunfaehigkeitsrente,
-		[System.Runtime.Serialization.EnumMember(Value = "_1_VorSteuer")]
-		_1_VorSteuer,
 		[System.Runtime.Serialization.EnumMember(Value = "AlterBeiErst")]
 		AlterBeiErst,
 		[System.Runtime.Serialization.EnumMember(Value = "ArbeitsFaehigkeit")]

@@ -1555,8 +1555,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         StaatlichgefoerderteVersicherung,
         [System.Runtime.Serialization.EnumMember(Value = "BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung")]
         BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung,
-        [System.Runtime.Serialization.EnumMember(Value = "VererbbareRente")]
-        VererbbareRente,
         [System.Runtime.Serialization.EnumMember(Value = "BeraterkennzeichenIXVARIABerater")]
         BeraterkennzeichenIXVARIABerater,
         [System.Runtime.Serialization.EnumMember(Value = "Konkreter_Verweisungsberuf")]
