@@ -41,6 +41,33 @@ namespace Program.Tests.Host
         [Fact]
         public void D_Berufsunfaehigkeitsbeitrag_steigt_mit_dem_Eintrittsalter()
         {
+            MitHost(a =>
+            {
+                decimal jung = BUBeitrag(a, "1995-05-15T12:00:00");
+                decimal aelter = BUBeitrag(a, "1985-05-15T12:00:00");
+                Assert.True(jung > 0 && aelter > jung, jung + " / " + aelter);
+            });
+        }
+
+        /// <summary>
+        /// CalneDex D, Privatrente (PR) mit dem Beitrag als Vorgabe: der Monatsbeitrag wird als Vorgabe des Produkts
+        /// gefunden (BT_Produkt.GetBeitraegeEntsprechendVorgabe), der Rechenkern liefert daraus die Jahresrente, und
+        /// die ist für eine jüngere Person höher.
+        /// </summary>
+        [Fact]
+        public void D_Privatrente_aus_dem_Beitrag_ist_fuer_Juengere_hoeher()
+        {
+            MitHost(a =>
+            {
+                decimal jung = PRJahresrente(a, "1995-05-15T12:00:00");
+                decimal aelter = PRJahresrente(a, "1985-05-15T12:00:00");
+                Assert.True(aelter > 0 && jung > aelter, jung + " / " + aelter);
+            });
+        }
+
+        /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
+        static void MitHost(Action<string> test)
+        {
             string wurzel = Wurzel();
             string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
             string exe = Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe");
@@ -69,9 +96,7 @@ namespace Program.Tests.Host
                         try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
                         catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
                     }
-                    decimal jung = BUBeitrag(a, "1995-05-15T12:00:00");
-                    decimal aelter = BUBeitrag(a, "1985-05-15T12:00:00");
-                    Assert.True(jung > 0 && aelter > jung, jung + " / " + aelter);
+                    test(a);
                 }
                 finally
                 {
@@ -85,18 +110,41 @@ namespace Program.Tests.Host
         /// <summary>Neue BU-Sitzung in D, Werte setzen und berechnen; der Monatsbeitrag aus der Ausgabe.</summary>
         static decimal BUBeitrag(string a, string geburtsdatum)
         {
-            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } });
-            var felder = Blaetter(antwort).ToList();
-            Assert.Contains(felder, f => (string)f["A"] == "Berechnen" && ((ArrayList)f["Z"]).Contains("CT:1"));
-            var werte = new Dictionary<string, string>
+            var ausgabe = Berechnen(a, "BU", new Dictionary<string, string>
             {
                 { "Geburtsdatum *", geburtsdatum }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
                 { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
                 { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null },
                 { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1000" },
                 { "Vorgabe", "Dauer" }, { "Dauer in Jahren *", "20" }
-            };
+            });
+            return Betrag(ausgabe, "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR");
+        }
+
+        /// <summary>Neue PR-Sitzung in D, 100 EUR Monatsbeitrag als Vorgabe; die garantierte Jahresrente aus der Ausgabe.</summary>
+        static decimal PRJahresrente(string a, string geburtsdatum)
+        {
+            var ausgabe = Berechnen(a, "PR", new Dictionary<string, string>
+            {
+                { "Geburtsdatum *", geburtsdatum }, { "Zahlweise", "Monatlich_8" }, { "Bruttobeitrag in EUR *", "100" }
+            });
+            return Betrag(ausgabe, "Jahresrente</span>.*?([0-9.]+) EUR");
+        }
+
+        static decimal Betrag(string ausgabe, string muster)
+        {
+            var treffer = System.Text.RegularExpressions.Regex.Match(ausgabe, muster, System.Text.RegularExpressions.RegexOptions.Singleline);
+            Assert.True(treffer.Success, ausgabe);
+            return decimal.Parse(treffer.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
+        }
+
+        /// <summary>Neue Sitzung des Rechners bt in D, die Werte setzen (die übrigen Felder unverändert) und berechnen; die Ausgabe (au).</summary>
+        static string Berechnen(string a, string bt, Dictionary<string, string> werte)
+        {
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
+            var felder = Blaetter(antwort).ToList();
+            Assert.Contains(felder, f => (string)f["A"] == "Berechnen" && ((ArrayList)f["Z"]).Contains("CT:1"));
             foreach (var feld in felder)
             {
                 string wert;
@@ -112,14 +160,12 @@ namespace Program.Tests.Host
             Bereinigen(dt);
             dt["tic"] = Guid.NewGuid().ToString();
             dt["sid"] = antwort["sid"];
-            dt["bt"] = "BU";
+            dt["bt"] = bt;
             dt["ta"] = 1;
             dt["j"] = new object[0];
             var ergebnis = Post(json, a, dt);
             Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
-            var beitrag = System.Text.RegularExpressions.Regex.Match((string)ergebnis["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR", System.Text.RegularExpressions.RegexOptions.Singleline);
-            Assert.True(beitrag.Success, (string)ergebnis["au"]);
-            return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
+            return (string)ergebnis["au"];
         }
 
         static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
