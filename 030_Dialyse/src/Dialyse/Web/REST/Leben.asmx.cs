@@ -347,7 +347,7 @@ namespace Dialyse.Web.REST {
                 berufsunfaehigkeitRechner.SetWert(to_input);
 
                 String basis = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-                basis = basis.Replace(@"file:///", "");
+                basis = new Uri(basis).LocalPath;
                 basis = Path.GetDirectoryName(basis); // xy/detailberechnung/bin
                 basis = System.IO.Directory.GetParent(basis).ToString() + @"\"; // xy/detailberechnung
                 basis = System.IO.Directory.GetParent(basis).ToString() + @"\Download\"; // xy\DownLoad
@@ -779,7 +779,7 @@ namespace Dialyse.Web.REST {
                     zulagenRenteRechner.SetWert(fis);
 
                     String basis = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-                    basis = basis.Replace(@"file:///", "");
+                    basis = new Uri(basis).LocalPath;
                     basis = Path.GetDirectoryName(basis); // xy/detailberechnung/bin
                     basis = System.IO.Directory.GetParent(basis).ToString() + @"\"; // xy/detailberechnung
                     basis = System.IO.Directory.GetParent(basis).ToString() + @"\Download\"; // xy\DownLoad

@@ -753,7 +753,7 @@ namespace Dialyse.Web.REST
 
                     // path to store, based on executable dir + Download
                     var loge = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-                    loge = loge.Replace(@"file:///", "");
+                    loge = new Uri(loge).LocalPath;
                     loge = Path.GetDirectoryName(loge);
                     loge = Directory.GetParent(loge).ToString() + "\\";
                     loge = Directory.GetParent(loge).ToString() + "\\Download\\";
@@ -1035,7 +1035,7 @@ namespace Dialyse.Web.REST
 
                     // path to store, based on executable dir + Download
                     var loge = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-                    loge = loge.Replace(@"file:///", "");
+                    loge = new Uri(loge).LocalPath;
                     loge = Path.GetDirectoryName(loge);
                     loge = Directory.GetParent(loge).ToString() + "\\";
                     loge = Directory.GetParent(loge).ToString() + "\\Download\\";
