@@ -82,6 +82,84 @@ namespace Program.Tests.Host
             }
         }
 
+        /// <summary>
+        /// bAV-Direktversicherung (D's XB) im Konsolen-Host 109: Entgeltumwandlung, Vorgabe "Rente monatlich gesamt";
+        /// die Rechenkern-Vertretung rechnet den Monatsbeitrag zur vorgegebenen Rente, der mit der Rente steigt.
+        /// </summary>
+        [Fact]
+        public void D_Direktversicherungsbeitrag_steigt_mit_der_vorgegebenen_Rente()
+        {
+            string wurzel = Wurzel();
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            int port = FreierPort();
+            string reservierungen = Path.Combine(Path.GetTempPath(), "urlacl-" + Guid.NewGuid().ToString("N"));
+            var startInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe") + "\" http://localhost:" + port + "/Navigation")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = wurzel
+            };
+            startInfo.EnvironmentVariables["PATH"] = Path.Combine(wurzel, "stubs", "netsh") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
+            startInfo.EnvironmentVariables["NETSH_URLACL_FILE"] = reservierungen;
+            startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
+            string a = "http://localhost:" + port + "/Navigation/SV/D.svc/a";
+            using (var host = Process.Start(startInfo))
+            {
+                host.OutputDataReceived += (_s, _e) => { };
+                host.BeginOutputReadLine();
+                try
+                {
+                    for (int versuch = 0; ; versuch++)
+                    {
+                        try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
+                        catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
+                    }
+                    decimal klein = DirektversicherungBeitrag(a, "100");
+                    decimal gross = DirektversicherungBeitrag(a, "200");
+                    Assert.True(klein > 0 && gross > klein, klein + " / " + gross);
+                }
+                finally
+                {
+                    host.Kill();
+                    host.WaitForExit(10000);
+                    File.Delete(reservierungen);
+                }
+            }
+        }
+
+        static decimal DirektversicherungBeitrag(string a, string rente)
+        {
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "XB" }, { "ta", 0 }, { "j", new object[0] } });
+            var werte = new Dictionary<string, string>
+            {
+                { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Finanzierungsform *", "Entgeldumwandlung" },
+                { "Tarifart (BOLZ) *", "KlassischeRente" }, { "Vorgabe *", "MonatlicheRenteGesamt" }, { "Vorgabewert in EUR *", rente }
+            };
+            foreach (var feld in Blaetter(antwort))
+            {
+                string wert;
+                if (werte.TryGetValue((string)feld["A"], out wert))
+                    feld["W"] = wert;
+                else
+                    ((ArrayList)feld["Z"]).Add("KZ:1");
+            }
+            var dt = new Dictionary<string, object>();
+            foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                dt[schluessel] = antwort[schluessel];
+            Bereinigen(dt);
+            dt["tic"] = Guid.NewGuid().ToString();
+            dt["sid"] = antwort["sid"];
+            dt["bt"] = "XB";
+            dt["ta"] = 1;
+            dt["j"] = new object[0];
+            var ergebnis = Post(json, a, dt);
+            var beitrag = System.Text.RegularExpressions.Regex.Match((string)ergebnis["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR", System.Text.RegularExpressions.RegexOptions.Singleline);
+            Assert.True(beitrag.Success, (string)ergebnis["au"]);
+            return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
+        }
+
         /// <summary>Neue BU-Sitzung in D, Werte setzen und berechnen; der Monatsbeitrag aus der Ausgabe.</summary>
         static decimal BUBeitrag(string a, string geburtsdatum)
         {
