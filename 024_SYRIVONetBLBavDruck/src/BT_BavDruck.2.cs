@@ -306,8 +306,8 @@ namespace SYRIVO.Net.BL.BavDruck {
 						m_lebenDruck.inhaltsVerzeichnisVVGBelegen();
 					} else {
 						// ArtID = 0: Bipro-Varianten
-						if (Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.ST_0) {
-							if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Angebotsseite.ToString())) {  // Angebotsseite
+						if (Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.Allgemein) {
+							if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Angebot.ToString())) {  // Angebotsseite
 								m_elmevexDateiName = "BT_Leben_A.elmevex";
 								// The tariff checks run in a fixed order and the first hit wins.
 								// Capitalisation tariff, then VWL, then pension, then the
