@@ -490,9 +490,10 @@ namespace SYRIVO.Net.BL.KrankenBasis
                         return BT_ST_Dokumentquelle.Sonstige;
                     }
                     return BT_ST_Dokumentquelle.Anbieter;
-                // Unlisted document types fall back to other sources.
+                // Unlisted document types (offer pages and the other pages of the health print)
+                // are laid out by the print steering: Printware.
                 default:
-                    return BT_ST_Dokumentquelle.Sonstige;
+                    return BT_ST_Dokumentquelle.Printware;
             }
         }
 

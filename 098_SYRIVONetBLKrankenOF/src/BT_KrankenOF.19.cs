@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // are added or removed together.
                     case "Angebot":
                         // Dokumentenanforderung erzeugen ...
-                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.seite_0930_Angebot, drucken, Verkaufsproduktlist.FirstOrDefault());
+                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Angebot, drucken, Verkaufsproduktlist.FirstOrDefault());
 
                         // Wenn Angebot angedruckt wird, wird auch immer die Anlage zum Versicherungsantrag gedruckt.
                         SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.seite_045450000055681_AnlageVersicherungsantrag, drucken, Verkaufsproduktlist.FirstOrDefault());

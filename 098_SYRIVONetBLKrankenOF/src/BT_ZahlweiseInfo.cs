@@ -24,19 +24,19 @@ namespace SYRIVO.Net.BL.KrankenOF {
 
 
 		public static BT_AuswahlEintrag<string> Jaehrlich {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.ZW_2.ToString(), "jährlich"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Jaehrlich_1.ToString(), "jährlich"); }
 		}
 
 		public static BT_AuswahlEintrag<string> Monatlich {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.ZW_13.ToString(), "monatlich"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Monatlich_8.ToString(), "monatlich"); }
 		}
 
 		public static BT_AuswahlEintrag<string> Vierteljährlich {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.ZW_4.ToString(), "vierteljährlich"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Vierteljaehrlich_4.ToString(), "vierteljährlich"); }
 		}
 
 		public static BT_AuswahlEintrag<string> Halbjährlich {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.ZW_3.ToString(), "halbjährlich"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Halbjaehrlich_2.ToString(), "halbjährlich"); }
 		}
 
 		public static void FuelleBiPro(string _wert, BT_Produkt _krankenProdukt)
@@ -78,10 +78,10 @@ namespace SYRIVO.Net.BL.KrankenOF {
 		/// Matches only the enum names, so display texts such as "monatlich" give null.
 		/// </summary>
 		public static BT_ST_Zahlungsweise? FindeZahlweiseInfo(string _wert) {
-			if (_wert == BT_ST_Zahlungsweise.ZW_13.ToString()) return BT_ST_Zahlungsweise.ZW_13;
-			if (_wert == BT_ST_Zahlungsweise.ZW_2.ToString()) return BT_ST_Zahlungsweise.ZW_2;
-			if (_wert == BT_ST_Zahlungsweise.ZW_3.ToString()) return BT_ST_Zahlungsweise.ZW_3;
-			if (_wert == BT_ST_Zahlungsweise.ZW_4.ToString()) return BT_ST_Zahlungsweise.ZW_4;
+			if (_wert == BT_ST_Zahlungsweise.Monatlich_8.ToString()) return BT_ST_Zahlungsweise.Monatlich_8;
+			if (_wert == BT_ST_Zahlungsweise.Jaehrlich_1.ToString()) return BT_ST_Zahlungsweise.Jaehrlich_1;
+			if (_wert == BT_ST_Zahlungsweise.Halbjaehrlich_2.ToString()) return BT_ST_Zahlungsweise.Halbjaehrlich_2;
+			if (_wert == BT_ST_Zahlungsweise.Vierteljaehrlich_4.ToString()) return BT_ST_Zahlungsweise.Vierteljaehrlich_4;
 
 			return null;
 		}

@@ -34,6 +34,7 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BT004A000:name",
         "BT004A001:nr,name",
         "BT005A000:geburtsdatum,geschlecht",
+        "BT006A000:beruf,stellung",
         "BT008A000:",
         "BT010A000:rabattstufe,beginn",
         "BT013A000:zahlweise",

@@ -212,7 +212,6 @@ namespace SYRIVO.Net.Global.Version
         bAVVersorgungsPlus,
         BT_Auslandsreise_Kundenrechner = 193,
         BestandsachtionNeu,
-        BetrieblicheKrankenversicherung,
         Einzelberatung,
         EvradorPflege,
         G,

@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                                                  }
                                          };
 
-            antrag.Modulname = Modul.BetrieblicheKrankenversicherung.ToString();
+            antrag.Modulname = Modul.KV_Betriebliche.ToString();
             Log4BT.Applikation = antrag.Modulname;
             Daten = antrag;
 

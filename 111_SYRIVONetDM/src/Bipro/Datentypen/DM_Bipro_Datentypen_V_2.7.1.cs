@@ -933,10 +933,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         [System.Runtime.Serialization.EnumMember(Value = "Kapitalwahlrecht")]
         Kapitalwahlrecht,
         IUE = 63,
-        ZW_13,
-        ZW_2,
-        ZW_3,
-        ZW_4,
         _0,
         unbekannt_Abbuchung,
     }
