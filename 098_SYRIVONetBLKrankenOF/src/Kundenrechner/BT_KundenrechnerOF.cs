@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
             neuesProdukt.ID = Guid.NewGuid().ToString();
             neuesProdukt.Sparte = BT_ST_Sparte._42;
             neuesProdukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen{ Konzerngesellschaft = BT_ST_Konzerngesellschaft.Evrador_Krankenversicherung_AG_RALDATOR };
-            neuesProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+            neuesProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
 
             var verkaufsprodukt = TAA.Verkaufsprodukt.FirstOrDefault();
             if (verkaufsprodukt == null)
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
             neuesProdukt.ID = Guid.NewGuid().ToString();
             neuesProdukt.Sparte = BT_ST_Sparte._42;
             neuesProdukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.Evrador_Krankenversicherung_AG_RALDATOR };
-            neuesProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+            neuesProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
 
             var verkaufsprodukt = TAA.Verkaufsprodukt.FirstOrDefault();
             if (verkaufsprodukt == null)
@@ -508,7 +508,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                             neueKrankenrolle.ID = Guid.NewGuid().ToString();
                             neueKrankenrolle.Sparte = BT_ST_Sparte._42;
                             neueKrankenrolle.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.Evrador_Krankenversicherung_AG_RALDATOR };
-                            neueKrankenrolle.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+                            neueKrankenrolle.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                             Verkaufsprodukt.Produkt.Insert(0, neueKrankenrolle);
                         }
 
@@ -743,7 +743,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                                     TAA.Verkaufsprodukt[0]
                                        .Beginn_DateTime = beginn;
                                     kundeKrankenProdukt.Beginn_DateTime = TAA.Verkaufsprodukt[0].Beginn_DateTime;
-                                    kundeKrankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+                                    kundeKrankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                                 }
                             }
                         }
@@ -764,7 +764,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                                 neueKrankenrolle.ID = Guid.NewGuid().ToString();
                                 neueKrankenrolle.Sparte = BT_ST_Sparte._42;
                                 neueKrankenrolle.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.Evrador_Krankenversicherung_AG_RALDATOR };
-                                neueKrankenrolle.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+                                neueKrankenrolle.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                                 Verkaufsprodukt.Produkt.Insert(0, neueKrankenrolle);
                             }
                             // falls sonst noch keine Personen aufgenommen wurden, werden diese angelegt, da im Kundenrechner nur 2 Personen versichert sein können.
@@ -782,7 +782,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
 
                                 var krankenProdukt = KrankenProdukt(KundeAlsPerson);
                                 krankenProdukt.Beginn_DateTime = TAA.Verkaufsprodukt[0].Beginn_DateTime;
-                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                             }
 
                             var beginn2 = TAA.Verkaufsprodukt[0].Beginn_DateTime;
@@ -791,7 +791,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
 
                             var kundeKrankenProdukt = KrankenProdukt(KundeAlsPerson);
                             kundeKrankenProdukt.Beginn_DateTime = TAA.Verkaufsprodukt[0].Beginn_DateTime;
-                            kundeKrankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+                            kundeKrankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                         }
                             // Eine andere Person
                         else if (efi.WertText() == "2")
@@ -816,7 +816,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
 
                                 var krankenProdukt = KrankenProdukt(neuePerson);
                                 krankenProdukt.Beginn_DateTime = TAA.Verkaufsprodukt[0].Beginn_DateTime;
-                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0;
+                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                             }
                         }
                     }

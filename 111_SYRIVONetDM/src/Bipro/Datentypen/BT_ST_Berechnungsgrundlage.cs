@@ -41,7 +41,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 	    [System.Runtime.Serialization.EnumMember(Value="C")]
 	    C,
 		ApDGruppenversicherung = 17,
-		AuswahlMitSprungmarkenUndBegrenzung_0,
 		Bemessungsentgelt,
 		Einheitenbank,
 		Gruppenversicherung,
@@ -59,7 +58,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Standardeinzelversicherung,
 		TF3,
 		Vollversicherung,
-		_0,
 		gewichteteBeitragssummen,
 		normal,
 		stattlicheRechnungBruttoMonate_00,

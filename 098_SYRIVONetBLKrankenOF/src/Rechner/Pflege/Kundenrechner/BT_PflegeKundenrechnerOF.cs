@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                     }
                     // The calculation basis is set after every slider change, including when
                     // neither care mode is chosen.
-                    _krankenProdukt.SetzeBerechnungsgrundlage(BT_ST_Berechnungsgrundlage.AuswahlMitSprungmarkenUndBegrenzung_0);
+                    _krankenProdukt.SetzeBerechnungsgrundlage(BT_ST_Berechnungsgrundlage.Einzel_0);
                     break;
                 }
             }
