@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // that check never shields this line.
             if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.AlleEinbeziehen)
                 if (Daten.Modulname != Modul.LebensversicherungHV.ToString())
-                    versArt = BT_ST_Versorgungsart.Gesamtversorgung;
+                    versArt = BT_ST_Versorgungsart.Alter;
 
             // Without a provision sum both totals print as "0", while the income fields print
             // empty when they have no value.

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			// baseline that GetNettoRente and PasseVersorgungssummeAn subtract from.
 			AnalyseDaten.NettoVerlauf.Clear();
 			AnalysePartnerDatenKunde.VersorgungNachAbschluss.Clear();
-			BT_VersorgungsSumme x = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung);
+			BT_VersorgungsSumme x = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
 			AddVersorgungNachAbschluss(x, null);
 			AnalysePartnerDatenKunde.GewuenschterVertrag.Clear();
 
@@ -848,7 +848,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 					gewichteterWert = BT_GewichteterWert.Rentenbeginn /*2*/;
 				}
 			}
-			return AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung, BT_ST_Zahlungsweise.Monatlich_8, gewichteterWert ?? BT_GewichteterWert.Ohne /*0*/);
+			return AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8, gewichteterWert ?? BT_GewichteterWert.Ohne /*0*/);
 		}
 
 		protected decimal GetBeitragVorSteuerersparnis(BT_Produkt _produkt) {
@@ -910,7 +910,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			BT_Versorgungsanalyse versorgungRechner = new BT_Versorgungsanalyse(Daten);
 
 			BT_VorhandenerVersorgungsbaustein vsb = new BT_VorhandenerVersorgungsbaustein();
-			vsb.ArtID = BT_ST_Versorgungsart.Gesamtversorgung;
+			vsb.ArtID = BT_ST_Versorgungsart.Alter;
 			vsb.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 			vsb.RechtlicheGestaltung = _rechtlicheGestaltung;
 			vsb.Wert = _bruttorente;
@@ -919,7 +919,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			if (KundeAlsPerson != null) {
                 versorgungRechner.SetVorhandeneVersorgungSumme(KundeAlsPerson, new List<BT_VorhandenerVersorgungsbaustein> { vBaustein }, false);
 			}
-			return AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung);
+			return AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
 		}
 
 		protected static BT_ST_RechtlicheGestaltung GetRechtlicheGestaltung(BT_Produkt _produkt) {
@@ -944,7 +944,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 
 			int debugCount = 0;
 
-			BT_Versorgungsbaustein wunschVersorgung = AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Gesamtversorgung);
+			BT_Versorgungsbaustein wunschVersorgung = AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter);
 
 			decimal nettoRenteWunsch;
 			if (Voreinstellungsdaten.Inflationsbetrachtung == true) {
@@ -1035,7 +1035,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 		protected void LoescheBeamtenGesetzlicheAltersVersorgung() {
 			BT_Person person = KundeAlsPerson;
 			if (person.IstBeamter()) {
-				AnalysePartnerDatenKunde.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
+				AnalysePartnerDatenKunde.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
 				ResetBedarfsrechnung();
 				person.SetEinkommenBruttoMonat(null);
 				person.SetEinkommenBruttoJahr(null);
@@ -1044,7 +1044,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 
 		protected void ResetBedarfsrechnung() {
 			KundeAlsPerson.SetEinkommenNettoMonat(null);
-			AnalysePartnerDatenKunde.LoescheGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
+			AnalysePartnerDatenKunde.LoescheGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
 		}
 
 		//Bereitstellung des internen Rechners mit den zu rechnenden Daten
