@@ -12,6 +12,10 @@
 //   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
 // - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
+// - a product with a disability tariff: lv:Verlauf ArtID 201 of the extended kinds (MonatlicheBURentenanwartschaft_201,
+//   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
+//   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
+//   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert);
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
 //   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
@@ -84,8 +88,8 @@ namespace BtLvs210
                 ?? Zahl(produkt.Elements(Tarif + "Beitrag").Select(b => Kind(b, Tarif + "Zahlungsweise")).FirstOrDefault(z => z != null)) ?? 8;
             bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
 
-            decimal summeBrutto = 0, summeNetto = 0;
-            int laengsteZahldauer = 0;
+            decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
+            int laengsteZahldauer = 0, buDauer = 0;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
                 Merkmale(ep);
@@ -123,6 +127,11 @@ namespace BtLvs210
                 }
                 if (leistung <= 0)
                     continue;
+                if (tarif.Art == "BU" && buDauer == 0)
+                {
+                    buRente = (decimal)leistung;
+                    buDauer = tarif.Dauer;
+                }
                 double netto = leistung * einheitsBeitrag;
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
@@ -136,6 +145,13 @@ namespace BtLvs210
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
             nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto));
+            // The extended kinds share the XML namespace of the extended life enumerations that the request
+            // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
+            var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
+            if (buDauer > 0 && generation != null)
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente,
+                    new XAttribute(XNamespace.Xmlns + "erw", generation.Parent.GetNamespaceOfPrefix(generation.Value.Split(':')[0])),
+                    new XAttribute(Xsi + "type", "erw:STE_LeistungsArtVerlaufEintragErweitert")));
         }
 
         /// <summary>
@@ -350,9 +366,9 @@ namespace BtLvs210
                 b.Element(Tarif + "Zahlungsweise").Value = zahlweise.ToString(Inv);
         }
 
-        static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag)
+        static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag, params object[] typ)
         {
-            var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
+            var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", typ.Length > 0 ? typ : Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
             for (int k = 0; k < jahre; k++)
                 v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", betrag.ToString("0.00", Inv))));
             return v;
