@@ -603,7 +603,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                                 inhaltsVerzeichnisBelegen();
                                                             }
                                                             else
-                                                                if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.WhVVG).ToString()))
+                                                                if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.VVGInhaltsverzeichnis).ToString()))
                                                                 {
                                                                     m_elmevexDateiName = "BT_Leben_VVG.elmevex";
                                                                     // The product is looked up by the ProduktID of the
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                                     }
                                                                 }
                                                                 else
-                                                                    if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Produktinformation).ToString()))
+                                                                    if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Produktinformationsblatt).ToString()))
                                                                     {
                                                                         // The VVG pages from here on share one template and
                                                                         // differ only in their filler.
@@ -632,7 +632,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                                         seiteProduktinformationsblatt();
                                                                     }
                                                                     else
-                                                                        if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Vertragsangaben).ToString()))
+                                                                        if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.AllgemeineVertragsdaten).ToString()))
                                                                         {
                                                                             m_elmevexDateiName = "BT_Leben_VVG.elmevex";
                                                                             seiteAllgemeineVertragsdaten();
@@ -644,13 +644,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                                                 seiteGarantiewerte();
                                                                             }
                                                                             else
-                                                                                if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Todesfall).ToString()))
+                                                                                if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.GarantierteTodesfallleistungen).ToString()))
                                                                                 {
                                                                                     m_elmevexDateiName = "BT_Leben_VVG.elmevex";
                                                                                     seiteTodesfallleistungen();
                                                                                 }
                                                                                 else
-                                                                                    if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.ZusatzInfo).ToString()))
+                                                                                    if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.ZusatzinformationInvestmentorientierteRentenphase).ToString()))
                                                                                     {
                                                                                         m_elmevexDateiName = "BT_Leben_VVG.elmevex";
                                                                                         seiteZusatzInfoInvestmentorientierteRente();
