@@ -8,7 +8,8 @@ using RepDllNet;
 
 string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "Elmevex");
 
-// Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
+// VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -29,6 +30,11 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BT005A5.3:BT005_Z1,Eintrittsalter,VBeginn,VEnde,BT000_Z2,MonatlicheRente,VDauer,BT005_Z3,Beitrag3",
         "0_A29b.2:BT000_Z48,Brutto,Netto",
         "5_A3a.4:EndeVertrag" } },
+    { "BT_Leben_VVG.elmevex", new[] {
+        "P_Kopf:Angebot,Produkt",
+        "AV_Kopf:Angebot",
+        "AV_AllgDa:TarName,VNName,VP1Name,VersBeg,BtrgAbl",
+        "AV_Btrgb:TarifbbeitragText,Brutto,zw" } },
     { "BT_Kranken_Angebot.elmevex", new[] {
         "BT002A000:",
         "BT004A000:name",
