@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.LebenOF
       toHaupt.Produktgruppe = BT_ST_Produktgruppe.Rentenversicherung;
       toHaupt.IstHauptversicherung = true;
       // This replaces the whole attribute list instead of adding to it.
-      toHaupt.Produktattribut = new BT_List<BT_ST_Produktattribut>() { BT_ST_Produktattribut.VererbbareRente,
+      toHaupt.Produktattribut = new BT_List<BT_ST_Produktattribut>() { BT_ST_Produktattribut.Basisrente_21,
                                                                        BT_ST_Produktattribut.BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung };
       
       toHaupt.SetVersichertePerson(versichertePerson);

@@ -37,8 +37,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 // The key is the enum member name from ToString(). Renaming an enum member changes
                 // the key that the GUI strings are matched against in Create(string).
-                return new BT_NaeherungErfassungInfo(BT_ST_NaeherungErfassung.JA.ToString(), "Näherung",
-                                                     BT_ST_NaeherungErfassung.JA);
+                return new BT_NaeherungErfassungInfo(BT_ST_NaeherungErfassung.Naeherungsrechnung.ToString(), "Näherung",
+                                                     BT_ST_NaeherungErfassung.Naeherungsrechnung);
             }
         }
 
@@ -46,9 +46,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             get
             {
-                return new BT_NaeherungErfassungInfo(BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton.ToString(),
+                return new BT_NaeherungErfassungInfo(BT_ST_NaeherungErfassung.Kundeneingabe.ToString(),
                                                      "Vorgabe Kunde",
-                                                     BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton);
+                                                     BT_ST_NaeherungErfassung.Kundeneingabe);
             }
         }
 
@@ -60,8 +60,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             get
             {
-                return new BT_NaeherungErfassungInfo(BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema.ToString(),
-                                                     "Näherung", BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema);
+                return new BT_NaeherungErfassungInfo(BT_ST_NaeherungErfassung.NaeherungBrainForce.ToString(),
+                                                     "Näherung", BT_ST_NaeherungErfassung.NaeherungBrainForce);
             }
         }
 

@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "RenteBu":
                     return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 case "RenteBuHalb":
-                    return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.BU_Halb);
+                    return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente);
                 case "RenteAlter":
                     return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
                 case "RenteTod":
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.Berufsunfaehigkeit, efi.WertDezimal());
                     break;
                 case "RenteBuHalb":
-                    analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.BU_Halb, efi.WertDezimal());
+                    analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, efi.WertDezimal());
                     break;
                 case "RenteAlter":
                     analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, efi.WertDezimal());

@@ -106,12 +106,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         private static BT_RentenBeginnInfo GrvRegelalter
         {
-            get { return new BT_RentenBeginnInfo("Beginn der GRV-Regelaltersrente", BT_ST_RentenBeginn.Beginn, false); }
+            get { return new BT_RentenBeginnInfo("Beginn der GRV-Regelaltersrente", BT_ST_RentenBeginn.GrvRegelalter, false); }
         }
 
         public static BT_RentenBeginnInfo PensionRegelalter
         {
-            get { return new BT_RentenBeginnInfo("Beginn der Regel-Pension", BT_ST_RentenBeginn.Beginn, true); }
+            get { return new BT_RentenBeginnInfo("Beginn der Regel-Pension", BT_ST_RentenBeginn.GrvRegelalter, true); }
         }
 
         static public BT_RentenBeginnInfo PensionFruehestMoeglich

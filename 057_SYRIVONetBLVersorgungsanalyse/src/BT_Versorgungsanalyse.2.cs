@@ -212,9 +212,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 // to a whole count, because fractional child allowances are possible. For example,
                 // 1.5 plus 0.5 gives 2.
                 int anzahlKinder = Convert.ToInt32(Math.Round(GetAnzahlSteuerlicherKinderKunde(altetTermin, false, true) + GetAnzahlSteuerlicherKinderPartner(altetTermin, false, true)));
-                // A pension is calculated only when nothing was entered or the capture mode is "no
-                // information"; user-supplied approximations are left untouched.
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                // A pension is calculated when nothing was entered or the capture mode is the
+                // approximation; customer entries are left untouched.
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     if (person.Geburtsdatum_DateTime == null)
                     {
@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                         }
                     }
                 }
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     decimal erwerbsminderungsRenteVoll = BT_SozVers.GesetzlicheVolleErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monatlich_8);
                     SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.VolleErwerbsminderung, erwerbsminderungsRenteVoll);
@@ -322,23 +322,23 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             {
                 #region Gesetzliche Versorgungen von Beamten
 
-                // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Keine_Angabe
+                // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Naeherungsrechnung
                 // --> berechne die Versorgung.
 
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     decimal altersRente = BT_SozVers.GesetzlicheRente(rentenTermin, person, BT_ST_Zahlungsweise.Monatlich_8, analysePartnerDaten.GewuenschterRentenbeginn_DateTime);
                     SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Alter, altersRente);
                 }
 
-                // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Keine_Angabe
+                // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Naeherungsrechnung
                 // --> lösche die Versorgung.
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
                 }
 
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
                 }
@@ -348,14 +348,14 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 ? person.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.UnbeschaeftigerNicht_14
                 : false))//selbständig oder Nichtbeschäftigt
             {
-				//Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Keine_Angabe"
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+				//Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Naeherungsrechnung"
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
                 }
 
-                //Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Keine_Angabe"
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                //Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Naeherungsrechnung"
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
                 }

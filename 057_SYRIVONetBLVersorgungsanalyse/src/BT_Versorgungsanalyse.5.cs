@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                 gesetzlicheVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 // Only the computed value is stored, as a monthly euro amount. Other fields of the
                 // earlier entry are not carried over.
-                gesetzlicheVersorgung.VorgabeArt = BT_ST_NaeherungErfassung.standardJaehrlich;
+                gesetzlicheVersorgung.VorgabeArt = BT_ST_NaeherungErfassung.Naeherungsrechnung;
                 gesetzlicheVersorgung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                 gesetzlicheVersorgung.Wert = mtlRente;
                 gesetzlicheVersorgung.Beschreibung = versBeschreibung;

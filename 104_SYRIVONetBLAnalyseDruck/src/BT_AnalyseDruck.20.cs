@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // Ja and Spartentrenner both count as an approximation here. Everything else
                     // counts as a customer-supplied value, and footnote 2 is then printed only for
                     // an early retirement start.
-                    if ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.JA)
+                    if ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                         || (vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Spartentrenner))
                     {
                         variablen.Add(new BT_DruckVarWert("zwei", "2"));
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         switch (KundeAlsPerson.Einkommen[0].NettoBerechnungsArt)
                         {
-                            case BT_ST_NaeherungErfassung.JA:
+                            case BT_ST_NaeherungErfassung.Naeherungsrechnung:
                                 // For an approximated net income the taxable income is taken from
                                 // the first entry of the first net-income history. The amount is
                                 // printed only when the history, its first entry and the value all
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // The footnote block for an approximated statutory value prints the tax year as
             // "Stand". Civil servants get AltFussB instead of AlterSic5.
-            if (vbausteinGesetzlVers != null && ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.JA) || (vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Spartentrenner)))
+            if (vbausteinGesetzlVers != null && ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung) || (vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Spartentrenner)))
             {
                 if (KundeAlsPerson.IstBeamter())
                 {
@@ -563,7 +563,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 variablen.Add(new BT_DruckVarWert("KAltRente", vbausteinGesetzlVers.Wert.Value.ToString("#,##0") + " EUR"));
                 // The start date is appended only for NaeherungErfassung Ja. Spartentrenner counts
                 // as an approximation elsewhere but gets no date here.
-                if (vbausteinGesetzlVers.VorgabeArt != null && vbausteinGesetzlVers.VorgabeArt.Value == BT_ST_NaeherungErfassung.JA)
+                if (vbausteinGesetzlVers.VorgabeArt != null && vbausteinGesetzlVers.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     variablen.Add(new BT_DruckVarWert("Datum", " ab " + apdKunde.GewuenschterRentenbeginn_Datum));
                 }

@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // Both approximation variants are treated alike here. Only plain
                     // Naeherungsrechnung adds the " ab <date>" suffix in the statutory table
                     // further down.
-                    if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema)
+                    if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungBrainForce)
                     {
                         _varianteAktion.Add(new BT_DruckVarWert("zwei", "2"));
                         _varianteAktion.Add(new BT_DruckVarWert("wie", "Näherungsrechnung"));
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // graphic only when the pension start is brought forward.
             if (__gesetzlicheVS != null && __gesetzlicheVS.VorgabeArt.HasValue)
             {
-                if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema)
+                if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungBrainForce)
                 {
                     if (base.KundeAlsPerson.IstBeamter())
                     {
@@ -1296,7 +1296,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // __delWieZeile records this so the orphan rows are not deleted twice
                         // below.
                         if ((__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung)
-                                || (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema))
+                                || (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungBrainForce))
                         {
                             _varianteAktion.Add(new BT_DruckVarWert("wie", "Näherungsrechnung*"));
                             _varianteAktion.Add(new BT_DruckVarWert("wie2", "Näherungsrechnung**"));

@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				// With no wished-for provision the getter returns 0 rather than null, so bindings
 				// show zero instead of an empty field. A present block can still pass a null Wert
 				// through.
-				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
+				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
 				if (gewVersorgung == null) return 0;
 				return gewVersorgung.Wert;
 			}
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
+				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
 				if (gewVersorgung == null) return 0;
 				return gewVersorgung.GewichteterWertHeute;
 			}
@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
+				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
 				if (gewVersorgung == null) return 0;
 				return gewVersorgung.GewichteterWertRentenBeginn;
 			}
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				// weighted to today and weighted to pension start differ only in the
 				// BT_GewichteterWert argument.
 				return
-					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung,
+					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Alter,
 					                                                  BT_ST_Zahlungsweise.Monatlich_8,
 					                                                  BT_GewichteterWert.Ohne);
 			}
@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung,
+					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Alter,
 																	  BT_ST_Zahlungsweise.Monatlich_8,
 																	  BT_GewichteterWert.Heute);
 			}
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung,
+					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Alter,
 																	  BT_ST_Zahlungsweise.Monatlich_8,
 																	  BT_GewichteterWert.Rentenbeginn);
 			}
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung, BT_GewichteterWert.Ohne);
+					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_GewichteterWert.Ohne);
 			}
 		}
 		/// <summary>
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung, BT_GewichteterWert.Heute);
+					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_GewichteterWert.Heute);
 			}
 		}
 		/// <summary>
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung, BT_GewichteterWert.Rentenbeginn);
+					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_GewichteterWert.Rentenbeginn);
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Ohne, BT_ST_Versorgungsart.Gesamtversorgung);
+				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Ohne, BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Heute, BT_ST_Versorgungsart.Gesamtversorgung);
+				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Heute, BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Rentenbeginn, BT_ST_Versorgungsart.Gesamtversorgung);
+				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Rentenbeginn, BT_ST_Versorgungsart.Alter);
 			}
 		}
 
@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Ohne, BT_ST_Versorgungsart.Gesamtversorgung);
+				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Ohne, BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Heute, BT_ST_Versorgungsart.Gesamtversorgung);
+				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Heute, BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Rentenbeginn, BT_ST_Versorgungsart.Gesamtversorgung);
+				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Rentenbeginn, BT_ST_Versorgungsart.Alter);
 			}
 		}
 
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Sonstige,
 				                                                       BT_GewichteterWert.Ohne,
-				                                                       BT_ST_Versorgungsart.Gesamtversorgung);
+				                                                       BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -232,7 +232,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Sonstige,
 																	   BT_GewichteterWert.Heute,
-																	   BT_ST_Versorgungsart.Gesamtversorgung);
+																	   BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Sonstige,
 																	   BT_GewichteterWert.Rentenbeginn,
-																	   BT_ST_Versorgungsart.Gesamtversorgung);
+																	   BT_ST_Versorgungsart.Alter);
 			}
 		}
 
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
 				                                                       BT_GewichteterWert.Ohne,
-				                                                       BT_ST_Versorgungsart.Gesamtversorgung);
+				                                                       BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
 																	   BT_GewichteterWert.Heute,
-																	   BT_ST_Versorgungsart.Gesamtversorgung);
+																	   BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
 																	   BT_GewichteterWert.Rentenbeginn,
-																	   BT_ST_Versorgungsart.Gesamtversorgung);
+																	   BT_ST_Versorgungsart.Alter);
 			}
 		}
 
@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				// Each missing sum is read as 0. That keeps the Abgaben differences defined when a
 				// value is absent.
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).Wert ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).Wert ?? 0;
 			}
 		}
 		/// <summary>
@@ -317,7 +317,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterWertHeute ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).GewichteterWertHeute ?? 0;
 			}
 		}
 		/// <summary>
@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterWertRentenBeginn ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).GewichteterWertRentenBeginn ?? 0;
 			}
 		}
 
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).NettoWert ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).NettoWert ?? 0;
 			}
 		}
 		/// <summary>
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterNettoWertHeute ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).GewichteterNettoWertHeute ?? 0;
 			}
 		}
 		/// <summary>
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterNettoWertRentenBeginn ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).GewichteterNettoWertRentenBeginn ?? 0;
 			}
 		}
 

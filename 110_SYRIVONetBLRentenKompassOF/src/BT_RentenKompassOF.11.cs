@@ -132,12 +132,12 @@ namespace SYRIVO.Net.BL.RentenKompassOF
               AnalysePartnerDatenKunde.GewuenschteVersorgung = new BT_List<BT_Versorgungsbaustein>();
             }
             // Versorgungsbausteine? vorhanden?
-            BT_Versorgungsbaustein baustein = AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Gesamtversorgung);
+            BT_Versorgungsbaustein baustein = AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter);
             // The RenteGesamt module is created once, monthly and in EUR, and is reused afterwards
             // so that no duplicates arise.
             if (baustein == null) // 2021-06-03
             {
-              baustein = new BT_Versorgungsbaustein() { ArtID = BT_ST_Versorgungsart.Gesamtversorgung, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+              baustein = new BT_Versorgungsbaustein() { ArtID = BT_ST_Versorgungsart.Alter, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Waehrung = BT_ST_Waehrungsschluessel.EUR };
               AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(baustein);
             }
             baustein.Wert = _efi.WertDezimal();
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
         case "VorgabeArtGrv":
           {
             string schluessel = _efi.WertText();
-            BT_NaeherungErfassungInfo.FuelleBiproGesetzlicheVersorgung(AnalysePartnerDatenKunde, BT_ST_Versorgungsart.Gesamtversorgung, schluessel);
+            BT_NaeherungErfassungInfo.FuelleBiproGesetzlicheVersorgung(AnalysePartnerDatenKunde, BT_ST_Versorgungsart.Alter, schluessel);
 
             // BrainForce is also called when the approximation for the statutory pension is set to
             // BrainForce.
@@ -160,26 +160,26 @@ namespace SYRIVO.Net.BL.RentenKompassOF
           break;
 
         case "GesetzlicheRenteInEur":
-          BT_GesetzlicherVersorgungsbaustein grv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
+          BT_GesetzlicherVersorgungsbaustein grv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
           // Without a statutory provision module the entered amount is ignored. It is also ignored
           // for any Vorgabeart other than RenteMonatlich and Versorgungsniveau.
           if (grv != null)
           {
             // setze Renten-Wert als eingegeben.
-            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton)
+            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe)
             {
               decimal? wert = _efi.WertDezimal();
-              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Gesamtversorgung, wert);
+              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, wert);
             }
             // setze Wert anhand Vorgabe
-            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.JA)
+            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung)
             {
               // 2012-09-19 Eingabe von GrV soll hochgerechnet werden gemäß Versorgungsniveau
               decimal? wert = _efi.WertDezimal();
-              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Gesamtversorgung, wert);
+              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, wert);
               // The Vorgabeart is set again after the value is stored, so Versorgungsniveau stays
               // the active Vorgabeart.
-              AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung).VorgabeArt = BT_ST_NaeherungErfassung.JA;
+              AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt = BT_ST_NaeherungErfassung.Naeherungsrechnung;
             }
           }
           break;

@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     // VORSORGEFAHL GEFÖRDERT + UNGEFÖRDERT BAUSTEINE ERMITTLEN //
                     var bausteine = this.ZulagenRechner.WandelBiproLebenProdukteInVersorgungsbausteine(
                         new string[] { _produkt.ID },
-                        BT_ST_Versorgungsart.Rente,
+                        BT_ST_Versorgungsart.Alter,
                         BT_ST_Zahlungsweise.Jaehrlich_1);
 
                     // More than one building block for the ZulagenRente product is treated as an

@@ -415,17 +415,17 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 					return PrivatRechner.GetWertVersicherungsschutz(_efi, GetPrivatProdukt());
 				case "VersorgungswunschGesamt":
 					// The result is null when there is no desired provision or no pension entry.
-					return AnalysePartnerDatenKunde.GewuenschteVersorgung == null ? (decimal?)null : AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Rente)?.Wert;
+					return AnalysePartnerDatenKunde.GewuenschteVersorgung == null ? (decimal?)null : AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter)?.Wert;
 				case "VorgabeArtGrv":
 					{
-						var gesetzlicheRente = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Rente);
+						var gesetzlicheRente = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
 						return gesetzlicheRente?.VorgabeArt.ToString();
 					}
 				case "GesetzlicheRenteInEur":
-					return AnalysePartnerDatenKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Rente);
+					return AnalysePartnerDatenKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
 				case "KaufkraftGrv":
 					// This differs from GesetzlicheRenteInEur only in passing true.
-					return AnalysePartnerDatenKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Rente, true);
+					return AnalysePartnerDatenKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter, true);
 			}
 				return null;
 		}
@@ -444,27 +444,27 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				//Art Rente -> rechtliche Gestaltung 
 				case "VorsorgeDv40b":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf40b);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf40b);
 				case "VorsorgeDv3":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf3Nr63);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf3Nr63);
 				case "VorsorgePf":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pensionsfonds);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Pensionsfonds);
 				case "VorsorgePk":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pensionskasse);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Pensionskasse);
 				case "VorsorgeUk":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Unterstuetzungskasse);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Unterstuetzungskasse);
 				case "VorsorgePz":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pensionszusage);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Pensionszusage);
 				case "VorsorgePrivat":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.PrivaterZukunftsvorsorge);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivaterZukunftsvorsorge);
 				case "VorsorgeZulage":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Zulagen);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Zulagen);
 				case "VorsorgeBasis":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.BasisRente);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente);
 				case "VorsorgeWeitereEinkuenfte":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.WeitereEinkuenfte);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.WeitereEinkuenfte);
 				case "VorsorgeZusatzversorgungOeD":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
 				case "VersorgungslueckeNetto":
 					// The gap is given only once a desired provision exists.
 					return AnalysePartnerDatenKunde.GewuenschteVersorgung == null ? null : GetNettoRentenLuecke();

@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             // The basis text depends on where the statutory figure came from. Customer input takes
             // precedence over both approximation texts.
-            bool hatErfassungVonKunde = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung).VorgabeArt == BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton;
+            bool hatErfassungVonKunde = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe;
             if (hatErfassungVonKunde)
             {
                 fussnoteGrundlageText = "Eingabe des Kunden.";
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             }
 
             string steuerSozialText = String.Empty;
-            BT_VersorgungsSumme gesetzlicheLeistung = analysePartner.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung);
+            BT_VersorgungsSumme gesetzlicheLeistung = analysePartner.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
             // If no net calculation data exists, the lifted comparison yields false, so neither
             // tax nor contributions are mentioned.
             bool hatSteuer = gesetzlicheLeistung.NettoBerechnungsDaten?.Steuer > Decimal.Zero;
