@@ -39,6 +39,12 @@ namespace Program.Tests.Analyse
             _bl.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
         }
 
+        private static object Wert(shitBL _bl, string _tab, string _schluessel)
+        {
+            var feld = Felder(_bl.GetTabErfassungsfeld(_tab, false)).First(_f => _f.Schluessel == _schluessel);
+            return feld.GetType().GetProperty("Wert").GetValue(feld);
+        }
+
         private static IEnumerable<string> Texte(BT_AusgabeObjekt _objekt)
         {
             if (_objekt is BT_Wort)
@@ -83,6 +89,25 @@ namespace Program.Tests.Analyse
             decimal einfach = VorhandeneHinterbliebenenversorgung(100000m);
             decimal doppelt = VorhandeneHinterbliebenenversorgung(200000m);
             Assert.True(einfach > 0 && doppelt > einfach, einfach + " / " + doppelt);
+        }
+
+        /// <summary>
+        /// Angestellter mit 3.500 EUR brutto, Steuerklasse I: die Analyse nähert Nettoeinkommen und gesetzliche
+        /// Altersrente (Vorgabe Näherung, Beginn zur Regelaltersgrenze).
+        /// </summary>
+        [Fact]
+        public void Angestellter_erhaelt_genaehertes_Netto_und_gesetzliche_Rente()
+        {
+            var bl = new shitBL();
+            Reiter(bl, "PersoenlicheDaten", new Dictionary<string, object>
+            {
+                { "Vorname", "Max" }, { "Nachname", "Muster" }, { "Geschlecht", "Maennlich_1" },
+                { "PersGebDat", (DateTime?)new DateTime(1980, 3, 7) }, { "PersStellung", "Angestellter_01" }, { "PersFamStand", "Ledig_1" }
+            });
+            Reiter(bl, "EinnahmenAusgaben", new Dictionary<string, object> { { "GehaltBruttoMtl", (decimal?)3500m }, { "LstKl", "I" }, { "GehaltKiSt", (bool?)false } });
+            decimal netto = (decimal)Wert(bl, "EinnahmenAusgaben", "GehaltNettoMtl");
+            decimal rente = (decimal)Wert(bl, "GesetzlicheRente", "RenteAlter");
+            Assert.True(netto > 0 && netto < 3500m && rente > 0, netto + " / " + rente);
         }
     }
 }
