@@ -166,20 +166,20 @@ namespace SYRIVO.Net.BL.RentenKompassOF
           if (grv != null)
           {
             // setze Renten-Wert als eingegeben.
-            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton)
+            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe)
             {
               decimal? wert = _efi.WertDezimal();
               AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, wert);
             }
             // setze Wert anhand Vorgabe
-            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.JA)
+            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung)
             {
               // 2012-09-19 Eingabe von GrV soll hochgerechnet werden gemäß Versorgungsniveau
               decimal? wert = _efi.WertDezimal();
               AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, wert);
               // The Vorgabeart is set again after the value is stored, so Versorgungsniveau stays
               // the active Vorgabeart.
-              AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt = BT_ST_NaeherungErfassung.JA;
+              AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt = BT_ST_NaeherungErfassung.Naeherungsrechnung;
             }
           }
           break;

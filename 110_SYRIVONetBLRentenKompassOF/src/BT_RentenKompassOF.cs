@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             // The basis text depends on where the statutory figure came from. Customer input takes
             // precedence over both approximation texts.
-            bool hatErfassungVonKunde = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt == BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton;
+            bool hatErfassungVonKunde = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe;
             if (hatErfassungVonKunde)
             {
                 fussnoteGrundlageText = "Eingabe des Kunden.";
