@@ -295,10 +295,10 @@ namespace SYRIVO.Net.BL.Leben
                     anaPartnerDaten.GewuenschterRentenbeginn_DateTime = prod.Ablauf_DateTime;
                     if (versBausteine != null)
                     {
-                        // The company pension product is also converted as yearly old-age
-                        // provision and calculated again separately below.
+                        // The company pension product is also converted as one-off old-age
+                        // provision (its capital) and calculated again separately below.
                         versBausteineBav = WandelBiproLebenProdukteInVersorgungsbausteine(
-                            new string[] { _produktId }, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Jaehrlich_1);
+                            new string[] { _produktId }, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Einmalig_6);
                     }
                 }
             }
