@@ -10,6 +10,8 @@ using Xunit;
 
 namespace Program.Tests.CytaVio
 {
+    // Setzt wie die Bestandsaktion (009) das Arbeitsverzeichnis des Prozesses: dieselbe Sammlung, nicht nebenläufig.
+    [Collection("SqlServerErsatz")]
     public class BrainForceRechnerTests
     {
         /// <summary>

@@ -8,6 +8,8 @@ using Xunit;
 
 namespace Program.Tests.Leben
 {
+    // Setzt wie die Bestandsaktion (009) das Arbeitsverzeichnis des Prozesses: dieselbe Sammlung, nicht nebenläufig.
+    [Collection("SqlServerErsatz")]
     public class SterbegeldRechnerTests
     {
         private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
