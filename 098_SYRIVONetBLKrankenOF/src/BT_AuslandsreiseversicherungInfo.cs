@@ -46,15 +46,15 @@ namespace SYRIVO.Net.BL.KrankenOF {
 			if (tarif == null) return;
 			//Einzelabsicherung
 			if (wert == BT_ST_KVEinzelFamilie.Einzelversicherung) {
-				tarif.TarifID = BT_Tarif.KV_TARIFE.KFV_H013_V84__AKE_.ToString();
+				tarif.TarifID = BT_Tarif.KV_TARIFE.AKE.ToString();
 			}
 			//Familienabsicherung (Kind oder Ehepartner)
 			if (wert == BT_ST_KVEinzelFamilie.Familienversicherung) {
-				tarif.TarifID = BT_Tarif.KV_TARIFE.KFV_H013_V84__AKFG_.ToString();
+				tarif.TarifID = BT_Tarif.KV_TARIFE.AKF.ToString();
 			}
 			//Mitversicherung
 			if (wert == BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung) {
-				tarif.TarifID = BT_Tarif.KV_TARIFE.KFV_H013_V84__AKFG_.ToString();
+				tarif.TarifID = BT_Tarif.KV_TARIFE.AKF.ToString();
 			}
 		}
 

@@ -796,7 +796,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             ppv.Beitrag = new BT_Beitrag()
                             {
                                 Betrag = _erfassungInfo.WertDezimal(),
-                                Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_5
+                                Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                             };
                         }
                         else

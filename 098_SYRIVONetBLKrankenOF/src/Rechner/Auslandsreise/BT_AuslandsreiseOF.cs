@@ -107,9 +107,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             };
 
             produkt.Elementarprodukt.Add(new BT_Tarif());
-            // Each product is created as a cost refund tariff of private health insurance with one
-            // empty tariff, which the later cover choice fills in.
-            produkt.ZusatzProduktattribut.Add(BT_ST_KVZusatzProduktattribut.Kostenerstattungstarif); // Kostenerstattung
+            // Each product is created as travel health insurance (the attribute IstAuslandsreise reads)
+            // with one empty tariff, which the later cover choice fills in.
+            produkt.ZusatzProduktattribut.Add(BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung);
             produkt.Versicherungsart = BT_ST_KVVersicherungart.PKV;
             produkt.ID = Guid.NewGuid().ToString(); // Produktbaustein hat keine Methode vom Typ GetUN,... wie bei Produkt; also hier direkt die ProduktID erzeugen.
             produkt.Sparte = BT_ST_Sparte.Kranken;

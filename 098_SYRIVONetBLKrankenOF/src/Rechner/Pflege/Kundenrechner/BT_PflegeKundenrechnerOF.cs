@@ -536,11 +536,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
             foreach (var _prod in Verkaufsprodukt.Produkt.OfType<BT_KrankenProdukt>())
             {
                 if (_prod.GewuenschteZahlungsweise == null)
-                    _prod.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_5;
+                    _prod.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 foreach (var _tarif in _prod.Elementarprodukt.OfType<BT_Tarif>())
                 {
                     if (_tarif.GewuenschteZahlungsweise == null)
-                        _tarif.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_5;
+                        _tarif.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 }
             }
 
@@ -617,8 +617,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
             _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
-            var gesamtbeitrag =  _produkt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_5, BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04).FirstOrDefault();
-            var beitrag = _produkt.GetBeitrag( BT_ST_Zahlungsweise.Monatlich_5, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
+            var gesamtbeitrag =  _produkt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04).FirstOrDefault();
+            var beitrag = _produkt.GetBeitrag( BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
             _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("monatlicher Beitrag", gesamtbeitrag, true));
             // The state subsidy is shown as a fixed deduction. The amount to pay comes from the
             // inclusive total, not from subtracting here.
@@ -796,8 +796,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                     // The lower bound is PT10's monthly care-allowance benefit. Example: PT10 at
                     // 20 a day pays 600 a month, so the slider runs from 600 to 3000.
                     _versicherungssummeWenn =
-                        _ptfTarif.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_5) != null ?
-                            _ptfTarif.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_5).Wert
+                        _ptfTarif.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8) != null ?
+                            _ptfTarif.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).Wert
                                 : _versicherungssummeWenn;
                     _versicherungssumme = _versicherungssummeWenn == null
                         ? _versicherungssumme
