@@ -529,7 +529,7 @@ namespace SYRIVO.Net.BL.LebenOF
       tbu.Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente;
       tbu.Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU;
       tbu.Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung;
-      tbu.Produktattribut = new BT_List<BT_ST_Produktattribut>(){BT_ST_Produktattribut.BeraterkennzeichenIXVARIABerater,
+      tbu.Produktattribut = new BT_List<BT_ST_Produktattribut>(){BT_ST_Produktattribut.Kinderversorgung_06,
                                                                BT_ST_Produktattribut.Konkreter_Verweisungsberuf};
       // Premium refund and premium retention guarantee are both taken from the presets.
       tbu.BeitragsrueckgewaehrAusVoreinstellungen = true;
@@ -552,7 +552,7 @@ namespace SYRIVO.Net.BL.LebenOF
       // Tariff level and co-insured person are cleared explicitly.
       ts.Tarifstufe = null;
       ts.MitversichertePerson = null;
-      ts.Produktattribut = new BT_List<BT_ST_Produktattribut>() { BT_ST_Produktattribut.BeraterkennzeichenIXVARIABerater };
+      ts.Produktattribut = new BT_List<BT_ST_Produktattribut>() { BT_ST_Produktattribut.Kinderversorgung_06 };
       // Dynamics are taken from the presets, as with NeuesLebenProdukt.
       ts.DynamikAusVoreinstellungen = true;
       
