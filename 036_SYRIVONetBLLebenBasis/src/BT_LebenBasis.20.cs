@@ -244,7 +244,7 @@ public partial class BT_LebenBasis : BT_Basis
 
         // Old occupation surcharges are removed first, so repeated calls never stack surcharges. A
         // call with a null main cover returns before this, and old surcharges then stay in place.
-        _hv.Kondition.RemoveAll(_x => _x.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag);
+        _hv.Kondition.RemoveAll(_x => (BT_EnumKonditionErweitert)_x.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag);
         // The insured person and the co-insured person are checked separately. Each can add its
         // own surcharge, and each surcharge is tagged with that person's PartnerID.
         if (HVZuschlagFuerVPMoeglich(_hv))
