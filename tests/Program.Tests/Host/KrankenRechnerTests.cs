@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Web.Script.Serialization;
 using Xunit;
 using static Program.Tests.Host.LebenRechnerTests;
@@ -24,58 +20,27 @@ namespace Program.Tests.Host
         [Fact]
         public void D_Zahnzusatz_zeigt_die_Tarifbeitraege()
         {
-            string wurzel = Wurzel();
-            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
-            int port = FreierPort();
-            string reservierungen = Path.Combine(Path.GetTempPath(), "urlacl-" + Guid.NewGuid().ToString("N"));
-            var startInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe") + "\" http://localhost:" + port + "/Navigation")
+            MitHost(a =>
             {
-                UseShellExecute = false,
-                CreateNoWindow = true,
-                RedirectStandardOutput = true,
-                WorkingDirectory = wurzel
-            };
-            startInfo.EnvironmentVariables["PATH"] = Path.Combine(wurzel, "stubs", "netsh") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
-            startInfo.EnvironmentVariables["NETSH_URLACL_FILE"] = reservierungen;
-            startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
-            string a = "http://localhost:" + port + "/Navigation/SV/D.svc/a";
-            using (var host = Process.Start(startInfo))
-            {
-                host.OutputDataReceived += (_s, _e) => { };
-                host.BeginOutputReadLine();
-                try
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
                 {
-                    for (int versuch = 0; ; versuch++)
-                    {
-                        try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
-                        catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
-                    }
-                    var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                    var werte = new Dictionary<string, string>
-                    {
-                        { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
-                        { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
-                    };
-                    var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
-                    antwort = Senden(json, a, antwort, werte);
-                    werte["Rabattstufe *"] = "Einzel_0";
-                    werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
-                    string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte)["au"], "<[^>]+>", " ");
-                    var zep80 = Regex.Match(ausgabe, @"Tarif ZEP80\s+([0-9]+,[0-9]{2}) EUR");
-                    var zv = Regex.Match(ausgabe, @"Tarif ZV\s+([0-9]+,[0-9]{2}) EUR");
-                    var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9]+,[0-9]{2}) EUR");
-                    Assert.True(zep80.Success && zv.Success && summe.Success, ausgabe);
-                    var de = new System.Globalization.CultureInfo("de-DE");
-                    Assert.True(decimal.Parse(zep80.Groups[1].Value, de) > 0 && decimal.Parse(zv.Groups[1].Value, de) > 0, ausgabe);
-                    Assert.Equal(decimal.Parse(zep80.Groups[1].Value, de) + decimal.Parse(zv.Groups[1].Value, de), decimal.Parse(summe.Groups[1].Value, de));
-                }
-                finally
-                {
-                    host.Kill();
-                    host.WaitForExit(10000);
-                    File.Delete(reservierungen);
-                }
-            }
+                    { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, antwort, werte);
+                werte["Rabattstufe *"] = "Einzel_0";
+                werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte)["au"], "<[^>]+>", " ");
+                var zep80 = Regex.Match(ausgabe, @"Tarif ZEP80\s+([0-9]+,[0-9]{2}) EUR");
+                var zv = Regex.Match(ausgabe, @"Tarif ZV\s+([0-9]+,[0-9]{2}) EUR");
+                var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9]+,[0-9]{2}) EUR");
+                Assert.True(zep80.Success && zv.Success && summe.Success, ausgabe);
+                var de = new System.Globalization.CultureInfo("de-DE");
+                Assert.True(decimal.Parse(zep80.Groups[1].Value, de) > 0 && decimal.Parse(zv.Groups[1].Value, de) > 0, ausgabe);
+                Assert.Equal(decimal.Parse(zep80.Groups[1].Value, de) + decimal.Parse(zv.Groups[1].Value, de), decimal.Parse(summe.Groups[1].Value, de));
+            });
         }
 
         /// <summary>

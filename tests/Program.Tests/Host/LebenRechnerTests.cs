@@ -66,7 +66,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
-        static void MitHost(Action<string> test)
+        internal static void MitHost(Action<string> test)
         {
             string wurzel = Wurzel();
             string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
