@@ -406,9 +406,9 @@ namespace SYRIVO.Net.BL.Kundendaten
                             foreach (var efiKindKind in efiKind2.KindInfos)
                             {
 
-                                // The button only has to be present in the input for the switch to
-                                // be requested; its value is not checked.
-                                if (efiKindKind.Schluessel == "ButtonZuKundeWechseln")
+                                // The button counts as pressed when it is posted without the mark
+                                // that its setter is not to be called (an unchanged button).
+                                if (efiKindKind.Schluessel == "ButtonZuKundeWechseln" && !efiKindKind.IstSetterNichtAufrufen())
                                 {
                                     ModulWechselnZuKunde = true;
                                 }

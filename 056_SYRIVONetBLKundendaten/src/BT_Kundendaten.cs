@@ -293,13 +293,13 @@ namespace SYRIVO.Net.BL.Kundendaten
                             }
                         }
                         
-                        // Only the button's presence in the returned list is checked, not its
-                        // value.
+                        // The button counts as pressed when it is posted without the mark
+                        // that its setter is not to be called (an unchanged button).
                         if (untereGruppe.Schluessel == "GruppeButtonZeile")
                         {
                             foreach (BT_ErfassungsfeldInfo mittlereGruppe2 in untereGruppe.KindInfos)
                             {
-                                if (mittlereGruppe2.Schluessel == "ButtonZuFirmaWechseln")
+                                if (mittlereGruppe2.Schluessel == "ButtonZuFirmaWechseln" && !mittlereGruppe2.IstSetterNichtAufrufen())
                                 {
                                     ModulWechselnZuFirma = true;
                                 }
