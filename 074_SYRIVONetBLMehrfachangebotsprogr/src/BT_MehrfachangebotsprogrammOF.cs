@@ -693,7 +693,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                     //Da passt alles nach der Tarifierung nicht mehr zusammen
                     TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                     // The main cover is linked to the sample person through the PartnerID.
                     LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                     // Stock-action data is read before the calculator is replaced and put back
@@ -743,7 +743,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -785,7 +785,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -831,7 +831,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -868,7 +868,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                         //Da passt alles nach der Tarifierung nicht mehr zusammen
                         TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                        TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                        TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                         // Two new persons are added, an insured child and an adult policyholder,
                         // rather than reusing the current insured person.
                         BT_Person versichertePerson = TAA.NeuePersonErstellenUndHinzufuegen();
@@ -927,7 +927,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 (aktuelleRechnerInstanz as BT_BestattungsvorsorgeRechner).IstProduktBl = true;
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -981,7 +981,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                     //Da passt alles nach der Tarifierung nicht mehr zusammen
                     TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                     LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                     AktuelleBestandsaktionDaten = bestaktionsDaten;
                     aktuelleRechnerInstanz.Daten = Daten;
@@ -1024,7 +1024,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;

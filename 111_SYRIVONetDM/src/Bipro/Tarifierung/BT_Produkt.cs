@@ -270,11 +270,12 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
     }
 
     /// <summary>
-    /// prüft, ob das Versicherungsunternehmen der Konzerngesellschaft NLV angehört
+    /// prüft, ob das Versicherungsunternehmen der Konzerngesellschaft NLV angehört (die Lebensversicherung,
+    /// die die Rechner als Gesellschaft PRITANIX führen, BT_GesellschaftInfo)
     /// </summary>
     public Boolean IstNlv()
     {
-      return this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.NLV;
+      return this.Versicherungsunternehmen != null && (this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.NLV || this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.PRITANIX);
     }
 
     public Boolean HatElementarProdukt<T>()
