@@ -318,12 +318,12 @@ namespace SYRIVO.Net.BL.KrankenOF
             var gruppeB = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
             gruppeB.Typ = BT_Typ.None;
 
-            // The calculate action is modelled as a bool field of type BoolSayingChoose that
+            // The calculate action is modelled as a bool field of type Button that
             // starts as false. PreselectSave is set as its only flag, replacing any flags the
             // factory set.
             var btn = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonBerechnen", anzeigeTextBerechnenButton);
             btn.PflichtFeld = false;
-            btn.Typ = BT_Typ.AnkreuzEinzelAuswahl;
+            btn.Typ = BT_Typ.Button;
             btn.Wert = false;
             btn.Kennzeichen = BT_Kennzeichen.SpeichernAlsDialog;
             gruppeB.Add(btn);
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 Schluessel = "ButtonWeitereEingaben",
                 AnzeigeText = "weitere Eingaben",
                 Uid = "weitereEingabenBtn",
-                Typ = BT_Typ.AnkreuzEinzelAuswahl,
+                Typ = BT_Typ.Button,
                 PflichtFeld = false,
                 Wert = false,
                 DatenPaare = new List<BT_AuswahlEintrag<string>>() { new  BT_AuswahlEintrag<string>() { Schluessel = "ButtonWeitereEingaben", Wert = "ButtonWeitereEingaben" } },
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             gruppeB.Add(btnWE);
 
             btnBW.PflichtFeld = false;
-            btnBW.Typ = BT_Typ.AnkreuzEinzelAuswahl;
+            btnBW.Typ = BT_Typ.Button;
             btnBW.Wert = false;
             // Assigning Kennzeichen replaces all flags, so this must stay after the factory call
             // and before the field is used.

@@ -19,7 +19,10 @@
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
 //   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
-// - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first.
+// - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
+//   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
+// - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
+//   each year, the net yearly premiums paid so far with interest (the last entry is the sum S).
 //
 // Actuarial rule (sample bases, not the insurer's):
 // - mortality q(x) = min(1, 0.0006 + 0.00003·e^(0.095·x)) for men; women are rated 5 years younger;
@@ -90,6 +93,7 @@ namespace BtLvs210
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             int laengsteZahldauer = 0, buDauer = 0;
+            XElement kapital = null;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
                 Merkmale(ep);
@@ -108,7 +112,7 @@ namespace BtLvs210
                     // Premium as target: the entered instalment gives the benefit. A pension tariff without
                     // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written.
                     decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt);
-                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital"))
+                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
                             new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" ? "GarantierteRente" : "Versicherungssumme"));
@@ -127,6 +131,8 @@ namespace BtLvs210
                 }
                 if (leistung <= 0)
                     continue;
+                if (tarif.Art == "Kapitalisierung" && kapital == null)
+                    kapital = tarif.Kapitalverlauf(beginn, leistung);
                 if (tarif.Art == "BU" && buDauer == 0)
                 {
                     buRente = (decimal)leistung;
@@ -144,7 +150,7 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeBrutto, zahlweise);
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto));
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
@@ -163,6 +169,8 @@ namespace BtLvs210
         /// </summary>
         static void Merkmale(XElement ep)
         {
+            if (ep.Elements(Lv + "Produktgruppe").Any(g => g.Value == "Kapitalisierungsprodukt"))
+                return;
             var attribute = ep.Elements(Lv + "Produktattribut").ToList();
             if (attribute.Count == 0)
             {
@@ -315,6 +323,19 @@ namespace BtLvs210
                     default:
                         return Math.Pow(V, Dauer);
                 }
+            }
+
+            /// <summary>Garantiertes Kapital am Ende jedes Jahres: die bis dahin gezahlten Jahresnettobeiträge mit Zins.</summary>
+            public XElement Kapitalverlauf(DateTime beginn, double leistung)
+            {
+                double beitrag = leistung * JahresNettobeitragJeEinheit(), wert = 0;
+                var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "5"));
+                for (int k = 0; k < Dauer; k++)
+                {
+                    wert = (wert + (k < Zahldauer ? beitrag : 0)) / V;
+                    v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k + 1).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", wert.ToString("0.00", Inv))));
+                }
+                return v;
             }
 
             public double JahresNettobeitragJeEinheit()

@@ -20,10 +20,10 @@ namespace CalneDex.SV {
         private static EiM a_calc(EiM dt, dynamic bl, Guid sid, EiM ret, List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo> fl)
         {
             // Any field that lacks "RechneMich", or any failed check, lets the call through unless
-            // that field is a plain single checkbox without the special flag or button pairs. It
+            // that field is a plain button (BT_Typ.Button) without the Button flag or button pairs. It
             // also runs when the prior output asks for immediate screen output, or on a "KR"
             // request with no Shit.
-            if (fl.Any(x => { return (false == x.DatenPaare.Any(y => { return y.Schluessel == "RechneMich"; }) || ret._j.Any(y => { return y == "checkFailed"; })) && ((x.Typ != SYRIVO.Net.DM.Schnittstelle.BT_Typ.AnkreuzEinzelAuswahl) || (x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Button)) || ((null != x.DatenPaare) && (x.DatenPaare.Any(y => { return y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"; }) || x.DatenPaare.Any(y => { return y.Schluessel == "ButtonWeitereEingaben" && y.Wert == "ButtonWeitereEingaben"; })))) ? x.Typ == SYRIVO.Net.DM.Schnittstelle.BT_Typ.aRechengroesse : true; }) || ((null != ret.Shit) && ret.Shit.DatenPaare.Any(x => { return x.Schluessel == "SofortBildschirmAusgabe"; })) || ((null == dt.Shit) && (dt.bt == "KR"))) {
+            if (fl.Any(x => { return (false == x.DatenPaare.Any(y => { return y.Schluessel == "RechneMich"; }) || ret._j.Any(y => { return y == "checkFailed"; })) && ((x.Typ != SYRIVO.Net.DM.Schnittstelle.BT_Typ.Button) || (x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Button)) || ((null != x.DatenPaare) && (x.DatenPaare.Any(y => { return y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"; }) || x.DatenPaare.Any(y => { return y.Schluessel == "ButtonWeitereEingaben" && y.Wert == "ButtonWeitereEingaben"; })))) ? x.Typ == SYRIVO.Net.DM.Schnittstelle.BT_Typ.aRechengroesse : true; }) || ((null != ret.Shit) && ret.Shit.DatenPaare.Any(x => { return x.Schluessel == "SofortBildschirmAusgabe"; })) || ((null == dt.Shit) && (dt.bt == "KR"))) {
                 dynamic aqn = null;
                 DateTime dum = DateTime.Now;
                 if (fl.Any(x => { return x.Typ == SYRIVO.Net.DM.Schnittstelle.BT_Typ.aRechengroesse; })) {
