@@ -33,6 +33,8 @@
 //   term n when one is given, then S also on survival to n); a term the request lacks is written back;
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
+// - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
+//   the sum S is paid on the first diagnosis or on death within the term n (default to age 67);
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n);
@@ -208,7 +210,7 @@ namespace BtLvs210
             {
                 string typ = ((string)ep.Attribute(Xsi + "type") ?? "");
                 typ = typ.Substring(typ.IndexOf(':') + 1);
-                string art = typ.Contains("Todesfall") ? "Risiko" : typ.Contains("Kapitalisierung") ? "Kapitalisierung"
+                string art = typ.Contains("Todesfall") ? "Risiko" : typ.Contains("SchwereErkrankung") ? "Erkrankung" : typ.Contains("Kapitalisierung") ? "Kapitalisierung"
                     : typ.Contains("Kapitalbildend") ? "Kapital" : typ.Contains("Arbeitskraft") ? "BU"
                     : typ.Contains("Pflege") ? "Pflege" : typ.Contains("Rente") ? "Rente" : null;
                 // A capitalisation tariff is a capital product of the module LV_Kapitalisierung.
@@ -245,7 +247,7 @@ namespace BtLvs210
                     switch (art)
                     {
                         case "Risiko": dauer = 20; break;
-                        case "BU": case "Rente": dauer = Math.Max(1, 67 - t.Alter); break;
+                        case "BU": case "Rente": case "Erkrankung": dauer = Math.Max(1, 67 - t.Alter); break;
                         case "Kapitalisierung": dauer = 12; break;
                         default: lebenslang = true; dauer = Hoechstalter - t.Alter; break;
                     }
@@ -307,6 +309,14 @@ namespace BtLvs210
                             p *= 1 - Q(Alter + k);
                         }
                         return Art == "Kapital" ? a + Math.Pow(V, Dauer) * p : a;
+                    case "Erkrankung":
+                        for (int k = 0; k < Dauer; k++)
+                        {
+                            double erkrankung = 0.0004 + 0.00002 * Math.Exp(0.09 * (Alter + k));
+                            a += Math.Pow(V, k + 1) * p * (Q(Alter + k) + erkrankung);
+                            p *= 1 - Q(Alter + k) - erkrankung;
+                        }
+                        return a;
                     case "BU":
                     case "Pflege":
                         for (int k = 0; k < Dauer; k++)
