@@ -65,6 +65,53 @@ namespace Program.Tests.Host
             });
         }
 
+        /// <summary>
+        /// CalneDex D, Kapitalisierungstarif (KT, Wertkonto, 120 Monate): D rechnet den Reiter AngebotPlus über seinen
+        /// Berechnen-Knopf (ein Button ohne RechneMich), das Produkt behält die Werte, und der garantierte
+        /// Kapitalendwert der Rechenkern-Vertretung steigt mit dem Monatsbeitrag.
+        /// </summary>
+        [Fact]
+        public void D_Kapitalisierungstarif_Kapitalendwert_steigt_mit_dem_Beitrag()
+        {
+            MitHost(a =>
+            {
+                decimal klein = KTKapitalendwert(a, "100");
+                decimal gross = KTKapitalendwert(a, "200");
+                Assert.True(klein > 0 && gross > klein, klein + " / " + gross);
+            });
+        }
+
+        /// <summary>Neue KT-Sitzung: Einstellungen unverändert, dann AngebotPlus mit Beitrag und Dauer; der Kapitalendwert.</summary>
+        static decimal KTKapitalendwert(string a, string beitrag)
+        {
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KT" }, { "ta", 0 }, { "j", new object[0] } });
+            var werte = new Dictionary<string, string> { { "Bruttobeitrag in EUR *", beitrag }, { "Dauer in Monaten *", "120" }, { "Beitragszahldauer in Monaten *", "120" } };
+            for (int schritt = 0; schritt < 2; schritt++)
+            {
+                foreach (var feld in Blaetter(antwort))
+                {
+                    string wert;
+                    if (schritt == 1 && werte.TryGetValue((string)feld["A"], out wert))
+                        feld["W"] = wert;
+                    else
+                        ((ArrayList)feld["Z"]).Add("KZ:1");
+                }
+                var dt = new Dictionary<string, object>();
+                foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                    dt[schluessel] = antwort[schluessel];
+                Bereinigen(dt);
+                dt["tic"] = Guid.NewGuid().ToString();
+                dt["sid"] = antwort["sid"];
+                dt["bt"] = "KT";
+                dt["ta"] = 1;
+                dt["j"] = new object[0];
+                antwort = Post(json, a, dt);
+            }
+            Assert.Contains("tec_CalcPressed", ((ArrayList)antwort["j"]).Cast<string>());
+            return Betrag((string)antwort["au"], "Kapitalendwert</span>.*?([0-9.]+,[0-9]{2}) EUR");
+        }
+
         /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
         internal static void MitHost(Action<string> test)
         {
