@@ -19,7 +19,10 @@
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
 //   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
-// - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first.
+// - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
+//   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
+// - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
+//   each year, the net yearly premiums paid so far with interest (the last entry is the sum S).
 //
 // Actuarial rule (sample bases, not the insurer's):
 // - mortality q(x) = min(1, 0.0006 + 0.00003·e^(0.095·x)) for men; women are rated 5 years younger;
@@ -30,6 +33,8 @@
 //   term n when one is given, then S also on survival to n); a term the request lacks is written back;
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
+// - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
+//   the sum S is paid on the first diagnosis or on death within the term n (default to age 67);
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n);
@@ -90,6 +95,7 @@ namespace BtLvs210
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             int laengsteZahldauer = 0, buDauer = 0;
+            XElement kapital = null;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
                 Merkmale(ep);
@@ -108,7 +114,7 @@ namespace BtLvs210
                     // Premium as target: the entered instalment gives the benefit. A pension tariff without
                     // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written.
                     decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt);
-                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital"))
+                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
                             new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" ? "GarantierteRente" : "Versicherungssumme"));
@@ -127,6 +133,8 @@ namespace BtLvs210
                 }
                 if (leistung <= 0)
                     continue;
+                if (tarif.Art == "Kapitalisierung" && kapital == null)
+                    kapital = tarif.Kapitalverlauf(beginn, leistung);
                 if (tarif.Art == "BU" && buDauer == 0)
                 {
                     buRente = (decimal)leistung;
@@ -144,7 +152,7 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeBrutto, zahlweise);
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto));
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
@@ -163,6 +171,8 @@ namespace BtLvs210
         /// </summary>
         static void Merkmale(XElement ep)
         {
+            if (ep.Elements(Lv + "Produktgruppe").Any(g => g.Value == "Kapitalisierungsprodukt"))
+                return;
             var attribute = ep.Elements(Lv + "Produktattribut").ToList();
             if (attribute.Count == 0)
             {
@@ -200,7 +210,7 @@ namespace BtLvs210
             {
                 string typ = ((string)ep.Attribute(Xsi + "type") ?? "");
                 typ = typ.Substring(typ.IndexOf(':') + 1);
-                string art = typ.Contains("Todesfall") ? "Risiko" : typ.Contains("Kapitalisierung") ? "Kapitalisierung"
+                string art = typ.Contains("Todesfall") ? "Risiko" : typ.Contains("SchwereErkrankung") ? "Erkrankung" : typ.Contains("Kapitalisierung") ? "Kapitalisierung"
                     : typ.Contains("Kapitalbildend") ? "Kapital" : typ.Contains("Arbeitskraft") ? "BU"
                     : typ.Contains("Pflege") ? "Pflege" : typ.Contains("Rente") ? "Rente" : null;
                 // A capitalisation tariff is a capital product of the module LV_Kapitalisierung.
@@ -237,7 +247,7 @@ namespace BtLvs210
                     switch (art)
                     {
                         case "Risiko": dauer = 20; break;
-                        case "BU": case "Rente": dauer = Math.Max(1, 67 - t.Alter); break;
+                        case "BU": case "Rente": case "Erkrankung": dauer = Math.Max(1, 67 - t.Alter); break;
                         case "Kapitalisierung": dauer = 12; break;
                         default: lebenslang = true; dauer = Hoechstalter - t.Alter; break;
                     }
@@ -299,6 +309,14 @@ namespace BtLvs210
                             p *= 1 - Q(Alter + k);
                         }
                         return Art == "Kapital" ? a + Math.Pow(V, Dauer) * p : a;
+                    case "Erkrankung":
+                        for (int k = 0; k < Dauer; k++)
+                        {
+                            double erkrankung = 0.0004 + 0.00002 * Math.Exp(0.09 * (Alter + k));
+                            a += Math.Pow(V, k + 1) * p * (Q(Alter + k) + erkrankung);
+                            p *= 1 - Q(Alter + k) - erkrankung;
+                        }
+                        return a;
                     case "BU":
                     case "Pflege":
                         for (int k = 0; k < Dauer; k++)
@@ -315,6 +333,19 @@ namespace BtLvs210
                     default:
                         return Math.Pow(V, Dauer);
                 }
+            }
+
+            /// <summary>Garantiertes Kapital am Ende jedes Jahres: die bis dahin gezahlten Jahresnettobeiträge mit Zins.</summary>
+            public XElement Kapitalverlauf(DateTime beginn, double leistung)
+            {
+                double beitrag = leistung * JahresNettobeitragJeEinheit(), wert = 0;
+                var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "5"));
+                for (int k = 0; k < Dauer; k++)
+                {
+                    wert = (wert + (k < Zahldauer ? beitrag : 0)) / V;
+                    v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k + 1).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", wert.ToString("0.00", Inv))));
+                }
+                return v;
             }
 
             public double JahresNettobeitragJeEinheit()
