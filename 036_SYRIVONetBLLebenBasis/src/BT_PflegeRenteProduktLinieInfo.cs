@@ -37,6 +37,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 attribute.Add(BT_ST_Produktattribut.T_Sach); // BEZ Sachen
                 attribute.Add(BT_ST_Produktattribut.PfV); // Pflegveranlagung
                 attribute.Add(BT_ST_Produktattribut.Schulung_KVG); // Schulung KVG
+                attribute.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50); // konventioneller Tarif
                 // Because EHPL is in this set, HatKarenzzeit reports true for a product that
                 // carries the standard attributes.
                 attribute.Add(BT_ST_Produktattribut.EHPL);
@@ -53,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 // This takes a fresh copy from StandardTarifAttribute, so adding the NBL attribute
-                // leaves the base set at seven entries; this set has eight.
+                // leaves the base set at eight entries; this set has nine.
                 BT_List<BT_ST_Produktattribut> attribute = StandardTarifAttribute;
                 attribute.Add(BT_ST_Produktattribut.NBL_Vermittlung);
 
@@ -78,6 +79,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 attribute.Add(BT_ST_Produktattribut.T_Sach); // BEZ Sachen
                 attribute.Add(BT_ST_Produktattribut.PfV); // Pflegveranlagung
                 attribute.Add(BT_ST_Produktattribut.Schulung_KVG); // Schulung KVG
+                attribute.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50); // konventioneller Tarif
                 attribute.Add(BT_ST_Produktattribut.EHI);
                 attribute.Add(BT_ST_Produktattribut.EHI_Basis);
 
@@ -601,8 +603,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (eprodukt.Produktattribut != null)
                     {
                         // The counts must be equal and every product attribute must appear in the
-                        // standard set. For example, the seven product attributes N, T, T_Leben,
-                        // T_Sach, PfV, Schulung_KVG and EHPL match the base set, while an eighth
+                        // standard set. For example, the eight product attributes N, T, T_Leben,
+                        // T_Sach, PfV, Schulung_KVG, KlassischNichtFondsgebunden_50 and EHPL match the base set, while a ninth
                         // attribute fails the count check.
                         if (eprodukt.Produktattribut.Count == standardAttribute.Count)
                         {
