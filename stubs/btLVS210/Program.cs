@@ -16,6 +16,10 @@
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert);
+// - a product with a pension tariff: lv:Verlauf ArtID 137 (GesamteKapitalabfindung_137, the capital) and 134
+//   (GesamteRenteMitBewertungsreserven_134, the monthly lifelong pension), typed like 201, one entry per year k = 0..n
+//   of the deferral from Beginn, with UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal
+//   reads for a scenario);
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
 //   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
@@ -32,7 +36,9 @@
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
-//   lifelong: 12R·v^n·npx·ä(x+n);
+//   lifelong: 12R·v^n·npx·ä(x+n); its capital after k years is the net yearly premium P of the first m payment
+//   years accumulated at the interest rate without mortality, K(k) = Σ j<min(k,m) P·(1+i)^(k-j), and the monthly
+//   pension bought by it K(k) / (12·ä(x+k));
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
 //   term, for lifelong cover 25 years up to entry age 60, else to age 85); gross = 1.08·P + 10 EUR;
@@ -89,6 +95,8 @@ namespace BtLvs210
             bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
+            Tarifwerte rente = null;
+            double renteNetto = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
@@ -133,6 +141,11 @@ namespace BtLvs210
                     buDauer = tarif.Dauer;
                 }
                 double netto = leistung * einheitsBeitrag;
+                if (tarif.Art == "Rente" && rente == null)
+                {
+                    rente = tarif;
+                    renteNetto = netto;
+                }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
                 summeBrutto += bruttoRate;
@@ -148,10 +161,21 @@ namespace BtLvs210
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
-            if (buDauer > 0 && generation != null)
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente,
-                    new XAttribute(XNamespace.Xmlns + "erw", generation.Parent.GetNamespaceOfPrefix(generation.Value.Split(':')[0])),
-                    new XAttribute(Xsi + "type", "erw:STE_LeistungsArtVerlaufEintragErweitert")));
+            if (generation == null)
+                return;
+            Func<object[]> erweitert = () => new object[] {
+                new XAttribute(XNamespace.Xmlns + "erw", generation.Parent.GetNamespaceOfPrefix(generation.Value.Split(':')[0])),
+                new XAttribute(Xsi + "type", "erw:STE_LeistungsArtVerlaufEintragErweitert") };
+            if (buDauer > 0)
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
+            if (rente != null)
+            {
+                var kapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
+                var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
+                foreach (var v in new[] { kapital, monatsrente })
+                    v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", "HochrechnungszinsSatz"));
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(kapital, monatsrente);
+            }
         }
 
         /// <summary>
@@ -317,6 +341,21 @@ namespace BtLvs210
                 }
             }
 
+            /// <summary>Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst ohne Sterblichkeit.</summary>
+            public double Kapital(double jahresNetto, int k)
+            {
+                double summe = 0;
+                for (int j = 0; j < Math.Min(k, Zahldauer); j++)
+                    summe += jahresNetto * Math.Pow(1 / V, k - j);
+                return summe;
+            }
+
+            /// <summary>Barwert einer lebenslangen Monatsrente von 1 EUR ab Alter x+k: 12·ä(x+k).</summary>
+            public double Rentenfaktor(int k)
+            {
+                return 12 * RenteVorschuessig(Alter + k, Hoechstalter, true);
+            }
+
             public double JahresNettobeitragJeEinheit()
             {
                 return EinmalbeitragJeEinheit() / RenteVorschuessig(Alter, Zahldauer, Art != "Kapitalisierung");
@@ -368,9 +407,15 @@ namespace BtLvs210
 
         static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag, params object[] typ)
         {
+            return Verlauf(artId, beginn, jahre, k => betrag, typ);
+        }
+
+        /// <summary>Ein Verlauf mit einem Eintrag je Jahr k ab Beginn, Betrag betrag(k).</summary>
+        static XElement Verlauf(string artId, DateTime beginn, int jahre, Func<int, decimal> betrag, params object[] typ)
+        {
             var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", typ.Length > 0 ? typ : Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
             for (int k = 0; k < jahre; k++)
-                v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", betrag.ToString("0.00", Inv))));
+                v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", betrag(k).ToString("0.00", Inv))));
             return v;
         }
 
