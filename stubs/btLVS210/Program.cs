@@ -40,6 +40,8 @@
 //   years accumulated at the interest rate without mortality, K(k) = Σ j<min(k,m) P·(1+i)^(k-j), and the monthly
 //   pension bought by it K(k) / (12·ä(x+k));
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
+// - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
+//   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
 //   term, for lifelong cover 25 years up to entry age 60, else to age 85); gross = 1.08·P + 10 EUR;
 //   instalment = gross·(1+z)/k with k payments a year and z = 5 % monthly, 3 % quarterly, 2 % half-yearly;
@@ -104,6 +106,7 @@ namespace BtLvs210
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
                 if (tarif == null)
                     continue;
+                tarif.Ablaufleistung = ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
@@ -217,7 +220,7 @@ namespace BtLvs210
         {
             public string Art;
             public int Alter, Dauer, Zahldauer;
-            public bool Weiblich;
+            public bool Weiblich, Ablaufleistung;
             public double V;
 
             public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
@@ -313,6 +316,8 @@ namespace BtLvs210
             double EinmalbeitragJeEinheit()
             {
                 double a = 0, p = 1;
+                if (Ablaufleistung)
+                    return Math.Pow(V, Dauer) * Ueberleben(Dauer);
                 switch (Art)
                 {
                     case "Risiko":
