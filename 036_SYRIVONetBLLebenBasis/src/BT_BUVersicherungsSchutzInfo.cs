@@ -145,7 +145,11 @@ namespace SYRIVO.Net.BL.LebenBasis
 	            };
             
             if (_lebenProdukt != null)
+            {
 	            bu.Beginn_DateTime = _lebenProdukt.Beginn_DateTime;
+                // The rider is added after the product got its tariff generation, so it takes the product's.
+                bu.SetTarifgeneration(_lebenProdukt.Tarifgeneration);
+            }
             if (_dynamik)
             {
                 bu.Bezeichnung = "Bp";
