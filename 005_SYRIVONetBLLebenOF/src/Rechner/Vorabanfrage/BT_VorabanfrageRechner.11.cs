@@ -421,7 +421,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BU, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung, out produkt);
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
@@ -447,7 +447,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 						if (_erfassungInfo.WertBool() == true)
 						{
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUF, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung, out produkt);
 							// BUF is added only when the first life product is an SBU. Otherwise
 							// any existing BUF is removed, even though the box is ticked.
 							if (TAA.GetErstesLebenProdukt().IstSbu())
@@ -478,7 +478,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.EF, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.DreadDisease, out produkt);
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risiko, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risikoversicherung, out produkt);
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
@@ -528,7 +528,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapital, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung, out produkt);
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
@@ -553,7 +553,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.HWS, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung, out produkt);
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
@@ -578,7 +578,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 
 							string produkt;
-							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB, out produkt);
+							produktzuordnung.TryGetValue(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung, out produkt);
 							BiproBestuecken(produkt, false);
 
 							// Lösche alle anderen Anträge

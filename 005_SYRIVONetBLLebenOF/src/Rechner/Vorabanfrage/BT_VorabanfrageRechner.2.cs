@@ -149,14 +149,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
         {
             produktzuordnung = new Dictionary<BT_LebenBasis.BT_EnumProdukteVorabanfrage, string>();
 
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.SBU, "SBU2900C Selbstständige Berufsunfähigkeitsversicherung Comfort");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.TG6, "Krankentagegeldversicherung (TG6)");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.N2910, "NP2910 PflegeRente");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.N2906, "N2906 Kapitalversicherung konventionell, fester Auszahlungstermin");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.NLV10, "N2901 Risiko-Leben, konstante Todesfallleistung");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.SGU, "SGU2900 Selbstständige Grundfähigkeitsversicherung");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.NK2910, "NF2910CR Biene Maja Junior Schutz Brief, ohne Versorger, Todesfallleistung, Rentengarantiezeit");
-            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.NES, "NES2900C Comfort-Risikoversicherung mit Absicherung von Tod und versicherten schweren Erkrankungen");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung, "SBU2900C Selbstständige Berufsunfähigkeitsversicherung Comfort");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung, "Krankentagegeldversicherung (TG6)");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Pflegeversicherung, "NP2910 PflegeRente");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung, "N2906 Kapitalversicherung konventionell, fester Auszahlungstermin");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risikoversicherung, "N2901 Risiko-Leben, konstante Todesfallleistung");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung, "SGU2900 Selbstständige Grundfähigkeitsversicherung");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung, "NF2910CR Biene Maja Junior Schutz Brief, ohne Versorger, Todesfallleistung, Rentengarantiezeit");
+            produktzuordnung.Add(BT_LebenBasis.BT_EnumProdukteVorabanfrage.DreadDisease, "NES2900C Comfort-Risikoversicherung mit Absicherung von Tod und versicherten schweren Erkrankungen");
         }
 
         #region Propertys
