@@ -205,13 +205,12 @@ namespace SYRIVO.Net.BL.LebenBasis
             _suchbegriff = _suchbegriff.Replace("27", "28");
 
             // A case-insensitive substring match takes priority. The weighted search runs only
-            // when there is no direct hit, and then all parts of the term must occur.
+            // when there is no direct hit, in the search mode for tariff names.
             List<string> hilf = gleitendenSchaden.Where(t => t.ToLower().Contains(_suchbegriff.ToLower())).ToList();
             if (hilf != null && hilf.Count() > 0)
                 return hilf;
             else
-                return BT_StringlistenSuche.GewichteteSuche(_suchbegriff, gleitendenSchaden, Suchmodi.hatAlleSatzBausteine | Suchmodi.ignoriereGroßUndKlein |
-                                                            Suchmodi.ignoriereStellenabstand).Select(_se => _se.Treffer).ToList();
+                return BT_StringlistenSuche.GewichteteSuche(_suchbegriff, gleitendenSchaden, Suchmodi.Tarife).Select(_se => _se.Treffer).ToList();
         }
 
         /// <summary>

@@ -21,9 +21,6 @@ namespace SYRIVO.Net.Global.Suche
         Berufe = 100,
         Tarife,
         AndVerknuepft,
-        hatAlleSatzBausteine,
-        ignoriereGroßUndKlein,
-        ignoriereStellenabstand,
         AufgeteiltUngenau,
         Praefix100,
     }
