@@ -65,6 +65,31 @@ namespace Program.Tests.Host
             });
         }
 
+        /// <summary>
+        /// CalneDex D, Pflegerente (PF): der Standardtarif ist konventionell, sein Angebot bietet die
+        /// Überschussverwendung an, die die Pflegeausgabe liest, und der Monatsbeitrag für 1.000 EUR Pflegerente
+        /// steigt mit dem Eintrittsalter.
+        /// </summary>
+        [Fact]
+        public void D_Pflegerentenbeitrag_steigt_mit_dem_Eintrittsalter()
+        {
+            MitHost(a =>
+            {
+                decimal jung = PFBeitrag(a, "1995-05-15T12:00:00");
+                decimal aelter = PFBeitrag(a, "1975-05-15T12:00:00");
+                Assert.True(jung > 0 && aelter > jung, jung + " / " + aelter);
+            });
+        }
+
+        static decimal PFBeitrag(string a, string geburtsdatum)
+        {
+            var ausgabe = Berechnen(a, "PF", new Dictionary<string, string>
+            {
+                { "Geburtsdatum *", geburtsdatum }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Mtl. Pflegerente garantiert in EUR *", "1000" }
+            });
+            return Betrag(ausgabe, "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR");
+        }
+
         /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
         internal static void MitHost(Action<string> test)
         {
