@@ -111,9 +111,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 bool EntsparungArtInspFrei = false;
                 bool EntsparungArtInRuhestand = false;
 
-                // The limit for marginal employment is taken at the product start date without a
-                // payment mode and is compared with each withdrawal amount.
-                decimal JAE = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(beginn, BT_ST_Zahlungsweise.Ohne_05);
+                // The limit for marginal employment is taken at the product start date as its own
+                // monthly figure (unscaled) and is compared with each monthly withdrawal amount.
+                decimal JAE = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(beginn, BT_ST_Zahlungsweise.Monatlich_8);
 
 
                 // && binds tighter than ||, so each withdrawal is only checked when it exists. An
