@@ -1,0 +1,82 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace Program.Tests.Host
+{
+    [Collection("Host")]
+    public class WertkontoTests
+    {
+        /// <summary>
+        /// Zeitwertkonto (D's WK) im Konsolen-Host 109: Einmalzahlung mit vorzeitigem Ruhestand; die Bildschirmausgabe
+        /// (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung.
+        /// </summary>
+        [Fact]
+        public void D_Wertkonto_rechnet_die_Einmalzahlung()
+        {
+            LebenRechnerTests.MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "WK" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, antwort, new Dictionary<string, object>
+                {
+                    { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Geschlecht", "Maennlich_1" }, { "Aktuelles Gehalt in Euro *", "3000" },
+                    { "Prognostizierte Gehaltsentwicklung in % *", "2" }, { "Krankenkasse *", "Gesetzlich pflichtversichert" },
+                    { "Finanzierungsform *", "Entgeldumwandlung" }, { "Einmalig", true }
+                });
+                antwort = Senden(json, a, antwort, new Dictionary<string, object>
+                {
+                    { "Einmalige Einzahlung", "5000" }, { "Gesetzliche Krankenversicherung *", "AOK Bayern#0,011#AOK Bayern - Die Gesundheitskasse" },
+                    { "Vorzeitiger Ruhestand", true }
+                });
+                var ergebnis = Senden(json, a, antwort, new Dictionary<string, object> { { "Berechnen", true } });
+                Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
+                Assert.Contains("einmalige Einzahlung", (string)ergebnis["au"]);
+            });
+        }
+
+        /// <summary>
+        /// Schickt nur die geänderten Felder des Reiters Wertkonto (WK setzt jedes geschickte Feld); die Gruppe
+        /// Tarifdaten trägt KZ:1 (SetterNichtAufrufen) für D, Berechnen das Datenpaar RechneMich.
+        /// </summary>
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, object> werte)
+        {
+            Action<Dictionary<string, object>> kuerzen = null;
+            kuerzen = ei =>
+            {
+                var kinder = new ArrayList();
+                foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+                {
+                    var z = (ArrayList)kind["Z"];
+                    if (((ArrayList)kind["K"]).Count > 0)
+                    {
+                        kuerzen(kind);
+                        if ((string)kind["A"] == "Tarifdaten") z.Add("KZ:1");
+                        kinder.Add(kind);
+                    }
+                    else if (werte.ContainsKey((string)kind["A"]))
+                    {
+                        kind["W"] = werte[(string)kind["A"]];
+                        if ((string)kind["A"] == "Berechnen") z.Add("DP:RechneMich||RechneMich");
+                        kinder.Add(kind);
+                    }
+                }
+                ei["K"] = kinder;
+            };
+            kuerzen(antwort);
+            var dt = new Dictionary<string, object>();
+            foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                dt[schluessel] = antwort[schluessel];
+            LebenRechnerTests.Bereinigen(dt);
+            dt["tic"] = Guid.NewGuid().ToString();
+            dt["sid"] = antwort["sid"];
+            dt["bt"] = "WK";
+            dt["ta"] = 1;
+            dt["j"] = new object[0];
+            return LebenRechnerTests.Post(json, a, dt);
+        }
+    }
+}
