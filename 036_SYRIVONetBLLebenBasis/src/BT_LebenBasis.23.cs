@@ -387,7 +387,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
         public bool IstSerienangebotBAV
         {
-            get { return Daten.Modulname == Modul.LV_Serienangebot.ToString(); }
+            get { return Daten.Modulname == Modul.BAV_Gruppenangebot.ToString(); }
         }
 
         public bool IstWertkonto

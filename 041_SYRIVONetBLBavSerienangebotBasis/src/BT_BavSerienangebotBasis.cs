@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                         return Modul.Bav_ukasseExtern;
                     }
                 case BT_ST_Durchfuehrungsweg.Direktversicherung:
-                    return Modul.Bav_Direktversicherung;
+                    return Modul.BAV_Direktversicherung;
                 case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseIntern:
                     return Modul.Bav_ukasseIntern;
                 default:
@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         /// </summary>
         private void Init()
         {
-            this.Daten.Modulname = Modul.Bav_Gruppenangebot.ToString();
+            this.Daten.Modulname = Modul.BAV_Gruppenangebot.ToString();
             Log4BT.Applikation = this.Daten.Modulname;
             SetzeStandardwerte();
         }
@@ -588,7 +588,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             errorList = ErzeugeDruckausgabe(dateinameMitPfad);
                             // Printing happens only when the formal check found no errors. Notices
                             // alone do not block printing.
-                            Daten.Modulname = Modul.Bav_Gruppenangebot.ToString();
+                            Daten.Modulname = Modul.BAV_Gruppenangebot.ToString();
                         }
                         if (pruefung != null && pruefung.Count > 0)
                         {

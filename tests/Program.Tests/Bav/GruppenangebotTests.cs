@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using SYRIVO.Net.BL.BAVSerienangebot;
+using SYRIVO.Net.BL.BavSerienangebotBasis;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.Bav
+{
+    public class GruppenangebotTests
+    {
+        [Fact]
+        public void Mitarbeiter_des_Gruppenangebots_erhaelt_Vertragswerte_und_CalneDex_Datei()
+        {
+            // The group offer service (075) runs each CSV row on the saved template: the template's insurance
+            // start gives the employee's term, and the row gets its .calnedex file.
+            CultureInfo alteKultur = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var vorlage = new BT_BAVSerienangebot();
+                var weg = new BT_ErfassungsfeldInfo<string> { Schluessel = "Durchfuehrungsweg" };
+                weg.SetWert("Direktversicherung");
+                vorlage.SetWert(new List<BT_ErfassungsfeldInfo> { new BT_ErfassungsfeldInfo { Schluessel = "Allgemein", KindInfos = new List<BT_ErfassungsfeldInfo> { weg } } });
+                var tab = vorlage.GetTabErfassungsfeld("Versorgung", false);
+                var werte = new Dictionary<string, object> { { "Gesellschaft", "PRITANIX" }, { "TarifArt", "KlassischeRente" }, { "VorgabeWert", (decimal?)100m } };
+                foreach (var efi in Alle(tab).Where(x => x.KindInfos.Count == 0))
+                {
+                    if (werte.ContainsKey(efi.Schluessel)) efi.SetWert(werte[efi.Schluessel]);
+                    else efi.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
+                }
+                vorlage.SetWert(new List<BT_ErfassungsfeldInfo> { tab });
+                var stream = new MemoryStream();
+                vorlage.AngebotSpeichern(stream);
+
+                var stapel = new BT_BAVSerienangebot();
+                stapel.LadeStream(new MemoryStream(stream.ToArray()));
+                Assert.True(stapel.TryParseCSVDaten(new[] { "Lfd. Nr.", "Name", "Vorname", "Geburtsdatum", "Geschlecht", "Vorgabewert" },
+                    new[] { "1", "Muster", "Erika", "07.03.1980", "weiblich", "100" }));
+                Assert.Matches("Muster, Erika;07.03.1980;weiblich;;[0-9]+ Jahre;[0-9]+ Jahre;monatlich;", new BT_AusgabeVertragswerte(stapel.Antrag).ErgebnisseCSVZeile());
+                byte[] calnedex;
+                Assert.True(stapel.TryErzeugeCalneDexDatei(out calnedex));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = alteKultur;
+            }
+        }
+
+        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(BT_ErfassungsfeldInfo efi)
+        {
+            foreach (var kind in efi.KindInfos)
+            {
+                yield return kind;
+                foreach (var enkel in Alle(kind))
+                    yield return enkel;
+            }
+        }
+    }
+}
