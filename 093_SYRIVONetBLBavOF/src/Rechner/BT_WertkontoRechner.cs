@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 BT_GeplanteEntnahme startEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.EntsparungZumStart);
                 // Only the first withdrawal of each kind is looked at; further withdrawals of the
                 // same kind are ignored in all checks and output.
-                BT_GeplanteEntnahme ruhestandEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.EntsparungZumRuhestand);
+                BT_GeplanteEntnahme ruhestandEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
                 BT_GeplanteEntnahme sonstigeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.SonstigeEntnahme);
 
 
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if (prozentBerechnung == false)
                 {
                     // Percentage-based withdrawals skip both start checks.
-                    BT_GeplanteEntnahme myBT_GeplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.EntsparungZumRuhestand);
+                    BT_GeplanteEntnahme myBT_GeplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
 
                     if (myBT_GeplanteEntnahme != null
                         && myBT_GeplanteEntnahme.Zeitraum != null)
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         // The start of early retirement is compared with the clone from before
                         // calculation. A change of year or month is reported together with the age
                         // at the new start.
-                        BT_GeplanteEntnahme myEntnahme = sessionBavProdukt.BAV.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.EntsparungZumRuhestand);
+                        BT_GeplanteEntnahme myEntnahme = sessionBavProdukt.BAV.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
 
                         if (myEntnahme != null
                             && myEntnahme.Zeitraum != null
