@@ -12,7 +12,7 @@ namespace Program.Tests.Host
     {
         /// <summary>
         /// Zeitwertkonto (D's WK) im Konsolen-Host 109: Einmalzahlung mit vorzeitigem Ruhestand; die Bildschirmausgabe
-        /// (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung.
+        /// (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung und den vorzeitigen Ruhestand.
         /// </summary>
         [Fact]
         public void D_Wertkonto_rechnet_die_Einmalzahlung()
@@ -35,6 +35,7 @@ namespace Program.Tests.Host
                 var ergebnis = Senden(json, a, antwort, new Dictionary<string, object> { { "Berechnen", true } });
                 Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
                 Assert.Contains("einmalige Einzahlung", (string)ergebnis["au"]);
+                Assert.Contains("vorzeitiger Ruhestand im Alter von", (string)ergebnis["au"]);
             });
         }
 
