@@ -181,11 +181,11 @@ namespace BtLvs210
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (rente != null)
             {
-                var kapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
+                var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
                 var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
-                foreach (var v in new[] { kapital, monatsrente })
+                foreach (var v in new[] { gesamtkapital, monatsrente })
                     v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", "HochrechnungszinsSatz"));
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(kapital, monatsrente);
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(gesamtkapital, monatsrente);
             }
         }
 
