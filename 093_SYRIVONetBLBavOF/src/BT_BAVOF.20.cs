@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (hatteStatusRentner)
                   zusage.AltersleistungsBeginn = null;
                 // A reduction on leaving only applies while the person is still actively employed.
-                if (berufJetzt != null && berufJetzt.Berufsstatus != BT_ST_Berufsstatus.Aktiver)
+                if (berufJetzt != null && berufJetzt.Berufsstatus != BT_ST_Berufsstatus.im_Beruf)
                   zusage.KuerzungBeiAusscheiden = null;
               }
             }

@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.BavOF {
             }
 
             BT_ErfassungsfeldInfo<DateTime?> datumBetriebseintritt = null;
-            if (status == BT_ST_Berufsstatus.Aktiver || status == BT_ST_Berufsstatus.MitarbeiterAU) {
+            if (status == BT_ST_Berufsstatus.im_Beruf || status == BT_ST_Berufsstatus.MitarbeiterAU) {
                 datumBetriebseintritt = BT_BavEFIs.Betriebseintritt(vp, bavProdukt);
                 datumBetriebseintritt.AddTo(efiGruppe, vp, GetWertPersonObj);
             }
@@ -299,7 +299,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
 
             if (IstPensionszusage) {
-                if (status == BT_ST_Berufsstatus.Aktiver ||
+                if (status == BT_ST_Berufsstatus.im_Beruf ||
                     status == BT_ST_Berufsstatus.MitarbeiterAU) {
                     var zusagedatumEfi = BT_BavEFIs.Zusagedatum();
                     // Uses the entered date of joining, or otherwise its lower bound, so the
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 // The reduction on leaving is asked only in pension commitments for active
                 // employees. Otherwise a stored value is cleared.
                 if (!IstAuslagerung &&
-                    vp.GetBerufsstatus() == BT_ST_Berufsstatus.Aktiver)
+                    vp.GetBerufsstatus() == BT_ST_Berufsstatus.im_Beruf)
                 {
                     // Kürzung Zusage bei Ausscheiden
                     BT_BavEFIs.KuerzungBeiAusscheiden(vp, produkt, AktuellerBenutzer).AddTo(efiAllgemeineangabenExpander, GetWertEfiZusageAllgemein, SetWertEfiZusageAllgemein);
@@ -633,7 +633,7 @@ namespace SYRIVO.Net.BL.BavOF {
         /// <returns>Gibt den Expander der Leistungszusage zurück.</returns>
         protected BT_ErfassungsfeldInfo GetEfisLeistungszusage(bool pruefen) {
             BT_ST_Berufsstatus? status = VersichertePerson.GetBerufsstatus();
-            bool istStatusMABAV = status == BT_ST_Berufsstatus.Aktiver
+            bool istStatusMABAV = status == BT_ST_Berufsstatus.im_Beruf
                                   || status == BT_ST_Berufsstatus.MitarbeiterAU
                                   || status == BT_ST_Berufsstatus.MitarbeiterElternzeit;
 

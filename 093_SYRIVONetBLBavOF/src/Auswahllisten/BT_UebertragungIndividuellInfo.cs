@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             bool invalideAlter = uebertragung != null && uebertragung.Invaliden == BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA;
             bool invalideInvalide = uebertragung != null && uebertragung.Invaliden == BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
 
-            if (berufsstatus == BT_ST_Berufsstatus.Aktiver)
+            if (berufsstatus == BT_ST_Berufsstatus.im_Beruf)
             {
                 if (art == BT_ST_Versorgungsart.Future || alterAlter)
                     liste.Add(AufTaldaza.AuswahlEintrag());

@@ -830,7 +830,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             BerechnePastService();
 
-            SetzeAltersrentenbarwertPastService(BT_ST_TopArt.Mittel);
+            SetzeAltersrentenbarwertPastService(BT_ST_TopArt.EStB);
 
             BT_UebertragungsvarianteInfo.SetzeUebertragungen(GetZusage(false), VersichertePerson);
 

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			}
 			// The commitment's present value and the present value of the vested entitlement are
 			// shown side by side; the latter is null when there is no past service.
-			decimal altersrentenbarwertZusage = GetAltersrentenbarwert(BT_ST_TopArt.Versorgungszusage);
+			decimal altersrentenbarwertZusage = GetAltersrentenbarwert(BT_ST_TopArt.EStB);
 			decimal? altersrentenbarwert = pastService?.Altersrentenbarwert;
 
 			versorgungszusage.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalEinheit("Altersrentenbarwert nach den Heubeck-Richttafeln 2005G, Zins 6,0 %", altersrentenbarwertZusage, "EUR", 2));
