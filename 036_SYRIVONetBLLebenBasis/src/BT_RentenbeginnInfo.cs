@@ -211,7 +211,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             else if (_auswahl == GesetzlicherRentenbeginn.Schluessel)
             {
-                _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID = BT_ST_VorgabeRentenbeginn.GesetzlicherRentenbeginn;
+                // the commitment's statutory start is lautGRV, the member the bAV code reads (093 AddRentenbeginnEfi, 111)
+                _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID = BT_ST_VorgabeRentenbeginn.lautGRV;
             }
             else if (_auswahl == VollendetesLebensjahr.Schluessel)
             {
@@ -265,7 +266,12 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         if (_produkt.BAV.Zusage.AltersleistungsBeginn != null)
                         {
-                            var ro = Alle().FirstOrDefault(x => x.Schluessel == _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID.ToString());
+                            var artID = _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID;
+                            if (artID == BT_ST_VorgabeRentenbeginn.lautGRV)
+                            {
+                                return GesetzlicherRentenbeginn.Schluessel;
+                            }
+                            var ro = Alle().FirstOrDefault(x => x.Schluessel == artID.ToString());
                             if (ro != null)
                             {
                                 return ro.Schluessel;

@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // dropped.
                 product.FirmenProdukt.FirmenProduktAttribut = new BT_List<BT_ST_FirmenProduktAttribut>()
                 {
-                    BT_ST_FirmenProduktAttribut.PastServiceUebertragung
+                    BT_ST_FirmenProduktAttribut.Auslagerung
                 };
                 // Setting null is passed through and clears the funding route.
                 product.BAV.Durchfuehrungsweg = dfw;
