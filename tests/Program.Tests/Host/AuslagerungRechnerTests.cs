@@ -1,0 +1,88 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace Program.Tests.Host
+{
+    [Collection("Host")]
+    public class AuslagerungRechnerTests
+    {
+        /// <summary>
+        /// CalneDex D, Auslagerung einer Pensionszusage (XF): Versorgung (Leistungszusage, Altersrente als Festbetrag,
+        /// Regelaltersgrenze) und Auswahl (TaldazaVoll per 01.01.2027), Berechnen. Die Gutachtenberechnung läuft über
+        /// die Vertretung des Bewertungsprogramms (stubs/GutBewertung), und der Altersrentenbarwert der Zusage und der
+        /// erdienten Anwartschaft steigen mit der zugesagten Rente.
+        /// </summary>
+        [Fact]
+        public void D_Auslagerung_Altersrentenbarwert_steigt_mit_der_Rente()
+        {
+            LebenRechnerTests.MitHost(a =>
+            {
+                var klein = Barwerte(a, "500");
+                var gross = Barwerte(a, "1000");
+                Assert.True(klein[1] > 0 && klein[0] > klein[1], klein[0] + " / " + klein[1]);
+                Assert.True(gross[0] > klein[0] && gross[1] > klein[1], gross[0] + " / " + gross[1]);
+            });
+        }
+
+        /// <summary>Neue XF-Sitzung, Versorgung und Auswahl füllen, Berechnen; der Altersrentenbarwert der Zusage und der erdienten Anwartschaft.</summary>
+        static decimal[] Barwerte(string a, string rente)
+        {
+            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            var antwort = LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "XF" }, { "ta", 0 }, { "j", new object[0] } });
+            var versorgung = new Dictionary<string, object>
+            {
+                { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1970-05-15T12:00:00" }, { "Status *", "im_Beruf" },
+                { "Betriebseintritt *", "2005-01-01T12:00:00" }, { "Zusagedatum *", "2010-01-01T12:00:00" }, { "Zusageart *", "Leistungszusage" },
+                { "Altersleistungsbeginn ab *", "GesetzlicherRentenbeginn" }, { "Altersleistung *", "Ablaufrente" }, { "Festbetrag *", rente },
+                { "Invaliditätsleistung *", "Keine" }, { "Gebildete Pensionsrückstellung in EUR", "20000" }
+            };
+            // Die Felder erscheinen erst mit den Werten, von denen sie abhängen (Status, Zusageart, Altersleistung).
+            for (int schritt = 0; schritt < 4; schritt++)
+                antwort = Senden(json, a, antwort, schritt < 3 ? 1 : 2, versorgung);
+            var auswahl = new Dictionary<string, object> { { "Übertragung / Anwartschaft per *", "2027-01-01T12:00:00" }, { "Übertragungsmöglichkeit *", "TaldazaVoll" } };
+            antwort = Senden(json, a, antwort, 2, auswahl);
+            auswahl["Berechnen"] = true;
+            antwort = Senden(json, a, antwort, 2, auswahl);
+            Assert.Contains("tec_CalcPressed", ((ArrayList)antwort["j"]).Cast<string>());
+            string ausgabe = (string)antwort["au"];
+            return new[]
+            {
+                Betrag(ausgabe, "Zins 6,0 %</span>.*?([0-9.]+,[0-9]{2}) EUR"),
+                Betrag(ausgabe, "erdienten Anwartschaft</span>.*?([0-9.]+,[0-9]{2}) EUR")
+            };
+        }
+
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, int reiter, Dictionary<string, object> werte)
+        {
+            foreach (var feld in LebenRechnerTests.Blaetter(antwort))
+            {
+                object wert;
+                if (werte.TryGetValue((string)feld["A"], out wert))
+                    feld["W"] = wert;
+                else
+                    ((ArrayList)feld["Z"]).Add("KZ:1");
+            }
+            var dt = new Dictionary<string, object>();
+            foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                dt[schluessel] = antwort[schluessel];
+            LebenRechnerTests.Bereinigen(dt);
+            dt["tic"] = Guid.NewGuid().ToString();
+            dt["sid"] = antwort["sid"];
+            dt["bt"] = "XF";
+            dt["ta"] = reiter;
+            dt["j"] = new object[0];
+            return LebenRechnerTests.Post(json, a, dt);
+        }
+
+        static decimal Betrag(string ausgabe, string muster)
+        {
+            var treffer = System.Text.RegularExpressions.Regex.Match(ausgabe, muster, System.Text.RegularExpressions.RegexOptions.Singleline);
+            Assert.True(treffer.Success, ausgabe);
+            return decimal.Parse(treffer.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
+        }
+    }
+}
