@@ -293,22 +293,22 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             switch (Durchfuehrungsweg)
             {
                 case BT_ST_Durchfuehrungsweg.Direktzusage:
-                    return Modul.Bav_Direktzusage;
+                    return Modul.BAV_Pensionszusage;
                 case BT_ST_Durchfuehrungsweg.PensionsfondsExtern:
-                    return Modul.Bav_Pensionsfonds;
+                    return Modul.BAV_Auslagerung;
                 case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern:
                     if (IstAuslagerung)
                     {
-                        return Modul.Bav_Pensionsfonds;
+                        return Modul.BAV_Auslagerung;
                     }
                     else
                     {
-                        return Modul.Bav_ukasseExtern;
+                        return Modul.BAV_Unterstützungskasse;
                     }
                 case BT_ST_Durchfuehrungsweg.Direktversicherung:
                     return Modul.BAV_Direktversicherung;
                 case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseIntern:
-                    return Modul.Bav_ukasseIntern;
+                    return Modul.BAV_Unterstützungskasse;
                 default:
                     return default(Modul);
             }

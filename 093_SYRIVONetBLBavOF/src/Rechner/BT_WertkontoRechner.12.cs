@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // After the birth date is set, their start dates can be recomputed
                             // from the same age.
                             BT_GeplanteEntnahme vorzeitigErfassen = this.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
-                            BT_GeplanteEntnahme einmaligErfassen = this.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Einmalig);
+                            BT_GeplanteEntnahme einmaligErfassen = this.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
 
                             int? AlterBeiVorverlegung = null;
                             int? AlterBeiStilllegung = null;
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         break;
                     case "einmaligeEntnahmeAlter":
                         {
-                            BT_GeplanteEntnahme einmaligeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Einmalig);
+                            BT_GeplanteEntnahme einmaligeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                             if (einmaligeEntnahme != null)
                             {
                                 int? vollendetesLebensjahr = efi.WertZahl();
@@ -657,7 +657,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             }
                             // Early retirement and one-off withdrawal exclude each other. Choosing
                             // one removes the other.
-                            Wertkonto.GeplanteEntnahme.RemoveAll(x => x.ArtID == BT_ST_EntnahmeArt.Einmalig);
+                            Wertkonto.GeplanteEntnahme.RemoveAll(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                         }
                         else
                         {
@@ -667,12 +667,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     case "stoerfallJaNein":
                         if (efi.WertBool() == true)
                         {
-                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Einmalig);
+                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                             if (geplanteEntnahme == null)
                             {
                                 Wertkonto.GeplanteEntnahme.Add(new BT_GeplanteEntnahme()
                                 {
-                                    ArtID = BT_ST_EntnahmeArt.Einmalig
+                                    ArtID = BT_ST_EntnahmeArt.Stoerfall
                                 });
                             }
                             // This is the counterpart of vorzRuheJaNein: a one-off withdrawal
@@ -681,12 +681,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         }
                         else
                         {
-                            Wertkonto.GeplanteEntnahme.RemoveAll(x => x.ArtID == BT_ST_EntnahmeArt.Einmalig);
+                            Wertkonto.GeplanteEntnahme.RemoveAll(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                         }
                         break;
                     case "stoerfallKapital":
                         {
-                            BT_GeplanteEntnahme einmaligeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Einmalig);
+                            BT_GeplanteEntnahme einmaligeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                             if (einmaligeEntnahme != null)
                             {
                                 einmaligeEntnahme.Betrag = efi.WertDezimal();
@@ -696,23 +696,23 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     case "sabbaticalJaNein":
                         if (efi.WertBool() == true)
                         {
-                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Sabbatical);
+                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                             if (geplanteEntnahme == null)
                             {
                                 Wertkonto.GeplanteEntnahme.Add(new BT_GeplanteEntnahme()
                                 {
-                                    ArtID = BT_ST_EntnahmeArt.Sabbatical
+                                    ArtID = BT_ST_EntnahmeArt.ArbeitsfreieZeit
                                 });
                             }
                         }
                         else
                         {
-                            Wertkonto.GeplanteEntnahme.RemoveAll(x => x.ArtID == BT_ST_EntnahmeArt.Sabbatical);
+                            Wertkonto.GeplanteEntnahme.RemoveAll(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                         }
                         break;
                     case "arbfreieZeitVon":
                         {
-                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Sabbatical);
+                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                             if (geplanteEntnahme != null)
                             {
                                 // The from and to dates arrive as separate fields, so the period
@@ -728,7 +728,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         break;
                     case "arbfreieZeitBis":
                         {
-                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Sabbatical);
+                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                             if (geplanteEntnahme != null)
                             {
                                 if (geplanteEntnahme.Zeitraum == null)
@@ -741,7 +741,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         break;
                     case "arbfreieZeitEntnahme":
                         {
-                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Sabbatical);
+                            BT_GeplanteEntnahme geplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                             if (geplanteEntnahme != null)
                             {
                                 geplanteEntnahme.Prozent = efi.WertZahl();

@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 case "einmaligeEntnahmeAlter":
                     {
                         // Uses the first partial-capital withdrawal; its start date gives the age.
-                        BT_GeplanteEntnahme vre3 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Teilkapitalentnahme);
+                        BT_GeplanteEntnahme vre3 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                         if (vre3?.Zeitraum != null)
                         {
                             return AlterBeiDatum(vre3.Zeitraum.Von_DateTime);
@@ -221,10 +221,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 case "vorzRuheJaNein":
                     return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
                 case "stoerfallJaNein":
-                    return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Teilkapitalentnahme);
+                    return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                 case "stoerfallKapital":
                     {
-                        BT_GeplanteEntnahme stoerfall = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Teilkapitalentnahme);
+                        BT_GeplanteEntnahme stoerfall = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
                         return stoerfall?.Betrag;
                     }
                 case "sabbaticalJaNein":

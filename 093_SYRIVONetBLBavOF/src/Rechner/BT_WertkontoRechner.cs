@@ -97,11 +97,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
 
                 //Entnahmen
-                BT_GeplanteEntnahme startEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.EntsparungZumStart);
+                BT_GeplanteEntnahme startEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                 // Only the first withdrawal of each kind is looked at; further withdrawals of the
                 // same kind are ignored in all checks and output.
                 BT_GeplanteEntnahme ruhestandEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
-                BT_GeplanteEntnahme sonstigeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.SonstigeEntnahme);
+                BT_GeplanteEntnahme sonstigeEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
 
 
 
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         // The entered end date is compared with the one in the clone taken before
                         // calculation. If the year or month differs, the user is told up to which
                         // date the time off is possible.
-                        BT_GeplanteEntnahme myStartEntnahme = sessionBavProdukt.BAV.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.EntsparungZumStart);
+                        BT_GeplanteEntnahme myStartEntnahme = sessionBavProdukt.BAV.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
 
                         if (myStartEntnahme != null
                             && myStartEntnahme.Zeitraum != null
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 //prüfen ob offensichtlich Beginn Wertkonto Entnahme > Ruhestandsbeginn ist
                 if (prozentBerechnung == false && entnahmeGeprueft == false)
                 {
-                    BT_GeplanteEntnahme myBT_GeplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.SonstigeEntnahme);
+                    BT_GeplanteEntnahme myBT_GeplanteEntnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Stoerfall);
 
                     if (myBT_GeplanteEntnahme != null
                         && myBT_GeplanteEntnahme.Zeitraum != null)
