@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     case BT_ST_Durchfuehrungsweg.Direktzusage:
                     case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseIntern:
                         return ExcelResourcen.Logo_Leben;
-                    case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern:
+                    case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                         return ExcelResourcen.Logo_Ukasse;
                     case BT_ST_Durchfuehrungsweg.PensionsfondsExtern:
                         return ExcelResourcen.Logo_Pensionsfonds;
@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         /// </summary>
         public bool MussLogoInListenanmeldungTauschen()
         {
-            return Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern || Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.PensionsfondsExtern;
+            return Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse || Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.PensionsfondsExtern;
         }
         /// <summary>
         /// Der Name des CALNEDEX-Navigationsfensters, der nach dem Einlesen des CALNEDEX-Dokumentes angezeigt wird
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     return Modul.BAV_Pensionszusage;
                 case BT_ST_Durchfuehrungsweg.PensionsfondsExtern:
                     return Modul.BAV_Auslagerung;
-                case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern:
+                case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                     if (IstAuslagerung)
                     {
                         return Modul.BAV_Auslagerung;
@@ -557,7 +557,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             this.Produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie = BT_ST_Anlagestrategie.GarantiegebundenePolice;
                         }
                     }
-                    else if (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern)
+                    else if (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                     {
                         this.Produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza = null;
                         this.Produkt.BAV.Zusage.Auslagerung.AuslagerungTaldaza = BT_ST_FinanzierungTaldaza.ÜbertragungPastService_Aktivenbestand;
@@ -1183,7 +1183,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             // The check is needed for an external support fund with outsourcing, and for every
             // external pension fund. The commitment is rebuilt from the calculated benefits.
-            if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern && IstAuslagerung
+            if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse && IstAuslagerung
                     || Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.PensionsfondsExtern) // die "alte" BAV is ausschliesslich eine einmaliger Statusuebertragung, es kommt aber keine Versorgung
             )
             {
@@ -1249,7 +1249,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     // The additional applications are cleared on every call. A copy of the main
                     // application is added back only for an outsourced external support fund.
                     this.TAA.WeitereTAAs.Clear();
-                    if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseExtern && IstAuslagerung))
+                    if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse && IstAuslagerung))
                     {
                         this.TAA.WeitereTAAs.Add(this.TAA.Clone() as BT_TAA);
                     }
