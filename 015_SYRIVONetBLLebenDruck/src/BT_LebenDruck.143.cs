@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The NVO module measures the gap against the 90/80 percent net-income benefit. Every
             // other module uses the full reduced-earnings pension, and only the other modules add
             // the half reduced-earnings values further down.
-            BT_ST_Versorgungsart versArt = Daten.Modulname == Modul.mLebenNVO.ToString() ? BT_ST_Versorgungsart.Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1 : BT_ST_Versorgungsart.VolleErwerbsminderung;
+            BT_ST_Versorgungsart versArt = Daten.Modulname == Modul.mLebenNVO.ToString() ? BT_ST_Versorgungsart.Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1 : BT_ST_Versorgungsart.Berufsunfaehigkeit;
 
             dInfo.AnGruppeAnhaengen = true;
             decimal Netto = 0;

@@ -17,14 +17,14 @@ namespace SYRIVO.Net.BL.LebenBasis
             Schluessel = _schluessel;
             BUVorsorgeart = _buVorsorgeart;
             VorgabeArt = _naeherungErfassung;
-            // Ruhegehalt also maps to VolleErwerbsminderung here, since it passes that
+            // Ruhegehalt also maps to Berufsunfaehigkeit here, since it passes that
             // BUVorsorgeart; VorgabeKunde's null falls to the default and gets no Versorgungsart.
             switch (_buVorsorgeart)
             {
                 //volle Erwerbsminderung
                 case BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente:
 
-                    Versorgungsart = BT_ST_Versorgungsart.VolleErwerbsminderung;
+                    Versorgungsart = BT_ST_Versorgungsart.Berufsunfaehigkeit;
                     break;
 
                 //halbe Erwerbsminderung
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (analysePartnerDaten != null)
             {
                 //hole Versorgungsbaustein der Gesetzlichen Rente
-                BT_GesetzlicherVersorgungsbaustein grv = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
+                BT_GesetzlicherVersorgungsbaustein grv = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
 
                 //wenn keine Eingaben in der LBA der VorgabeArtBU gemacht wurden
                 if (analysePartnerDaten.BUVorsorgeartVorgabe == null)
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // For VorgabeKunde this writes null, which Create later reads as "no
                         // option chosen" and then falls back to checking the grv VorgabeArt.
                         analysePartnerDaten.BUVorsorgeartVorgabe = info.BUVorsorgeart;
-                        BT_GesetzlicherVersorgungsbaustein grv = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
+                        BT_GesetzlicherVersorgungsbaustein grv = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
 
                         //wenn die gesetzliche RV vorhanden ist
                         if (grv != null)
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                                 // recognises them as a client figure.
                                 var neueGesetzlicheVersorgunsBaustein = new BT_GesetzlicherVersorgungsbaustein
                                 {
-                                    ArtID = BT_ST_Versorgungsart.VolleErwerbsminderung,
+                                    ArtID = BT_ST_Versorgungsart.Berufsunfaehigkeit,
                                     Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                     VorgabeArt = info.VorgabeArt,
                                     Waehrung = BT_ST_Waehrungsschluessel.Euro

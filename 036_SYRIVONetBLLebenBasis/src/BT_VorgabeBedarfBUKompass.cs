@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 			if (_analysePartnerDaten == null)
 				return;
-			BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.VolleErwerbsminderung;
+			BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Berufsunfaehigkeit;
 			BT_VorgabeBedarfBUKompass vorgabe = Create(_vorgabeArt);
 			if (vorgabe == null)
 				return;

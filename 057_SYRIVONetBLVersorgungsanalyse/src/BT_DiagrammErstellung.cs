@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter));
 			    nettoVolleErwerbsminderung =
 			        Math.Round(
-			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.VolleErwerbsminderung));
+			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit));
 			    nettoHalbeErwerbsminderung =
 			        Math.Round(
 			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente));

@@ -240,10 +240,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                         }
                     }
                 }
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Berufsunfaehigkeit) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Berufsunfaehigkeit).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
                     decimal erwerbsminderungsRenteVoll = BT_SozVers.GesetzlicheVolleErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monatlich_8);
-                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.VolleErwerbsminderung, erwerbsminderungsRenteVoll);
+                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Berufsunfaehigkeit, erwerbsminderungsRenteVoll);
 
                     decimal erwerbsminderungsRenteHalb = BT_SozVers.GesetzlicheHalbeErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monatlich_8);
                     SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, erwerbsminderungsRenteHalb);
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     BT_AnalysePartnerDaten partnerDaten = person.GetAnalysePartnerDaten();
                     if (partnerDaten != null)
                     {
-                        decimal bruttoErwerbsminderung = partnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung, false);
+                        decimal bruttoErwerbsminderung = partnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, false);
                         // When disability was entered by the user rather than calculated, the
                         // partial disability pension is derived as half of the entered gross full
                         // amount, rounded to cents. For example, 1,234.57 gives 617.285, which
@@ -278,7 +278,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     #region Berechung der Zusatzversorgung bei Erwerbsminderung
                     decimal zusatzversorgungErwerbsminderungPossibel = BT_SozVers.ZusatzversorgungOeDErwerbsminderung(person, BT_ST_Zahlungsweise.Monatlich_8);
                     //den Versorgungsbaustein 10 aus 7 übernehmen
-                    SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungPossibel, BT_ST_Versorgungsart.VolleErwerbsminderung, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungPossibel, BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     //den Versorgungsbaustein 9 berechnen
                     decimal zusatzversorgungErwerbsminderungNotPossibel = Math.Round(zusatzversorgungErwerbsminderungPossibel / 2, 2);
                     SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungNotPossibel, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 {
                     //Empfehlung, also nichts hinzufügen
                     SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
-                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.VolleErwerbsminderung, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.KleineWitwenrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
@@ -333,9 +333,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
                 // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Naeherungsrechnung
                 // --> lösche die Versorgung.
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Berufsunfaehigkeit) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Berufsunfaehigkeit).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
-                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
+                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 }
 
                 if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
@@ -355,9 +355,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 }
 
                 //Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Naeherungsrechnung"
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Berufsunfaehigkeit) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Berufsunfaehigkeit).NaeherungErfassung == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                 {
-                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
+                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 }
 
                 // The survivor entry is always removed here, even when it was entered by hand,
@@ -405,7 +405,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             if (analysePartnerDaten != null)
             {
                 analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
                 analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Pflege);
                 analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente);

@@ -93,7 +93,7 @@ namespace Program.Tests.Analyse
 
         /// <summary>
         /// Angestellter mit 3.500 EUR brutto, Steuerklasse I: die Analyse nähert Nettoeinkommen und gesetzliche
-        /// Altersrente (Vorgabe Näherung, Beginn zur Regelaltersgrenze).
+        /// Altersrente (Vorgabe Näherung, Beginn zur Regelaltersgrenze); die volle Erwerbsminderungsrente liegt über der halben.
         /// </summary>
         [Fact]
         public void Angestellter_erhaelt_genaehertes_Netto_und_gesetzliche_Rente()
@@ -108,6 +108,7 @@ namespace Program.Tests.Analyse
             decimal netto = (decimal)Wert(bl, "EinnahmenAusgaben", "GehaltNettoMtl");
             decimal rente = (decimal)Wert(bl, "GesetzlicheRente", "RenteAlter");
             Assert.True(netto > 0 && netto < 3500m && rente > 0, netto + " / " + rente);
+            Assert.True((decimal)Wert(bl, "GesetzlicheRente", "RenteBu") > (decimal)Wert(bl, "GesetzlicheRente", "RenteBuHalb"));
         }
     }
 }
