@@ -395,9 +395,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             var zuZeigende = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen>();
             // For a Beamter the upper chart shows only the disability bar. The death bar always
             // goes in its own lower chart.
-            if (!person.IstBeamter()) zuZeigende.Add(BT_DiagrammErstellung.BT_BenoetigteSaeulen.Krankentagegeld);
-            zuZeigende.Add(BT_DiagrammErstellung.BT_BenoetigteSaeulen.BerufsunfaehigkeitOderGleichwertiges);
-            if (!person.IstBeamter()) zuZeigende.Add(BT_DiagrammErstellung.BT_BenoetigteSaeulen.Pflegerente);
+            if (!person.IstBeamter()) zuZeigende.Add(BT_DiagrammErstellung.BT_BenoetigteSaeulen.Krankenversicherung);
+            zuZeigende.Add(BT_DiagrammErstellung.BT_BenoetigteSaeulen.Erwerbsminderung);
+            if (!person.IstBeamter()) zuZeigende.Add(BT_DiagrammErstellung.BT_BenoetigteSaeulen.Pflegeversicherung);
             List<BT_Graph> balken = erstellung.GetAlleBalken(zuZeigende,false);
             obersteGrafik.Graphen.AddRange(balken);
             // BestueckeMax is called after all bars are added, so the scale covers every bar in
@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             BT_GraphObjekt untereGrafik = erstellung.GetUntereGrafik();
             expander.KindAusgabeObjekte.Add(untereGrafik);
-            var zuZeigende2 = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> { BT_DiagrammErstellung.BT_BenoetigteSaeulen.Todesfall };
+            var zuZeigende2 = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> { BT_DiagrammErstellung.BT_BenoetigteSaeulen.Todesfalleistung };
             List<BT_Graph> balkenUnten = erstellung.GetAlleBalken(zuZeigende2, true);
             untereGrafik.Graphen.AddRange(balkenUnten);
             untereGrafik.BestueckeMax();
@@ -426,7 +426,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_GraphObjekt obersteGrafik = erstellung.GetObereGrafik(String.Empty);
             expander.KindAusgabeObjekte.Add(obersteGrafik);
 
-            var zuZeigende = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> { BT_DiagrammErstellung.BT_BenoetigteSaeulen.Rente};
+            var zuZeigende = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> { BT_DiagrammErstellung.BT_BenoetigteSaeulen.Alter};
             List<BT_Graph> balken = erstellung.GetAlleBalken(zuZeigende, true);
             obersteGrafik.Graphen.AddRange(balken);
             obersteGrafik.BestueckeMax();

@@ -106,9 +106,9 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			expanderObjekt.KindAusgabeObjekte.Add(graphen);
 			//ReSharper disable once IdentifierTypo
 			var obenBalken = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> {
-				BT_DiagrammErstellung.BT_BenoetigteSaeulen.VersVgl_EVG_MitBest_PflegeDynAusEvg,
-				BT_DiagrammErstellung.BT_BenoetigteSaeulen.An_Unfall,
-				BT_DiagrammErstellung.BT_BenoetigteSaeulen.Akt_EVG_65
+				BT_DiagrammErstellung.BT_BenoetigteSaeulen.Nettoeinkommen,
+				BT_DiagrammErstellung.BT_BenoetigteSaeulen.Erwerbsminderung,
+				BT_DiagrammErstellung.BT_BenoetigteSaeulen.Alter
 			};
 			var balken = diaErst.GetAlleBalken(obenBalken, false);
 			graphen.Graphen.AddRange(balken);
@@ -117,17 +117,17 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			//ReSharper disable once IdentifierTypo
 			List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> untenBalken;
 			// Married customers, or customers with at least one tax-relevant child, get the
-			// survivor bar and the sickness bar in the lower chart; everyone else gets the pension
-			// comparison bar and the survivor bar.
+			// survivor bar and the sickness bar in the lower chart; everyone else gets the net
+			// income bar and the survivor bar.
 			if (kunde.Familienstand == BT_ST_Familienstand.Verheiratet_2 || (AnzahlSteuerlicheKinderKunde() > 0)) {
 				untenBalken = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> {
-					BT_DiagrammErstellung.BT_BenoetigteSaeulen.HalbeWitwenr_MitAktEvg65,
-					BT_DiagrammErstellung.BT_BenoetigteSaeulen.An_Krank
+					BT_DiagrammErstellung.BT_BenoetigteSaeulen.Todesfalleistung,
+					BT_DiagrammErstellung.BT_BenoetigteSaeulen.Krankenversicherung
 				};
 			} else {
 				untenBalken = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> {
-					BT_DiagrammErstellung.BT_BenoetigteSaeulen.VersVgl_EVG_MitBest_PflegeDynAusEvg,
-					BT_DiagrammErstellung.BT_BenoetigteSaeulen.HalbeWitwenr_MitAktEvg65
+					BT_DiagrammErstellung.BT_BenoetigteSaeulen.Nettoeinkommen,
+					BT_DiagrammErstellung.BT_BenoetigteSaeulen.Todesfalleistung
 				};
 			}
 			// The second argument is true only for the lower chart.
