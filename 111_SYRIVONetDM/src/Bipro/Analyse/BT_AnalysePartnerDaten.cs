@@ -1320,6 +1320,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 {
                     return versorgungsSumme.NettoWert.Value;
                 }
+                // Without inflation the analysis (057 SetVorhandeneVersorgungSumme) nets a sum for
+                // today only (GewichteterNettoWertHeute), as 016's gap calculation also reads it.
+                if (versorgungsSumme.GewichteterNettoWertHeute != null)
+                {
+                    return versorgungsSumme.GewichteterNettoWertHeute.Value;
+                }
             }
 
             return decimal.Zero;
