@@ -64,12 +64,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Absicherung der Arbeitskraft"));
 
             decimal versorgungsziel;
-            versorgungsziel = analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.ArbeitsFaehigkeit) ?? 0;
+            versorgungsziel = analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Berufsunfaehigkeit) ?? 0;
             versorgungsziel = Math.Round(versorgungsziel);
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Versorgungsziel", versorgungsziel));
 
             decimal vorhandeneVersorgung;
-            vorhandeneVersorgung = analysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.ArbeitsFaehigkeit);
+            vorhandeneVersorgung = analysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit);
             vorhandeneVersorgung = Math.Round(vorhandeneVersorgung);
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Vorhandene Versorgung", vorhandeneVersorgung));
 
