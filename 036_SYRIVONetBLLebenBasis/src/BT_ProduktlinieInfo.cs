@@ -660,7 +660,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     return liste.Intersect(selektiert);
                 }
 
-                if (_risiko == BT_ST_Risikoprofil.L_RisikengrossVorsichtig)
+                if (_risiko == BT_ST_Risikoprofil.Chance)
                 {
                     if (lebenHV.HatPflegeoption())
                     {
@@ -675,7 +675,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     return liste.Intersect(selektiert);
                 }
 
-                if (_risiko == BT_ST_Risikoprofil.L_RisikenMaessig)
+                if (_risiko == BT_ST_Risikoprofil.Rendite)
                 {
                     if (lebenHV.HatPflegeoption())
                     {
@@ -695,7 +695,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     return liste.Intersect(selektiert);
                 }
 
-                if (_risiko == BT_ST_Risikoprofil.L_RisikenEkel)
+                if (_risiko == BT_ST_Risikoprofil.Sicher)
                 {
                     if (lebenHV.HatPflegeoption())
                     {
@@ -724,12 +724,12 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                         return liste.Intersect(selektiert);
                     }
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikengrossVorsichtig)
+                    if (_risiko == BT_ST_Risikoprofil.Chance)
                     {
                         if (lebenHV.HatPflegeoption()) { }
                         return liste.Intersect(selektiert);
                     }
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikenMaessig)
+                    if (_risiko == BT_ST_Risikoprofil.Rendite)
                     {
                         if (!lebenHV.HatPflegeoption())
                         {
@@ -738,7 +738,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                         return liste.Intersect(selektiert);
                     }
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikenEkel)
+                    if (_risiko == BT_ST_Risikoprofil.Sicher)
                     {
                         if (!lebenHV.HatPflegeoption())
                         {
@@ -767,7 +767,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         return liste.Intersect(selektiert);
                     }
 
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikengrossVorsichtig)
+                    if (_risiko == BT_ST_Risikoprofil.Chance)
                     {
                         if (lebenHV.HatPflegeoption())
                         {
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         return liste.Intersect(selektiert);
                     }
 
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikenMaessig)
+                    if (_risiko == BT_ST_Risikoprofil.Rendite)
                     {
                         if (lebenHV.HatPflegeoption())
                         {
@@ -797,7 +797,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         return liste.Intersect(selektiert);
                     }
 
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikenEkel)
+                    if (_risiko == BT_ST_Risikoprofil.Sicher)
                     {
                         if (!lebenHV.HatPflegeoption())
                         {
@@ -902,18 +902,18 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (lebenHV.IstPrivateRente())
             {
-                if (_risiko == BT_ST_Risikoprofil.L_RisikenEkel) { return KonventionellPrivatRente.Schluessel; }
-                if (_risiko == BT_ST_Risikoprofil.L_RisikenMaessig) { return InvestGarantPrivatRente.Schluessel; }
-                if (_risiko == BT_ST_Risikoprofil.L_RisikengrossVorsichtig) { return FondsgebundenPrivatRente.Schluessel; }
+                if (_risiko == BT_ST_Risikoprofil.Sicher) { return KonventionellPrivatRente.Schluessel; }
+                if (_risiko == BT_ST_Risikoprofil.Rendite) { return InvestGarantPrivatRente.Schluessel; }
+                if (_risiko == BT_ST_Risikoprofil.Chance) { return FondsgebundenPrivatRente.Schluessel; }
             }
             else
             {
                 if (lebenHV.IstZulagenRente()) { return KonventionellRiester.Schluessel; }
                 if (lebenHV.IstBasisRente())
                 {
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikenEkel) { return KonventionelleBasisRente.Schluessel; }
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikenMaessig) { return DaxBasisRente.Schluessel; }
-                    if (_risiko == BT_ST_Risikoprofil.L_RisikengrossVorsichtig) { return FondsgebundeneBasisRente.Schluessel; }
+                    if (_risiko == BT_ST_Risikoprofil.Sicher) { return KonventionelleBasisRente.Schluessel; }
+                    if (_risiko == BT_ST_Risikoprofil.Rendite) { return DaxBasisRente.Schluessel; }
+                    if (_risiko == BT_ST_Risikoprofil.Chance) { return FondsgebundeneBasisRente.Schluessel; }
                 }
             }
 

@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				// A null risk profile counts as neither Rendite nor Sicherheit, so the field is
 				// unlocked.
-				if (_risiko == BT_ST_Risikoprofil.Rendite || _risiko == BT_ST_Risikoprofil.Sicherheit)
+				if (_risiko == BT_ST_Risikoprofil.Rendite || _risiko == BT_ST_Risikoprofil.Sicher)
 				{
 					efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					// Reading the field's default value and writing it back discards the user's
