@@ -432,7 +432,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                         case "AngebotAngebotPlus":
                             // The compact page and AngebotPlus deliver different trees. This
                             // method only interprets the tree that matches the current mode.
-                            if (false == TAA.IstAngebotPlus())
+                            // The multi-offer program (074) shows the AngebotPlus fields in any mode,
+                            // so its tree is read as AngebotPlus too.
+                            if (false == TAA.IstAngebotPlus() && false == AufrufAusSerienangebot)
                             {
                                 foreach (
                                     BT_ErfassungsfeldInfo efi in erfassungInfo.KindInfos)
@@ -452,7 +454,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             }
                             else
                             {
-                                if (TAA.IstAngebotPlus())
+                                if (TAA.IstAngebotPlus() || AufrufAusSerienangebot)
                                 {
                                     // Personendaten 
                                     BT_ErfassungsfeldInfo personendaten =
