@@ -258,6 +258,24 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         }
 
         /// <summary>
+        /// Erzeugt die Druckausgabe über den aktuellen Rechner (D ruft sie für dessen Druckknopf auf)
+        /// </summary>
+        public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeDruckausgabe(string _zielPDF, string _tabSchluessel = null)
+        {
+            ErstelleRechner();
+            IEnumerable<BT_ErfassungsfeldInfo> ergebnis = null;
+
+            if (aktuelleRechnerInstanz != null)
+            {
+                ergebnis = aktuelleRechnerInstanz.ErzeugeDruckausgabe(_zielPDF, _tabSchluessel);
+                Daten.Dokumentanforderung = (aktuelleRechnerInstanz as BT_Basis).Daten.Dokumentanforderung;
+            }
+
+            Meldungen.Clear();
+            return ergebnis;
+        }
+
+        /// <summary>
         /// Erzeugt Ausgabe als PDF
         /// </summary>
         public override IEnumerable<BT_ErfassungsfeldInfo> ErzeugeAusgabePDFButton(BT_ErfassungsfeldInfo _efi, string _zielPDF)

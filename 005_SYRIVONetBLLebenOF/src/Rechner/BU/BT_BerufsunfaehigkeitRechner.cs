@@ -844,7 +844,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                             // The same tab key holds either the compact page or the extended
                             // quote, depending on the mode; each needs its own setter because the
                             // field trees differ.
-                            if (!TAA.IstAngebotPlus())
+                            // The multi-offer program (074) shows the AngebotPlus fields in any mode,
+                            // so its tree is read as AngebotPlus too.
+                            if (!TAA.IstAngebotPlus() && !AufrufAusSerienangebot)
                             {
                                 foreach (BT_ErfassungsfeldInfo erfassungsfeldInfo in _erfassungInfo.KindInfos)
                                 {
@@ -859,7 +861,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                                     SetzeBerechnungsmodusAufExperte(TAA);
                                 }
                             }
-                            else if (TAA.IstAngebotPlus())
+                            else if (TAA.IstAngebotPlus() || AufrufAusSerienangebot)
                             { SetWertTabAngebotPlus(_erfassungInfo.KindInfos); }
                             continue;
 
