@@ -12,6 +12,8 @@
 //   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
 // - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
+// - a product with a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed
+//   capital at the end of each insurance year (the premiums with interest), the last one the sum S;
 // - a product with a disability tariff: lv:Verlauf ArtID 201 of the extended kinds (MonatlicheBURentenanwartschaft_201,
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
@@ -89,6 +91,8 @@ namespace BtLvs210
             bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
+            Tarifwerte kapitalisierung = null;
+            double kapital = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
@@ -108,7 +112,7 @@ namespace BtLvs210
                     // Premium as target: the entered instalment gives the benefit. A pension tariff without
                     // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written.
                     decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt);
-                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital"))
+                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
                             new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" ? "GarantierteRente" : "Versicherungssumme"));
@@ -132,6 +136,11 @@ namespace BtLvs210
                     buRente = (decimal)leistung;
                     buDauer = tarif.Dauer;
                 }
+                if (tarif.Art == "Kapitalisierung" && kapitalisierung == null)
+                {
+                    kapitalisierung = tarif;
+                    kapital = leistung;
+                }
                 double netto = leistung * einheitsBeitrag;
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
@@ -147,6 +156,8 @@ namespace BtLvs210
             nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto));
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
+            if (kapitalisierung != null)
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(kapitalisierung.Kapitalverlauf(beginn, kapital));
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
             if (buDauer > 0 && generation != null)
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente,
@@ -315,6 +326,21 @@ namespace BtLvs210
                     default:
                         return Math.Pow(V, Dauer);
                 }
+            }
+
+            /// <summary>
+            /// Garantierte Kapitalzahlung (Verlauf 5) am Ende jedes Versicherungsjahres k einer Kapitalisierung:
+            /// die verzinsten Beiträge, S·v^(n−k)·ä(min(k,m))/ä(m), im letzten Jahr die Summe S.
+            /// </summary>
+            public XElement Kapitalverlauf(DateTime beginn, double summe)
+            {
+                var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "5"));
+                for (int k = 1; k <= Dauer; k++)
+                {
+                    double wert = summe * Math.Pow(V, Dauer - k) * RenteVorschuessig(Alter, Math.Min(k, Zahldauer), false) / RenteVorschuessig(Alter, Zahldauer, false);
+                    v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", wert.ToString("0.00", Inv))));
+                }
+                return v;
             }
 
             public double JahresNettobeitragJeEinheit()

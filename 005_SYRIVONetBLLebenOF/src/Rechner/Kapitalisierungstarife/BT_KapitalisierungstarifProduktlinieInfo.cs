@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 Beginn = _produkt.Beginn
             };
             hv.Produktattribut.Add(BT_ST_Produktattribut.Leistungsdepot);
-            hv.Produktgruppe = BT_ST_Produktgruppe.Leben;
+            hv.Produktgruppe = BT_ST_Produktgruppe.Kapitalisierungsprodukt;
             hv.SetDauer(5, null);
             _produkt.Elementarprodukt.Add(hv);
 
@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             // already carry; unlike the benefit deposit path no duration is set.
             if (hv.Dauer != null) hv.Dauer.LaufzeitJahre = null;
 
-            hv.Produktgruppe = BT_ST_Produktgruppe.Leben;
+            hv.Produktgruppe = BT_ST_Produktgruppe.Kapitalisierungsprodukt;
             _produkt.Elementarprodukt.Add(hv);
         }
         public static void ElementarproduktfuerMitarbeiterKapitalisierungstarifeAnlagen(ref BT_Produkt _produkt)
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             };
             hv.Produktattribut.Add(BT_ST_Produktattribut.Leistungsdepot);
             hv.Produktattribut.Add(BT_ST_Produktattribut.Beitragsdepot);
-            hv.Produktgruppe = BT_ST_Produktgruppe.Leben;
+            hv.Produktgruppe = BT_ST_Produktgruppe.Kapitalisierungsprodukt;
             _produkt.Elementarprodukt.Add(hv);
             _produkt.Variante = BT_EnumVarianteErweitert.Mitarbeitertarif_M;
         }

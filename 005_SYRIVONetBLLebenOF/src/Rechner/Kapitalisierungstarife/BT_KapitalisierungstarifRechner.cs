@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             // cover of type BT_KapitalbildendeVersicherung, otherwise the property is null and
             // this throws.
             this.Kapitalisierungstarif.IstHauptversicherung = true;
-            this.Kapitalisierungstarif.Produktgruppe = BT_ST_Produktgruppe.Zusatzdeckung_11;
+            this.Kapitalisierungstarif.Produktgruppe = BT_ST_Produktgruppe.Kapitalisierungsprodukt;
             this.Kapitalisierungstarif.Tarifgeneration = BT_LebenBasis.AktuelleTarifgeneration;
         }
 

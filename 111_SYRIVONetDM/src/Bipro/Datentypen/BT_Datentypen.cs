@@ -1849,10 +1849,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SHG_1,
         [System.Runtime.Serialization.EnumMember(Value = "Bestattung0")]
         Bestattung0,
-        [System.Runtime.Serialization.EnumMember(Value = "Leben")]
-        Leben,
-        [System.Runtime.Serialization.EnumMember(Value = "Zusatzdeckung_11")]
-        Zusatzdeckung_11,
         [System.Runtime.Serialization.EnumMember(Value = "Sterbegeldversicherung")]
         Sterbegeldversicherung,
     }
