@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 BT_Produkt result = new BT_Produkt();
                 result.ID = Guid.NewGuid().ToString();
-                result.Sparte = BT_ST_Sparte.UnfaehigkeitsVersicherung;
+                result.Sparte = BT_ST_Sparte.Leben_010;
                 result.DynamikAusVoreinstellungen = true;
                 return result;
             }

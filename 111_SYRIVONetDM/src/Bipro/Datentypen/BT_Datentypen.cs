@@ -653,8 +653,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SUH,
         [System.Runtime.Serialization.EnumMember(Value="T")]
         T,
-        [System.Runtime.Serialization.EnumMember(Value="UnfaehigkeitsVersicherung")]
-        UnfaehigkeitsVersicherung,
         [System.Runtime.Serialization.EnumMember(Value="KrankenbehandlungsKostenProdukt")]
         KrankenbehandlungsKostenProdukt,
         [System.Runtime.Serialization.EnumMember(Value="KrankentagegeldProdukt")]
