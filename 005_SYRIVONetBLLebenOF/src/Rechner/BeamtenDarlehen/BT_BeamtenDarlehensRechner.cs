@@ -673,14 +673,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                     {
                         var tDarlCondition = tHauptVs.Kondition.Any(_kon =>
                             _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                            && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung);
+                            && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 
                         if (tDarlCondition)
                         {
                             return Convert.ToInt32(
                                 tHauptVs.Kondition.FirstOrDefault(_kon =>
                                 _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                                && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung).Wert);
+                                && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20).Wert);
                         }
                     }
 
@@ -1261,14 +1261,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                             if (tHauptVs != null)
                             {
                                 // Ist die Condition noch nicht vorhanden, dann alles neu setzen.
-                                if (!tHauptVs.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung))
+                                if (!tHauptVs.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20))
                                 {
                                     var tCondition =
                                         new BT_Kondition()
                                         {
                                             Wert = Convert.ToDecimal(_erfassungInfo.WertZahl()),
                                             ArtID = BT_EnumKonditionBasis.Ratenzahlung,
-                                            Werteinheit = BT_ST_Werteinheit.Waehrung
+                                            Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                                         };
 
                                     tHauptVs.Kondition.Add(tCondition);
@@ -1797,8 +1797,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                         if (tNettoeinkommen > 0)
                         {
                             decimal? tRatenintervallwert = tLeben.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                               && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung) ? tLeben.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                               && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung).Wert : null;
+                               && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20) ? tLeben.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
+                               && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20).Wert : null;
 
                             // tMinMonatsBrutto (15) is reused here as a multiplier: the loan
                             // amount may be at most 15 times the first net monthly income.
@@ -1902,7 +1902,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
 
                     if (tCondition != null)
                     {
-                        tVs.Kondition.Add(new BT_Kondition { ArtID = BT_EnumKonditionBasis.Ratenzahlung, Wert = tCondition.Wert, Werteinheit = BT_ST_Werteinheit.Waehrung });          
+                        tVs.Kondition.Add(new BT_Kondition { ArtID = BT_EnumKonditionBasis.Ratenzahlung, Wert = tCondition.Wert, Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 });          
                     }
 
                     tVs.WeiteresProduktAttribut.Add(BT_ST_WeiteresProduktAttribut.MitgliedVorEinemStichtagBeschaeftigt);
