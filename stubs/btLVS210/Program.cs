@@ -36,6 +36,7 @@
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n);
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
+// - a pension tariff whose benefit is the guaranteed maturity capital (GarantierteAblaufleistung): S·v^n after n years;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
 //   term, for lifelong cover 25 years up to entry age 60, else to age 85); gross = 1.08·P + 10 EUR;
 //   instalment = gross·(1+z)/k with k payments a year and z = 5 % monthly, 3 % quarterly, 2 % half-yearly;
@@ -102,8 +103,12 @@ namespace BtLvs210
                     continue;
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
-                double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null);
+                // A pension tariff insured for its guaranteed maturity capital (GarantierteAblaufleistung, the
+                // civil-servant loan's repayment) is rated as the capital S due at the end of the term.
+                if (tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteAblaufleistung")
+                    tarif.Art = "Ablauf";
+                double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0;
