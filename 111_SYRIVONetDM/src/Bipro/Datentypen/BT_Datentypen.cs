@@ -653,8 +653,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SUH,
         [System.Runtime.Serialization.EnumMember(Value="T")]
         T,
-        [System.Runtime.Serialization.EnumMember(Value="UnfaehigkeitsVersicherung")]
-        UnfaehigkeitsVersicherung,
         [System.Runtime.Serialization.EnumMember(Value="KrankenbehandlungsKostenProdukt")]
         KrankenbehandlungsKostenProdukt,
         [System.Runtime.Serialization.EnumMember(Value="KrankentagegeldProdukt")]
@@ -1849,10 +1847,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SHG_1,
         [System.Runtime.Serialization.EnumMember(Value = "Bestattung0")]
         Bestattung0,
-        [System.Runtime.Serialization.EnumMember(Value = "Leben")]
-        Leben,
-        [System.Runtime.Serialization.EnumMember(Value = "Zusatzdeckung_11")]
-        Zusatzdeckung_11,
         [System.Runtime.Serialization.EnumMember(Value = "Sterbegeldversicherung")]
         Sterbegeldversicherung,
     }
