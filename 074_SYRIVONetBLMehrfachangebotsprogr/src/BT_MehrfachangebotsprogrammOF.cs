@@ -802,6 +802,8 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //wichtig, da in BT_PrivateRente.PrivatenRente_InitialenTarifierungsblockAnlegen() ein Produkt über BT_SystemRahmenwerte.Global().ST_ListeVKProdukte liegt!
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
+                //die Pflegeoption, die CreatePrivateRente in der Voreinstellung seines TAA einschaltet, gehört zum Produkt
+                TAA.GetVoreinstellungsdaten().PflegeOption = aktuelleRechnerInstanz.TAA.GetVoreinstellungsdaten().PflegeOption;
 
                 TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
