@@ -228,9 +228,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
             {
                 Meldungen = new SYRIVO.Net.DM.Basis.BT_List<IBT_Meldung>();
             }
-            // Only general (blocking) messages from a previous run are removed. Hint messages are
+            // Only blocking error messages from a previous run are removed. Hint messages are
             // kept.
-            Meldungen.RemoveAll(item => item.ArtID == BT_ST_Meldungsart.Allgemein);
+            Meldungen.RemoveAll(item => item.ArtID == BT_ST_Meldungsart.Fehler);
 
             if (!PruefeCsv(mf))
             {
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
             }
             if (FehlerBeimHochladen) 
 {
-                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, MeldungBeimDateiLaden));
+                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, MeldungBeimDateiLaden));
                 return false;
             }
             return true;
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
             }
             if (AnzahlVp < 5)
             {
-                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL,"Unter 5 Personen ist leider kein Angebot möglich."));
+                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL,"Unter 5 Personen ist leider kein Angebot möglich."));
                 return false;
             }
             if (AnzahlVp > 0)
@@ -304,12 +304,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 
             if(Beitragsberechnung == "CSV")
             {
-				MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, "Entweder wurde noch keine CSV-Datei eingelesen oder es sind keine korrekten Personendaten in der Datei."));
+				MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, "Entweder wurde noch keine CSV-Datei eingelesen oder es sind keine korrekten Personendaten in der Datei."));
                 return false;
             }
             if (Beitragsberechnung == "EAG")
             {
-				MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, "Sie haben keine Werte in den Altersgruppen erfasst."));
+				MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, "Sie haben keine Werte in den Altersgruppen erfasst."));
                 return false;
             }
 
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
             {
                 return true;
             }
-            MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, "Kein Tarif ausgewählt"));
+            MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, "Kein Tarif ausgewählt"));
             return false;
         }
 
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                     DateTime? geburtsdatum = person.Geburtsdatum_DateTime;
                     if (geburtsdatum == null)
                     {
-                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein
+                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler
                                        , BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL
                                        , "Fehler in csv-Datei: Spalte mit Geburtsdatum nicht vollständig ausgefüllt"));
                         return false;
@@ -379,7 +379,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                         string zieltarif = "Tarif " + tarifS;
                         string meldung = "Personen mit Geburtsdatum " + geburtsdatum.Value.ToString("dd-MM-yyyy") + " sind für " + zieltarif + " nicht versicherbar";
 
-                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, meldung));
+                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL, meldung));
 
                         return false;
                     }
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                 // the quote.
                 if (Sg2AZuschlagProzent > 50)
                 {
-                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL
+                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL
                         ,
                                                                      "Der Tarif SG2A ist wegen der vorgegebenen Altersstruktur nicht versicherbar."));
 
@@ -445,7 +445,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
             // below.
             if (kprodukt.Elementarprodukt.Count == 1)
             {
-                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL
+                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.STANDARD_MELDUNGSSCHLUESSEL
                     , "Der Tarif ZV darf nicht alleine versichert werden. Hierzu muss immer eine Kombination mit den ZE-Tarifen, dem ZR, AMed, VORS oder SuH vorliegen."));
 
                 return false;

@@ -645,7 +645,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         // day.month.year order only under a matching culture.
         if ((wertDatum) < DateTime.Parse("01.01.2017"))
         {
-          versicherungsbeginnEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.VB_000, "Versicherungsbeginn darf nicht vor dem 01.01.2017 liegen. Bitte ändern Sie die Eingabe."));
+          versicherungsbeginnEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.VB_000, "Versicherungsbeginn darf nicht vor dem 01.01.2017 liegen. Bitte ändern Sie die Eingabe."));
         }
 
         if (!TAA.IstAngebotPlus())
@@ -1417,7 +1417,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
       catch (Exception ex)
       {
-        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
+        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
       }
     }
 
@@ -1686,7 +1686,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
       catch (Exception ex)
       {
-        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
+        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
       }
     }
 
