@@ -44,6 +44,34 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Firmen-Krankenversicherung (bt BK), erster Reiter unverändert gesendet: die Eingabeprüfung des Rechners antwortet
+        /// mit ihrer eigenen Meldung (Meldungsart Allgemein, die Meldung2Efi zu null machte, führte zu "fatal").
+        /// </summary>
+        [Fact]
+        public void D_Firmenrechner_meldet_zu_wenige_Personen()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BK" }, { "ta", 0 }, { "j", new object[0] } });
+                foreach (var feld in Blaetter(antwort))
+                    ((ArrayList)feld["Z"]).Add("KZ:1");
+                var dt = new Dictionary<string, object>();
+                foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
+                    dt[schluessel] = antwort[schluessel];
+                Bereinigen(dt);
+                dt["tic"] = Guid.NewGuid().ToString();
+                dt["sid"] = antwort["sid"];
+                dt["bt"] = "BK";
+                dt["ta"] = 1;
+                dt["j"] = new object[0];
+                var ergebnis = Post(json, a, dt);
+                Assert.DoesNotContain("fatal", ((ArrayList)ergebnis["j"]).Cast<string>());
+                Assert.Contains("Unter 5 Personen ist leider kein Angebot m&#246;glich.", (string)ergebnis["au"]);
+            });
+        }
+
+        /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
