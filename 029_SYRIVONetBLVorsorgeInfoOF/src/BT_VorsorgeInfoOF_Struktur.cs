@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			var ansehen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonDrucken", AnzeigeText = "PDF anzeigen", Wert = false, Typ = BT_Typ.ButtonDrucken};
 			buttonZeile.Add(ansehen);
 
-			var berechnen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonBerechnen", AnzeigeText = "Berechnen", Wert = false, Typ = BT_Typ.ButtonAktualit, Kennzeichen = BT_Kennzeichen.SetterNichtAufrufen};
+			var berechnen = new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonBerechnen", AnzeigeText = "Berechnen", Wert = false, Typ = BT_Typ.Button, Kennzeichen = BT_Kennzeichen.SetterNichtAufrufen};
 			buttonZeile.Add(berechnen);
 
 			//entwicklerbetrachtung
