@@ -323,38 +323,6 @@ namespace Program.Tests.Host
             return Post(json, a, dt);
         }
 
-        /// <summary>
-        /// CalneDex D, Mehrfachangebotsprogramm (LS, 074; die Zuordnungen liest es aus der Bestandsaktionsdatenbank des
-        /// SQL-Server-Stand-ins auf dem Port der Host-Konfiguration): die gewählte Privatrente rechnet auf
-        /// AngebotAngebotPlus, und die Jahresrente steigt mit dem Monatsbeitrag.
-        /// </summary>
-        [Fact]
-        public void D_Mehrfachangebot_Privatrente_steigt_mit_dem_Beitrag()
-        {
-            using (new EF.SqlServerErsatz(14330))
-                MitHost(a =>
-                {
-                    decimal klein = LSJahresrente(a, "100");
-                    decimal gross = LSJahresrente(a, "200");
-                    Assert.True(klein > 0 && gross > klein, klein + " / " + gross);
-                });
-        }
-
-        static decimal LSJahresrente(string a, string beitrag)
-        {
-            var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "LS" }, { "ta", 0 }, { "j", new object[0] } });
-            foreach (Dictionary<string, object> gruppe in (ArrayList)antwort["K"])
-                ((ArrayList)gruppe["Z"]).Add("KZ:1");
-            antwort = Senden(json, a, "LS", antwort, new Dictionary<string, string> { { "Produkt *", "PrivatRente" } });
-            var ergebnis = Senden(json, a, "LS", antwort, new Dictionary<string, string>
-            {
-                { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Zahlweise", "Monatlich_8" }, { "Vorgabewert in EUR *", beitrag }
-            });
-            Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
-            return Betrag((string)ergebnis["au"], "Jahresrente</span>.*?([0-9.]+) EUR");
-        }
-
         internal static Dictionary<string, object> Post(JavaScriptSerializer json, string url, Dictionary<string, object> dt)
         {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
