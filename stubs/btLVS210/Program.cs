@@ -367,14 +367,8 @@ namespace BtLvs210
             /// <summary>Garantiertes Kapital am Ende jedes Jahres: die bis dahin gezahlten Jahresnettobeiträge mit Zins.</summary>
             public XElement Kapitalverlauf(DateTime beginn, double leistung)
             {
-                double beitrag = leistung * JahresNettobeitragJeEinheit(), wert = 0;
-                var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "5"));
-                for (int k = 0; k < Dauer; k++)
-                {
-                    wert = (wert + (k < Zahldauer ? beitrag : 0)) / V;
-                    v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddYears(k + 1).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", wert.ToString("0.00", Inv))));
-                }
-                return v;
+                double beitrag = leistung * JahresNettobeitragJeEinheit();
+                return Verlauf("5", beginn.AddYears(1), Dauer, k => (decimal)Kapital(beitrag, k + 1));
             }
 
             /// <summary>Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst ohne Sterblichkeit.</summary>
