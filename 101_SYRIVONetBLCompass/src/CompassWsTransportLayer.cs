@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.Compass
             {
                 compassSearchWSClient.ClientCredentials.UserName.UserName = _config.UserName;
                 compassSearchWSClient.ClientCredentials.UserName.Password = nvgToken;
-                searchFilter _searchFilter = searchFilter.Finding;
+                searchFilter _searchFilter = searchFilter.@true;
                 searchApplicationRequest searchApplicationRequest =new searchApplicationRequest(_config.SystemID,
                                                             Convert.ChangeType(_datenbank, Enum.GetUnderlyingType(typeof(Wissensdatenbank))).ToString(),
                                                             "de",

@@ -254,8 +254,6 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
-        
-        Finding,
         ALL,
     }
     

@@ -15,7 +15,8 @@
 // - any other request (search, capture, userAction, transferCase) is answered with returnCode 2 and
 //   an errorDescription saying the stand-in does not serve it.
 // - DISCONNECT: answered, then the connection is closed.
-// Start: mono Compass.exe [--port 1846] [--verbose]; listens on localhost only.
+// Start: mono Compass.exe [--port 1846] [--http-port 8091] [--verbose]; listens on localhost only. The HTTP port
+// serves the token and search web services of Webdienste.cs.
 using System;
 using System.IO;
 using System.Net;
@@ -33,15 +34,17 @@ namespace CompassErsatz
 
         static int Main(string[] args)
         {
-            int port = 1846;
+            int port = 1846, httpPort = 8091;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
+                else if (args[i] == "--http-port" && i + 1 < args.Length) httpPort = int.Parse(args[++i]);
                 else if (args[i] == "--verbose") verbose = true;
             }
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("Compass stand-in listening on localhost:" + port);
+            Webdienste.Starte(httpPort, verbose);
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();

@@ -9,7 +9,7 @@ using System.IdentityModel.Protocols.WSTrust;
 
 namespace SYRIVO.Security.Sts
 {
-    public static class StsClient
+    public static partial class StsClient
     {
         public static string GetZendelioToken(Uri url, string userName, string password, string systemId = null)
         {
@@ -18,6 +18,18 @@ namespace SYRIVO.Security.Sts
         }
 
         public static GenericXmlSecurityToken GetSecurityToken(Uri url, string userName, string password, string systemId = null)
+        {
+            // Mono's System.ServiceModel has no WSTrustChannelFactory (nor the binding's AllowInsecureTransport):
+            // there the same Issue request goes out as a plain SOAP message (StsClient.Soap.cs).
+            if (Type.GetType("System.ServiceModel.Security.WSTrustChannelFactory, " + typeof(ChannelFactory).Assembly.FullName) == null)
+            {
+                return GetSecurityTokenSoap(url, systemId != null ? userName + "@" + systemId : userName, password);
+            }
+            return GetSecurityTokenWsTrust(url, userName, password, systemId);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static GenericXmlSecurityToken GetSecurityTokenWsTrust(Uri url, string userName, string password, string systemId)
         {
             var address = new EndpointAddress(url);
             if (systemId != null)

@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
         private void StandardWertFuerPersonBestuecken(BT_Person _person)
         {
-            _person.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.DeutschlandBRD;
+            _person.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland_D;
             BT_Partneranschrift _vnAdresse = null;
 
             // Reuses the first address if one exists. Otherwise a new one is added, which requires
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 _person.Anschrift.Add(_vnAdresse);
             }
 
-            _vnAdresse.Land = BT_ST_Laenderkennzeichen.DeutschlandBRD;
+            _vnAdresse.Land = BT_ST_Laenderkennzeichen.Deutschland_D;
             // The postcode is set together with the country so the default address is complete for
             // Germany.
             _vnAdresse.Postleitzahl = "90402";

@@ -823,8 +823,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         FK,
         [System.Runtime.Serialization.EnumMember(Value="XK")]
         XK,
-        [System.Runtime.Serialization.EnumMember(Value = "DeutschlandBRD")]
-        DeutschlandBRD,
         Deutschland = 202,
     }
     
