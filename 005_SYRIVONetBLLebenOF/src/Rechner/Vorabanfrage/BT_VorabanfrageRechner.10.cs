@@ -56,37 +56,37 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         || lp.Elementarprodukt.Any(ep => 
                         !String.IsNullOrEmpty(ep.Bezeichnung) && (ep.Bezeichnung == _produkt.ToString() || ep.Bezeichnung.Contains("Dread Disease") ))
                         );
-                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.SBUN90:
+                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung:
                     return _lebenprodukte.Any(lp => 
                         !String.IsNullOrEmpty(lp.Bezeichnung) && (lp.Bezeichnung == _produkt.ToString() || lp.Bezeichnung.Contains("SBU"))
                         || lp.Elementarprodukt.Any(ep => 
                         !String.IsNullOrEmpty(ep.Bezeichnung) && (ep.Bezeichnung == _produkt.ToString() || ep.Bezeichnung.Contains("SBU")))
                         );
-                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.SGUN90:
+                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung:
                     return _lebenprodukte.Any(lp =>
                         !String.IsNullOrEmpty(lp.Bezeichnung) && (lp.Bezeichnung == _produkt.ToString() || lp.Bezeichnung.Contains("SGU"))
                         || lp.Elementarprodukt.Any(ep =>
                         !String.IsNullOrEmpty(ep.Bezeichnung) && (ep.Bezeichnung == _produkt.ToString() || ep.Bezeichnung.Contains("SGU")))
                     );
-                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.N2906:
+                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung:
                     return _lebenprodukte.Any(lp =>
                        !String.IsNullOrEmpty(lp.Bezeichnung) && (lp.Bezeichnung == _produkt.ToString() || lp.Bezeichnung.Contains("N2906"))
                        || lp.Elementarprodukt.Any(ep =>
                        !String.IsNullOrEmpty(ep.Bezeichnung) && (ep.Bezeichnung == _produkt.ToString() || ep.Bezeichnung.Contains("N2906")))
                    );
-                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.NF:
+                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung:
                     return _lebenprodukte.Any(lp =>
                        !String.IsNullOrEmpty(lp.Bezeichnung) && (lp.Bezeichnung == _produkt.ToString() || lp.Bezeichnung.Contains("NF"))
                        || lp.Elementarprodukt.Any(ep =>
                        !String.IsNullOrEmpty(ep.Bezeichnung) && (ep.Bezeichnung == _produkt.ToString() || ep.Bezeichnung.Contains("NF")))
                    );
-                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.NP:
+                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.Pflegeversicherung:
                     return _lebenprodukte.Any(lp =>
                        !String.IsNullOrEmpty(lp.Bezeichnung) && (lp.Bezeichnung == _produkt.ToString() || lp.Bezeichnung.Contains("NP"))
                        || lp.Elementarprodukt.Any(ep =>
                        !String.IsNullOrEmpty(ep.Bezeichnung) && (ep.Bezeichnung == _produkt.ToString() || ep.Bezeichnung.Contains("NP")))
                    );
-                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.N2901:
+                case BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risikoversicherung:
                     return _lebenprodukte.Any(lp =>
                        !String.IsNullOrEmpty(lp.Bezeichnung) && (lp.Bezeichnung == _produkt.ToString() || lp.Bezeichnung.Contains("N2901"))
                        || lp.Elementarprodukt.Any(ep =>

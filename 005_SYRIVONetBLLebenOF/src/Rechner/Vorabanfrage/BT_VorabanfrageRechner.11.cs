@@ -415,7 +415,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 						if (_erfassungInfo.WertBool() == true)
 						{
 							// Falls noch nicht Produkt hinzugefügt wurde dann ist das ein Neuhinzugefügtes Produkt wichtig für die WertListenFelderSetzen
-							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.BU))
+							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung))
 							{
 								ProduktHinzugefuegt = true;
 							}
@@ -472,7 +472,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					{
 						if (_erfassungInfo.WertBool() == true)
 						{
-							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.EF))
+							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.DreadDisease))
 							{
 								ProduktHinzugefuegt = true;
 							}
@@ -497,7 +497,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					{
 						if (_erfassungInfo.WertBool() == true)
 						{
-							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risiko))
+							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risikoversicherung))
 							{
 								ProduktHinzugefuegt = true;
 							}
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					{
 						if (_erfassungInfo.WertBool() == true)
 						{
-							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapital))
+							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung))
 							{
 								ProduktHinzugefuegt = true;
 							}
@@ -547,7 +547,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					{
 						if (_erfassungInfo.WertBool() == true)
 						{
-							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.HWS))
+							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung))
 							{
 								ProduktHinzugefuegt = true;
 							}
@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					{
 						if (_erfassungInfo.WertBool() == true)
 						{
-							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB))
+							if (!istProduktVorhanden(liste, BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung))
 							{
 								ProduktHinzugefuegt = true;
 							}
