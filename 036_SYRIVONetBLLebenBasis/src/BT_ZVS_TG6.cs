@@ -829,7 +829,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         BT_KrankenProdukt krankenTagegeld =
           new BT_KrankenProdukt
           {
-            Sparte = BT_ST_Sparte.T,
+            Sparte = BT_ST_Sparte.Krankenversicherung_020,
             ID = Guid.NewGuid().ToString(),
             Bezeichnung = _tarifID,
             Beginn_DateTime = _beginn,
