@@ -212,7 +212,7 @@ namespace SYRIVO.Service
 					
 					// Contribution-only printing takes precedence; otherwise the product kind
 					// decides between BKV and advice documentation.
-					BestandsAktionAnfrage.Aktionstyp aktionstyp = _druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.BeitragErmittlung : (entscheidung.IstZentatorBkv ? BestandsAktionAnfrage.Aktionstyp.ProduktWechsel : BestandsAktionAnfrage.Aktionstyp.VorbereitungserhoehungsInformation);
+					BestandsAktionAnfrage.Aktionstyp aktionstyp = _druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.Rechnen : (entscheidung.IstZentatorBkv ? (BestandsAktionAnfrage.Aktionstyp.Rechnen | BestandsAktionAnfrage.Aktionstyp.Drucken | BestandsAktionAnfrage.Aktionstyp.Meltenex) | BestandsAktionAnfrage.Aktionstyp.ZentaTor : (BestandsAktionAnfrage.Aktionstyp.Rechnen | BestandsAktionAnfrage.Aktionstyp.Drucken | BestandsAktionAnfrage.Aktionstyp.Meltenex));
 
 					response.data.AusgabeWert.AddRange(
 						entscheidung.ErzeugeDruckausgabe(Path.Combine(verzeichnis, druckDateiname), _bestandsDaten, aktionstyp)

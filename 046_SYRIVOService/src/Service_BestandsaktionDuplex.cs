@@ -236,7 +236,7 @@ namespace SYRIVO.Service
 				_callBack = OperationContext.Current.GetCallbackChannel<IServiceBestandsaktionDuplexCallback>();
 				ThreadPool.QueueUserWorkItem(SendeFortschritt);
 
-				BestandsAktionAnfrage.Aktionstyp aktionstyp = druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.BeitragErmittlung : (entscheidung.IstZentatorBkv ? BestandsAktionAnfrage.Aktionstyp.ProduktWechsel : BestandsAktionAnfrage.Aktionstyp.VorbereitungserhoehungsInformation);
+				BestandsAktionAnfrage.Aktionstyp aktionstyp = druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.Rechnen : (entscheidung.IstZentatorBkv ? (BestandsAktionAnfrage.Aktionstyp.Rechnen | BestandsAktionAnfrage.Aktionstyp.Drucken | BestandsAktionAnfrage.Aktionstyp.Meltenex) | BestandsAktionAnfrage.Aktionstyp.ZentaTor : (BestandsAktionAnfrage.Aktionstyp.Rechnen | BestandsAktionAnfrage.Aktionstyp.Drucken | BestandsAktionAnfrage.Aktionstyp.Meltenex));
 
 				var request = new BestandsAktionAnfrage
 					   {

@@ -635,12 +635,12 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "Rabattstufe":
                     {
                         // The status object is cast to the calculation basis. Group insurance
-                        // distinguishes company health insurance, Sonstige means single insurance,
+                        // distinguishes company health insurance, Einzel_0 means single insurance,
                         // and every other basis gives null.
                         object vertragsstatus = BT_VertragsstatusInfo.Create(_produkt);
                         if (vertragsstatus != null)
                         {
-                            if (((BT_ST_Berechnungsgrundlage)vertragsstatus) == BT_ST_Berechnungsgrundlage.ApDGruppenversicherung)
+                            if (((BT_ST_Berechnungsgrundlage)vertragsstatus) == BT_ST_Berechnungsgrundlage.Gruppe_1)
                             {
                                 if (BetrieblicheKrankenversicherung)
                                 {
@@ -648,7 +648,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                 }
                                 return "Gruppenversicherung";
                             }
-                            if (((BT_ST_Berechnungsgrundlage)vertragsstatus) == BT_ST_Berechnungsgrundlage.Sonstige)
+                            if (((BT_ST_Berechnungsgrundlage)vertragsstatus) == BT_ST_Berechnungsgrundlage.Einzel_0)
                             {
                                 return "Einzelversicherung";
                             }
@@ -773,25 +773,25 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             // Priority order of the dental add-ons: the first one present is
                             // shown.
-                            if (_produkt.HoleTarif(KV_TARIFE.ZahnplusPraevSZahn1) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.ZEP80) != null)
                             {
-                                return (KV_TARIFE.ZahnplusPraevSZahn1).ToString();
+                                return (KV_TARIFE.ZEP80).ToString();
                             }
-                            if (_produkt.HoleTarif(KV_TARIFE.ZahnplusPraevSZahn2) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.ZR) != null)
                             {
-                                return (KV_TARIFE.ZahnplusPraevSZahn2).ToString();
+                                return (KV_TARIFE.ZR).ToString();
                             }
-                            if (_produkt.HoleTarif(KV_TARIFE.ZahnplusPraevZahn1) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.ZE30) != null)
                             {
-                                return (KV_TARIFE.ZahnplusPraevZahn1).ToString();
+                                return (KV_TARIFE.ZE30).ToString();
                             }
-                            if (_produkt.HoleTarif(KV_TARIFE.ZahnplusPraevZahn2) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.ZE40) != null)
                             {
-                                return (KV_TARIFE.ZahnplusPraevZahn2).ToString();
+                                return (KV_TARIFE.ZE40).ToString();
                             }
-                            if (_produkt.HoleTarif(KV_TARIFE.Zahn_Plus) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.ZE50) != null)
                             {
-                                return (KV_TARIFE.Zahn_Plus).ToString();
+                                return (KV_TARIFE.ZE50).ToString();
                             }
                             // Beschluss vom 02.07.2013: Anlage von beliebigen BC-Sparten ist nun nicht mehr möglich (vgl. TFS 8583)
                             if (!WarSchonAufProdukt && IstZentraleAktion 
@@ -812,9 +812,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         if (_produkt != null)
                         {
-                            if (_produkt.HoleTarif(KV_TARIFE.ZahnplusErgaenzung) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.ZV) != null)
                             {
-                                return (KV_TARIFE.ZahnplusErgaenzung).ToString();
+                                return (KV_TARIFE.ZV).ToString();
                             }
                             // Beschluss vom 02.07.2013: Anlage von beliebigen BC-Sparten ist nun nicht mehr möglich (vgl. TFS 8583)
                             if (!WarSchonAufProdukt && IstZentraleAktion

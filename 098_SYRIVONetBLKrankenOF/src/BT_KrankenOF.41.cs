@@ -319,9 +319,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             if (ersterTarif != null)
                             {
-                                ersterTarif.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Individuell;
+                                ersterTarif.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                             }
-                            _krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Individuell;
+                            _krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                             this.BetrieblicheKrankenversicherung = false;
                         }
                     }
@@ -1543,17 +1543,17 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         case "ZusatzZahn":
                             anwfelder = new List<BT_Tarif.KV_TARIFE>() {
-                                    BT_Tarif.KV_TARIFE.SZ,
-                                    BT_Tarif.KV_TARIFE.SZplusPl,
-                                    BT_Tarif.KV_TARIFE.DmS,
-                                    BT_Tarif.KV_TARIFE.DmSplus,
-                                    BT_Tarif.KV_TARIFE.DmSV
+                                    BT_Tarif.KV_TARIFE.ZEP80,
+                                    BT_Tarif.KV_TARIFE.ZR,
+                                    BT_Tarif.KV_TARIFE.ZE30,
+                                    BT_Tarif.KV_TARIFE.ZE40,
+                                    BT_Tarif.KV_TARIFE.ZE50
                                 };
                             break;
 
                         case "ZusatzZahnErgaenzung":
                             anwfelder = new List<BT_Tarif.KV_TARIFE>() {
-                                    BT_Tarif.KV_TARIFE.SZplus
+                                    BT_Tarif.KV_TARIFE.ZV
                                 };
                             break;
                     }

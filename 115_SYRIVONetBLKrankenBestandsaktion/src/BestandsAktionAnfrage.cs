@@ -26,10 +26,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             Rechnen = 0x0001,
             Drucken = 0x0002,
             Meltenex = 0x0004,
-            ZentaTor = 0x0008,
-            BeitragErmittlung = 0x0010,
-            ProduktWechsel = 0x0020,
-            VorbereitungserhoehungsInformation = 0x0040,
+            ZentaTor = 0x0008
         }
     }
 }

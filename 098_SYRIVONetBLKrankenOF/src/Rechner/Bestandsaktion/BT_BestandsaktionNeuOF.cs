@@ -140,9 +140,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                     _aktion = new BestandsAktionKrankenMitKvDaten(tmpAntrag, AktuellerBenutzer);
                 }
 
-                // nurBeitraege takes precedence; otherwise BKV, BKV-Syvizo and phone sales build
-                // product-change documents, and every other variant builds increase information.
-                var aktion = nurBeitraege ? BestandsAktionAnfrage.Aktionstyp.BeitragErmittlung : IstZentatorBkv || IstZentatorBkvSyvizo || IstTelefonverkauf ? BestandsAktionAnfrage.Aktionstyp.ProduktWechsel : BestandsAktionAnfrage.Aktionstyp.VorbereitungserhoehungsInformation;
+                // nurBeitraege (premiums only) takes precedence; otherwise BKV, BKV-Syvizo and phone
+                // sales also build their ZentaTor files, and every other variant calculates, prints
+                // and adds the general terms.
+                var aktion = nurBeitraege ? BestandsAktionAnfrage.Aktionstyp.Rechnen : IstZentatorBkv || IstZentatorBkvSyvizo || IstTelefonverkauf ? (BestandsAktionAnfrage.Aktionstyp.Rechnen | BestandsAktionAnfrage.Aktionstyp.Drucken | BestandsAktionAnfrage.Aktionstyp.Meltenex) | BestandsAktionAnfrage.Aktionstyp.ZentaTor : (BestandsAktionAnfrage.Aktionstyp.Rechnen | BestandsAktionAnfrage.Aktionstyp.Drucken | BestandsAktionAnfrage.Aktionstyp.Meltenex);
 
                 BestandsAktionAnfrage anfrage = new BestandsAktionAnfrage { CsvInput = Eingabe, Aktionen = aktion };
                 

@@ -1766,22 +1766,22 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             }
             if (Daten.HatBestandsaktion(BT_AktionInfo.BuComfort.Fachlichenummer) == false)
             {
-                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.Zahnzusatz_5186);
+                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.ZEP80);
                 if (!BetrieblicheKrankenversicherung)
                 {
-                    AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.Zahnzusatz_Special_5182);
+                    AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.ZR);
                 }
             }
             if (BetrieblicheKrankenversicherung)
             {
-                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.Zahnergaenzung_komfort_1100);
-                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.Zahnergaenzung_premium_190);
-                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.Zahnergaenzung_spitze_191);
+                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.ZE30);
+                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.ZE40);
+                AddTarifToAuswahlliste(efiZusatzzahn, BT_Tarif.KV_TARIFE.ZE50);
             }
             // Bestand Bienemaja
             if (Daten.HatBestandsaktion(BT_AktionInfo.BieneMaja.Fachlichenummer))
             {
-                efiZusatzzahn.StandardWert = BT_Tarif.KV_TARIFE.Zahnzusatz_Special_5182.ToString();
+                efiZusatzzahn.StandardWert = BT_Tarif.KV_TARIFE.ZR.ToString();
             }
             #endregion Pflichtfeld
             return efiZusatzzahn;
@@ -1805,12 +1805,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 }
             }
             if (Daten.HatBestandsaktion(BT_AktionInfo.BuComfort.Fachlichenummer) == false)
-                AddTarifToAuswahlliste(ErgZahn, BT_Tarif.KV_TARIFE.Zahnergaenzung_Mehr_Komfort_6945);
+                AddTarifToAuswahlliste(ErgZahn, BT_Tarif.KV_TARIFE.ZV);
 
             // Bestand Bienemaja
             if (Daten.HatBestandsaktion(BT_AktionInfo.BieneMaja.Fachlichenummer))
             {
-                ErgZahn.StandardWert = BT_Tarif.KV_TARIFE.Zahnergaenzung_Mehr_Komfort_6945.ToString();
+                ErgZahn.StandardWert = BT_Tarif.KV_TARIFE.ZV.ToString();
             }
             else
             {
