@@ -99,7 +99,12 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                         letzterKunde = kunde;
                     }
                 }
-                fehler.Add(kunde.Logger.ExcelFehlerZeilenErzeugen());
+                // Null means nothing to report for this customer.
+                string[][] fehlerZeilen = kunde.Logger.ExcelFehlerZeilenErzeugen();
+                if (fehlerZeilen != null)
+                {
+                    fehler.Add(fehlerZeilen);
+                }
             }
 
             foreach (var liste in listen)
