@@ -835,7 +835,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return null;
             }
 
-            if (produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Auslagerung
+            if (produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds
                 && produkt.IstAuslagerungPensionszusage())
             {
                 // An outsourcing form with RALDATOR maps the code directly: 08 → Beitragsabzug, 107 →
@@ -1202,7 +1202,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         yield return DynamischeBonusrente.AuswahlEintrag();
                     }
                     else if (_lebenProdukt.BAV.Durchfuehrungsweg
-                             == BT_ST_Durchfuehrungsweg.Auslagerung)
+                             == BT_ST_Durchfuehrungsweg.Pensionsfonds)
                     {
                         yield return DynamischeBonusrente.AuswahlEintrag();
 
@@ -1933,7 +1933,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return result;
             }
 
-            if (_produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Auslagerung
+            if (_produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds
                 && _produkt.IstAuslagerungPensionszusage())
             {
                 // The order here is Beitragsabzug, then Kapitalbonus when the default is not a

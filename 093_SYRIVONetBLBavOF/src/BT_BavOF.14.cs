@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.BavOF
                         Meldungen.AddRange(meldungen);
 
                         if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Rueckdeckung && IstAuslagerung)
-                            || Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Auslagerung)
+                            || Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds)
                         {
                             var produktVersicherung = produkt.GetHauptVersicherung();
                             // Drops age benefits with no reinsured benefit value before the
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BavOF
                                 }
                             }
 
-                            if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Auslagerung)
+                            if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds)
                             {
                                 //Pastservice-Uebertragungen ergänzen.
                                 if (produkt.BAV.Zusage.Auslagerung == null)

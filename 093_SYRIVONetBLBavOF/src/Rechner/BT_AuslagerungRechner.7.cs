@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         public BT_AuslagerungRechner()
             : base(null)
         {
-            Init(BT_ST_Durchfuehrungsweg.Auslagerung);
+            Init(BT_ST_Durchfuehrungsweg.Pensionsfonds);
         }
 
         /// <summary>

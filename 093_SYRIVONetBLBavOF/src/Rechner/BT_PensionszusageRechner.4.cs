@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             };
             BT_Elementarprodukt ep = new BT_Rente() { IstHauptversicherung = true };
             tmpProdukt.Elementarprodukt.Add(ep);
-            ep.Produktattribut.Add(BT_ST_Produktattribut.Rentengarantie);
+            ep.Produktattribut.Add(BT_ST_Produktattribut.MitRentengarantiezeit_23);
 
             return tmpProdukt;
             }

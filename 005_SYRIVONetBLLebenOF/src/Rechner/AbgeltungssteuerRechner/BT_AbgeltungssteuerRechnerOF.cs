@@ -274,8 +274,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
       if (_hauptversicherung != null && !_hauptversicherung.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Pflegeoption)) {
         this.AddEfiRentengarantiezeitEfi(_gruppeHauptversicherung, ref _lebenProdukt);
       }
-      else {//bei Produkt mit Pflegeoption wird Produktattr. 22 rausgenommen
-        if (_hauptversicherung != null) { _hauptversicherung.Produktattribut.Remove(BT_ST_Produktattribut.Rentengarantie); }
+      else {//bei Produkt mit Pflegeoption wird Produktattr. 23 rausgenommen
+        if (_hauptversicherung != null) { _hauptversicherung.Produktattribut.Remove(BT_ST_Produktattribut.MitRentengarantiezeit_23); }
 
         //auch die Berechnungsvorgeben muessen enthfernt werden, falls vorhanden
         var _rente = _hauptversicherung as BT_Rente;
