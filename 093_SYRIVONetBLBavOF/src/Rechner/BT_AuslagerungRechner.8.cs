@@ -182,10 +182,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                     var writeTime = File.GetLastWriteTime(xmlBilanzInserted);
                     string argumentBilanz = String.Format("/c {0} {1}", xmlBilanzInserted, auslagerung.PastService.AnwartschaftPer_Datum);
-                    // Both tasks share sbOutput, sbError, fehlerBeimLesen and zusage; only the
-                    // reader callback differs, so the output of the two runs ends up in the same
-                    // buffers.
-                    Task task1 = Task.Factory.StartNew(() => this.BerechneBarwerte(exe, argumentBilanz, sbOutput, sbError, writeTime, xmlBilanzInserted, fehlerBeimLesen, zusage, reader.BelegeTaldazaBeitrag));
+                    // Both tasks share sbOutput, sbError, fehlerBeimLesen and zusage, so the output
+                    // of the two runs ends up in the same buffers; each reads with its own reader,
+                    // which keeps the loaded document while it fills zusage.
+                    Task task1 = Task.Factory.StartNew(() => this.BerechneBarwerte(exe, argumentBilanz, sbOutput, sbError, writeTime, xmlBilanzInserted, fehlerBeimLesen, zusage, new BT_BarwertReader(true).BelegeTaldazaBeitrag));
 
                     DateTime timestart = DateTime.UtcNow;
                     gotResult = task1.Wait(span);
