@@ -163,8 +163,10 @@ namespace SYRIVO.Net.BL.Leben
 
                                 if (NVGPerson.Einkommen.Any())
                                 {
+                                    // The comparison history without the product is computed over the product's years:
+                                    // BelegeErgebnis compares each of them (016 BT_SteuerRechnerBasis).
                                     IBT_Meldung msg =
-                                        steuerrechner.Calc(LebenProdukt.ID, berechnungOhneProdukt: false);
+                                        steuerrechner.Calc(LebenProdukt.ID, berechnungOhneProdukt: true);
                                     if (msg != null)
                                     {
                                         _meldungen.Add(msg);

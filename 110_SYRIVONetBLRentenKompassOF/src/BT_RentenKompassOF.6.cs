@@ -40,13 +40,13 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             var efi = new BT_ErfassungsfeldInfo("GruppeVersicherungsschutz", "Versicherungsschutz");
 
-            //NLV ist standardgesellschaft und darf nicht ausgegraut werden => wird vor allem für FakeBeratung gebraucht
+            //NLV (in der Gesellschaftsliste PRITANIX) ist standardgesellschaft und darf nicht ausgegraut werden => wird vor allem für FakeBeratung gebraucht
             if (BT_GesellschaftInfo.Create(privatProdukt) == null)
             {
-                BT_GesellschaftInfo.FuelleBipro("NLV", privatProdukt);
+                BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.PRITANIX, privatProdukt);
             }
-            BT_GesellschaftInfo.FuelleBipro("NLV", basisProdukt);
-            BT_GesellschaftInfo.FuelleBipro("NLV", zulagenProdukt);
+            BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.PRITANIX, basisProdukt);
+            BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.PRITANIX, zulagenProdukt);
 
             // The start date field is only added when the factory returns one.
             BlLebenOF.GetVersicherungsbeginnEFI(privatProdukt)?.AddTo(efi, GetWertVersicherungsschutz, SetWertVersicherungsschutz, true);

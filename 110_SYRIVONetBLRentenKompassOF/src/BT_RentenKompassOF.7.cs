@@ -50,11 +50,11 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				{
 					efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					// Reading the field's default value and writing it back discards the user's
-					// company choice, and FuelleBipro then fills the private product from the NLV
-					// entry. The private product therefore follows NLV whenever the profile is
-					// return- or safety-oriented.
+					// company choice, and FuelleBipro then fills the private product from the same
+					// standard company (PRITANIX). The private product therefore follows it whenever
+					// the profile is return- or safety-oriented.
 					efi.SetWert(efi.GetStandardWert(), false); // NBL sperren
-					BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.NLV, _privatProdukt);
+					BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.PRITANIX, _privatProdukt);
 				}
 				else
 				{
