@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // Je nach Auspraeung das passende Produktattribut wählen
                     if (vertrag.Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM)
                     {
-                        vertrag.ProduktAttributHinzufuegen(BT_ST_Produktattribut.EM);
+                        vertrag.ProduktAttributHinzufuegen(BT_ST_Produktattribut.AuspraegungErwerbsminderung_31);
                         vertrag.ProduktAttributHinzufuegen(BT_ST_Produktattribut.Basis);
 
                         // The product group follows the scope only on the main insurance; rider
@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     }
                     else
                     {
-                        vertrag.ProduktAttributHinzufuegen(BT_ST_Produktattribut.RU);
+                        vertrag.ProduktAttributHinzufuegen(BT_ST_Produktattribut.AuspraegungBerufsunfaehigkeit_30);
 
                         if (vertrag.IstHauptversicherung == true)
                         {
@@ -319,9 +319,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (auspraegungInfo.Auspraegung == null)
                     {
                         // Alles wieder entfernen
-                        vertrag.Produktattribut.Remove(BT_ST_Produktattribut.EM);
+                        vertrag.Produktattribut.Remove(BT_ST_Produktattribut.AuspraegungErwerbsminderung_31);
 
-                        vertrag.Produktattribut.Remove(BT_ST_Produktattribut.RU);
+                        vertrag.Produktattribut.Remove(BT_ST_Produktattribut.AuspraegungBerufsunfaehigkeit_30);
                     }
 
                     //"Premium-Attribut wird nur benötigt wenn BUZ-Komfort vorhanden sein

@@ -1043,8 +1043,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         EHI_Basis,
         [System.Runtime.Serialization.EnumMember(Value="EHPL")]
         EHPL,
-        [System.Runtime.Serialization.EnumMember(Value="EM")]
-        EM,
         [System.Runtime.Serialization.EnumMember(Value="EarningsOhneGarantie")]
         EarningsOhneGarantie,
         [System.Runtime.Serialization.EnumMember(Value="Einmalbeitrag")]
@@ -1181,8 +1179,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Premium,
         [System.Runtime.Serialization.EnumMember(Value="ProgressivLinearfallend")]
         ProgressivLinearfallend,
-        [System.Runtime.Serialization.EnumMember(Value="RU")]
-        RU,
         [System.Runtime.Serialization.EnumMember(Value="RVAG")]
         RVAG,
         [System.Runtime.Serialization.EnumMember(Value="RW_RENTENGARANTIEZEIT")]
