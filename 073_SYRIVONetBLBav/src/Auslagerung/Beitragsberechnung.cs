@@ -266,9 +266,8 @@ namespace SYRIVO.Net.BL.BAV.Auslagerung
             BT_Versorgung vp = null;
             BT_ST_Berufsstatus? status = Vp.GetBerufsstatus();
 
-            if (status == BT_ST_Berufsstatus.AktiverMitAnwartschaft ||
-                status == BT_ST_Berufsstatus.AktiverOhneAnwartschaft ||
-                status == BT_ST_Berufsstatus.AlterspensionaerOhneAnwartschaft)
+            if (status == BT_ST_Berufsstatus.im_Beruf ||
+                status == BT_ST_Berufsstatus.Altersrentner)
             {
                 vp = auslagerung.PastService.GetVersorgung<BT_AltersVersorgung>();
             }
