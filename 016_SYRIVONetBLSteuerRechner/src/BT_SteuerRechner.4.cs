@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 			// Private basic-pension contributions of the customer count against the same
 			// basic-pension cap as the statutory pension contributions.
-			versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.PrivatjalveNex);
+			versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente);
 
 			//Summe über die beiden Einkommen!
 			decimal basisRentenMax = BT_Steuergroessen.MaxBasisBeitragSingle(termin.Year, BT_ST_Zahlungsweise.Jaehrlich_1) * veranlagungFaktor;
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			// with own income.
 			if (veranlagungFaktor == 2 && partner != null && summeOeffLeistungenPartner > 0)
 			{
-				versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.PrivatjalveNex);
+				versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.BasisRente);
 
 				//Beamte müssen den Arbeitnehmeranteil ausrechnen!
 				reduziereBasisRentenBeitragMax = false;
@@ -148,11 +148,11 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 			if (versorgungsaufwendung <= basisRentenMax)
 			{
-				basisRentenBeitragAbziehbar = verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.PrivatjalveNex);
+				basisRentenBeitragAbziehbar = verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente);
 			}
 			else
 			{
-				basisRentenBeitragAbziehbar = Math.Max(verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.PrivatjalveNex)
+				basisRentenBeitragAbziehbar = Math.Max(verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente)
 													   - (versorgungsaufwendung - basisRentenMax), 0);
 			}
 
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 			if (veranlagungFaktor == 2 && partner != null && summeOeffLeistungenPartner > 0)
 			{
-				versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.PrivatjalveNex);
+				versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.BasisRente);
 
 				if (partner.IstBeamter())
 				{
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			// The variant called with false leaves the basic-pension contribution out, so that it
 			// can be added separately.
 			if (mitBasisRentenBeitrag)
-				grvAnnoKunde += verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.PrivatjalveNex);
+				grvAnnoKunde += verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente);
 
 			//sonstige Vorsorge
 			vorsorgeAufwendung = grvAnnoKunde + (person.Einkommenssteuer.SonstigjalveNexJahr ?? 0);

@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 {
                     BT_ST_RechtlicheGestaltung? rechtlicheGestaltung = produkt.GetRechtlicheGestaltung();
                     // Basisrente takes priority: a product of that type never also sets mitBav.
-                    if (rechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ErGrv__zMonatBasisrente_Rürup_ohneSteuergeförderteBav)
+                    if (rechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BasisRente)
                     {
                         mitBasisRente = true;
                     }

@@ -307,8 +307,6 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Eigenvorsorge,
         [EnumMember(Value = "Entgeltumwandlung")]
         Entgeltumwandlung,
-        [EnumMember(Value = "ErGrv__zMonatBasisrente_Rürup_ohneSteuergeförderteBav")]
-        ErGrv__zMonatBasisrente_Rürup_ohneSteuergeförderteBav,
         [EnumMember(Value = "ORentengarantie")]
         ORentengarantie,
         [EnumMember(Value = "Organzusage")]

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using SYRIVO.Net.BL.RentenKompassOF;
+using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using Xunit;
+
+namespace Program.Tests.Leben
+{
+    // Setzt wie der Sterbegeldtest das Arbeitsverzeichnis des Prozesses: dieselbe Sammlung, nicht nebenläufig.
+    [Collection("SqlServerErsatz")]
+    public class RentenkompassTests
+    {
+        private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
+        {
+            return new[] { _efi }.Concat((_efi.KindInfos ?? new List<BT_ErfassungsfeldInfo>()).SelectMany(Felder));
+        }
+
+        private static IEnumerable<string> Worte(BT_AusgabeObjekt _objekt)
+        {
+            var zeile = _objekt as BT_Zeile;
+            var gruppe = _objekt as BT_Wortgruppe;
+            var expander = _objekt as BT_ExpanderObjekt;
+            if (zeile != null) return zeile.WortgruppenListe.SelectMany(Worte);
+            if (gruppe != null) return gruppe.WortListe.Select(_w => _w.Text);
+            if (expander != null) return expander.KindAusgabeObjekte.SelectMany(Worte);
+            return new string[0];
+        }
+
+        /// <summary>
+        /// Rentenkompass (110/133, wie ihn sein Rechnerdienst 087 führt): Personen mit Geburtsdatum und Jahresbrutto,
+        /// der Reiter Bedarf (setzt den Versorgungswunsch), dann AngebotAngebotPlus: neben der PrivatRente rechnet er
+        /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag.
+        /// </summary>
+        [Fact]
+        public void Rentenkompass_rechnet_BasisRente_mit_Steuerersparnis()
+        {
+            var rechner = new BT_RentenKompassOF();
+            var personen = rechner.GetTabErfassungsfeld("Personen", false);
+            ((BT_ErfassungsfeldInfo<DateTime?>)Felder(personen).First(_f => _f.Schluessel == "GebDat")).Wert = new DateTime(1985, 5, 15);
+            ((BT_ErfassungsfeldInfo<decimal?>)Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 50000m;
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { personen });
+
+            List<string> worte;
+            string altesVerzeichnis = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                rechner.GetTabErfassungsfeld("Bedarf", false);
+                rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
+                worte = rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus").Item1.SelectMany(Worte).ToList();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = altesVerzeichnis;
+            }
+            int basis = worte.IndexOf("BasisRente");
+            Assert.True(basis >= 0, string.Join(" | ", worte));
+            Func<string, decimal> betrag = _text => decimal.Parse(worte[worte.IndexOf(_text, basis) + 1].Replace(" EUR", ""), CultureInfo.GetCultureInfo("de-DE"));
+            decimal beitrag = betrag("Zahlbeitrag vor Steuerersparnis");
+            decimal ersparnis = betrag("Steuerersparnis");
+            Assert.True(ersparnis > 0 && beitrag > ersparnis, beitrag + " / " + ersparnis);
+        }
+    }
+}
