@@ -749,11 +749,11 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         if (_produkt != null)
                         {
-                            // AmbOptPlus takes precedence over VSOptiMedPlus when both are
+                            // VORS takes precedence over VSOptiMedPlus when both are
                             // present.
-                            if (_produkt.HoleTarif(KV_TARIFE.AmbOptPlus) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.VORS) != null)
                             {
-                                return (KV_TARIFE.AmbOptPlus).ToString();
+                                return (KV_TARIFE.VORS).ToString();
                             }
                             if (_produkt.HoleTarif(KV_TARIFE.VSOptiMedPlus) != null)
                             {

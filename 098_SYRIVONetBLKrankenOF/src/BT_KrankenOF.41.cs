@@ -1537,7 +1537,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         case "ZusatzVorsorge":
                             anwfelder = new List<BT_Tarif.KV_TARIFE>() {
-                                    BT_Tarif.KV_TARIFE.PVV
+                                    BT_Tarif.KV_TARIFE.VORS
                                 };
                             break;
 

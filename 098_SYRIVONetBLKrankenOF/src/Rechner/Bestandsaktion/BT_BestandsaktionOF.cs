@@ -1731,14 +1731,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                     efiVorsorge.AddKennzeichen(BT_Kennzeichen.Button);
                     // These add-on tariffs exclude the preventive care tariff, so a tariff that is
                     // already selected is removed here, not only hidden.
-                    produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Vorsorgezusatz_2014_83, false);
+                    produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.VORS, false);
                     meldungen.Add(meldung.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AendereProduktElement_4, "Die Auswahl eines Vorsorgetarifs ist für den gewählten Ergänzungstarif nicht zulässig."));
                     efiVorsorge.AddMeldung(meldungen.FirstOrDefault());
                     return efiVorsorge;
                 }
             }
             if (Daten.HatBestandsaktion(BT_AktionInfo.BuComfort.Fachlichenummer) == false)
-                AddTarifToAuswahlliste(efiVorsorge, BT_Tarif.KV_TARIFE.Vorsorgezusatz_2014_83);
+                AddTarifToAuswahlliste(efiVorsorge, BT_Tarif.KV_TARIFE.VORS);
 
             #endregion Pflichtfeld
 
