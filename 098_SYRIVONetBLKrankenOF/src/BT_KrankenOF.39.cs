@@ -528,17 +528,17 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "KrankenhausTagegeldWert":
                 case "KrankenhausTagegeldWert2":
                     {
-                        // All four keys read the same KHTFlex daily rate. A missing product gives
+                        // All four keys read the same KHT daily rate. A missing product gives
                         // a null int rather than 0.
                         return _produkt != null
-                            ? _produkt.HoleTagegeld(KV_TARIFE.KHTFlex)
+                            ? _produkt.HoleTagegeld(KV_TARIFE.KHT)
                             : (int?)null;
                     }
                 case "AktionenKrankenhausTagegeldWert":
                     {
                         if (_produkt == null) return 0;
                         // A missing product or missing rate both give 0 here.
-                        return _produkt.HoleTagegeld(KV_TARIFE.KHTFlex) ?? 0;
+                        return _produkt.HoleTagegeld(KV_TARIFE.KHT) ?? 0;
                     }
                 case "TagegeldTaAktiv":
                     {
@@ -587,9 +587,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             return null;
                         }
-                        bool wert = _produkt.HatTarif(KV_TARIFE.KHTFlex);
+                        bool wert = _produkt.HatTarif(KV_TARIFE.KHT);
                         if (personAmExpander != null && (WarSchonAufProduktFuerPerson(personAmExpander.PartnerID) || 
-                                                         GetTarifGesetztFuerPerson(KV_TARIFE.KHTFlex, personAmExpander)))
+                                                         GetTarifGesetztFuerPerson(KV_TARIFE.KHT, personAmExpander)))
                         {
                             return wert;
                         }
@@ -601,7 +601,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "KrankenhaustagegeldKinderJN":
                 case "VoreinstellungenKrankenhaustagegeldJN":
                     {
-                        // This checks HatKHT rather than KHTFlex, and returns a plain bool: false,
+                        // This checks HatKHT, and returns a plain bool: false,
                         // never null.
                         return (_produkt != null && _produkt.HatKHT());
                     }
@@ -1154,7 +1154,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             return null;
                         }
-                        BT_Tarif tarif = _produkt.HoleTarif(KV_TARIFE.KHTFlex);
+                        BT_Tarif tarif = _produkt.HoleTarif(KV_TARIFE.KHT);
                         if (tarif != null)
                         {
                             return BT_AnwartschaftInfo.Create(tarif); 

@@ -932,7 +932,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             BT_Person person15 = _krankenProdukt.GetVersichertePerson(PartnerListe);
 
-                            SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld, person15, false);
+                            SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.KHT, person15, false);
                         }
                     }
                     else
@@ -941,7 +941,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         BT_Person person16 = _krankenProdukt.GetVersichertePerson(PartnerListe);
 
-                        SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld, person16, false);
+                        SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.KHT, person16, false);
                     }
 
                     break;
@@ -1452,7 +1452,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // already exists. This case never adds or removes the tariff.
                         if (_erfassungInfo.WertZahl() != null && _erfassungInfo.WertZahl() > 0)
                         {
-                            if (_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld))
+                            if (_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KHT))
                             {
                                 _krankenProdukt.SetzeOderLoescheTagegeld(_erfassungInfo.WertZahl(), "KHT");
                             }
@@ -1466,7 +1466,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "AktionenKrankenhausTagegeldWert":
 
                     {
-                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld, _erfassungInfo.WertZahl(), 5, true);
+                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.KHT, _erfassungInfo.WertZahl(), 5, true);
 
                         // A rate of 0 or below means the allowance is not taken from the defaults.
                         // A null rate also yields true, because a comparison with null is false.
@@ -1869,7 +1869,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     if (_erfassungInfo.WertBool() != null && _erfassungInfo.WertBool() == true)
                     {
-                        var tarif = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld);
+                        var tarif = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.KHT);
 
                         if (tarif == null) return;
 
@@ -1877,7 +1877,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                     else
                     {
-                        var tarif = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld);
+                        var tarif = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.KHT);
                         if (tarif == null) return;
 
                         BT_AnwartschaftInfo.FuelleBipro(tarif, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
