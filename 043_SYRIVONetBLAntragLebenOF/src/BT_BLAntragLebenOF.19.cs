@@ -12,7 +12,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragLebenOF
 {

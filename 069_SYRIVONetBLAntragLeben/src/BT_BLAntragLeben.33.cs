@@ -130,9 +130,9 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     if (risiken != null)
                     {
-                        if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko")))
+                        if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko")))
                         {
-                            IEnumerable<BT_Fragenkomplex> diagnosen = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko")).FirstOrDefault().Fragenkomplex.Where(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko");
+                            IEnumerable<BT_Fragenkomplex> diagnosen = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko")).FirstOrDefault().Fragenkomplex.Where(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko");
             
                             // Answers from the pre-enquiry, found under "Gesundheit und Risiko",
                             // are matched against the application's own health questions by their
@@ -246,9 +246,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                             var einfachefragenLandVorab = SucheAlleEinfachenFragenMitContains(diagnosen.ToList(), "31", "45");
                             if (einfachefragenLandVorab.Any())
                             {
-                                if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland)))
+                                if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland)))
                                 {
-                                    IEnumerable<BT_Fragenkomplex> landsVorab = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland)).FirstOrDefault().Fragenkomplex.Where(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland);
+                                    IEnumerable<BT_Fragenkomplex> landsVorab = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland)).FirstOrDefault().Fragenkomplex.Where(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland);
 
                                     List<BT_EinfacheFrage> einfachefragenLandAntrag = SucheAlleEinfachenFragenMitContains(landsVorab.ToList(), "31", "45");
                                     
@@ -767,10 +767,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                     List<BT_Risikopruefung> risiken = pers.GetRisikopruefung();
                     if (risiken != null)
                     {
-                        var diagnosenAuslandsreise = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland)).FirstOrDefault();
+                        var diagnosenAuslandsreise = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Ausland)).FirstOrDefault();
                         if (diagnosenAuslandsreise == null)
                         {
-                            diagnosenAuslandsreise = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtErweitert)_f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko")).FirstOrDefault();
+                            diagnosenAuslandsreise = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Gesundheit und Risiko")).FirstOrDefault();
                         }
                         if (diagnosenAuslandsreise != null)
                         {

@@ -8,12 +8,20 @@
 //   (the APIs without a connect text) gets no answer: its sender reads none.
 // - REQUEST <request><operation><assess>: the light-mode risk check of the case sent in
 //   caseSourceReference/directCaseReference. Rule (sample, not the insurer's): every case attribute
-//   answered yes (DBRefValue Name "ja" / Id "1", or BoolValue true) is a risk found; none: standard
+//   answered yes (DBRefValue Name "ja" / Id "1", or BoolValue true) from a risk-data source (a value's
+//   Source, else the case's DefaultSource; not the contract conditions, Source TypeId 1, which carry
+//   e.g. the signatures) is a risk found; none: standard
 //   acceptance (PolicyCanBeIssued Yes, no result level); one or more: referral "to be checked by the
 //   experts" (ResultLevelId 5, PolicyCanBeIssued No) with the questions answered yes as errorDescription
 //   warnings (returnCode 1).
-// - any other request (search, capture, userAction, transferCase) is answered with returnCode 2 and
-//   an errorDescription saying the stand-in does not serve it.
+// - REQUEST <request><operation><capture> (the capture API EDV1, 069 SendeFalldaten): the case sent in
+//   caseSourceReference/directCaseReference becomes the connection's current case; answered returnCode 0
+//   with it in caseDestinationReference/directCaseReference (no capture screens: the stand-in has no
+//   knowledge-base screens, so the caller asks no further questions).
+// - REQUEST <request><operation><transferCase> with caseSourceReference/currentReference (069
+//   HoleFalldaten): answers the connection's current case the same way (returnCode 2 when none was sent).
+// - any other request (search, userAction, …) is answered with returnCode 2 and an errorDescription
+//   saying the stand-in does not serve it.
 // - DISCONNECT: answered, then the connection is closed.
 // Start: mono Compass.exe [--port 1846] [--http-port 8091] [--verbose]; listens on localhost only. The HTTP port
 // serves the token and search web services of Webdienste.cs.
@@ -59,6 +67,7 @@ namespace CompassErsatz
             using (client)
             {
                 NetworkStream s = client.GetStream();
+                XElement aktuellerFall = null;
                 try
                 {
                     while (true)
@@ -75,7 +84,7 @@ namespace CompassErsatz
                         // A zero-length REQUEST (the APIs without a connect text) is not answered: the client's
                         // send of it returns 0 and it reads no reply (BT_BLCompassSocket.erstelleVerbindung).
                         if (befehl == 2 && laenge == 0) continue;
-                        string antwort = Antwort(befehl, anfrage);
+                        string antwort = Antwort(befehl, anfrage, ref aktuellerFall);
                         if (verbose) Console.WriteLine("<< " + antwort);
                         Sende(s, befehl, antwort);
                         if (befehl == 3) return;
@@ -115,7 +124,7 @@ namespace CompassErsatz
             return "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + new XElement("response", op).ToString(SaveOptions.DisableFormatting);
         }
 
-        static string Antwort(int befehl, string anfrage)
+        static string Antwort(int befehl, string anfrage, ref XElement aktuellerFall)
         {
             if (befehl == 1)
             {
@@ -127,7 +136,17 @@ namespace CompassErsatz
             try { wurzel = XElement.Parse(anfrage); }
             catch (System.Xml.XmlException e) { return Ergebnis("3", null, "E: Anfrage ist kein XML: " + e.Message); }
             if (wurzel.Name == "socketsConnect") return Ergebnis("0", null);
-            XElement assess = wurzel.Name == "request" ? wurzel.Elements("operation").Elements("assess").FirstOrDefault() : null;
+            XElement operation = wurzel.Name == "request" ? wurzel.Elements("operation").Elements().FirstOrDefault() : null;
+            if (operation != null && operation.Name == "capture")
+            {
+                XElement gesendet = operation.Elements("caseSourceReference").Elements("directCaseReference").Elements("Case").FirstOrDefault();
+                if (gesendet == null) return Ergebnis("2", null, "E: capture ohne Fall");
+                aktuellerFall = new XElement(gesendet);
+                return FallAntwort(aktuellerFall);
+            }
+            if (operation != null && operation.Name == "transferCase" && operation.Elements("caseSourceReference").Elements("currentReference").Any())
+                return aktuellerFall == null ? Ergebnis("2", null, "E: kein aktueller Fall") : FallAntwort(aktuellerFall);
+            XElement assess = operation != null && operation.Name == "assess" ? operation : null;
             XElement fall = assess == null ? null : assess.Descendants("Case").FirstOrDefault();
             if (fall == null)
                 return Ergebnis("2", null, "E: " + (wurzel.Descendants().Select(d => d.Name.LocalName).FirstOrDefault() ?? wurzel.Name.LocalName)
@@ -135,12 +154,20 @@ namespace CompassErsatz
             return Pruefe(fall);
         }
 
-        // Risk check: the questions answered yes are the risks found.
+        static string FallAntwort(XElement fall)
+        {
+            return Ergebnis("0", new XElement("caseDestinationReference", new XElement("directCaseReference", new XElement(fall))));
+        }
+
+        // Risk check: the questions answered yes (from a risk-data source) are the risks found.
         static string Pruefe(XElement fall)
         {
+            var vertragsbedingungen = fall.Elements("Source").Where(q => (string)q.Attribute("TypeId") == "1").Select(q => (string)q.Attribute("Id")).ToList();
+            string standardQuelle = fall.Elements("Source").Where(q => (string)q.Attribute("DefaultSource") == "Yes").Select(q => (string)q.Attribute("Id")).FirstOrDefault();
             var risiken = fall.Descendants("CaseAttribute").Where(a => a.Elements("CaseAttributeValue").Any(v =>
+                    !vertragsbedingungen.Contains((string)v.Attribute("Source") ?? standardQuelle) && (
                     v.Elements("DBRefValue").Any(d => (string)d.Attribute("Name") == "ja" || (string)d.Attribute("Id") == "1" && d.Attribute("Name") == null)
-                    || v.Elements("BoolValue").Any(b => ((string)b.Attribute("Value") ?? b.Value).Trim().ToLowerInvariant() == "true")))
+                    || v.Elements("BoolValue").Any(b => ((string)b.Attribute("Value") ?? b.Value).Trim().ToLowerInvariant() == "true"))))
                 .Select(a => (string)a.Attribute("TypeIdName") ?? (string)a.Attribute("TypeId")).ToList();
             var ergebnis = new XElement("Result", new XAttribute("Id", (string)fall.Attribute("Id") ?? "0"),
                 new XAttribute("AssessmentDate", DateTime.Today.ToString("yyyy-MM-dd")),
