@@ -328,30 +328,42 @@ namespace SYRIVO.Net.BL.Basis
                 case Modul.KV_Betriebliche:
                     return "SL_BetrieblicheKV";
                 case Modul.LV_Berufsunfähigkeit:
+                case Modul.BT_BUPro:
                     return "SL_BU";
                 case Modul.LV_Grundfähigkeit:
+                case Modul.BT_GFPro:
                     return "SL_GU";
                 case Modul.LV_DreadDisease:
+                case Modul.BT_NESPro:
                     return "SL_SchwereErkrankung";
                 case Modul.LV_PrivatRente:
+                case Modul.BT_NVGPro:
                     return "SL_PrivateRente";
                 case Modul.LV_ZulagenRente:
+                case Modul.BT_NVGPro2:
                     return "SL_Zulage";
                 case Modul.LV_BasisRente:
+                case Modul.BT_RVPro:
                     return "SL_BasisRente";
                 case Modul.LV_BieneMaja:
+                case Modul.BT_BieneMajaPro:
                     return "SL_BieneMajaNeu";
                 case Modul.LV_PflegeRente:
+                case Modul.BT_PVPro:
                     return "SL_PflegeRente";
                 case Modul.LV_Bestattungsvorsorge:
+                case Modul.BT_BTPro:
                     return "SL_Bestattung";
                 case Modul.LV_Sterbegeld:
                     return "SL_Sterbegeld";
                 case Modul.LV_Kapitalisierung:
+                case Modul.BT_BAPro:
                     return "SL_Kapitaltarife";
                 case Modul.LV_Kapitaltarife:
+                case Modul.BT_KTPro:
                     return "SL_KlvRechner";
                 case Modul.LV_Risikotarife:
+                case Modul.BT_RTPro:
                     return "SL_Risiko";
                 case Modul.LV_Risikovoranfrage:
                     return "SL_Vorabanfrage";
