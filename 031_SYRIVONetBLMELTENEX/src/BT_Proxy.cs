@@ -43,13 +43,14 @@ namespace SYRIVO.Net.BL.MELTENEX
 
             try
             {
-                // Only requests whose source is MELTENEX and which carry a ProduktID are handled; all
+                // Only requests whose source is the MELTENEX call (Creatoraufruf, as the print steering
+                // 134 and the portfolio action 115 mark them) and which carry a ProduktID are handled; all
                 // others are left untouched.
                 foreach (var groupedAnforderungen in from BT_Dokumentanforderung dokAnforderung in
                                                          _geschaeftsVorgang.Dokumentanforderung
                                                      where
                                                          dokAnforderung.Dokumentquelle
-                                                         == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.MELTENEXSteuerung
+                                                         == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
                                                          && dokAnforderung.ProduktID != null
                                                      group dokAnforderung by dokAnforderung.ProduktID)
                 {
@@ -202,8 +203,15 @@ namespace SYRIVO.Net.BL.MELTENEX
                 _geschaeftsVorgang.Datei.Add(datei);
             }
 
+            // Requests of this product for other pages (e.g. the health terms: VVG table of contents,
+            // general information, contract conditions) share that file as well.
+            var seitenMitEigenerZuordnung = new[] { BT_Enumerationen.SeitenID.AntragsTeilDatenVs, BT_Enumerationen.SeitenID.AntragsAllgemein, BT_Enumerationen.SeitenID.BeratungsTeil, BT_Enumerationen.SeitenID.ZusatzAllgemein, BT_Enumerationen.SeitenID.AntragsObjektbezogen }.Select(_seite => _seite.ToString());
+            var uebrige = (from anf in _geschaeftsVorgang.Dokumentanforderung
+                           where anf.ProduktID == _produktId && anf.DateiID == null && !seitenMitEigenerZuordnung.Contains(anf.DokumentID[0])
+                           select anf).ToList();
+
             // The general, advice and additional pages share one file, and therefore one DateiID.
-            if (antragsNV.Count() + beratungNV.Count() + zusatzNV.Count() > 0)
+            if (antragsNV.Count() + beratungNV.Count() + zusatzNV.Count() + uebrige.Count > 0)
             {
                 string pdf = string.Empty;
                 // The PDFs not used by the object-related page are merged; for example, 4 PDFs
@@ -237,6 +245,8 @@ namespace SYRIVO.Net.BL.MELTENEX
                 {
                     zusatzNV.First().DateiID = datei.DateiID;
                 }
+
+                uebrige.ForEach(_anf => _anf.DateiID = datei.DateiID);
             }
         }
 

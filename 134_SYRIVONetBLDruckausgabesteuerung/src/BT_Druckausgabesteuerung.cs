@@ -1799,14 +1799,13 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                                  druckausgabesteuerungKonfiguration.MeltenexVersion);
                     // The call blocks and fills _gevoFuerMeltenex in place. Drucke reads its requests
                     // and files after the wait. A missing configuration silently produces nothing.
-                    BT_Proxy.getMELTENEX(_gevoFuerMeltenex,
-                                    new BT_MELTENEXKommunikatorDatenService
-                                    {
-                                        ServerName =
-                                            druckausgabesteuerungKonfiguration.MeltenexServer,
-                                        Version =
-                                            druckausgabesteuerungKonfiguration.MeltenexVersion
-                                    });
+                    // MELTENEX_Webservice chooses the web service (031 MeltenexWebServiceClient) over the pipe.
+                    var komDaten = druckausgabesteuerungKonfiguration.MeltenexWebservice
+                                       ? new BT_MELTENEXKommunikatorDatenWebService()
+                                       : new BT_MELTENEXKommunikatorDatenService();
+                    komDaten.ServerName = druckausgabesteuerungKonfiguration.MeltenexServer;
+                    komDaten.Version = druckausgabesteuerungKonfiguration.MeltenexVersion;
+                    BT_Proxy.getMELTENEX(_gevoFuerMeltenex, komDaten);
 
                 }
 

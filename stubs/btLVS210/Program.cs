@@ -219,7 +219,7 @@ namespace BtLvs210
             if (sterbegeld && !attribute.Any(a => a.Value == "07"))
                 neue.Add("07");
             foreach (var name in neue)
-                attribute.Last().AddAfterSelf(new XElement(Lv + "Produktattribut", new XAttribute(Xsi + "type", (string)attribute.Last().Attribute(Xsi + "type") ?? "dt:ST_Produktattribut"), name));
+                attribute.Last().AddAfterSelf(new XElement(Lv + "Produktattribut", new XAttribute(Xsi + "type", (string)attribute.Last().Attribute(Xsi + "type") ?? "daten:ST_Produktattribut"), name));
             var weitere = ep.Elements().Where(e => e.Name.LocalName == "Erweiterung").Elements().Where(e => e.Name.LocalName == "WeiteresProduktAttribut").ToList();
             if (sterbegeld && weitere.Count > 0 && !weitere.Any(w => w.Value == "Sterbegeld"))
                 weitere.Last().AddAfterSelf(new XElement(weitere.Last().Name, weitere.Last().Attributes().Where(a => a.IsNamespaceDeclaration || a.Name == Xsi + "type"), "Sterbegeld"));
