@@ -494,7 +494,7 @@ namespace CalneDex.SV.h
                 {
                 }
                 seralizeTaks = null;
-                hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store", "Store storeBL seralize ready (" + data.Length.ToString() + ")", ConfigCollection.Log_severity.info), sID.ToString());
+                hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store", "Store storeBL seralize ready (" + (string.IsNullOrWhiteSpace(data) ? "0" : data.Length.ToString()) + ")", ConfigCollection.Log_severity.info), sID.ToString());
                 if (!loc_lastSerialize.SafeWaitHandle.IsClosed)
                 {
                     loc_lastSerialize.Set();
