@@ -168,9 +168,10 @@ namespace Program.Tests.Host
                         try { new WebClient().DownloadString("http://localhost:" + port + "/Navigation/SV/S.svc/isAlive"); break; }
                         catch (WebException) when (versuch < 60 && !host.HasExited) { Thread.Sleep(1000); }
                     }
-                    // Unter Last beantwortete eine neue D-Sitzung gelegentlich mit leerem Baum oder ungerechneten
-                    // Werten (in einem CI-Lauf und bei parallelen Läufen gesehen, nicht verfolgt): der Testrumpf
-                    // bekommt im selben Host einen zweiten Versuch, bevor er fehlschlägt.
+                    // D sichert das Geschäftsobjekt einer Sitzung im Hintergrund, während die Anfrage es weiter
+                    // ändert (114 Store.storeBL); scheitert die Sicherung, behält die Sitzung den vorigen Stand, und
+                    // eine Folgeanfrage kann ungerechnete Werte lesen: der Testrumpf bekommt im selben Host einen
+                    // zweiten Versuch, bevor er fehlschlägt.
                     try { test(a); }
                     catch (Exception) { test(a); }
                 }
