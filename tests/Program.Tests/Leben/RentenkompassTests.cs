@@ -13,11 +13,6 @@ namespace Program.Tests.Leben
     [Collection("SqlServerErsatz")]
     public class RentenkompassTests
     {
-        private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
-        {
-            return new[] { _efi }.Concat((_efi.KindInfos ?? new List<BT_ErfassungsfeldInfo>()).SelectMany(Felder));
-        }
-
         private static IEnumerable<string> Worte(BT_AusgabeObjekt _objekt)
         {
             var zeile = _objekt as BT_Zeile;
@@ -39,8 +34,8 @@ namespace Program.Tests.Leben
         {
             var rechner = new BT_RentenKompassOF();
             var personen = rechner.GetTabErfassungsfeld("Personen", false);
-            ((BT_ErfassungsfeldInfo<DateTime?>)Felder(personen).First(_f => _f.Schluessel == "GebDat")).Wert = new DateTime(1985, 5, 15);
-            ((BT_ErfassungsfeldInfo<decimal?>)Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 50000m;
+            ((BT_ErfassungsfeldInfo<DateTime?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "GebDat")).Wert = new DateTime(1985, 5, 15);
+            ((BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 50000m;
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { personen });
 
             List<string> worte;

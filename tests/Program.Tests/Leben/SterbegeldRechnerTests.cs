@@ -12,7 +12,7 @@ namespace Program.Tests.Leben
     [Collection("SqlServerErsatz")]
     public class SterbegeldRechnerTests
     {
-        private static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
+        internal static IEnumerable<BT_ErfassungsfeldInfo> Felder(BT_ErfassungsfeldInfo _efi)
         {
             return new[] { _efi }.Concat((_efi.KindInfos ?? new List<BT_ErfassungsfeldInfo>()).SelectMany(Felder));
         }
