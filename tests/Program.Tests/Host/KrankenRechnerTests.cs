@@ -44,6 +44,27 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// D schreibt ein Datum als "dd.MM.yyyy HH:mm" und liest es in der Kultur des Programms (de-DE) zurück: ein
+        /// Geburtsdatum mit einem Tag über 12, so zurückgesendet, wie D es schreibt, bleibt erhalten.
+        /// </summary>
+        [Fact]
+        public void D_behaelt_ein_so_zurueckgesendetes_Datum()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
+                {
+                    { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
+                    { "Geburtsdatum *", "29.05.1985 12:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, antwort, werte);
+                Assert.Equal("29.05.1985 12:00", Blaetter(antwort).First(_feld => (string)_feld["A"] == "Geburtsdatum *")["W"]);
+            });
+        }
+
+        /// <summary>
         /// Firmen-Krankenversicherung (bt BK), erster Reiter unverändert gesendet: die Eingabeprüfung des Rechners antwortet
         /// mit ihrer eigenen Meldung (Meldungsart Allgemein, die Meldung2Efi zu null machte, führte zu "fatal").
         /// </summary>

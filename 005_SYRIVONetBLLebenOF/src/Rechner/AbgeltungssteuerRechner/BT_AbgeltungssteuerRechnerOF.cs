@@ -1046,8 +1046,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
       // The guaranteed monthly pension is reduced by a quarter of the table value at the end age,
       // taken as a percentage. The end age indexes the table directly, so it must lie within 0 to
       // 96 or the array access throws.
-      // GesamteRenteMtlMitBwr gives the amount as text in the German format (KonvertToString), so it is read back in that format.
-      return (decimal)((double)Convert.ToDecimal(GesamteRenteMtlMitBwr(LebenProdukt,_vertragsjahre, GetSzenario()), System.Globalization.CultureInfo.GetCultureInfo("de-DE")) * (1 - (0.25 * stMittelwert[_versicherungsDauer] / 100)));
+      return (decimal)((double)Convert.ToDecimal(GesamteRenteMtlMitBwr(LebenProdukt,_vertragsjahre, GetSzenario())) * (1 - (0.25 * stMittelwert[_versicherungsDauer] / 100)));
     }
 
     public decimal RenteGesamt() {
