@@ -1,7 +1,9 @@
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
@@ -29,6 +31,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
                 case BT_ST_Sparte.KfzFahrzeugteil_053:
                 case BT_ST_Sparte.KfzUnfall_054:
                     return new KFZProduktRechnerFabrik();
+                case BT_ST_Sparte.Haftpflicht_040:
+                    return new HaftpflichtProduktrechnerFabrik();
+                case BT_ST_Sparte.Glasversicherung_110:
+                case BT_ST_Sparte.VerbundeneHausrat_130:
+                case BT_ST_Sparte.VerbundeneGebaeude_140:
+                    return new SachProduktrechnerFabrik();
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürSparte, sparte, weitereSparte);
             }

@@ -118,6 +118,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
                 case ERundungsart.NichtRunden:
                     return wert;
                 case ERundungsart.AufGegebeneSchrittweiteAufrunden:
+                case ERundungsart.AufrundenAufGanzenBetrag:
                     // The remainder keeps the sign of wert, so for positive values this rounds up
                     // to the next multiple of parameter. Example: 10250 with step 1000 gives
                     // remainder 250, so 10000 + 1000 = 11000. A zero parameter throws
