@@ -1,6 +1,7 @@
 using System;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
+using Komposit = SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Rechtsschutz;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -17,13 +18,13 @@ namespace Program.Tests.EF
         /// System.Web.Hosting, und ist System.Web geladen (wie in der Testdomäne), liest ConfigurationManager danach
         /// keinen Abschnitt der App.config mehr.
         /// </summary>
-        private static decimal? JahresbeitragVerkehrsrechtsschutz(int anzahlMotorraeder)
+        private static decimal? Jahresbeitrag(CrossAppDomainDelegate rechnung, object eingabe)
         {
             var domaene = AppDomain.CreateDomain("SachBeitrag", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                domaene.SetData("anzahl", anzahlMotorraeder);
-                domaene.DoCallBack(RechneInDomaene);
+                domaene.SetData("eingabe", eingabe);
+                domaene.DoCallBack(rechnung);
                 return (decimal?)domaene.GetData("beitrag");
             }
             finally
@@ -34,7 +35,7 @@ namespace Program.Tests.EF
 
         private static void RechneInDomaene()
         {
-            int anzahlMotorraeder = (int)AppDomain.CurrentDomain.GetData("anzahl");
+            int anzahlMotorraeder = (int)AppDomain.CurrentDomain.GetData("eingabe");
             var angebot = new BT_Angebot();
             var produkt = new BT_Rechtsschutzversicherung { WeitereSparte = BT_ST_WeitereSparte.Rechtsschutz_070, Tarifdatum_DateTime = new DateTime(2016, 6, 1), Produkteigenschaft = BT_ST_Produkteigenschaft.Beitrag };
             produkt.Elementarprodukt.Add(new BT_LeistungsartBereich { LeistungsartBereich = BT_ST_LeistungsartBereich.Verkehr, ArtVerkehrsrechtsschutz = BT_ST_ArtVerkehrsrechtsschutz.Sportschützen_Rechtsschutz });
@@ -43,6 +44,24 @@ namespace Program.Tests.EF
                 angebot.Gegenstand.Add(new BT_KradTrikeQuad { GegenstandID = "Krad" + i, Herstellerschluessel = "0005", Typschluessel = "AAA" });
                 produkt.VersichertesObjekt.Add(new BT_VersichertesObjekt { GegenstandID = "Krad" + i });
             }
+            RechneAngebot(angebot, produkt);
+        }
+
+        /// <summary>Hausrat aus dem Familienschutz (FA-Tablet): Basisschutz in Tarifzone 1 zur Versicherungssumme der Eingabe.</summary>
+        private static void RechneHausratInDomaene()
+        {
+            var produkt = new Komposit.BT_SUHVersicherung { Sparte = BT_ST_Sparte.VerbundeneHausrat_130, Tarifdatum_DateTime = new DateTime(2017, 3, 1), Beginn_DateTime = DateTime.Today.AddDays(10), Dauer = new BT_Dauer { LaufzeitJahre = 1 } };
+            produkt.Kondition.Add(new BT_Kondition { ArtID = SYRIVO.Net.DM.Zendelio.Komposit.BT_EnumKonditionErweitert.FamilienSchutz });
+            produkt.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, Wert = (decimal)AppDomain.CurrentDomain.GetData("eingabe") });
+            var basisSchutz = new Komposit.BT_Deckung { ArtID = SYRIVO.Net.DM.Zendelio.Sach.BT_EnumDeckungErweitert.BasisSchutz };
+            basisSchutz.Gefahrenzone.Add(new Komposit.BT_Gefahrenzone { ArtID = BT_ST_Gefahrenzone.Gefaehrdungsklasse_021, Wert = 1 });
+            basisSchutz.Gefahrenzone.Add(new Komposit.BT_Gefahrenzone { ArtID = BT_ST_Gefahrenzone.TarifzoneHausrat_001, Wert = 1 });
+            produkt.Elementarprodukt.Add(basisSchutz);
+            RechneAngebot(new BT_Angebot(), produkt);
+        }
+
+        private static void RechneAngebot(BT_Angebot angebot, BT_Produkt produkt)
+        {
             var verkaufsprodukt = new BT_Verkaufsprodukt();
             verkaufsprodukt.Produkt.Add(produkt);
             angebot.Verkaufsprodukt.Add(verkaufsprodukt);
@@ -61,11 +80,26 @@ namespace Program.Tests.EF
         [Fact]
         public void Zwei_Motorraeder_kosten_mehr_als_eines()
         {
-            decimal? eines = JahresbeitragVerkehrsrechtsschutz(1);
-            decimal? zwei = JahresbeitragVerkehrsrechtsschutz(2);
+            decimal? eines = Jahresbeitrag(RechneInDomaene, 1);
+            decimal? zwei = Jahresbeitrag(RechneInDomaene, 2);
 
             Assert.Equal(59.50m, eines);
             Assert.True(zwei > eines);
+        }
+
+        /// <summary>
+        /// Hausrat des Familienschutzes über GetOffer: die Plausibilisierung (054) setzt Tarifjahr 201501, die Fabrik
+        /// (130 SachProduktrechnerFabrik) wählt den FA-Hausratrechner, der Monatspromillesatz der Beispielzeile gilt für die
+        /// auf volle 1.000 EUR aufgerundete Versicherungssumme: 50.000 EUR kosten 60 EUR im Jahr, 80.000 EUR mehr.
+        /// </summary>
+        [Fact]
+        public void Hausrat_mit_hoeherer_Versicherungssumme_kostet_mehr()
+        {
+            decimal? klein = Jahresbeitrag(RechneHausratInDomaene, 50000m);
+            decimal? gross = Jahresbeitrag(RechneHausratInDomaene, 80000m);
+
+            Assert.Equal(60m, klein);
+            Assert.True(gross > klein);
         }
     }
 }
