@@ -34,8 +34,8 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall
 
         public void ValidiereFA(IBiPROZugriffUnfall produktZugriff)
         {
-            // Always throws.
-            throw new NotImplementedException();
+            IUnfallPlausiFabrik plausiFabrik = new PlausiUnfallFabrikFA().createPlausi(produktZugriff, meldungsListe);
+            plausiFabrik.ValidiereUnfall();
         }
     }
 }

@@ -184,7 +184,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
         /// </summary>
         private decimal? GetVersicherungssummeAusDeckung(BT_EnumDeckungBasis artIdDeckung)
         {
-            var deckung = GetDeckungMitArtId(artIdDeckung).GetDeckung();
+            var deckung = GetDeckungMitArtId(artIdDeckung)?.GetDeckung();
             return HoleWertAusVersicherungssummeOderLeistung(deckung,
                                                                        BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
         }
