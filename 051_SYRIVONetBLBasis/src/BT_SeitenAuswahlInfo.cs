@@ -3056,7 +3056,9 @@ namespace SYRIVO.Net.BL.Basis
 					return false;
 				}
 			}
-			if (KonzernGesellschaft != null && ((_lebenprodukt.Versicherungsunternehmen == null) || (KonzernGesellschaft != _lebenprodukt.Versicherungsunternehmen.Konzerngesellschaft)))
+			// The life calculators carry the NLV company as PRITANIX (IstNlv answers for both).
+			if (KonzernGesellschaft != null && !(KonzernGesellschaft == BT_ST_Konzerngesellschaft.NLV && _lebenprodukt.IstNlv())
+				&& ((_lebenprodukt.Versicherungsunternehmen == null) || (KonzernGesellschaft != _lebenprodukt.Versicherungsunternehmen.Konzerngesellschaft)))
 			{
 				return false;
 			}
