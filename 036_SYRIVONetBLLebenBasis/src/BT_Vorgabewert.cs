@@ -541,7 +541,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 versoderLeistung.Wert = _vorgabeWert;
                 versoderLeistung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
                 // LV aDB nicht notwendig
-                versoderLeistung.Werteinheit = BT_ST_Werteinheit.je;
+                versoderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
             else
             {

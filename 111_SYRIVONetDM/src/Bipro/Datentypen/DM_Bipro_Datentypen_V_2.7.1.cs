@@ -648,8 +648,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Versicherungssumme,
         [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProJahr")]
         VertragswaehrungProJahr,
-        [System.Runtime.Serialization.EnumMember(Value="je")]
-        je,
         [System.Runtime.Serialization.EnumMember(Value="Auszahlungsbetrag_3_P")]
         Auszahlungsbetrag_3_P,
         [System.Runtime.Serialization.EnumMember(Value="PromilleAbsolut")]
