@@ -7,10 +7,11 @@
 // READY. On an error it prints the reason and ends with exit code 1.
 //
 // Written into the document (where BT_LebenBasis reads it back):
-// - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode) and the
+// - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode), ArtID 02 (the net
+//   instalment to pay, Nettobeitrag_ZuZahlender_02) and the
 //   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50, AuspraegungBerufsunfaehigkeit_30,
 //   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
-// - each Produkt: tarif:Beitrag ArtID 01 (sum of its tariffs) and lv:Verlauf ArtID 1
+// - each Produkt: tarif:Beitrag ArtID 01 and 02 (sums of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
 // - a product with a disability tariff: lv:Verlauf ArtID 201 of the extended kinds (MonatlicheBURentenanwartschaft_201,
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
@@ -159,6 +160,7 @@ namespace BtLvs210
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
+                SchreibeBeitrag(ep, nettoRate, zahlweise, "02");
                 summeBrutto += bruttoRate;
                 summeNetto += nettoRate;
                 laengsteZahldauer = Math.Max(laengsteZahldauer, zahlweise == 6 ? 1 : tarif.Zahldauer);
@@ -166,6 +168,7 @@ namespace BtLvs210
             if (laengsteZahldauer == 0)
                 return;
             SchreibeBeitrag(produkt, summeBrutto, zahlweise);
+            SchreibeBeitrag(produkt, summeNetto, zahlweise, "02");
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
             nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital);
@@ -416,13 +419,13 @@ namespace BtLvs210
             return b != null ? Dezimal(b.Element(Tarif + "Betrag")) : null;
         }
 
-        /// <summary>Setzt Betrag und Zahlungsweise am Beitrag mit ArtID 01 (legt ihn an, wenn er fehlt).</summary>
-        static void SchreibeBeitrag(XElement e, decimal betrag, int zahlweise)
+        /// <summary>Setzt Betrag und Zahlungsweise am Beitrag mit ArtID artId (01 brutto, 02 zu zahlen; legt ihn an, wenn er fehlt).</summary>
+        static void SchreibeBeitrag(XElement e, decimal betrag, int zahlweise, string artId = "01")
         {
-            var b = e.Elements(Tarif + "Beitrag").FirstOrDefault(x => (string)x.Element(Tarif + "ArtID") == "01");
+            var b = e.Elements(Tarif + "Beitrag").FirstOrDefault(x => (string)x.Element(Tarif + "ArtID") == artId);
             if (b == null)
             {
-                b = new XElement(Tarif + "Beitrag", new XElement(Tarif + "ArtID", Typ("STE_BeitragBasis"), "01"));
+                b = new XElement(Tarif + "Beitrag", new XElement(Tarif + "ArtID", Typ("STE_BeitragBasis"), artId));
                 var vor = e.Elements().FirstOrDefault(x => x.Name == Tarif + "VersicherungssummeOderLeistung" || x.Name == Tarif + "Sparte" || x.Name == Tarif + "Elementarprodukt" || x.Name.Namespace != Tarif && x.Name.LocalName != "Erweiterung");
                 if (vor != null) vor.AddBeforeSelf(b); else e.Add(b);
             }
