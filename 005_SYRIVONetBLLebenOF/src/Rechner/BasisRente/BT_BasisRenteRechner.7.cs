@@ -65,6 +65,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             BerufsstandEfiHinzufuegen(_gruppeKunde, _kunde, null, null, true);
 
+            // für Steuerrechner die ggf. im Kundenobjekt abgelegten Daten übernehmen (wie GetGruppeKunde der
+            // Angebot-Plus-Seite), auch bei individueller Vorgabe des Beitrags
+            new BT_SteuerRechnerBasis(Daten).VorbelegungKorrekturBasisRechner(_lebenProdukt.Beginn_DateTime);
+
             // Einkommen Kunde
             EinkommenKundeEfisHinzufuegen(_gruppeKunde, _kunde);
 
