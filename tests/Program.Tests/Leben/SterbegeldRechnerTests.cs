@@ -22,9 +22,9 @@ namespace Program.Tests.Leben
         /// Geburtsdatum und Versicherungssumme eintragen, übernehmen und den Reiter ausgeben lassen; die
         /// Ausgabe rechnet über btLVS210.exe (stubs/btLVS210, LebenKonfiguration BtPlusPfad ".").
         /// </summary>
-        private static decimal RechneMonatsbeitrag(int _eintrittsalter, decimal _versicherungssumme)
+        private static decimal RechneMonatsbeitrag(int _eintrittsalter, decimal _versicherungssumme, SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner _rechner = null)
         {
-            var rechner = BT_LebenFactory.CreateSterbegeld();
+            var rechner = _rechner ?? BT_LebenFactory.CreateSterbegeld();
             var reiter = rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
             var beginn = ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "Versicherungsbeginn")).Wert.Value;
             ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "GebDat")).Wert = beginn.AddYears(-_eintrittsalter);
@@ -58,6 +58,20 @@ namespace Program.Tests.Leben
             Assert.True(mit50 > 0, "Beitrag " + mit50);
             Assert.True(mit65 > mit50, mit50 + " -> " + mit65);
             Assert.True(doppelteSumme > mit50, mit50 + " -> " + doppelteSumme);
+        }
+
+        /// <summary>
+        /// Wie eine Sitzung des Dienstes: derselbe Rechner rechnet ein zweites Mal mit anderer Summe. Die Laufzeit der
+        /// lebenslangen Deckung, die die Rechenkern-Vertretung in die Antwort schreibt, hält das Endalter der
+        /// Begrenzungen (N2904EN) ein, die zweite Rechnung hat keinen Fehler.
+        /// </summary>
+        [Fact]
+        public void ZweiteRechnungImSelbenRechner()
+        {
+            var rechner = BT_LebenFactory.CreateSterbegeld();
+            decimal erste = RechneMonatsbeitrag(50, 7000m, rechner);
+            decimal zweite = RechneMonatsbeitrag(50, 9000m, rechner);
+            Assert.True(zweite > erste, erste + " -> " + zweite);
         }
     }
 }
