@@ -379,7 +379,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             if (ausgabeListe == null) return;
 
-            decimal wert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3);
+            decimal wert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3, BT_ST_Zahlungsweise.Jaehrlich_1);
 
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(TextPflegerenteJahresbetragPflegeStufeIII, wert, 0, true));
         }
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             if (ausgabeListe == null) return;
 
-            decimal wert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2);
+            decimal wert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2, BT_ST_Zahlungsweise.Jaehrlich_1);
 
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(TextPflegerenteJahresbetragPflegeStufeII, wert, 0, true));
         }
@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             if (ausgabeListe == null) return;
 
-            decimal wert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1);
+            decimal wert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1, BT_ST_Zahlungsweise.Jaehrlich_1);
 
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(TextPflegerenteJahresbetragPflegeStufeI, wert, 0, true));
         }

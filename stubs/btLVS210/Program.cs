@@ -40,7 +40,8 @@
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
 //   the sum S is paid on the first diagnosis or on death within the term n (default to age 67);
-// - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
+// - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover
+//   (no term written back); each care level given as a percentage (GarantiertePflegerenteStufe1-3) gets its yearly amount;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n); its capital after k years is the net yearly premium P of the first m payment
 //   years accumulated at the interest rate without mortality, K(k) = Σ j<min(k,m) P·(1+i)^(k-j), and the monthly
@@ -145,6 +146,8 @@ namespace BtLvs210
                 }
                 if (leistung <= 0)
                     continue;
+                if (tarif.Art == "Pflege")
+                    Pflegestufen(ep, leistung);
                 if (tarif.Art == "Kapitalisierung" && kapital == null)
                     kapital = tarif.Kapitalverlauf(beginn, leistung);
                 if (tarif.Art == "BU" && buDauer == 0)
@@ -291,8 +294,9 @@ namespace BtLvs210
                 if ((zahldauer ?? 0) <= 0)
                     zahldauer = lebenslang || art == "Pflege" ? (t.Alter <= 60 ? 25 : 85 - t.Alter) : t.Dauer;
                 t.Zahldauer = Math.Max(1, Math.Min(zahldauer.Value, t.Dauer));
-                // The term used is written back when the request had none, so the offer shows it.
-                if ((Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
+                // The term used is written back when the request had none, so the offer shows it; a care cover is
+                // lifelong and shows none (its tariff shares the limits of the disability tariff N2901EN).
+                if ((Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null && art != "Pflege")
                 {
                     ep.Elements(Tarif + "Dauer").Remove();
                     ep.Add(new XElement(Tarif + "Dauer", new XElement(Tarif + "LaufzeitJahre", t.Dauer.ToString(Inv))));
@@ -392,6 +396,28 @@ namespace BtLvs210
             public double JahresNettobeitragJeEinheit()
             {
                 return EinmalbeitragJeEinheit() / RenteVorschuessig(Alter, Zahldauer, Art != "Kapitalisierung");
+            }
+        }
+
+        /// <summary>
+        /// Pflege: jede Pflegestufe, die als Prozentsatz der Rente vorgegeben ist (GarantiertePflegerenteStufe1-3,
+        /// Werteinheit 10), bekommt daneben ihren Jahresbetrag in EUR (Werteinheit 20, Auszahlungsweise 1):
+        /// Prozentsatz × 12 × garantierte Monatsrente.
+        /// </summary>
+        static void Pflegestufen(XElement ep, double monatsrente)
+        {
+            foreach (var prozent in ep.Elements(Tarif + "VersicherungssummeOderLeistung").ToList())
+            {
+                string art = (string)Kind(prozent, Tarif + "ArtID") ?? "";
+                if (!art.StartsWith("GarantiertePflegerenteStufe") || (string)Kind(prozent, Tarif + "Werteinheit") != "10")
+                    continue;
+                ep.Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => (string)Kind(v, Tarif + "ArtID") == art && (string)Kind(v, Tarif + "Werteinheit") == "20").Remove();
+                decimal betrag = Math.Round((Dezimal(Kind(prozent, Tarif + "Wert")) ?? 0m) / 100m * 12m * (decimal)monatsrente, 2);
+                prozent.AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung",
+                    new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), art),
+                    new XElement(Tarif + "Wert", betrag.ToString("0.00", Inv)),
+                    new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"),
+                    new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
             }
         }
 
