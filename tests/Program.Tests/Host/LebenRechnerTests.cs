@@ -137,6 +137,105 @@ namespace Program.Tests.Host
             return Betrag(ausgabe, "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR");
         }
 
+        /// <summary>
+        /// CalneDex D, Pflegerente (PF), zwei Rechnungen in einer Sitzung: die lebenslange Deckung trägt danach keine
+        /// Laufzeit, die gegen das Endalter der Begrenzungen liefe, und die Zeilen der Pflegestufen zeigen die
+        /// Jahresbeträge der Rechenkern-Vertretung (Pflegestufe III: 100 % von zwölf Monatsrenten), nicht die Prozentsätze.
+        /// </summary>
+        [Fact]
+        public void D_Pflegerente_zweite_Rechnung_zeigt_die_Jahresbetraege_der_Pflegestufen()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "PF" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "PF", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Mtl. Pflegerente garantiert in EUR *", "1000" }
+                });
+                antwort = Senden(json, a, "PF", antwort, new Dictionary<string, string> { { "Mtl. Pflegerente garantiert in EUR *", "2000" } });
+                Assert.DoesNotContain("Fehler", (string)antwort["cms"] ?? "");
+                Assert.Equal(24000m, Betrag((string)antwort["au"], "Pflegestufe III</span>.*?([0-9.]+) EUR"));
+            });
+        }
+
+        /// <summary>
+        /// CalneDex D, Basisrente (BA) mit der individuellen Vorgabe des Beitrags (NichtSteuerfinanziert, die Wahl einer
+        /// neuen Sitzung): die Angebotsseite belegt die Steuerdaten des Kunden vor, die Steuerrechnung läuft, und die
+        /// Steuerentlastung aus der Basisrente steigt mit dem Einkommen.
+        /// </summary>
+        [Fact]
+        public void D_Basisrente_mit_individuellem_Beitrag_Steuerentlastung_steigt_mit_dem_Einkommen()
+        {
+            MitHost(a =>
+            {
+                decimal klein = BAEntlastung(a, "50000");
+                decimal gross = BAEntlastung(a, "70000");
+                Assert.True(klein > 0 && gross > klein, klein + " / " + gross);
+            });
+        }
+
+        static decimal BAEntlastung(string a, string einkommen)
+        {
+            var ausgabe = Berechnen(a, "BA", new Dictionary<string, string>
+            {
+                { "Geburtsdatum *", "1975-05-15T12:00:00" }, { "Jährliches Bruttoeinkommen in EUR *", einkommen }, { "Zahlweise", "Monatlich_8" }, { "Vorgabewert in EUR *", "100" }
+            });
+            return Betrag(ausgabe, "aus Basisrente</span>.*?([0-9.]+,[0-9]{2})");
+        }
+
+        /// <summary>
+        /// CalneDex D, Druck des BU-Angebots mit dem Umfang Individuell (Seite Angebot): die Seitenauswahl findet ihre
+        /// Seiten, und das PDF nennt den Kunden, die garantierte Monatsrente, den zu zahlenden Beitrag und in der
+        /// Fußzeile den Stand der Druckstücknummer.
+        /// </summary>
+        [Fact]
+        public void D_BU_Druck_Individuell_nennt_Kunde_Rente_und_Nettobeitrag()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1979-11-02T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                    { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
+                    { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null }, { "Mtl. BU-Rente garantiert in EUR *", "1750" }
+                });
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string>(), 2);
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string>
+                {
+                    { "Anrede", "Herr_1" }, { "Vorname", "Hans" }, { "Nachname", "Beispiel" }, { "Umfang der Ausgabe", "Individuell" }
+                }, 2, "pP");
+                string druck = ((ArrayList)antwort["j"]).Cast<string>().FirstOrDefault(x => x.StartsWith("pP:"));
+                Assert.True(druck != null, (string)antwort["cms"]);
+                string text = PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
+                Assert.Contains("Herr Hans Beispiel", text);
+                Assert.Contains("1.750,00 EUR", text);
+                Assert.DoesNotContain("kein Beitrag", text);
+                Assert.DoesNotContain("yyyyMM", text);
+            });
+        }
+
+        /// <summary>Der Text der (mit Flate gepackten) Inhaltsströme eines PDF, Zeichen wie geschrieben.</summary>
+        static string PdfText(byte[] pdf)
+        {
+            var latin1 = Encoding.GetEncoding("ISO-8859-1");
+            var text = new StringBuilder();
+            foreach (System.Text.RegularExpressions.Match strom in System.Text.RegularExpressions.Regex.Matches(latin1.GetString(pdf), "stream\r?\n(.*?)endstream", System.Text.RegularExpressions.RegexOptions.Singleline))
+            {
+                byte[] daten = latin1.GetBytes(strom.Groups[1].Value);
+                try
+                {
+                    using (var inhalt = new System.IO.Compression.DeflateStream(new MemoryStream(daten, 2, daten.Length - 2), System.IO.Compression.CompressionMode.Decompress))
+                    using (var leser = new StreamReader(inhalt, latin1))
+                        text.Append(leser.ReadToEnd());
+                }
+                catch (Exception) { }
+            }
+            return text.ToString();
+        }
+
         /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
         internal static void MitHost(Action<string> test)
         {
@@ -274,7 +373,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Die Werte in die Antwort setzen (die übrigen Felder unverändert) und sie an Reiter 1 zurückschicken.</summary>
-        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, string bt, Dictionary<string, object> antwort, Dictionary<string, string> werte)
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, string bt, Dictionary<string, object> antwort, Dictionary<string, string> werte, int reiter = 1, string j = null)
         {
             foreach (var feld in Blaetter(antwort).ToList())
             {
@@ -292,8 +391,8 @@ namespace Program.Tests.Host
             dt["tic"] = Guid.NewGuid().ToString();
             dt["sid"] = antwort["sid"];
             dt["bt"] = bt;
-            dt["ta"] = 1;
-            dt["j"] = new object[0];
+            dt["ta"] = reiter;
+            dt["j"] = j == null ? new object[0] : new object[] { j };
             return Post(json, a, dt);
         }
 
