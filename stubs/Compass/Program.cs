@@ -20,7 +20,10 @@
 //   knowledge-base screens, so the caller asks no further questions).
 // - REQUEST <request><operation><transferCase> with caseSourceReference/currentReference (069
 //   HoleFalldaten): answers the connection's current case the same way (returnCode 2 when none was sent).
-// - any other request (search, userAction, …) is answered with returnCode 2 and an errorDescription
+// - REQUEST <searchRequest><search groupId searchString minQuality maxResults identityMatch/> (069
+//   RufeCompassSuche, search API): searched in the sample knowledge bases of Webdienste.cs, answered
+//   <searchResponse><searchResult><candidate id text key quality/>… as the search web service answers.
+// - any other request (userAction, …) is answered with returnCode 2 and an errorDescription
 //   saying the stand-in does not serve it.
 // - DISCONNECT: answered, then the connection is closed.
 // Start: mono Compass.exe [--port 1846] [--http-port 8091] [--verbose]; listens on localhost only. The HTTP port
@@ -136,6 +139,10 @@ namespace CompassErsatz
             try { wurzel = XElement.Parse(anfrage); }
             catch (System.Xml.XmlException e) { return Ergebnis("3", null, "E: Anfrage ist kein XML: " + e.Message); }
             if (wurzel.Name == "socketsConnect") return Ergebnis("0", null);
+            XElement suche = wurzel.Name == "searchRequest" ? wurzel.Element("search") : null;
+            if (suche != null)
+                return Webdienste.Suche((string)suche.Attribute("groupId"), (string)suche.Attribute("searchString"),
+                    (string)suche.Attribute("minQuality"), (string)suche.Attribute("maxResults"), (string)suche.Attribute("identityMatch"));
             XElement operation = wurzel.Name == "request" ? wurzel.Elements("operation").Elements().FirstOrDefault() : null;
             if (operation != null && operation.Name == "capture")
             {

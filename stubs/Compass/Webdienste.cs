@@ -12,6 +12,7 @@
 //   refused (401). Rule (sample, not the insurer's): quality 1000 for the same text (case ignored), 800 when
 //   an entry starts with the search text, 500 when it contains it; hits below minQuality are dropped
 //   (identityMatch sameWords/ACCURATE: same text only), best first, at most maxResults.
+// The socket server answers its searches (<searchRequest><search groupId searchString …/>) from the same rows.
 // Assess, capture and transfer web services are not served (the risk check's assess goes over the socket).
 using System;
 using System.Collections.Concurrent;
@@ -143,14 +144,20 @@ namespace CompassErsatz
         static string Suche(XElement anfrage)
         {
             Func<string, string> wert = n => (string)anfrage.Elements().FirstOrDefault(e => e.Name.LocalName == n) ?? "";
-            string text = wert("searchText").Trim();
+            return Suche(wert("knowledgeBase"), wert("searchText"), wert("minQuality"), wert("maxResults"), wert("identityMatch"));
+        }
+
+        // also the socket server's search (Program.cs: <searchRequest><search groupId searchString …/>)
+        public static string Suche(string wissensdatenbank, string suchtext, string minQ, string maxR, string abgleich)
+        {
+            string text = (suchtext ?? "").Trim();
             int minQuality, maxResults;
-            if (!int.TryParse(wert("minQuality"), out minQuality)) minQuality = 0;
-            if (!int.TryParse(wert("maxResults"), out maxResults) || maxResults <= 0) maxResults = int.MaxValue;
-            bool nurGleich = wert("identityMatch") == "sameWords" || wert("identityMatch") == "ACCURATE";
+            if (!int.TryParse(minQ, out minQuality)) minQuality = 0;
+            if (!int.TryParse(maxR, out maxResults) || maxResults <= 0) maxResults = int.MaxValue;
+            bool nurGleich = abgleich == "sameWords" || abgleich == "ACCURATE";
             string[][] zeilen;
             var treffer = new List<Tuple<string[], int>>();
-            if (text.Length > 0 && Wissensdatenbanken.TryGetValue(wert("knowledgeBase"), out zeilen))
+            if (text.Length > 0 && Wissensdatenbanken.TryGetValue(wissensdatenbank ?? "", out zeilen))
             {
                 foreach (var zeile in zeilen)
                 {
