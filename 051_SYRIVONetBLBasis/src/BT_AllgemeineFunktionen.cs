@@ -47,12 +47,17 @@ namespace SYRIVO.Net.BL.Basis
 
         /// <summary>
         /// Die Daten als XML (BT_Serialisierer, UTF-8) in einem Stream ab Position 0, z. B. als Anhang
-        /// eines Fehlerprotokolls.
+        /// eines Fehlerprotokolls; ein Text (etwa schon serialisiertes XML) steht als solcher darin.
         /// </summary>
         public static MemoryStream GetMemoryStream(object _daten)
         {
             var stream = new MemoryStream();
-            if (_daten != null)
+            if (_daten is string)
+            {
+                byte[] text = Encoding.UTF8.GetBytes((string)_daten);
+                stream.Write(text, 0, text.Length);
+            }
+            else if (_daten != null)
             {
                 var serialisierer = new SYRIVO.Net.Global.Serialisierung.BT_Serialisierer(_daten.GetType()) { XmlEncoding = Encoding.UTF8 };
                 serialisierer.Serialisiere(stream, _daten);

@@ -31,5 +31,14 @@ namespace Program.Tests.CalneDex
             Assert.False(alt.IsValid);
             Assert.Equal("Der Antrag, der von alter Version (Version: 11.2016) angelegt wurde, kann nicht automatisch bearbeitet werden.", alt.Message);
         }
+
+        [Fact]
+        public void Validate_eines_unlesbaren_Antrags_meldet_den_Fehler_des_Einlesens()
+        {
+            // the error path logs the request's XML text (051 GetMemoryStream) and passes the exception on
+            var antrag = XElement.Parse(string.Format(Antrag, "678", "14.2019").Replace("lv:CT_Produkt", "lv:CT_Unbekannt"));
+            var fehler = Assert.ThrowsAny<System.Exception>(() => new Service_SplitService().Validate(new ValidateRequest(antrag)));
+            Assert.StartsWith("Fehler beim Einlesen (Deserialisieren) der Daten.", fehler.Message);
+        }
     }
 }
