@@ -44,8 +44,23 @@ namespace SqlServerErsatz
             catch (Exception e) { Console.Error.WriteLine("SqlServer: " + e); }
             finally
             {
-                if (db != null) db.Dispose();
+                if (db != null)
+                {
+                    Zuruecksetzen();
+                    db.Dispose();
+                }
             }
+        }
+
+        // A transaction still open when its connection closes, or when the client resets a pooled connection
+        // (status RESETCONNECTION of a request), is rolled back, as SQL Server does.
+        void Zuruecksetzen()
+        {
+            if (transaktion == 0) return;
+            try { db.Ausfuehren("ROLLBACK", null); }
+            catch (Exception e) { Console.Error.WriteLine("SqlServer: " + e.Message); }
+            if (Protokoll) Console.WriteLine(db.Name + ": open transaction rolled back");
+            transaktion = 0;
         }
 
         byte[] Lesen(out byte typ)
@@ -56,6 +71,7 @@ namespace SqlServerErsatz
             {
                 var kopf = Genau(8);
                 if (kopf == null) return null;
+                if ((kopf[1] & 0x08) != 0 && db != null) Zuruecksetzen();
                 typ = kopf[0];
                 var d = Genau(((kopf[2] << 8) | kopf[3]) - 8);
                 if (d == null) return null;
