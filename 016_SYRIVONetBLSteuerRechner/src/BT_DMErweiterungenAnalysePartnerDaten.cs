@@ -1791,7 +1791,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             break;
 
                         default:
-                            vorhanden = versorgungsSumme.NettoWert ?? decimal.Zero;
+                            // Without inflation 057 nets the sum for today only.
+                            vorhanden = versorgungsSumme.NettoWert ?? versorgungsSumme.GewichteterNettoWertHeute ?? decimal.Zero;
                             break;
                     }
                 }

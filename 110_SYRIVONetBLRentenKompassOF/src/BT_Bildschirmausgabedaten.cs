@@ -339,7 +339,8 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter).NettoWert ?? 0;
+				// Without inflation the analysis nets the sum for today only (057), which this reads then.
+				return AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter);
 			}
 		}
 		/// <summary>

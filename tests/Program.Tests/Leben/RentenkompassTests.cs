@@ -25,6 +25,25 @@ namespace Program.Tests.Leben
         }
 
         /// <summary>
+        /// Rentenkompass, Reiter Bedarf ohne Inflation: die Abgaben auf die gesetzliche Rente (057 nettet sie dann nur
+        /// für heute) lassen eine Nettorente zwischen 0 und der Bruttorente.
+        /// </summary>
+        [Fact]
+        public void Rentenkompass_Bedarf_zieht_Abgaben_von_der_gesetzlichen_Rente_ab()
+        {
+            var rechner = new BT_RentenKompassOF();
+            var personen = rechner.GetTabErfassungsfeld("Personen", false);
+            ((BT_ErfassungsfeldInfo<DateTime?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "GebDat")).Wert = new DateTime(1979, 4, 2);
+            ((BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 52000m;
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { personen });
+            rechner.GetTabErfassungsfeld("Bedarf", false);
+            var worte = rechner.ErzeugeBildschirmausgabe("Bedarf").Item1.SelectMany(Worte).ToList();
+            Func<string, decimal> betrag = _text => decimal.Parse(worte[worte.FindIndex(_w => _w.StartsWith(_text)) + 1].Replace(" EUR", ""), CultureInfo.GetCultureInfo("de-DE"));
+            decimal brutto = betrag("Gesetzl. Rentenversicherung"), netto = betrag("Nettorente");
+            Assert.True(netto > 0 && netto < brutto, brutto + " / " + netto);
+        }
+
+        /// <summary>
         /// Rentenkompass (110/133, wie ihn sein Rechnerdienst 087 führt): Personen mit Geburtsdatum und Jahresbrutto,
         /// der Reiter Bedarf (setzt den Versorgungswunsch), dann AngebotAngebotPlus: neben der PrivatRente rechnet er
         /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag.
