@@ -16,10 +16,14 @@
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert);
-// - a product with a pension tariff: lv:Verlauf ArtID 137 (GesamteKapitalabfindung_137, the capital) and 134
-//   (GesamteRenteMitBewertungsreserven_134, the monthly lifelong pension), typed like 201, one entry per year k = 0..n
-//   of the deferral from Beginn, with UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal
-//   reads for a scenario);
+// - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R),
+//   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
+//   pension), 137/134 typed like 201, one entry per year k = 0..n of the deferral from Beginn; 137 and 134 once with
+//   UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario) and once for each
+//   surplus scenario 1-4 (the sample rule has no surplus, so each scenario has the same course);
+// - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
+//   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
+//   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert);
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
 //   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
@@ -42,8 +46,8 @@
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n); its capital after k years is the net yearly premium P of the first m payment
-//   years accumulated at the interest rate without mortality, K(k) = Σ j<min(k,m) P·(1+i)^(k-j), and the monthly
-//   pension bought by it K(k) / (12·ä(x+k));
+//   years accumulated at the interest rate among the survivors (the reserve), K(k) = Σ j<min(k,m) P·(1+i)^(k-j)·jpx/kpx,
+//   and the monthly pension bought by it K(k) / (12·ä(x+k)), which at the end of deferral is the guaranteed R;
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
 //   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx;
@@ -67,6 +71,7 @@ namespace BtLvs210
         static readonly XNamespace Pa = "http://www.bipro.net/namespace/partner";
         static readonly XNamespace Dt = "http://www.bipro.net/namespace/datentypen";
         static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+        static readonly XNamespace ZendelioAllgemein = "http://services.insurer.example/bipro/zendelio-allgemein";
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         const int Hoechstalter = 100;
 
@@ -103,7 +108,7 @@ namespace BtLvs210
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             Tarifwerte rente = null;
-            double renteNetto = 0;
+            double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
@@ -116,7 +121,8 @@ namespace BtLvs210
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
-                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null);
+                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null
+                    && (string)v.Element(Tarif + "ArtID") != "Beitragssumme" && (string)v.Element(Tarif + "ArtID") != "Rentengarantiefaktor");
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0;
@@ -156,9 +162,13 @@ namespace BtLvs210
                 {
                     rente = tarif;
                     renteNetto = netto;
+                    renteMonatlich = leistung;
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
+                SchreibeLeistung(ep, "Beitragssumme", zahlweise == 6 ? bruttoRate : bruttoRate * Raten(zahlweise) * tarif.Zahldauer);
+                if (tarif.Art == "Rente")
+                    SchreibeLeistung(ep, "Rentengarantiefaktor", Math.Round((decimal)(12000 / tarif.Rentenfaktor(tarif.Dauer)), 6));
                 summeBrutto += bruttoRate;
                 summeNetto += nettoRate;
                 laengsteZahldauer = Math.Max(laengsteZahldauer, zahlweise == 6 ? 1 : tarif.Zahldauer);
@@ -181,11 +191,15 @@ namespace BtLvs210
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (rente != null)
             {
-                var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
-                var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
-                foreach (var v in new[] { gesamtkapital, monatsrente })
-                    v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", "HochrechnungszinsSatz"));
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(gesamtkapital, monatsrente);
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich));
+                foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
+                {
+                    var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
+                    var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
+                    foreach (var v in new[] { gesamtkapital, monatsrente })
+                        v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", szenario));
+                    produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(gesamtkapital, monatsrente);
+                }
             }
         }
 
@@ -371,12 +385,15 @@ namespace BtLvs210
                 return Verlauf("5", beginn.AddYears(1), Dauer, k => (decimal)Kapital(beitrag, k + 1));
             }
 
-            /// <summary>Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst ohne Sterblichkeit.</summary>
+            /// <summary>
+            /// Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst, bei einer Rente unter den
+            /// Überlebenden (Deckungskapital), beim Kapitalisierungstarif ohne Sterblichkeit.
+            /// </summary>
             public double Kapital(double jahresNetto, int k)
             {
                 double summe = 0;
                 for (int j = 0; j < Math.Min(k, Zahldauer); j++)
-                    summe += jahresNetto * Math.Pow(1 / V, k - j);
+                    summe += jahresNetto * Math.Pow(1 / V, k - j) * (Art == "Kapitalisierung" ? 1 : Ueberleben(j) / Ueberleben(k));
                 return summe;
             }
 
@@ -433,6 +450,24 @@ namespace BtLvs210
                     .Add(Typ("ST_Zahlungsweise"));
             else
                 b.Element(Tarif + "Zahlungsweise").Value = zahlweise.ToString(Inv);
+        }
+
+        /// <summary>
+        /// Setzt eine Leistung der erweiterten Arten (Beitragssumme, Rentengarantiefaktor) am Tarif: den Wert einer
+        /// vorhandenen Angabe dieser Art, sonst eine neue hinter den übrigen Leistungen.
+        /// </summary>
+        static void SchreibeLeistung(XElement ep, string art, decimal wert)
+        {
+            var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)v.Element(Tarif + "ArtID") == art);
+            if (vsol == null)
+            {
+                vsol = new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID",
+                    new XAttribute(XNamespace.Xmlns + "erwallg", ZendelioAllgemein), new XAttribute(Xsi + "type", "erwallg:STE_VersicherungssummeOderLeistungErweitert"), art));
+                var vor = ep.Elements(Tarif + "VersicherungssummeOderLeistung").LastOrDefault() ?? ep.Elements(Tarif + "FondsPortfolio").LastOrDefault()
+                    ?? ep.Elements(Tarif + "Dauer").LastOrDefault() ?? ep.Elements(Tarif + "Beitrag").LastOrDefault();
+                if (vor != null) vor.AddAfterSelf(vsol); else ep.AddFirst(vsol);
+            }
+            SetzeKind(vsol, Tarif + "Wert", wert.ToString(Inv), Tarif + "ArtID");
         }
 
         static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag, params object[] typ)
