@@ -38,7 +38,8 @@
 // - insurance age x = years between birth date and start, six months or more rounded up;
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
-//   term n when one is given, then S also on survival to n); a term the request lacks is written back;
+//   term n when one is given, then S also on survival to n); a term the request lacks is written back (not the
+//   lifelong one);
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
@@ -302,8 +303,9 @@ namespace BtLvs210
                 if ((zahldauer ?? 0) <= 0)
                     zahldauer = lebenslang || art == "Pflege" ? (t.Alter <= 60 ? 25 : 85 - t.Alter) : t.Dauer;
                 t.Zahldauer = Math.Max(1, Math.Min(zahldauer.Value, t.Dauer));
-                // The term used is written back when the request had none, so the offer shows it.
-                if ((Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
+                // The term used is written back when the request had none, so the offer shows it; a lifelong cover keeps
+                // none, so a copy of the offer for an older person is again lifelong.
+                if (!lebenslang && (Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
                 {
                     ep.Elements(Tarif + "Dauer").Remove();
                     ep.Add(new XElement(Tarif + "Dauer", new XElement(Tarif + "LaufzeitJahre", t.Dauer.ToString(Inv))));

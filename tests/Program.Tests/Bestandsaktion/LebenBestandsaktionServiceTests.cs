@@ -26,7 +26,8 @@ namespace Program.Tests.Bestandsaktion
         /// Bestandsaktion Leben über den Dienst 009 (getPDF, Stapellauf): die Aktionsvorlage ist ein Sterbegeldangebot
         /// (Rechner 005, Angebotsseite angefordert) mit den Bestandsaktionsdaten, wie der Dienst sie als "Stapel:" im
         /// Aktionscode erhält; jede Zeile der CSV-Datei wird eingelesen (023), mit Vorgabewert (Versicherungssumme) aus
-        /// der Zeile gerechnet (113, Rechenkern-Vertretung stubs/btLVS210) und gedruckt (PDF). Die Bearbeitungsstände
+        /// der Zeile gerechnet (113, Rechenkern-Vertretung stubs/btLVS210) und gedruckt (PDF), auch für eine ältere Person
+        /// als die der Vorlage (die lebenslange Vorlage trägt keine feste Dauer). Die Bearbeitungsstände
         /// liegen in der Datenbank Bestandsaktion des SQL-Server-Stand-ins.
         /// </summary>
         [Fact]
