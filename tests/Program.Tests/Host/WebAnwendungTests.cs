@@ -66,6 +66,21 @@ namespace Program.Tests.Host
                         "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><calc_ALTER xmlns=\"http://vorsorge.example/\"><gebDat>01.01.1980</gebDat><gesch>1</gesch><beruf>Baecker</beruf><ledig>1</ledig><JahresBrutto>40000</JahresBrutto><AnzahlKinder>0</AnzahlKinder><rente>67</rente><beitrag>100</beitrag></calc_ALTER></s:Body></s:Envelope>");
                     Assert.Contains("<calc_ALTERResult>", antwort);
 
+                    // bAV-Rechnung (019 über BAVLeben.asmx): die Renten liest sie aus den Verläufen der Rechenkern-Vertretung,
+                    // und sie steigen mit dem Umwandlungsbetrag.
+                    Func<int, decimal> rente = betrag =>
+                    {
+                        client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                        client.Headers["SOAPAction"] = "\"http://rechner.example/calc\"";
+                        string bav = client.UploadString(basis + "REST/BAVLeben.asmx",
+                            "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><calc xmlns=\"http://rechner.example/\"><bruttoeinkommen>2900</bruttoeinkommen><gebDat>1988-02-20</gebDat><AnzahlKinder>0</AnzahlKinder><Lohnsteuerklasse>1</Lohnsteuerklasse><Bundesland>1</Bundesland><Kirchensteuer>false</Kirchensteuer><Rentenalter>67</Rentenalter><Nettoaufwand>" + betrag + "</Nettoaufwand><UmwandlungVWL>0</UmwandlungVWL><AGZuschuss>0</AGZuschuss><Anlagestrategie>0</Anlagestrategie></calc></s:Body></s:Envelope>");
+                        var wert = Regex.Match(bav, "GesamtRente</Schluessel><Wert[^>]*>([0-9.,]+)<");
+                        Assert.True(wert.Success, bav);
+                        return decimal.Parse(wert.Groups[1].Value.Replace(".", ","), new System.Globalization.CultureInfo("de-DE"));
+                    };
+                    decimal klein = rente(60), gross = rente(120);
+                    Assert.True(klein > 0 && gross > klein, klein + " / " + gross);
+
                     // bAV-Gruppenangebot (075): ohne Druckvorlagen entsteht kein Gruppen-PDF, die Notfallliste hält beide Tabellen.
                     client.Headers["Content-Type"] = "text/xml; charset=utf-8";
                     client.Headers["SOAPAction"] = "\"http://tempuri.org/IService_bAVGruppenangebot_Neu/erstelleGruppenangebot\"";
