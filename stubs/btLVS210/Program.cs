@@ -50,6 +50,9 @@
 //   years accumulated at the interest rate among the survivors (the reserve), K(k) = Σ j<min(k,m) P·(1+i)^(k-j)·jpx/kpx,
 //   and the monthly pension bought by it K(k) / (12·ä(x+k)), which at the end of deferral is the guaranteed R;
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
+// - saving (VorgabeBerechnung Ansparen, the value account): no benefit is priced; the product's premiums (ArtID 01) as
+//   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
+//   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
 //   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
@@ -106,6 +109,7 @@ namespace BtLvs210
             int zahlweise = Zahl(Kind(produkt, Tarif + "GewuenschteZahlungsweise")) ?? Zahl(Kind(verkaufsprodukt, Tarif + "GewuenschteZahlungsweise"))
                 ?? Zahl(produkt.Elements(Tarif + "Beitrag").Select(b => Kind(b, Tarif + "Zahlungsweise")).FirstOrDefault(z => z != null)) ?? 8;
             bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
+            bool ansparen = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Ansparen");
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             Tarifwerte rente = null;
@@ -118,6 +122,14 @@ namespace BtLvs210
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
                 if (tarif == null)
                     continue;
+                if (ansparen && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
+                {
+                    // Saving (value account): the product's premiums as paid give the credit, no benefit to price.
+                    produkt.Elements(Lv + "Verlauf").Remove();
+                    produkt.Elements(Tarif + "Elementarprodukt").Last().AddAfterSelf(Guthabenverlauf("7", produkt, beginn, tarif, null),
+                        Guthabenverlauf("8", produkt, beginn, tarif, "Experte"));
+                    return;
+                }
                 tarif.Ablaufleistung = ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
@@ -475,6 +487,38 @@ namespace BtLvs210
         static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag, params object[] typ)
         {
             return Verlauf(artId, beginn, jahre, k => betrag, typ);
+        }
+
+        /// <summary>
+        /// Guthaben eines Ansparprodukts am Ersten jedes Monats ab Beginn über die Dauer des Tarifs: die Beiträge des
+        /// Produkts (ArtID 01) zu ihren Terminen (Erhebung Von bis Bis in der Zahlweise, einmalig am Von), verzinst mit
+        /// dem Rechnungszins; als Verlauf artId, mit UeberschussSatzTyp szenario, wenn angegeben.
+        /// </summary>
+        static XElement Guthabenverlauf(string artId, XElement produkt, DateTime beginn, Tarifwerte tarif, string szenario)
+        {
+            var zahlungen = new List<Tuple<DateTime, double>>();
+            foreach (var b in produkt.Elements(Tarif + "Beitrag").Where(x => (string)x.Element(Tarif + "ArtID") == "01"))
+            {
+                double betrag = (double)(Dezimal(b.Element(Tarif + "Betrag")) ?? 0);
+                int zw = Zahl(b.Element(Tarif + "Zahlungsweise")) ?? 6;
+                DateTime von = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Von")) ?? beginn;
+                DateTime bis = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Bis")) ?? beginn.AddYears(tarif.Dauer);
+                for (DateTime t = von; t < bis || t == von; t = t.AddMonths(12 / Raten(zw)))
+                {
+                    zahlungen.Add(Tuple.Create(t, betrag));
+                    if (zw == 6) break;
+                }
+            }
+            var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
+            if (szenario != null)
+                v.Add(new XElement(Lv + "UeberschussSatzTyp", szenario));
+            for (int m = 0; m <= tarif.Dauer * 12; m++)
+            {
+                DateTime termin = beginn.AddMonths(m);
+                double guthaben = zahlungen.Where(z => z.Item1 <= termin).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, ((termin.Year - z.Item1.Year) * 12 + termin.Month - z.Item1.Month) / 12.0));
+                v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", termin.ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", guthaben.ToString("0.00", Inv))));
+            }
+            return v;
         }
 
         /// <summary>Ein Verlauf mit einem Eintrag je Jahr k ab Beginn, Betrag betrag(k).</summary>

@@ -11,8 +11,8 @@ namespace Program.Tests.Host
     public class WertkontoTests
     {
         /// <summary>
-        /// Zeitwertkonto (D's WK) im Konsolen-Host 109: Einmalzahlung mit vorzeitigem Ruhestand; die Bildschirmausgabe
-        /// (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung und den vorzeitigen Ruhestand.
+        /// Zeitwertkonto (D's WK) im Konsolen-Host 109: Einmalzahlung mit vorzeitigem Ruhestand mit 63; die Bildschirmausgabe
+        /// (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung, den vorzeitigen Ruhestand und den Rückkaufswert.
         /// </summary>
         [Fact]
         public void D_Wertkonto_rechnet_die_Einmalzahlung()
@@ -32,10 +32,14 @@ namespace Program.Tests.Host
                     { "Einmalige Einzahlung", "5000" }, { "Gesetzliche Krankenversicherung *", "AOK Bayern#0,011#AOK Bayern - Die Gesundheitskasse" },
                     { "Vorzeitiger Ruhestand", true }
                 });
+                antwort = Senden(json, a, antwort, new Dictionary<string, object> { { "Vorgabe *", "Alter" } });
+                antwort = Senden(json, a, antwort, new Dictionary<string, object> { { "vorzeitiger Ruhestand im Alter von in Jahren *", "63" } });
                 var ergebnis = Senden(json, a, antwort, new Dictionary<string, object> { { "Berechnen", true } });
                 Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
                 Assert.Contains("einmalige Einzahlung", (string)ergebnis["au"]);
                 Assert.Contains("vorzeitiger Ruhestand im Alter von", (string)ergebnis["au"]);
+                // Der Rückkaufswert bei Beginn des vorzeitigen Ruhestands aus dem Guthabenverlauf des Rechenkerns.
+                Assert.Matches("R&#252;ckkaufswert im Alter von 63 Jahren.*?[1-9][0-9.]*,[0-9]{2} EUR", (string)ergebnis["au"]);
             });
         }
 
