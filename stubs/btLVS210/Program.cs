@@ -17,10 +17,14 @@
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert);
-// - a product with a pension tariff: lv:Verlauf ArtID 137 (GesamteKapitalabfindung_137, the capital) and 134
-//   (GesamteRenteMitBewertungsreserven_134, the monthly lifelong pension), typed like 201, one entry per year k = 0..n
-//   of the deferral from Beginn, with UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal
-//   reads for a scenario);
+// - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R),
+//   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
+//   pension), 137/134 typed like 201, one entry per year k = 0..n of the deferral from Beginn; 137 and 134 once with
+//   UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario) and once for each
+//   surplus scenario 1-4 (the sample rule has no surplus, so each scenario has the same course);
+// - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
+//   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
+//   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert);
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
 //   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
@@ -35,7 +39,8 @@
 // - insurance age x = years between birth date and start, six months or more rounded up;
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
-//   term n when one is given, then S also on survival to n); a term the request lacks is written back;
+//   term n when one is given, then S also on survival to n); a term the request lacks is written back (not the
+//   lifelong one);
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
@@ -44,9 +49,12 @@
 //   (no term written back); each care level given as a percentage (GarantiertePflegerenteStufe1-3) gets its yearly amount;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n); its capital after k years is the net yearly premium P of the first m payment
-//   years accumulated at the interest rate without mortality, K(k) = Σ j<min(k,m) P·(1+i)^(k-j), and the monthly
-//   pension bought by it K(k) / (12·ä(x+k));
+//   years accumulated at the interest rate among the survivors (the reserve), K(k) = Σ j<min(k,m) P·(1+i)^(k-j)·jpx/kpx,
+//   and the monthly pension bought by it K(k) / (12·ä(x+k)), which at the end of deferral is the guaranteed R;
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
+// - saving (VorgabeBerechnung Ansparen, the value account): no benefit is priced; the product's premiums (ArtID 01) as
+//   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
+//   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
 //   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx;
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
@@ -69,6 +77,7 @@ namespace BtLvs210
         static readonly XNamespace Pa = "http://www.bipro.net/namespace/partner";
         static readonly XNamespace Dt = "http://www.bipro.net/namespace/datentypen";
         static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+        static readonly XNamespace ZendelioAllgemein = "http://services.insurer.example/bipro/zendelio-allgemein";
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         const int Hoechstalter = 100;
 
@@ -102,10 +111,11 @@ namespace BtLvs210
             int zahlweise = Zahl(Kind(produkt, Tarif + "GewuenschteZahlungsweise")) ?? Zahl(Kind(verkaufsprodukt, Tarif + "GewuenschteZahlungsweise"))
                 ?? Zahl(produkt.Elements(Tarif + "Beitrag").Select(b => Kind(b, Tarif + "Zahlungsweise")).FirstOrDefault(z => z != null)) ?? 8;
             bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
+            bool ansparen = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Ansparen");
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             Tarifwerte rente = null;
-            double renteNetto = 0;
+            double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
@@ -114,11 +124,20 @@ namespace BtLvs210
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
                 if (tarif == null)
                     continue;
+                if (ansparen && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
+                {
+                    // Saving (value account): the product's premiums as paid give the credit, no benefit to price.
+                    produkt.Elements(Lv + "Verlauf").Remove();
+                    produkt.Elements(Tarif + "Elementarprodukt").Last().AddAfterSelf(Guthabenverlauf("7", produkt, beginn, tarif, null),
+                        Guthabenverlauf("8", produkt, beginn, tarif, "Experte"));
+                    return;
+                }
                 tarif.Ablaufleistung = ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
-                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null);
+                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null
+                    && (string)v.Element(Tarif + "ArtID") != "Beitragssumme" && (string)v.Element(Tarif + "ArtID") != "Rentengarantiefaktor");
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0;
@@ -160,10 +179,14 @@ namespace BtLvs210
                 {
                     rente = tarif;
                     renteNetto = netto;
+                    renteMonatlich = leistung;
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
                 SchreibeBeitrag(ep, nettoRate, zahlweise, "02");
+                SchreibeLeistung(ep, "Beitragssumme", zahlweise == 6 ? bruttoRate : bruttoRate * Raten(zahlweise) * tarif.Zahldauer);
+                if (tarif.Art == "Rente")
+                    SchreibeLeistung(ep, "Rentengarantiefaktor", Math.Round((decimal)(12000 / tarif.Rentenfaktor(tarif.Dauer)), 6));
                 summeBrutto += bruttoRate;
                 summeNetto += nettoRate;
                 laengsteZahldauer = Math.Max(laengsteZahldauer, zahlweise == 6 ? 1 : tarif.Zahldauer);
@@ -187,11 +210,15 @@ namespace BtLvs210
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (rente != null)
             {
-                var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
-                var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
-                foreach (var v in new[] { gesamtkapital, monatsrente })
-                    v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", "HochrechnungszinsSatz"));
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(gesamtkapital, monatsrente);
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich));
+                foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
+                {
+                    var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
+                    var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
+                    foreach (var v in new[] { gesamtkapital, monatsrente })
+                        v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", szenario));
+                    produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(gesamtkapital, monatsrente);
+                }
             }
         }
 
@@ -294,9 +321,10 @@ namespace BtLvs210
                 if ((zahldauer ?? 0) <= 0)
                     zahldauer = lebenslang || art == "Pflege" ? (t.Alter <= 60 ? 25 : 85 - t.Alter) : t.Dauer;
                 t.Zahldauer = Math.Max(1, Math.Min(zahldauer.Value, t.Dauer));
-                // The term used is written back when the request had none, so the offer shows it; a care cover is
-                // lifelong and shows none (its tariff shares the limits of the disability tariff N2901EN).
-                if ((Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null && art != "Pflege")
+                // The term used is written back when the request had none, so the offer shows it; a lifelong cover keeps
+                // none, so a copy of the offer for an older person is again lifelong, and a care cover is lifelong and
+                // shows none (its tariff shares the limits of the disability tariff N2901EN).
+                if (!lebenslang && art != "Pflege" && (Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
                 {
                     ep.Elements(Tarif + "Dauer").Remove();
                     ep.Add(new XElement(Tarif + "Dauer", new XElement(Tarif + "LaufzeitJahre", t.Dauer.ToString(Inv))));
@@ -378,12 +406,15 @@ namespace BtLvs210
                 return Verlauf("5", beginn.AddYears(1), Dauer, k => (decimal)Kapital(beitrag, k + 1));
             }
 
-            /// <summary>Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst ohne Sterblichkeit.</summary>
+            /// <summary>
+            /// Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst, bei einer Rente unter den
+            /// Überlebenden (Deckungskapital), beim Kapitalisierungstarif ohne Sterblichkeit.
+            /// </summary>
             public double Kapital(double jahresNetto, int k)
             {
                 double summe = 0;
                 for (int j = 0; j < Math.Min(k, Zahldauer); j++)
-                    summe += jahresNetto * Math.Pow(1 / V, k - j);
+                    summe += jahresNetto * Math.Pow(1 / V, k - j) * (Art == "Kapitalisierung" ? 1 : Ueberleben(j) / Ueberleben(k));
                 return summe;
             }
 
@@ -464,9 +495,59 @@ namespace BtLvs210
                 b.Element(Tarif + "Zahlungsweise").Value = zahlweise.ToString(Inv);
         }
 
+        /// <summary>
+        /// Setzt eine Leistung der erweiterten Arten (Beitragssumme, Rentengarantiefaktor) am Tarif: den Wert einer
+        /// vorhandenen Angabe dieser Art, sonst eine neue hinter den übrigen Leistungen.
+        /// </summary>
+        static void SchreibeLeistung(XElement ep, string art, decimal wert)
+        {
+            var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)v.Element(Tarif + "ArtID") == art);
+            if (vsol == null)
+            {
+                vsol = new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID",
+                    new XAttribute(XNamespace.Xmlns + "erwallg", ZendelioAllgemein), new XAttribute(Xsi + "type", "erwallg:STE_VersicherungssummeOderLeistungErweitert"), art));
+                var vor = ep.Elements(Tarif + "VersicherungssummeOderLeistung").LastOrDefault() ?? ep.Elements(Tarif + "FondsPortfolio").LastOrDefault()
+                    ?? ep.Elements(Tarif + "Dauer").LastOrDefault() ?? ep.Elements(Tarif + "Beitrag").LastOrDefault();
+                if (vor != null) vor.AddAfterSelf(vsol); else ep.AddFirst(vsol);
+            }
+            SetzeKind(vsol, Tarif + "Wert", wert.ToString(Inv), Tarif + "ArtID");
+        }
+
         static XElement Verlauf(string artId, DateTime beginn, int jahre, decimal betrag, params object[] typ)
         {
             return Verlauf(artId, beginn, jahre, k => betrag, typ);
+        }
+
+        /// <summary>
+        /// Guthaben eines Ansparprodukts am Ersten jedes Monats ab Beginn über die Dauer des Tarifs: die Beiträge des
+        /// Produkts (ArtID 01) zu ihren Terminen (Erhebung Von bis Bis in der Zahlweise, einmalig am Von), verzinst mit
+        /// dem Rechnungszins; als Verlauf artId, mit UeberschussSatzTyp szenario, wenn angegeben.
+        /// </summary>
+        static XElement Guthabenverlauf(string artId, XElement produkt, DateTime beginn, Tarifwerte tarif, string szenario)
+        {
+            var zahlungen = new List<Tuple<DateTime, double>>();
+            foreach (var b in produkt.Elements(Tarif + "Beitrag").Where(x => (string)x.Element(Tarif + "ArtID") == "01"))
+            {
+                double betrag = (double)(Dezimal(b.Element(Tarif + "Betrag")) ?? 0);
+                int zw = Zahl(b.Element(Tarif + "Zahlungsweise")) ?? 6;
+                DateTime von = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Von")) ?? beginn;
+                DateTime bis = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Bis")) ?? beginn.AddYears(tarif.Dauer);
+                for (DateTime t = von; t < bis || t == von; t = t.AddMonths(12 / Raten(zw)))
+                {
+                    zahlungen.Add(Tuple.Create(t, betrag));
+                    if (zw == 6) break;
+                }
+            }
+            var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
+            if (szenario != null)
+                v.Add(new XElement(Lv + "UeberschussSatzTyp", szenario));
+            for (int m = 0; m <= tarif.Dauer * 12; m++)
+            {
+                DateTime termin = beginn.AddMonths(m);
+                double guthaben = zahlungen.Where(z => z.Item1 <= termin).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, ((termin.Year - z.Item1.Year) * 12 + termin.Month - z.Item1.Month) / 12.0));
+                v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", termin.ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", guthaben.ToString("0.00", Inv))));
+            }
+            return v;
         }
 
         /// <summary>Ein Verlauf mit einem Eintrag je Jahr k ab Beginn, Betrag betrag(k).</summary>
