@@ -164,10 +164,10 @@ namespace SYRIVO.Net.BL.Kranken
                     int? tagessatz = PruefeTagessatzNPV(beitrag.Betrag.Value, tagegeld);
                     if (tagessatz != tagegeld)
                     {
-                        BT_VersicherungssummeOderLeistung tagegeldTaeglich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR && _vs.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vs.Auszahlungsweise != BT_ST_Zahlungsweise.Monatlich_8);
+                        BT_VersicherungssummeOderLeistung tagegeldTaeglich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR && _vs.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vs.Auszahlungsweise != BT_ST_Zahlungsweise.Monatlich_8);
                         tagegeldTaeglich.Wert = tagessatz;
 
-                        BT_VersicherungssummeOderLeistung tagegeldMonatlich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR && _vs.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
+                        BT_VersicherungssummeOderLeistung tagegeldMonatlich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR && _vs.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                         tagegeldMonatlich.Wert = tagessatz * 30;
 
                         tagegeld = tagessatz;

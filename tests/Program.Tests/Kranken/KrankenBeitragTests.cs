@@ -56,6 +56,28 @@ namespace Program.Tests.Kranken
         }
 
         /// <summary>
+        /// Zulagenoptimierte Pflegekosten: NPV (nur bei monatlicher Zahlweise) und PTS werden gerechnet, der Beitrag
+        /// steigt mit dem Eintrittsalter.
+        /// </summary>
+        [Fact]
+        public void PflegekostenZulagenoptimiertSteigtMitDemEintrittsalter()
+        {
+            double jung = 0;
+            foreach (int jahre in new[] { 30, 60 })
+            {
+                object antwort = new Service_WSKrankenSpezial().Pflegekosten(new PflegeAppRequest
+                {
+                    IstZulagenOptimiert = true, Bundesland = "Bayern_BY", Geburtsdatum = DateTime.Today.AddYears(-jahre),
+                    Ptf1 = -1, Ptf2 = -1, Ptf3 = -1, Pts = -1
+                });
+                var pflege = antwort as PflegeAppResponse;
+                Assert.True(pflege != null, antwort is PflegeError ? ((PflegeError)antwort).Err : null);
+                Assert.True(pflege.BeitragNPV > 0 && pflege.Beitrag > jung, pflege.Beitrag + " / " + jung);
+                jung = pflege.Beitrag;
+            }
+        }
+
+        /// <summary>
         /// REST-Endpunkt Pflegekosten (127) wie im Web.config: webHttp mit JSON-Abfrage und dem Dienstverhalten
         /// ErgebnisTypBekannt (022); die als object deklarierte Antwort kommt mit Beiträgen als JSON an.
         /// </summary>

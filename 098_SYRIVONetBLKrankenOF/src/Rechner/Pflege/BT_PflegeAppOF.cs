@@ -450,6 +450,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             // below.
             _krankenProdukt.SetzeOderLoescheTarif(null, false);
 
+            // NPV is only possible with monthly payment (049 PruefeNPV); the calculation hands the
+            // product's payment mode on to its tariffs.
+            _krankenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Monatlich_8);
+
             // NPV is added with a day rate of 20 and its premiums are filled in only when it is
             // missing, so an NPV tariff that already exists keeps its day rate.
             if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.NPV.ToString()))
