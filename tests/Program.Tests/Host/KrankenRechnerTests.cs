@@ -72,10 +72,31 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Kunden-Pflegerechner (bt KP): sein Einstiegstarif ist der geförderte NPV, der zu zahlende Beitrag ist der
+        /// Monatsbeitrag abzüglich der staatlichen Zulage.
+        /// </summary>
+        [Fact]
+        public void D_Kunden_Pflegerechner_zieht_die_Zulage_ab()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KP" }, { "ta", 0 }, { "j", new object[0] } });
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, new Dictionary<string, string> { { "Geburtsdatum *", "1980-05-15T12:00:00" } }, "KP")["au"], "<[^>]+>", " ");
+                var de = new System.Globalization.CultureInfo("de-DE");
+                var brutto = Regex.Match(ausgabe, @"monatlicher Beitrag\s+([0-9]+,[0-9]{2}) EUR");
+                var zulage = Regex.Match(ausgabe, @"staatlicher Zulage\s+(-[0-9]+,[0-9]{2}) EUR");
+                var zahlbeitrag = Regex.Match(ausgabe, @"zu zahlender Beitrag monatlich\s+([0-9]+,[0-9]{2}) EUR");
+                Assert.True(brutto.Success && zulage.Success && zahlbeitrag.Success, ausgabe);
+                Assert.Equal(decimal.Parse(brutto.Groups[1].Value, de) + decimal.Parse(zulage.Groups[1].Value, de), decimal.Parse(zahlbeitrag.Groups[1].Value, de));
+            });
+        }
+
+        /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
-        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte)
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte, string bt = "KZ")
         {
             Markieren(antwort, werte);
             foreach (var feld in Blaetter(antwort))
@@ -92,7 +113,7 @@ namespace Program.Tests.Host
             Bereinigen(dt);
             dt["tic"] = Guid.NewGuid().ToString();
             dt["sid"] = antwort["sid"];
-            dt["bt"] = "KZ";
+            dt["bt"] = bt;
             dt["ta"] = 1;
             dt["j"] = new object[0];
             return Post(json, a, dt);

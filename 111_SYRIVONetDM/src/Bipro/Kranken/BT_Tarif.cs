@@ -2804,7 +2804,6 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             PQPTK100,
             PQPTK300,
             PT,
-            PT10,
             PTFA100,
             PTFA25,
             PTFA75,

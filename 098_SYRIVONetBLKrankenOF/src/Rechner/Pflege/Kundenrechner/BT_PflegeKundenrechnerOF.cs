@@ -195,12 +195,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                         // The entry tariff and default care costs are created only on the first
                         // read after a birth date exists. Later reads return the date without
                         // changing anything.
-                        if (!_krankenProdukt.HatTarif(KV_TARIFE.PT10.ToString()))
+                        if (!_krankenProdukt.HatTarif(KV_TARIFE.NPV.ToString()))
                         {
                             // Einsteigertarif setzen
-                            SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, KV_TARIFE.PT10, 20);
+                            SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, KV_TARIFE.NPV, 20);
 
-                            var _tarif = _krankenProdukt.HoleTarif(KV_TARIFE.PT10);
+                            var _tarif = _krankenProdukt.HoleTarif(KV_TARIFE.NPV);
                             if (_tarif != null)
                                 BestueckeTarifBeitraege(_tarif, _person, false, false);
                             // The care-cost lookup always uses this fixed federal state. The table
@@ -381,15 +381,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                 case "Geburtsdatum":
                 {
                     // All tariffs are reset here, so a changed birth date always starts again from
-                    // the PT10 entry tariff at 20. Mode-specific tariffs then have to be
+                    // the NPV entry tariff at 20. Mode-specific tariffs then have to be
                     // recalculated through the slider.
                     _krankenProdukt.SetzeOderLoescheTarif(null, false);
-                    if (_krankenProdukt.HoleTarif(KV_TARIFE.PT10) == null)
+                    if (_krankenProdukt.HoleTarif(KV_TARIFE.NPV) == null)
                     {
                         // Einsteigertarif setzen
-                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, KV_TARIFE.PT10, 20);
+                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, KV_TARIFE.NPV, 20);
                     }
-                    // SetWertPerson has to run after PT10 exists, because it fills in PT10's
+                    // SetWertPerson has to run after NPV exists, because it fills in NPV's
                     // contributions for the new birth date.
                     SetWertPerson(_erfassungInfo, _kunde);
                     break;
@@ -511,7 +511,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
 
                     if (_krankenProdukt != null)
                     {
-                        var _tarif = _krankenProdukt.HoleTarif(KV_TARIFE.PT10);
+                        var _tarif = _krankenProdukt.HoleTarif(KV_TARIFE.NPV);
                         if (_tarif != null)
                             BestueckeTarifBeitraege(_tarif, _person, false, false);
                     }
@@ -726,7 +726,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
         public BT_ErfassungsfeldInfo GetRechnerErfassungsfelderPerson()
         {
             // Despite the names, Min is 2400 and Max 600. Max serves as the slider's lower bound
-            // when PT10 has no monthly benefit. The upper bound is that lower bound plus 2400.
+            // when NPV has no monthly benefit. The upper bound is that lower bound plus 2400.
             int zielbeitragMin = 2400, zielbeitragMax = 600;
             var _kunde = getKunde();
             var _krankenProd = KrankenProdukt(_kunde);
@@ -747,8 +747,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
             // VN
             BT_ErfassungsfeldFabrik.InfoUeberschriftFett("GruppeVN", "Kunde")
                 .AddTo(_grVsg);
-            var maxEintrittsalter = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, KV_TARIFE.PT10);
-            var minEintrittsalter = KrankenEintrittsalter.GetMinEintrittsalter(KV_TARIFE.PT10);
+            var maxEintrittsalter = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, KV_TARIFE.NPV);
+            var minEintrittsalter = KrankenEintrittsalter.GetMinEintrittsalter(KV_TARIFE.NPV);
             var _geb = BT_ErfassungsfeldFabrik.InfoDatumPflicht("Geburtsdatum", "Geburtsdatum");
 
             _geb.Min = DateTime.Today.AddYears(-maxEintrittsalter);
@@ -786,14 +786,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
             // Schieberegler monatliche Leistung in Pflegestufe III
             #region Berechnung von Max & Min in Schiebereglerleiste
 
-            if (_krankenProd.HatTarif(KV_TARIFE.PT10))
+            if (_krankenProd.HatTarif(KV_TARIFE.NPV))
             {
-                var _ptfTarif = _krankenProd.HoleTarif(KV_TARIFE.PT10);
+                var _ptfTarif = _krankenProd.HoleTarif(KV_TARIFE.NPV);
                 decimal? _versicherungssumme = zielbeitragMin;
                 decimal? _versicherungssummeWenn = zielbeitragMax;
                 if (_ptfTarif != null)
                 {
-                    // The lower bound is PT10's monthly care-allowance benefit. Example: PT10 at
+                    // The lower bound is NPV's monthly care-allowance benefit. Example: NPV at
                     // 20 a day pays 600 a month, so the slider runs from 600 to 3000.
                     _versicherungssummeWenn =
                         _ptfTarif.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8) != null ?
