@@ -385,6 +385,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     BT_Tarif.KV_TARIFE.PTS,
                     BT_Tarif.KV_TARIFE.NPV,
                     BT_Tarif.KV_TARIFE.Gesundheitsvorsorge2012,
+                    BT_Tarif.KV_TARIFE.NNV,
                     BT_Tarif.KV_TARIFE.Produktkomponente_001_Medinetz_PremiumZahntarif_zahntarif,
                     BT_Tarif.KV_TARIFE.Produktkomponente_022_Medinetz_PremiumZahntarif_03_V_zahn3,
                     BT_Tarif.KV_TARIFE.Produktkomponente_023_Medinetz_PremiumZahntarif_04_P_zahn4,

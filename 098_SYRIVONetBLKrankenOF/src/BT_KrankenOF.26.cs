@@ -141,6 +141,11 @@ namespace SYRIVO.Net.BL.KrankenOF
             // and daily rates are only rebuilt when the state actually changes or the field was
             // edited. Re-entering the same value is then a no-op.
             Nullable<BT_ST_Bundesland> oldLand = GetBedarfBundesland(_person);
+            // The state is kept in the employment record, created on demand as in SetWertPerson.
+            if (_person.Berufstaetigkeit == null)
+            {
+                _person.Berufstaetigkeit = new BT_Berufstaetigkeit();
+            }
             _person.Berufstaetigkeit.SetBundesland(BT_DMSchnittstelleErweiterungen.WertText(_efi));
             Nullable<BT_ST_Bundesland> newLand = GetBedarfBundesland(_person);
             if (BT_DMSchnittstelleErweiterungen.IstAktualisiert(_efi) == false && oldLand == newLand)

@@ -418,10 +418,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                                     }
                                     if (partner == null)
                                     {
-                                        // If the partner could not be found or created, the
-                                        // remaining fields of this person are not applied either.
-                                        // The method returns instead of moving to the next field.
-                                        return;
+                                        // No partner to insure: the person's remaining fields
+                                        // (start, payment mode, discount level, tariffs) still
+                                        // apply.
+                                        continue;
                                     }
                                     SetPersonVersichernJN(partnerVersichern, partner);
                                     if (partnerVersichern == false)

@@ -93,6 +93,40 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Pflegerechner (bt KL) und Leistungsrechner für Bestandskunden (bt PB): die gesendete Rabattstufe wird
+        /// übernommen (die Felder der Kundengruppe nach Bundesland und "Partner versichern" blieben liegen), und der
+        /// Monatsbeitrag steigt mit dem Eintrittsalter.
+        /// </summary>
+        [Fact]
+        public void D_Pflegerechner_uebernehmen_die_Rabattstufe()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var de = new System.Globalization.CultureInfo("de-DE");
+                foreach (string bt in new[] { "KL", "PB" })
+                {
+                    decimal vorher = 0;
+                    foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1960-05-15T12:00:00" })
+                    {
+                        var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
+                        var werte = new Dictionary<string, string>
+                        {
+                            { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" },
+                            { "Tarif PTF1, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
+                        };
+                        string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, bt)["au"], "<[^>]+>", " ");
+                        var gesamt = Regex.Match(ausgabe, @"Gesamt pro Monat\s+([0-9]+,[0-9]{2}) EUR");
+                        Assert.True(gesamt.Success, bt + ": " + ausgabe);
+                        decimal beitrag = decimal.Parse(gesamt.Groups[1].Value, de);
+                        Assert.True(beitrag > vorher, bt + ": " + beitrag + " / " + vorher);
+                        vorher = beitrag;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
