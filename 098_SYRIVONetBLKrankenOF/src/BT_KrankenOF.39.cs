@@ -169,15 +169,15 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "StationaerTarif":
                     {
                         String tarifW = null;
-                        // The insurance type picks the tariff list: full-cover tariffs for single
-                        // insurance, all tariffs for group insurance. Any other type, or no type,
+                        // The insurance type picks the tariff list: full-cover tariffs for full
+                        // cover, all tariffs for supplementary cover. Any other type, or no type,
                         // leaves the value null.
-                        if (_produkt != null && _produkt.Versicherungsart != null && _produkt.Versicherungsart == BT_ST_KVVersicherungart.Einzelversicherung)
+                        if (_produkt != null && _produkt.Versicherungsart != null && _produkt.Versicherungsart == BT_ST_KVVersicherungart.Vollversicherung)
                         {
                             tarifW = BT_InfoTarifBasis<BT_StationaerInfo>.GetWert(_produkt,
                                 BT_StationaerInfo.AlleVoll());
                         }
-                        else if (_produkt != null && _produkt.Versicherungsart != null && _produkt.Versicherungsart == BT_ST_KVVersicherungart.Gruppenversicherung)
+                        else if (_produkt != null && _produkt.Versicherungsart != null && _produkt.Versicherungsart == BT_ST_KVVersicherungart.Zusatzversicherung)
                         {
                             tarifW = BT_InfoTarifBasis<BT_StationaerInfo>.GetWert(_produkt,
                                 BT_StationaerInfo.Alle());
@@ -205,15 +205,15 @@ namespace SYRIVO.Net.BL.KrankenOF
                             // leave the value null.
                             switch (_produkt.Versicherungsart)
                             {
-                                case BT_ST_KVVersicherungart.Einzelversicherung:
+                                case BT_ST_KVVersicherungart.Vollversicherung:
                                     tarifW = BT_InfoTarifBasis<BT_ZahnInfo>.GetWert(_produkt,
                                         BT_ZahnInfo.AlleVoll());
                                     break;
-                                case BT_ST_KVVersicherungart.Gruppenversicherung:
+                                case BT_ST_KVVersicherungart.Zusatzversicherung:
                                     tarifW = BT_InfoTarifBasis<BT_ZahnInfo>.GetWert(_produkt,
                                         BT_ZahnInfo.Alle());
                                     break;
-                                case BT_ST_KVVersicherungart.Beihilfeberechtigt:
+                                case BT_ST_KVVersicherungart.Beihilfe:
                                     tarifW = BT_InfoTarifBasis<BT_ZahnInfo>.GetWert(_produkt,
                                         BT_ZahnInfo.ListeBeihilfe());
                                     break;

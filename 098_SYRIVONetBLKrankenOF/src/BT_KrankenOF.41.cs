@@ -41,6 +41,13 @@ namespace SYRIVO.Net.BL.KrankenOF
             int _nursingTagMin = 16;
             int _nursingTagMax = 80;
 
+            // A field sent back unchanged (SetterNichtAufrufen) is not applied again, as in
+            // SetWertBeratung: the insurance type's setter would clear all tariffs.
+            if (_erfassungInfo.IstSetterNichtAufrufen())
+            {
+                return;
+            }
+
             switch (_erfassungInfo.Schluessel)
             {
                 #region Allgemein

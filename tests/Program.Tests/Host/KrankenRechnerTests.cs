@@ -44,6 +44,33 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Zusatzrechner (bt KZ): die gerechnete Seite unverändert zurückgeschickt behält die Zahnbausteine (der Setter der
+        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt.
+        /// </summary>
+        [Fact]
+        public void D_Zahnzusatz_bleibt_beim_unveraenderten_Senden_und_druckt()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
+                {
+                    { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, antwort, werte);
+                werte["Rabattstufe *"] = "Einzel_0";
+                werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
+                antwort = Senden(json, a, Senden(json, a, antwort, werte), new Dictionary<string, string>());
+                Assert.Contains("Tarif ZEP80", Regex.Replace((string)antwort["au"], "<[^>]+>", " "));
+                antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KZ", 2);
+                var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "KZ", 2, "pP");
+                Assert.Contains(((ArrayList)druck["j"]).Cast<string>(), x => x.StartsWith("pPN:") && x.EndsWith(".pdf"));
+            });
+        }
+
+        /// <summary>
         /// Firmen-Krankenversicherung (bt BK), erster Reiter unverändert gesendet: die Eingabeprüfung des Rechners antwortet
         /// mit ihrer eigenen Meldung (Meldungsart Allgemein, die Meldung2Efi zu null machte, führte zu "fatal").
         /// </summary>
@@ -130,7 +157,7 @@ namespace Program.Tests.Host
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
-        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte, string bt = "KZ")
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte, string bt = "KZ", int ta = 1, string j = null)
         {
             Markieren(antwort, werte);
             foreach (var feld in Blaetter(antwort))
@@ -148,8 +175,8 @@ namespace Program.Tests.Host
             dt["tic"] = Guid.NewGuid().ToString();
             dt["sid"] = antwort["sid"];
             dt["bt"] = bt;
-            dt["ta"] = 1;
-            dt["j"] = new object[0];
+            dt["ta"] = ta;
+            dt["j"] = j == null ? new object[0] : new object[] { j };
             return Post(json, a, dt);
         }
 
