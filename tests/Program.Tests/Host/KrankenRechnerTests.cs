@@ -65,6 +65,33 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Zusatzrechner (bt KZ): die gerechnete Seite unverändert zurückgeschickt behält die Zahnbausteine (der Setter der
+        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt.
+        /// </summary>
+        [Fact]
+        public void D_Zahnzusatz_bleibt_beim_unveraenderten_Senden_und_druckt()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
+                {
+                    { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, antwort, werte);
+                werte["Rabattstufe *"] = "Einzel_0";
+                werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
+                antwort = Senden(json, a, Senden(json, a, antwort, werte), new Dictionary<string, string>());
+                Assert.Contains("Tarif ZEP80", Regex.Replace((string)antwort["au"], "<[^>]+>", " "));
+                antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KZ", 2);
+                var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "KZ", 2, "pP");
+                Assert.Contains(((ArrayList)druck["j"]).Cast<string>(), x => x.StartsWith("pPN:") && x.EndsWith(".pdf"));
+            });
+        }
+
+        /// <summary>
         /// Firmen-Krankenversicherung (bt BK), erster Reiter unverändert gesendet: die Eingabeprüfung des Rechners antwortet
         /// mit ihrer eigenen Meldung (Meldungsart Allgemein, die Meldung2Efi zu null machte, führte zu "fatal").
         /// </summary>
@@ -93,10 +120,65 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Kunden-Pflegerechner (bt KP): sein Einstiegstarif ist der geförderte NPV, der zu zahlende Beitrag ist der
+        /// Monatsbeitrag abzüglich der staatlichen Zulage.
+        /// </summary>
+        [Fact]
+        public void D_Kunden_Pflegerechner_zieht_die_Zulage_ab()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KP" }, { "ta", 0 }, { "j", new object[0] } });
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, new Dictionary<string, string> { { "Geburtsdatum *", "1980-05-15T12:00:00" } }, "KP")["au"], "<[^>]+>", " ");
+                var de = new System.Globalization.CultureInfo("de-DE");
+                var brutto = Regex.Match(ausgabe, @"monatlicher Beitrag\s+([0-9]+,[0-9]{2}) EUR");
+                var zulage = Regex.Match(ausgabe, @"staatlicher Zulage\s+(-[0-9]+,[0-9]{2}) EUR");
+                var zahlbeitrag = Regex.Match(ausgabe, @"zu zahlender Beitrag monatlich\s+([0-9]+,[0-9]{2}) EUR");
+                Assert.True(brutto.Success && zulage.Success && zahlbeitrag.Success, ausgabe);
+                Assert.Equal(decimal.Parse(brutto.Groups[1].Value, de) + decimal.Parse(zulage.Groups[1].Value, de), decimal.Parse(zahlbeitrag.Groups[1].Value, de));
+            });
+        }
+
+        /// <summary>
+        /// Pflegerechner (bt KL) und Leistungsrechner für Bestandskunden (bt PB): die gesendete Rabattstufe wird
+        /// übernommen (die Felder der Kundengruppe nach Bundesland und "Partner versichern" blieben liegen), und der
+        /// Monatsbeitrag steigt mit dem Eintrittsalter.
+        /// </summary>
+        [Fact]
+        public void D_Pflegerechner_uebernehmen_die_Rabattstufe()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var de = new System.Globalization.CultureInfo("de-DE");
+                foreach (string bt in new[] { "KL", "PB" })
+                {
+                    decimal vorher = 0;
+                    foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1960-05-15T12:00:00" })
+                    {
+                        var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
+                        var werte = new Dictionary<string, string>
+                        {
+                            { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" },
+                            { "Tarif PTF1, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
+                        };
+                        string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, bt)["au"], "<[^>]+>", " ");
+                        var gesamt = Regex.Match(ausgabe, @"Gesamt pro Monat\s+([0-9]+,[0-9]{2}) EUR");
+                        Assert.True(gesamt.Success, bt + ": " + ausgabe);
+                        decimal beitrag = decimal.Parse(gesamt.Groups[1].Value, de);
+                        Assert.True(beitrag > vorher, bt + ": " + beitrag + " / " + vorher);
+                        vorher = beitrag;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
-        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte)
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, Dictionary<string, string> werte, string bt = "KZ", int ta = 1, string j = null)
         {
             Markieren(antwort, werte);
             foreach (var feld in Blaetter(antwort))
@@ -113,9 +195,9 @@ namespace Program.Tests.Host
             Bereinigen(dt);
             dt["tic"] = Guid.NewGuid().ToString();
             dt["sid"] = antwort["sid"];
-            dt["bt"] = "KZ";
-            dt["ta"] = 1;
-            dt["j"] = new object[0];
+            dt["bt"] = bt;
+            dt["ta"] = ta;
+            dt["j"] = j == null ? new object[0] : new object[] { j };
             return Post(json, a, dt);
         }
 
