@@ -83,9 +83,9 @@ namespace SYRIVO.Net.BL.BAV
 
         public static readonly BT_TarifAuspraegungInfo NRxx61 = new BT_TarifAuspraegungInfo("Mit Todesfall-Leistungen", "NRxx61", new[] { BT_ST_Produktattribut.BISEX, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), null);
 
-        public static readonly BT_TarifAuspraegungInfo Kxx04Wk = new BT_TarifAuspraegungInfo("K2904 Kapitalisierungstarif mit Mindestzinsgarantie", "Kxx04Wk", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende }, typeof(BT_KapitalbildendeVersicherung), null) { FirmenAttribute = new[] { BT_ST_FirmenProduktAttribut.AlterskapitalAnsparen } };
+        public static readonly BT_TarifAuspraegungInfo Kxx04Wk = new BT_TarifAuspraegungInfo("K2904 Kapitalisierungstarif mit Mindestzinsgarantie", "Kxx04Wk", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende }, typeof(BT_KapitalbildendeVersicherung), null) { FirmenAttribute = new[] { BT_ST_FirmenProduktAttribut.Wertkonto } };
 
-        public static readonly BT_TarifAuspraegungInfo KBxx01 = new BT_TarifAuspraegungInfo("KB2901 Kapitalisierungstarif mit Mindestzinsgarantie", "KBxx01", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.HeranwachsenderBeitrag }, typeof(BT_KapitalbildendeVersicherung), null) { FirmenAttribute = new[] { BT_ST_FirmenProduktAttribut.AlterskapitalAnsparen } };
+        public static readonly BT_TarifAuspraegungInfo KBxx01 = new BT_TarifAuspraegungInfo("KB2901 Kapitalisierungstarif mit Mindestzinsgarantie", "KBxx01", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.HeranwachsenderBeitrag }, typeof(BT_KapitalbildendeVersicherung), null) { FirmenAttribute = new[] { BT_ST_FirmenProduktAttribut.Wertkonto } };
 
         public static readonly BT_TarifAuspraegungInfo Kxx04Atz = new BT_TarifAuspraegungInfo("Kapitalisierungstarif", "Kxx04Atz", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende }, typeof(BT_KapitalbildendeVersicherung), null) { FirmenAttribute = new[] { BT_ST_FirmenProduktAttribut.Altersteilzeitanspruch } };
 

@@ -637,7 +637,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 if (IstWertkonto)
                 {
                     hauptVersicherung = new BT_KapitalbildendeVersicherung();
-                    hauptVersicherung.Produktgruppe = BT_ST_Produktgruppe.NA;
+                    hauptVersicherung.Produktgruppe = BT_ST_Produktgruppe.Kapitalisierungsprodukt;
                 }
                 else
                 {

@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
                 // The attribute is added on every Init with no duplicate check, so running Init
                 // again on the same product adds it again.
-                produkt.FirmenProdukt.FirmenProduktAttribut.Add(BT_ST_FirmenProduktAttribut.Einmalbeitragsaussetzung_Insolvenz_07);
+                produkt.FirmenProdukt.FirmenProduktAttribut.Add(BT_ST_FirmenProduktAttribut.Wertkonto);
             }
 
             // The presets are replaced at the end, after the product defaults are in place.

@@ -11,8 +11,9 @@ namespace Program.Tests.Host
     public class WertkontoTests
     {
         /// <summary>
-        /// Zeitwertkonto (D's WK) im Konsolen-Host 109: Einmalzahlung mit vorzeitigem Ruhestand mit 63; die Bildschirmausgabe
-        /// (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung, den vorzeitigen Ruhestand und den Rückkaufswert.
+        /// Zeitwertkonto (D's WK) im Konsolen-Host 109: Einmalzahlung und monatliche Einzahlung mit vorzeitigem Ruhestand
+        /// mit 63; die Bildschirmausgabe (Prüfung der Geringfügigkeitsgrenze, 016) nennt die Einzahlung, den vorzeitigen
+        /// Ruhestand und den Rückkaufswert (die monatliche bleibt laufend, Tarif K2904).
         /// </summary>
         [Fact]
         public void D_Wertkonto_rechnet_die_Einmalzahlung()
@@ -20,26 +21,34 @@ namespace Program.Tests.Host
             LebenRechnerTests.MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                var antwort = LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "WK" }, { "ta", 0 }, { "j", new object[0] } });
-                antwort = Senden(json, a, antwort, new Dictionary<string, object>
+                Func<string, Dictionary<string, object>, string> rechnen = (zahlweise, einzahlung) =>
                 {
-                    { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Geschlecht", "Maennlich_1" }, { "Aktuelles Gehalt in Euro *", "3000" },
-                    { "Prognostizierte Gehaltsentwicklung in % *", "2" }, { "Krankenkasse *", "Gesetzlich pflichtversichert" },
-                    { "Finanzierungsform *", "Entgeldumwandlung" }, { "Einmalig", true }
-                });
-                antwort = Senden(json, a, antwort, new Dictionary<string, object>
+                    var antwort = LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "WK" }, { "ta", 0 }, { "j", new object[0] } });
+                    antwort = Senden(json, a, antwort, new Dictionary<string, object>
+                    {
+                        { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Geschlecht", "Maennlich_1" }, { "Aktuelles Gehalt in Euro *", "3000" },
+                        { "Prognostizierte Gehaltsentwicklung in % *", "2" }, { "Krankenkasse *", "Gesetzlich pflichtversichert" },
+                        { "Finanzierungsform *", "Entgeldumwandlung" }, { zahlweise, true }
+                    });
+                    einzahlung["Gesetzliche Krankenversicherung *"] = "AOK Bayern#0,011#AOK Bayern - Die Gesundheitskasse";
+                    einzahlung["Vorzeitiger Ruhestand"] = true;
+                    antwort = Senden(json, a, antwort, einzahlung);
+                    antwort = Senden(json, a, antwort, new Dictionary<string, object> { { "Vorgabe *", "Alter" } });
+                    antwort = Senden(json, a, antwort, new Dictionary<string, object> { { "vorzeitiger Ruhestand im Alter von in Jahren *", "63" } });
+                    var ergebnis = Senden(json, a, antwort, new Dictionary<string, object> { { "Berechnen", true } });
+                    Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
+                    Assert.Contains("vorzeitiger Ruhestand im Alter von", (string)ergebnis["au"]);
+                    // Der Rückkaufswert bei Beginn des vorzeitigen Ruhestands aus dem Guthabenverlauf des Rechenkerns.
+                    Assert.Matches("R&#252;ckkaufswert im Alter von 63 Jahren.*?[1-9][0-9.]*,[0-9]{2} EUR", (string)ergebnis["au"]);
+                    return (string)ergebnis["au"];
+                };
+                Assert.Contains("einmalige Einzahlung", rechnen("Einmalig", new Dictionary<string, object> { { "Einmalige Einzahlung", "5000" } }));
+                // Die laufende Einzahlung braucht das Ende des Kontos: das Ende des Arbeitsverhältnisses (der Client schickt
+                // es mit dem ganzen Baum) nach dem Geburtsdatum gesetzt.
+                Assert.Contains("monatliche Einzahlung", rechnen("Monatlich", new Dictionary<string, object>
                 {
-                    { "Einmalige Einzahlung", "5000" }, { "Gesetzliche Krankenversicherung *", "AOK Bayern#0,011#AOK Bayern - Die Gesundheitskasse" },
-                    { "Vorzeitiger Ruhestand", true }
-                });
-                antwort = Senden(json, a, antwort, new Dictionary<string, object> { { "Vorgabe *", "Alter" } });
-                antwort = Senden(json, a, antwort, new Dictionary<string, object> { { "vorzeitiger Ruhestand im Alter von in Jahren *", "63" } });
-                var ergebnis = Senden(json, a, antwort, new Dictionary<string, object> { { "Berechnen", true } });
-                Assert.Contains("tec_CalcPressed", ((ArrayList)ergebnis["j"]).Cast<string>());
-                Assert.Contains("einmalige Einzahlung", (string)ergebnis["au"]);
-                Assert.Contains("vorzeitiger Ruhestand im Alter von", (string)ergebnis["au"]);
-                // Der Rückkaufswert bei Beginn des vorzeitigen Ruhestands aus dem Guthabenverlauf des Rechenkerns.
-                Assert.Matches("R&#252;ckkaufswert im Alter von 63 Jahren.*?[1-9][0-9.]*,[0-9]{2} EUR", (string)ergebnis["au"]);
+                    { "Mtl. Einzahlung *", "200" }, { "Ende des aktiven Arbeitsverhältnisses *", "GesetzlicherRentenbeginn" }
+                }));
             });
         }
 

@@ -1823,8 +1823,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ZVS,
         [System.Runtime.Serialization.EnumMember(Value="ZusatzBausteinRisiko")]
         ZusatzBausteinRisiko,
-        [System.Runtime.Serialization.EnumMember(Value="NA")]
-        NA,
         [System.Runtime.Serialization.EnumMember(Value="P130")]
         P130,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="EeB")]

@@ -184,8 +184,6 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         kSemiInvestStaGa,
         [EnumMember( Value = "Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung" )]
         Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung,
-        [EnumMember( Value = "AlterskapitalAnsparen" )]
-        AlterskapitalAnsparen,
         [EnumMember( Value = "Altersteilzeitanspruch" )]
         Altersteilzeitanspruch,
         [EnumMember( Value = "BMAltTzKonto" )]
@@ -213,8 +211,6 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         [System.Runtime.Serialization.EnumMember(Value = "NichtSteuerbeguenstigt")]
         NichtSteuerbeguenstigt,
         // Appended for the bAV front end (093).
-        [System.Runtime.Serialization.EnumMember(Value = "Einmalbeitragsaussetzung_Insolvenz_07")]
-        Einmalbeitragsaussetzung_Insolvenz_07,
         [System.Runtime.Serialization.EnumMember(Value = "PastServiceUebertragung")]
         PastServiceUebertragung,
     }
