@@ -211,14 +211,15 @@ namespace BtLvs210
             if (rente != null)
             {
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich));
+                var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
+                var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
                 foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
-                {
-                    var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
-                    var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
-                    foreach (var v in new[] { gesamtkapital, monatsrente })
+                    foreach (var muster in new[] { gesamtkapital, monatsrente })
+                    {
+                        var v = new XElement(muster);
                         v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", szenario));
-                    produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(gesamtkapital, monatsrente);
-                }
+                        produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(v);
+                    }
             }
         }
 
