@@ -217,22 +217,14 @@ namespace Program.Tests.Host
             });
         }
 
-        /// <summary>Der Text der (mit Flate gepackten) Inhaltsströme eines PDF, Zeichen wie geschrieben.</summary>
+        /// <summary>Der Inhalt der Seiten eines PDF (wie AngebotDruckTests ihn liest), Zeichen wie geschrieben.</summary>
         static string PdfText(byte[] pdf)
         {
-            var latin1 = Encoding.GetEncoding("ISO-8859-1");
+            var reader = new iTextSharp.text.pdf.PdfReader(pdf);
             var text = new StringBuilder();
-            foreach (System.Text.RegularExpressions.Match strom in System.Text.RegularExpressions.Regex.Matches(latin1.GetString(pdf), "stream\r?\n(.*?)endstream", System.Text.RegularExpressions.RegexOptions.Singleline))
-            {
-                byte[] daten = latin1.GetBytes(strom.Groups[1].Value);
-                try
-                {
-                    using (var inhalt = new System.IO.Compression.DeflateStream(new MemoryStream(daten, 2, daten.Length - 2), System.IO.Compression.CompressionMode.Decompress))
-                    using (var leser = new StreamReader(inhalt, latin1))
-                        text.Append(leser.ReadToEnd());
-                }
-                catch (Exception) { }
-            }
+            for (int seite = 1; seite <= reader.NumberOfPages; seite++)
+                text.Append(Encoding.GetEncoding(1252).GetString(reader.GetPageContent(seite)));
+            reader.Close();
             return text.ToString();
         }
 
