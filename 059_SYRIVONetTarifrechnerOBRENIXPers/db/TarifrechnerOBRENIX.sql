@@ -81,7 +81,7 @@ CREATE TABLE [EXCEPTION_LOG] (
 GO
 INSERT INTO [KONZERNGESELLSCHAFT] ([ID], [BESCHREIBUNG]) VALUES (1, 'Torrania'), (2, 'Familienschutz (FA-Tablet)')
 GO
-INSERT INTO [BEITRAGSSET] ([ID], [BESCHREIBUNG]) VALUES (77, 'Verkehrsrechtsschutz Torrania'), (34, 'Unfall Torrania'), (130, 'Hausrat'), (65, 'Privathaftpflicht Familienschutz')
+INSERT INTO [BEITRAGSSET] ([ID], [BESCHREIBUNG]) VALUES (77, 'Verkehrsrechtsschutz Torrania'), (34, 'Unfall Torrania'), (130, 'Hausrat'), (65, 'Privathaftpflicht Familienschutz'), (66, 'Hundehaftpflicht Familienschutz'), (41, 'Unfall Familienschutz')
 GO
 INSERT INTO [TARIFJAHR] ([JAHR]) VALUES (201604), (201501)
 GO
@@ -99,9 +99,56 @@ INSERT INTO [BEITRAG] ([KG], [BTRSET], [TARIFJAHR], [GUELTIGAB], [VARIANTE], [GR
 GO
 INSERT INTO [BEITRAG] ([KG], [BTRSET], [TARIFJAHR], [GUELTIGAB], [VARIANTE], [GRUPPE], [UNTERGRUPPE], [ELEMENTID], [BEITRAGSSATZ_IN_EURO], [BEITRAGSSATZ_IN_PROMILLE], [MINDESTBEITRAG_IN_EURO], [MAXIMALBEITRAG_IN_EURO], [ERLAEUTERUNG], [FAKTOR]) VALUES
   (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 0, 1001001, 0, 0.1, 0, 0, 'Hausrat FA Basisschutz Tarifzone 1, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 0, 1001002, 0, 0.12, 0, 0, 'Hausrat FA Basisschutz Tarifzone 2, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 0, 1001003, 0, 0.15, 0, 0, 'Hausrat FA Basisschutz Tarifzone 3, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 0, 1001004, 0, 0.2, 0, 0, 'Hausrat FA Basisschutz Tarifzone 4, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 2, 1001001, 0, 0.09, 0, 0, 'Hausrat FA Basisschutz Tarifzone 1, Laufzeit 3 Jahre, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 2, 1001002, 0, 0.11, 0, 0, 'Hausrat FA Basisschutz Tarifzone 2, Laufzeit 3 Jahre, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 2, 1001003, 0, 0.14, 0, 0, 'Hausrat FA Basisschutz Tarifzone 3, Laufzeit 3 Jahre, Promille je Monat', 1000),
+  (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 2, 1001004, 0, 0.18, 0, 0, 'Hausrat FA Basisschutz Tarifzone 4, Laufzeit 3 Jahre, Promille je Monat', 1000),
   (2, 130, 201501, '2015-01-01T00:00:00.000', 0, 0, 0, 1000000, 0, 0, 0, 0, 'Hausrat FA Kostenfaktor', 1)
 GO
 INSERT INTO [BEITRAG] ([KG], [BTRSET], [TARIFJAHR], [GUELTIGAB], [VARIANTE], [GRUPPE], [UNTERGRUPPE], [ELEMENTID], [BEITRAGSSATZ_IN_EURO], [BEITRAGSSATZ_IN_PROMILLE], [MINDESTBEITRAG_IN_EURO], [MAXIMALBEITRAG_IN_EURO], [ERLAEUTERUNG], [FAKTOR]) VALUES
   (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 0, 3001001, 4, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Single ohne Kinder, Monatsbeitrag', 1),
-  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 0, 3001001, 5.5, 0, 0, 0, 'Privathaftpflicht FA Komfort, Single ohne Kinder, Monatsbeitrag', 1)
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 0, 3001001, 5.5, 0, 0, 0, 'Privathaftpflicht FA Komfort, Single ohne Kinder, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 0, 3001002, 5, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Partner ohne Kinder, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 0, 3001002, 6.5, 0, 0, 0, 'Privathaftpflicht FA Komfort, Partner ohne Kinder, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 0, 3001003, 5, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Alleinerziehend, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 0, 3001003, 6.5, 0, 0, 0, 'Privathaftpflicht FA Komfort, Alleinerziehend, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 0, 3001004, 6, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Familie, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 0, 3001004, 7.5, 0, 0, 0, 'Privathaftpflicht FA Komfort, Familie, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 2, 3001001, 3.6, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Single ohne Kinder, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 2, 3001001, 5, 0, 0, 0, 'Privathaftpflicht FA Komfort, Single ohne Kinder, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 2, 3001002, 4.5, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Partner ohne Kinder, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 2, 3001002, 5.9, 0, 0, 0, 'Privathaftpflicht FA Komfort, Partner ohne Kinder, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 2, 3001003, 4.5, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Alleinerziehend, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 2, 3001003, 5.9, 0, 0, 0, 'Privathaftpflicht FA Komfort, Alleinerziehend, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 2, 2, 3001004, 5.4, 0, 0, 0, 'Privathaftpflicht FA Kompakt, Familie, Laufzeit 3 Jahre, Monatsbeitrag', 1),
+  (2, 65, 201501, '2015-01-01T00:00:00.000', 0, 3, 2, 3001004, 6.8, 0, 0, 0, 'Privathaftpflicht FA Komfort, Familie, Laufzeit 3 Jahre, Monatsbeitrag', 1)
+GO
+INSERT INTO [BEITRAG] ([KG], [BTRSET], [TARIFJAHR], [GUELTIGAB], [VARIANTE], [GRUPPE], [UNTERGRUPPE], [ELEMENTID], [BEITRAGSSATZ_IN_EURO], [BEITRAGSSATZ_IN_PROMILLE], [MINDESTBEITRAG_IN_EURO], [MAXIMALBEITRAG_IN_EURO], [ERLAEUTERUNG], [FAKTOR]) VALUES
+  (2, 66, 201501, '2015-01-01T00:00:00.000', 0, 1, 0, 1001000, 3, 0, 0, 0, 'Hundehaftpflicht FA Kompakt, Monatsbeitrag je Hund', 1),
+  (2, 66, 201501, '2015-01-01T00:00:00.000', 0, 2, 0, 1001000, 4, 0, 0, 0, 'Hundehaftpflicht FA Komfort, Monatsbeitrag je Hund', 1),
+  (2, 66, 201501, '2015-01-01T00:00:00.000', 0, 1, 2, 1001000, 2.7, 0, 0, 0, 'Hundehaftpflicht FA Kompakt, Laufzeit 3 Jahre, Monatsbeitrag je Hund', 1),
+  (2, 66, 201501, '2015-01-01T00:00:00.000', 0, 2, 2, 1001000, 3.6, 0, 0, 0, 'Hundehaftpflicht FA Komfort, Laufzeit 3 Jahre, Monatsbeitrag je Hund', 1)
+GO
+INSERT INTO [BEITRAG] ([KG], [BTRSET], [TARIFJAHR], [GUELTIGAB], [VARIANTE], [GRUPPE], [UNTERGRUPPE], [ELEMENTID], [BEITRAGSSATZ_IN_EURO], [BEITRAGSSATZ_IN_PROMILLE], [MINDESTBEITRAG_IN_EURO], [MAXIMALBEITRAG_IN_EURO], [ERLAEUTERUNG], [FAKTOR]) VALUES
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 25, 0, 5001000, 1, 0, 0, 0, 'Unfall FA Invaliditätsschutz Kinder 0 bis 15, Grundbeitrag je Monat', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 25, 0, 5101005, 0.05, 0, 0, 0, 'Unfall FA Invaliditätsschutz Kinder 0 bis 15, Monatsbeitrag je 1.000 EUR Invaliditätssumme', 1000),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 25, 0, 1000000, 0, 0, 0, 0, 'Unfall FA Kostenfaktor Kinder 0 bis 15', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 26, 0, 5001000, 1, 0, 0, 0, 'Unfall FA Invaliditätsschutz Erwachsene 16 bis 64, Grundbeitrag je Monat', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 26, 0, 5101005, 0.1, 0, 0, 0, 'Unfall FA Invaliditätsschutz Erwachsene 16 bis 64, Monatsbeitrag je 1.000 EUR Invaliditätssumme', 1000),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 26, 0, 1000000, 0, 0, 0, 0, 'Unfall FA Kostenfaktor Erwachsene 16 bis 64', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 8, 0, 5001000, 1.5, 0, 0, 0, 'Unfall FA Invaliditätsschutz Senioren 65 bis 79, Grundbeitrag je Monat', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 8, 0, 5101005, 0.2, 0, 0, 0, 'Unfall FA Invaliditätsschutz Senioren 65 bis 79, Monatsbeitrag je 1.000 EUR Invaliditätssumme', 1000),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 8, 0, 1000000, 0, 0, 0, 0, 'Unfall FA Kostenfaktor Senioren 65 bis 79', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 25, 2, 5001000, 1, 0, 0, 0, 'Unfall FA Invaliditätsschutz Kinder 0 bis 15, Laufzeit 3 Jahre, Grundbeitrag je Monat', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 25, 2, 5101005, 0.045, 0, 0, 0, 'Unfall FA Invaliditätsschutz Kinder 0 bis 15, Laufzeit 3 Jahre, Monatsbeitrag je 1.000 EUR Invaliditätssumme', 1000),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 25, 2, 1000000, 0, 0, 0, 0, 'Unfall FA Kostenfaktor Kinder 0 bis 15, Laufzeit 3 Jahre', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 26, 2, 5001000, 1, 0, 0, 0, 'Unfall FA Invaliditätsschutz Erwachsene 16 bis 64, Laufzeit 3 Jahre, Grundbeitrag je Monat', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 26, 2, 5101005, 0.09, 0, 0, 0, 'Unfall FA Invaliditätsschutz Erwachsene 16 bis 64, Laufzeit 3 Jahre, Monatsbeitrag je 1.000 EUR Invaliditätssumme', 1000),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 26, 2, 1000000, 0, 0, 0, 0, 'Unfall FA Kostenfaktor Erwachsene 16 bis 64, Laufzeit 3 Jahre', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 8, 2, 5001000, 1.5, 0, 0, 0, 'Unfall FA Invaliditätsschutz Senioren 65 bis 79, Laufzeit 3 Jahre, Grundbeitrag je Monat', 1),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 8, 2, 5101005, 0.18, 0, 0, 0, 'Unfall FA Invaliditätsschutz Senioren 65 bis 79, Laufzeit 3 Jahre, Monatsbeitrag je 1.000 EUR Invaliditätssumme', 1000),
+  (2, 41, 201501, '2015-01-01T00:00:00.000', 0, 8, 2, 1000000, 0, 0, 0, 0, 'Unfall FA Kostenfaktor Senioren 65 bis 79, Laufzeit 3 Jahre', 1)
 GO
