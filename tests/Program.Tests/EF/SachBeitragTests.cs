@@ -2,6 +2,8 @@ using System;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
 using Komposit = SYRIVO.Net.DM.Bipro.Komposit;
+using Haftpflicht = SYRIVO.Net.DM.Bipro.Haftpflicht;
+using Partner = SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Rechtsschutz;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -60,6 +62,46 @@ namespace Program.Tests.EF
             RechneAngebot(new BT_Angebot(), produkt);
         }
 
+        /// <summary>
+        /// Familienschutz der Eingabe: "Privat" (Privathaftpflicht Komfort, Haushalt Familie), "Hund" (Hundehaftpflicht
+        /// Komfort) oder "Unfall" mit dem Alter der versicherten Person (Invaliditätsschutz 100.000 EUR, Tarifjahr 201501).
+        /// </summary>
+        private static void RechneFamilienschutzInDomaene()
+        {
+            string fall = (string)AppDomain.CurrentDomain.GetData("eingabe");
+            var angebot = new BT_Angebot();
+            var produkt = new Komposit.BT_SUHVersicherung { Tarifdatum_DateTime = new DateTime(2017, 3, 1), Beginn_DateTime = DateTime.Today.AddDays(10), Dauer = new BT_Dauer { LaufzeitJahre = 1 } };
+            produkt.Kondition.Add(new BT_Kondition { ArtID = SYRIVO.Net.DM.Zendelio.Komposit.BT_EnumKonditionErweitert.FamilienSchutz });
+            if (fall.StartsWith("Unfall"))
+            {
+                produkt.Sparte = BT_ST_Sparte.Unfall_030;
+                produkt.Tarifjahr = 201501;
+                var invaliditaet = new Komposit.BT_Deckung { ArtID = BT_EnumDeckungBasis.UnfallInvaliditaet_0301, VersichertePerson = new Komposit.BT_VersichertePerson { PartnerID = "P1" } };
+                invaliditaet.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, Wert = 100000m });
+                produkt.Elementarprodukt.Add(invaliditaet);
+                angebot.Partner.Add(new Partner.BT_Person { PartnerID = "P1", Alter = int.Parse(fall.Substring(6)) });
+            }
+            else
+            {
+                produkt.Sparte = BT_ST_Sparte.Haftpflicht_040;
+                produkt.Paket = SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumPaketErweitert.Komfort;
+                var wagnis = new Haftpflicht.BT_Haftpflichtwagnis { AktivitaetID = "W1" };
+                if (fall == "Hund")
+                {
+                    wagnis.Wagnisart = BT_EnumWagnisartBasis.HundMengeneinheitAnzahl_3001;
+                    wagnis.Tierhalter = new Haftpflicht.BT_Tierhalter();
+                }
+                else wagnis.Privat = new Haftpflicht.BT_Privat();
+                angebot.Aktivitaet.Add(wagnis);
+                var haftpflicht = new Komposit.BT_Deckung { ArtID = BT_EnumDeckungBasis.Haftpflicht_0401 };
+                haftpflicht.VersichertesWagnis.Add(new Komposit.BT_VersichertesWagnis { AktivitaetID = "W1" });
+                produkt.Elementarprodukt.Add(haftpflicht);
+                angebot.Partner.Add(new Partner.BT_Person { PartnerID = "VN", Haushalt = new Partner.BT_Haushalt { Haushaltsart = BT_EnumHaushaltsartBasis.Familie_04 } });
+                angebot.SetVersicherungsNehmerUeberPartnerID("VN");
+            }
+            RechneAngebot(angebot, produkt);
+        }
+
         private static void RechneAngebot(BT_Angebot angebot, BT_Produkt produkt)
         {
             var verkaufsprodukt = new BT_Verkaufsprodukt();
@@ -100,6 +142,21 @@ namespace Program.Tests.EF
 
             Assert.Equal(60m, klein);
             Assert.True(gross > klein);
+        }
+
+        /// <summary>
+        /// Familienschutz-Haftpflicht und -Unfall über GetOffer: die Fabriken (130) wählen die FA-Rechner des Tarifjahres
+        /// 201501, die Haftpflicht liest den Satz nach Paket und Haushaltsart (Familie, Komfort 7,50 EUR im Monat) bzw. je
+        /// Hund (4,00 EUR), der Unfall Grundbeitrag und Satz je 1.000 EUR Invaliditätssumme nach Altersgruppe
+        /// (30 Jahre: 1,00 + 100 x 0,10 EUR, 70 Jahre: 1,50 + 100 x 0,20 EUR im Monat).
+        /// </summary>
+        [Fact]
+        public void Familienschutz_Haftpflicht_und_Unfall_finden_ihre_Beitraege()
+        {
+            Assert.Equal(90m, Jahresbeitrag(RechneFamilienschutzInDomaene, "Privat"));
+            Assert.Equal(48m, Jahresbeitrag(RechneFamilienschutzInDomaene, "Hund"));
+            Assert.Equal(132m, Jahresbeitrag(RechneFamilienschutzInDomaene, "Unfall30"));
+            Assert.Equal(258m, Jahresbeitrag(RechneFamilienschutzInDomaene, "Unfall70"));
         }
     }
 }
