@@ -142,8 +142,8 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Pflegerechner (bt KL) und Leistungsrechner für Bestandskunden (bt PB): die gesendete Rabattstufe wird
-        /// übernommen (die Felder der Kundengruppe nach Bundesland und "Partner versichern" blieben liegen), und der
-        /// Monatsbeitrag steigt mit dem Eintrittsalter.
+        /// übernommen (die Felder der Kundengruppe nach Bundesland und "Partner versichern" blieben liegen), der
+        /// Monatsbeitrag steigt mit dem Eintrittsalter, und der Gruppentarif (Gruppe_1) liegt unter dem Einzeltarif.
         /// </summary>
         [Fact]
         public void D_Pflegerechner_uebernehmen_die_Rabattstufe()
@@ -157,18 +157,22 @@ namespace Program.Tests.Host
                     decimal vorher = 0;
                     foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1960-05-15T12:00:00" })
                     {
-                        var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
-                        var werte = new Dictionary<string, string>
+                        var beitrag = new Dictionary<string, decimal>();
+                        foreach (string rabattstufe in new[] { "Einzel_0", "Gruppe_1" })
                         {
-                            { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" },
-                            { "Tarif PTF1, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
-                        };
-                        string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, bt)["au"], "<[^>]+>", " ");
-                        var gesamt = Regex.Match(ausgabe, @"Gesamt pro Monat\s+([0-9]+,[0-9]{2}) EUR");
-                        Assert.True(gesamt.Success, bt + ": " + ausgabe);
-                        decimal beitrag = decimal.Parse(gesamt.Groups[1].Value, de);
-                        Assert.True(beitrag > vorher, bt + ": " + beitrag + " / " + vorher);
-                        vorher = beitrag;
+                            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
+                            var werte = new Dictionary<string, string>
+                            {
+                                { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", rabattstufe },
+                                { "Tarif PTF1, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
+                            };
+                            string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, bt)["au"], "<[^>]+>", " ");
+                            var gesamt = Regex.Match(ausgabe, @"Gesamt pro Monat\s+([0-9]+,[0-9]{2}) EUR");
+                            Assert.True(gesamt.Success, bt + " " + rabattstufe + ": " + ausgabe);
+                            beitrag[rabattstufe] = decimal.Parse(gesamt.Groups[1].Value, de);
+                        }
+                        Assert.True(beitrag["Einzel_0"] > vorher && beitrag["Gruppe_1"] < beitrag["Einzel_0"], bt + ": " + beitrag["Einzel_0"] + " / " + beitrag["Gruppe_1"] + " / " + vorher);
+                        vorher = beitrag["Einzel_0"];
                     }
                 }
             });
