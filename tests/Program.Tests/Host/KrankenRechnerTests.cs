@@ -66,7 +66,8 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Zusatzrechner (bt KZ): die gerechnete Seite unverändert zurückgeschickt behält die Zahnbausteine (der Setter der
-        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt.
+        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt. Mit 68 trägt
+        /// die Versicherungsart einen Hinweis als Kind und ist doch ein Feld.
         /// </summary>
         [Fact]
         public void D_Zahnzusatz_bleibt_beim_unveraenderten_Senden_und_druckt()
@@ -77,13 +78,15 @@ namespace Program.Tests.Host
                 var werte = new Dictionary<string, string>
                 {
                     { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
-                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                    { "Geburtsdatum *", "1958-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
                 };
                 var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
                 antwort = Senden(json, a, antwort, werte);
                 werte["Rabattstufe *"] = "Einzel_0";
                 werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
-                antwort = Senden(json, a, Senden(json, a, antwort, werte), new Dictionary<string, string>());
+                antwort = Senden(json, a, antwort, werte);
+                Assert.NotEmpty((ArrayList)Blaetter(antwort).First(_feld => (string)_feld["A"] == "Art der Versicherung *")["K"]);
+                antwort = Senden(json, a, antwort, new Dictionary<string, string>());
                 Assert.Contains("Tarif ZEP80", Regex.Replace((string)antwort["au"], "<[^>]+>", " "));
                 antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KZ", 2);
                 var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "KZ", 2, "pP");
@@ -210,7 +213,7 @@ namespace Program.Tests.Host
             bool geaendert = false;
             foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
             {
-                if ((((ArrayList)kind["K"]).Count == 0 && werte.ContainsKey((string)kind["A"])) | Markieren(kind, werte))
+                if ((IstFeld(kind) && werte.ContainsKey((string)kind["A"])) | Markieren(kind, werte))
                 {
                     ((ArrayList)kind["Z"]).Add("KZ:0");
                     geaendert = true;

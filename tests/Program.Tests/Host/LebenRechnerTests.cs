@@ -398,15 +398,29 @@ namespace Program.Tests.Host
             }
         }
 
+        /// <summary>
+        /// Die Felder des Baums, wie ein Client sie nimmt: Knoten ohne Kinder außer Meldungen (S 0-2: Fehler, Warnung,
+        /// Hinweis); die Meldungen selbst sind keine Felder.
+        /// </summary>
         internal static IEnumerable<Dictionary<string, object>> Blaetter(Dictionary<string, object> ei)
         {
             foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
             {
-                if (((ArrayList)kind["K"]).Count == 0)
+                if (IstFeld(kind))
                     yield return kind;
                 foreach (var blatt in Blaetter(kind))
                     yield return blatt;
             }
+        }
+
+        internal static bool IstFeld(Dictionary<string, object> ei)
+        {
+            return !IstMeldung(ei) && ((ArrayList)ei["K"]).Cast<Dictionary<string, object>>().All(IstMeldung);
+        }
+
+        static bool IstMeldung(Dictionary<string, object> ei)
+        {
+            return (int)ei["S"] <= 2;
         }
 
         /// <summary>Kl und leere T lässt der Client weg (D liest sie nicht zurück).</summary>
