@@ -66,7 +66,8 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Zusatzrechner (bt KZ): die gerechnete Seite unverändert zurückgeschickt behält die Zahnbausteine (der Setter der
-        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt.
+        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt. Mit 68 trägt
+        /// die Versicherungsart einen Hinweis als Kind und ist doch ein Feld.
         /// </summary>
         [Fact]
         public void D_Zahnzusatz_bleibt_beim_unveraenderten_Senden_und_druckt()
@@ -77,13 +78,15 @@ namespace Program.Tests.Host
                 var werte = new Dictionary<string, string>
                 {
                     { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
-                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
+                    { "Geburtsdatum *", "1958-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Bayern_BY" }
                 };
                 var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } });
                 antwort = Senden(json, a, antwort, werte);
                 werte["Rabattstufe *"] = "Einzel_0";
                 werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
-                antwort = Senden(json, a, Senden(json, a, antwort, werte), new Dictionary<string, string>());
+                antwort = Senden(json, a, antwort, werte);
+                Assert.NotEmpty((ArrayList)Blaetter(antwort).First(_feld => (string)_feld["A"] == "Art der Versicherung *")["K"]);
+                antwort = Senden(json, a, antwort, new Dictionary<string, string>());
                 Assert.Contains("Tarif ZEP80", Regex.Replace((string)antwort["au"], "<[^>]+>", " "));
                 antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KZ", 2);
                 var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "KZ", 2, "pP");
@@ -142,8 +145,8 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Pflegerechner (bt KL) und Leistungsrechner für Bestandskunden (bt PB): die gesendete Rabattstufe wird
-        /// übernommen (die Felder der Kundengruppe nach Bundesland und "Partner versichern" blieben liegen), und der
-        /// Monatsbeitrag steigt mit dem Eintrittsalter.
+        /// übernommen (die Felder der Kundengruppe nach Bundesland und "Partner versichern" blieben liegen), der
+        /// Monatsbeitrag steigt mit dem Eintrittsalter, und der Gruppentarif (Gruppe_1) liegt unter dem Einzeltarif.
         /// </summary>
         [Fact]
         public void D_Pflegerechner_uebernehmen_die_Rabattstufe()
@@ -157,18 +160,22 @@ namespace Program.Tests.Host
                     decimal vorher = 0;
                     foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1960-05-15T12:00:00" })
                     {
-                        var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
-                        var werte = new Dictionary<string, string>
+                        var beitrag = new Dictionary<string, decimal>();
+                        foreach (string rabattstufe in new[] { "Einzel_0", "Gruppe_1" })
                         {
-                            { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" },
-                            { "Tarif PTF1, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
-                        };
-                        string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, bt)["au"], "<[^>]+>", " ");
-                        var gesamt = Regex.Match(ausgabe, @"Gesamt pro Monat\s+([0-9]+,[0-9]{2}) EUR");
-                        Assert.True(gesamt.Success, bt + ": " + ausgabe);
-                        decimal beitrag = decimal.Parse(gesamt.Groups[1].Value, de);
-                        Assert.True(beitrag > vorher, bt + ": " + beitrag + " / " + vorher);
-                        vorher = beitrag;
+                            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
+                            var werte = new Dictionary<string, string>
+                            {
+                                { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", rabattstufe },
+                                { "Tarif PTF1, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
+                            };
+                            string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, bt)["au"], "<[^>]+>", " ");
+                            var gesamt = Regex.Match(ausgabe, @"Gesamt pro Monat\s+([0-9]+,[0-9]{2}) EUR");
+                            Assert.True(gesamt.Success, bt + " " + rabattstufe + ": " + ausgabe);
+                            beitrag[rabattstufe] = decimal.Parse(gesamt.Groups[1].Value, de);
+                        }
+                        Assert.True(beitrag["Einzel_0"] > vorher && beitrag["Gruppe_1"] < beitrag["Einzel_0"], bt + ": " + beitrag["Einzel_0"] + " / " + beitrag["Gruppe_1"] + " / " + vorher);
+                        vorher = beitrag["Einzel_0"];
                     }
                 }
             });
@@ -206,7 +213,7 @@ namespace Program.Tests.Host
             bool geaendert = false;
             foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
             {
-                if ((((ArrayList)kind["K"]).Count == 0 && werte.ContainsKey((string)kind["A"])) | Markieren(kind, werte))
+                if ((IstFeld(kind) && werte.ContainsKey((string)kind["A"])) | Markieren(kind, werte))
                 {
                     ((ArrayList)kind["Z"]).Add("KZ:0");
                     geaendert = true;
