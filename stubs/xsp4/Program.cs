@@ -5,8 +5,8 @@
 // --verbose) and serves each application folder through ASP.NET's own hosting API
 // (System.Web.Hosting.ApplicationHost, HttpRuntime.ProcessRequest) over plain HTTP
 // (System.Net.HttpListener); .aspx, .asmx, .svc, Global.asax and Web.config are handled by Mono's
-// System.Web and System.ServiceModel as under xsp4. No SSL. Paths are found regardless of case, as
-// with MONO_IOMAP=all, which Mono 6 no longer honours.
+// System.Web and System.ServiceModel as under xsp4. No SSL. Request paths are found regardless of case,
+// as on Windows (Mono 6.8's MONO_IOMAP=all maps backslashes in opened paths, not case).
 using System;
 using System.Collections.Generic;
 using System.IO;
