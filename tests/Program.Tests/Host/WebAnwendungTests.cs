@@ -59,6 +59,14 @@ namespace Program.Tests.Host
                         "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetXAPList xmlns=\"http://tempuri.org/\"/></s:Body></s:Envelope>");
                     Assert.Contains("<GetXAPListResponse xmlns=\"http://tempuri.org/\">", antwort);
 
+                    // Rentenkompass (087): der Reiter Personen liest die BrainForceKonfiguration des Web.config (Pfade ab der
+                    // Web-Wurzel) und bietet mit ihren Berechnungsgrundlagen den Berufsstand Beamter an.
+                    client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                    client.Headers["SOAPAction"] = "\"http://tempuri.org/ICalculationService`2/GetTabPersonen\"";
+                    antwort = client.UploadString(basis + "Leben/Service_Rentenkompass.svc",
+                        "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetTabPersonen xmlns=\"http://tempuri.org/\"><cp/><withCheck>false</withCheck></GetTabPersonen></s:Body></s:Envelope>");
+                    Assert.Contains("Beamter_03", antwort);
+
                     // .asmx der Webanwendung (030): Altersvorsorge-Rechnung, ohne Datenbank.
                     client.Headers["Content-Type"] = "text/xml; charset=utf-8";
                     client.Headers["SOAPAction"] = "\"http://vorsorge.example/calc_ALTER\"";
