@@ -42,9 +42,12 @@ namespace Program.Tests.Host
                     Assert.Matches("R&#252;ckkaufswert im Alter von 63 Jahren.*?[1-9][0-9.]*,[0-9]{2} EUR", (string)ergebnis["au"]);
                     return (string)ergebnis["au"];
                 };
-                Assert.Contains("einmalige Einzahlung", rechnen("Einmalig", new Dictionary<string, object> { { "Einmalige Einzahlung", "5000" } }));
-                // Die laufende Einzahlung braucht das Ende des Kontos: das Ende des Arbeitsverhältnisses (der Client schickt
-                // es mit dem ganzen Baum) nach dem Geburtsdatum gesetzt.
+                // Das Ende des Kontos: das Ende des Arbeitsverhältnisses (der Client schickt es mit dem ganzen Baum) nach dem
+                // Geburtsdatum gesetzt; die laufende Einzahlung braucht es, die einmalige (Tarif K2904E) rechnet auch damit.
+                Assert.Contains("einmalige Einzahlung", rechnen("Einmalig", new Dictionary<string, object>
+                {
+                    { "Einmalige Einzahlung", "5000" }, { "Ende des aktiven Arbeitsverhältnisses *", "GesetzlicherRentenbeginn" }
+                }));
                 Assert.Contains("monatliche Einzahlung", rechnen("Monatlich", new Dictionary<string, object>
                 {
                     { "Mtl. Einzahlung *", "200" }, { "Ende des aktiven Arbeitsverhältnisses *", "GesetzlicherRentenbeginn" }
