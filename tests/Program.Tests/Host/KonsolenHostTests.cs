@@ -82,5 +82,40 @@ namespace Program.Tests.Host
                 }
             }
         }
+
+        /// <summary>
+        /// Ein Dienst, geöffnet mit den Einstellungen des Hosts (seine .exe.config in einer eigenen Domäne), wie der Host
+        /// Kranken öffnet: der öffnende Thread behält keine Transaktion. Mit Monos Hilfeseite auf der wsHttpBinding der
+        /// Metadaten bliebe eine offen, in die sich jede spätere SqlConnection des Threads einträgt (SYRIVO gesperrt).
+        /// </summary>
+        [Fact]
+        public void Host_Dienst_oeffnen_hinterlaesst_keine_Transaktion()
+        {
+            string wurzel = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(wurzel, "109_SYRIVO")))
+                wurzel = Path.GetDirectoryName(wurzel.TrimEnd(Path.DirectorySeparatorChar));
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            var domaene = AppDomain.CreateDomain("Host", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config")
+            });
+            var frei = new TcpListener(IPAddress.Loopback, 0);
+            frei.Start();
+            domaene.SetData("url", "http://localhost:" + ((IPEndPoint)frei.LocalEndpoint).Port + "/Navigation/Kranken/Service_WSKrankenSpezial");
+            frei.Stop();
+            domaene.DoCallBack(KrankenOeffnen);
+            Assert.Equal("keine", domaene.GetData("transaktion"));
+        }
+
+        static void KrankenOeffnen()
+        {
+            string url = (string)AppDomain.CurrentDomain.GetData("url");
+            var dienst = new System.ServiceModel.ServiceHost(typeof(SYRIVO.Service.RD.WSKrankenSpezial.Service_WSKrankenSpezial), new Uri(url + "dummy.svc"));
+            dienst.AddServiceEndpoint(typeof(SYRIVO.Service.RD.WSKrankenSpezial.IService_WSKrankenSpezial), new System.ServiceModel.BasicHttpBinding(), new Uri(url + ".svc"));
+            dienst.Open();
+            AppDomain.CurrentDomain.SetData("transaktion", System.Transactions.Transaction.Current == null ? "keine" : "offen");
+            dienst.Abort();
+        }
     }
 }
