@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Runtime.Serialization.Json;
 using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Description;
 using System.Text;
 using SYRIVO;
 using SYRIVO.Service;
@@ -57,6 +60,47 @@ namespace Program.Tests.DB
                 Assert.Equal(123.45m, angebote[0].Beitrag);
                 auth.UserCredentials = Ticket(@"TEST\vermittler", Guid.NewGuid());
                 Assert.Equal("ZeBRA Ticket ungültig.", Assert.Throws<Exception>(() => kudb.AngeboteKundeLaden(auth, kunde.KuID, out geladen)).Message);
+            }
+        }
+
+        /// <summary>
+        /// Service1.Login (089) mit gewähltem Profil, wie xsp4 die Webanwendung an der Wurzel ihrer Site bedient: die Rechte
+        /// der Kennung des Profils holt Service1 beim Berechtigungsdienst (034) in Berechtigung/ neben Service1.svc an der
+        /// Adresse PrivateServiceBaseUrl; admin01 der Beispieldaten (Rolle Administration) hat die Rechte Leben und Kranken.
+        /// </summary>
+        [Fact]
+        public void Service1_Login_holt_Rechte_der_Profilkennung_beim_Berechtigungsdienst()
+        {
+            var frei = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            frei.Start();
+            string basis = "http://localhost:" + ((System.Net.IPEndPoint)frei.LocalEndpoint).Port;
+            frei.Stop();
+            var service1 = new ServiceHost(typeof(Service1), new Uri(basis + "/Service1.svc"));
+            service1.AddServiceEndpoint(typeof(IService1), new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "");
+            var berechtigung = new ServiceHost(typeof(Service_Berechtigung), new Uri(basis + "/Berechtigung/Service_Berechtigung.svc"));
+            berechtigung.AddServiceEndpoint(typeof(IService_Berechtigung), new BasicHttpBinding(), "");
+            string vorher = ConfigCollection.PrivateServiceBaseUrl;
+            ConfigCollection.PrivateServiceBaseUrl = basis;
+            try
+            {
+                foreach (var dienst in new[] { service1, berechtigung })
+                {
+                    // ohne Hilfeseite: Monos Vorgabe (wsHttpBinding) ließe eine Transaktion auf dem Testthread offen
+                    dienst.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
+                    dienst.Open();
+                }
+                var cp = new CallPara { client_id = Guid.NewGuid(), UserCreds = @"TEST\anmelder", SelctProfile = "P1",
+                    CompleteProfileData = "<A1_01_Bezeichnung>P1</A1_01_Bezeichnung><A3_06_Kennung>admin01</A3_06_Kennung>" };
+                var kanal = new ChannelFactory<IService1>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, basis + "/Service1.svc").CreateChannel();
+                var rechte = kanal.Login(cp, cp.UserCreds, "online", false).data.rights;
+
+                Assert.Equal(new[] { "Leben", "Kranken" }, rechte.Where(r => r.Item1 == sec_Rights.BENUTZER_EINSCHRAENKUNG_NEU).Select(r => r.Item2));
+            }
+            finally
+            {
+                ConfigCollection.PrivateServiceBaseUrl = vorher;
+                service1.Abort();
+                berechtigung.Abort();
             }
         }
 

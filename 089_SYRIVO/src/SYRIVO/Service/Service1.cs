@@ -486,11 +486,13 @@ namespace SYRIVO.Service
                                     Regex theReg = new Regex(@"^/(?<PART>[^/]*)/[^/]*$");
                                     Match theMatch = theReg.Match(addr.AbsolutePath);
                                     string LetztesVerzeichnis = "";
-                                    if (theMatch.Groups.Count > 1)
+                                    // An application at the root of its site (Service1.svc without a folder) has its
+                                    // Berechtigung folder at the root too.
+                                    if (theMatch.Success)
                                     {
-                                        LetztesVerzeichnis = theMatch.Groups[1].Captures[0].Value;
+                                        LetztesVerzeichnis = "/" + theMatch.Groups[1].Captures[0].Value;
                                     }
-                                    using (BereClient client = new BereClient(new System.ServiceModel.EndpointAddress((ConfigCollection.isonline ? ConfigCollection.PrivateServiceBaseUrl : "http://" + addr.Authority) + "/" + LetztesVerzeichnis + "/Berechtigung/Service_Berechtigung.svc")))
+                                    using (BereClient client = new BereClient(new System.ServiceModel.EndpointAddress((ConfigCollection.isonline ? ConfigCollection.PrivateServiceBaseUrl : "http://" + addr.Authority) + LetztesVerzeichnis + "/Berechtigung/Service_Berechtigung.svc")))
                                     {
                                         client.Open();
                                         tarifeRechte = client.getTarifeRechte(abrarten_kennung);
