@@ -452,7 +452,7 @@ namespace Program.Tests.Host
                         catch (WebException) when (versuch < 60 && !xsp.HasExited) { Thread.Sleep(1000); }
                     }
                     Assert.Contains(":type=\"d4p1:calcErfassungsfeldInfos_Return_Sterbe\"", antwort);
-                    Assert.Contains("Zum Tarif N2904 fehlt das Geburtsdatum der versicherten Person.", antwort);
+                    Assert.Contains("Versicherte Person: Geburtsdatum nicht erfasst.", antwort);
                 }
                 finally
                 {

@@ -20,11 +20,11 @@ namespace Program.Tests.Leben
         /// <summary>
         /// Sterbegeldrechner wie ihn der Rechnerdienst (060) führt: Reiter AngebotAngebotPlus lesen,
         /// Geburtsdatum und Versicherungssumme eintragen, übernehmen und den Reiter ausgeben lassen; die
-        /// Ausgabe rechnet über btLVS210.exe (stubs/btLVS210, LebenKonfiguration BtPlusPfad ".").
+        /// Ausgabe rechnet über btLVS210.exe (stubs/btLVS210, LebenKonfiguration BtPlusPfad "."). Liefert die Fehler- und
+        /// Korrekturtexte der Ausgabe.
         /// </summary>
-        private static decimal RechneMonatsbeitrag(int _eintrittsalter, decimal _versicherungssumme, SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner _rechner = null)
+        private static List<string> Rechne(int _eintrittsalter, decimal _versicherungssumme, SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner rechner)
         {
-            var rechner = _rechner ?? BT_LebenFactory.CreateSterbegeld();
             var reiter = rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
             var beginn = ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "Versicherungsbeginn")).Wert.Value;
             ((BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "GebDat")).Wert = beginn.AddYears(-_eintrittsalter);
@@ -36,13 +36,19 @@ namespace Program.Tests.Leben
             try
             {
                 var ausgabe = rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus");
-                var fehler = (ausgabe.Item2 ?? new BT_ErfassungsfeldInfo[0]).SelectMany(Felder).Where(_f => (_f.AnzeigeText ?? "").StartsWith("Fehler")).Select(_f => _f.AnzeigeText);
-                Assert.Empty(fehler);
+                return (ausgabe.Item2 ?? new BT_ErfassungsfeldInfo[0]).SelectMany(Felder).Select(_f => _f.AnzeigeText ?? "")
+                    .Where(_t => _t.StartsWith("Fehler") || _t.StartsWith("Korrektur")).ToList();
             }
             finally
             {
                 Environment.CurrentDirectory = altesVerzeichnis;
             }
+        }
+
+        private static decimal RechneMonatsbeitrag(int _eintrittsalter, decimal _versicherungssumme, SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner _rechner = null)
+        {
+            var rechner = _rechner ?? BT_LebenFactory.CreateSterbegeld();
+            Assert.Empty(Rechne(_eintrittsalter, _versicherungssumme, rechner));
             string beitrag = rechner.BeitragBruttoGemaessZahlweise(rechner.LebenProdukt);
             Assert.False(string.IsNullOrEmpty(beitrag), "kein Beitrag im Produkt");
             return decimal.Parse(beitrag, CultureInfo.CurrentCulture);
@@ -72,6 +78,17 @@ namespace Program.Tests.Leben
             decimal erste = RechneMonatsbeitrag(50, 7000m, rechner);
             decimal zweite = RechneMonatsbeitrag(50, 9000m, rechner);
             Assert.True(zweite > erste, erste + " -> " + zweite);
+        }
+
+        /// <summary>
+        /// Die Sterbegeldversicherung ist lebenslang (Beitragszahlung 25 Jahre bzw. bis 85, Ende aus dem Rechenkern):
+        /// die Beitragszahlungsdauer wird nicht auf eine Laufzeit gekürzt, und das Mindesteintrittsalter der
+        /// Begrenzungen (N2904EN: 40) meldet sich bei 33 Jahren statt eines Beitrags.
+        /// </summary>
+        [Fact]
+        public void Eintrittsalter_unter_der_Grenze_wird_gemeldet()
+        {
+            Assert.Equal(new[] { "Fehler: Min Allgemein (Eintrittsalter, der versicherten Person, 40)" }, Rechne(33, 8000m, BT_LebenFactory.CreateSterbegeld()));
         }
     }
 }

@@ -77,6 +77,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             sterbegeld.Produktattribut.AddRange(new[]
                             {
                                 BT_ST_Produktattribut.Abgekuerzt_17,
+                                BT_ST_Produktattribut.Lebenslang_16,
                                 BT_ST_Produktattribut.DynamikOhneErhoehung,
                                 BT_ST_Produktattribut.Pauschalaktion,
                                 BT_ST_Produktattribut.Standardvariante,
