@@ -40,7 +40,8 @@
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
 //   term n when one is given, then S also on survival to n); a term the request lacks is written back (not the
-//   lifelong one);
+//   lifelong one); a cover marked lifelong (Lebenslang_16) runs to its end age (lv:Endalter, else 100) from the
+//   person's own age, and its term and end (Ablauf) are written back;
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
@@ -298,11 +299,14 @@ namespace BtLvs210
                 double zins = (double)(Dezimal(ep.Element(Lv + "Rechnungszins")) ?? 0.9m);
                 t.V = 1 / (1 + zins / 100);
 
-                int? dauer = Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre"));
-                DateTime? ablauf = Datum(Kind(ep, Tarif + "Ablauf")) ?? Datum(Kind(produkt, Tarif + "Ablauf"));
+                // A cover the program marks lifelong (Lebenslang_16, e.g. the funeral cover) runs to its end age (lv:Endalter,
+                // else 100) from the insured person's own age, whatever term a copied offer still carries.
+                bool markiert = ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "16" || a.Value == "Lebenslang_16"), lebenslang = markiert;
+                int? endalter = Zahl(ep.Element(Lv + "Endalter"));
+                int? dauer = markiert ? (endalter > t.Alter ? endalter : Hoechstalter) - t.Alter : Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre"));
+                DateTime? ablauf = markiert ? null : Datum(Kind(ep, Tarif + "Ablauf")) ?? Datum(Kind(produkt, Tarif + "Ablauf"));
                 if ((dauer ?? 0) <= 0 && ablauf > beginn)
                     dauer = (int)Math.Round((ablauf.Value - beginn).TotalDays / 365.25);
-                bool lebenslang = false;
                 if ((dauer ?? 0) <= 0)
                 {
                     switch (art)
@@ -322,10 +326,16 @@ namespace BtLvs210
                 if ((zahldauer ?? 0) <= 0)
                     zahldauer = lebenslang || art == "Pflege" ? (t.Alter <= 60 ? 25 : 85 - t.Alter) : t.Dauer;
                 t.Zahldauer = Math.Max(1, Math.Min(zahldauer.Value, t.Dauer));
-                // The term used is written back when the request had none, so the offer shows it; a lifelong cover keeps
-                // none, so a copy of the offer for an older person is again lifelong, and a care cover is lifelong and
-                // shows none (its tariff shares the limits of the disability tariff N2901EN).
-                if (!lebenslang && art != "Pflege" && (Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
+                // The term used is written back when the request had none, so the offer shows it; a cover marked lifelong
+                // gets its own term and end (Ablauf, which the print names) each time; an unmarked cover priced lifelong
+                // keeps none, so a copy of the offer for an older person is again lifelong, and a care cover is lifelong
+                // and shows none (its tariff shares the limits of the disability tariff N2901EN).
+                if (markiert && art != "Pflege")
+                {
+                    SetzeKind(ep, Tarif + "Dauer", "", Tarif + "Beginn").ReplaceNodes(new XElement(Tarif + "LaufzeitJahre", t.Dauer.ToString(Inv)));
+                    SetzeKind(ep, Tarif + "Ablauf", beginn.AddYears(t.Dauer).ToString("yyyy-MM-dd", Inv) + "T12:00", Tarif + "Beginn");
+                }
+                else if (!lebenslang && art != "Pflege" && (Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre")) ?? 0) <= 0 && Kind(ep, Tarif + "Ablauf") == null)
                 {
                     ep.Elements(Tarif + "Dauer").Remove();
                     ep.Add(new XElement(Tarif + "Dauer", new XElement(Tarif + "LaufzeitJahre", t.Dauer.ToString(Inv))));

@@ -81,6 +81,8 @@ namespace Program.Tests.Bestandsaktion
                 Assert.Equal("4000,00", ergebnisse[1][7]);
                 decimal beitrag8000 = decimal.Parse(ergebnisse[0][8]), beitrag4000 = decimal.Parse(ergebnisse[1][8]);
                 Assert.True(beitrag4000 > 0 && beitrag8000 > beitrag4000, beitrag4000 + " / " + beitrag8000);
+                // Das Ende der lebenslangen Deckung (bis Alter 100) nach dem Alter der Zeile, nicht nach der Vorlage (2077).
+                Assert.Contains("bis 01.01.2068", Host.LebenRechnerTests.PdfText(Convert.FromBase64String(ergebnisse[2][1])));
             }
             finally
             {

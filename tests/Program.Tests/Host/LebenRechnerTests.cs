@@ -218,7 +218,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Der Inhalt der Seiten eines PDF (wie AngebotDruckTests ihn liest), Zeichen wie geschrieben.</summary>
-        static string PdfText(byte[] pdf)
+        internal static string PdfText(byte[] pdf)
         {
             var reader = new iTextSharp.text.pdf.PdfReader(pdf);
             var text = new StringBuilder();
