@@ -218,7 +218,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Der Inhalt der Seiten eines PDF (wie AngebotDruckTests ihn liest), Zeichen wie geschrieben.</summary>
-        static string PdfText(byte[] pdf)
+        internal static string PdfText(byte[] pdf)
         {
             var reader = new iTextSharp.text.pdf.PdfReader(pdf);
             var text = new StringBuilder();
@@ -466,7 +466,7 @@ namespace Program.Tests.Host
                         catch (WebException) when (versuch < 60 && !xsp.HasExited) { Thread.Sleep(1000); }
                     }
                     Assert.Contains(":type=\"d4p1:calcErfassungsfeldInfos_Return_Sterbe\"", antwort);
-                    Assert.Contains("Zum Tarif N2904 fehlt das Geburtsdatum der versicherten Person.", antwort);
+                    Assert.Contains("Versicherte Person: Geburtsdatum nicht erfasst.", antwort);
                 }
                 finally
                 {
