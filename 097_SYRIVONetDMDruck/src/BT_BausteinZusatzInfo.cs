@@ -297,5 +297,6 @@ namespace SYRIVO.Net.DM.Druck
         txRdGrau,
         txRot,
         txWSchrift,
+        BStandardBaustein,
     }
 }

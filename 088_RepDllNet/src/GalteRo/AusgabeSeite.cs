@@ -428,7 +428,7 @@ namespace GalteRo
                         }
                         page.InsertObj(2, 4153, page.PageArea(2), new zPointNet(), _bereich);
                     }
-                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Standard)
+                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BStandardBaustein)
                     {
                         page.InsertObj(3, 4149, page.PageArea(3), new zPointNet(), _bereich);
 
@@ -826,7 +826,7 @@ namespace GalteRo
                         }
                         page.InsertObj(2, 4153, page.PageArea(2), new zPointNet(), _bereich);
                     }
-                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Standard)
+                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BStandardBaustein)
                     {
                         page.InsertObj(3, 4149, page.PageArea(3), new zPointNet(), _bereich);
                     }
