@@ -71,10 +71,7 @@ namespace Program.Tests.DB
         [Fact]
         public void Service1_Login_holt_Rechte_der_Profilkennung_beim_Berechtigungsdienst()
         {
-            var frei = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            frei.Start();
-            string basis = "http://localhost:" + ((System.Net.IPEndPoint)frei.LocalEndpoint).Port;
-            frei.Stop();
+            string basis = "http://localhost:" + Program.Tests.Host.LebenRechnerTests.FreierPort();
             var service1 = new ServiceHost(typeof(Service1), new Uri(basis + "/Service1.svc"));
             service1.AddServiceEndpoint(typeof(IService1), new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "");
             var berechtigung = new ServiceHost(typeof(Service_Berechtigung), new Uri(basis + "/Berechtigung/Service_Berechtigung.svc"));

@@ -91,19 +91,14 @@ namespace Program.Tests.Host
         [Fact]
         public void Host_Dienst_oeffnen_hinterlaesst_keine_Transaktion()
         {
-            string wurzel = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(wurzel, "109_SYRIVO")))
-                wurzel = Path.GetDirectoryName(wurzel.TrimEnd(Path.DirectorySeparatorChar));
+            string wurzel = LebenRechnerTests.Wurzel();
             string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
             var domaene = AppDomain.CreateDomain("Host", null, new AppDomainSetup
             {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config")
             });
-            var frei = new TcpListener(IPAddress.Loopback, 0);
-            frei.Start();
-            domaene.SetData("url", "http://localhost:" + ((IPEndPoint)frei.LocalEndpoint).Port + "/Navigation/Kranken/Service_WSKrankenSpezial");
-            frei.Stop();
+            domaene.SetData("url", "http://localhost:" + LebenRechnerTests.FreierPort() + "/Navigation/Kranken/Service_WSKrankenSpezial");
             domaene.DoCallBack(KrankenOeffnen);
             Assert.Equal("keine", domaene.GetData("transaktion"));
         }
