@@ -1625,6 +1625,15 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
             return null;
         }
 
+        /// <summary>
+        /// Gibt an, ob der KundenDatenUebernahme Dialog angezeigt werden soll; die Benutzerverwaltung hat keinen Kunden.
+        /// </summary>
+        /// <returns>false</returns>
+        public virtual bool KundenDatenUebernahmeDialogAnzeigen()
+        {
+            return false;
+        }
+
         #endregion
     }
 

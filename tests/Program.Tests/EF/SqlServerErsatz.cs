@@ -18,13 +18,18 @@ namespace Program.Tests.EF
         private readonly Process prozess;
         private readonly string daten = Path.Combine(Path.GetTempPath(), "sqlersatz-" + Guid.NewGuid().ToString("N"));
 
-        public SqlServerErsatz()
+        public SqlServerErsatz() : this(Port)
+        {
+        }
+
+        /// <summary>Auf einem anderen Port, z.B. dem des Konsolen-Hosts (14330).</summary>
+        internal SqlServerErsatz(int port)
         {
             string wurzel = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(wurzel, "Program.sln")))
                 wurzel = Path.GetDirectoryName(wurzel.TrimEnd(Path.DirectorySeparatorChar));
             string exe = Path.Combine(wurzel, "stubs", "SqlServer", "bin", "Debug", "net48", "SqlServer.exe");
-            prozess = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --data \"" + daten + "\" --schemas \"" + wurzel + "\"")
+            prozess = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + port + " --data \"" + daten + "\" --schemas \"" + wurzel + "\"")
             {
                 UseShellExecute = false,
                 CreateNoWindow = true,
@@ -32,7 +37,7 @@ namespace Program.Tests.EF
             });
             for (int versuch = 0; ; versuch++)
             {
-                try { using (new TcpClient("127.0.0.1", Port)) return; }
+                try { using (new TcpClient("127.0.0.1", port)) return; }
                 catch (SocketException) when (versuch < 100 && !prozess.HasExited) { Thread.Sleep(100); }
             }
         }

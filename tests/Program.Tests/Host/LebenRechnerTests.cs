@@ -217,6 +217,26 @@ namespace Program.Tests.Host
             });
         }
 
+        /// <summary>
+        /// Benutzerverwaltung (D's BE, 039) mit dem SQL-Server-Ersatz am Port des Hosts: die Wahl der Rolle "Vertrieb"
+        /// der Beispieldaten beantwortet D mit ihrem Reiter, ihre Rechte und Tarife angehakt.
+        /// </summary>
+        [Fact]
+        public void D_Benutzerverwaltung_Rolle_waehlen_zeigt_ihre_Rechte()
+        {
+            using (new EF.SqlServerErsatz(14330))
+                MitHost(a =>
+                {
+                    var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                    var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BE" }, { "ta", 0 }, { "j", new object[0] } });
+                    antwort = Senden(json, a, "BE", antwort, new Dictionary<string, string> { { "Berechtigung", "Vertrieb" } }, 0);
+                    Assert.True(antwort["ms"] == null, (string)antwort["ms"]);
+                    var felder = Blaetter(antwort).ToList();
+                    Assert.Equal("Vertrieb", felder.Single(f => (string)f["A"] == "Bezeichnung")["W"]);
+                    Assert.Equal(new[] { "Besondere Tarife rechnen", "Lebensversicherung rechnen", "Hausrat", "Kraftfahrt" }, felder.Where(f => true.Equals(f["W"])).Select(f => (string)f["A"]));
+                });
+        }
+
         /// <summary>Der Inhalt der Seiten eines PDF (wie AngebotDruckTests ihn liest), Zeichen wie geschrieben.</summary>
         internal static string PdfText(byte[] pdf)
         {
