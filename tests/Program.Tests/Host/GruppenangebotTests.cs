@@ -18,7 +18,8 @@ namespace Program.Tests.Host
         /// <summary>
         /// bAV-Gruppenangebot (D's GA) im Konsolen-Host 109: Musterangebot, die Kundendatei am Lade-Knopf (Datenpaare
         /// tec_Datei/tec_Dateiname), "Auftrag abschicken"; der Serienangebote-Dienst (stubs/Serienangebote, Port des
-        /// appSettings SerienangeboteDienstUrl) rechnet jede Zeile, und die Vertragswerte nennen beide Mitarbeiter.
+        /// appSettings SerienangeboteDienstUrl) rechnet jede Zeile, die Vertragswerte nennen beide Mitarbeiter und die
+        /// Fußzeile eines Angebots den Stand der Druckstücknummer.
         /// </summary>
         [Fact]
         public void D_Gruppenangebot_rechnet_jeden_Mitarbeiter_der_Kundendatei()
@@ -71,7 +72,12 @@ namespace Program.Tests.Host
                     var eintrag = archiv.GetEntry("Muster GmbH_Vertragswerte.csv");
                     Assert.NotNull(eintrag);
                     string vertragswerte = new StreamReader(archiv.GetInputStream(eintrag), Encoding.Default).ReadToEnd();
+                    var angebot = archiv.Cast<ZipEntry>().First(e => e.Name.StartsWith("Muster_Erika_") && e.Name.EndsWith(".pdf"));
+                    var pdf = new MemoryStream();
+                    archiv.GetInputStream(angebot).CopyTo(pdf);
                     archiv.Close();
+                    // Die Fußzeile nennt den Stand der Druckstücknummer aus der bAV-Version (BT_BAV_Version 12.2026).
+                    Assert.Contains("LV003_202612", LebenRechnerTests.PdfText(pdf.ToArray()));
                     Assert.Contains("Muster, Erika;07.03.1980;weiblich;;46 Jahre;21 Jahre;monatlich", vertragswerte);
                     Assert.Contains("Beispiel, Max;15.05.1990;männlich;;36 Jahre;31 Jahre;monatlich", vertragswerte);
                 }
