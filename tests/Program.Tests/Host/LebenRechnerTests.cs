@@ -277,7 +277,8 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// bAV-Direktversicherung (D's XB) im Konsolen-Host 109: Entgeltumwandlung, Vorgabe "Rente monatlich gesamt";
-        /// die Rechenkern-Vertretung rechnet den Monatsbeitrag zur vorgegebenen Rente, der mit der Rente steigt.
+        /// die Rechenkern-Vertretung rechnet den Monatsbeitrag zur vorgegebenen Rente, der mit der Rente steigt; der Baum
+        /// trägt keine Meldung "Hinweis: Dynamik Tarif" (Dynamik-Grenzen des Tarifs in den Beispielgrenzen).
         /// </summary>
         [Fact]
         public void D_Direktversicherungsbeitrag_steigt_mit_der_vorgegebenen_Rente()
@@ -317,6 +318,8 @@ namespace Program.Tests.Host
             dt["ta"] = 1;
             dt["j"] = new object[0];
             var ergebnis = Post(json, a, dt);
+            // Die Beispielgrenzen tragen die Dynamik des bAV-Tarifs: keine Meldung "Hinweis: Dynamik Tarif" am Baum.
+            Assert.DoesNotContain("Dynamik Tarif", json.Serialize(ergebnis["K"]));
             var beitrag = System.Text.RegularExpressions.Regex.Match((string)ergebnis["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR", System.Text.RegularExpressions.RegexOptions.Singleline);
             Assert.True(beitrag.Success, (string)ergebnis["au"]);
             return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
