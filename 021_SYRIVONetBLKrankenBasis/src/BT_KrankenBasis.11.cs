@@ -38,28 +38,28 @@ namespace SYRIVO.Net.BL.KrankenBasis
         return new int[4];
       }
 
-      if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_57_1) ||
-          _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_58_1) ||
-          _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_59_1))
+      if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF1) ||
+          _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF2) ||
+          _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF3))
       {
         // Index 0 is six times the plain sum of the three daily rates, while indices 1 to 3
         // accumulate the monthly amounts of 57.1, then 58.1, then 59.1. Each later index therefore
         // contains all earlier tariffs.
-        ret[0] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0)) * 6;
+        ret[0] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0)) * 6;
 
-        ret[1] = (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0);
-        ret[2] = ret[1] + (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0);
-        ret[3] = ret[2] + (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0);
+        ret[1] = (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTF1) ?? 0);
+        ret[2] = ret[1] + (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTF2) ?? 0);
+        ret[3] = ret[2] + (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTF3) ?? 0);
       }
 
-      if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_54))
+      if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.NPV))
       {
         // Tariff 54 adds 3, 6 and 9 times its daily rate to indices 0 to 2, but its full monthly
         // amount to index 3. Example: a rate of 10 adds 30, 60, 90 and then the monthly value.
-        ret[0] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 3;
-        ret[1] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 6;
-        ret[2] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 9;
-        ret[3] += (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_54) ?? 0);
+        ret[0] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 3;
+        ret[1] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 6;
+        ret[2] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 9;
+        ret[3] += (_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.NPV) ?? 0);
       }
 
       // Umrechnung pro Monat in pro Tag
@@ -96,29 +96,29 @@ namespace SYRIVO.Net.BL.KrankenBasis
       // Umrechnung pro Monat in pro Tag
       if (!_monatlicheWerte)
       {
-        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_57_1) ||
-            _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_58_1) ||
-            _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_59_1))
+        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF1) ||
+            _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF2) ||
+            _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF3))
         {
           // Per-day branch with five slots, indexed 0 to 4: 57.1 counts at 35 % in slot 0 and in
           // full from slot 1 on. Slot 2 adds 58.1 at 85 %, slot 3 adds 58.1 in full and 59.1 at 55
           // %, and slot 4 adds everything in full.
-          ret[0] = (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * (decimal)0.35;
-          ret[1] = (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0);
-          ret[2] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) * (decimal)0.85;
-          ret[3] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0) * (decimal)0.55;
-          ret[4] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0);
+          ret[0] = (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * (decimal)0.35;
+          ret[1] = (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0);
+          ret[2] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * (decimal)0.85;
+          ret[3] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * (decimal)0.55;
+          ret[4] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0);
         }
 
-        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_54))
+        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.NPV))
         {
           // Tariff 54 adds 3, 6, 9 and 12 days' worth spread over 30 days. Example: a rate of 10
           // adds 1, 2, 3 and 4; slot 4 gets the full daily rate.
-          ret[0] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 3) / 30;
-          ret[1] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 6) / 30;
-          ret[2] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 9) / 30;
-          ret[3] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 12) / 30;
-          ret[4] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0);
+          ret[0] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 3) / 30;
+          ret[1] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 6) / 30;
+          ret[2] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 9) / 30;
+          ret[3] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 12) / 30;
+          ret[4] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0);
         }
       }
       else
@@ -126,31 +126,31 @@ namespace SYRIVO.Net.BL.KrankenBasis
         // In the monthly branch tariff 54 is assigned first, and the 57.1/58.1/59.1 amounts are
         // then added with +=, so this block must stay ahead of them. Its factors are 3, 6, 9, 12
         // and 30 times the daily rate.
-        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_54))
+        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.NPV))
         {
-          ret[0] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 3);
-          ret[1] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 6);
-          ret[2] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 9);
-          ret[3] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 12);
-          ret[4] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_54) ?? 0) * 30);
+          ret[0] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 3);
+          ret[1] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 6);
+          ret[2] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 9);
+          ret[3] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 12);
+          ret[4] = ((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.NPV) ?? 0) * 30);
         }
 
-        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_57_1) ||
-            _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_58_1) ||
-            _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_59_1))
+        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF1) ||
+            _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF2) ||
+            _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF3))
         {
-          if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_57_1) ||
-              _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_58_1) ||
-              _produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_59_1))
+          if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF1) ||
+              _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF2) ||
+              _produkt.HatTarif(BT_Tarif.KV_TARIFE.PTF3))
           {
             // Daily rates are scaled by 30 days and then weighted with the same 35 %, 85 % and 55
             // % factors as the per-day branch. Example: a 57.1 rate of 20 gives 600 × 0.35 = 210
             // in slot 0.
-            ret[0] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * 30) * (decimal)0.35;
-            ret[1] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * 30);
-            ret[2] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * 30) + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) * 30) * (decimal)0.85;
-            ret[3] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) * 30) + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0) * 30) * (decimal)0.55;
-            ret[4] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0) * 30);
+            ret[0] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30) * (decimal)0.35;
+            ret[1] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30);
+            ret[2] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30) + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30) * (decimal)0.85;
+            ret[3] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30) + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 30) * (decimal)0.55;
+            ret[4] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 30);
           }
         }
       }
@@ -194,13 +194,13 @@ namespace SYRIVO.Net.BL.KrankenBasis
         ret = HolePflegesaetzeAmbulant(_produkt);
       }
 
-      if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_60))
+      if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTS))
       {
         // The monthly tariff 60 value is added even when per-day values were requested. This mixes
         // units in slots 1 to 3 in that case.
-        ret[1] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0;
-        ret[2] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0;
-        ret[3] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0;
+        ret[1] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+        ret[2] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+        ret[3] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
       }
 
       return ret;
@@ -228,24 +228,24 @@ namespace SYRIVO.Net.BL.KrankenBasis
         // below uses its monthly amount. Slot 0 is left unchanged in both branches.
         ret = HolePflegesaetzeAmbulantMitPflegegrad(_produkt, false);
 
-        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_60))
+        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTS))
         {
-          ret[1] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
-          ret[2] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
-          ret[3] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
-          ret[4] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
+          ret[1] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[2] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[3] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[4] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
         }
       }
       else
       {
         ret = HolePflegesaetzeAmbulantMitPflegegrad(_produkt);
 
-        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KVT_60))
+        if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTS))
         {
-          ret[1] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
-          ret[2] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
-          ret[3] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
-          ret[4] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.KVT_60) ?? 0);
+          ret[1] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[2] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[3] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[4] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
         }
       }
 
@@ -267,9 +267,9 @@ namespace SYRIVO.Net.BL.KrankenBasis
       }
       // The one-off benefit is 100 times each daily rate, added cumulatively. Example: rates of
       // 10, 20 and 30 give 1,000, 3,000 and 6,000. Slot 0 stays 0, and slot 4 repeats slot 3.
-      ret[1] = (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_57_1) ?? 0) * 100;
-      ret[2] = ret[1] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_58_1) ?? 0) * 100;
-      ret[3] = ret[2] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KVT_59_1) ?? 0) * 100;
+      ret[1] = (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 100;
+      ret[2] = ret[1] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 100;
+      ret[3] = ret[2] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 100;
 
       ret[4] = ret[3];
 
@@ -376,7 +376,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
           // gets a value.
           ret = ret + tarif.TarifID;
 
-          if (tarif.TarifID != BT_Tarif.KV_TARIFE.KVT_54.ToString())
+          if (tarif.TarifID != BT_Tarif.KV_TARIFE.NPV.ToString())
           {
             if (tarif.VersicherungssummeOderLeistung != null && tarif.VersicherungssummeOderLeistung.Count > 0)
             {

@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             gruppe.Add(ueberschriftNpvEfi);
 
             var npvJNEfi = BT_KrankenEfiFactory.TarifNPVJNEfi;
-            // For a person who is not generally insurable, NPL is locked and a hint names the
+            // For a person who is not generally insurable, NPV is locked and a hint names the
             // occupation; the out value nurNPV chooses which of the two hint texts is shown.
             if (person != null && GetPersonAllgemeinVersicherbar(person.PartnerID, out bool nurNPV) == false)
             {
@@ -189,8 +189,8 @@ namespace SYRIVO.Net.BL.KrankenOF
             npvJNEfi.UpdateNoetig = updateNoetig;
             npvJNEfi.StandardWert = standardWert;
 
-            // NPL is only offered with monthly payment: with any other frequency the field is
-            // locked and the NPL tariff is removed from the product. For defaults
+            // NPV is only offered with monthly payment: with any other frequency the field is
+            // locked and the NPV tariff is removed from the product. For defaults
             // (efiFuerVoreinstellungen) this check is skipped and the entry age is checked
             // instead.
             if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8 && !efiFuerVoreinstellungen)
@@ -200,12 +200,12 @@ namespace SYRIVO.Net.BL.KrankenOF
                     BT_ST_Meldungsart.Hinweis,
                     BT_ST_Meldung.Allgemein,
                     string.Format(Resources.HinweisTarifXnurBeiZahlweiseY,
-                                  KV_TARIFE.NPL, "monatlicher")));
-                produkt.SetzeOderLoescheTarif(KV_TARIFE.NPL.ToString(), false);
+                                  KV_TARIFE.NPV, "monatlicher")));
+                produkt.SetzeOderLoescheTarif(KV_TARIFE.NPV.ToString(), false);
             }
             else
             {
-                PruefeEintrittsalter(npvJNEfi, produkt, KV_TARIFE.NPL);
+                PruefeEintrittsalter(npvJNEfi, produkt, KV_TARIFE.NPV);
             }
 
             var beginn = produkt.Beginn_DateTime;
@@ -215,12 +215,12 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 beginn = BT_AllgemeineFunktionen.NaechsterMonatsErster();
             }
-            // A start before the minimum care start date locks NPL and removes the tariff, even if
+            // A start before the minimum care start date locks NPV and removes the tariff, even if
             // it passed the entry-age check.
             if (beginn < BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege)
             {
                 npvJNEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
-                produkt.SetzeOderLoescheTarif(KV_TARIFE.NPL.ToString(), false);
+                produkt.SetzeOderLoescheTarif(KV_TARIFE.NPV.ToString(), false);
             }
             npvJNEfi.AddTo(gruppe, produkt, GetWertProduktObj, npvJNEfi.StandardWert, SetWertProduktObj);
         }
@@ -252,11 +252,11 @@ namespace SYRIVO.Net.BL.KrankenOF
             var pflegeAbsicherungGruppeEfi = BT_KrankenEfiFactory.GruppenPflegeversicherungEfi;
             pflegeAbsicherungGruppeEfi.AnzeigeText = "Ergänzungen zur gesetzlichen Pflegeversicherung";
 
-            // The NPL fields and the PTF heading are only built when care cover is wanted for this
+            // The NPV fields and the PTF heading are only built when care cover is wanted for this
             // product; the group is still added to the page further down either way.
             if (PflegeabsicherungGewuenschtFuerProdukt(produkt.ID))
             {
-                if (GruppenvertragTarife.IstTarifVersicherbar(gruppenvertragsnummer, KV_TARIFE.NPL))
+                if (GruppenvertragTarife.IstTarifVersicherbar(gruppenvertragsnummer, KV_TARIFE.NPV))
                 {
                     AddNPVErfassungsfelder(
                         pflegeAbsicherungGruppeEfi,
@@ -376,10 +376,10 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 var pflegestufenIEfi = BT_KrankenEfiFactory.PflegestufeIEfi;
                 pflegestufenIEfi.UpdateNoetig = false;
-                if (GruppenvertragTarife.IstTarifVersicherbar(gruppenvertragsnummer, KV_TARIFE.NPL) && produkt.HatNPV())
+                if (GruppenvertragTarife.IstTarifVersicherbar(gruppenvertragsnummer, KV_TARIFE.NPV) && produkt.HatNPV())
                 {
                     pflegestufenIEfi.PflichtFeld = false;
-                    // The "A" suffix gives the field a different key when NPL is chosen, so the
+                    // The "A" suffix gives the field a different key when NPV is chosen, so the
                     // field is no longer mandatory and is addressed under its own key.
                     pflegestufenIEfi.Schluessel = pflegestufenIEfi.Schluessel + "A";
                 }
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     pflegestufenIIEfi.UpdateNoetig = false;
                     // Unlike care level I, levels II and III and the inpatient field switch to the
                     // optional "A" key whenever the product has NPV, without checking the group
-                    // contract for NPL.
+                    // contract for NPV.
                     if (produkt.HatNPV())
                     {
                         pflegestufenIIEfi.PflichtFeld = false;
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     ptsBeginnUeberschriftEfi.AddTo(pflegeAbsicherungGruppeEfi);
 
                     // With no start date set, the age on the first day of next month is used, the
-                    // same fallback start that the NPL check uses.
+                    // same fallback start that the NPV check uses.
                     var pflegestufePtSEfi = BT_KrankenEfiFactory.PflegestufePTSEfi(person.Lebensalter(produkt.Beginn_DateTime) ?? person.Lebensalter(BT_AllgemeineFunktionen.NaechsterMonatsErster()));
                     if (produkt.HatNPV())
                     {

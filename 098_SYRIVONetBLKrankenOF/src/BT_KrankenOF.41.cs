@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // MinTagessatzNPV is used as the rate.
                     if (_krankenProdukt != null && _krankenProdukt.HatNPV())
                     {
-                        _krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.Nursegeld, BT_KrankenBegrenzungen.MinTagessatzNPV, 1);
+                        _krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.NPV, BT_KrankenBegrenzungen.MinTagessatzNPV, 1);
                     }
 
                     break;
@@ -1061,11 +1061,11 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     BT_Tarif.KV_TARIFE vTarif = BT_KrankenBasis.KV_TarifID(_erfassungInfo.WertText());
 
-                    // Any recognised tariff adds Nursegeld at rate 20. An unrecognised value
+                    // Any recognised tariff adds NPV at rate 20. An unrecognised value
                     // removes the Kein_Tarif entry.
                     if (vTarif != BT_Tarif.KV_TARIFE.Kein_Tarif)
                     {
-                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.Nursegeld, 20, 1, true);
+                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.NPV, 20, 1, true);
                     }
                     else
                     {
@@ -1084,14 +1084,14 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     if (_wert != null && _wert == true)
                     {
-                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.Nursegeld, 20, 1, true);
+                        SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.NPV, 20, 1, true);
                     }
                     else
                     {
-                        _krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Nursegeld, false);
+                        _krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.NPV, false);
 
                         BT_Person person9 = _krankenProdukt.GetVersichertePerson(PartnerListe);
-                        SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.Nursegeld, person9, false);
+                        SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.NPV, person9, false);
                     }
 
                     break;
@@ -1099,7 +1099,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 //Pflegetagegeld NPV
                 case "PflegeTagegeldNPVWert":
 
-                    SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.Nursegeld, _erfassungInfo.WertZahl(), 1, true);
+                    SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, BT_Tarif.KV_TARIFE.NPV, _erfassungInfo.WertZahl(), 1, true);
                     break;
 
                 //Gesamtbeitrag PTF
