@@ -225,17 +225,17 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 werteListe.Add(new BT_DruckVarWert("Grad2EUR", pflegesaetze.Count() > 1 ? pflegesaetze[1].ToString("N2") : ""));
                 werteListe.Add(new BT_DruckVarWert("Grad1EUR", pflegesaetze.Count() > 0 ? pflegesaetze[0].ToString("N2") : ""));
 
-                // PtsJN is based on HatTarif for PFLEGE_PTS, while the tick on this block is set
+                // PtsJN is based on HatTarif for PTS, while the tick on this block is set
                 // by HatPTF or HatPTS.
-                werteListe.Add(new BT_DruckVarWert("PtsJN", krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.PFLEGE_PTS) ? 1 : 0) { Checkbox = true });
-                werteListe.Add(new BT_DruckVarWert("PtsEUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PFLEGE_PTS) ?? 0).ToString("#,##")));
+                werteListe.Add(new BT_DruckVarWert("PtsJN", krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.PTS) ? 1 : 0) { Checkbox = true });
+                werteListe.Add(new BT_DruckVarWert("PtsEUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0).ToString("#,##")));
                 infoBausteine.Add(new BT_DruckInfo("BT126B000", werteListe) { VariantenNrInReport = 1260, Abstand = BT_BausteinAbstand.KlaerUmbruch });
 
                 werteListe = new List<BT_DruckVarWert>();
                 if (krankenProdukt.HatNPV()) werteListe.Add(varWertCheck);
                 // This is a monthly amount, taken from HoleTagegeldImMonat and not from the daily
                 // rate used elsewhere.
-                werteListe.Add(new BT_DruckVarWert("NpvEUR", (krankenProdukt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PFLEGE_NPV) ?? 0).ToString("#,##")));
+                werteListe.Add(new BT_DruckVarWert("NpvEUR", (krankenProdukt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.NPV) ?? 0).ToString("#,##")));
                 infoBausteine.Add(new BT_DruckInfo("BT127B000", werteListe) { VariantenNrInReport = 1270, Abstand = BT_BausteinAbstand.KlaerUmbruch });
 
                 if (isVollversicherung)

@@ -123,9 +123,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                             // Reads the stored values first, so fields not present
                                             // in this group still count toward the minimum-sum
                                             // check below. A missing daily allowance counts as 0.
-                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1) ?? 0;
-                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2) ?? 0;
-                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3) ?? 0;
+                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
                                             foreach (BT_ErfassungsfeldInfo tzInfo in gruppeVNInfo.KindInfos)
                                             {
@@ -136,17 +136,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                     // which lets the product decide whether to set or
                                                     // delete the allowance.
                                                     tagegeldwert1 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                                 }
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert2")
                                                 {
                                                     tagegeldwert2 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                                 }
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert3")
                                                 {
                                                     tagegeldwert3 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                                 }
                                             }
 
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                 // the first two alone already exceed the minimum,
                                                 // the sum was not below it and this line is not
                                                 // reached.
-                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3,
+                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PTF3,
                                                     BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 - (tagegeldwert1 + tagegeldwert2), 1, true);
                                             }
                                         }
@@ -207,26 +207,26 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                         BT_KrankenProdukt produkt = KrankenProdukt(partner);
                                         if (produkt != null && gruppeVNInfo.Schluessel == "GruppePflegeversicherung")
                                         {
-                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1) ?? 0;
-                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2) ?? 0;
-                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3) ?? 0;
+                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
                                             foreach (BT_ErfassungsfeldInfo tzInfo in gruppeVNInfo.KindInfos)
                                             {
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert1")
                                                 {
                                                     tagegeldwert1 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                                 }
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert2")
                                                 {
                                                     tagegeldwert2 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                                 }
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert3")
                                                 {
                                                     tagegeldwert3 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                                 }
                                             }
 
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
 
-                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3,
+                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PTF3,
                                                     BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 - (tagegeldwert1 + tagegeldwert2), 1, true);
                                             }
                                         }
@@ -272,26 +272,26 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                         BT_KrankenProdukt produkt = KrankenProdukt(minderjAnwaerter);
                                         if (produkt != null && gruppeVNInfo.Schluessel == "GruppePflegeversicherung")
                                         {
-                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1) ?? 0;
-                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2) ?? 0;
-                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3) ?? 0;
+                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
                                             foreach (BT_ErfassungsfeldInfo tzInfo in gruppeVNInfo.KindInfos)
                                             {
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert1")
                                                 {
                                                     tagegeldwert1 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                                 }
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert2")
                                                 {
                                                     tagegeldwert2 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                                 }
                                                 if (tzInfo.Schluessel == "PflegeTagegeldPTFWert3")
                                                 {
                                                     tagegeldwert3 = BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(tzInfo), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                                 }
                                             }
 
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
 
-                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3,
+                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PTF3,
                                                     BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 - (tagegeldwert1 + tagegeldwert2), 1, true);
                                             }
                                         }
@@ -357,26 +357,26 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
                                         if (produkt != null && gruppeKindInfo.Schluessel == "GruppePflegeversicherung")
                                         {
-                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1) ?? 0; ;
-                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2) ?? 0; ;
-                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3) ?? 0; ;
+                                            int tagegeldwert1 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0; ;
+                                            int tagegeldwert2 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0; ;
+                                            int tagegeldwert3 = produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0; ;
 
                                             foreach (BT_ErfassungsfeldInfo fsInfo in gruppeKindInfo.KindInfos)
                                             {
                                                 if (fsInfo.Schluessel == "PflegeTagegeldPTFWert1")
                                                 {
                                                     tagegeldwert1 = BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert1.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                                 }
                                                 if (fsInfo.Schluessel == "PflegeTagegeldPTFWert2")
                                                 {
                                                     tagegeldwert2 = BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert2.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                                 }
                                                 if (fsInfo.Schluessel == "PflegeTagegeldPTFWert3")
                                                 {
                                                     tagegeldwert3 = BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo) ?? 0;
-                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo), BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3.ToString());
+                                                    produkt.SetzeOderLoescheTagegeld(BT_DMSchnittstelleErweiterungen.WertZahl(fsInfo), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                                 }
                                             }
 
@@ -391,7 +391,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
                                                 
-                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PflegeTagegeldPTFWert3,
+                                                this.SetzeOderLoescheTarifUndTagegeld(produkt, BT_Tarif.KV_TARIFE.PTF3,
                                                     BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 - (tagegeldwert1 + tagegeldwert2), 1, true);
                                             }
                                         }

@@ -58,24 +58,24 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                         decimal? fsf = BerechnePflegeLuecke(pp, 3);
 
                         var ff = berechnePflegeVorschlag(ff1 ?? 0, ff2 ?? 0, fsf ?? 0);
-                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PflegePTF1))
+                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PTF1))
                         {
-                            f1 = ff[BT_Tarif.KV_TARIFE.PflegePTF1];
+                            f1 = ff[BT_Tarif.KV_TARIFE.PTF1];
                         }
 
-                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PflegePTF2))
+                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PTF2))
                         {
-                            f2 = ff[BT_Tarif.KV_TARIFE.PflegePTF2];
+                            f2 = ff[BT_Tarif.KV_TARIFE.PTF2];
                         }
 
-                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PFLEGE_PTF3))
+                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PTF3))
                         {
-                            f3 = ff[BT_Tarif.KV_TARIFE.PFLEGE_PTF3];
+                            f3 = ff[BT_Tarif.KV_TARIFE.PTF3];
                         }
 
-                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PFLEGE_PTS))
+                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PTS))
                         {
-                            sf = ff[BT_Tarif.KV_TARIFE.PFLEGE_PTS];
+                            sf = ff[BT_Tarif.KV_TARIFE.PTS];
                         }
                     }
                     else
@@ -105,16 +105,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                         {
                             // Zero amounts are passed through as they are when the gap or the
                             // fixed value was missing.
-                            var bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PFLEGE_PTS, sf); //keine hier vorhanden -> hinzufügen,
+                            var bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PTS, sf); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
-                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PflegePTF1, f1); //keine hier vorhanden -> hinzufügen,
+                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PTF1, f1); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
-                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PflegePTF2, f2); //keine hier vorhanden -> hinzufügen,
+                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PTF2, f2); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
-                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PFLEGE_PTF3, f3); //keine hier vorhanden -> hinzufügen,
+                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PTF3, f3); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
                         }
@@ -264,9 +264,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
         {
             if (_produkt == null || _efi == null) { return; }
 
-            int nmf1 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegePTF1) ?? 0;
-            int nmf2 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegePTF2) ?? 0;
-            int nmf3 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PFLEGE_PTF3) ?? 0;
+            int nmf1 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+            int nmf2 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+            int nmf3 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
             // Form values override the product's current daily rates, and the overridden value is
             // also written to the product. A missing input counts as 0 for the minimum check.
@@ -276,17 +276,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 if (kef.Schluessel == "FesteinstellungPTF1")
                 {
                     nmf1 = kef.WertZahl() ?? 0;
-                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PflegePTF1.ToString());
+                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PTF1.ToString());
                 }
                 if (kef.Schluessel == "FesteinstellungPTF2")
                 {
                     nmf2 = kef.WertZahl() ?? 0;
-                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PflegePTF2.ToString());
+                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PTF2.ToString());
                 }
                 if (kef.Schluessel == "FesteinstellungPTF3")
                 {
                     nmf3 = kef.WertZahl() ?? 0;
-                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PFLEGE_PTF3.ToString());
+                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PTF3.ToString());
                 }
             }
 
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             if ((nmf1 + nmf2 + nmf3) < BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 && (nmf1 + nmf2 + nmf3) != 0)
             {
                 int unter = BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 - (nmf1 + nmf2);
-                SetzeOderLoescheTarifUndTagegeld(_produkt, BT_Tarif.KV_TARIFE.PFLEGE_PTF3, unter, 1);
+                SetzeOderLoescheTarifUndTagegeld(_produkt, BT_Tarif.KV_TARIFE.PTF3, unter, 1);
             }
         }
 

@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 						String.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar,
 							BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5),
-							BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", "
+							BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", "
 							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", "
 							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TSD1) + ", "
 							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TSD2) + " oder "
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			{
 				ambuZahnTarif = AmedEfi();
 				ambuZahnTarif.Schluessel += "_mitAMEDBedingung";
-				// The hint text depends on the current selection: TA5 and TZP are both named as
+				// The hint text depends on the current selection: TA5 and PEG are both named as
 				// partners STA cannot be combined with.
 				if (krankenProdukt.HatInform())
 				{
@@ -172,9 +172,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				}
 				if (krankenProdukt.HatPEG())
 				{
-					// TZP is passed as the raw enum here, not through `TarifIdFuerAusgabe`, so the
+					// PEG is passed as the raw enum here, not through `TarifIdFuerAusgabe`, so the
 					// text shows the enum name.
-					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA), BT_Tarif.KV_TARIFE.TZP)));
+					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA), BT_Tarif.KV_TARIFE.PEG)));
 				}
 
 				ambuZahnTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				// Plain assignment, not `+=`: the twin key is fixed regardless of what `SuHEfi()`
 				// sets.
 				ambuSuHTarif.Schluessel = "SUHCheckBox_mitSUHBedingung";
-				ambuSuHTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP), BT_Tarif.KV_TARIFE.TZP)));
+				ambuSuHTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP), BT_Tarif.KV_TARIFE.PEG)));
 				ambuSuHTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				ambuTarife.Add(ambuSuHTarif);
 			}
@@ -249,16 +249,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// Einschnitt PEG mit allem
 
 			BT_ErfassungsfeldInfo<bool?> checkPEGFuerAlles = PEGEfi();
-			tarifOK = PruefeEintrittsalter(checkPEGFuerAlles, krankenProdukt, BT_Tarif.KV_TARIFE.TZP, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
-			// Maximum entry age for TZP. The dental twins below compare it with `lebensAlter` to
+			tarifOK = PruefeEintrittsalter(checkPEGFuerAlles, krankenProdukt, BT_Tarif.KV_TARIFE.PEG, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			// Maximum entry age for PEG. The dental twins below compare it with `lebensAlter` to
 			// decide whether a PEG-related hint exists at all.
-			int maxPEG = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, BT_Tarif.KV_TARIFE.TZP);
+			int maxPEG = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, BT_Tarif.KV_TARIFE.PEG);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TZP))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.PEG))
 			{
 				checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PEG, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.PEG.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -267,13 +267,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkPEGVorausUndSuH.Schluessel += "_mitPEGBedingung";
 				if (krankenProdukt.HatInform())
 				{
-					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
+					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
 				}
 				else
 				{
-					// Without TA5 selected, the hint lists every tariff TZP excludes. With TA5
+					// Without TA5 selected, the hint lists every tariff PEG excludes. With TA5
 					// selected, only the TA5 conflict is named.
-					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar, BT_Tarif.KV_TARIFE.TZP, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_Tarif.KV_TARIFE.TZP80 + " oder " + BT_Tarif.KV_TARIFE.TZR80)));
+					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar, BT_Tarif.KV_TARIFE.PEG, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + " oder " + BT_Tarif.KV_TARIFE.ZR)));
 				}
 				checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				ambuTarife.Add(checkPEGVorausUndSuH);
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			//Regelmechanismus für PEG rechts mit AMBU-Zahn links
 			if (ambuZahnTarif != null)
 			{
-				// STA loses against both TZP and TA5. Only TZP, though, gets a client rule here;
+				// STA loses against both PEG and TA5. Only PEG, though, gets a client rule here;
 				// the TA5 rule comes later in the `informTarif` block.
 				if (krankenProdukt.HatPEG() || krankenProdukt.HatInform())
 				{
@@ -351,16 +351,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// Einschnitt PEG80/ZR mit allen Basis-Tarifen
 
 			BT_ErfassungsfeldInfo<bool?> zahnPEG80 = ZEP80Efi();
-			tarifOK = PruefeEintrittsalter(zahnPEG80, krankenProdukt, BT_Tarif.KV_TARIFE.TZP80, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
-			// Maximum entry age for TZP80. Below it, the TZP80/TZR80 mutual hint twins are
+			tarifOK = PruefeEintrittsalter(zahnPEG80, krankenProdukt, BT_Tarif.KV_TARIFE.ZEP80, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			// Maximum entry age for ZEP80. Below it, the ZEP80/ZR mutual hint twins are
 			// created.
-			int maxAlter = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, BT_Tarif.KV_TARIFE.TZP80);
+			int maxAlter = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, BT_Tarif.KV_TARIFE.ZEP80);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TZP80))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZEP80))
 			{
 				zahnPEG80.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP80.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZEP80, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZEP80.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -373,12 +373,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 					zahnPEG80Info.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZP80, BT_Tarif.KV_TARIFE.TZR80)));
+						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.ZEP80, BT_Tarif.KV_TARIFE.ZR)));
 					zahnPEG80Info.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnPEG80Info);
 				}
-				// The PEG hint twin exists only when the person is still young enough to take TZP.
+				// The PEG hint twin exists only when the person is still young enough to take PEG.
 				// Otherwise the conflict cannot arise.
 				if (lebensAlter < maxPEG)
 				{
@@ -387,18 +387,18 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 					zahnPEG80Info2.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZP80, BT_Tarif.KV_TARIFE.TZP)));
+						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.ZEP80, BT_Tarif.KV_TARIFE.PEG)));
 					zahnPEG80Info2.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnPEG80Info2);
 				}
 			}
 
-			// Familienschutz right presets TZP80 so its box defaults to checked. It must come
+			// Familienschutz right presets ZEP80 so its box defaults to checked. It must come
 			// before `AddTo`.
 			if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.FA_SonderbehandlungenFamilienschutz))
 			{
-				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, true);
+				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZEP80, true);
 			}
 
 			zahnPEG80.AddTo(
@@ -410,16 +410,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 
 			BT_ErfassungsfeldInfo<bool?> zahnZR = ZREfi();
-			// Unlike the other tariffs, a failed age check for TZR80 uses the "not calculable"
+			// Unlike the other tariffs, a failed age check for ZR uses the "not calculable"
 			// text.
-			tarifOK = PruefeEintrittsalter(zahnZR, krankenProdukt, BT_Tarif.KV_TARIFE.TZR80, KrankenBasis.Properties.Resources.FehlerTarifNichtUeberCalneDexRechenbar);
+			tarifOK = PruefeEintrittsalter(zahnZR, krankenProdukt, BT_Tarif.KV_TARIFE.ZR, KrankenBasis.Properties.Resources.FehlerTarifNichtUeberCalneDexRechenbar);
 
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TZR80))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZR))
 			{
 				zahnZR.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZR80, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZR80.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZR, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZR.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -430,7 +430,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 					zahnZRInfo.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZR80, BT_Tarif.KV_TARIFE.TZP80)));
+						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.ZR, BT_Tarif.KV_TARIFE.ZEP80)));
 					zahnZRInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnZRInfo);
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 					zahnZRInfo2.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.TZR80, BT_Tarif.KV_TARIFE.TZP)));
+						String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.ZR, BT_Tarif.KV_TARIFE.PEG)));
 					zahnZRInfo2.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 					zahn.Add(zahnZRInfo2);
@@ -479,13 +479,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + ", " + BT_Tarif.KV_TARIFE.ZR)));
 				}
 				else
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + ", " + BT_Tarif.KV_TARIFE.ZR)));
 				}
 				checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
@@ -504,13 +504,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				produktTag.HatZV(),
 				SetWertKompaktRechnerObj);
 
-			// TA5 excludes TZP. This runs after the dental boxes were added, so the state read
+			// TA5 excludes PEG. This runs after the dental boxes were added, so the state read
 			// from the product is complete.
 			if (krankenProdukt.HatInform() && checkPEGVorausUndSuH != null)
 			{
 				checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PEG, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.PEG.ToString(), person.PartnerID, false);
 			}
 
 			// The PEG/dental conflicts are handled only when the PEG twin exists. Each dental twin
@@ -519,13 +519,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			{
 				if (zahnPEG80Info2 != null)
 				{
-					// TZP wins over TZP80. The second check below then catches the case where
-					// TZP80 still remains selected.
+					// PEG wins over ZEP80. The second check below then catches the case where
+					// ZEP80 still remains selected.
 					if (krankenProdukt.HatPEG())
 					{
 						zahnPEG80.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, false);
-						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP80.ToString(), person.PartnerID, false);
+						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZEP80, false);
+						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZEP80.ToString(), person.PartnerID, false);
 					}
 					else
 					{
@@ -535,8 +535,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					if (krankenProdukt.HatZEP80())
 					{
 						checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
-						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
+						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PEG, false);
+						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.PEG.ToString(), person.PartnerID, false);
 					}
 					else if (!krankenProdukt.HatZR() && !krankenProdukt.HatInform())
 					{
@@ -555,8 +555,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					if (krankenProdukt.HatPEG())
 					{
 						zahnZR.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZR80, false);
-						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZR80.ToString(), person.PartnerID, false);
+						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZR, false);
+						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZR.ToString(), person.PartnerID, false);
 					}
 					else
 					{
@@ -566,8 +566,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					if (krankenProdukt.HatZR())
 					{
 						checkPEGFuerAlles.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP, false);
-						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP.ToString(), person.PartnerID, false);
+						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PEG, false);
+						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.PEG.ToString(), person.PartnerID, false);
 					}
 					else if (!krankenProdukt.HatZEP80() && !krankenProdukt.HatInform())
 					{
@@ -579,17 +579,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				}
 			}
 
-			// TZP80 and TZR80 exclude each other. Both twins must exist, which needs age below
+			// ZEP80 and ZR exclude each other. Both twins must exist, which needs age below
 			// `maxAlter`.
 			if (zahnZRInfo != null && zahnPEG80Info != null)
 			{
-				// When both were preselected, TZP80 wins: ZR is dropped first, so the `HatZR()`
+				// When both were preselected, ZEP80 wins: ZR is dropped first, so the `HatZR()`
 				// check below finds it cleared.
 				if (krankenProdukt.HatZEP80())
 				{
 					zahnZR.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZR80, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZR80.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZR, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZR.ToString(), person.PartnerID, false);
 				}
 				else
 				{
@@ -599,8 +599,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				if (krankenProdukt.HatZR())
 				{
 					zahnPEG80.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TZP80, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TZP80.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZEP80, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZEP80.ToString(), person.PartnerID, false);
 				}
 				else
 				{
@@ -1125,9 +1125,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				if (krankenProdukt.HatPTS())
 				{
 					int FPMaxPTFplusPTS = BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS;
-					if (FPMaxPTFplusPTS - (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TPS1) ?? 0) < pflegeGTsTarifPTF.Max)
+					if (FPMaxPTFplusPTS - (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0) < pflegeGTsTarifPTF.Max)
 					{
-						pflegeGTsTarifPTF.Max = BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS - (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TPS1) ?? 0);
+						pflegeGTsTarifPTF.Max = BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS - (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
 						pflegeGTsTarifPTF.MaxFehlerText = string.Format("Der Gesamtsatz für die Tarife PTF beträgt max. {0} EUR.", pflegeGTsTarifPTF.Max) + "\n" +
 							string.Format("In einer Kombination aus den Tarifen PTF und PTS darf die Summe der Tagessätze max. {0} EUR betragen.", BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS);
 						maxAngepasst = true;
@@ -1315,12 +1315,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			if (BT_DMSchnittstelleErweiterungen.WertBool(checkJNRechneMich) == false)
 			{
 				krankenProdukt.VersicherungssummeOderLeistung = new BT_List<BT_VersicherungssummeOderLeistung>();
-				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPF1, 0, 1);
-				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPF1), false);
-				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPF2, 0, 1);
-				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPF2), false);
-				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPF3, 0, 1);
-				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPF3), false);
+				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTF1, 0, 1);
+				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTF1), false);
+				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTF2, 0, 1);
+				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTF2), false);
+				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTF3, 0, 1);
+				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTF3), false);
 			}
 
 			// Client rule: unchecking "calculate me" hides the three level fields and drops their
@@ -1334,8 +1334,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// Familienschutz right presets PTS with daily rate 50.
 			if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.FA_SonderbehandlungenFamilienschutz))
 			{
-				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TPS1, true);
-				produktTag.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPS1, 50, 1);
+				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PTS, true);
+				produktTag.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTS, 50, 1);
 			}
 
 			// Same start-date cut as for the other care tariffs: PTS is hidden, its rate set to 0
@@ -1344,8 +1344,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				&& krankenProdukt.Beginn_DateTime < BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege)
 			{
 				pflegeJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPS1, 0, 1);
-				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPS1), false);
+				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTS, 0, 1);
+				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTS), false);
 				pflegeJN.SetWert(false, false);
 				pflegeJN.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
 			}
@@ -1367,11 +1367,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			// The group contract check for PTS comes after `AddTo`, so the box is already in the
 			// group when it is hidden.
-			if (!GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TPS1))
+			if (!GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.PTS))
 			{
 				pflegeJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TPS1, 0, 1);
-				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TPS1), false);
+				krankenProdukt.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTS, 0, 1);
+				krankenProdukt.SetzeOderLoescheTarif(SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTS), false);
 			}
 
 			BT_ErfassungsfeldInfo<int?> checkPTsTagegeldBEG = BT_KrankenEfiFactory.PflegestufePTSEfi(lebensAlter);
@@ -1381,7 +1381,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			checkPTsTagegeldBEG.Einheit = "EUR";
 			checkPTsTagegeldBEG.AddKennzeichen(BT_Kennzeichen.AlsSchalter);
 
-			int? ptsTagessatz = produktTag.HoleTagegeld(BT_Tarif.KV_TARIFE.TPS1);
+			int? ptsTagessatz = produktTag.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS);
 
 			// With a too-early start, or PTS not checked, the default rate is 0. The preset rate
 			// is kept otherwise.
@@ -1393,9 +1393,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkPTsTagegeldBEG.AddKennzeichen(BT_Kennzeichen.HG5);
 			}
 
-			int? tPF1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TPF1) ?? 0;
-			int? tPF2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TPF2) ?? 0;
-			int? tPF3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TPF3) ?? 0;
+			int? tPF1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+			int? tPF2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0;
+			int? tPF3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0;
 
 			// The PTS maximum is lowered by the PTF1 to PTF3 rates already set, the mirror of the
 			// PTF check above. Missing rates count as 0.
@@ -1404,7 +1404,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 				checkPTsTagegeldBEG.Max = BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS - tPF1 - tPF2 - tPF3;
 
-				checkPTsTagegeldBEG.MaxFehlerText = String.Format(KrankenBasis.Properties.Resources.FehlerTagessatzZuGross, BT_Tarif.KV_TARIFE.TPS1, checkPTsTagegeldBEG.Max)
+				checkPTsTagegeldBEG.MaxFehlerText = String.Format(KrankenBasis.Properties.Resources.FehlerTagessatzZuGross, BT_Tarif.KV_TARIFE.PTS, checkPTsTagegeldBEG.Max)
 					+ "\n" + string.Format("In einer Kombination aus den Tarifen PTF und PTS darf die Summe der Tagessätze max. {0} EUR betragen.", BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS);
 			}
 
@@ -1485,7 +1485,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.Wert(BT_Verknuepfung.Und, bedingungenOhneKombi, zahn.Schluessel + "." + zahnZV.Schluessel, new[] { new Tuple<string, object>(null, false) }));
 			}
 
-			// TZP is hidden and set to false as soon as SuH, AMED, PEG80 or ZR is checked. Its
+			// PEG is hidden and set to false as soon as SuH, AMED, PEG80 or ZR is checked. Its
 			// twin is shown then and hidden when none of them is.
 			if (checkPEGVorausUndSuH != null)
 			{
