@@ -182,6 +182,52 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Pflegerechner (bt KL) mit PTF1-PTF3 und PTS: die Tabelle "Absicherung im Pflegefall" zeigt die Leistung je
+        /// Pflegegrad aus den Tagessätzen (021 fragte nach angehängten Tarifnamen, die kein Tarif trägt: überall 0,00).
+        /// </summary>
+        [Fact]
+        public void D_Pflegerechner_zeigt_die_Absicherung_im_Pflegefall()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KL" }, { "ta", 0 }, { "j", new object[0] } });
+                var werte = new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" },
+                    { "Tarif PTS, Tagessatz in EUR *", "20" }, { "Berechnen", "True" }
+                };
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KL")["au"], "<[^>]+>", " ");
+                var heim = Regex.Match(ausgabe, @"Im Heim\s+pro Tag(?:\s+[0-9.,]+\s+EUR){4}\s+([0-9.]+,[0-9]{2})\s+EUR");
+                Assert.True(heim.Success && decimal.Parse(heim.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")) > 0, ausgabe);
+            });
+        }
+
+        /// <summary>
+        /// Pflegerechner (bt KL): der geförderte Tarif NPV wird bei monatlicher Zahlweise gerechnet (er setzte einen
+        /// angehängten Namen, "fatal"); bei jährlicher Zahlweise nennt der Hinweis am Feld den Tarif NPV.
+        /// </summary>
+        [Fact]
+        public void D_Pflegerechner_rechnet_NPV_bei_monatlicher_Zahlweise()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" }, { "Berechnen", "True" }
+                };
+                var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KL" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KL");
+                var npv = Blaetter(antwort).First(_feld => (string)_feld["A"] == "Tarif NPV");
+                Assert.Contains(((ArrayList)npv["K"]).Cast<Dictionary<string, object>>(), _m => (string)_m["A"] == "Der Tarif NPV ist nur bei monatlicher Zahlweise möglich.");
+                werte["Zahlweise *"] = "Monatlich_8";
+                werte["Tarif NPV"] = "True";
+                string ausgabe = Regex.Replace((string)Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KL" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KL")["au"], "<[^>]+>", " ");
+                Assert.Matches(@"NPV\s+20\s+[0-9]+,[0-9]{2}", ausgabe);
+            });
+        }
+
+        /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
