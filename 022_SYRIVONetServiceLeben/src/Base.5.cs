@@ -123,14 +123,14 @@ namespace SYRIVO.Net.Service.Leben
             R rl = (R)GetCalcMethods<R>().Constructor.Invoke(new object[0]);
             calcReturn hC = rl as calcReturn;
 
-            // Null output or null errors become empty lists, so callers can enumerate them without
-            // checks.
-            if (st.Item1 != null)
+            // No screen output (null: a tab without one), null output or null errors become empty
+            // lists, so callers can enumerate them without checks.
+            if (st != null && st.Item1 != null)
                 hC.Ausgabe = st.Item1;
             else
                 hC.Ausgabe = new List<BT_AusgabeObjekt>();
 
-            if (st.Item2 != null)
+            if (st != null && st.Item2 != null)
                 hC.ErrsAndHints = st.Item2;
             else
                 hC.ErrsAndHints = new List<BT_ErfassungsfeldInfo>();

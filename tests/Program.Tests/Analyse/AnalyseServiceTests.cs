@@ -23,20 +23,24 @@ namespace Program.Tests.Analyse
         /// </summary>
         private static void Reiter(shitBL _bl, string _tab, Dictionary<string, object> _werte)
         {
-            var reiter = _bl.GetTabErfassungsfeld(_tab, false);
+            _bl.SetWert(new List<BT_ErfassungsfeldInfo> { Setzen(_bl.GetTabErfassungsfeld(_tab, false), _werte) });
+        }
+
+        private static BT_ErfassungsfeldInfo Setzen(BT_ErfassungsfeldInfo _reiter, Dictionary<string, object> _werte)
+        {
             var gesetzt = new List<BT_ErfassungsfeldInfo>();
             foreach (var wert in _werte)
             {
                 string[] teile = wert.Key.Split('/');
-                var bereich = teile.Length > 1 ? Felder(reiter).First(_f => _f.Schluessel == teile[0]) : reiter;
+                var bereich = teile.Length > 1 ? Felder(_reiter).First(_f => _f.Schluessel == teile[0]) : _reiter;
                 var feld = Felder(bereich).First(_f => _f.Schluessel == teile.Last());
                 var p = feld.GetType().GetProperty("Wert");
                 p.SetValue(feld, wert.Value);
                 gesetzt.Add(feld);
             }
-            foreach (var f in Felder(reiter).Where(_f => !Felder(_f).Any(gesetzt.Contains)).ToList())
+            foreach (var f in Felder(_reiter).Where(_f => !Felder(_f).Any(gesetzt.Contains)).ToList())
                 f.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
-            _bl.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
+            return _reiter;
         }
 
         private static object Wert(shitBL _bl, string _tab, string _schluessel)
@@ -109,6 +113,27 @@ namespace Program.Tests.Analyse
             decimal rente = (decimal)Wert(bl, "GesetzlicheRente", "RenteAlter");
             Assert.True(netto > 0 && netto < 3500m && rente > 0, netto + " / " + rente);
             Assert.True((decimal)Wert(bl, "GesetzlicheRente", "RenteBu") > (decimal)Wert(bl, "GesetzlicheRente", "RenteBuHalb"));
+        }
+
+        /// <summary>
+        /// Der Dienst 001 liefert die Eingabereiter ohne Bildschirmausgabe als Reiter: die persönlichen Daten (Angestellter)
+        /// gehen mit GetTabEinnahmenAusgaben zurück, und dessen Reiter fragt das Bruttogehalt ab.
+        /// </summary>
+        [Fact]
+        public void Dienst_liefert_Eingabereiter_ohne_Bildschirmausgabe()
+        {
+            var dienst = new Service_AnalyseNeu();
+            var cp = new CallPara { client_id = Guid.NewGuid() };
+            var antwort = dienst.GetTabPersoenlicheDaten(cp, null, false);
+            Assert.Empty(antwort.err);
+            var reiter = Setzen(antwort.data.Single().Corrs.Single(), new Dictionary<string, object>
+            {
+                { "PersGebDat", (DateTime?)new DateTime(1980, 3, 7) }, { "PersStellung", "Angestellter_01" }, { "PersFamStand", "Ledig_1" }
+            });
+            reiter.AddKennzeichen(BT_Kennzeichen.DBAutomatischErstellen);
+            antwort = dienst.GetTabEinnahmenAusgaben(cp, new List<BT_ErfassungsfeldInfo> { reiter }, false);
+            Assert.Empty(antwort.err);
+            Assert.Contains(Felder(antwort.data.Single().Corrs.Single()), _f => _f.Schluessel == "GehaltBruttoMtl");
         }
     }
 }
