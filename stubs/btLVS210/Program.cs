@@ -25,8 +25,8 @@
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
 //   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
 //   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert);
-// - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the benefit is computed
-//   instead and written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
+// - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered and the benefit
+//   it buys (rounded down to whole euros) is written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
@@ -141,7 +141,7 @@ namespace BtLvs210
                     && (string)v.Element(Tarif + "ArtID") != "Beitragssumme" && (string)v.Element(Tarif + "ArtID") != "Rentengarantiefaktor");
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
-                double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0;
+                double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
                 if (beitragVorgabe && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
                 {
                     // Premium as target: the entered instalment gives the benefit. A pension tariff without
@@ -159,8 +159,8 @@ namespace BtLvs210
                     }
                     if (vorgabe > 0 && vsol != null && einheitsBeitrag > 0)
                     {
-                        double jahresNetto = (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
-                        leistung = Math.Max(0, Math.Floor(jahresNetto / einheitsBeitrag));
+                        vorgabeNetto = (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
+                        leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
                         SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
                 }
@@ -175,7 +175,8 @@ namespace BtLvs210
                     buRente = (decimal)leistung;
                     buDauer = tarif.Dauer;
                 }
-                double netto = leistung * einheitsBeitrag;
+                // An entered premium stays as entered: the net premium is the one it gives, not that of the rounded benefit.
+                double netto = vorgabeNetto > 0 ? vorgabeNetto : leistung * einheitsBeitrag;
                 if (tarif.Art == "Rente" && rente == null)
                 {
                     rente = tarif;

@@ -66,6 +66,19 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Privatrente (PR) mit dem Beitrag als Vorgabe: der eingegebene Monatsbeitrag bleibt, wie er
+        /// eingegeben wurde, und die Rechenkern-Vertretung leitet die Rente aus ihm ab.
+        /// </summary>
+        [Fact]
+        public void D_Privatrente_behaelt_den_vorgegebenen_Beitrag()
+        {
+            MitHost(a => Assert.Equal(100m, Betrag(Berechnen(a, "PR", new Dictionary<string, string>
+            {
+                { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Zahlweise", "Monatlich_8" }, { "Bruttobeitrag in EUR *", "100" }
+            }), "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR")));
+        }
+
+        /// <summary>
         /// CalneDex D, Kapitalisierungstarif (KT, Wertkonto, 120 Monate): D rechnet den Reiter AngebotPlus über seinen
         /// Berechnen-Knopf (ein Button ohne RechneMich), das Produkt behält die Werte, und der garantierte
         /// Kapitalendwert der Rechenkern-Vertretung steigt mit dem Monatsbeitrag.
