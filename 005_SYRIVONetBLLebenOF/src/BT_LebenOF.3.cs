@@ -145,12 +145,12 @@ namespace SYRIVO.Net.BL.LebenOF
             RueckgabeListe.Add(new Tuple<string,decimal?,decimal?>("Monatliches Nettoeinkommen", KundenEinkommen, null));
 
             decimal Versorgung;
-            // With the BU preset, the BU/DU provision sum is used. Every other preset uses the EU
-            // sum.
+            // With the BU preset, the BU/DU provision sum is used. Every other preset uses the sum of
+            // full reduced earnings, which the analysis files under Berufsunfaehigkeit.
             if (PartnerDaten.BUVorsorgeartVorgabe== BT_ST_BUVorsorgeart.BU)
                 Versorgung = Math.Round(PartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.BU_DU));
             else
-                Versorgung = Math.Round(PartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.EU));
+                Versorgung = Math.Round(PartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit));
             string Versorgungsbeschreibung = "Bei Erwerbsminderung";
             // Civil servants always get the Dienstunfähigkeit label, and the preset info is not
             // consulted for them.
