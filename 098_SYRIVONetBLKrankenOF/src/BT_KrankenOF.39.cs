@@ -346,9 +346,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                     return (AmbulantePflegeGewuenscht);
                 case "FoerderPflege":
                     {
-                        if (_produkt != null && _produkt.HoleTarif(KV_TARIFE.PflegjalveNexPlus) != null)
+                        if (_produkt != null && _produkt.HoleTarif(KV_TARIFE.NPV) != null)
                         {
-                            return (KV_TARIFE.PflegjalveNexPlus).ToString();
+                            return (KV_TARIFE.NPV).ToString();
                         }
                         // Casting -1 gives the "no tariff" entry. ToString yields the name of an
                         // enum member with value -1 if one exists, otherwise the text "-1".
@@ -364,9 +364,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // explicitly for persons who had the tariff or product, for adult and
                         // youth products, and for the three Kompass variants. Otherwise false
                         // becomes null.
-                        bool wert = _produkt.HatTarif(KV_TARIFE.PflegjalveNexPlus);
+                        bool wert = _produkt.HatTarif(KV_TARIFE.NPV);
                         if (personAmExpander != null
-                            && GetTarifGesetztFuerPerson(KV_TARIFE.PflegjalveNexPlus, personAmExpander))
+                            && GetTarifGesetztFuerPerson(KV_TARIFE.NPV, personAmExpander))
                         {
                             return wert;
                         }
@@ -397,9 +397,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         // A care tariff already set for the person but with no daily rate shows 0
                         // instead of an empty field.
-                        int? wert = _produkt.HoleTagegeld(KV_TARIFE.PflegjalveNexPlus);
+                        int? wert = _produkt.HoleTagegeld(KV_TARIFE.NPV);
                         if (wert == null && personAmExpander != null
-                            && GetTarifGesetztFuerPerson(KV_TARIFE.PflegjalveNexPlus, personAmExpander))
+                            && GetTarifGesetztFuerPerson(KV_TARIFE.NPV, personAmExpander))
                         {
                             return 0;
                         }
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             return null;
                         }
                         return
-                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PflegetagegeldStarkNeu));
+                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
                     }
                 // The "Aktionen" variants return 0 for a missing product where the plain keys
                 // return null, so numeric action fields always get a number.
@@ -463,7 +463,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         if (_produkt == null) return 0;
                         return
-                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PflegetagegeldStarkNeu));
+                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
                     }
                 case "PflegeTagegeldPTFWert2":
                 case "PflegeTagegeldPTFWert2A":
@@ -473,13 +473,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                             return null;
                         }
                         return
-                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PflegetagegeldMittelNeu));
+                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2));
                     }
                 case "AktionenPflegeTagegeldPTFWert2":
                     {
                         if (_produkt == null) return 0;
                         return
-                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PflegetagegeldMittelNeu));
+                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2));
                     }
                 case "PflegeTagegeldPTFWert3":
                 case "PflegeTagegeldPTFWert3A":
@@ -489,13 +489,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                             return null;
                         }
                         return
-                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PflegetagegeldSchwachNeu));
+                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3));
                     }
                 case "AktionenPflegeTagegeldPTFWert3":
                     {
                         if (_produkt == null) return 0;
                         return
-                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PflegetagegeldSchwachNeu));
+                            (_produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3));
                     }
                 case "SchiebereglerPTFWert1":
                     {
@@ -1195,13 +1195,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             return null;
                         }
-                        // Strong, medium and weak care allowance are checked before the care cost
-                        // tariff. The first one present decides the waiting-period status.
+                        // PTF1, PTF2 and PTF3 are checked before PTS. The first one present decides
+                        // the waiting-period status.
                         List<KV_TARIFE> tarife = new List<KV_TARIFE>();
-                        tarife.Add(KV_TARIFE.PflegetagegeldStarkNeu);
-                        tarife.Add(KV_TARIFE.PflegetagegeldMittelNeu);
-                        tarife.Add(KV_TARIFE.PflegetagegeldSchwachNeu);
-                        tarife.Add(KV_TARIFE.PflegekostenzusatzversicherungP);
+                        tarife.Add(KV_TARIFE.PTF1);
+                        tarife.Add(KV_TARIFE.PTF2);
+                        tarife.Add(KV_TARIFE.PTF3);
+                        tarife.Add(KV_TARIFE.PTS);
 
                         foreach (KV_TARIFE tarifKey in tarife)
                         {

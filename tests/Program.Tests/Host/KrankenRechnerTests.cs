@@ -267,5 +267,30 @@ namespace Program.Tests.Host
             }
             return geaendert;
         }
+
+        /// <summary>
+        /// Pflegerechner (bt KL), zwei Eintrittsalter: der eigene Gesamttagessatz, nach dem Geburtsdatum gesendet, kommt
+        /// als Tagessätze PTF1-PTF3 in ihre Felder zurück, und "Tarif NPV" bleibt nach der Berechnung angekreuzt (die
+        /// Getter lasen angehängte Tarifnamen, die kein Tarif trägt: leere Felder, NPV False).
+        /// </summary>
+        [Fact]
+        public void D_Pflegerechner_zeigt_Tagessaetze_und_NPV_nach_dem_Senden()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1955-05-15T12:00:00" })
+                {
+                    var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KL" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
+                    {
+                        { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" }, { "Zahlweise *", "Monatlich_8" }
+                    }, "KL");
+                    antwort = Senden(json, a, antwort, new Dictionary<string, string> { { "Gesamttagessatz in EUR *", "70" }, { "Tarif NPV", "True" }, { "Berechnen", "True" } }, "KL");
+                    Func<string, string> wert = _a => Convert.ToString(Blaetter(antwort).First(_feld => (string)_feld["A"] == _a)["W"]);
+                    Assert.Equal(new[] { "21", "28", "21", "True" }, new[] { wert("Tarif PTF1, Tagessatz in EUR *"), wert("Tarif PTF2, Tagessatz in EUR *"), wert("Tarif PTF3, Tagessatz in EUR *"), wert("Tarif NPV") });
+                    Assert.Matches(@"PTF1\s+21\s+[0-9]+,[0-9]{2}", Regex.Replace((string)antwort["au"], "<[^>]+>", " "));
+                }
+            });
+        }
     }
 }
