@@ -138,7 +138,13 @@ namespace SYRIVO.Net.BL.KrankenBasis
                             { 1, 2248 },{ 2, 2903 },{ 3, 3339 }
                         } 
                     },
-                    { BT_ST_Bundesland.Berlin, 
+                    { BT_ST_Bundesland.BerlinOst_BLO, 
+                        new Dictionary<int, decimal>
+                        {
+                            { 1, 2492 },{ 2, 3071 },{ 3, 3655 }
+                        } 
+                    },
+                    { BT_ST_Bundesland.BerlinWest_BLW, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2492 },{ 2, 3071 },{ 3, 3655 }

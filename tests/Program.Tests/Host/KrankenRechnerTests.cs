@@ -292,5 +292,35 @@ namespace Program.Tests.Host
                 }
             });
         }
+
+        /// <summary>
+        /// Pflegerechner (bt KL) und Zusatzrechner (bt KZ) mit Berlin (Ost und West) als Bundesland der Pflegekosten: beide
+        /// rechnen (die Pflegekostentabelle führte Berlin unter einem angehängten Code: KeyNotFoundException, "fatal").
+        /// </summary>
+        [Fact]
+        public void D_Pflege_und_Zahnzusatz_rechnen_mit_Berlin()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                foreach (string bundesland in new[] { "BerlinOst_BLO", "BerlinWest_BLW" })
+                {
+                    var pflege = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KL" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
+                    {
+                        { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland", bundesland }, { "Rabattstufe", "Einzel_0" }, { "Berechnen", "True" }
+                    }, "KL");
+                    Assert.Contains("Gesamt pro Monat", (string)pflege["au"]);
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Art der Versicherung *", "Zusatzversicherung" }, { "Geschlecht *", "Maennlich_1" },
+                        { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Pflegekosten gemäß Bundesland *", bundesland }
+                    };
+                    var zahn = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KZ" }, { "ta", 0 }, { "j", new object[0] } }), werte);
+                    werte["Rabattstufe *"] = "Einzel_0";
+                    werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
+                    Assert.Contains("monatlicher Gesamtbeitrag", (string)Senden(json, a, zahn, werte)["au"]);
+                }
+            });
+        }
     }
 }
