@@ -16,7 +16,9 @@
 // - a product with a disability tariff: lv:Verlauf ArtID 201 of the extended kinds (MonatlicheBURentenanwartschaft_201,
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
-//   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert);
+//   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert); without a pension
+//   tariff also lv:Verlauf ArtID 3 (GarantierteMonatliche_3) with the same entries, which the screen output and the
+//   print read as the disability product's guaranteed monthly pension;
 // - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R),
 //   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
 //   pension), 137/134 typed like 201, one entry per year k = 0..n of the deferral from Beginn; 137 and 134 once with
@@ -210,6 +212,8 @@ namespace BtLvs210
                 new XAttribute(Xsi + "type", "erw:STE_LeistungsArtVerlaufEintragErweitert") };
             if (buDauer > 0)
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
+            if (buDauer > 0 && rente == null)
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente));
             if (rente != null)
             {
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich));
