@@ -511,5 +511,33 @@ namespace Program.Tests.Host
                 }
             }
         }
+
+        /// <summary>
+        /// CalneDex D, BU-Kompass (CA): die Grafik des Reiters Bedarf zeigt Nettoeinkommen, vorhandene Versorgung bei
+        /// Erwerbsminderung und die Lücke, und die Lücke ist die mtl. Rente vor Steuer, die der Vorschlag auf
+        /// AngebotPlus rechnet.
+        /// </summary>
+        [Fact]
+        public void D_BU_Kompass_Grafik_zeigt_Einkommen_Versorgung_und_die_Luecke_des_Vorschlags()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "CA" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
+                    { "Jahresbrutto in EUR", "50000" }, { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
+                    { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null }
+                }, 2);
+                antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 2);
+                var balken = System.Text.RegularExpressions.Regex.Matches((string)antwort["au"], "<caption>([^<]*)</caption><tr><td>[0-9]+</td><td>([0-9]+)</td>")
+                    .Cast<System.Text.RegularExpressions.Match>().Where(m => m.Groups[1].Value != "").Select(m => decimal.Parse(m.Groups[2].Value)).ToList();
+                Assert.True(balken.Count == 3 && balken[1] > 0 && balken[2] > 0 && balken[0] == balken[1] + balken[2], (string)antwort["au"]);
+                antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
+                antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
+                Assert.Equal(balken[2], Betrag((string)antwort["au"], "mtl. Rente vor Steuer</span>.*?([0-9.]+),00 EUR"));
+            });
+        }
     }
 }

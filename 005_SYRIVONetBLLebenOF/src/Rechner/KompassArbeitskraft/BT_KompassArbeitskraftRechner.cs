@@ -512,8 +512,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
             var saulen = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen>
             {
-                BT_DiagrammErstellung.BT_BenoetigteSaeulen.VersorgungsuebersichtNetto,
-                BT_DiagrammErstellung.BT_BenoetigteSaeulen.Versorgungsluecke
+                BT_DiagrammErstellung.BT_BenoetigteSaeulen.Nettoeinkommen,
+                BT_DiagrammErstellung.BT_BenoetigteSaeulen.Erwerbsminderung
             };
             if (anzahlBalken == 3)
             {
