@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
             // The comparison with true also excludes a missing recording, so null goes to the else
             // branch just like false.
-            if (analyseDaten != null && analyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Hinterbliebenenversorgung) == true)
+            if (analyseDaten != null && analyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
             {
                 // Kunde
                 SetWunsch(kunde, BT_ST_Versorgungsart.Tod, kundenNettoeinkommen, BT_ST_Zahlungsweise.Monatlich_8);
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 }
             }
 
-            if (analyseDaten != null && analyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Berufsunfaehigkeit) == true)
+            if (analyseDaten != null && analyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
             {
                 BT_GewuenschterVersorgungsbaustein gewuenschteBuRente = null;
                 if (nichtBerufsdemKunde != null)

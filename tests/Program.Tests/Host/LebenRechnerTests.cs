@@ -539,5 +539,36 @@ namespace Program.Tests.Host
                 Assert.Equal(balken[2], Betrag((string)antwort["au"], "mtl. Rente vor Steuer</span>.*?([0-9.]+),00 EUR"));
             });
         }
+
+        /// <summary>
+        /// CalneDex D, Analyse (AN) eines Angestellten mit dem Thema Existenzsicherheit: die Ausgabe des Reiters
+        /// Existenz nennt als Versorgungsziel der Hinterbliebenenvorsorge das Nettoeinkommen, nicht 0,00 EUR.
+        /// </summary>
+        [Fact]
+        public void D_Analyse_Existenz_nennt_das_Versorgungsziel_der_Hinterbliebenen()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "AN" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 1);
+                Action<Dictionary<string, object>> gruppe = null;
+                gruppe = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Wohnen / Eigentum / Freizeit") ((ArrayList)k["Z"]).Add("KZ:1"); gruppe(k); } };
+                gruppe(antwort);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
+                {
+                    { "Vorname *", "Max" }, { "Name *", "Muster" }, { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-03-07T12:00:00" },
+                    { "Straße *", "Hauptstr." }, { "PLZ *", "50667" }, { "Ort *", "Köln" }, { "Bundesland *", "NordrheinWestfalen_NW" },
+                    { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "Angestellter_01" }
+                }, 2);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
+                {
+                    { "Monatliches Bruttoeinkommen in EUR *", "3500" }, { "Vorgabeart Nettoeinkommen *", "Naeherungsrechnung" },
+                    { "Anzahl der Gehälter *", "12" }, { "Lohnsteuerklasse *", "I" }, { "Kirchensteuerpflichtig *", "False" }
+                }, 5);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 5);
+                Assert.True(Betrag((string)antwort["au"], "Hinterbliebenenvorsorge</b>.*?Versorgungsziel</span>.*?([0-9.]+,[0-9]{2}) EUR") > 0, (string)antwort["au"]);
+            });
+        }
     }
 }
