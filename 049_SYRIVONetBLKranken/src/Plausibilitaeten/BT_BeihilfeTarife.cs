@@ -194,12 +194,16 @@ namespace SYRIVO.Net.BL.Kranken.Plausibilitäten
 
         /// <summary>
         /// Tariff that may be part of an aid product: compact, inpatient and supplementary tariffs,
-        /// the compulsory care insurance PVB and the dental tariff ZEP80.
+        /// the compulsory care insurance PVB, the dental tariff ZEP80 and the tariffs the aid
+        /// calculator's own fields and care presets add (KHT, BET, PTF1-PTF3, PTS).
         /// </summary>
         public static bool IstTarifAusBeihilfe(BT_Tarif.KV_TARIFE _tarif)
         {
             return IstBasisTarif(_tarif) || IstStationaererTarif(_tarif) || IstErgaenzungsTarif(_tarif)
-                || _tarif == BT_Tarif.KV_TARIFE.PVB || _tarif == BT_Tarif.KV_TARIFE.ZEP80;
+                || _tarif == BT_Tarif.KV_TARIFE.PVB || _tarif == BT_Tarif.KV_TARIFE.ZEP80
+                || _tarif == BT_Tarif.KV_TARIFE.KHT || _tarif == BT_Tarif.KV_TARIFE.BET
+                || _tarif == BT_Tarif.KV_TARIFE.PTF1 || _tarif == BT_Tarif.KV_TARIFE.PTF2
+                || _tarif == BT_Tarif.KV_TARIFE.PTF3 || _tarif == BT_Tarif.KV_TARIFE.PTS;
         }
 
         /// <summary>

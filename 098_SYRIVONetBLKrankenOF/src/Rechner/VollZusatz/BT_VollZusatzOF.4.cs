@@ -174,11 +174,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                                     // three stages can always be added up. Unlike the
                                                     // other branches, this branch writes the values but
                                                     // does not check the minimum.
-                                                    p1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA);
+                                                    p1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1);
                                                     p1 = p1.HasValue ? p1.Value : 0;
-                                                    p2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB);
+                                                    p2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2);
                                                     p2 = p2.HasValue ? p2.Value : 0;
-                                                    p3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC);
+                                                    p3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3);
                                                     p3 = p3.HasValue ? p3.Value : 0;
                                                     //Alt Stufe 15 ersetzt durch PTF
                                                     foreach (BT_ErfassungsfeldInfo efiPflege in efiKind.KindInfos)
@@ -190,19 +190,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                                             // The raw, possibly null, field value is passed on,
                                                             // so an empty field removes the allowance rather
                                                             // than storing 0.
-                                                            krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDA.ToString());
+                                                            krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                                         }
                                                         if (efiPflege.Schluessel == "PflegeTagegeldPTFWert2")
                                                         {
                                                             p2 = efiPflege.WertZahl();
                                                             p2 = p2.HasValue ? p2.Value : 0;
-                                                            krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDB.ToString());
+                                                            krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                                         }
                                                         if (efiPflege.Schluessel == "PflegeTagegeldPTFWert3")
                                                         {
                                                             p3 = efiPflege.WertZahl();
                                                             p3 = p3.HasValue ? p3.Value : 0;
-                                                            krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDC.ToString());
+                                                            krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                                         }
                                                     }
                                                     break;
@@ -231,39 +231,39 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                     if (krankenProdukt == null) { break; }
                                     // Start from the values already stored, so any stage not
                                     // present on the screen still counts toward the sum.
-                                    int alle1 = (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA).Value : 0);
-                                    int alle2 = (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB).Value : 0);
-                                    int alle3 = (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC).Value : 0);
+                                    int alle1 = (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1).Value : 0);
+                                    int alle2 = (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2).Value : 0);
+                                    int alle3 = (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3).Value : 0);
                                     foreach (BT_ErfassungsfeldInfo efiLo in efi_Variable.KindInfos)
                                     {
                                         if (efiLo.Schluessel == "PflegeTagegeldPTFWert1")
                                         {
                                             alle1 = efiLo.WertZahl().HasValue ? efiLo.WertZahl().Value : 0;
-                                            krankenProdukt.SetzeOderLoescheTagegeld(efiLo.WertZahl(), BT_Tarif.KV_TARIFE.WDA.ToString());
+                                            krankenProdukt.SetzeOderLoescheTagegeld(efiLo.WertZahl(), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                         }
                                         if (efiLo.Schluessel == "PflegeTagegeldPTFWert2")
                                         {
                                             alle2 = efiLo.WertZahl().HasValue ? efiLo.WertZahl().Value : 0;
-                                            krankenProdukt.SetzeOderLoescheTagegeld(efiLo.WertZahl(), BT_Tarif.KV_TARIFE.WDB.ToString());
+                                            krankenProdukt.SetzeOderLoescheTagegeld(efiLo.WertZahl(), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                         }
                                         if (efiLo.Schluessel == "PflegeTagegeldPTFWert3")
                                         {
                                             alle3 = efiLo.WertZahl().HasValue ? efiLo.WertZahl().Value : 0;
-                                            krankenProdukt.SetzeOderLoescheTagegeld(efiLo.WertZahl(), BT_Tarif.KV_TARIFE.WDC.ToString());
+                                            krankenProdukt.SetzeOderLoescheTagegeld(efiLo.WertZahl(), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                         }
                                     }
 
                                     // A total of 0 means no care cover was chosen and passes
                                     // without a message. Any other total below the minimum raises
                                     // an error and tops up stage 3 so the sum reaches exactly the
-                                    // minimum. Example, supposing a minimum of 50: WDA 10, WDB 15,
-                                    // WDC 5 gives a sum of 30, so WDC becomes 50 - (10 + 15) = 25.
+                                    // minimum. Example, supposing a minimum of 50: PTF1 10, PTF2 15,
+                                    // PTF3 5 gives a sum of 30, so PTF3 becomes 50 - (10 + 15) = 25.
                                     if (alle1 + alle2 + alle3 < BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 && alle1 + alle2 + alle3 != 0)
                                     {
                                         MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.NONE, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
                                         // Only the stage 3 allowance is changed. Stages 1 and 2
                                         // keep what the user entered.
-                                        SetzeOderLoescheTarifUndTagegeld(krankenProdukt, BT_Tarif.KV_TARIFE.WDC, ((BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) - (alle1 + alle2)));
+                                        SetzeOderLoescheTarifUndTagegeld(krankenProdukt, BT_Tarif.KV_TARIFE.PTF3, ((BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) - (alle1 + alle2)));
                                     }
                                     break;
                                 case "GruppeKrankenkassenwechsel":
@@ -292,32 +292,32 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                             // are the baseline, user entries overwrite them, and a
                                             // non-zero sum below the minimum is raised through
                                             // stage 3.
-                                            int p1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA).Value : 0;
-                                            int p2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB).Value : 0;
-                                            int p3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC).Value : 0;
+                                            int p1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1).Value : 0;
+                                            int p2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2).Value : 0;
+                                            int p3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3).Value : 0;
 
                                             foreach (var efiPflege in efiKind.KindInfos)
                                             {
                                                 if (efiPflege.Schluessel == "PflegeTagegeldPTFWert1")
                                                 {
                                                     p1 = efiPflege.WertZahl().HasValue ? efiPflege.WertZahl().Value : 0;
-                                                    krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDA.ToString());
+                                                    krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                                 }
                                                 if (efiPflege.Schluessel == "PflegeTagegeldPTFWert2")
                                                 {
                                                     p2 = efiPflege.WertZahl().HasValue ? efiPflege.WertZahl().Value : 0;
-                                                    krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDB.ToString());
+                                                    krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                                 }
                                                 if (efiPflege.Schluessel == "PflegeTagegeldPTFWert3")
                                                 {
                                                     p3 = efiPflege.WertZahl().HasValue ? efiPflege.WertZahl().Value : 0;
-                                                    krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDC.ToString());
+                                                    krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                                 }
                                             }
                                             if (p1 + p2 + p3 < BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 && p1 + p2 + p3 != 0)
                                             {
                                                 MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.NONE, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
-                                                SetzeOderLoescheTarifUndTagegeld(krankenProdukt, BT_Tarif.KV_TARIFE.WDC, ((BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) - (p1 + p2)));
+                                                SetzeOderLoescheTarifUndTagegeld(krankenProdukt, BT_Tarif.KV_TARIFE.PTF3, ((BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) - (p1 + p2)));
                                             }
                                         }
 
@@ -366,25 +366,25 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
                                     if (krankenProdukt != null && efiKind.Schluessel == "GruppePflegeversicherung")
                                     {
-                                        int p1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDA).Value : 0;
-                                        int p2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDB).Value : 0;
-                                        int p3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.WDC).Value : 0;
+                                        int p1 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1).Value : 0;
+                                        int p2 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2).Value : 0;
+                                        int p3 = krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3).HasValue ? krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3).Value : 0;
                                         foreach (var efiPflege in efiKind.KindInfos)
                                         {
                                             if (efiPflege.Schluessel == "PflegeTagegeldPTFWert1")
                                             {
                                                 p1 = efiPflege.WertZahl().HasValue ? efiPflege.WertZahl().Value : 0;
-                                                krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDA.ToString());
+                                                krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF1.ToString());
                                             }
                                             if (efiPflege.Schluessel == "PflegeTagegeldPTFWert2")
                                             {
                                                 p2 = efiPflege.WertZahl().HasValue ? efiPflege.WertZahl().Value : 0;
-                                                krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDB.ToString());
+                                                krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF2.ToString());
                                             }
                                             if (efiPflege.Schluessel == "PflegeTagegeldPTFWert3")
                                             {
                                                 p3 = efiPflege.WertZahl().HasValue ? efiPflege.WertZahl().Value : 0;
-                                                krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.WDC.ToString());
+                                                krankenProdukt.SetzeOderLoescheTagegeld(efiPflege.WertZahl(), BT_Tarif.KV_TARIFE.PTF3.ToString());
                                             }
                                         }
                                         // Same minimum rule as for the customer and partner
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                         if (p1 + p2 + p3 < BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 && p1 + p2 + p3 != 0)
                                         {
                                             MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.NONE, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
-                                            SetzeOderLoescheTarifUndTagegeld(krankenProdukt, BT_Tarif.KV_TARIFE.WDC, ((BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) - (p1 + p2)));
+                                            SetzeOderLoescheTarifUndTagegeld(krankenProdukt, BT_Tarif.KV_TARIFE.PTF3, ((BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) - (p1 + p2)));
                                         }
                                     }
 

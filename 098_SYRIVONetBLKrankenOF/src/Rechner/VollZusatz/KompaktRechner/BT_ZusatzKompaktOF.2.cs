@@ -70,7 +70,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
                 // The base calculator receives the values before the tariff groups are handled, so
                 // the customer, partner and their products exist when getKunde, getPartner and
-                // KrankenProdukt are called below.
+                // KrankenProdukt are called below. The birth dates stand in GruppeTarif below the
+                // module heading, which the base calculator's persons step does not reach.
+                SetPersonenErfassungsfelder(_kindInfos);
                 base.SetWert(_kindInfos);
 
                 BT_Person kunde = base.getKunde();
@@ -245,7 +247,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
                 // Tarif Vorsorge
                 case "VORSCheckBox":
-                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.Vorsorge, partner))
+                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.VORS, partner))
                         return null;
                     return _produkt.HatVORS();
 
@@ -298,7 +300,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
                 // Tarif ZEP80
                 case "ZEP80CheckBox":
-                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.ZEP, partner))
+                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.ZEP80, partner))
                         return null;
                     return _produkt.HatZEP80();
 
@@ -335,15 +337,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
                 case "PflegeTagegeldPTFWert1":
                     // The three PTF fields are not checked against GetTarifGesetztFuerPerson, so
                     // they always return the calculated rate for their tariff level.
-                    return _produkt.BerechneTagessatzPTF(KV_TARIFE.PTFA25);
+                    return _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1);
 
                 // Tarif PTF - Pflegetagegeld Ambulant
                 case "PflegeTagegeldPTFWert2":
-                    return _produkt.BerechneTagessatzPTF(KV_TARIFE.PTFA75);
+                    return _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2);
 
                 // Tarif PTF - Pflegetagegeld Ambulant
                 case "PflegeTagegeldPTFWert3":
-                    return _produkt.BerechneTagessatzPTF(KV_TARIFE.PTFA100);
+                    return _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3);
 
 
                 // PTF Gesamtbeitrag in Euro
@@ -494,9 +496,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
                     KV_TARIFE.INFORM,
                     KV_TARIFE.AMED,
                     KV_TARIFE.SUH,
-                    KV_TARIFE.Vorsorge,
+                    KV_TARIFE.VORS,
                     KV_TARIFE.PEG,
-                    KV_TARIFE.ZEP,
+                    KV_TARIFE.ZEP80,
                     KV_TARIFE.ZR,
                     KV_TARIFE.ZV,
 
@@ -513,9 +515,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
                     KV_TARIFE.NPV, //NPV OF
 
                     // Tagegeld nach Pflegegrad
-                    KV_TARIFE.PTFA25,
-                    KV_TARIFE.PTFA75,
-                    KV_TARIFE.PTFA100,
+                    KV_TARIFE.PTF1,
+                    KV_TARIFE.PTF2,
+                    KV_TARIFE.PTF3,
                     // Pflegestufen (OF)
                     KV_TARIFE.PTS
                 };

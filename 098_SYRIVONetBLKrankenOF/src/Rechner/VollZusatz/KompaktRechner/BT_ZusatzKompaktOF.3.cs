@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                 // Standard-Krankenhaus Inform
                 case "INFORMCheckBox":
-                    tarifart = KV_TARIFE.SUHINFORM;
+                    tarifart = KV_TARIFE.INFORM;
                     break;
 
                 // AMED
@@ -73,12 +73,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                 // Vorsorge
                 case "VORSCheckBox":
-                    tarifart = KV_TARIFE.Vorsorge;
+                    tarifart = KV_TARIFE.VORS;
                     break;
 
                 // Privates Pflegegeld Plus
                 case "PEGCheckBox":
-                    tarifart = KV_TARIFE.PEGP;
+                    tarifart = KV_TARIFE.PEG;
                     break;
                 // Sehhilfen Zahn UEL
                 case "SZUCheckBox":
@@ -100,22 +100,22 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     if (wert_bool == true)
                     {
                         // Tagegeld einsetzen wenn nötig
-                        if (!_produkt.HatTarif(KV_TARIFE.TAGESGELDKH))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH);
+                        if (!_produkt.HatTarif(KV_TARIFE.KHT))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.KHT);
 
                         // Technische Daten soll muss
-                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), wert_bool.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.KHT.ToString(), vp.PartnerID), wert_bool.ToString());
                     }
 
                     // nicht gesetzt
                     else
                     {
                         // Tagegeld entfernen falls nötig
-                        if (_produkt.HatTarif(KV_TARIFE.TAGESGELDKH))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH);
+                        if (_produkt.HatTarif(KV_TARIFE.KHT))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.KHT);
 
                         // Technische Daten soll muss
-                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID));
+                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.KHT.ToString(), vp.PartnerID));
                     }
                     // The desired-tariff flag in technical data follows the checkbox: stored as
                     // "True" when set, removed when cleared.
@@ -125,32 +125,32 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 // any non-null value, including 0, marks the tariff as set for the person.
                 case "KrankenhausTagesatz":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.KHT, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.KHT.ToString(), vp.PartnerID), false.ToString());
 
                     // Tarif gesetzt
                     if (wert_int != null)
-                        this.SetTarifGesetztFuerPerson(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID, false);
+                        this.SetTarifGesetztFuerPerson(KV_TARIFE.KHT.ToString(), vp.PartnerID, false);
 
                     break;
 
                 // ************** Zahngesundheit *************************
                 // Zahn-Vorsorge
                 case "ZVCheckBox":
-                    tarifart = KV_TARIFE.ZVBEZ;
+                    tarifart = KV_TARIFE.ZV;
                     break;
 
                 // Zähne ZA
                 case "ZEP80CheckBox":
-                    tarifart = KV_TARIFE.ZAHNEZA;
+                    tarifart = KV_TARIFE.ZEP80;
                     break;
 
                 // Zähne ZR80
                 case "ZRCheckBox":
-                    tarifart = KV_TARIFE.ZAHNEZR;
+                    tarifart = KV_TARIFE.ZR;
                     break;
 
                 // ************** Pflege ************************
@@ -161,13 +161,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     {
                         // Checking adds care daily benefit with the minimum rate; unchecking calls
                         // without a rate, which removes it.
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PFTAG, BT_KrankenBegrenzungen.MinTagessatzNPV);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.NPV, BT_KrankenBegrenzungen.MinTagessatzNPV);
                     }
 
                     // nicht gesetzt
                     else
                     {
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PFTAG);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.NPV);
                     }
                     break;
 
