@@ -267,5 +267,60 @@ namespace Program.Tests.Host
             }
             return geaendert;
         }
+
+        /// <summary>
+        /// Beihilferechner (bt KB) mit einem Musterberuf (Arzt, Beamter in Bayern): die Tarife seines Produkts (BK50, BS250,
+        /// BE, KHT) stehen in der Anzeigereihenfolge (SortiereTarife endete mit "fatal"); zwei Personen verschiedenen Alters
+        /// bekommen je ihren Beitrag im Beihilfetarif, die ältere den höheren.
+        /// </summary>
+        [Fact]
+        public void D_Beihilferechner_rechnet_mit_einem_Musterberuf()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var beitrag = new List<decimal>();
+                foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1960-05-15T12:00:00" })
+                {
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", geburtsdatum }, { "Beruf *", "Arzt" },
+                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" }
+                    };
+                    var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
+                    string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KB")["au"], "<[^>]+>", " ");
+                    var bk50 = Regex.Match(ausgabe, @"Tarif BK50\s+([0-9.]+,[0-9]{2}) EUR");
+                    Assert.True(bk50.Success, ausgabe);
+                    beitrag.Add(decimal.Parse(bk50.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")));
+                }
+                Assert.True(beitrag[1] > beitrag[0], beitrag[0] + " / " + beitrag[1]);
+            });
+        }
+
+        /// <summary>
+        /// Zusatz kompakt (bt KK): die Geburtsdaten von Kunde und Partner stehen unter der Modulüberschrift und werden
+        /// übernommen (sonst nur "Bitte erfassen Sie mindestens eine versicherte Person."), ein angekreuzter Baustein setzt
+        /// den Tarif, den das Feld liest; ZEP80 wird für beide Personen gerechnet, für die ältere höher.
+        /// </summary>
+        [Fact]
+        public void D_Zusatz_kompakt_rechnet_zwei_Personen()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
+                {
+                    { "Rabattstufe *", "Einzel_0" }, { "Geburtsdatum Kunde *", "1980-05-15T12:00:00" }, { "Geburtsdatum Partner", "1960-05-15T12:00:00" }
+                };
+                var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KK" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KK");
+                werte["80 Prozent Zahnersatz (ZEP80)"] = "True";
+                werte["Berechnen"] = "True";
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KK")["au"], "<[^>]+>", " ");
+                var zep80 = Regex.Match(ausgabe, @"ZEP80\s+([0-9]+,[0-9]{2})\s+([0-9]+,[0-9]{2})");
+                Assert.True(zep80.Success, ausgabe);
+                var de = new System.Globalization.CultureInfo("de-DE");
+                Assert.True(decimal.Parse(zep80.Groups[2].Value, de) > decimal.Parse(zep80.Groups[1].Value, de), ausgabe);
+            });
+        }
     }
 }
