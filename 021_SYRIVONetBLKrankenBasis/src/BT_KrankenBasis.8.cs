@@ -404,6 +404,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     BT_Tarif.KV_TARIFE.NPV,
                     BT_Tarif.KV_TARIFE.Gesundheitsvorsorge2012,
                     BT_Tarif.KV_TARIFE.NNV,
+                    BT_Tarif.KV_TARIFE.OPT,
                     BT_Tarif.KV_TARIFE.BK20,
                     BT_Tarif.KV_TARIFE.BK21,
                     BT_Tarif.KV_TARIFE.BK30,

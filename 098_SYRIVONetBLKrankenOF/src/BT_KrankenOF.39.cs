@@ -310,10 +310,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // product, or this tariff is already set for them, the real value is
                         // returned, false included. Otherwise only true is returned and false
                         // falls through to null, so the field keeps its default.
-                        bool wert = _produkt.HatTarif(KV_TARIFE.OptiMedVoll);
+                        bool wert = _produkt.HatTarif(KV_TARIFE.OPT);
                         if (personAmExpander != null
                             && (WarSchonAufProduktFuerPerson(personAmExpander.PartnerID) ||
-                                GetTarifGesetztFuerPerson(KV_TARIFE.OptiMedVoll, personAmExpander)))
+                                GetTarifGesetztFuerPerson(KV_TARIFE.OPT, personAmExpander)))
                         {
                             return wert;
                         }
