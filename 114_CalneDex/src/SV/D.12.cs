@@ -125,13 +125,12 @@ namespace CalneDex.SV
                         }
 
                         store.aD = null;
-                        store.ta = store.StartTab;
-                        dt.ta = store.ta;
-
                         if (o != null)
                         {
                             store.storeBL(o, dt.bt);
                         }
+                        store.ta = store.StartTab;
+                        dt.ta = store.ta;
                     }
 
                     if (storeID == Guid.Empty)  //WEB#AccertSignOn
