@@ -24,7 +24,11 @@
 //   surplus scenario 1-4 (the sample rule has no surplus, so each scenario has the same course);
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
 //   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
-//   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert);
+//   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert); of the basic
+//   kinds GarantierteTodesfallleistung (what the rule below pays on death: term life and capital S, dread disease S times
+//   its death cover in %, the tariff stage Tarifstufe) and GarantierteAblaufleistung (a capital tariff's S at the end);
+// - a product with a pension tariff also lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital K(k)
+//   of each year k = 0..n from Beginn (at the end of deferral the capital a loan's repayment reads);
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered and the benefit
 //   it buys (rounded down to whole euros) is written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
@@ -45,7 +49,8 @@
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 // - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
-//   the sum S is paid on the first diagnosis or on death within the term n (default to age 67);
+//   the sum S is paid on the first diagnosis, and its death cover (Tarifstufe %, default 100) on death within the term n
+//   (default to age 67);
 // - care (CT_PflegeAbsicherung): incidence 0.000005·e^(0.11·x), the care pension worth 12R·ä(5) certain, lifelong cover
 //   (no term written back); each care level given as a percentage (GarantiertePflegerenteStufe1-3) gets its yearly amount;
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
@@ -133,12 +138,14 @@ namespace BtLvs210
                         Guthabenverlauf("8", produkt, beginn, tarif, "Experte"));
                     return;
                 }
-                tarif.Ablaufleistung = ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
+                // Only a target (VorgabeBerechnung) of that kind, not the maturity benefit written back by an earlier calculation.
+                tarif.Ablaufleistung = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "GarantierteAblaufleistung")
+                    && ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null
-                    && (string)v.Element(Tarif + "ArtID") != "Beitragssumme" && (string)v.Element(Tarif + "ArtID") != "Rentengarantiefaktor");
+                    && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung" }.Contains((string)v.Element(Tarif + "ArtID")));
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
@@ -189,6 +196,10 @@ namespace BtLvs210
                 SchreibeLeistung(ep, "Beitragssumme", zahlweise == 6 ? bruttoRate : bruttoRate * Raten(zahlweise) * tarif.Zahldauer);
                 if (tarif.Art == "Rente")
                     SchreibeLeistung(ep, "Rentengarantiefaktor", Math.Round((decimal)(12000 / tarif.Rentenfaktor(tarif.Dauer)), 6));
+                if ((tarif.Art == "Risiko" || tarif.Art == "Kapital" || tarif.Art == "Erkrankung") && !tarif.Ablaufleistung)
+                    SchreibeLeistung(ep, "GarantierteTodesfallleistung", Math.Round((decimal)(leistung * tarif.Todesfallanteil), 2), true);
+                if ((tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung") && !tarif.Ablaufleistung)
+                    SchreibeLeistung(ep, "GarantierteAblaufleistung", (decimal)leistung, true);
                 summeBrutto += bruttoRate;
                 summeNetto += nettoRate;
                 laengsteZahldauer = Math.Max(laengsteZahldauer, zahlweise == 6 ? 1 : tarif.Zahldauer);
@@ -212,7 +223,8 @@ namespace BtLvs210
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (rente != null)
             {
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich));
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich),
+                    Verlauf("5", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k)));
                 var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
                 var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
                 foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
@@ -267,7 +279,7 @@ namespace BtLvs210
             public string Art;
             public int Alter, Dauer, Zahldauer;
             public bool Weiblich, Ablaufleistung;
-            public double V;
+            public double V, Todesfallanteil = 1;
 
             public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
             {
@@ -292,6 +304,9 @@ namespace BtLvs210
                     throw new InvalidOperationException("Zum Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung")) + " fehlt das Geburtsdatum der versicherten Person.");
 
                 var t = new Tarifwerte { Art = art, Weiblich = (string)person?.Element(Pa + "Geschlecht") == "2" };
+                // Dread disease: its tariff stage is the death cover in % of the sum (036 BT_TodesfallschutzNES).
+                if (art == "Erkrankung")
+                    t.Todesfallanteil = (double)(Dezimal(ep.Elements().Where(e => e.Name.LocalName == "Erweiterung").Elements().FirstOrDefault(e => e.Name.LocalName == "Tarifstufe")) ?? 100m) / 100;
                 int monate = (beginn.Year - geburt.Value.Year) * 12 + beginn.Month - geburt.Value.Month - (beginn.Day < geburt.Value.Day ? 1 : 0);
                 t.Alter = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
                 if (t.Alter < 0 || t.Alter >= Hoechstalter)
@@ -389,7 +404,7 @@ namespace BtLvs210
                         for (int k = 0; k < Dauer; k++)
                         {
                             double erkrankung = 0.0004 + 0.00002 * Math.Exp(0.09 * (Alter + k));
-                            a += Math.Pow(V, k + 1) * p * (Q(Alter + k) + erkrankung);
+                            a += Math.Pow(V, k + 1) * p * (Q(Alter + k) * Todesfallanteil + erkrankung);
                             p *= 1 - Q(Alter + k) - erkrankung;
                         }
                         return a;
@@ -508,16 +523,17 @@ namespace BtLvs210
         }
 
         /// <summary>
-        /// Setzt eine Leistung der erweiterten Arten (Beitragssumme, Rentengarantiefaktor) am Tarif: den Wert einer
+        /// Setzt eine Leistung der erweiterten Arten (Beitragssumme, Rentengarantiefaktor) oder, mit basis, der
+        /// BiPRO-Basisarten (GarantierteTodesfallleistung, GarantierteAblaufleistung) am Tarif: den Wert einer
         /// vorhandenen Angabe dieser Art, sonst eine neue hinter den übrigen Leistungen.
         /// </summary>
-        static void SchreibeLeistung(XElement ep, string art, decimal wert)
+        static void SchreibeLeistung(XElement ep, string art, decimal wert, bool basis = false)
         {
             var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)v.Element(Tarif + "ArtID") == art);
             if (vsol == null)
             {
-                vsol = new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID",
-                    new XAttribute(XNamespace.Xmlns + "erwallg", ZendelioAllgemein), new XAttribute(Xsi + "type", "erwallg:STE_VersicherungssummeOderLeistungErweitert"), art));
+                vsol = new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", basis ? Typ("STE_VersicherungssummeOderLeistungBasis")
+                    : new object[] { new XAttribute(XNamespace.Xmlns + "erwallg", ZendelioAllgemein), new XAttribute(Xsi + "type", "erwallg:STE_VersicherungssummeOderLeistungErweitert") }, art));
                 var vor = ep.Elements(Tarif + "VersicherungssummeOderLeistung").LastOrDefault() ?? ep.Elements(Tarif + "FondsPortfolio").LastOrDefault()
                     ?? ep.Elements(Tarif + "Dauer").LastOrDefault() ?? ep.Elements(Tarif + "Beitrag").LastOrDefault();
                 if (vor != null) vor.AddAfterSelf(vsol); else ep.AddFirst(vsol);
