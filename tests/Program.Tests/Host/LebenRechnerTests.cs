@@ -511,5 +511,51 @@ namespace Program.Tests.Host
                 }
             }
         }
+
+        /// <summary>
+        /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) und Dread Disease (DD) zeigen bei Tod
+        /// garantiert ihre Summe, das Beamtendarlehen (BD) die garantierte Kapitalabfindung, die das Darlehen tilgt.
+        /// </summary>
+        [Fact]
+        public void D_Garantierte_Todesfallleistung_und_Kapitalabfindung()
+        {
+            MitHost(a =>
+            {
+                string rk = Berechnen(a, "RK", new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1975-03-10T12:00:00" }, { "Zahlweise", "Monatlich_8" }, { "Bruttobeitrag in EUR *", "30" }
+                });
+                Assert.Equal(Betrag(rk, "Versicherungssumme</span>.*?([0-9.]+) EUR"), Betrag(rk, "bei Tod<.*?garantiert</span>.*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(50000m, Betrag(Berechnen(a, "DD", new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
+                    { "Versicherungssumme in EUR *", "50000" }
+                }), "bei Tod<.*?garantiert</span>.*?([0-9.]+) EUR"));
+                Assert.Equal(30000m, Betrag(Berechnen(a, "BD", new Dictionary<string, string>
+                {
+                    { "Gewünschter Darlehensbetrag in EUR *", "30000" }, { "Laufzeit Darlehen in Jahren *", "12" }, { "Darlehenszins in % *", "3" },
+                    { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Berufsstand *", "Beamter_03" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                    { "Nettofamilieneinkommen monatlich in EUR *", "3000" }
+                }), "Kapitalabfindung garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+            });
+        }
+
+        /// <summary>
+        /// CalneDex D, FA mit "S":-1 in der ersten Sitzung nach dem Start des Hosts: D lädt den Musterfall und antwortet
+        /// mit dessen Startreiter (Geburtsdatum des Musterkunden). Nur der erste Versuch im Host zählt.
+        /// </summary>
+        [Fact]
+        public void D_FA_Musterfall_in_der_ersten_Sitzung_des_Hosts()
+        {
+            int versuche = 0;
+            MitHost(a =>
+            {
+                Assert.True(++versuche == 1, "Die erste FA-Sitzung nach dem Start des Hosts schlug fehl.");
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "FA" }, { "ta", 0 }, { "S", -1 }, { "j", new object[0] } });
+                Assert.True(antwort["ms"] == null, (string)antwort["ms"]);
+                Assert.Equal("15.05.1985 00:00", Blaetter(antwort).Single(f => (string)f["A"] == "Geburtsdatum *")["W"]);
+            });
+        }
     }
 }
