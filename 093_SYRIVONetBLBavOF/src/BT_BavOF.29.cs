@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.BavOF
                         return Convert.ToInt32(result);
                     break;
                 case "DynamikEndAlter":
-                    decimal? ergebnis = BT_DynamikEndalterHV.GetDynamikEndalterBav(p, PartnerListe);
+                    int? ergebnis = BT_DynamikEndalterHV.GetDynamikEndalterBav(p, PartnerListe);
                     return ergebnis;
                 case "Bruttobeitrag":
                     return BT_Vorgabewert.GetVorgabeWert(p, true);

@@ -511,5 +511,28 @@ namespace Program.Tests.Host
                 }
             }
         }
+
+        /// <summary>
+        /// bAV-Direktversicherung (D's XB) mit angehakter Beitragsdynamik: das Feld "Dynamik bis zum Alter" zeigt das
+        /// Dynamik-Endalter des Tarifs als ganze Zahl, und die Rechnung läuft.
+        /// </summary>
+        [Fact]
+        public void D_Direktversicherung_mit_Beitragsdynamik_zeigt_das_Endalter()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "XB" }, { "ta", 0 }, { "j", new object[0] } });
+                // Das Häkchen zählt nur als aktualisiertes Feld (KZ:0).
+                ((ArrayList)Blaetter(antwort).Single(f => (string)f["A"] == "Beitragsdynamik *")["Z"]).Add("KZ:0");
+                antwort = Senden(json, a, "XB", antwort, new Dictionary<string, string>
+                {
+                    { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Finanzierungsform *", "Entgeldumwandlung" },
+                    { "Tarifart (BOLZ) *", "KlassischeRente" }, { "Vorgabewert in EUR *", "100" }, { "Beitragsdynamik *", "True" }
+                });
+                Assert.Contains("tec_CalcPressed", ((ArrayList)antwort["j"]).Cast<string>());
+                Assert.Equal(66, Blaetter(antwort).Single(f => (string)f["A"] == "Dynamik bis zum Alter")["W"]);
+            });
+        }
     }
 }
