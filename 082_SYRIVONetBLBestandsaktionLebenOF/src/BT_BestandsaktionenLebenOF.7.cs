@@ -194,6 +194,12 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             try
             {
                 hinzugefuegt = false;
+                if (parent != null)
+                {
+                    // Pflicht bei einer zentralen Aktion: deren Potentialsätze prüft der Stapellauf gegen die KBMAV-Nummer.
+                    BT_BestandsaktionLebenEFIFactory.KBMAVAktionsNummer(GetWertEvradorBestandsaktionAusBiPRO(Daten)).AddTo(parent, GetWertKBMAVAktionsNummer, SetWertKBMAVAktionsNummer, true);
+                    hinzugefuegt = true;
+                }
             }
             catch (Exception ex)
             {

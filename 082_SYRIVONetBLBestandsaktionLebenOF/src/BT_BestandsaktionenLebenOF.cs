@@ -335,6 +335,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             try
             {
                 String antwort = String.Empty;
+                // Beim Speichern erhält die Aktion ihre GUID, unter der der Stapellauf sie aus der Vorlage zwischenspeichert.
+                if (AktuelleBestandsaktionDaten != null && String.IsNullOrEmpty(AktuelleBestandsaktionDaten.GUID))
+                {
+                    AktuelleBestandsaktionDaten.GUID = Guid.NewGuid().ToString();
+                }
                 return antwort;
             }
             catch (Exception fehler)

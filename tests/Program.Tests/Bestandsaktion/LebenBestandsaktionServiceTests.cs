@@ -9,6 +9,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using SYRIVO.Net.Service.Leben;
 using SYRIVO.Service;
 using Xunit;
 
@@ -83,6 +84,73 @@ namespace Program.Tests.Bestandsaktion
                 Assert.True(beitrag4000 > 0 && beitrag8000 > beitrag4000, beitrag4000 + " / " + beitrag8000);
                 // Das Ende der lebenslangen Deckung (bis Alter 100) nach dem Alter der Zeile, nicht nach der Vorlage (2077).
                 Assert.Contains("bis 01.01.2068", Host.LebenRechnerTests.PdfText(Convert.FromBase64String(ergebnisse[2][1])));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = alteKultur;
+                Environment.CurrentDirectory = altesVerzeichnis;
+            }
+        }
+
+        /// <summary>Schickt den Reiter wie ein Client zurück: als serialisierte Kopie der Antwort, ohne die Objekte des Dienstes.</summary>
+        private static List<BT_ErfassungsfeldInfo> Reiter(Response<List<calcReturn>> _antwort)
+        {
+            var serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(List<BT_ErfassungsfeldInfo>));
+            using (var ms = new MemoryStream())
+            {
+                serializer.WriteObject(ms, _antwort.data[0].Corrs);
+                ms.Position = 0;
+                return (List<BT_ErfassungsfeldInfo>)serializer.ReadObject(ms);
+            }
+        }
+
+        private static void Setze(List<BT_ErfassungsfeldInfo> _reiter, string _schluessel, object _wert)
+        {
+            var feld = _reiter.SelectMany(Felder).First(_f => _f.Schluessel == _schluessel);
+            feld.GetType().GetProperty("Wert").SetValue(feld, _wert);
+        }
+
+        /// <summary>
+        /// Die Vorlage baut ein Client nur aus den Aufrufen des Dienstes 009: GetTabAllgemein (neue dezentrale Aktion mit
+        /// KBMAV-Nummer, Produkt PrivatRente, Vorgabe aus der CSV-Datei), GetTabAngebotAngebotPlus, GetTabAusgabe
+        /// (Kurzdarstellung), speichern (gibt der Aktion ihre GUID) und save; getPDF rechnet damit eine Zeile und druckt sie.
+        /// </summary>
+        [Fact]
+        public void Bestandsaktion_mit_Vorlage_aus_den_Dienstaufrufen_wird_gedruckt()
+        {
+            string altesVerzeichnis = Environment.CurrentDirectory;
+            CultureInfo alteKultur = Thread.CurrentThread.CurrentCulture;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var dienst = new Service_LebenBestandsaktion();
+                var cp = new CallPara { client_id = Guid.NewGuid(), ServiceCall_id = Guid.NewGuid(), CallTime = DateTime.Now };
+                var dt = Reiter(dienst.GetTabAllgemein(cp, null, false));
+                Setze(dt, "BestandsaktionLebenAllgemeinEvradorBestandsaktion", "dezentral");
+                Setze(dt, "BestandsaktionLebenAllgemeinKBMAVAktionsNummer", "4711");
+                Setze(dt, "BestandsaktionLebenAllgemeinAktionsName", "Rente 2027");
+                Setze(dt, "BestandsaktionLebenAllgemeinFachlicheAktionsNummer", "BA-2027");
+                Setze(dt, "BestandsaktionLebenAllgemeinBeschreibung", "Private Rente Aktion");
+                Setze(dt, "BestandsaktionLebenAllgemeinAuswahllisteRechnerZuordnung", "PrivatRente");
+                Setze(dt, "BestandsaktionLebenAllgemeinAuswahllisteAktionsTyp", "MitAngebot");
+                Setze(dt, "AuswahlSummeUndBeitragsVorgabe", "VorgabeAusPotential");
+                dt = Reiter(dienst.GetTabAngebotAngebotPlus(cp, dt, false));
+                Setze(dt, "GebDat", (DateTime?)new DateTime(1980, 5, 15, 12, 0, 0));
+                Setze(dt, "VorgabeWert", (decimal?)100m);
+                dt[0].AddKennzeichen(BT_Kennzeichen.DBAutomatischErstellen);
+                dt = Reiter(dienst.GetTabAusgabe(cp, dt, false));
+                Setze(dt, "UmfangAusgabe", "Kurzdarstellung");
+                dt[0].AddKennzeichen(BT_Kennzeichen.DBAutomatischErstellen);
+                dt = Reiter(dienst.GetTabAusgabe(cp, dt, false));
+                dienst.speichern(cp, dt);
+                string vorlage = "Stapel:" + Convert.ToBase64String(dienst.save(cp, dt, new object[0]).data);
+
+                string[] zeilen = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Bestandsaktion", "Bestandsaktion.csv"), Encoding.UTF8);
+                var r = dienst.getPDF(new CallPara { client_id = Guid.NewGuid() }, new[] { "BA-2027", "Rente 2027", "", vorlage }, zeilen[0].Split(';'), zeilen[1].Split(';'), Guid.NewGuid().ToString()).data;
+                Assert.True(string.IsNullOrEmpty(r[2]) && string.IsNullOrEmpty(r[3]), r[2] + r[3]);
+                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(r[1]), 0, 4));
+                Assert.Equal("8000,00", r[7]);
             }
             finally
             {
