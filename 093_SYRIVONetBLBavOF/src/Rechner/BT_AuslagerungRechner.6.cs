@@ -378,8 +378,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			}
 			else
 			{
-				var anlagestrategie = BT_AnlagestrategieInfo.Create(finanzierungRaldator);
-				finanzierungAnzeige = anlagestrategie.Text;
+				// Wie bei TALDAZA: ohne gewählte Rückdeckungsvariante bleibt die Anzeige leer.
+				var anlagestrategie = finanzierungRaldator == null ? null : BT_AnlagestrategieInfo.Create(finanzierungRaldator);
+				if (anlagestrategie != null)
+					finanzierungAnzeige = anlagestrategie.Text;
 			}
 			rechnungsgrundlagen.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("RALDATOR " + nv + " Rückdeckungsvariante", finanzierungAnzeige));
 		}

@@ -29,7 +29,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Neue XF-Sitzung, Versorgung und Auswahl füllen, Berechnen; der Altersrentenbarwert der Zusage und der erdienten Anwartschaft.</summary>
-        static decimal[] Barwerte(string a, string rente)
+        static decimal[] Barwerte(string a, string rente, string variante = "TaldazaVoll")
         {
             var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
             var antwort = LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "XF" }, { "ta", 0 }, { "j", new object[0] } });
@@ -43,7 +43,7 @@ namespace Program.Tests.Host
             // Die Felder erscheinen erst mit den Werten, von denen sie abhängen (Status, Zusageart, Altersleistung).
             for (int schritt = 0; schritt < 4; schritt++)
                 antwort = Senden(json, a, antwort, schritt < 3 ? 1 : 2, versorgung);
-            var auswahl = new Dictionary<string, object> { { "Übertragung / Anwartschaft per *", "2027-01-01T12:00:00" }, { "Übertragungsmöglichkeit *", "TaldazaVoll" } };
+            var auswahl = new Dictionary<string, object> { { "Übertragung / Anwartschaft per *", "2027-01-01T12:00:00" }, { "Übertragungsmöglichkeit *", variante } };
             antwort = Senden(json, a, antwort, 2, auswahl);
             auswahl["Berechnen"] = true;
             antwort = Senden(json, a, antwort, 2, auswahl);
@@ -83,6 +83,13 @@ namespace Program.Tests.Host
             var treffer = System.Text.RegularExpressions.Regex.Match(ausgabe, muster, System.Text.RegularExpressions.RegexOptions.Singleline);
             Assert.True(treffer.Success, ausgabe);
             return decimal.Parse(treffer.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
+        }
+
+        /// <summary>XF mit Vollauslagerung über RALDATOR, noch ohne gewählte Rückdeckungsvariante: Berechnen rechnet die Barwerte.</summary>
+        [Fact]
+        public void D_Auslagerung_ueber_RALDATOR_wird_berechnet()
+        {
+            LebenRechnerTests.MitHost(a => Assert.True(Barwerte(a, "500", "RaldatorVoll")[1] > 0));
         }
     }
 }
