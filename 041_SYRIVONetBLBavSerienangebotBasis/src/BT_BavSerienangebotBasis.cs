@@ -307,6 +307,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     }
                 case BT_ST_Durchfuehrungsweg.Direktversicherung:
                     return Modul.BAV_Direktversicherung;
+                case BT_ST_Durchfuehrungsweg.Pensionskasse:
+                    return Modul.BAV_Pensionskasse;
                 case BT_ST_Durchfuehrungsweg.UnterstuetzungskasseIntern:
                     return Modul.BAV_Unterstützungskasse;
                 default:
