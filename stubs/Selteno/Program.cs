@@ -11,6 +11,8 @@
 // - GET <rel>/get/status?sessionid: the state of the session: numberOfSignatures 0 (the stand-in has no signing
 //   viewer, so nothing is ever signed), numberOfMandatorySignatures the documents that must be signed,
 //   sucessfullyCompleted/completed true only when none must be signed; unknown session: error 2.
+// - GET <rel>/get/checkstatus?sessionid&idVorgangsverwaltung: as get/status, for the session to resume (sessionid).
+// - GET <rel>/persistence/loadsession?sessionid&sessionidtoload: error 0 when both sessions are known, else 2.
 // - GET <rel>/get/document?sessionid&docid: the uploaded document (application/pdf); unknown: 404.
 // Sessions live in memory until the stand-in ends. Start: mono Selteno.exe [--port 1850] [--verbose];
 // listens on localhost only.
@@ -60,7 +62,7 @@ namespace SeltenoErsatz
         static void Bearbeite(HttpListenerContext kontext)
         {
             var anfrage = kontext.Request;
-            string pfad = anfrage.Url.AbsolutePath.TrimEnd('/');
+            string pfad = Uri.UnescapeDataString(anfrage.Url.AbsolutePath).Trim().TrimEnd('/');
             if (verbose) Console.WriteLine(anfrage.HttpMethod + " " + anfrage.Url.PathAndQuery);
             if (string.IsNullOrEmpty(Benutzer(anfrage.Headers["Authorization"])))
             {
@@ -100,7 +102,14 @@ namespace SeltenoErsatz
                 if (fehler == 0) sitzung.Hochgeladen[docId] = inhalt;
                 Json(kontext, new Dictionary<string, object> { { "sessionid", sitzungsId }, { "error", fehler } });
             }
-            else if (anfrage.HttpMethod == "GET" && pfad.EndsWith("/get/status"))
+            else if (anfrage.HttpMethod == "GET" && pfad.EndsWith("/persistence/loadsession"))
+            {
+                Sitzung alt;
+                string altId = anfrage.QueryString["sessionidtoload"];
+                bool geladen = sitzung != null && altId != null && sitzungen.TryGetValue(altId, out alt);
+                Json(kontext, new Dictionary<string, object> { { "sessionid", sitzungsId }, { "error", geladen ? 0 : 2 } });
+            }
+            else if (anfrage.HttpMethod == "GET" && (pfad.EndsWith("/get/status") || pfad.EndsWith("/get/checkstatus")))
             {
                 if (sitzung == null)
                 {

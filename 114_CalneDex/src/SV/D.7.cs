@@ -146,9 +146,6 @@ namespace CalneDex.SV
 
 			if (VorgangFortsetzen)
 			{
-				// Resuming needs the account name saved by an earlier successful start; the key
-				// must exist or the lookup throws.
-				IS2userLaunch = info.paras["IS2_IS2Username"];
 				IS2userLaunch = obj.VorgangFortsetzen(serverAdress[0] + "://" + serverAdress[1] + "/" + isTouch + "SV/S.svc/r?r=" + aufrufApp + (string.IsNullOrWhiteSpace(fC) ? "" : "&f=" + fC), out IS2userMessage);
 				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 IS2-Callback", "a_IS2 VorgangFortsetzen:navURL:" + ((IS2userLaunch == null) ? "-" : IS2userLaunch) + "errorMessage:" + ((IS2userMessage == null) ? "-" : IS2userMessage), Log_severity.info), info != null ? info.sID.ToString() : "");
 			}

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Web.Script.Serialization;
 using Xunit;
@@ -56,7 +58,8 @@ namespace Program.Tests.Host
             };
         }
 
-        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, int reiter, Dictionary<string, object> werte)
+        static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, int reiter, Dictionary<string, object> werte,
+            string bt = "XF", Dictionary<string, string[]> zusatz = null, params string[] j)
         {
             foreach (var feld in LebenRechnerTests.Blaetter(antwort))
             {
@@ -65,6 +68,8 @@ namespace Program.Tests.Host
                     feld["W"] = wert;
                 else
                     ((ArrayList)feld["Z"]).Add("KZ:1");
+                if (zusatz != null && zusatz.ContainsKey((string)feld["A"]))
+                    ((ArrayList)feld["Z"]).AddRange(zusatz[(string)feld["A"]]);
             }
             var dt = new Dictionary<string, object>();
             foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
@@ -72,9 +77,9 @@ namespace Program.Tests.Host
             LebenRechnerTests.Bereinigen(dt);
             dt["tic"] = Guid.NewGuid().ToString();
             dt["sid"] = antwort["sid"];
-            dt["bt"] = "XF";
+            dt["bt"] = bt;
             dt["ta"] = reiter;
-            dt["j"] = new object[0];
+            dt["j"] = j;
             return LebenRechnerTests.Post(json, a, dt);
         }
 
@@ -90,6 +95,61 @@ namespace Program.Tests.Host
         public void D_Auslagerung_ueber_RALDATOR_wird_berechnet()
         {
             LebenRechnerTests.MitHost(a => Assert.True(Barwerte(a, "500", "RaldatorVoll")[1] > 0));
+        }
+
+        /// <summary>
+        /// EF setzt eine Unterschrift fort: XB gerechnet und zum Unterschreiben gedruckt (pP, sig; stubs/Selteno), den
+        /// gesicherten Fall (sfd) in EF geladen und "Unterschreiben fortsetzen" mit sigCont geschickt: die Antwort führt
+        /// in die neue Sitzung des Unterschriftenservers, in die das Dokument der alten übernommen ist.
+        /// </summary>
+        [Fact]
+        public void D_Unterschrift_wird_in_EF_fortgesetzt()
+        {
+            var startInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(LebenRechnerTests.Wurzel(), "stubs", "Selteno", "bin", "Debug", "net48", "Selteno.exe") + "\" --port 1850")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardOutput = true
+            };
+            using (var selteno = Process.Start(startInfo))
+            {
+                selteno.OutputDataReceived += (_s, _e) => { };
+                selteno.BeginOutputReadLine();
+                try
+                {
+                    LebenRechnerTests.MitHost(a =>
+                    {
+                        var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                        Func<string, Dictionary<string, object>> neu = bt => LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", bt }, { "ta", 0 }, { "j", new object[0] } });
+                        var xb = Senden(json, a, neu("XB"), 1, new Dictionary<string, object>
+                        {
+                            { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Finanzierungsform *", "Entgeldumwandlung" },
+                            { "Tarifart (BOLZ) *", "KlassischeRente" }, { "Vorgabe *", "MonatlicheRenteGesamt" }, { "Vorgabewert in EUR *", "100" }
+                        }, "XB");
+                        int ausgabe = ((ArrayList)xb["cs"]).IndexOf("Ausgabe");
+                        xb = Senden(json, a, xb, ausgabe, new Dictionary<string, object>(), "XB");
+                        xb = Senden(json, a, xb, ausgabe, new Dictionary<string, object> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "XB", null, "pP", "sig");
+                        Assert.Contains(((ArrayList)xb["j"]).Cast<string>(), x => x.StartsWith("NAV:"));
+                        string fall;
+                        using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                        {
+                            client.Headers["Content-Type"] = "application/json";
+                            var sfd = json.Deserialize<Dictionary<string, object>>(client.UploadString(a.Substring(0, a.Length - 1) + "sfd", json.Serialize(new Dictionary<string, object>
+                                { { "dt", new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "sid", xb["sid"] }, { "bt", "XB" }, { "ta", ausgabe }, { "j", new object[0] } } } })));
+                            fall = (string)((ArrayList)sfd.Values.First())[1];
+                        }
+                        var ef = Senden(json, a, neu("EF"), 0, new Dictionary<string, object> { { "CalneDex/PDF Laden", true } }, "EF", new Dictionary<string, string[]>
+                            { { "CalneDex/PDF Laden", new[] { "DP:tec_Datei||" + fall, "DP:tec_Dateiname||" + Convert.ToBase64String(System.Text.Encoding.Default.GetBytes("fall.calnedex")) } } });
+                        ef = Senden(json, a, ef, 0, new Dictionary<string, object> { { "Unterschreiben fortsetzen", true } }, "EF", null, "pP", "sig", "sigCont");
+                        Assert.Contains(((ArrayList)ef["j"]).Cast<string>(), x => x.StartsWith("NAV:http://localhost:1850/selteno/pdfviewer"));
+                    });
+                }
+                finally
+                {
+                    selteno.Kill();
+                    selteno.WaitForExit(10000);
+                }
+            }
         }
     }
 }
