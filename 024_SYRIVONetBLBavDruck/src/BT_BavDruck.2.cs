@@ -43,11 +43,11 @@ namespace SYRIVO.Net.BL.BavDruck {
 						m_elmevexDateiName = "FG_Finanz.elmevex";
 						m_lebenDruck.BeratungsprotokollFGFinanz();
 					}
-					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseUebersichtVarianten.ToString())) {  // Analyse: Übersicht
+					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.UebersichtVarianten.ToString())) {  // Analyse: Übersicht
 						m_elmevexDateiName = "BT_BavAnalyse.elmevex";
 						SeiteAnalyseUebersichtVarianten();
 					}
-					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseGehaltsvergleich.ToString())) {  // Analyse: Gehaltsvergleich
+					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.ErgebnisseArbeitnehmer.ToString())) {  // Analyse: Gehaltsvergleich
 						m_elmevexDateiName = "BT_BavAnalyse.elmevex";
 						SeiteAnalyseGehaltsvergleich();
 					}
@@ -55,11 +55,11 @@ namespace SYRIVO.Net.BL.BavDruck {
 						m_elmevexDateiName = "BT_BavAnalyse.elmevex";
 						SeiteAnalyseErgebnisseNachSteuer();
 					}
-					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseGehaltsabrechnung.ToString())) {  // Analyse: Gehaltsabrechnung
+					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Gehaltsabrechnung.ToString())) {  // Analyse: Gehaltsabrechnung
 						m_elmevexDateiName = "BT_BavAnalyse.elmevex";
 						SeiteAnalyseGehaltsabrechnung();
 					}
-					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseInfoArbeitgeber.ToString())) {  // //Analyse: Infoblatt für den Arbeitgeber
+					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.ErgebnisseArbeitgeber.ToString())) {  // //Analyse: Infoblatt für den Arbeitgeber
 						m_elmevexDateiName = "BT_BavAnalyse.elmevex";
 						SeiteAnalyseInfoArbeitgeber();
 					}

@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 Log4BT.Info(BT_LogBereich.Ausgabe, "Vor dem Aufruf der Druckausgabesteuerung.");
 
-                var mengeMeldungen = new BT_Druckausgabesteuerung(this.Daten, this.AktuellerBenutzer) { Sparte = Global.Version.Sparten.LV, Modul = Global.Version.Modul.BAV }.Drucke(zielPdfPfad, true, null, BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Global.Version.Modul.BasisOF));
+                var mengeMeldungen = new BT_Druckausgabesteuerung(this.Daten, this.AktuellerBenutzer) { Sparte = Global.Version.Sparten.BAV, Modul = Global.Version.Modul.BAV }.Drucke(zielPdfPfad, true, null, BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Global.Version.Modul.BasisOF));
 
                 if (mengeMeldungen.Count() > 0)
                     Meldungen.AddRange(mengeMeldungen);

@@ -9,7 +9,8 @@ using RepDllNet;
 string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "Elmevex");
 
 // Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
-// VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten) und der bAV-Analyse
+// (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -47,6 +48,15 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BT014A000:Nr,Name",
         "BT020A000:zahlweise,Gesamt",
         "BT600A001:" } },
+    { "BT_BavAnalyse.elmevex", new[] {
+        "BAV_A006:BS0006",
+        "002VT001a:AN_VB0001,BruttoIst,BruttoNE",
+        "002VT001c:SummeSteuerIst,SummeSteuerNE,SummeSozIst,SummeSozNE,NettoIst,NettoNE",
+        "002VT001f:AuszahlungIst,AuszahlungNE",
+        "BAV_A008:Datum,BS0006",
+        "BAV_A009a:NameAN,Gebdat,Steuerklasse,Bruttogehalt",
+        "BAV_A009d:Steuersumme,SummeSVAbzuege,SummeNetto,bav,Auszahlung",
+        "BAV_A010:AN_VB0001,Betrag,SparGesAN,SparGesAG,SparAG" } },
 };
 
 foreach (var datei in dateien)

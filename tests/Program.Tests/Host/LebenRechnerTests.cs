@@ -534,5 +534,31 @@ namespace Program.Tests.Host
                 Assert.Equal(66, Blaetter(antwort).Single(f => (string)f["A"] == "Dynamik bis zum Alter")["W"]);
             });
         }
+
+        /// <summary>
+        /// bAV-Analyse (D's XA): der Reiter Steuer/SV mit dem Knopf "PDF anzeigen" im Baum druckt ohne Produkt die
+        /// Analyseseiten (Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber) über den
+        /// bAV-Druck; die Datei liegt vor, und D fragt nach dem Empfänger der Mail (keine 120 s Warten je Seite und
+        /// kein "Druckvorgang nicht erfolgreich.").
+        /// </summary>
+        [Fact]
+        public void D_bAV_Analyse_PDF_anzeigen_druckt_die_Analyseseiten()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "XA" }, { "ta", 0 }, { "j", new object[0] } });
+                Assert.Contains(Blaetter(antwort), f => (string)f["A"] == "PDF anzeigen");
+                var senden = System.Threading.Tasks.Task.Run(() => Senden(json, a, "XA", antwort, new Dictionary<string, string>
+                {
+                    { "Gesamtbrutto mtl. in EUR *", "3000" }, { "Bundesland Arbeitsstätte *", "Bayern_BY" },
+                    { "Durchführungsweg *", "Direktversicherung" }, { "Vorgabewert in EUR *", "100" }
+                }));
+                Assert.True(senden.Wait(TimeSpan.FromSeconds(60)), "Druck nach 60 s nicht fertig");
+                string meldungen = (string)senden.Result["cms"];
+                Assert.DoesNotContain("Druckvorgang nicht erfolgreich", meldungen);
+                Assert.Contains("Bitte eine E-Mail Adresse für den Empfänger eingeben.", meldungen);
+            });
+        }
     }
 }
