@@ -337,10 +337,17 @@ namespace Program.Tests.Host
             {
                 string wert;
                 if (werte.TryGetValue((string)feld["A"], out wert))
+                {
                     feld["W"] = wert;
+                    ((ArrayList)feld["Z"]).Add("KZ:0"); // Aktualisiert: das Geburtsdatum setzt die Dauer bis zum Endalter
+                }
                 else
                     ((ArrayList)feld["Z"]).Add("KZ:1");
             }
+            // Ein Feld aus Teilfeldern (Aufschubdauer: Jahre, Monate) geht unverändert ebenso mit KZ:1 zurück.
+            foreach (var verbund in Verbundfelder(antwort))
+                if (!Blaetter(verbund).Any(f => werte.ContainsKey((string)f["A"])))
+                    ((ArrayList)verbund["Z"]).Add("KZ:1");
             var dt = new Dictionary<string, object>();
             foreach (var schluessel in new[] { "__type", "K", "S", "A", "W", "Z", "_T", "L" })
                 dt[schluessel] = antwort[schluessel];
@@ -353,6 +360,8 @@ namespace Program.Tests.Host
             var ergebnis = Post(json, a, dt);
             // Die Beispielgrenzen tragen die Dynamik des bAV-Tarifs: keine Meldung "Hinweis: Dynamik Tarif" am Baum.
             Assert.DoesNotContain("Dynamik Tarif", json.Serialize(ergebnis["K"]));
+            // Die Aufschubdauer bleibt die aus dem Geburtsdatum (Rentenbeginn mit 67): keine Korrektur "Max Allgemein Kurz (Dauer, …)".
+            Assert.DoesNotContain("Max Allgemein Kurz", (string)ergebnis["au"]);
             var beitrag = System.Text.RegularExpressions.Regex.Match((string)ergebnis["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR", System.Text.RegularExpressions.RegexOptions.Singleline);
             Assert.True(beitrag.Success, (string)ergebnis["au"]);
             return decimal.Parse(beitrag.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
@@ -446,6 +455,21 @@ namespace Program.Tests.Host
                     yield return kind;
                 foreach (var blatt in Blaetter(kind))
                     yield return blatt;
+            }
+        }
+
+        /// <summary>
+        /// Felder aus Teilfeldern: Knoten mit Typ (_T nicht 5, die Gruppe ohne Typ), deren Kinder Felder sind; ihr Setter
+        /// liest die Teilfelder, ihr KZ:1 gilt für das ganze Feld.
+        /// </summary>
+        internal static IEnumerable<Dictionary<string, object>> Verbundfelder(Dictionary<string, object> ei)
+        {
+            foreach (Dictionary<string, object> kind in (ArrayList)ei["K"])
+            {
+                if (!IstMeldung(kind) && !IstFeld(kind) && !Equals(kind["_T"], 5))
+                    yield return kind;
+                foreach (var verbund in Verbundfelder(kind))
+                    yield return verbund;
             }
         }
 
