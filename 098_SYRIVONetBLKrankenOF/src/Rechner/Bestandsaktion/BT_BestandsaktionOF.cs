@@ -2172,7 +2172,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 {
                     efiString.AuswahlListe = new List<BT_AuswahlEintrag<string>>();
                 }
-                efiString.AuswahlListe.Add(new BT_AuswahlEintrag<string>(tar.ToString(), BT_KrankenBasis.TarifIdFuerAusgabe(tar)));
+                efiString.AuswahlListe.Add(new BT_AuswahlEintrag<string>((tar == BT_Tarif.KV_TARIFE.Leer ? BT_Tarif.KV_TARIFE.NIX : tar).ToString(), BT_KrankenBasis.TarifIdFuerAusgabe(tar)));
             }
             else
             {
