@@ -209,6 +209,13 @@ namespace SYRIVO.Net.BL.KrankenBasis
                         {
                             { 1, 1888},{ 2, 2266},{ 3, 2721}
                         } 
+                    },
+                    // Bund (federal aid) names no state: the row without a state.
+                    { BT_ST_Bundesland.Bund_BUN, 
+                        new Dictionary<int, decimal>
+                        {
+                            { 1, 1888},{ 2, 2266},{ 3, 2721}
+                        } 
                     }
                 };
             }

@@ -228,6 +228,32 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Pflegerechner (bt KL) mit Gruppenvertrag (Gruppe_1) und Tarif NPV, zwei Eintrittsalter: NPV wird nach seiner
+        /// Gruppentabelle gerechnet (sie fehlte: IndexOutOfRangeException in der Ausgabe), für die ältere Person höher.
+        /// </summary>
+        [Fact]
+        public void D_Pflegerechner_rechnet_NPV_im_Gruppenvertrag()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var beitrag = new List<decimal>();
+                foreach (string geburtsdatum in new[] { "1980-05-15T12:00:00", "1955-05-15T12:00:00" })
+                {
+                    string ausgabe = Regex.Replace((string)Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KL" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
+                    {
+                        { "Geburtsdatum *", geburtsdatum }, { "Pflegekosten gemäß Bundesland", "Bayern_BY" }, { "Rabattstufe", "Gruppe_1" },
+                        { "Zahlweise *", "Monatlich_8" }, { "Tarif NPV", "True" }, { "Berechnen", "True" }
+                    }, "KL")["au"], "<[^>]+>", " ");
+                    var npv = Regex.Match(ausgabe, @"NPV\s+20\s+([0-9]+,[0-9]{2})");
+                    Assert.True(npv.Success, ausgabe);
+                    beitrag.Add(decimal.Parse(npv.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")));
+                }
+                Assert.True(beitrag[1] > beitrag[0], beitrag[0] + " / " + beitrag[1]);
+            });
+        }
+
+        /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
         /// </summary>
@@ -349,6 +375,59 @@ namespace Program.Tests.Host
                     beitrag.Add(decimal.Parse(bk50.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")));
                 }
                 Assert.True(beitrag[1] > beitrag[0], beitrag[0] + " / " + beitrag[1]);
+            });
+        }
+
+        /// <summary>
+        /// Beihilferechner (bt KB) mit Hessen und Bund: Hessen setzt den Tarif BK50H (ohne Beitragstabelle:
+        /// IndexOutOfRangeException in der Ausgabe), der Bund rechnet BK50 mit den Pflegekosten ohne Bundesland (seine
+        /// Zeile fehlte: KeyNotFoundException, "fatal").
+        /// </summary>
+        [Fact]
+        public void D_Beihilferechner_rechnet_Hessen_und_Bund()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                foreach (var land in new[] { new[] { "Hessen_HES", "BK50H" }, new[] { "Bund_BUN", "BK50" } })
+                {
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Beruf *", "Arzt" },
+                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", land[0] }, { "Rabattstufe", "Einzel_0" }
+                    };
+                    var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
+                    string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KB")["au"], "<[^>]+>", " ");
+                    Assert.Matches(@"Tarif " + land[1] + @"\s+[0-9.]+,[0-9]{2} EUR", ausgabe);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Beihilferechner (bt KB) mit Ehegatten: "weitere Eingaben" schaltet auf Angebot plus, das die Felder zu Beruf und
+        /// Stellung des Ehegatten bringt (es setzte einen angehängten Modus, den niemand las: die Tariffelder blieben leer),
+        /// und der Ehegatte bekommt sein Angebot.
+        /// </summary>
+        [Fact]
+        public void D_Beihilferechner_rechnet_den_Ehegatten()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string>
+                {
+                    { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Beruf *", "Arzt" },
+                    { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", "Niedersachsen_NDS" }, { "Rabattstufe", "Einzel_0" }, { "verheiratet *", "True" }
+                };
+                var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
+                foreach (string feld in new[] { "Ehegatte versichern *", "weitere Eingaben", null })
+                {
+                    if (feld != null)
+                        werte[feld] = "True";
+                    antwort = Senden(json, a, antwort, werte, "KB");
+                }
+                string ausgabe = Regex.Replace((string)antwort["au"], "<[^>]+>", " ");
+                Assert.Contains("Partner VP2", ausgabe);
             });
         }
 

@@ -55,12 +55,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     case "Produkt":
                     case "AngebotAngebotPlus":
 
-                        // Switches to needs-based calculation only when no offer-plus is active
+                        // Switches to the offer-plus mode only when no offer-plus is active
                         // and a "ButtonWeitereEingaben" field is found anywhere in the full input
                         // list, not just in this group.
                         if (!TAA.IstAngebotPlus() && BT_DMSchnittstelleErweiterungen.SucheEfiMitAktualisiertenKindInfos(_erfassungInfos, "ButtonWeitereEingaben", false) != null)
                         {
-                            TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.AnBedarfBasiert;
+                            TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                         }
                         // When a module expander heads the group, its children are handled twice.
                         // They are first applied as person fields, then processed again
