@@ -97,7 +97,8 @@ namespace SerienangeboteErsatz
             // The customer files carry German dates and amounts.
             CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
             Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture;
-            var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
+            // Exact host name: Mono's WCF then listens on localhost only, not on every interface.
+            var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, HostNameComparisonMode = HostNameComparisonMode.Exact };
             binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             var host = new ServiceHost(new Dienst(ausgabe), new Uri("http://localhost:" + port + "/Serienangebote"));
             host.AddServiceEndpoint(typeof(ISerienangeboteDienst), binding, "");

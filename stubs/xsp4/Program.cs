@@ -6,7 +6,8 @@
 // (System.Web.Hosting.ApplicationHost, HttpRuntime.ProcessRequest) over plain HTTP
 // (System.Net.HttpListener); .aspx, .asmx, .svc, Global.asax and Web.config are handled by Mono's
 // System.Web and System.ServiceModel as under xsp4. No SSL. Request paths are found regardless of case,
-// as on Windows (Mono 6.8's MONO_IOMAP=all maps backslashes in opened paths, not case).
+// as on Windows (Mono 6.8's MONO_IOMAP=all maps backslashes in opened paths, not case). Unlike xsp4
+// (0.0.0.0) it listens on loopback only (127.0.0.1, host name localhost) unless --address names another.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,7 @@ namespace Xsp4
         static int Main(string[] args)
         {
             int port = 8080;
-            string address = "0.0.0.0";
+            string address = "127.0.0.1";
             string root = ".";
             string applications = null;
             bool nonstop = false;
@@ -78,6 +79,9 @@ namespace Xsp4
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://" + (address == "0.0.0.0" ? "+" : address) + ":" + port + "/");
+            // HttpListener matches the request's host name: on loopback the configs' localhost is served too.
+            if (address == "127.0.0.1")
+                listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
             Console.WriteLine("xsp4");
             Console.WriteLine("Listening on address: " + address);
