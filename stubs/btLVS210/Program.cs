@@ -8,7 +8,7 @@
 //
 // Written into the document (where BT_LebenBasis reads it back):
 // - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode), ArtID 02 (the net
-//   instalment to pay, Nettobeitrag_ZuZahlender_02) and the
+//   instalment to pay, Nettobeitrag_ZuZahlender_02; a new one with the Dauer of the request's Beitrag without ArtID) and the
 //   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50, AuspraegungBerufsunfaehigkeit_30,
 //   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
 // - each Produkt: tarif:Beitrag ArtID 01 and 02 (sums of its tariffs) and lv:Verlauf ArtID 1
@@ -514,6 +514,9 @@ namespace BtLvs210
             if (b == null)
             {
                 b = new XElement(Tarif + "Beitrag", new XElement(Tarif + "ArtID", Typ("STE_BeitragBasis"), artId));
+                // It carries the term (Dauer) of the request's premium entry without a kind, which the outputs read from it.
+                var dauer = e.Elements(Tarif + "Beitrag").Where(x => x.Element(Tarif + "ArtID") == null).Select(x => x.Element(Tarif + "Dauer")).FirstOrDefault(x => x != null);
+                if (dauer != null) b.Add(new XElement(dauer));
                 var vor = e.Elements().FirstOrDefault(x => x.Name == Tarif + "VersicherungssummeOderLeistung" || x.Name == Tarif + "Sparte" || x.Name == Tarif + "Elementarprodukt" || x.Name.Namespace != Tarif && x.Name.LocalName != "Erweiterung");
                 if (vor != null) vor.AddBeforeSelf(b); else e.Add(b);
             }

@@ -31,7 +31,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Neue XF-Sitzung, Versorgung und Auswahl füllen, Berechnen; der Altersrentenbarwert der Zusage und der erdienten Anwartschaft.</summary>
-        static decimal[] Barwerte(string a, string rente, string variante = "TaldazaVoll")
+        static decimal[] Barwerte(string a, string rente, string variante = "TaldazaVoll", Action<string> pruefen = null)
         {
             var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
             var antwort = LebenRechnerTests.Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "XF" }, { "ta", 0 }, { "j", new object[0] } });
@@ -51,6 +51,7 @@ namespace Program.Tests.Host
             antwort = Senden(json, a, antwort, 2, auswahl);
             Assert.Contains("tec_CalcPressed", ((ArrayList)antwort["j"]).Cast<string>());
             string ausgabe = (string)antwort["au"];
+            pruefen?.Invoke(ausgabe);
             return new[]
             {
                 Betrag(ausgabe, "Zins 6,0 %</span>.*?([0-9.]+,[0-9]{2}) EUR"),
@@ -90,11 +91,15 @@ namespace Program.Tests.Host
             return decimal.Parse(treffer.Groups[1].Value, new System.Globalization.CultureInfo("de-DE"));
         }
 
-        /// <summary>XF mit Vollauslagerung über RALDATOR, noch ohne gewählte Rückdeckungsvariante: Berechnen rechnet die Barwerte.</summary>
+        /// <summary>
+        /// XF mit Vollauslagerung über RALDATOR, noch ohne gewählte Rückdeckungsvariante: Berechnen rechnet die Barwerte,
+        /// und die laufende Zuwendung nennt ihr Ende (Übertragungstermin plus Beitragsdauer, 01.01.2027 + 11 Jahre).
+        /// </summary>
         [Fact]
         public void D_Auslagerung_ueber_RALDATOR_wird_berechnet()
         {
-            LebenRechnerTests.MitHost(a => Assert.True(Barwerte(a, "500", "RaldatorVoll")[1] > 0));
+            LebenRechnerTests.MitHost(a => Assert.True(Barwerte(a, "500", "RaldatorVoll",
+                ausgabe => Assert.Contains("Laufende Zuwendung (bis 01.01.2038)", ausgabe))[1] > 0));
         }
 
         /// <summary>
