@@ -28,9 +28,13 @@
 //   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
 //   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert); of the basic
 //   kinds GarantierteTodesfallleistung (what the rule below pays on death: term life and capital S, dread disease S times
-//   its death cover in %, the tariff stage Tarifstufe) and GarantierteAblaufleistung (a capital tariff's S at the end);
+//   its death cover in %, the tariff stage Tarifstufe, a GarantierteAblaufleistung the civil-servant loan's S, else 0) and
+//   GarantierteAblaufleistung (a capital tariff's S at the end);
 // - a product with a pension tariff also lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital K(k)
-//   of each year k = 0..n from Beginn (at the end of deferral the capital a loan's repayment reads);
+//   of each year k = 0..n from Beginn (at the end of deferral the capital a loan's repayment reads); a product with a
+//   capital tariff lv:Verlauf 5 with one entry, its S at the end of the term;
+// - a product with a term life tariff: lv:Verlauf ArtID 11 (GarantierteTodesfallleistung_11), its S for death in each month
+//   m of the term, dated Beginn + m months;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered and the benefit
 //   it buys (rounded down to whole euros) is written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
@@ -58,13 +62,16 @@
 // - pension (CT_Rente, CT_ZulagenRente, …): monthly pension R from the end of deferral n (default to age 67),
 //   lifelong: 12R·v^n·npx·ä(x+n); its capital after k years is the net yearly premium P of the first m payment
 //   years accumulated at the interest rate among the survivors (the reserve), K(k) = Σ j<min(k,m) P·(1+i)^(k-j)·jpx/kpx,
-//   and the monthly pension bought by it K(k) / (12·ä(x+k)), which at the end of deferral is the guaranteed R;
+//   and the monthly pension bought by it K(k) / (12·ä(x+k)), which at the end of deferral is the guaranteed R; a death
+//   benefit D within the deferral is paid out of it: K(k) = Σ j<k (P·[j<m]·(1+i) - D·q(x+j))·(1+i)^(k-j-1)·jpx/kpx;
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
 // - saving (VorgabeBerechnung Ansparen, the value account): no benefit is priced; the product's premiums (ArtID 01) as
 //   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
-//   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx;
+//   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx; the civil-servant loan's tariff (further
+//   attribute Beamtendarlehen, the line "Konventionelle PrivatRente, Todesfallleistung, …") pays S also on death within
+//   n, as a capital tariff, and is worth S·(A + v^n·npx);
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
 //   term, for lifelong cover 25 years up to entry age 60, else to age 85); gross = 1.08·P + 10 EUR;
 //   instalment = gross·(1+z)/k with k payments a year and z = 5 % monthly, 3 % quarterly, 2 % half-yearly;
@@ -125,7 +132,7 @@ namespace BtLvs210
             Tarifwerte rente = null;
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
-            XElement kapital = null;
+            XElement kapital = null, todesfall = null;
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
             {
                 Merkmale(ep);
@@ -143,6 +150,8 @@ namespace BtLvs210
                 // Only a target (VorgabeBerechnung) of that kind, not the maturity benefit written back by an earlier calculation.
                 tarif.Ablaufleistung = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "GarantierteAblaufleistung")
                     && ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
+                if (tarif.Ablaufleistung)
+                    tarif.Todesfallanteil = ep.Descendants().Any(e => e.Name.LocalName == "WeiteresProduktAttribut" && e.Value == "Beamtendarlehen") ? 1 : 0;
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
@@ -177,8 +186,13 @@ namespace BtLvs210
                     continue;
                 if (tarif.Art == "Pflege")
                     Pflegestufen(ep, leistung);
-                if (tarif.Art == "Kapitalisierung" && kapital == null)
-                    kapital = tarif.Kapitalverlauf(beginn, leistung);
+                if ((tarif.Art == "Kapitalisierung" || tarif.Art == "Kapital") && kapital == null)
+                    kapital = tarif.Art == "Kapital" ? Verlauf("5", beginn.AddYears(tarif.Dauer), 1, (decimal)leistung) : tarif.Kapitalverlauf(beginn, leistung);
+                if (tarif.Art == "Risiko" && todesfall == null)
+                    todesfall = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "11"), Enumerable.Range(1, 12 * tarif.Dauer).Select(m =>
+                        new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
+                if (tarif.Ablaufleistung)
+                    tarif.Todesfallsumme = leistung * tarif.Todesfallanteil;
                 if (tarif.Art == "BU" && buDauer == 0)
                 {
                     buRente = (decimal)leistung;
@@ -198,7 +212,7 @@ namespace BtLvs210
                 SchreibeLeistung(ep, "Beitragssumme", zahlweise == 6 ? bruttoRate : bruttoRate * Raten(zahlweise) * tarif.Zahldauer);
                 if (tarif.Art == "Rente")
                     SchreibeLeistung(ep, "Rentengarantiefaktor", Math.Round((decimal)(12000 / tarif.Rentenfaktor(tarif.Dauer)), 6));
-                if ((tarif.Art == "Risiko" || tarif.Art == "Kapital" || tarif.Art == "Erkrankung") && !tarif.Ablaufleistung)
+                if (tarif.Art == "Risiko" || tarif.Art == "Kapital" || tarif.Art == "Erkrankung" || tarif.Ablaufleistung)
                     SchreibeLeistung(ep, "GarantierteTodesfallleistung", Math.Round((decimal)(leistung * tarif.Todesfallanteil), 2), true);
                 if ((tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung") && !tarif.Ablaufleistung)
                     SchreibeLeistung(ep, "GarantierteAblaufleistung", (decimal)leistung, true);
@@ -212,7 +226,7 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeNetto, zahlweise, "02");
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital);
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
@@ -283,7 +297,7 @@ namespace BtLvs210
             public string Art;
             public int Alter, Dauer, Zahldauer;
             public bool Weiblich, Ablaufleistung;
-            public double V, Todesfallanteil = 1;
+            public double V, Todesfallanteil = 1, Todesfallsumme;
 
             public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
             {
@@ -392,18 +406,16 @@ namespace BtLvs210
             double EinmalbeitragJeEinheit()
             {
                 double a = 0, p = 1;
-                if (Ablaufleistung)
-                    return Math.Pow(V, Dauer) * Ueberleben(Dauer);
-                switch (Art)
+                switch (Ablaufleistung ? "Kapital" : Art)
                 {
                     case "Risiko":
                     case "Kapital":
                         for (int k = 0; k < Dauer; k++)
                         {
-                            a += Math.Pow(V, k + 1) * p * Q(Alter + k);
+                            a += Math.Pow(V, k + 1) * p * Q(Alter + k) * Todesfallanteil;
                             p *= 1 - Q(Alter + k);
                         }
-                        return Art == "Kapital" ? a + Math.Pow(V, Dauer) * p : a;
+                        return Art == "Kapital" || Ablaufleistung ? a + Math.Pow(V, Dauer) * p : a;
                     case "Erkrankung":
                         for (int k = 0; k < Dauer; k++)
                         {
@@ -439,13 +451,14 @@ namespace BtLvs210
 
             /// <summary>
             /// Kapital nach k Jahren aus dem Jahresnettobeitrag der Zahljahre, verzinst, bei einer Rente unter den
-            /// Überlebenden (Deckungskapital), beim Kapitalisierungstarif ohne Sterblichkeit.
+            /// Überlebenden (Deckungskapital, abzüglich einer Todesfallsumme der Gestorbenen), beim Kapitalisierungstarif
+            /// ohne Sterblichkeit.
             /// </summary>
             public double Kapital(double jahresNetto, int k)
             {
                 double summe = 0;
-                for (int j = 0; j < Math.Min(k, Zahldauer); j++)
-                    summe += jahresNetto * Math.Pow(1 / V, k - j) * (Art == "Kapitalisierung" ? 1 : Ueberleben(j) / Ueberleben(k));
+                for (int j = 0; j < k; j++)
+                    summe += ((j < Zahldauer ? jahresNetto / V : 0) - Todesfallsumme * Q(Alter + j)) * Math.Pow(1 / V, k - j - 1) * (Art == "Kapitalisierung" ? 1 : Ueberleben(j) / Ueberleben(k));
                 return summe;
             }
 

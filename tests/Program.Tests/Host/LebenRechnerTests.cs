@@ -596,8 +596,9 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) und Dread Disease (DD) zeigen bei Tod
-        /// garantiert ihre Summe, das Beamtendarlehen (BD) die garantierte Kapitalabfindung, die das Darlehen tilgt.
+        /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) zeigt bei Tod und bei Erleben garantiert
+        /// ihre Summe, Dread Disease (DD) bei Tod, die Risikoleben (RI, fallend) bei Tod im 1. Monat, das Beamtendarlehen
+        /// (BD) die garantierte Kapitalabfindung, die das Darlehen tilgt, und bei Tod garantiert den Darlehensbetrag.
         /// </summary>
         [Fact]
         public void D_Garantierte_Todesfallleistung_und_Kapitalabfindung()
@@ -609,17 +610,25 @@ namespace Program.Tests.Host
                     { "Geburtsdatum *", "1975-03-10T12:00:00" }, { "Zahlweise", "Monatlich_8" }, { "Bruttobeitrag in EUR *", "30" }
                 });
                 Assert.Equal(Betrag(rk, "Versicherungssumme</span>.*?([0-9.]+) EUR"), Betrag(rk, "bei Tod<.*?garantiert</span>.*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(Betrag(rk, "Versicherungssumme</span>.*?([0-9.]+) EUR"), Betrag(rk, "bei Erleben<(?:(?!</tr>).)*?garantiert</span>(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(200000m, Betrag(Berechnen(a, "RI", new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1981-03-20T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
+                    { "Versicherungssumme in EUR *", "200000" }
+                }), "im 1. Monat<(?:(?!</tr>).)*?garantiert</span>(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
                 Assert.Equal(50000m, Betrag(Berechnen(a, "DD", new Dictionary<string, string>
                 {
                     { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
                     { "Versicherungssumme in EUR *", "50000" }
                 }), "bei Tod<.*?garantiert</span>.*?([0-9.]+) EUR"));
-                Assert.Equal(30000m, Betrag(Berechnen(a, "BD", new Dictionary<string, string>
+                string bd = Berechnen(a, "BD", new Dictionary<string, string>
                 {
                     { "Gewünschter Darlehensbetrag in EUR *", "30000" }, { "Laufzeit Darlehen in Jahren *", "12" }, { "Darlehenszins in % *", "3" },
                     { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Berufsstand *", "Beamter_03" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
                     { "Nettofamilieneinkommen monatlich in EUR *", "3000" }
-                }), "Kapitalabfindung garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                });
+                Assert.Equal(30000m, Betrag(bd, "Kapitalabfindung garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(30000m, Betrag(bd, "Leistung bei Tod garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
             });
         }
 
