@@ -445,11 +445,12 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (summeKunde == null && summeKundenMeinVertrag != null)
             {
-                result = summeKundenMeinVertrag.NettoWert;
+                // Without inflation the analysis (057) nets a sum for today only, as 111 GetNettoVersorgungsSumme reads it.
+                result = summeKundenMeinVertrag.NettoWert ?? summeKundenMeinVertrag.GewichteterNettoWertHeute;
             }
             else if (summeKunde != null && summeKundenMeinVertrag != null)
             {
-                result = (summeKundenMeinVertrag.NettoWert - summeKunde.NettoWert);
+                result = ((summeKundenMeinVertrag.NettoWert ?? summeKundenMeinVertrag.GewichteterNettoWertHeute) - (summeKunde.NettoWert ?? summeKunde.GewichteterNettoWertHeute));
             }
             return result;
         }

@@ -539,7 +539,7 @@ namespace Program.Tests.Host
         /// <summary>
         /// CalneDex D, BU-Kompass (CA): die Grafik des Reiters Bedarf zeigt Nettoeinkommen, vorhandene Versorgung bei
         /// Erwerbsminderung und die Lücke, und die Lücke ist die mtl. Rente vor Steuer, die der Vorschlag auf
-        /// AngebotPlus rechnet.
+        /// AngebotPlus rechnet; die mtl. Rente nach Steuer liegt darunter.
         /// </summary>
         [Fact]
         public void D_BU_Kompass_Grafik_zeigt_Einkommen_Versorgung_und_die_Luecke_des_Vorschlags()
@@ -561,6 +561,8 @@ namespace Program.Tests.Host
                 antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
                 antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
                 Assert.Equal(balken[2], Betrag((string)antwort["au"], "mtl. Rente vor Steuer</span>.*?([0-9.]+),00 EUR"));
+                decimal netto = Betrag((string)antwort["au"], "mtl. Rente nach Steuer<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR");
+                Assert.True(netto > 0 && netto < balken[2], netto + " / " + balken[2]);
             });
         }
 
