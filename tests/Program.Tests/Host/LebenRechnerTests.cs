@@ -539,7 +539,7 @@ namespace Program.Tests.Host
         /// <summary>
         /// CalneDex D, BU-Kompass (CA): die Grafik des Reiters Bedarf zeigt Nettoeinkommen, vorhandene Versorgung bei
         /// Erwerbsminderung und die Lücke, und die Lücke ist die mtl. Rente vor Steuer, die der Vorschlag auf
-        /// AngebotPlus rechnet.
+        /// AngebotPlus rechnet; die mtl. Rente nach Steuer liegt darunter.
         /// </summary>
         [Fact]
         public void D_BU_Kompass_Grafik_zeigt_Einkommen_Versorgung_und_die_Luecke_des_Vorschlags()
@@ -561,6 +561,8 @@ namespace Program.Tests.Host
                 antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
                 antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
                 Assert.Equal(balken[2], Betrag((string)antwort["au"], "mtl. Rente vor Steuer</span>.*?([0-9.]+),00 EUR"));
+                decimal netto = Betrag((string)antwort["au"], "mtl. Rente nach Steuer<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR");
+                Assert.True(netto > 0 && netto < balken[2], netto + " / " + balken[2]);
             });
         }
 
@@ -596,8 +598,9 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) und Dread Disease (DD) zeigen bei Tod
-        /// garantiert ihre Summe, das Beamtendarlehen (BD) die garantierte Kapitalabfindung, die das Darlehen tilgt.
+        /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) zeigt bei Tod und bei Erleben garantiert
+        /// ihre Summe, Dread Disease (DD) bei Tod, die Risikoleben (RI, fallend) bei Tod im 1. Monat, das Beamtendarlehen
+        /// (BD) die garantierte Kapitalabfindung, die das Darlehen tilgt, und bei Tod garantiert den Darlehensbetrag.
         /// </summary>
         [Fact]
         public void D_Garantierte_Todesfallleistung_und_Kapitalabfindung()
@@ -609,17 +612,25 @@ namespace Program.Tests.Host
                     { "Geburtsdatum *", "1975-03-10T12:00:00" }, { "Zahlweise", "Monatlich_8" }, { "Bruttobeitrag in EUR *", "30" }
                 });
                 Assert.Equal(Betrag(rk, "Versicherungssumme</span>.*?([0-9.]+) EUR"), Betrag(rk, "bei Tod<.*?garantiert</span>.*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(Betrag(rk, "Versicherungssumme</span>.*?([0-9.]+) EUR"), Betrag(rk, "bei Erleben<(?:(?!</tr>).)*?garantiert</span>(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(200000m, Betrag(Berechnen(a, "RI", new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1981-03-20T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
+                    { "Versicherungssumme in EUR *", "200000" }
+                }), "im 1. Monat<(?:(?!</tr>).)*?garantiert</span>(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
                 Assert.Equal(50000m, Betrag(Berechnen(a, "DD", new Dictionary<string, string>
                 {
                     { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
                     { "Versicherungssumme in EUR *", "50000" }
                 }), "bei Tod<.*?garantiert</span>.*?([0-9.]+) EUR"));
-                Assert.Equal(30000m, Betrag(Berechnen(a, "BD", new Dictionary<string, string>
+                string bd = Berechnen(a, "BD", new Dictionary<string, string>
                 {
                     { "Gewünschter Darlehensbetrag in EUR *", "30000" }, { "Laufzeit Darlehen in Jahren *", "12" }, { "Darlehenszins in % *", "3" },
                     { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Berufsstand *", "Beamter_03" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
                     { "Nettofamilieneinkommen monatlich in EUR *", "3000" }
-                }), "Kapitalabfindung garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                });
+                Assert.Equal(30000m, Betrag(bd, "Kapitalabfindung garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                Assert.Equal(30000m, Betrag(bd, "Leistung bei Tod garantiert<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
             });
         }
 
