@@ -91,6 +91,8 @@ namespace Program.Tests.Kranken
             var host = new ServiceHost(typeof(Service_WSKrankenSpezial), new Uri("http://localhost:" + port + "/Kranken"));
             host.AddServiceEndpoint(typeof(IRestService_WSKrankenSpezial), new WebHttpBinding(), "rest").Behaviors.Add(new SYRIVO.Net.Global.Wcf.JsonQueryStringHttpBehavior());
             host.Description.Behaviors.Add(new SYRIVO.Net.Service.Leben.ErgebnisTypBekannt());
+            // ohne Hilfeseite: Monos Vorgabe (wsHttpBinding) ließe eine Transaktion auf dem Testthread offen
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
             try
             {
