@@ -329,10 +329,11 @@ namespace SYRIVO.Net.BL.KrankenOF
                 }
 
                 kBeruecksichtigungsfaehigeKinder.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);
-                // At least one child eligible for subsidy switches the calculation to family mode.
+                // At least one child eligible for subsidy switches the calculation to the offer-plus
+                // mode.
                 if (kBeruecksichtigungsfaehigeKinder.HatWert() && kBeruecksichtigungsfaehigeKinder.Wert > 0)
                 {
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Familie;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 }
 
                 var kVerheiratetJN = BT_KrankenEfiFactory.VerheiratetJNEfi;
@@ -348,11 +349,11 @@ namespace SYRIVO.Net.BL.KrankenOF
                 }
 
                 var bundesland = kunde.GetBundesland();
-                // In Bayern and Sachsen the partner always matters for subsidy. Family mode is
-                // forced, a partner is created, and the married field is shown.
+                // In Bayern and Sachsen the partner always matters for subsidy. The offer-plus mode
+                // is forced, a partner is created, and the married field is shown.
                 if (bundesland == BT_ST_Bundesland.Bayern_BY || bundesland == BT_ST_Bundesland.Sachsen_SC)
                 {
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Familie;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                     ErzeugePartner();
                     kVerheiratetJN.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }

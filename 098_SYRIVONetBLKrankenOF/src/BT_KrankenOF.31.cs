@@ -308,9 +308,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                     if (_person.Berufstaetigkeit != null && _person.Berufstaetigkeit.Besoldungsdaten != null)
                         _person.Berufstaetigkeit.Besoldungsdaten.RestdienstzeitKleinerZweiEinhalbJahre = null;
 
-                    // Police officers and soldiers/federal police both use the police calculation
+                    // Police officers and soldiers/federal police both use the offer-plus
                     // mode.
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Polizist_2;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 }
                 else if (_person.IstSoldatBgsBundespolizist())
                 {
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                                SetWertPersonObj);
 
 
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Polizist_2;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 }
                 else
                 {

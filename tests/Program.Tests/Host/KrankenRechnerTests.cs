@@ -406,7 +406,8 @@ namespace Program.Tests.Host
         /// <summary>
         /// Beihilferechner (bt KB) mit Ehegatten: "weitere Eingaben" schaltet auf Angebot plus, das die Felder zu Beruf und
         /// Stellung des Ehegatten bringt (es setzte einen angehängten Modus, den niemand las: die Tariffelder blieben leer),
-        /// und der Ehegatte bekommt sein Angebot.
+        /// und der Ehegatte bekommt sein Angebot; ebenso in Bayern, für einen Polizisten und mit einem Kind (der Aufbau des
+        /// Tabs setzte danach die angehängten Modi Familie und Polizist_2).
         /// </summary>
         [Fact]
         public void D_Beihilferechner_rechnet_den_Ehegatten()
@@ -414,20 +415,24 @@ namespace Program.Tests.Host
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                var werte = new Dictionary<string, string>
+                foreach (var fall in new[] { new[] { "Niedersachsen_NDS", "Beamter_03", "0" }, new[] { "Bayern_BY", "Beamter_03", "0" },
+                                             new[] { "Niedersachsen_NDS", "Polizist_51", "0" }, new[] { "Niedersachsen_NDS", "Beamter_03", "1" } })
                 {
-                    { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Beruf *", "Arzt" },
-                    { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", "Niedersachsen_NDS" }, { "Rabattstufe", "Einzel_0" }, { "verheiratet *", "True" }
-                };
-                var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
-                foreach (string feld in new[] { "Ehegatte versichern *", "weitere Eingaben", null })
-                {
-                    if (feld != null)
-                        werte[feld] = "True";
-                    antwort = Senden(json, a, antwort, werte, "KB");
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Beruf *", "Arzt" }, { "Berufliche Stellung *", fall[1] },
+                        { "Bundesland *", fall[0] }, { "Kinder (berücksichtigungsfähig) *", fall[2] }, { "Rabattstufe", "Einzel_0" }, { "verheiratet *", "True" }
+                    };
+                    var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
+                    foreach (string feld in new[] { "Ehegatte versichern *", "weitere Eingaben", null })
+                    {
+                        if (feld != null)
+                            werte[feld] = "True";
+                        antwort = Senden(json, a, antwort, werte, "KB");
+                    }
+                    string ausgabe = Regex.Replace((string)antwort["au"], "<[^>]+>", " ");
+                    Assert.True(ausgabe.Contains("Partner VP2"), string.Join(" ", fall) + ": " + ausgabe);
                 }
-                string ausgabe = Regex.Replace((string)antwort["au"], "<[^>]+>", " ");
-                Assert.Contains("Partner VP2", ausgabe);
             });
         }
 

@@ -131,8 +131,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
         /// <summary>
         /// Returns without changing anything when there is no customer. The mode is only ever
-        /// switched to Beihilfe here, never back, so a mode set earlier stays in place when neither
-        /// rule applies.
+        /// switched to the offer-plus mode (Experte) here, never back, so a mode set earlier
+        /// stays in place when neither rule applies.
         /// </summary>
         protected void AngebotPlusSetzen()
         {
@@ -140,11 +140,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 return;
 
 
-            // Police officers, soldiers and federal police are switched to Beihilfe regardless of
-            // their federal state.
+            // Police officers, soldiers and federal police are switched to the offer-plus mode
+            // regardless of their federal state.
             if (getKunde().IstPolizist() || getKunde().IstSoldatBgsBundespolizist())
             {
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Beihilfe;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
             }
 
             // The null check is needed because GetBundesland can return no state; without one, the
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // the occupation rule does not match.
                 if (getKunde().GetBundesland() == BT_ST_Bundesland.Insights_PlusAngebot || getKunde().GetBundesland() == BT_ST_Bundesland.BreiterPlusAngebot)
                 {
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Beihilfe;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
                 }
             }
 
