@@ -379,7 +379,7 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// Beihilferechner (bt KB) mit Hessen und Bund: Hessen setzt den Tarif BK50H (ohne Beitragstabelle:
+        /// Beihilferechner (bt KB) mit Hessen und Bund: Hessen setzt den Tarif BK50H, mit zwei Kindern BK40H (ohne Beitragstabelle:
         /// IndexOutOfRangeException in der Ausgabe), der Bund rechnet BK50 mit den Pflegekosten ohne Bundesland (seine
         /// Zeile fehlte: KeyNotFoundException, "fatal").
         /// </summary>
@@ -389,16 +389,17 @@ namespace Program.Tests.Host
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                foreach (var land in new[] { new[] { "Hessen_HES", "BK50H" }, new[] { "Bund_BUN", "BK50" } })
+                foreach (var land in new[] { new[] { "Hessen_HES", "0", "BK50H" }, new[] { "Bund_BUN", "0", "BK50" }, new[] { "Hessen_HES", "2", "BK40H" } })
                 {
                     var werte = new Dictionary<string, string>
                     {
                         { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Beruf *", "Arzt" },
-                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", land[0] }, { "Rabattstufe", "Einzel_0" }
+                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", land[0] }, { "Rabattstufe", "Einzel_0" },
+                        { "Kinder (berücksichtigungsfähig) *", land[1] }
                     };
                     var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
                     string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KB")["au"], "<[^>]+>", " ");
-                    Assert.Matches(@"Tarif " + land[1] + @"\s+[0-9.]+,[0-9]{2} EUR", ausgabe);
+                    Assert.Matches(@"Tarif " + land[2] + @"\s+[0-9.]+,[0-9]{2} EUR", ausgabe);
                 }
             });
         }
