@@ -436,7 +436,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // Versorgungssumme der Kunde
             BT_AnalysePartnerDaten kundePartnerdaten = this.AnalysePartnerDatenKunde;
-            BT_VersorgungsSumme summeKunde = kundePartnerdaten.GetVersorgungsSumme(BT_ST_Versorgungsart.BasisDatenKunde);
+            BT_VersorgungsSumme summeKunde = kundePartnerdaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit);
 
             // Versorgungssumme nach Abschluss des Kunde
             var summenKundeNachAbschluss = kundePartnerdaten.VersorgungNachAbschluss;

@@ -19,6 +19,8 @@
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert); without a pension
 //   tariff also lv:Verlauf ArtID 3 (GarantierteMonatliche_3) with the same entries, which the screen output and the
 //   print read as the disability product's guaranteed monthly pension;
+// - each disability tariff: its guaranteed monthly pension R as tarif:VersicherungssummeOderLeistung GarantierteRente in
+//   EUR (Werteinheit 20, Auszahlungsweise 8), the entry the provision analysis reads (036 GarantierteBURenteMtl);
 // - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R),
 //   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
 //   pension), 137/134 typed like 201, one entry per year k = 0..n of the deferral from Beginn; 137 and 134 once with
@@ -186,6 +188,8 @@ namespace BtLvs210
                     continue;
                 if (tarif.Art == "Pflege")
                     Pflegestufen(ep, leistung);
+                if (tarif.Art == "BU")
+                    BURente(ep, leistung);
                 if ((tarif.Art == "Kapitalisierung" || tarif.Art == "Kapital") && kapital == null)
                     kapital = tarif.Art == "Kapital" ? Verlauf("5", beginn.AddYears(tarif.Dauer), 1, (decimal)leistung) : tarif.Kapitalverlauf(beginn, leistung);
                 if (tarif.Art == "Risiko" && todesfall == null)
@@ -494,6 +498,22 @@ namespace BtLvs210
                     new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"),
                     new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
             }
+        }
+
+        /// <summary>
+        /// Die garantierte Monatsrente eines BU-Tarifs als GarantierteRente in EUR (Werteinheit 20, Auszahlungsweise 8), die
+        /// 036 GarantierteRenteMonatlich liest; der Eintrag mit den Höchstwerten des Berufs bekommt sie, sonst ein neuer.
+        /// </summary>
+        static void BURente(XElement ep, double monatsrente)
+        {
+            var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente"
+                && (string)Kind(v, Tarif + "Werteinheit") == "20" && (string)Kind(v, Tarif + "Auszahlungsweise") == "8");
+            if (vsol == null)
+                ep.Elements(Tarif + "VersicherungssummeOderLeistung").Last().AddAfterSelf(vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
+                    new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GarantierteRente"),
+                    new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"),
+                    new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
+            SetzeKind(vsol, Tarif + "Wert", monatsrente.ToString("0.00", Inv), Tarif + "ArtID");
         }
 
         /// <summary>Rate der Zahlweise aus dem Jahresnettobeitrag (brutto: mit Kosten).</summary>

@@ -539,7 +539,8 @@ namespace Program.Tests.Host
         /// <summary>
         /// CalneDex D, BU-Kompass (CA): die Grafik des Reiters Bedarf zeigt Nettoeinkommen, vorhandene Versorgung bei
         /// Erwerbsminderung und die Lücke, und die Lücke ist die mtl. Rente vor Steuer, die der Vorschlag auf
-        /// AngebotPlus rechnet; die mtl. Rente nach Steuer liegt darunter.
+        /// AngebotPlus rechnet; die mtl. Rente nach Steuer ist die des Vorschlags (auf die private BU-Rente erhebt die Analyse
+        /// hier nichts), nicht die der gesetzlichen Versorgung.
         /// </summary>
         [Fact]
         public void D_BU_Kompass_Grafik_zeigt_Einkommen_Versorgung_und_die_Luecke_des_Vorschlags()
@@ -562,7 +563,7 @@ namespace Program.Tests.Host
                 antwort = Senden(json, a, "CA", antwort, new Dictionary<string, string>(), 3);
                 Assert.Equal(balken[2], Betrag((string)antwort["au"], "mtl. Rente vor Steuer</span>.*?([0-9.]+),00 EUR"));
                 decimal netto = Betrag((string)antwort["au"], "mtl. Rente nach Steuer<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR");
-                Assert.True(netto > 0 && netto < balken[2], netto + " / " + balken[2]);
+                Assert.Equal(balken[2], netto);
             });
         }
 
