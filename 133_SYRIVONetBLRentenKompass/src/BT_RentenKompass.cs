@@ -828,7 +828,8 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			BT_VersorgungsSumme versorgungProdukt = AnalysePartnerDatenKunde.VersorgungNachAbschluss.FirstOrDefault(x => x.ProduktID.HatGleicheWerte(new BT_List<string>() { _produkt.ID }));
 
 			if (anfangsVersorgung != null && versorgungProdukt != null) {
-				ret = versorgungProdukt.NettoWert - anfangsVersorgung.NettoWert;
+				// Without inflation the analysis (057) nets a sum for today only, as 005 GetNettoRente reads it.
+				ret = (versorgungProdukt.NettoWert ?? versorgungProdukt.GewichteterNettoWertHeute) - (anfangsVersorgung.NettoWert ?? anfangsVersorgung.GewichteterNettoWertHeute);
 			}
 			return ret;
 		}

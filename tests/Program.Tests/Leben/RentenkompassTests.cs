@@ -46,7 +46,8 @@ namespace Program.Tests.Leben
         /// <summary>
         /// Rentenkompass (110/133, wie ihn sein Rechnerdienst 087 führt): Personen mit Geburtsdatum und Jahresbrutto,
         /// der Reiter Bedarf (setzt den Versorgungswunsch), dann AngebotAngebotPlus: neben der PrivatRente rechnet er
-        /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag.
+        /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag; beide zeigen eine mtl. Rente
+        /// nach Steuer.
         /// </summary>
         [Fact]
         public void Rentenkompass_rechnet_BasisRente_mit_Steuerersparnis()
@@ -76,6 +77,9 @@ namespace Program.Tests.Leben
             decimal beitrag = betrag("Zahlbeitrag vor Steuerersparnis");
             decimal ersparnis = betrag("Steuerersparnis");
             Assert.True(ersparnis > 0 && beitrag > ersparnis, beitrag + " / " + ersparnis);
+            Assert.True(betrag("mtl. Rente nach Steuer") > 0);
+            basis = worte.IndexOf("PrivatRente");
+            Assert.True(betrag("mtl. Rente nach Steuer") > 0);
         }
     }
 }
