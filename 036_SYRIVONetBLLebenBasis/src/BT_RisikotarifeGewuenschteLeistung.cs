@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     new[] {
                         BT_ST_Produktattribut.Konstanteleistung,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.Risikoversicherung, null);
+                    }, null, BT_ST_Produktgruppe.Todesfallversicherung, null);
             }
         }
 
@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         BT_ST_Produktattribut.ZweiVerbundeneLeben,
                         BT_ST_Produktattribut.Konstanteleistung,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.Risikoversicherung, null);
+                    }, null, BT_ST_Produktgruppe.Todesfallversicherung, null);
             }
         }
 
@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     new[] {
                         BT_ST_Produktattribut.VeraenderlicheLeistung,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.Risikoversicherung, 0);
+                    }, null, BT_ST_Produktgruppe.Todesfallversicherung, 0);
             }
         }
 
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         BT_ST_Produktattribut.VeraenderlicheLeistung,
                         BT_ST_Produktattribut.ZweiVerbundeneLeben,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.Risikoversicherung, 0);
+                    }, null, BT_ST_Produktgruppe.Todesfallversicherung, 0);
             }
         }
 

@@ -635,6 +635,29 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Risikoleben (RI) mit fallender Todesfallleistung und der Stufe "3 %": die Rechnung behält die
+        /// gewählte Leistung und die Stufe (die Profile der Leistung tragen die Produktgruppe der Hauptversicherung).
+        /// </summary>
+        [Fact]
+        public void D_Risikoleben_behaelt_die_fallende_Leistung_und_ihre_Stufe()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "RI" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1991-10-03T12:00:00" }, { "Ausgeübte Tätigkeit *", "Lehrer" }, { "Nikotinkonsum *", "True" },
+                    { "Versicherungssumme in EUR *", "90000" }, { "Gewünschte Leistung", "fallende Todesfallleistung" },
+                    { "Stufe *", "3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung" }
+                });
+                var felder = Blaetter(antwort).ToList();
+                Assert.Equal("fallende Todesfallleistung", felder.Single(f => (string)f["A"] == "Gewünschte Leistung")["W"]);
+                Assert.Equal("3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", felder.Single(f => (string)f["A"] == "Stufe *")["W"]);
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, FA mit "S":-1 in der ersten Sitzung nach dem Start des Hosts: D lädt den Musterfall und antwortet
         /// mit dessen Startreiter (Geburtsdatum des Musterkunden). Nur der erste Versuch im Host zählt.
         /// </summary>
