@@ -370,9 +370,9 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 return;
             }
-            // Expert mode means the initial offer with minimum contribution, and the TAA preset is
+            // Expert mode is the one IstAngebotPlus asks for (AngebotPlus), and the TAA preset is
             // marked as EinstiegAngebotPlus to match.
-            _taa.Berechnungsmodus = BT_ST_Berechnungsmodus.BT_InitialesAngebotMitMindestbeitrag;
+            _taa.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
 
             BT_Voreinstellung taaVoreinstellung = _taa.GetVoreinstellungsdaten();
 

@@ -658,6 +658,32 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Kapitalversicherung (RK): "weitere Eingaben" führt zu AngebotPlus, dort gilt die Vorgabe
+        /// Versicherungssumme, und die Rechnung geht von 10.000 EUR Summe aus, nicht vom Beitrag.
+        /// </summary>
+        [Fact]
+        public void D_Kapitalversicherung_mit_der_Summe_als_Vorgabe()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "RK" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "RK", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1975-03-10T12:00:00" }, { "Zahlweise", "Monatlich_8" }, { "Bruttobeitrag in EUR *", "30" }
+                });
+                // Den Knopf nimmt der Rechner nur als aktualisiertes Feld (KZ:0).
+                ((ArrayList)Blaetter(antwort).Single(f => (string)f["A"] == "weitere Eingaben")["Z"]).Add("KZ:0");
+                antwort = Senden(json, a, "RK", antwort, new Dictionary<string, string> { { "weitere Eingaben", "True" } });
+                antwort = Senden(json, a, "RK", antwort, new Dictionary<string, string>
+                {
+                    { "Vorgabe", "VersicherungssummeKapital" }, { "Vorgabewert in EUR *", "10000" }
+                });
+                Assert.Equal(10000m, Betrag((string)antwort["au"], "Versicherungssumme</span>.*?([0-9.]+) EUR"));
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, FA mit "S":-1 in der ersten Sitzung nach dem Start des Hosts: D lädt den Musterfall und antwortet
         /// mit dessen Startreiter (Geburtsdatum des Musterkunden). Nur der erste Versuch im Host zählt.
         /// </summary>
