@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 return new BT_RisikotarifeGewuenschteLeistung("konstante Todesfallleistung",
                     new[] {
-                        BT_ST_Produktattribut.Konstanteleistung,
+                        BT_ST_Produktattribut.KonstanteTodesfallleistung_51,
                         BT_ST_Produktattribut.Todesfallleistung
                     }, null, BT_ST_Produktgruppe.Todesfallversicherung, null);
             }
@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return new BT_RisikotarifeGewuenschteLeistung("für zwei verbundene Leben - konstante Todesfallleistung",
                     new[] {
                         BT_ST_Produktattribut.ZweiVerbundeneLeben,
-                        BT_ST_Produktattribut.Konstanteleistung,
+                        BT_ST_Produktattribut.KonstanteTodesfallleistung_51,
                         BT_ST_Produktattribut.Todesfallleistung
                     }, null, BT_ST_Produktgruppe.Todesfallversicherung, null);
             }

@@ -618,7 +618,7 @@ namespace Program.Tests.Host
                 {
                     { "Geburtsdatum *", "1981-03-20T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
                     { "Versicherungssumme in EUR *", "200000" }
-                }), "im 1. Monat<(?:(?!</tr>).)*?garantiert</span>(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
+                }), "bei Tod<(?:(?!</tr>).)*?garantiert</span>(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR"));
                 Assert.Equal(50000m, Betrag(Berechnen(a, "DD", new Dictionary<string, string>
                 {
                     { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
@@ -636,8 +636,9 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// CalneDex D, Risikoleben (RI) mit fallender Todesfallleistung und der Stufe "3 %": die Rechnung behält die
-        /// gewählte Leistung und die Stufe (die Profile der Leistung tragen die Produktgruppe der Hauptversicherung).
+        /// CalneDex D, Risikoleben (RI): die konstante Leistung (Vorgabe) braucht keine Stufe; mit fallender Todesfallleistung
+        /// und der Stufe "3 %" behält die Rechnung die gewählte Leistung und die Stufe (die Profile der Leistung tragen die
+        /// Produktgruppe der Hauptversicherung).
         /// </summary>
         [Fact]
         public void D_Risikoleben_behaelt_die_fallende_Leistung_und_ihre_Stufe()
@@ -646,12 +647,13 @@ namespace Program.Tests.Host
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
                 var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "RI" }, { "ta", 0 }, { "j", new object[0] } });
+                Assert.DoesNotContain(Blaetter(antwort), f => (string)f["A"] == "Stufe *");
                 antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string>
                 {
                     { "Geburtsdatum *", "1991-10-03T12:00:00" }, { "Ausgeübte Tätigkeit *", "Lehrer" }, { "Nikotinkonsum *", "True" },
-                    { "Versicherungssumme in EUR *", "90000" }, { "Gewünschte Leistung", "fallende Todesfallleistung" },
-                    { "Stufe *", "3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung" }
+                    { "Versicherungssumme in EUR *", "90000" }, { "Gewünschte Leistung", "fallende Todesfallleistung" }
                 });
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string> { { "Stufe *", "3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung" } });
                 var felder = Blaetter(antwort).ToList();
                 Assert.Equal("fallende Todesfallleistung", felder.Single(f => (string)f["A"] == "Gewünschte Leistung")["W"]);
                 Assert.Equal("3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", felder.Single(f => (string)f["A"] == "Stufe *")["W"]);
