@@ -415,11 +415,11 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             // The calculation mode follows the TAA preset, not the incoming value. True gives the
-            // initial offer with minimum contribution, false gives the full calculation without
-            // minimum contribution, and null clears the mode.
+            // offer-plus mode (Experte, as SetzeBerechnungsmodusAufExperte), false gives the full
+            // calculation without minimum contribution, and null clears the mode.
             if (taaVoreinstellung.EinstiegAngebotPlus == true)
             {
-                _taa.Berechnungsmodus = BT_ST_Berechnungsmodus.BT_InitialesAngebotMitMindestbeitrag;
+                _taa.Berechnungsmodus = BT_ST_Berechnungsmodus.Experte;
             }
             else if (taaVoreinstellung.EinstiegAngebotPlus == false)
             {
