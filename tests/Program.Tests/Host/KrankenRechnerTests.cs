@@ -380,8 +380,8 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Beihilferechner (bt KB) mit Hessen und Bund: Hessen setzt den Tarif BK50H, mit zwei Kindern BK40H (ohne Beitragstabelle:
-        /// IndexOutOfRangeException in der Ausgabe), der Bund rechnet BK50 mit den Pflegekosten ohne Bundesland (seine
-        /// Zeile fehlte: KeyNotFoundException, "fatal").
+        /// IndexOutOfRangeException in der Ausgabe), auch mit Rabattstufe Gruppe_1 (ohne Gruppentabelle ebenso), der Bund
+        /// rechnet BK50 mit den Pflegekosten ohne Bundesland (seine Zeile fehlte: KeyNotFoundException, "fatal").
         /// </summary>
         [Fact]
         public void D_Beihilferechner_rechnet_Hessen_und_Bund()
@@ -389,12 +389,13 @@ namespace Program.Tests.Host
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                foreach (var land in new[] { new[] { "Hessen_HES", "0", "BK50H" }, new[] { "Bund_BUN", "0", "BK50" }, new[] { "Hessen_HES", "2", "BK40H" } })
+                foreach (var land in new[] { new[] { "Hessen_HES", "0", "BK50H", "Einzel_0" }, new[] { "Bund_BUN", "0", "BK50", "Einzel_0" },
+                                             new[] { "Hessen_HES", "2", "BK40H", "Einzel_0" }, new[] { "Hessen_HES", "2", "BK40H", "Gruppe_1" } })
                 {
                     var werte = new Dictionary<string, string>
                     {
                         { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" }, { "Beruf *", "Arzt" },
-                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", land[0] }, { "Rabattstufe", "Einzel_0" },
+                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", land[0] }, { "Rabattstufe", land[3] },
                         { "Kinder (berücksichtigungsfähig) *", land[1] }
                     };
                     var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
