@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (!analyse.VorhandeneVersorgung.Any()) return;
             // Only these four kinds are taxed. Any other kind returns without touching the stored
             // sums.
-            if (versArt != BT_ST_Versorgungsart.PERSV_Altersversorgung &&
+            if (versArt != BT_ST_Versorgungsart.Alter &&
                 versArt != BT_ST_Versorgungsart.PERSV_AltersvsgBeamtenrecht &&
                 versArt != BT_ST_Versorgungsart.PERSV_ZusatzbausteinVersorgung &&
                 versArt != BT_ST_Versorgungsart.PERSV_EventuelleBeamtenversorgung) return;
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             //// einfließen. Einmal als ausgeschriebene BT_VorhandeneVersorgung mit einem Umweg
             //// und ganz einfach durch die bestehenden Verträge.
 
-            if (versArt == BT_ST_Versorgungsart.PERSV_Altersversorgung || versArt == BT_ST_Versorgungsart.PERSV_ZusatzbausteinVersorgung)
+            if (versArt == BT_ST_Versorgungsart.Alter || versArt == BT_ST_Versorgungsart.PERSV_ZusatzbausteinVersorgung)
             {
                 ////ausführlich spezifizierte BT_VorhandeneVersorgung holen
                 if (versArt == BT_ST_Versorgungsart.PERSV_ZusatzbausteinVersorgung)
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     // The supplementary kind also pulls in the recorded old-age entries, so both
                     // are taxed together.
                     IEnumerable<BT_VorhandenerVersorgungsbaustein> zsVers = analyse.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>()
-                   .Where(vers => vers.ArtID == BT_ST_Versorgungsart.PERSV_Altersversorgung);
+                   .Where(vers => vers.ArtID == BT_ST_Versorgungsart.Alter);
                     if (zsVers.Any())
                     {
                         versorgungen.AddRange(zsVers);
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     // Only the first matching old-age benefit of each contract is taken. Expired
                     // pensions and zero values are skipped, and a contract without one contributes
                     // nothing.
-                    var leistBaustein = version.Leistung.FirstOrDefault(leist => leist.ArtID == BT_ST_Versorgungsart.PERSV_Altersversorgung &&
+                    var leistBaustein = version.Leistung.FirstOrDefault(leist => leist.ArtID == BT_ST_Versorgungsart.Alter &&
                                                                                     leist.BuArtID != BT_ST_BuArtID.BUART_AbgelaufeneRente &&
                                                                                     leist.Wert > 0);
                     if (leistBaustein != null)
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             }
                             else if (version.Produktattribut.Contains(BT_ST_Produktattribut.PROATTR_Geschlossenerfonds))
                             {
-                                vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_GrvUnterPrivat;
+                                vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.BasisRente;
                             }
                             else
                             {
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         // tax base.
                         switch (pVers.RechtlicheGestaltung)
                         {
-                            case BT_ST_RechtlicheGestaltung.RGEST_GrvUnterPrivat:
+                            case BT_ST_RechtlicheGestaltung.BasisRente:
                                 decimal versorgungHP = BT_Steuergroessen.SteuerPflichtAnteilGrv(termin.Year) *
                                                        versorgungHoehe *
                                                        BT_DatenAllgemein.IntZahlweise(z);
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             case BT_ST_RechtlicheGestaltung.PrivateVersicherung:
                                 //// hier wird auch Beschreibung zur Ermittlung der BU- bzw. Veräußerungsbeginns herangezogen
                                 //// und nach Wert * Ertragsanteil gesteuert
-                                if (versArt == BT_ST_Versorgungsart.PERSV_Altersversorgung)
+                                if (versArt == BT_ST_Versorgungsart.Alter)
                                 {
                                     // Used only when the person has no birth date and the
                                     // description carries no term.

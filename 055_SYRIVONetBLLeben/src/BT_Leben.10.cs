@@ -109,10 +109,10 @@ namespace SYRIVO.Net.BL.Leben {
 				// Products whose value is 0 or less yield no component at all.
 				if (vers_wert_decimal > 0) {
 					BT_ST_RechtlicheGestaltung recht = BT_ST_RechtlicheGestaltung.Unbekannt;
-					if (leistung.Produktattribut.Contains(BT_ST_Produktattribut.Zulageberechtigt)) {
+					if (leistung.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente_21)) {
 						// #4629
 						recht = BT_ST_RechtlicheGestaltung.BasisRente;
-					} else if (leistung.Produktattribut.Contains(BT_ST_Produktattribut.Unfallrente)) {
+					} else if (leistung.Produktattribut.Contains(BT_ST_Produktattribut.Riesterrente_20)) {
 						// AV 4940
 						recht = BT_ST_RechtlicheGestaltung.ZulagenRente;
 						BT_ZulagenRente ze = leistung as BT_ZulagenRente;

@@ -47,7 +47,7 @@ namespace Program.Tests.Leben
         /// Rentenkompass (110/133, wie ihn sein Rechnerdienst 087 führt): Personen mit Geburtsdatum und Jahresbrutto,
         /// der Reiter Bedarf (setzt den Versorgungswunsch), dann AngebotAngebotPlus: neben der PrivatRente rechnet er
         /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag; beide zeigen eine mtl. Rente
-        /// nach Steuer.
+        /// nach Steuer, die der BasisRente (016 besteuert sie wie die gesetzliche Rente) unter ihrer Rente vor Steuer.
         /// </summary>
         [Fact]
         public void Rentenkompass_rechnet_BasisRente_mit_Steuerersparnis()
@@ -77,7 +77,8 @@ namespace Program.Tests.Leben
             decimal beitrag = betrag("Zahlbeitrag vor Steuerersparnis");
             decimal ersparnis = betrag("Steuerersparnis");
             Assert.True(ersparnis > 0 && beitrag > ersparnis, beitrag + " / " + ersparnis);
-            Assert.True(betrag("mtl. Rente nach Steuer") > 0);
+            decimal netto = betrag("mtl. Rente nach Steuer"), brutto = betrag("mtl. Rente vor Steuer");
+            Assert.True(netto > 0 && netto < Math.Round(brutto), netto + " / " + brutto);
             basis = worte.IndexOf("PrivatRente");
             Assert.True(betrag("mtl. Rente nach Steuer") > 0);
         }
