@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // Abhängik von der Vorgabe
                     string ubuzEinheitVorgabe = BT_BUEinheitRenteInfo.CreateUbuz(_lebenProdukt, _person, new List<BT_EnumUnfaehigkeitsZusatzAuspraegungBasis>() { BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU });
 
-                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.EUR.ToString())
+                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.Euro_EUR.ToString())
                     {
                         // Einheit bereitstellen
                         ubuzVorgabewertEfi.Einheit = "EUR";
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // caps are skipped and the earlier maximum stays in force.
                             BT_VersicherungssummeOderLeistung hvsol = ((BT_Elementarprodukt)hprod).VersicherungssummeOderLeistung.FirstOrDefault(_vsol =>
                                 _lebenProdukt.VorgabeBerechnung.Any(_vorgabe => _vorgabe.ReferenzAufObjektID == _vsol.ObjektID &&
-                                    _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Waehrung == BT_ST_Waehrungsschluessel.EUR));
+                                    _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR));
 
                             // Maximum nach Ausnahmeregelung ermitteln
                             if (hvsol != null)
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                     // The EUR branch without a work-capacity cover leaves Einheit unset, so the
                     // error texts are built with whatever unit the factory supplied.
-                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.EUR.ToString())
+                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.Euro_EUR.ToString())
                     {
                         BT_ArbeitskraftAbsicherung ubez = _lebenProdukt.GetUnfallrenteUR(_person);
 

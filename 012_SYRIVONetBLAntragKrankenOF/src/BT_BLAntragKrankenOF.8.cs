@@ -270,7 +270,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 						var _versicherungssummeOderLeistung_Krankenhaus = _person.PrivateKrankenversicherung.VersicherungssummeOderLeistung.FirstOrDefault(v => v.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld);
 						if (_versicherungssummeOderLeistung_Krankenhaus == null)
 						{
-							_versicherungssummeOderLeistung_Krankenhaus = new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+							_versicherungssummeOderLeistung_Krankenhaus = new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
 							_person.PrivateKrankenversicherung.VersicherungssummeOderLeistung.Add(_versicherungssummeOderLeistung_Krankenhaus);
 						}
 
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 						var _versicherungssummeOderLeistung_Krankentagegeld = _person.PrivateKrankenversicherung.VersicherungssummeOderLeistung.FirstOrDefault(v => v.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld);
 						if (_versicherungssummeOderLeistung_Krankentagegeld == null)
 						{
-							_versicherungssummeOderLeistung_Krankentagegeld = new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+							_versicherungssummeOderLeistung_Krankentagegeld = new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
 							_person.PrivateKrankenversicherung.VersicherungssummeOderLeistung.Add(_versicherungssummeOderLeistung_Krankentagegeld);
 						}
 

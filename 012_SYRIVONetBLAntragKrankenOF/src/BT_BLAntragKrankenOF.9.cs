@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 						// allowance in EUR; later entries only change the amount.
 						if (_person.PrivatePflegeversicherung.VersicherungssummeOderLeistung == null)
 						{
-							_person.PrivatePflegeversicherung.VersicherungssummeOderLeistung = new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+							_person.PrivatePflegeversicherung.VersicherungssummeOderLeistung = new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
 						}
 						_person.PrivatePflegeversicherung.VersicherungssummeOderLeistung.Wert = wertBeitrag;
 					}

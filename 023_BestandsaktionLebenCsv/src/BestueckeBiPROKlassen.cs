@@ -1158,7 +1158,7 @@ namespace BestandsaktionLebenCsv
                 if (!string.IsNullOrEmpty(sqlDataReader.GetString(sqlDataReader.GetOrdinal("Nettobeitrag"))))
                 {
                     BT_Beitrag nettobeitrag = new BT_Beitrag();
-                    nettobeitrag.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    nettobeitrag.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     nettobeitrag.ArtID = BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02;
                     nettobeitrag.Betrag = Convert.ToDecimal(sqlDataReader.GetString(sqlDataReader.GetOrdinal("Nettobeitrag")));
                     produkt.Beitrag.Add(nettobeitrag);
@@ -1168,7 +1168,7 @@ namespace BestandsaktionLebenCsv
                 if (!string.IsNullOrEmpty(sqlDataReader.GetString(sqlDataReader.GetOrdinal("Bruttobeitrag"))))
                 {
                     BT_Beitrag bruttobeitrag = new BT_Beitrag();
-                    bruttobeitrag.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    bruttobeitrag.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     bruttobeitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                     bruttobeitrag.Betrag = Convert.ToDecimal(sqlDataReader.GetString(sqlDataReader.GetOrdinal("Bruttobeitrag")));
 
@@ -1355,7 +1355,7 @@ namespace BestandsaktionLebenCsv
                 if (!string.IsNullOrEmpty(sqlDataReader.GetString(sqlDataReader.GetOrdinal("Teilbetrag_BUZ"))))
                 {
                     BT_Beitrag beitrag = new BT_Beitrag();
-                    beitrag.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    beitrag.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                     beitrag.Betrag = Convert.ToDecimal(sqlDataReader.GetString(sqlDataReader.GetOrdinal("Teilbetrag_BUZ")));
                     arbeitskraftAbsicherung.Beitrag.Add(beitrag);

@@ -309,7 +309,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         bestehenderUUKrankentagesgeld.Wert = wert;
                         // The currency is set only for a positive amount; with 0 or null an
                         // existing currency stays unchanged.
-                        if (bestehenderUUKrankentagesgeld.Wert > 0) bestehenderUUKrankentagesgeld.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                        if (bestehenderUUKrankentagesgeld.Wert > 0) bestehenderUUKrankentagesgeld.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     }
 
                     break;

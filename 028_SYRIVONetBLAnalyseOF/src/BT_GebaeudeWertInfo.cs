@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // Only the current value basis carries a currency (EUR); the 1914 value keeps Waehrung
             // null.
             if (immobilie.Werteinheit == BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20)
-                immobilie.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                immobilie.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
             else
                 immobilie.Waehrung = null;
         }

@@ -676,7 +676,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			if (versorgung != null) {
 				if (_wert > 0) {
 					versorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
-					versorgung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+					versorgung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 					versorgung.Wert = _wert;
 				} else {
 					partner.VorhandeneVersorgung.Remove(versorgung);

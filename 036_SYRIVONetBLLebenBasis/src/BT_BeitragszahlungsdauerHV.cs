@@ -493,14 +493,14 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 xHauptversicherung.Beitrag.Add(new BT_Beitrag()
                 {
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                 });
             }
             if (!xZusatzversicherungBeiträge.Any())
             {
                 _lebenProdukt.Beitrag.Add(new BT_Beitrag()
                 {
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                 });
             }
 

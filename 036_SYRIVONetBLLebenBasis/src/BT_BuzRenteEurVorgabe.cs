@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (vsol.Wert == null)
                     {
                         vsol.Werteinheit = BT_ST_Werteinheit.EuroMonatlich;
-                        vsol.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                        vsol.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     }
                 }
             }

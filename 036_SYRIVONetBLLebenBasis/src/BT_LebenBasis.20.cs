@@ -369,7 +369,7 @@ public partial class BT_LebenBasis : BT_Basis
             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
             Auszahlungsweise = _zahlweise,
             Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
-            Waehrung = BT_ST_Waehrungsschluessel.EUR,
+            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
             MaxWert = _maxWertBuRente,
             MaxWertDynamik = _maxWertDynamik,
         };

@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (this.TAA.HatKrankenVersicherung())
             {
                 // Versicherungen heraussuchen.
-                foreach (BT_KrankenProdukt krankenProdukt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<BT_KrankenProdukt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Krankheitskosten_und_Krankenhaustagegeldversicherung))
+                foreach (BT_KrankenProdukt krankenProdukt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<BT_KrankenProdukt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Krankenversicherung_020))
                 {
                     BT_EnumBeitragBasis beitragBasis = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
 

@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 // A null value is written as well, which clears the entry.
                 versoderLeistung.Wert = _vorgabeWert;
-                versoderLeistung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                versoderLeistung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                 // LV aDB nicht notwendig
                 versoderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
@@ -558,7 +558,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     foreach (BT_Beitrag vorgabeBeitrag in beitragsliste)
                     {
                         vorgabeBeitrag.Betrag = _vorgabeWert;
-                        vorgabeBeitrag.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                        vorgabeBeitrag.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     }
                 }
             }

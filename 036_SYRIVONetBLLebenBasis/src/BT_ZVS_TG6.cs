@@ -715,8 +715,8 @@ namespace SYRIVO.Net.BL.LebenBasis
           tagegeld = new BT_VersicherungssummeOderLeistung
           {
             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld,
-            Werteinheit = BT_ST_Werteinheit.A78,
-            Waehrung = BT_ST_Waehrungsschluessel.EUR
+            Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
+            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
           };
 
           tarif.VersicherungssummeOderLeistung.Add(tagegeld);

@@ -813,7 +813,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                     {
                                         Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                         Werteinheit = BT_ST_Werteinheit.EURO,
-                                        Waehrung = BT_ST_Waehrungsschluessel.EUR
+                                        Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                                     };
                                 uvers.VersicherungssummeOderLeistung.Add(vsL);
                             }

@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.Kranken
                 {
                     ArtID = BT_ST_Versorgungsart.Pflege,
                     Wert = wert,
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                     Pflegestufe = stufe,
                     Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 } as BT_Versorgungsbaustein;

@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.Kranken
                             versicherungssumme = new BT_VersicherungssummeOderLeistung()
                             {
                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld,
-                                Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                                 Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                             };
                             tarifNpv.VersicherungssummeOderLeistung.Add(versicherungssumme);
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.Kranken
                             leistung = new BT_VersicherungssummeOderLeistung()
                             {
                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld,
-                                Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                                 Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                                 Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                             };
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.Kranken
                             var leistung = ep.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                             if (leistung == null)
                             {
-                                ep.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Wert = versicherungssumme.Wert * NPVTagessatz, Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Waehrung = BT_ST_Waehrungsschluessel.EUR });
+                                ep.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Wert = versicherungssumme.Wert * NPVTagessatz, Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR });
                             }
                             else if (leistung.Wert != (versicherungssumme.Wert * NPVTagessatz))
                             {

@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.Kranken
             if (!_tar.AnwartschaftID.HasValue)
                 _tar.AnwartschaftID = BT_ST_Anwartschaft.KeineAnwartschaft_0;
 
-            BT_Beitrag beitrag = new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+            BT_Beitrag beitrag = new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
 
             if (IstAuslandsreisekranken(_tar.TarifID))
                 beitrag.Zahlungsweise = _tar.GewuenschteZahlungsweise.GetValueOrDefault();

@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.Kranken
                             zuschlag.Wert = Math.Round(((currTariff.Tarifbeitrag() - abschlag.Value) ?? 0m) * .1m, 2, MidpointRounding.AwayFromZero); // Normal auf Faktor 10 aufteilen
 
                         zuschlag.Werteinheit = Datentypen.BT_ST_Werteinheit.EuroMonatlich;
-                        zuschlag.Waehrung = Datentypen.BT_ST_Waehrungsschluessel.EUR;
+                        zuschlag.Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR;
                         // Conditions are appended, so calling this twice adds a second surcharge.
                         currTariff.Kondition.Add(zuschlag);
                     }

@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.BAV
                         _lebenProdukt.Beitrag.Add(_bav_btrg);
                     }
                     _bav_btrg.Betrag = _vorgabe;
-                    _bav_btrg.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    _bav_btrg.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                 }
                 else if (leistungsVorgaben.Any())
                 {
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.BAV
                         _lebenProdukt.VersicherungssummeOderLeistung.Add(_bav_leist);
                     }
                     _bav_leist.Wert = _vorgabe;
-                    _bav_leist.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    _bav_leist.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                 }
             }
         }

@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.BAV
                                                                BT_EnumVersicherungssummeOderLeistungBasis.
                                                                    GarantierteRente,
                                                            Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
-                                                           Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                                                           Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                                                            Wert = betrag,
                                                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatsleistung,
                                                            ObjektID = vb.ReferenzAufObjektID

@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.BAV
                 var AnteilAN = produkt.Beitrag.FirstOrDefault(x => x.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                 if (AnteilAN == null)
                 {
-                    AnteilAN = new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.Arbeitnehmerbeitrag, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+                    AnteilAN = new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.Arbeitnehmerbeitrag, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
                     produkt.Beitrag.Add(AnteilAN);
                 }
 
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.BAV
                 beitrag = new BT_Beitrag
                               {
                                   ArtID = BT_EnumBeitragErweitert.Arbeitgeberbeitrag,
-                                  Waehrung = BT_ST_Waehrungsschluessel.EUR
+                                  Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                               };
                 lebenProdukt.Beitrag.Add(beitrag);
             }
@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.BAV
 
             if (ges == null)
             {
-                ges = new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+                ges = new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
                 produkt.Beitrag.Add(ges);
             }
             // The total is rebuilt from scratch on every call, so it must run again after any part
@@ -273,9 +273,9 @@ namespace SYRIVO.Net.BL.BAV
                 an.Betrag = Math.Max(_gesBeitrag.Value - (ag.Betrag ?? 0M), 0);
                 ag.Betrag = _gesBeitrag.Value - an.Betrag.Value;
                 if (!an.Waehrung.HasValue)
-                    an.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    an.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                 if (!ag.Waehrung.HasValue)
-                    ag.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    ag.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
             }
         }
         #endregion //Arbeitnehmer- / Arbeitgeberzusage

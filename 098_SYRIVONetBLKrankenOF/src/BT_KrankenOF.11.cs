@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 			else if (_efi.Schluessel == "RisikozuschlaegeTarifEur")
 			{
 				kondition.Werteinheit = BT_ST_Werteinheit.Waehrung;
-				kondition.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+				kondition.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 			}
 
 			// Marked as manual so it can be told apart from surcharges that did not come from this

@@ -1118,7 +1118,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         _krankenProdukt.Beitrag.Add(new BT_Beitrag()
                         {
                             ArtID = BT_EnumBeitragErweitert.Wunschbeitrag,
-                            Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                             Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Betrag = 0.00M
 

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.KrankenOF {
                     // left alone. Only the first matching entry is changed.
                     BT_VersicherungssummeOderLeistung VsSgl = T.VersicherungssummeOderLeistung.FirstOrDefault(_vs => {
                         return _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld &&
-                                _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR &&
+                                _vs.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR &&
                                 _vs.Werteinheit == BT_ST_Werteinheit.MON &&
                                 _vs.Auszahlungsweise != BT_ST_Zahlungsweise.IUE;
                     });

@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             // so that no duplicates arise.
             if (baustein == null) // 2021-06-03
             {
-              baustein = new BT_Versorgungsbaustein() { ArtID = BT_ST_Versorgungsart.Alter, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+              baustein = new BT_Versorgungsbaustein() { ArtID = BT_ST_Versorgungsart.Alter, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR };
               AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(baustein);
             }
             baustein.Wert = _efi.WertDezimal();

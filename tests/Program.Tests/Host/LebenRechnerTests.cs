@@ -231,6 +231,35 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, BU mit "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche": der Host rechnet den Zusatz TG6 über seinen
+        /// Kranken-Dienst (der Client-Endpunkt seiner .exe.config, daher läuft der Host auf dessen Port), und die Ausgabe
+        /// nennt den Tagessatz von 15 EUR und einen Beitrag für TG6.
+        /// </summary>
+        [Fact]
+        public void D_BU_mit_Krankentagegeld_TG6_zeigt_Tagessatz_und_Beitrag()
+        {
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            var kranken = System.Xml.Linq.XDocument.Load(Path.Combine(Wurzel(), "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config"))
+                .Descendants("endpoint").Single(e => (string)e.Attribute("contract") == "KVWebServiceTest.IService_WSKrankenSpezial");
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BU" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1988-09-12T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                    { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null }, { "Anteil der Bürotätigkeit *", null },
+                    { "Leitungsfunktion *", null }, { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1500" }
+                });
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string> { { "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche (Tagessatz 15 EUR) *", "True" } });
+                string au = (string)antwort["au"];
+                Assert.True(!string.IsNullOrEmpty(au), json.Serialize(antwort["r"]) + json.Serialize(antwort["j"]));
+                Assert.Equal(15m, Betrag(au, "t&#228;glich</span>.*?([0-9,]+) EUR"));
+                Assert.True(Betrag(au, "Beitrag f&#252;r TG6 zus&#228;tzlich</span>.*?([0-9,]+) EUR") > 0, au);
+            }, new Uri(kranken.Attribute("address").Value).Port);
+        }
+
+        /// <summary>
         /// Benutzerverwaltung (D's BE, 039) mit dem SQL-Server-Ersatz am Port des Hosts: die Wahl der Rolle "Vertrieb"
         /// der Beispieldaten beantwortet D mit ihrem Reiter, ihre Rechte und Tarife angehakt.
         /// </summary>
@@ -262,12 +291,12 @@ namespace Program.Tests.Host
         }
 
         /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
-        internal static void MitHost(Action<string> test)
+        internal static void MitHost(Action<string> test, int port = 0)
         {
             string wurzel = Wurzel();
             string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
             string exe = Path.Combine(wurzel, "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe");
-            int port = FreierPort();
+            if (port == 0) port = FreierPort();
             string reservierungen = Path.Combine(Path.GetTempPath(), "urlacl-" + Guid.NewGuid().ToString("N"));
             // BtPlusPfad des Hosts ist relativ zur Wurzel des Repositorys.
             var startInfo = new ProcessStartInfo("mono", "\"" + exe + "\" http://localhost:" + port + "/Navigation")

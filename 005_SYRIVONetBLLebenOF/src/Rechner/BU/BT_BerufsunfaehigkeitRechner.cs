@@ -1175,7 +1175,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         if (!vsOderLs.Werteinheit.HasValue || !vsOderLs.Waehrung.HasValue)
                         {
                             vsOderLs.Werteinheit = BT_ST_Werteinheit.EURO;
-                            vsOderLs.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                            vsOderLs.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                         }
                         break;
                     }

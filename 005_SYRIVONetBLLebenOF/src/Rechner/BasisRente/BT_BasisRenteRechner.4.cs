@@ -555,9 +555,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
               _efiHoeheDerRente.AuswahlListe.RemoveAll(
                 delegate(BT_AuswahlEintrag<string> _e)
                   {
-                    return _e.Schluessel != BT_ST_Waehrungsschluessel.EUR.ToString();
+                    return _e.Schluessel != BT_ST_Waehrungsschluessel.Euro_EUR.ToString();
                   });
-              BT_BUEinheitRenteInfo.FuelleBiPro(BT_ST_Waehrungsschluessel.EUR.ToString(), _lebenProdukt, _person, AlleBuzAuspraegungen);
+              BT_BUEinheitRenteInfo.FuelleBiPro(BT_ST_Waehrungsschluessel.Euro_EUR.ToString(), _lebenProdukt, _person, AlleBuzAuspraegungen);
             }
             _optimierungBuzSchluessel =
               BT_OptimierungBuzInfoBasisRente.GetBuzOptimierung(_lebenProdukt);
@@ -567,14 +567,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
               _efiHoeheDerRente.AuswahlListe.RemoveAll(
                 delegate(BT_AuswahlEintrag<string> _e)
                   {
-                    return _e.Schluessel != BT_ST_Waehrungsschluessel.EUR.ToString();
+                    return _e.Schluessel != BT_ST_Waehrungsschluessel.Euro_EUR.ToString();
                   });
-              BT_BUEinheitRenteInfo.FuelleBiPro(BT_ST_Waehrungsschluessel.EUR.ToString(), _lebenProdukt, _person, AlleBuzAuspraegungen);
+              BT_BUEinheitRenteInfo.FuelleBiPro(BT_ST_Waehrungsschluessel.Euro_EUR.ToString(), _lebenProdukt, _person, AlleBuzAuspraegungen);
             }
             _efiHoeheDerRente.AddTo(_efiGruppe, _person, GetWertZvsObj, SetWertInZvsObj);
             // The range depends on the unit: EUR uses product and user limits, otherwise a
             // percentage from 0.01 to 999.
-            if (_efiHoeheDerRente.Wert == BT_ST_Waehrungsschluessel.EUR.ToString())
+            if (_efiHoeheDerRente.Wert == BT_ST_Waehrungsschluessel.Euro_EUR.ToString())
             {
               BT_ErfassungsfeldInfo<decimal?> _efiVorgabeBuRente =
                 BT_LebenEfiFactory.BuzVorgabeBuRenteEfi(_lebenProdukt, _person, AlleBuzAuspraegungen);

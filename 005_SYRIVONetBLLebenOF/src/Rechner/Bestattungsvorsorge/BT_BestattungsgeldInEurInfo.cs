@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 
             vsol.Wert = _wert;
             vsol.Werteinheit = BT_ST_Werteinheit.EURO;
-            vsol.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+            vsol.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
         }
 
         /// <summary>

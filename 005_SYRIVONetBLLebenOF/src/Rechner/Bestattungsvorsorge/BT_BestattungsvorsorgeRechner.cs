@@ -1444,7 +1444,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 				decimal? gesamtSumme = bestattungsSummen.Sum((BT_VersicherungssummeOderLeistung x) => x.Wert);
 				versicherungssumme.Wert = gesamtSumme;
 				versicherungssumme.Werteinheit = BT_ST_Werteinheit.Waehrung;
-				versicherungssumme.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+				versicherungssumme.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 				// Every partial amount is linked to the object ID of the total sum so that the
 				// parts belong to that total in the product data.
 				foreach (BT_VersicherungssummeOderLeistung bestattungsSumme in bestattungsSummen)

@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                 BT_Beitrag beitrag = new BT_Beitrag
                     {
                         Betrag = BT_Vorgabewert.GetVorgabeWert(lebenProdukt),
-                        Waehrung = BT_ST_Waehrungsschluessel.EUR, 
+                        Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR, 
                         Zahlungsweise = lebenElementarProdukt.GewuenschteZahlungsweise
                     };
 

@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                             if (summeOderLeistung.Werteinheit == null || summeOderLeistung.Waehrung == null)
                             {
                                 summeOderLeistung.Werteinheit = BT_ST_Werteinheit.Waehrung;
-                                summeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                                summeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                             }
                             break;
                         }

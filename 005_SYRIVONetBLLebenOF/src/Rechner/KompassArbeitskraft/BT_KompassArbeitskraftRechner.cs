@@ -1995,7 +1995,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 {
                     ArtID = BT_ST_Versorgungsart.KeineVorgabe,
                     Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                 };
                 AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungsSumme);
             }
@@ -2010,7 +2010,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 {
                     ArtID = BT_ST_Versorgungsart.KeineVorgabe,
                     Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                 };
                 AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungsSumme2);
             }
@@ -2079,7 +2079,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         {
                             ArtID = BT_ST_Versorgungsart.KeineVorgabe,
                             Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
-                            Waehrung = BT_ST_Waehrungsschluessel.EUR
+                            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                         };
                         AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungswunschKeineVorgabeNetto);
                     }
@@ -2094,7 +2094,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         {
                             ArtID = BT_ST_Versorgungsart.KeineVorgabe,
                             Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
-                            Waehrung = BT_ST_Waehrungsschluessel.EUR
+                            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                         };
                         AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungswunschBavNetto);
                     }

@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             {
                 Wert = wert,
                 Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
-                Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                 Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
 

@@ -643,8 +643,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         lkw,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="motorrad")]
         motorrad,
-        [System.Runtime.Serialization.EnumMember(Value="Krankheitskosten_und_Krankenhaustagegeldversicherung")]
-        Krankheitskosten_und_Krankenhaustagegeldversicherung,
         [System.Runtime.Serialization.EnumMember(Value="Number42")]
         Number42,
         [System.Runtime.Serialization.EnumMember(Value="Number43")]

@@ -527,8 +527,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ZimbabweDollar_ZWD,
         [System.Runtime.Serialization.EnumMember(Value="Code_EUR")]
         Code_EUR,
-        [System.Runtime.Serialization.EnumMember(Value="EUR")]
-        EUR,
         [System.Runtime.Serialization.EnumMember(Value="EURO_41")]
         EURO_41,
         [System.Runtime.Serialization.EnumMember(Value="Euro")]
@@ -628,8 +626,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMember(Value="71")]
         PSPferdestaerke_71,
-        [System.Runtime.Serialization.EnumMember(Value="A78")]
-        A78,
         [System.Runtime.Serialization.EnumMember(Value="Auszahlung")]
         Auszahlung,
         [System.Runtime.Serialization.EnumMember(Value="EinmalEinheit")]

@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     decimal? wunschbeitrag_belegt = wunschbeitrag;
                     // Falls nicht vorhanden, Beitrag anlegen
                     if (!_produkt.Beitrag.Any((BT_Beitrag _beitrag) => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag))
-                        _produkt.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragErweitert.Wunschbeitrag, Waehrung = BT_ST_Waehrungsschluessel.EUR, Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1, Betrag = 0 });
+                        _produkt.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragErweitert.Wunschbeitrag, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR, Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1, Betrag = 0 });
 
                     // Beitrag holen und wunschbeitrag_belegt holen oder Betrag wird auf 0 gesetzt
                     BT_Beitrag beitrag = _produkt.Beitrag.FirstOrDefault((BT_Beitrag _beitrag) => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag);
