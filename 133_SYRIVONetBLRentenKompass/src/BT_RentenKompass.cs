@@ -1176,13 +1176,13 @@ namespace SYRIVO.Net.BL.RentenKompass {
 				return;
 			}
 
-			decimal? steuerersparnis = _versSumme.NettoWert - anfangsVersorgung.NettoWert;
+			decimal? steuerersparnis = (_versSumme.NettoWert ?? _versSumme.GewichteterNettoWertHeute) - (anfangsVersorgung.NettoWert ?? anfangsVersorgung.GewichteterNettoWertHeute);
 			decimal? bruttoRenteDasDerProdukt = GetBruttoRenteGesamt(_produkt);
 
 			// Limits the net gain over the baseline to the product's gross pension, so tax effects
 			// cannot make net provision rise by more than the pension pays out.
 			if (steuerersparnis > bruttoRenteDasDerProdukt) {
-				_versSumme.NettoWert = _versSumme.NettoWert - (steuerersparnis - bruttoRenteDasDerProdukt);
+				_versSumme.NettoWert = (_versSumme.NettoWert ?? _versSumme.GewichteterNettoWertHeute) - (steuerersparnis - bruttoRenteDasDerProdukt);
 			}
 		}
 
@@ -1193,7 +1193,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 					return vs.GewichteterNettoWertRentenBeginn ?? 0;
 				}
 				else {
-					return vs.NettoWert ?? 0;
+					return vs.NettoWert ?? vs.GewichteterNettoWertHeute ?? 0;
 				}
 			}
 			return 0;

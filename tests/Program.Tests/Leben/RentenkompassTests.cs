@@ -47,7 +47,8 @@ namespace Program.Tests.Leben
         /// Rentenkompass (110/133, wie ihn sein Rechnerdienst 087 führt): Personen mit Geburtsdatum und Jahresbrutto,
         /// der Reiter Bedarf (setzt den Versorgungswunsch), dann AngebotAngebotPlus: neben der PrivatRente rechnet er
         /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag; beide zeigen eine mtl. Rente
-        /// nach Steuer, die der BasisRente (016 besteuert sie wie die gesetzliche Rente) unter ihrer Rente vor Steuer.
+        /// nach Steuer, die der BasisRente (016 besteuert sie wie die gesetzliche Rente) unter ihrer Rente vor Steuer und
+        /// gleich der Nettorentenlücke des Bedarfs (die Suche der Bruttorente schließt sie).
         /// </summary>
         [Fact]
         public void Rentenkompass_rechnet_BasisRente_mit_Steuerersparnis()
@@ -58,12 +59,13 @@ namespace Program.Tests.Leben
             ((BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 50000m;
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { personen });
 
-            List<string> worte;
+            List<string> worte, bedarf;
             string altesVerzeichnis = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             try
             {
                 rechner.GetTabErfassungsfeld("Bedarf", false);
+                bedarf = rechner.ErzeugeBildschirmausgabe("Bedarf").Item1.SelectMany(Worte).ToList();
                 rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
                 worte = rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus").Item1.SelectMany(Worte).ToList();
             }
@@ -79,6 +81,8 @@ namespace Program.Tests.Leben
             Assert.True(ersparnis > 0 && beitrag > ersparnis, beitrag + " / " + ersparnis);
             decimal netto = betrag("mtl. Rente nach Steuer"), brutto = betrag("mtl. Rente vor Steuer");
             Assert.True(netto > 0 && netto < Math.Round(brutto), netto + " / " + brutto);
+            decimal luecke = decimal.Parse(bedarf[bedarf.IndexOf("Nettorentenlücke") + 1].Replace(" EUR", ""), CultureInfo.GetCultureInfo("de-DE"));
+            Assert.True(Math.Abs(netto - luecke) <= 1.5m, netto + " / " + luecke);
             basis = worte.IndexOf("PrivatRente");
             Assert.True(betrag("mtl. Rente nach Steuer") > 0);
         }
