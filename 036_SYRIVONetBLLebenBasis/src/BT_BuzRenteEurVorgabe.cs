@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_buzRente != null)
             {
                 BT_VersicherungssummeOderLeistung vsolBuz = _buzRente.VersicherungssummeOderLeistung.FirstOrDefault(_x =>
-                    _x.Werteinheit == BT_ST_Werteinheit.EuroMonatlich && _x.ObjektID != null);
+                    _x.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _x.ObjektID != null);
 
                 // A percentage entry counts as a valid input, so no minimum is forced onto it.
                 bool hatProzentAngaben = _buzRente.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.Prozent_10

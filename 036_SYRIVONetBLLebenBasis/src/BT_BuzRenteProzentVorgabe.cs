@@ -112,12 +112,12 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // The entry must have both the percentage unit and an object ID; entries without
                 // an ID are ignored here.
                 BT_VersicherungssummeOderLeistung vsol = buz.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Rentenfaktorprozent && _x.ObjektID != null);
-                bool vsolPapierkorb = buz.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.Papierkorb && _x.ObjektID != null);
+                bool vsolPapierkorb = buz.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _x.ObjektID != null);
 
                 string zusatz = "Einschlussprozentsatz der BUZ-Rente " + PersonZusatz(_person);
 
-                // No percentage entry and no Papierkorb entry means no value has been given, so
-                // Min is set. An existing Papierkorb entry suppresses this correction.
+                // No percentage entry and no euro entry means no value has been given, so
+                // Min is set. An existing euro entry suppresses this correction.
                 if (vsol == null && !vsolPapierkorb)
                 {
                     SetBuzRenteProzentwert(BT_BuzRenteProzentVorgabe.Min, Lebenprodukt, _person, _alleAuspraegungen);

@@ -151,6 +151,33 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Risikoleben (RI) mit BUZ: nach "weitere Eingaben" und "Arbeitskraft absichern" nimmt die
+        /// BUZ-Rente in EUR monatlich den eingegebenen Betrag; die Korrekturen setzen sie nicht auf ein Minimum zurück.
+        /// </summary>
+        [Fact]
+        public void D_Risikoleben_mit_BUZ_nimmt_die_eingegebene_BU_Rente()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "RI" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1990-02-17T12:00:00" }, { "Ausgeübte Tätigkeit *", "Krankenschwester" }, { "Nikotinkonsum *", "False" }, { "Versicherungssumme in EUR *", "150000" }
+                });
+                foreach (var schalter in new[] { "weitere Eingaben", "Arbeitskraft absichern *" })
+                {
+                    ((ArrayList)Blaetter(antwort).Single(f => (string)f["A"] == schalter)["Z"]).Add("KZ:0"); // Aktualisiert
+                    antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string> { { schalter, "True" } });
+                }
+                // "Vorgabewert in EUR *" heißen die Summe der Hauptversicherung und die BUZ-Rente: nur die letzte ändert sich.
+                Blaetter(antwort).Last(f => (string)f["A"] == "Vorgabewert in EUR *")["A"] = "BUZ-Rente";
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string> { { "Höhe der Rente", "_EUR" }, { "BUZ-Rente", "800" } });
+                Assert.Equal(800m, Betrag((string)antwort["au"], "monatliche Rente bis Alter 67</span>.*?([0-9.]+,[0-9]{2}) EUR"));
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, Pflegerente (PF), zwei Rechnungen in einer Sitzung: die lebenslange Deckung trägt danach keine
         /// Laufzeit, die gegen das Endalter der Begrenzungen liefe, und die Zeilen der Pflegestufen zeigen die
         /// Jahresbeträge der Rechenkern-Vertretung (Pflegestufe III: 100 % von zwölf Monatsrenten), nicht die Prozentsätze.
