@@ -30,6 +30,13 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "A.BU.2.1:BT000_BU.Z8,BT000_BU.Z9,BT000_BU.Z15,BT000_BU.Z7,BT000_BU.Z16",
         "BT005A5.3:BT005_Z1,Eintrittsalter,VBeginn,VEnde,BT000_Z2,MonatlicheRente,VDauer,BT005_Z3,Beitrag3",
         "0_A29b.2:BT000_Z48,Brutto,Netto",
+        // Krankentagegeld TG6 zur BU: eigener Baustein (Tagessatz, Beitrag) und in der Beitragsgruppe 0_A29 die Zeile
+        // des TG6-Beitrags und die Summe, die die Gruppe mit einem Zusatz abschließt.
+        "A.KV2.4:BT000_Z8,VP,BT000_ZVS.Z2,Beitrag,KTG,Beginn",
+        "0_A29c.1:Brutto,BT000_Z48",
+        "0_A29c.2:Brutto,BT000_Z48",
+        "0_A29e.2:Brutto,Netto",
+        "0_A29e.3:Brutto,Netto",
         "5_A3a.4:EndeVertrag" } },
     { "BT_Leben_VVG.elmevex", new[] {
         "P_Kopf:Angebot,Produkt",

@@ -227,11 +227,15 @@ namespace Program.Tests.Host
         /// <summary>
         /// CalneDex D, Druck des BU-Angebots mit dem Umfang Individuell (Seite Angebot): die Seitenauswahl findet ihre
         /// Seiten, und das PDF nennt den Kunden, die garantierte Monatsrente, den zu zahlenden Beitrag und in der
-        /// Fußzeile den Stand der Druckstücknummer.
+        /// Fußzeile den Stand der Druckstücknummer; mit dem Krankentagegeld TG6 (der Host am Port seines Kranken-Dienstes)
+        /// auch die TG6-Zeile der Beitragsgruppe und den TG6-Beitrag der Ausgabe.
         /// </summary>
         [Fact]
         public void D_BU_Druck_Individuell_nennt_Kunde_Rente_und_Nettobeitrag()
         {
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            var kranken = System.Xml.Linq.XDocument.Load(Path.Combine(Wurzel(), "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config"))
+                .Descendants("endpoint").Single(e => (string)e.Attribute("contract") == "KVWebServiceTest.IService_WSKrankenSpezial");
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
@@ -242,6 +246,8 @@ namespace Program.Tests.Host
                     { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null },
                     { "Anteil der Bürotätigkeit *", null }, { "Leitungsfunktion *", null }, { "Mtl. BU-Rente garantiert in EUR *", "1750" }
                 });
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string> { { "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche (Tagessatz 15 EUR) *", "True" } });
+                decimal tg6 = Betrag((string)antwort["au"], "Beitrag f&#252;r TG6 zus&#228;tzlich</span>.*?([0-9,]+) EUR");
                 antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string>(), 2);
                 antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string>
                 {
@@ -254,7 +260,9 @@ namespace Program.Tests.Host
                 Assert.Contains("1.750,00 EUR", text);
                 Assert.DoesNotContain("kein Beitrag", text);
                 Assert.DoesNotContain("yyyyMM", text);
-            });
+                Assert.Contains("zur Krankentagegeld-Versicherung", text);
+                Assert.Contains(tg6.ToString("N2", new System.Globalization.CultureInfo("de-DE")) + " EUR", text);
+            }, new Uri(kranken.Attribute("address").Value).Port);
         }
 
         /// <summary>
