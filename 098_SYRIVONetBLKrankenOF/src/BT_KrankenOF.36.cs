@@ -46,12 +46,12 @@ namespace SYRIVO.Net.BL.KrankenOF
 			{
 				if (!produkt.HatTarife(new List<string>
 				{
-					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS),
-					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS_Leistungspaket),
-					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF),
-					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS),
-					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS_Leistungspaket),
-					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF_Leistungspaket)
+					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS2),
+					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS3),
+					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS4),
+					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS6),
+					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF3),
+					BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF6)
 				}))
 				{
 					string tagegeld = BT_InfoTarifBasis<BT_TagegeldSelbststInfo>.GetKleinerenWert(produkt);
@@ -80,12 +80,12 @@ namespace SYRIVO.Net.BL.KrankenOF
 			{
 				tagegeldAusWochentagegeld.AddTo(gruppe, produkt, GetWertProduktObj, tagegeldAusWochentagegeld.StandardWert, SetWertProduktObj, false);
 
-				if (produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS)) ||
-				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS_Leistungspaket)) ||
-				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF)) ||
-				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS)) ||
-				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS_Leistungspaket)) ||
-				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF_Leistungspaket)))
+				if (produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS2)) ||
+				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS3)) ||
+				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS4)) ||
+				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS6)) ||
+				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF3)) ||
+				    produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF6)))
 				{
 					if (tsTarif != null && (tsTarif.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Bemessungsentgelt ||
 					                        tsTarif.WeitereBerechnungsgrundlage == BT_ST_WeitereBerechnungsgrundlage.Verguetungsanspruch))
@@ -226,12 +226,12 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 					List<IBT_Meldung> rueckgabeListe = MeldungenTagegeldSatz(produkt, new List<string>
 					{
-						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS),
-						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS_Leistungspaket),
-						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF),
-						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS),
-						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS_Leistungspaket),
-						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF_Leistungspaket),
+						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS2),
+						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS3),
+						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS4),
+						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS6),
+						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF3),
+						BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF6),
 					});
 					// With one message, it is attached only when the lower daily rate is not a
 					// multiple of 5. With two messages, the first one goes to the first rate field
@@ -397,12 +397,12 @@ namespace SYRIVO.Net.BL.KrankenOF
 						tagessatzTS2.UpdateNoetig = true;
 						List<IBT_Meldung> meldungenTagessatz = MeldungenTagegeldSatz(produkt, new List<string>
 						{
-							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS),
-							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS_Leistungspaket),
-							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF),
-							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS),
-							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TFS_Leistungspaket),
-							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF_Leistungspaket),
+							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS2),
+							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS3),
+							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS4),
+							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TS6),
+							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF3),
+							BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.TF6),
 						});
 						if (meldungenTagessatz != null && meldungenTagessatz.Count > 0)
 						{

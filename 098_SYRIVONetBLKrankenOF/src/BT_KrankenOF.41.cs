@@ -781,10 +781,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         // The tariff choice is applied only when one of the four employee sickness
                         // allowance tariffs is already present.
-                        if (_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter.ToString()) ||
-                           _krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter_Ohne_7III_ESTG.ToString()) ||
-                           _krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter_ArztStudent_ANV.ToString()) ||
-                           _krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter_Ohne_ANUG.ToString()))
+                        if (_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.TA6.ToString()) ||
+                           _krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.TA13.ToString()) ||
+                           _krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.TA26.ToString()) ||
+                           _krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.TA52.ToString()))
                         {
                             BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(_erfassungInfo.WertText(), _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
                         }
@@ -872,7 +872,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             if (person14 == null)
                             {
-                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter.ToString(),
+                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TA6.ToString(),
                                     _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
 
                                 // Each of these returns ends the method.
@@ -883,7 +883,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             if (berufkriterien.TAxVersbar(6))
                             {
-                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter.ToString(),
+                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TA6.ToString(),
                                     _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
 
                                 return;
@@ -891,7 +891,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             if (berufkriterien.TAxVersbar(13))
                             {
-                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter_Ohne_7III_ESTG.ToString(),
+                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TA13.ToString(),
                                     _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
 
                                 return;
@@ -899,7 +899,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             if (berufkriterien.TAxVersbar(26))
                             {
-                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter_ArztStudent_ANV.ToString(),
+                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TA26.ToString(),
                                     _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
 
                                 return;
@@ -907,7 +907,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             if (berufkriterien.TAxVersbar(52))
                             {
-                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter_Ohne_ANUG.ToString(),
+                                BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TA52.ToString(),
                                     _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
 
                                 return;

@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             {
                 return new BT_TagegeldArbeiterInfo
                 {
-                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BZL6 },
+                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.TA6 },
                     Text = "6"
                 };
             }
@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             {
                 return new BT_TagegeldArbeiterInfo
                 {
-                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BZL13 },
+                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.TA13 },
                     Text = "13"
                 };
             }
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             {
                 return new BT_TagegeldArbeiterInfo
                 {
-                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BZL26 },
+                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.TA26 },
                     Text = "26"
                 };
             }
@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             {
                 return new BT_TagegeldArbeiterInfo
                 {
-                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BZL52 },
+                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.TA52 },
                     Text = "52"
                 };
             }

@@ -44,6 +44,37 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Vollversicherung (bt KV): Person, dann Beruf und Stellung, dann Rabattstufe und Volltarif TOP6, dann das
+        /// Krankenhaustagegeld angekreuzt (nur das geänderte Feld markiert); die Ausgabe zeigt TOP6 und KHT mit Beitrag und
+        /// ihre Summe (SortiereTarife fand die Tarife der Vollversicherung nicht in der Anzeigereihenfolge: "fatal").
+        /// </summary>
+        [Fact]
+        public void D_Vollversicherung_rechnet_eine_Ergaenzung_neben_dem_Volltarif()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KV" }, { "ta", 0 }, { "j", new object[0] } });
+                foreach (var werte in new[]
+                {
+                    new Dictionary<string, string> { { "Art der Versicherung *", "Vollversicherung" }, { "Geschlecht *", "Weiblich_2" },
+                                                     { "Geburtsdatum *", "1985-08-20T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Sachsen_SC" } },
+                    new Dictionary<string, string> { { "Beruf *", "Softwareentwickler" }, { "Berufliche Stellung *", "Angestellter_01" } },
+                    new Dictionary<string, string> { { "Rabattstufe *", "Einzel_0" }, { "Vollversicherungstarif *", "TOP6" } },
+                    new Dictionary<string, string> { { "Krankenhaustagegeld (KHT) *", "True" } }
+                })
+                    antwort = Senden(json, a, antwort, werte, "KV");
+                string ausgabe = Regex.Replace((string)antwort["au"] ?? "", "<[^>]+>", " ");
+                var top6 = Regex.Match(ausgabe, @"Tarif TOP6\s+([0-9.]+,[0-9]{2}) EUR");
+                var kht = Regex.Match(ausgabe, @"Tarif KHT\s+([0-9]+,[0-9]{2}) EUR");
+                var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9.]+,[0-9]{2}) EUR");
+                Assert.True(top6.Success && kht.Success && summe.Success, string.Join(" ", ((ArrayList)antwort["j"]).Cast<string>()) + ": " + ausgabe);
+                var de = new System.Globalization.CultureInfo("de-DE");
+                Assert.Equal(decimal.Parse(top6.Groups[1].Value, de) + decimal.Parse(kht.Groups[1].Value, de), decimal.Parse(summe.Groups[1].Value, de));
+            });
+        }
+
+        /// <summary>
         /// D schreibt ein Datum als "dd.MM.yyyy HH:mm" und liest es in der Kultur des Programms (de-DE) zurück: ein
         /// Geburtsdatum mit einem Tag über 12, so zurückgesendet, wie D es schreibt, bleibt erhalten.
         /// </summary>

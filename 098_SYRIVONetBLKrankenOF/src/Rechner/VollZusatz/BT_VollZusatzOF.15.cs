@@ -228,13 +228,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                             !produkt.HatTarife(new List<string>
                                                    {
                                                        KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                           BT_Tarif.KV_TARIFE.TAA_ARTG),
+                                                           BT_Tarif.KV_TARIFE.TA6),
                                                        KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                           BT_Tarif.KV_TARIFE.TAA_1_500_ARBR),
+                                                           BT_Tarif.KV_TARIFE.TA13),
                                                        KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                           BT_Tarif.KV_TARIFE.TAA_520_30000_ARBR),
+                                                           BT_Tarif.KV_TARIFE.TA26),
                                                        KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                           BT_Tarif.KV_TARIFE.TAA_510_1000)
+                                                           BT_Tarif.KV_TARIFE.TA52)
                                                    }))
                         {
                             BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(
@@ -254,13 +254,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         produkt.HatTarife(new List<string>
                                               {
                                                   KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                      BT_Tarif.KV_TARIFE.TAA_ARTG),
+                                                      BT_Tarif.KV_TARIFE.TA6),
                                                   KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                      BT_Tarif.KV_TARIFE.TAA_1_500_ARBR),
+                                                      BT_Tarif.KV_TARIFE.TA13),
                                                   KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                      BT_Tarif.KV_TARIFE.TAA_520_30000_ARBR),
+                                                      BT_Tarif.KV_TARIFE.TA26),
                                                   KrankenBasis.BT_KrankenBasis.KV_TarifID(
-                                                      BT_Tarif.KV_TARIFE.TAA_510_1000)
+                                                      BT_Tarif.KV_TARIFE.TA52)
                                               }))
                     {
                         BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro("Kein", produkt,

@@ -1835,8 +1835,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             {
                 return new List<BT_Tarif.KV_TARIFE>();
             }
+            // Namen, die länger sind als eine TarifID sein darf, können keine Tarife sein.
             return Enum.GetValues(typeof(BT_Tarif.KV_TARIFE)).Cast<BT_Tarif.KV_TARIFE>()
-                       .Where(_tarif => !vorhanden.Contains(_tarif.ToString()) && new BT_Tarif { TarifID = _tarif.ToString() }.IstKrankentagegeld())
+                       .Where(_tarif => !vorhanden.Contains(_tarif.ToString()) && BT_ST_KVTarifID.IsValid(_tarif.ToString(), out BT_Exception _keineTarifID)
+                                        && new BT_Tarif { TarifID = _tarif.ToString() }.IstKrankentagegeld())
                        .Distinct()
                        .ToList();
         }
