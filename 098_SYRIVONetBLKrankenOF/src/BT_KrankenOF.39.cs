@@ -936,13 +936,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         String tarifW = BT_InfoTarifBasis<BT_BeitragsentlastungInfo>.GetWert(_produkt,
                             BT_BeitragsentlastungInfo.Alle());
-                        if (tarifW == KV_TARIFE.TarifBeitraege_AE_Basis.ToString())
+                        if (tarifW == KV_TARIFE.BET.ToString())
                             return true;
 
                         // Explicit false only when the relief tariff was set for the person but is
                         // now absent. Otherwise null.
-                        if (tarifW != KV_TARIFE.TarifBeitraege_AE_Basis.ToString() && personAmExpander != null 
-                            && GetTarifGesetztFuerPerson(KV_TARIFE.TarifBeitraege_AE_Basis, personAmExpander))
+                        if (tarifW != KV_TARIFE.BET.ToString() && personAmExpander != null 
+                            && GetTarifGesetztFuerPerson(KV_TARIFE.BET, personAmExpander))
                         {
                             return false;
                         }
@@ -954,7 +954,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             BT_BeitragsentlastungInfo.Alle());
                         // For Beihilfe the field is two-state: anything other than the relief base
                         // tariff is false.
-                        if (tarifW == KV_TARIFE.TarifBeitraege_AE_Basis.ToString())
+                        if (tarifW == KV_TARIFE.BET.ToString())
                             return true;
 
                         return false;
@@ -965,7 +965,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             return null;
                         }
-                        BT_Tarif tarif = _produkt.HoleTarif(KV_TARIFE.TarifBeitraege_AE_Basis);
+                        BT_Tarif tarif = _produkt.HoleTarif(KV_TARIFE.BET);
                         if (tarif != null)
                         {
                             BT_BeitragsentlastungArtInfo artInfo = BT_BeitragsentlastungArtInfo.Create(tarif);
@@ -982,7 +982,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             return null;
                         }
-                        BT_Tarif tarif = _produkt.HoleTarif(KV_TARIFE.TarifBeitraege_AE_Basis);
+                        BT_Tarif tarif = _produkt.HoleTarif(KV_TARIFE.BET);
                         if (tarif == null)
                         {
                             return null;

@@ -419,17 +419,17 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // explicit false resets the set-marker, and it does so before the removal.
                     if (_erfassungInfo.WertBool() == true)
                     {
-                        BT_InfoTarifBasis<BT_BeitragsentlastungInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.GBAmbulant.ToString(), _krankenProdukt, BT_BeitragsentlastungInfo.Alle(), null, false);
+                        BT_InfoTarifBasis<BT_BeitragsentlastungInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.BET.ToString(), _krankenProdukt, BT_BeitragsentlastungInfo.Alle(), null, false);
 
                         BT_Person person6 = _krankenProdukt.GetVersichertePerson(PartnerListe);
-                        SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.GBAmbulant, person6, false);
+                        SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.BET, person6, false);
                     }
                     else
                     {
                         if (_erfassungInfo.WertBool() == false)
                         {
                             BT_Person person7 = _krankenProdukt.GetVersichertePerson(PartnerListe);
-                            SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.GBAmbulant, person7, false);
+                            SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.BET, person7, false);
                         }
 
                         BT_InfoTarifBasis<BT_BeitragsentlastungInfo>.FuelleBipro(null, _krankenProdukt, BT_BeitragsentlastungInfo.Alle(), null, false);
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     if (_erfassungInfo.WertText() != null)
                     {
-                        BT_Tarif tarifBAk = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.GBAmbulant);
+                        BT_Tarif tarifBAk = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.BET);
 
                         if (tarifBAk != null)
                         {
@@ -457,7 +457,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     if (betrag != null)
                     {
-                        BT_Tarif tarifBA = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.GBAmbulant);
+                        BT_Tarif tarifBA = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.BET);
 
                         if (tarifBA != null)
                         {
@@ -468,7 +468,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             {
                                 // For relief in old age, the entered amount is stored as a monthly
                                 // relief benefit. For a desired premium, it is stored as a
-                                // Wunschbeitrag on the GBAmbulant tariff. In both cases an
+                                // Wunschbeitrag on the BET tariff. In both cases an
                                 // existing entry is updated and a missing one is added.
                                 if (artInfo.SchluesselWert == BT_BeitragsentlastungArtInfo.BeitragsentlastungImAlter.SchluesselWert)
                                 {
@@ -605,9 +605,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "StationaerTarifVoll":
                 case "StationaerTarif":
 
-                    // Adult employee or self-employed products and type AbzlA_30 use the
+                    // Adult employee or self-employed products and full-cover products use the
                     // full-insurance tariff list. All others use the general list.
-                    if (_krankenProdukt.Versicherungsart == BT_ST_KVVersicherungart.AbzlA_30 || _krankenProdukt.Bezeichnung == "ErwachseneArbeitnehmer" || _krankenProdukt.Bezeichnung == "ErwachseneSelbstständige")
+                    if (_krankenProdukt.Versicherungsart == BT_ST_KVVersicherungart.Vollversicherung || _krankenProdukt.Bezeichnung == "ErwachseneArbeitnehmer" || _krankenProdukt.Bezeichnung == "ErwachseneSelbstständige")
                     {
                         BT_InfoTarifBasis<BT_StationaerInfo>.FuelleBipro(_erfassungInfo.WertText(), _krankenProdukt, BT_StationaerInfo.AlleVoll(), null, false);
                     }
@@ -633,7 +633,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 case "ZahnTarifVoll":
 
-                    if (_krankenProdukt.Versicherungsart == BT_ST_KVVersicherungart.AbzlA_30 || _krankenProdukt.Bezeichnung == "ErwachseneArbeitnehmer" || _krankenProdukt.Bezeichnung == "ErwachseneSelbstständige")
+                    if (_krankenProdukt.Versicherungsart == BT_ST_KVVersicherungart.Vollversicherung || _krankenProdukt.Bezeichnung == "ErwachseneArbeitnehmer" || _krankenProdukt.Bezeichnung == "ErwachseneSelbstständige")
                     {
                         BT_InfoTarifBasis<BT_ZahnInfo>.FuelleBipro(_erfassungInfo.WertText(), _krankenProdukt, BT_ZahnInfo.AlleVoll(), null, false);
                     }

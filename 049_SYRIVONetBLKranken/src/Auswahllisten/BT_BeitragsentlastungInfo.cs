@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Beitragsentlastung,
+            BT_Tarif.KV_TARIFE.BET,
           },
           Text = "Beitragsentlastung im Alter (BET)",
         };

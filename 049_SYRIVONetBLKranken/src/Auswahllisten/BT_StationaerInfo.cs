@@ -29,7 +29,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       {
         return new BT_StationaerInfo
         {
-            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.S1MFV },
+            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.S1 },
             Text = "1- oder 2-Bett-Zimmer, Privatarzt (S1)"
           };
       }
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       {
         return new BT_StationaerInfo
         {
-            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.S2MFV },
+            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.S2 },
             Text = "2-Bett-Zimmer, Privatarzt (S2)"
           };
       }
@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       {
         return new BT_StationaerInfo
         {
-            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.SG1PA },
+            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.SG1 },
             Text = "1- oder 2-Bett-Zimmer, Privatarzt, ambulante Operationen (SG1)"
           };
       }
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       {
         return new BT_StationaerInfo
         {
-            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.SZUUV },
+            Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.SZU },
             Text = "2-Bett-Zimmer, Privatarzt bei Unfall (SZU)"
           };
       }

@@ -46,7 +46,7 @@ namespace Program.Tests.Host
         /// <summary>
         /// Vollversicherung (bt KV): Person, dann Beruf und Stellung, dann Rabattstufe und Volltarif TOP6, dann das
         /// Krankenhaustagegeld angekreuzt (nur das geänderte Feld markiert); die Ausgabe zeigt TOP6 und KHT mit Beitrag und
-        /// ihre Summe (SortiereTarife fand die Tarife der Vollversicherung nicht in der Anzeigereihenfolge: "fatal").
+        /// die Summe aller Tarife (SortiereTarife fand die Tarife der Vollversicherung nicht in der Anzeigereihenfolge: "fatal").
         /// </summary>
         [Fact]
         public void D_Vollversicherung_rechnet_eine_Ergaenzung_neben_dem_Volltarif()
@@ -65,12 +65,12 @@ namespace Program.Tests.Host
                 })
                     antwort = Senden(json, a, antwort, werte, "KV");
                 string ausgabe = Regex.Replace((string)antwort["au"] ?? "", "<[^>]+>", " ");
-                var top6 = Regex.Match(ausgabe, @"Tarif TOP6\s+([0-9.]+,[0-9]{2}) EUR");
-                var kht = Regex.Match(ausgabe, @"Tarif KHT\s+([0-9]+,[0-9]{2}) EUR");
+                var tarife = Regex.Matches(ausgabe, @"Tarif (\S+)\s+([0-9.]+,[0-9]{2}) EUR").Cast<Match>().ToList();
                 var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9.]+,[0-9]{2}) EUR");
-                Assert.True(top6.Success && kht.Success && summe.Success, string.Join(" ", ((ArrayList)antwort["j"]).Cast<string>()) + ": " + ausgabe);
+                Assert.True(summe.Success && tarife.Any(t => t.Groups[1].Value == "TOP6") && tarife.Any(t => t.Groups[1].Value == "KHT"),
+                    string.Join(" ", ((ArrayList)antwort["j"]).Cast<string>()) + ": " + ausgabe);
                 var de = new System.Globalization.CultureInfo("de-DE");
-                Assert.Equal(decimal.Parse(top6.Groups[1].Value, de) + decimal.Parse(kht.Groups[1].Value, de), decimal.Parse(summe.Groups[1].Value, de));
+                Assert.Equal(tarife.Sum(t => decimal.Parse(t.Groups[2].Value, de)), decimal.Parse(summe.Groups[1].Value, de));
             });
         }
 
