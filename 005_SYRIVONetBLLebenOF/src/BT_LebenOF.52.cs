@@ -58,10 +58,10 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // An empty input value is recorded as provision amount 0.
                 case "VorsorgeDv40b":
-                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf40b, _analyseAnalysePartnerDatenKunde);
+                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.Direktversicherung40b, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgeDv3":
-                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf3Nr63, _analyseAnalysePartnerDatenKunde);
+                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.Direktversicherung3_63, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgePf":
                     this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.Pensionsfonds, _analyseAnalysePartnerDatenKunde);
@@ -76,16 +76,16 @@ namespace SYRIVO.Net.BL.LebenOF
                     this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.Pensionszusage, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgePrivat":
-                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.PrivaterZukunftsvorsorge, _analyseAnalysePartnerDatenKunde);
+                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.PrivateVersicherung, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgeZulage":
-                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.Zulagen, _analyseAnalysePartnerDatenKunde);
+                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.ZulagenRente, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgeBasis":
                     this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.BasisRente, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgeWeitereEinkuenfte":
-                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.WeitereEinkuenfte, _analyseAnalysePartnerDatenKunde);
+                    this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.Sonstige, _analyseAnalysePartnerDatenKunde);
                     break;
                 case "VorsorgeZusatzversorgungOeD":
                     this.SetVorhandeneAltersVersorgung(_efi.WertDezimal() ?? 0, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, _analyseAnalysePartnerDatenKunde);
@@ -105,12 +105,12 @@ namespace SYRIVO.Net.BL.LebenOF
             if (IstBUkompass)
             {
 
-                BT_ST_Versorgungsart Versorgungsbedarf = BT_ST_Versorgungsart.VersorgungungBeiBU;
+                BT_ST_Versorgungsart Versorgungsbedarf = BT_ST_Versorgungsart.Berufsunfaehigkeit;
                 VersorgungsanalyseOF.SetVorhandeneVersorgung(_wert, Versorgungsbedarf, _rechtlicheGestaltung, _analyseAnalysePartnerDatenKunde);
             }
             else
             {
-                BT_ST_Versorgungsart Versorgungsbedarf = BT_ST_Versorgungsart.VersorgungungImAlter;
+                BT_ST_Versorgungsart Versorgungsbedarf = BT_ST_Versorgungsart.Alter;
                 VersorgungsanalyseOF.SetVorhandeneVersorgung(_wert, Versorgungsbedarf, _rechtlicheGestaltung, _analyseAnalysePartnerDatenKunde);
             }
         }

@@ -444,9 +444,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				//Art Rente -> rechtliche Gestaltung 
 				case "VorsorgeDv40b":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf40b);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Direktversicherung40b);
 				case "VorsorgeDv3":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.DirektversicherungNachSteuerParagraf3Nr63);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Direktversicherung3_63);
 				case "VorsorgePf":
 					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Pensionsfonds);
 				case "VorsorgePk":
@@ -456,13 +456,13 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				case "VorsorgePz":
 					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Pensionszusage);
 				case "VorsorgePrivat":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivaterZukunftsvorsorge);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateVersicherung);
 				case "VorsorgeZulage":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Zulagen);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZulagenRente);
 				case "VorsorgeBasis":
 					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente);
 				case "VorsorgeWeitereEinkuenfte":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.WeitereEinkuenfte);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Sonstige);
 				case "VorsorgeZusatzversorgungOeD":
 					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
 				case "VersorgungslueckeNetto":

@@ -44,6 +44,36 @@ namespace Program.Tests.Leben
         }
 
         /// <summary>
+        /// Rentenkompass, Reiter Bedarf: eine eingegebene bestehende Versorgung (Basisrenten 150 EUR) steht im nächsten
+        /// Aufbau des Reiters wieder im Feld und senkt die Nettorentenlücke um ihren Betrag nach Steuer (016).
+        /// </summary>
+        [Fact]
+        public void Rentenkompass_Bedarf_behaelt_bestehende_Versorgung_und_senkt_die_Luecke()
+        {
+            var rechner = new BT_RentenKompassOF();
+            var personen = rechner.GetTabErfassungsfeld("Personen", false);
+            ((BT_ErfassungsfeldInfo<DateTime?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "GebDat")).Wert = new DateTime(1984, 5, 17);
+            ((BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 56300m;
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { personen });
+            Func<BT_ErfassungsfeldInfo, BT_ErfassungsfeldInfo<decimal?>> basis = _tab => (BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(_tab).First(_f => _f.Schluessel == "VorsorgeBasis");
+            Func<decimal> luecke = () =>
+            {
+                var worte = rechner.ErzeugeBildschirmausgabe("Bedarf").Item1.SelectMany(Worte).ToList();
+                return decimal.Parse(worte[worte.IndexOf("Nettorentenlücke") + 1].Replace(" EUR", ""), CultureInfo.GetCultureInfo("de-DE"));
+            };
+
+            var bedarf = rechner.GetTabErfassungsfeld("Bedarf", false);
+            decimal ohne = luecke();
+            basis(bedarf).Wert = 150m;
+            basis(bedarf).Kennzeichen = BT_Kennzeichen.Aktualisiert;
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { bedarf });
+
+            Assert.Equal(150m, basis(rechner.GetTabErfassungsfeld("Bedarf", false)).Wert);
+            decimal mit = luecke();
+            Assert.True(mit < ohne && mit > ohne - 150m, ohne + " / " + mit);
+        }
+
+        /// <summary>
         /// Rentenkompass (110/133, wie ihn sein Rechnerdienst 087 führt): Personen mit Geburtsdatum und Jahresbrutto,
         /// der Reiter Bedarf (setzt den Versorgungswunsch), dann AngebotAngebotPlus: neben der PrivatRente rechnet er
         /// eine BasisRente über btLVS210.exe, mit einer Steuerersparnis kleiner als ihr Beitrag; beide zeigen eine mtl. Rente

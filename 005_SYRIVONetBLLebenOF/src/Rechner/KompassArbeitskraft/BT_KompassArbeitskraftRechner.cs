@@ -2212,48 +2212,48 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             {
                 case "VorsorgeDv40b":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
                         BT_ST_RechtlicheGestaltung.Direktversicherung40b, false);
                 case "VorsorgeDv3":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.Direktversicherung3Nr63, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.Direktversicherung3_63, false);
                 case "VorsorgePf":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.PensionsfondsUnternehmensbezogen, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.Pensionsfonds, false);
                 case "VorsorgePk":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.PensionskasseUnternehmensbezogen, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.Pensionskasse, false);
                 case "VorsorgeUk":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
                         BT_ST_RechtlicheGestaltung.Unterstuetzungskasse, false);
                 case "VorsorgePz":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
                         BT_ST_RechtlicheGestaltung.Pensionszusage, false);
                 case "VorsorgePrivat":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.PrivaterFondsUnternehmensbezogen, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.PrivateVersicherung, false);
                 case "VorsorgeZulage":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.ZulagenfoerderungFuerGeringverdiener, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.ZulagenRente, false);
                 case "VorsorgeBasis":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.Riester_Rente, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.BasisRente, false);
                 case "VorsorgeWeitereEinkuenfte":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.WeitereEinkuenfte, false);
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.Sonstige, false);
                 case "VorsorgeZusatzversorgungOeD":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
-                        BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.GesetzlicheZusatzversorgungOeD,
+                        BT_ST_Versorgungsart.Berufsunfaehigkeit,
+                        BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
                         false);
             }
             return null;
