@@ -233,9 +233,6 @@ namespace Program.Tests.Host
         [Fact]
         public void D_BU_Druck_Individuell_nennt_Kunde_Rente_und_Nettobeitrag()
         {
-            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
-            var kranken = System.Xml.Linq.XDocument.Load(Path.Combine(Wurzel(), "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config"))
-                .Descendants("endpoint").Single(e => (string)e.Attribute("contract") == "KVWebServiceTest.IService_WSKrankenSpezial");
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
@@ -262,7 +259,7 @@ namespace Program.Tests.Host
                 Assert.DoesNotContain("yyyyMM", text);
                 Assert.Contains("zur Krankentagegeld-Versicherung", text);
                 Assert.Contains(tg6.ToString("N2", new System.Globalization.CultureInfo("de-DE")) + " EUR", text);
-            }, new Uri(kranken.Attribute("address").Value).Port);
+            }, KrankenPort());
         }
 
         /// <summary>
@@ -273,9 +270,6 @@ namespace Program.Tests.Host
         [Fact]
         public void D_BU_mit_Krankentagegeld_TG6_zeigt_Tagessatz_und_Beitrag()
         {
-            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
-            var kranken = System.Xml.Linq.XDocument.Load(Path.Combine(Wurzel(), "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config"))
-                .Descendants("endpoint").Single(e => (string)e.Attribute("contract") == "KVWebServiceTest.IService_WSKrankenSpezial");
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
@@ -291,7 +285,7 @@ namespace Program.Tests.Host
                 Assert.True(!string.IsNullOrEmpty(au), json.Serialize(antwort["r"]) + json.Serialize(antwort["j"]));
                 Assert.Equal(15m, Betrag(au, "t&#228;glich</span>.*?([0-9,]+) EUR"));
                 Assert.True(Betrag(au, "Beitrag f&#252;r TG6 zus&#228;tzlich</span>.*?([0-9,]+) EUR") > 0, au);
-            }, new Uri(kranken.Attribute("address").Value).Port);
+            }, KrankenPort());
         }
 
         /// <summary>
@@ -323,6 +317,15 @@ namespace Program.Tests.Host
                 text.Append(Encoding.GetEncoding(1252).GetString(reader.GetPageContent(seite)));
             reader.Close();
             return text.ToString();
+        }
+
+        /// <summary>Port des Kranken-Dienstes im Client-Endpunkt der .exe.config des Hosts 109 (TG6 rechnet der Host über ihn).</summary>
+        static int KrankenPort()
+        {
+            string konfiguration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            var kranken = System.Xml.Linq.XDocument.Load(Path.Combine(Wurzel(), "109_SYRIVO", "bin", konfiguration, "net48", "SYRIVO.Service.Host.exe.config"))
+                .Descendants("endpoint").Single(e => (string)e.Attribute("contract") == "KVWebServiceTest.IService_WSKrankenSpezial");
+            return new Uri(kranken.Attribute("address").Value).Port;
         }
 
         /// <summary>Startet den Konsolen-Host 109 auf einem freien Port und ruft den Test mit der Adresse von D.a.</summary>
