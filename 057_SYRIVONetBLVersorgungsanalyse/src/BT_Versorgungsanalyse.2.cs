@@ -263,9 +263,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 }
 
                 if (person.IstOeffentlicherDienst() &&
-                    (Daten.Modulname == Modul.Pensionusberaten.ToString() ||
-                    Daten.Modulname == Modul.Rentenanalyse.ToString() ||
-                    Daten.Modulname == Modul.Finanzanalyse.ToString() ||
+                    (Daten.Modulname == Modul.BAV_Analyse.ToString() ||
+                    Daten.Modulname == Modul.LV_KompassAltersvorsorge.ToString() ||
+                    Daten.Modulname == Modul.Analyse.ToString() ||
                     Daten.Modulname == Modul.Analyse.ToString()))
                 {
                     #region Berechnung der Zusatzversorgung im Alter

@@ -45,7 +45,8 @@ namespace Program.Tests.Leben
 
         /// <summary>
         /// Rentenkompass, Reiter Bedarf: eine eingegebene bestehende Versorgung (Basisrenten 150 EUR) steht im nächsten
-        /// Aufbau des Reiters wieder im Feld und senkt die Nettorentenlücke um ihren Betrag nach Steuer (016).
+        /// Aufbau des Reiters wieder im Feld und senkt die Nettorentenlücke um ihren Betrag nach Steuer (016). Der Kunde ist
+        /// Angestellter im öffentlichen Dienst: 057 rechnet im Rentenkompass seine Zusatzversorgung ÖD, sie steht als Zeile.
         /// </summary>
         [Fact]
         public void Rentenkompass_Bedarf_behaelt_bestehende_Versorgung_und_senkt_die_Luecke()
@@ -54,13 +55,15 @@ namespace Program.Tests.Leben
             var personen = rechner.GetTabErfassungsfeld("Personen", false);
             ((BT_ErfassungsfeldInfo<DateTime?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "GebDat")).Wert = new DateTime(1984, 5, 17);
             ((BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "EinkommenBruttoJahr")).Wert = 56300m;
+            ((BT_ErfassungsfeldInfo<string>)SterbegeldRechnerTests.Felder(personen).First(_f => _f.Schluessel == "Berufsstand")).Wert = "AngestellteRImOeffentlichen_23";
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { personen });
             Func<BT_ErfassungsfeldInfo, BT_ErfassungsfeldInfo<decimal?>> basis = _tab => (BT_ErfassungsfeldInfo<decimal?>)SterbegeldRechnerTests.Felder(_tab).First(_f => _f.Schluessel == "VorsorgeBasis");
-            Func<decimal> luecke = () =>
+            Func<string, decimal> betrag = _text =>
             {
                 var worte = rechner.ErzeugeBildschirmausgabe("Bedarf").Item1.SelectMany(Worte).ToList();
-                return decimal.Parse(worte[worte.IndexOf("Nettorentenlücke") + 1].Replace(" EUR", ""), CultureInfo.GetCultureInfo("de-DE"));
+                return worte.Contains(_text) ? decimal.Parse(worte[worte.IndexOf(_text) + 1].Replace(" EUR", ""), CultureInfo.GetCultureInfo("de-DE")) : 0m;
             };
+            Func<decimal> luecke = () => betrag("Nettorentenlücke");
 
             var bedarf = rechner.GetTabErfassungsfeld("Bedarf", false);
             decimal ohne = luecke();
@@ -71,6 +74,7 @@ namespace Program.Tests.Leben
             Assert.Equal(150m, basis(rechner.GetTabErfassungsfeld("Bedarf", false)).Wert);
             decimal mit = luecke();
             Assert.True(mit < ohne && mit > ohne - 150m, ohne + " / " + mit);
+            Assert.True(betrag("Zusatzversorgung ÖD") > 0m);
         }
 
         /// <summary>
