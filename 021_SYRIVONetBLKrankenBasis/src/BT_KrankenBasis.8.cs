@@ -418,6 +418,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     BT_Tarif.KV_TARIFE.PTF3,
                     BT_Tarif.KV_TARIFE.PTS,
                     BT_Tarif.KV_TARIFE.NPV,
+                    BT_Tarif.KV_TARIFE.PVN,
+                    BT_Tarif.KV_TARIFE.PVB,
                     BT_Tarif.KV_TARIFE.Gesundheitsvorsorge2012,
                     BT_Tarif.KV_TARIFE.NNV,
                     BT_Tarif.KV_TARIFE.OPT,

@@ -369,7 +369,8 @@ namespace SYRIVO.Net.BL.Kranken {
       // Without a start date the first day of next month is used, which affects the unisex choice.
       if (_versbeginn == null) _versbeginn = BT_AllgemeineFunktionen.NaechsterMonatsErster();
       KV_Tarife tarifId = (_tar == KV_Tarife.XFBTN + "1") ? KV_Tarife.XFBTN
-        : (_tar == KV_Tarife.XFBTENPLUS + "1") ? KV_Tarife.XFBTENPLUS : BT_KrankenBasis.KV_TarifID(_tar);
+        : (_tar == KV_Tarife.XFBTENPLUS + "1") ? KV_Tarife.XFBTENPLUS : (_tar == KV_Tarife.PVN + "1") ? KV_Tarife.PVN
+        : (_tar == KV_Tarife.PVB + "1") ? KV_Tarife.PVB : BT_KrankenBasis.KV_TarifID(_tar);
 
       if (tarifId == KV_Tarife.UNDEFINED) return -1;
       string bdat;

@@ -662,21 +662,21 @@ namespace SYRIVO.Net.BL.KrankenOF
                             // Priority order: the first tariff found on the product wins, so
                             // reordering these checks changes what is shown when several are
                             // present.
-                            if (_produkt.HoleTarif(KV_TARIFE.StatMedUniNeu) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.SG1) != null)
                             {
-                                return (KV_TARIFE.StatMedUniNeu).ToString();
+                                return (KV_TARIFE.SG1).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.StatMedMittelNeu) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.SG2) != null)
                             {
-                                return (KV_TARIFE.StatMedMittelNeu).ToString();
+                                return (KV_TARIFE.SG2).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.MedVorsorgePlus) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.SZU) != null)
                             {
-                                return (KV_TARIFE.MedVorsorgePlus).ToString();
+                                return (KV_TARIFE.SZU).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.StatMedNeu) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.SG2A) != null)
                             {
-                                return (KV_TARIFE.StatMedNeu).ToString();
+                                return (KV_TARIFE.SG2A).ToString();
                             }
                             else if (_produkt.StationaerAusVoreinstellungen == false)
                             {
@@ -692,50 +692,50 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (_produkt != null)
                         {
                             // Combinations are checked before single tariffs. Otherwise a product
-                            // with AZV2000Plus and NotfallPlus would show only AZV2000Plus.
-                            if (_produkt.HoleTarif(KV_TARIFE.AZV2000Plus) != null
-                                && _produkt.HoleTarif(KV_TARIFE.NotfallPlus) != null)
+                            // with INFORM and SUH would show only INFORM.
+                            if (_produkt.HoleTarif(KV_TARIFE.INFORM) != null
+                                && _produkt.HoleTarif(KV_TARIFE.SUH) != null)
                             {
-                                return (KV_TARIFE.AZV2000Plus).ToString()
-                                    + ";" + (KV_TARIFE.NotfallPlus).ToString();
+                                return (KV_TARIFE.INFORM).ToString()
+                                    + ";" + (KV_TARIFE.SUH).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.NotfallPlus) != null
-                                && _produkt.HoleTarif(KV_TARIFE.NotfallK) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.SUH) != null
+                                && _produkt.HoleTarif(KV_TARIFE.AMED) != null)
                             {
-                                return (KV_TARIFE.NotfallPlus).ToString()
-                                    + ";" + (KV_TARIFE.NotfallK).ToString();
+                                return (KV_TARIFE.SUH).ToString()
+                                    + ";" + (KV_TARIFE.AMED).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.AZV2000Plus) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.INFORM) != null)
                             {
-                                return (KV_TARIFE.AZV2000Plus).ToString();
+                                return (KV_TARIFE.INFORM).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.NotfallPlus) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.SUH) != null)
                             {
-                                return (KV_TARIFE.NotfallPlus).ToString();
+                                return (KV_TARIFE.SUH).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.NotfallK) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.AMED) != null)
                             {
-                                return (KV_TARIFE.NotfallK).ToString();
+                                return (KV_TARIFE.AMED).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.AmbulantMed) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.PEG) != null)
                             {
-                                return (KV_TARIFE.AmbulantMed).ToString();
+                                return (KV_TARIFE.PEG).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.AZV) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.FTBKV) != null)
                             {
-                                return (KV_TARIFE.AZV).ToString();
+                                return (KV_TARIFE.FTBKV).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.AmbulantMedNeu) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.KOMP) != null)
                             {
-                                return (KV_TARIFE.AmbulantMedNeu).ToString();
+                                return (KV_TARIFE.KOMP).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.AmbOpt) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.KOMPZ) != null)
                             {
-                                return (KV_TARIFE.AmbOpt).ToString();
+                                return (KV_TARIFE.KOMPZ).ToString();
                             }
-                            else if (_produkt.HoleTarif(KV_TARIFE.AmbulantPlus) != null)
+                            else if (_produkt.HoleTarif(KV_TARIFE.CARE) != null)
                             {
-                                return (KV_TARIFE.AmbulantPlus).ToString();
+                                return (KV_TARIFE.CARE).ToString();
                             }
                             else if (_produkt.ErgaenzungAusVoreinstellungen == false)
                             {
@@ -834,20 +834,20 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "KrankenTagegeldWert6":
                     {
                         return _produkt != null 
-                            ? _produkt.HoleTagegeld(KV_TARIFE.PflegeErgaenzungStaffel501) ?? 0
+                            ? _produkt.HoleTagegeld(KV_TARIFE.TA6) ?? 0
                             : 0;
                     }
                 case "KrankenFuerLebenTagegeldWert6":
                     {
                         if (_produkt == null) return 0;
 
-                        int? wert = _produkt.HoleTagegeld(KV_TARIFE.PflegekostenZusatzversicherung);
+                        int? wert = _produkt.HoleTagegeld(KV_TARIFE.TG6);
                         // Only the rate 15 is shown. Any other rate, or none, gives null.
                         if (wert != 15)
                         {
                             return null;
                         }
-                        return _produkt.HoleTagegeld(KV_TARIFE.PflegekostenZusatzversicherung);
+                        return _produkt.HoleTagegeld(KV_TARIFE.TG6);
                     }
                 case "Variante1":
                 case "RadioButton1":

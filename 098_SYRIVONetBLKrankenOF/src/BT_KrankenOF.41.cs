@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 case "PflegepflichtversicherungVoreinstellungJN":
 
-                    string tarifPflicht = (_erfassungInfo.WertBool() != null && _erfassungInfo.WertBool() == true ? BT_Tarif.KV_TARIFE.PflichtpVs.ToString() : null);
+                    string tarifPflicht = (_erfassungInfo.WertBool() != null && _erfassungInfo.WertBool() == true ? BT_Tarif.KV_TARIFE.PVN.ToString() : null);
 
                     BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(tarifPflicht, _krankenProdukt, BT_PflegePflichtVInfo.Alle(), null, false);
 
@@ -744,9 +744,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // tariff. A positive value adds the tariff if missing and then sets the rate.
                     if (wertKTG != null && wertKTG > 0)
                     {
-                        if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter.ToString()))
+                        if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.TA6.ToString()))
                         {
-                            BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_KTG_fuer_Arbeiter.ToString(), _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
+                            BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TA6.ToString(), _krankenProdukt, BT_TagegeldArbeiterInfo.Alle(), null, false);
                         }
 
                         BT_TagegeldArbeiterInfo.SetzeTagegeld(wertKTG, _krankenProdukt, BT_TagegeldArbeiterInfo.Alle());
@@ -763,9 +763,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     if (wertKTGfL != null && wertKTGfL > 0)
                     {
-                        if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.KV_Krankentagegeld_FuerLeben.ToString()))
+                        if (!_krankenProdukt.HatTarif(BT_Tarif.KV_TARIFE.TG6.ToString()))
                         {
-                            BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.KV_Krankentagegeld_FuerLeben.ToString(), _krankenProdukt, BT_TagegeldArbeiterInfo.AlleFuerBu(), null, false);
+                            BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_Tarif.KV_TARIFE.TG6.ToString(), _krankenProdukt, BT_TagegeldArbeiterInfo.AlleFuerBu(), null, false);
                         }
 
                         BT_TagegeldArbeiterInfo.SetzeTagegeld(wertKTGfL, _krankenProdukt, BT_TagegeldArbeiterInfo.AlleFuerBu());
@@ -1522,23 +1522,23 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         case "ZusatzStationaer":
                             anwfelder = new List<BT_Tarif.KV_TARIFE>() {
-                                    BT_Tarif.KV_TARIFE.StationaerPlus,
-                                    BT_Tarif.KV_TARIFE.StationaerPlusNotfallService,
-                                    BT_Tarif.KV_TARIFE.StationaerPlusNotfallPlus,
-                                    BT_Tarif.KV_TARIFE.StationaerPremium
+                                    BT_Tarif.KV_TARIFE.SG1,
+                                    BT_Tarif.KV_TARIFE.SG2,
+                                    BT_Tarif.KV_TARIFE.SZU,
+                                    BT_Tarif.KV_TARIFE.SG2A
                                 };
                             break;
 
                         case "ZusatzErgaenzung":
                             anwfelder = new List<BT_Tarif.KV_TARIFE>() {
-                                    BT_Tarif.KV_TARIFE.HofpfZusatz,
-                                    BT_Tarif.KV_TARIFE.PFLPlusSummen,
-                                    BT_Tarif.KV_TARIFE.EKZ,
-                                    BT_Tarif.KV_TARIFE.EKZplus,
-                                    BT_Tarif.KV_TARIFE.ZusatzZahn,
-                                    BT_Tarif.KV_TARIFE.ZusatzZahnplus,
-                                    BT_Tarif.KV_TARIFE.ZusatzZahnPro,
-                                    BT_Tarif.KV_TARIFE.ZusatzZahnZV
+                                    BT_Tarif.KV_TARIFE.INFORM,
+                                    BT_Tarif.KV_TARIFE.SUH,
+                                    BT_Tarif.KV_TARIFE.AMED,
+                                    BT_Tarif.KV_TARIFE.PEG,
+                                    BT_Tarif.KV_TARIFE.FTBKV,
+                                    BT_Tarif.KV_TARIFE.KOMP,
+                                    BT_Tarif.KV_TARIFE.KOMPZ,
+                                    BT_Tarif.KV_TARIFE.CARE
                                 };
                             break;
 

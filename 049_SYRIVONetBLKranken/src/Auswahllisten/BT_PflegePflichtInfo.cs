@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         }
 
         /// <summary>
-        /// Reads the current choice: the stored contribution type when the product has the PPV_62
+        /// Reads the current choice: the stored contribution type when the product has the PVN
         /// tariff and the first BT_Partnerdaten carries PPV data; "no cover" when the person was
         /// already on the product without that tariff; otherwise null.
         /// </summary>
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return null;
             }
 
-            if(_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PPV_62))
+            if(_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVN))
                 && _person.ZusaetzlichePartnerdaten != null
                 && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Count() > 0
                 && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().PPV != null)
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 // A stored type not found in Alle yields null.
                 return Alle().FirstOrDefault(_info => _info.Beitragsart == beitragsart);
             }
-            else if (_warSchonAufProdukt && !_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PPV_62)))
+            else if (_warSchonAufProdukt && !_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVN)))
             {
                 return KeineAbsicherung;
             }
@@ -181,9 +181,9 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 }
                 else
                 {
-                    // The PPV_62 tariff is set before the type is stored, because the reading
+                    // The PVN tariff is set before the type is stored, because the reading
                     // Create overload only looks at PPV data when the product has that tariff.
-                    BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PPV_62),
+                    BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVN),
                                                                                _produkt,
                                                                                BT_PflegePflichtVInfo.Alle(),
                                                                                null,

@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 // without affecting other callers.
                 return new BT_PflegePflichtVInfo
                 {
-                    Tarife = new List<SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.PGVN_25 },
+                    Tarife = new List<SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.PVN },
                     Text = "Pflegepflichtversicherung (PVN)",
                 };
             }
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             {
                 return new BT_PflegePflichtVInfo
                 {
-                    Tarife = new List<SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.PGVB_25 },
+                    Tarife = new List<SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.PVB },
                     Text = "Pflegepflichtversicherung (PVB)",
                 };
             }

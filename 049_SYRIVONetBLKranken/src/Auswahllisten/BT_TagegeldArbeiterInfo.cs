@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             {
                 return new BT_TagegeldArbeiterInfo
                 {
-                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BZL6FuerBU },
+                    Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.TG6 },
                     Text = "6"
                 };
             }

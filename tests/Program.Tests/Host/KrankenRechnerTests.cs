@@ -45,8 +45,9 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Vollversicherung (bt KV): Person, dann Beruf und Stellung, dann Rabattstufe und Volltarif TOP6, dann das
-        /// Krankenhaustagegeld angekreuzt (nur das geänderte Feld markiert); die Ausgabe zeigt TOP6 und KHT mit Beitrag und
-        /// die Summe aller Tarife (SortiereTarife fand die Tarife der Vollversicherung nicht in der Anzeigereihenfolge: "fatal").
+        /// Krankenhaustagegeld angekreuzt (nur das geänderte Feld markiert); die Ausgabe zeigt TOP6, KHT und die für Angestellte
+        /// voreingestellte Pflegepflichtversicherung PVN mit Beitrag und die Summe aller Tarife (SortiereTarife fand die Tarife
+        /// der Vollversicherung nicht in der Anzeigereihenfolge: "fatal"; PVN stand unter angehängten Namen und kam nie).
         /// </summary>
         [Fact]
         public void D_Vollversicherung_rechnet_eine_Ergaenzung_neben_dem_Volltarif()
@@ -67,7 +68,8 @@ namespace Program.Tests.Host
                 string ausgabe = Regex.Replace((string)antwort["au"] ?? "", "<[^>]+>", " ");
                 var tarife = Regex.Matches(ausgabe, @"Tarif (\S+)\s+([0-9.]+,[0-9]{2}) EUR").Cast<Match>().ToList();
                 var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9.]+,[0-9]{2}) EUR");
-                Assert.True(summe.Success && tarife.Any(t => t.Groups[1].Value == "TOP6") && tarife.Any(t => t.Groups[1].Value == "KHT"),
+                Assert.True(summe.Success && tarife.Any(t => t.Groups[1].Value == "TOP6") && tarife.Any(t => t.Groups[1].Value == "KHT")
+                    && tarife.Any(t => t.Groups[1].Value == "PVN"),
                     string.Join(" ", ((ArrayList)antwort["j"]).Cast<string>()) + ": " + ausgabe);
                 var de = new System.Globalization.CultureInfo("de-DE");
                 Assert.Equal(tarife.Sum(t => decimal.Parse(t.Groups[2].Value, de)), decimal.Parse(summe.Groups[1].Value, de));

@@ -567,14 +567,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                             SetWertProdukt(efiAusSchleife, kp);
 
                             #region Zentator
-                            // The age surcharge belongs to tariff 149 and not to the product. For
+                            // The age surcharge belongs to tariff SG2A and not to the product. For
                             // that reason it is set separately, and only for the two company
                             // health insurance batch campaigns.
                             if (efiAusSchleife.Schluessel == "GruppeZusatzversicherung")
                             {
                                 if (IstZentatorBkv || IstZentatorBkvSyvizo)
                                 {
-                                    SetWertTarif(efiAusSchleife.KindInfos.FirstOrDefault(k => k.Schluessel == "Alterszuschlag"), kp.HoleTarif(BT_Tarif.KV_TARIFE.Alterszuschlag_149));
+                                    SetWertTarif(efiAusSchleife.KindInfos.FirstOrDefault(k => k.Schluessel == "Alterszuschlag"), kp.HoleTarif(BT_Tarif.KV_TARIFE.SG2A));
                                 }
                             }
                             #endregion Zentator
@@ -1426,7 +1426,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             // Reset Dynamisch zu erzeugender Produkbausteine
             KrankenProdukte.ToList().ForEach(kp => kp.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Monatlich_8));
             SetVersicherungsbeginnAlleKrankenProdukte(null);
-            BT_AlterszuschlagInfo.Setter(KrankenProduktVersichertePerson.HoleTarif(BT_Tarif.KV_TARIFE.Alterszuschlag_149), null);
+            BT_AlterszuschlagInfo.Setter(KrankenProduktVersichertePerson.HoleTarif(BT_Tarif.KV_TARIFE.SG2A), null);
             IstStapelZentaTorTemplateGesetzt = false;
         }
 
@@ -1558,7 +1558,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 efiStationärTarife.UpdateNoetig = true;
                 if (kp.HatSG2A())
-                    BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("Alterszuschlag", "Alterszuschlag", BT_AlterszuschlagInfo.Liste()).AddTo(gruppeZusatzversicherung, kp.HoleTarif(BT_Tarif.KV_TARIFE.Alterszuschlag_149), GetWertTarifObj, BT_AlterszuschlagInfo.Z00.Grund.ToString(), SetWertTarifObj);
+                    BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("Alterszuschlag", "Alterszuschlag", BT_AlterszuschlagInfo.Liste()).AddTo(gruppeZusatzversicherung, kp.HoleTarif(BT_Tarif.KV_TARIFE.SG2A), GetWertTarifObj, BT_AlterszuschlagInfo.Z00.Grund.ToString(), SetWertTarifObj);
             }
             #endregion StationaerTarifEfi
 
@@ -1660,20 +1660,20 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 if (!BetrieblicheKrankenversicherung)
                 {
-                    AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.Krankenhaustagegeld_65);
-                    AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.Krankenhaus_Tagegeld_67);
+                    AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.SG1);
+                    AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.SG2);
                 }
                 else
                 {
                     if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BisAlter70Erlaubt))
-                        AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.Krankenhaus_Tagegeld_67);
+                        AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.SG2);
                 }
 
-                AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.Krankenhaus_Tagegeld_Leistungsstufe_69);
+                AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.SZU);
 
                 if (BetrieblicheKrankenversicherung)
                 {
-                    AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.Alterszuschlag_149);
+                    AddTarifToAuswahlliste(efiStationärTarife, BT_Tarif.KV_TARIFE.SG2A);
                 }
                 return efiStationärTarife;
             }
@@ -1693,24 +1693,24 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             {
                 if (!BetrieblicheKrankenversicherung)
                 {
-                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Komfort_Komfort_49);
+                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.INFORM);
                     // Combined entries use the key "tariff;tariff" so that a single choice selects
                     // both tariffs.
-                    efiErgaenzung.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_Tarif.KV_TARIFE.Komfort_Komfort_49 + ";" + BT_Tarif.KV_TARIFE.Komfort_KomfortZahn_68, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.Komfort_Komfort_49) + ";" + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.Komfort_KomfortZahn_68)));
+                    efiErgaenzung.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_Tarif.KV_TARIFE.INFORM + ";" + BT_Tarif.KV_TARIFE.SUH, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM) + ";" + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SUH)));
                 }
-                efiErgaenzung.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_Tarif.KV_TARIFE.Komfort_KomfortZahn_68 + ";" + BT_Tarif.KV_TARIFE.Komfort_Special_2, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.Komfort_KomfortZahn_68) + ";" + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.Komfort_Special_2)));
-                AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Komfort_KomfortZahn_68);
-                AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Komfort_Special_2);
+                efiErgaenzung.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_Tarif.KV_TARIFE.SUH + ";" + BT_Tarif.KV_TARIFE.AMED, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SUH) + ";" + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.AMED)));
+                AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.SUH);
+                AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.AMED);
                 if (!BetrieblicheKrankenversicherung)
                 {
-                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Prestige_56);
+                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.PEG);
                 }
                 else
                 {
-                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Vorsorgezusatz_2014_48);
-                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Komfort_Prestige_CareEssencelive_51);
-                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Komfort_Prestige_KrankenhausInternistCare_52);
-                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.Komfort_CareEssence_46);
+                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.FTBKV);
+                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.KOMP);
+                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.KOMPZ);
+                    AddTarifToAuswahlliste(efiErgaenzung, BT_Tarif.KV_TARIFE.CARE);
                 }
             }
             return efiErgaenzung;

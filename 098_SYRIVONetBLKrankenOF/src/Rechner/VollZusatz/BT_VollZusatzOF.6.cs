@@ -58,15 +58,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Tagegeld_Arbeiter_1_tgb), VoreinstellungProduktErwachseneArbeitnehmer, BT_TagegeldArbeiterInfo.Alle());
             BT_InfoTarifBasis<BT_TagegeldSelbststInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Tagegeld_Selbst), VoreinstellungProduktErwachseneSelbststaendige, BT_TagegeldSelbststInfo.Alle());
 
-            BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Pflegeversicherung), VoreinstellungProduktErwachseneArbeitnehmer, BT_PflegePflichtVInfo.Alle());
-            BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Pflegeversicherung), VoreinstellungProduktErwachseneSelbststaendige, BT_PflegePflichtVInfo.Alle());
+            BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVN), VoreinstellungProduktErwachseneArbeitnehmer, BT_PflegePflichtVInfo.Alle());
+            BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVN), VoreinstellungProduktErwachseneSelbststaendige, BT_PflegePflichtVInfo.Alle());
             // Daily rates are fixed again for both adult and youth long-term care data.
             PflegedatenErwachsene.TagessaetzeFestJN = true;
             PflegedatenJugendliche.TagessaetzeFestJN = true;
 
 
             // Compulsory long-term care is switched on only for employees.
-            VoreinstellungProduktErwachseneArbeitnehmer.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Pflegepflichtversicherung, true);
+            VoreinstellungProduktErwachseneArbeitnehmer.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PVN, true);
 
             // Hospital daily allowance is removed from the youth and child defaults.
             VoreinstellungProduktJugendliche.SetzeOderLoescheTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Krankenhaustagegeld), false);
