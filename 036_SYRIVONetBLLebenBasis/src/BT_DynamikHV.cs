@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 if (_meldungsListe != null)
                 {
-                    _meldungsListe.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN, Resources.HinweisDynamikZahlweise));
+                    _meldungsListe.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.INTERN, Resources.HinweisDynamikZahlweise));
                 }
                 return false;                
             }

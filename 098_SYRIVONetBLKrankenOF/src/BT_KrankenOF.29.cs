@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     if (_pers.GetBerufsstand() != BT_EnumStellungImBerufBasis.Selbststaendiger_04.Wert.ToString() &&
        _pers.GetBerufsstand() != BT_EnumStellungImBerufBasis.Freiberufler_05.Wert.ToString())
     {
-      BT_DMSchnittstelleErweiterungen.AddUnsichtbarUndKeinSetter(efiSelbstandigSeit);
+      BT_DMSchnittstelleErweiterungen.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(efiSelbstandigSeit);
       efiSelbstandigSeit.Wert = null;
       BT_DMSchnittstelleErweiterungen.AddUnsichtbarUndKeinSetter(efiAnzMitarb);
       efiAnzMitarb.Wert = null;

@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       if (berechnungsgrundlage != null && (BT_ST_Berechnungsgrundlage)berechnungsgrundlage !=
           BT_ST_Berechnungsgrundlage.MitarbeiterversicherungGemaessGruppenvertrag)
       {
-        BT_DMSchnittstelleErweiterungen.AddUnsichtbarUndKeinSetter(efiGruppenvertragBei);
+        BT_DMSchnittstelleErweiterungen.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(efiGruppenvertragBei);
 
         // This throws if the product has no insured person.
         produkt.GetVersichertePerson(PartnerListe).Gruppenvertragspartner = null;

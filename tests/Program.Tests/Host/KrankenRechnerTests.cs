@@ -46,7 +46,9 @@ namespace Program.Tests.Host
         /// <summary>
         /// Vollversicherung (bt KV): Person, dann Beruf und Stellung, dann Rabattstufe und Volltarif TOP6, dann das
         /// Krankenhaustagegeld angekreuzt (nur das geänderte Feld markiert); die Ausgabe zeigt TOP6 und KHT mit Beitrag und
-        /// die Summe aller Tarife (SortiereTarife fand die Tarife der Vollversicherung nicht in der Anzeigereihenfolge: "fatal").
+        /// die Summe aller Tarife (SortiereTarife fand die Tarife der Vollversicherung nicht in der Anzeigereihenfolge: "fatal");
+        /// der Schritt zur Ausgabe gelingt ohne noCh (das verborgene "Selbstständig seit" blieb Pflichtfeld), und das PDF
+        /// nennt die Kundin und die Summe.
         /// </summary>
         [Fact]
         public void D_Vollversicherung_rechnet_eine_Ergaenzung_neben_dem_Volltarif()
@@ -71,6 +73,12 @@ namespace Program.Tests.Host
                     string.Join(" ", ((ArrayList)antwort["j"]).Cast<string>()) + ": " + ausgabe);
                 var de = new System.Globalization.CultureInfo("de-DE");
                 Assert.Equal(tarife.Sum(t => decimal.Parse(t.Groups[2].Value, de)), decimal.Parse(summe.Groups[1].Value, de));
+                antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KV", 2);
+                var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Vorname", "Henrike" }, { "Nachname", "Brandt" } }, "KV", 2, "pP");
+                string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
+                string text = PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+                Assert.Contains("Frau Henrike Brandt", text);
+                Assert.Contains(summe.Groups[1].Value, text);
             });
         }
 
@@ -381,9 +389,10 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// Beihilferechner (bt KB) mit einem Musterberuf (Arzt, Beamter in Bayern): die Tarife seines Produkts (BK50, BS250,
+        /// Beihilferechner (bt KB) mit einem Musterberuf (Arzt, Beamter in Niedersachsen): die Tarife seines Produkts (BK50, BS250,
         /// BE, KHT) stehen in der Anzeigereihenfolge (SortiereTarife endete mit "fatal"); zwei Personen verschiedenen Alters
-        /// bekommen je ihren Beitrag im Beihilfetarif, die ältere den höheren.
+        /// bekommen je ihren Beitrag im Beihilfetarif, die ältere den höheren; beide kommen ohne noCh zur Ausgabe (das
+        /// verborgene "Gruppenvertrag vorhanden bei" blieb Pflichtfeld), und das PDF nennt Namen und Gesamtbeitrag.
         /// </summary>
         [Fact]
         public void D_Beihilferechner_rechnet_mit_einem_Musterberuf()
@@ -397,13 +406,20 @@ namespace Program.Tests.Host
                     var werte = new Dictionary<string, string>
                     {
                         { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", geburtsdatum }, { "Beruf *", "Arzt" },
-                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", "Bayern_BY" }, { "Rabattstufe", "Einzel_0" }
+                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", "Niedersachsen_NDS" }, { "Rabattstufe", "Einzel_0" }
                     };
                     var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
-                    string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KB")["au"], "<[^>]+>", " ");
+                    antwort = Senden(json, a, antwort, werte, "KB");
+                    string ausgabe = Regex.Replace((string)antwort["au"], "<[^>]+>", " ");
                     var bk50 = Regex.Match(ausgabe, @"Tarif BK50\s+([0-9.]+,[0-9]{2}) EUR");
                     Assert.True(bk50.Success, ausgabe);
                     beitrag.Add(decimal.Parse(bk50.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")));
+                    antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KB", 2);
+                    var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Vorname", "Anton" }, { "Nachname", "Weber" } }, "KB", 2, "pP");
+                    string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
+                    string text = PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+                    Assert.Contains("Herr Anton Weber", text);
+                    Assert.Contains(Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9.]+,[0-9]{2}) EUR").Groups[1].Value, text);
                 }
                 Assert.True(beitrag[1] > beitrag[0], beitrag[0] + " / " + beitrag[1]);
             });
