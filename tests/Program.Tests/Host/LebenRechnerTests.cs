@@ -263,6 +263,32 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Mehrfachangebot (D's LS, SQL-Server-Ersatz am Port des Hosts): die Privatrente gegen Einmalbeitrag (ihre
+        /// Vorbelegung) kommt ohne noCh zur Ausgabe und druckt dort (der Hinweis "Dynamik Zahlweise" an der gesperrten
+        /// Dynamikvariante kam als Fehler, und D antwortete mit dem Reiter davor).
+        /// </summary>
+        [Fact]
+        public void D_Mehrfachangebot_Einmalbeitrag_kommt_zur_Ausgabe()
+        {
+            using (new EF.SqlServerErsatz(14330))
+                MitHost(a =>
+                {
+                    var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                    var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "LS" }, { "ta", 0 }, { "j", new object[0] } });
+                    ((ArrayList)((Dictionary<string, object>)((ArrayList)antwort["K"])[0])["Z"]).Add("KZ:1"); // Gruppe "Produkt auswählen"
+                    antwort = Senden(json, a, "LS", antwort, new Dictionary<string, string> { { "Produkt *", "PrivatRente" } });
+                    antwort = Senden(json, a, "LS", antwort, new Dictionary<string, string>
+                    {
+                        { "Geburtsdatum *", "1976-09-14T12:00:00" }, { "Ausgeübte Tätigkeit *", "Elektriker" }, { "Vorgabewert in EUR *", "25000" }
+                    });
+                    antwort = Senden(json, a, "LS", antwort, new Dictionary<string, string>(), 2);
+                    antwort = Senden(json, a, "LS", antwort, new Dictionary<string, string>(), 2, "pP");
+                    Assert.Contains(Blaetter(antwort), f => (string)f["A"] == "Umfang der Ausgabe");
+                    Assert.Contains(((ArrayList)antwort["j"]).Cast<string>(), x => x.StartsWith("pP:"));
+                });
+        }
+
+        /// <summary>
         /// CalneDex D, BU mit "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche": der Host rechnet den Zusatz TG6 über seinen
         /// Kranken-Dienst (der Client-Endpunkt seiner .exe.config, daher läuft der Host auf dessen Port), und die Ausgabe
         /// nennt den Tagessatz von 15 EUR und einen Beitrag für TG6.
