@@ -265,7 +265,6 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 if (person.IstOeffentlicherDienst() &&
                     (Daten.Modulname == Modul.BAV_Analyse.ToString() ||
                     Daten.Modulname == Modul.LV_KompassAltersvorsorge.ToString() ||
-                    Daten.Modulname == Modul.Analyse.ToString() ||
                     Daten.Modulname == Modul.Analyse.ToString()))
                 {
                     #region Berechnung der Zusatzversorgung im Alter
