@@ -75,10 +75,7 @@ namespace Program.Tests.Host
                     string.Join(" ", ((ArrayList)antwort["j"]).Cast<string>()) + ": " + ausgabe);
                 var de = new System.Globalization.CultureInfo("de-DE");
                 Assert.Equal(tarife.Sum(t => decimal.Parse(t.Groups[2].Value, de)), decimal.Parse(summe.Groups[1].Value, de));
-                antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KV", 2);
-                var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Vorname", "Henrike" }, { "Nachname", "Brandt" } }, "KV", 2, "pP");
-                string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
-                string text = PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+                string text = DruckText(json, a, antwort, "KV", "Henrike", "Brandt");
                 Assert.Contains("Frau Henrike Brandt", text);
                 Assert.Contains(summe.Groups[1].Value, text);
             });
@@ -294,6 +291,15 @@ namespace Program.Tests.Host
             });
         }
 
+        /// <summary>Geht zum Reiter Ausgabe (ohne noCh), druckt mit Vor- und Nachnamen und gibt den Text des PDFs.</summary>
+        static string DruckText(JavaScriptSerializer json, string a, Dictionary<string, object> antwort, string bt, string vorname, string nachname)
+        {
+            antwort = Senden(json, a, antwort, new Dictionary<string, string>(), bt, 2);
+            var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Vorname", vorname }, { "Nachname", nachname } }, bt, 2, "pP");
+            string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
+            return PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+        }
+
         /// <summary>
         /// Die Gesundheitsrechner übernehmen nur Felder, die samt ihren Gruppen als aktualisiert (KZ:0) markiert sind; die
         /// übrigen Blätter gehen als unverändert (KZ:1) zurück.
@@ -416,10 +422,7 @@ namespace Program.Tests.Host
                     var bk50 = Regex.Match(ausgabe, @"Tarif BK50\s+([0-9.]+,[0-9]{2}) EUR");
                     Assert.True(bk50.Success, ausgabe);
                     beitrag.Add(decimal.Parse(bk50.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")));
-                    antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KB", 2);
-                    var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Vorname", "Anton" }, { "Nachname", "Weber" } }, "KB", 2, "pP");
-                    string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
-                    string text = PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+                    string text = DruckText(json, a, antwort, "KB", "Anton", "Weber");
                     Assert.Contains("Herr Anton Weber", text);
                     Assert.Contains(Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9.]+,[0-9]{2}) EUR").Groups[1].Value, text);
                 }
