@@ -25,37 +25,37 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     /// Each static property builds a new instance on every read, so changing one entry's Tarife
     /// never affects another caller.
     /// </summary>
-    public static BT_AmbulantInfo SuHVorsorge => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100060870, KV_TARIFE.KV_Tarif_100061108 }, Text = "Sehen und Hören, Vorsorge (SuH; VORS)" };
+    public static BT_AmbulantInfo SuHVorsorge => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.SUH, KV_TARIFE.VORS }, Text = "Sehen und Hören, Vorsorge (SuH; VORS)" };
 
-    public static BT_AmbulantInfo SuHAmed => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100060870, KV_TARIFE.KV_Tarif_100060519 }, Text = "Sehen und Hören, Alternative Medizin (SuH; AMed)" };
+    public static BT_AmbulantInfo SuHAmed => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.SUH, KV_TARIFE.AMED }, Text = "Sehen und Hören, Alternative Medizin (SuH; AMed)" };
 
-    public static BT_AmbulantInfo AmedVors => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100060519, KV_TARIFE.KV_Tarif_100061108 }, Text = "Alternative Medizin, Vorsorge (AMed; VORS)" };
+    public static BT_AmbulantInfo AmedVors => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.AMED, KV_TARIFE.VORS }, Text = "Alternative Medizin, Vorsorge (AMed; VORS)" };
 
     public static BT_AmbulantInfo SuhAmedVors
       => new BT_AmbulantInfo
       {
-        Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100060870, KV_TARIFE.KV_Tarif_100060519, KV_TARIFE.KV_Tarif_100061108 },
+        Tarife = new List<KV_TARIFE> { KV_TARIFE.SUH, KV_TARIFE.AMED, KV_TARIFE.VORS },
         Text = "Sehen und Hören, Alternative Medizin, Vorsorge (SuH, AMed, VORS)" };
 
-    public static BT_AmbulantInfo SuH => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100060870 }, Text = "Sehen und Hören (SuH)" };
+    public static BT_AmbulantInfo SuH => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.SUH }, Text = "Sehen und Hören (SuH)" };
 
-    public static BT_AmbulantInfo Vors => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100061108 }, Text = "Vorsorge (VORS)" };
+    public static BT_AmbulantInfo Vors => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.VORS }, Text = "Vorsorge (VORS)" };
 
-    public static BT_AmbulantInfo Inform => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100056820 }, Text = "Ergänzung für Freizeitsportler (inForm)" };
+    public static BT_AmbulantInfo Inform => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.INFORM }, Text = "Ergänzung für Freizeitsportler (inForm)" };
 
     public static BT_AmbulantInfo InformSuh
       => new BT_AmbulantInfo
       {
-        Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100056820, KV_TARIFE.KV_Tarif_100060870 },
+        Tarife = new List<KV_TARIFE> { KV_TARIFE.INFORM, KV_TARIFE.SUH },
         Text = "Ergänzung für Freizeitsportler, Sehen und Hören (inForm; SuH)"
       };
 
-    public static BT_AmbulantInfo Amed => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100060519 }, Text = "Alternative Medizin (AMed)" };
+    public static BT_AmbulantInfo Amed => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.AMED }, Text = "Alternative Medizin (AMed)" };
 
     public static BT_AmbulantInfo PegVors
-      => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100059022, KV_TARIFE.KV_Tarif_100061108 }, Text = "Premium Ergänzung, Vorsorge (PEG, VORS)" };
+      => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.PEG, KV_TARIFE.VORS }, Text = "Premium Ergänzung, Vorsorge (PEG, VORS)" };
 
-    public static BT_AmbulantInfo PremiumErgaenzung => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Tarif_100059022 }, Text = "Premium Ergänzung (PEG)" };
+    public static BT_AmbulantInfo PremiumErgaenzung => new BT_AmbulantInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.PEG }, Text = "Premium Ergänzung (PEG)" };
 
     /// <summary>
     /// The "do not insure" entry has an empty tariff list and is marked by IstNulleintrag rather

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 		/// </summary>
 		public static BT_ZahnInfo Premium
 		{
-            get			{ return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.KU },  Text = "Ambulante Ergänzung (PEG)" }; }
+            get			{ return new BT_ZahnInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.PEG },  Text = "Ambulante Ergänzung (PEG)" }; }
 		}
 		
 		/// <summary>
@@ -126,9 +126,9 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             // Without a product the list is empty, not just the "no cover" entry.
             if (_produkt == null)
                 yield break;
-            // A product that already has KU gets only Vorsorge and the "no cover" entry; the yield
+            // A product that already has PEG gets only Vorsorge and the "no cover" entry; the yield
             // break keeps the Komfort and Start options out of that list.
-            if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.KU))
+            if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PEG))
             {
                 yield return Vorsorge;
                 yield return Kein;
