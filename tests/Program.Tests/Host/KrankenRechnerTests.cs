@@ -13,9 +13,10 @@ namespace Program.Tests.Host
     public class KrankenRechnerTests
     {
         /// <summary>
-        /// CalneDex D im Konsolen-Host 109: neue Sitzung des Zusatzrechners (bt KZ), Personendaten und dann Rabattstufe
-        /// und Zahnbausteine (ZEP80, ZV) gesetzt; die Bildschirmausgabe zeigt die aus den Beitragstabellen gerechneten
-        /// Tarifbeiträge und ihre Summe.
+        /// CalneDex D im Konsolen-Host 109: neue Sitzung des Zusatzrechners (bt KZ), Personendaten und dann Rabattstufe,
+        /// Zahnbausteine (ZEP80, ZV), ambulanter (SUH) und stationärer Baustein (SG1) gesetzt; die Bildschirmausgabe zeigt
+        /// die aus den Beitragstabellen gerechneten Tarifbeiträge und ihre Summe (SUH stand unter angehängten Namen, SG1
+        /// fehlte in der Anzeigereihenfolge: "fatal").
         /// </summary>
         [Fact]
         public void D_Zahnzusatz_zeigt_die_Tarifbeitraege()
@@ -32,14 +33,14 @@ namespace Program.Tests.Host
                 antwort = Senden(json, a, antwort, werte);
                 werte["Rabattstufe *"] = "Einzel_0";
                 werte["Zahn-Zusatzbausteine *"] = "ZEP80ZV";
-                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte)["au"], "<[^>]+>", " ");
-                var zep80 = Regex.Match(ausgabe, @"Tarif ZEP80\s+([0-9]+,[0-9]{2}) EUR");
-                var zv = Regex.Match(ausgabe, @"Tarif ZV\s+([0-9]+,[0-9]{2}) EUR");
-                var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9]+,[0-9]{2}) EUR");
-                Assert.True(zep80.Success && zv.Success && summe.Success, ausgabe);
+                werte["Ambulante Zusatzbausteine *"] = "SUH";
+                werte["Stationäre Zusatzbausteine *"] = "SG1";
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte)["au"] ?? "", "<[^>]+>", " ");
                 var de = new System.Globalization.CultureInfo("de-DE");
-                Assert.True(decimal.Parse(zep80.Groups[1].Value, de) > 0 && decimal.Parse(zv.Groups[1].Value, de) > 0, ausgabe);
-                Assert.Equal(decimal.Parse(zep80.Groups[1].Value, de) + decimal.Parse(zv.Groups[1].Value, de), decimal.Parse(summe.Groups[1].Value, de));
+                var tarife = Regex.Matches(ausgabe, @"Tarif (\S+)\s+([0-9]+,[0-9]{2}) EUR").Cast<Match>().ToDictionary(t => t.Groups[1].Value, t => decimal.Parse(t.Groups[2].Value, de));
+                var summe = Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9]+,[0-9]{2}) EUR");
+                Assert.True(summe.Success && new[] { "ZEP80", "ZV", "SuH", "SG1" }.All(t => tarife.ContainsKey(t) && tarife[t] > 0), ausgabe);
+                Assert.Equal(tarife.Values.Sum(), decimal.Parse(summe.Groups[1].Value, de));
             });
         }
 
