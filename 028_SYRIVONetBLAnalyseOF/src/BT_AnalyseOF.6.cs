@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         /// </summary>
         private void Init()
         {
-            Daten.Modulname = Global.Version.Modul.BUAnalyse.ToString();
+            Daten.Modulname = Global.Version.Modul.Analyse.ToString();
             Log4BT.Applikation = Daten.Modulname;
 
             kvArtWurdeFuerPersonMitIDGeaendert = new List<string>();
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         public override bool AngebotOeffnen(System.IO.Stream fs)
         {
             var ergebnis = base.AngebotOeffnen(fs);
-            Daten.Modulname = Global.Version.Modul.BUAnalyse.ToString();
+            Daten.Modulname = Global.Version.Modul.Analyse.ToString();
             Log4BT.Applikation = Daten.Modulname;
             SetzeAnredeAusGeschlecht();
             UmwandlungVertraege();
