@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         variablenListe.Add(new BT_DruckVarWert("vollhalb", "halbe"));
                         variablenListe.Add(new BT_DruckVarWert("GRVBuz", mVBBasis.MtlGesetzlicheHalbeErwerbsminderungsRenteKunde().ToString("N2")));
-                        variablenListe.Add(new BT_DruckVarWert("OedBuz", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Erwerbsminderung, BT_ST_RechtlicheGestaltung.OeffentlicherDienst).ToString("N2")));
+                        variablenListe.Add(new BT_DruckVarWert("OedBuz", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Erwerbsminderung, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD).ToString("N2")));
                     }
                     else
                     {
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         variablenListe.Add(new BT_DruckVarWert("GRVBuz", mVBBasis.MtlGesetzlicheVolleErwerbsminderungsRenteKunde().ToString("N2")));
                         // The variable name here is spelled "OedBUz", unlike "OedBuz" in the half
                         // case and in the blank branch.
-                        variablenListe.Add(new BT_DruckVarWert("OedBUz", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.OeffentlicherDienst).ToString("N2")));
+                        variablenListe.Add(new BT_DruckVarWert("OedBUz", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD).ToString("N2")));
                     }
                     // Source fields are left as empty form fields in public service; outside it
                     // the public-service source is printed empty and no OedBuz value is added.

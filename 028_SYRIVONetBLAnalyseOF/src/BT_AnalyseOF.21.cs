@@ -225,13 +225,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // A missing BU or Tod entry yields 0 rather than null, so the field shows zero
                     // instead of staying empty.
                     return analysePartnerDaten
-                        .GetVorhandenVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.OeffentlicherDienst)?.Wert ?? 0;
+                        .GetVorhandenVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)?.Wert ?? 0;
                 case "RenteAlterOeffentlicherDienst":
                     return analysePartnerDaten
-                        .GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.OeffentlicherDienst, BT_GewichteterWert.Brutto, BT_ST_Versorgungsart.Alter);
+                        .GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, BT_GewichteterWert.Brutto, BT_ST_Versorgungsart.Alter);
                 case "RenteTodOeffentlicherDienst":
                     return analysePartnerDaten
-                        .GetVorhandenVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.OeffentlicherDienst)?.Wert ?? 0;
+                        .GetVorhandenVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)?.Wert ?? 0;
                 default:
                     return null;
             }
