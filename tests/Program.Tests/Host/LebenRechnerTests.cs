@@ -661,8 +661,9 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
-        /// CalneDex D, Analyse (AN) eines Angestellten mit dem Thema Existenzsicherheit: die Ausgabe des Reiters
-        /// Existenz nennt als Versorgungsziel der Hinterbliebenenvorsorge das Nettoeinkommen, nicht 0,00 EUR.
+        /// CalneDex D, Analyse (AN) eines Angestellten im öffentlichen Dienst mit dem Thema Existenzsicherheit: Rente/Pension
+        /// zeigt seine Zusatzversorgung (057 rechnet sie im Modul Analyse), die Ausgabe des Reiters Existenz nennt als
+        /// Versorgungsziel der Hinterbliebenenvorsorge das Nettoeinkommen, nicht 0,00 EUR.
         /// </summary>
         [Fact]
         public void D_Analyse_Existenz_nennt_das_Versorgungsziel_der_Hinterbliebenen()
@@ -679,13 +680,20 @@ namespace Program.Tests.Host
                 {
                     { "Vorname *", "Max" }, { "Name *", "Muster" }, { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-03-07T12:00:00" },
                     { "Straße *", "Hauptstr." }, { "PLZ *", "50667" }, { "Ort *", "Köln" }, { "Bundesland *", "NordrheinWestfalen_NW" },
-                    { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "Angestellter_01" }
+                    { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "AngestellteRImOeffentlichen_23" }
                 }, 2);
                 antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
                 {
                     { "Monatliches Bruttoeinkommen in EUR *", "3500" }, { "Vorgabeart Nettoeinkommen *", "Naeherungsrechnung" },
-                    { "Anzahl der Gehälter *", "12" }, { "Lohnsteuerklasse *", "I" }, { "Kirchensteuerpflichtig *", "False" }
-                }, 5);
+                    { "Anzahl der Gehälter *", "12" }, { "Lohnsteuerklasse *", "I" }, { "Kirchensteuerpflichtig *", "False" },
+                    { "Bruttojahreseinkommen in EUR *", "42000" }
+                }, 3);
+                decimal zusatz = 0;
+                Action<Dictionary<string, object>> suchen = null;
+                suchen = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Monatliche Zusatzversorgung") zusatz = Blaetter(k).Max(f => Convert.ToDecimal(f["W"] ?? 0m)); suchen(k); } };
+                suchen(antwort);
+                Assert.True(zusatz > 0, "Monatliche Zusatzversorgung 0");
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 5);
                 antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 5);
                 Assert.True(Betrag((string)antwort["au"], "Hinterbliebenenvorsorge</b>.*?Versorgungsziel</span>.*?([0-9.]+,[0-9]{2}) EUR") > 0, (string)antwort["au"]);
             });
