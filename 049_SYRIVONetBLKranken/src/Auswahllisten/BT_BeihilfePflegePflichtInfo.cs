@@ -66,14 +66,14 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten {
         public static BT_BeihilfePflegePflichtInfo Create(BT_Person _person, BT_KrankenProdukt _produkt, bool _warSchonAufProdukt) {
             if (_produkt == null || _person == null) return null;
             // Only the first BT_Partnerdaten entry is read; its PPV.Beitragsbegrenzung decides the
-            // option. If the product lacks the Beihilfe Pflegetagegeld tariff, the stored value is
+            // option. If the product lacks the PVB tariff, the stored value is
             // ignored.
-            if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Beihilfefähiges_Pflegetagegeld)) && _person.ZusaetzlichePartnerdaten != null && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Count() > 0 && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().PPV != null) {
+            if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVB)) && _person.ZusaetzlichePartnerdaten != null && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Count() > 0 && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().PPV != null) {
                 BT_ST_PPVHoechstbeitrag? beitragsart = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().PPV.Beitragsbegrenzung;
                 // Matched against Alle(), so both "beitragsfrei" variants can be recognised here,
                 // unlike the text-based Create, which picks per person group.
                 return Alle().FirstOrDefault(_info => _info.Beitragsart == beitragsart);
-            } else if (_warSchonAufProdukt && !_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Beihilfefähiges_Pflegetagegeld))) {
+            } else if (_warSchonAufProdukt && !_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVB))) {
                 //merken, war schon auf Produkt
                 return KeineAbsicherung;
             }
@@ -94,10 +94,10 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten {
                     //bei Sonstigen PPV rauslöschen
                     if (_person.ZusaetzlichePartnerdaten != null && _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Count() > 0) { foreach (var ZP in _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>()) { ZP.PPV = null; } }
                 } else {
-                    // Sets the Beihilfe Pflegetagegeld tariff, then makes sure the first
+                    // Sets the PVB tariff, then makes sure the first
                     // BT_Partnerdaten and its PPV exist before writing, so the read in Create
                     // finds the value again.
-                    BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Beihilfefähiges_Pflegetagegeld), _produkt, BT_PflegePflichtVInfo.AlleBeihilfe());
+                    BT_InfoTarifBasis<BT_PflegePflichtVInfo>.FuelleBipro(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PVB), _produkt, BT_PflegePflichtVInfo.AlleBeihilfe());
                     _person.ZusaetzlichePartnerdaten = _person.ZusaetzlichePartnerdaten ?? new BT_List<BT_ZusaetzlichePartnerdaten>();
                     if (_person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Count() == 0) { _person.ZusaetzlichePartnerdaten.Add(new BT_Partnerdaten()); };
                     if (_person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().PPV == null) { _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().PPV = new BT_PPV(); }

@@ -400,7 +400,9 @@ namespace Program.Tests.Host
         /// Beihilferechner (bt KB) mit einem Musterberuf (Arzt, Beamter in Niedersachsen): die Tarife seines Produkts (BK50, BS250,
         /// BE, KHT) stehen in der Anzeigereihenfolge (SortiereTarife endete mit "fatal"); zwei Personen verschiedenen Alters
         /// bekommen je ihren Beitrag im Beihilfetarif, die ältere den höheren; beide kommen ohne noCh zur Ausgabe (das
-        /// verborgene "Gruppenvertrag vorhanden bei" blieb Pflichtfeld), und das PDF nennt Namen und Gesamtbeitrag.
+        /// verborgene "Gruppenvertrag vorhanden bei" blieb Pflichtfeld), und das PDF nennt Namen und Gesamtbeitrag. Die
+        /// vorbelegte Pflegepflichtversicherung PVB ist gerechnet und im Gesamtbeitrag (Setter und Getter nannten einen
+        /// angehängten Tarif: das Feld kam als "<nicht absichern>" zurück).
         /// </summary>
         [Fact]
         public void D_Beihilferechner_rechnet_mit_einem_Musterberuf()
@@ -422,6 +424,9 @@ namespace Program.Tests.Host
                     var bk50 = Regex.Match(ausgabe, @"Tarif BK50\s+([0-9.]+,[0-9]{2}) EUR");
                     Assert.True(bk50.Success, ausgabe);
                     beitrag.Add(decimal.Parse(bk50.Groups[1].Value, new System.Globalization.CultureInfo("de-DE")));
+                    var tarife = Regex.Matches(ausgabe, @"Tarif (\S+)\s+([0-9.]+,[0-9]{2}) EUR").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => decimal.Parse(m.Groups[2].Value, new System.Globalization.CultureInfo("de-DE")));
+                    Assert.True(tarife.ContainsKey("PVB") && tarife["PVB"] > 0, ausgabe);
+                    Assert.Contains("monatlicher Gesamtbeitrag " + tarife.Values.Sum().ToString("N2", new System.Globalization.CultureInfo("de-DE")) + " EUR", Regex.Replace(ausgabe, @"\s+", " "));
                     string text = DruckText(json, a, antwort, "KB", "Anton", "Weber");
                     Assert.Contains("Herr Anton Weber", text);
                     Assert.Contains(Regex.Match(ausgabe, @"monatlicher Gesamtbeitrag\s+([0-9.]+,[0-9]{2}) EUR").Groups[1].Value, text);
