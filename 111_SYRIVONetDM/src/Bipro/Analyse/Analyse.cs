@@ -375,8 +375,6 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss,
         [System.Runtime.Serialization.EnumMember(Value = "NichtSteuerlich_6")]
         NichtSteuerlich_6,
-        [System.Runtime.Serialization.EnumMember(Value = "OeffentlicherDienst")]
-        OeffentlicherDienst,
         [System.Runtime.Serialization.EnumMember(Value = "Privat_08")]
         Privat_08,
         [System.Runtime.Serialization.EnumMember(Value = "Private")]

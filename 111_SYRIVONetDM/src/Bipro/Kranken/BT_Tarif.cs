@@ -2261,7 +2261,6 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             Basic_PLUS_Select,
             Basis_Kompletschutz_mit_Werkstaettenbindung,
             Basis_Komplettschutz,
-            Beihilfefähiges_Pflegetagegeld,
             Beitragsentlastung,
             Bonus,
             Bonus3Selbstbeteiligung,
