@@ -83,6 +83,46 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Vollversicherung (bt KV) einer Selbstständigen: das Krankentagegeld TS, angekreuzt, dann im ersten Paar auf TS4 mit
+        /// 40 EUR gesetzt, bleibt so, wenn danach das Krankenhaustagegeld angekreuzt wird (der Setter des unverändert
+        /// zurückgesendeten Kästchens lief wieder und setzte die Vorbelegung TS3 mit 5 EUR).
+        /// </summary>
+        [Fact]
+        public void D_Vollversicherung_behaelt_das_gewaehlte_Krankentagegeld_der_Selbststaendigen()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KV" }, { "ta", 0 }, { "j", new object[0] } });
+                foreach (var werte in new[]
+                {
+                    new Dictionary<string, string> { { "Art der Versicherung *", "Vollversicherung" }, { "Geschlecht *", "Weiblich_2" },
+                                                     { "Geburtsdatum *", "1977-02-27T12:00:00" }, { "Pflegekosten gemäß Bundesland *", "Sachsen_SC" } },
+                    new Dictionary<string, string> { { "Beruf *", "Softwareentwickler" }, { "Berufliche Stellung *", "Selbststaendiger_04" } },
+                    new Dictionary<string, string> { { "Selbstständig seit *", "01.06.2012 12:00" } },
+                    new Dictionary<string, string> { { "Rabattstufe *", "Einzel_0" }, { "Vollversicherungstarif *", "HAT6" } },
+                    new Dictionary<string, string> { { "Krankentagegeld für Selbstständige (TS) *", "True" } },
+                    new Dictionary<string, string> { { "Nach ... Wochen *", "TS4" }, { "Tagessatz in EUR *", "40" } },
+                    new Dictionary<string, string> { { "Krankenhaustagegeld (KHT) *", "True" } }
+                })
+                {
+                    // Nur das erste Paar (Wochen, Tagessatz) wird gesetzt: das zweite, vorbelegt Kein, geht nicht mit.
+                    if (werte.ContainsKey("Nach ... Wochen *"))
+                        for (var offen = new Stack<Dictionary<string, object>>(new[] { antwort }); offen.Count > 0;)
+                        {
+                            var kinder = (ArrayList)offen.Pop()["K"];
+                            kinder.Cast<Dictionary<string, object>>().Where(k => k["A"] as string == "Nach ... Wochen *" || k["A"] as string == "Tagessatz in EUR *")
+                                .Skip(2).ToList().ForEach(kinder.Remove);
+                            foreach (Dictionary<string, object> k in kinder) offen.Push(k);
+                        }
+                    antwort = Senden(json, a, antwort, werte, "KV");
+                }
+                string ausgabe = Regex.Replace((string)antwort["au"] ?? "", "<[^>]+>", " ");
+                Assert.True(Regex.IsMatch(ausgabe, @"Tarif TS4\s+[0-9]+,[0-9]{2} EUR\s+Tagessatz 40 EUR") && ausgabe.Contains("Tarif KHT"), ausgabe);
+            });
+        }
+
+        /// <summary>
         /// D schreibt ein Datum als "dd.MM.yyyy HH:mm" und liest es in der Kultur des Programms (de-DE) zurück: ein
         /// Geburtsdatum mit einem Tag über 12, so zurückgesendet, wie D es schreibt, bleibt erhalten.
         /// </summary>

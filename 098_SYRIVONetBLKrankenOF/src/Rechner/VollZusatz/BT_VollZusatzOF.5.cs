@@ -18,6 +18,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
         public override void SetWertProdukt(BT_ErfassungsfeldInfo _erfassungInfo,
                                             BT_KrankenProdukt _krankenProdukt)
         {
+            // A field sent back unchanged (SetterNichtAufrufen) is not applied again, as in the base.
+            if (_erfassungInfo.IstSetterNichtAufrufen()) return;
             switch (_erfassungInfo.Schluessel)
             {
                 case "VoreinstellungenKrankenTagegeldSelbststaendigeJN":
