@@ -315,6 +315,29 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Vorabanfrage (VA): mit der Person gesendete Produkthaken kommen so zurück, wie sie gesendet wurden;
+        /// die Risikoversicherung angehakt, die Berufsunfähigkeitsversicherung (und mit ihr TG6) abgehakt.
+        /// </summary>
+        [Fact]
+        public void D_Vorabanfrage_behaelt_die_angehakten_Produkte()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "VA" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "VA", antwort, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1985-05-15T12:00:00" }, { "Geschlecht *", "Maennlich_1" }, { "Ausgeübte Tätigkeit *", "Ingenieur" },
+                    { "Risikoversicherung", "True" }, { "Berufsunfähigkeitsversicherung", "False" }
+                }, 0);
+                Func<string, object> haken = _a => Blaetter(antwort).First(f => (string)f["A"] == _a)["W"];
+                Assert.Equal(true, haken("Risikoversicherung"));
+                Assert.Equal(false, haken("Berufsunfähigkeitsversicherung"));
+                Assert.Equal(false, haken("Krankentagegeldversicherung (TG6)"));
+            });
+        }
+
+        /// <summary>
         /// Benutzerverwaltung (D's BE, 039) mit dem SQL-Server-Ersatz am Port des Hosts: die Wahl der Rolle "Vertrieb"
         /// der Beispieldaten beantwortet D mit ihrem Reiter, ihre Rechte und Tarife angehakt.
         /// </summary>

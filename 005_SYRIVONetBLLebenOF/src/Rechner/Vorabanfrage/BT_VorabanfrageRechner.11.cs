@@ -425,19 +425,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung.ToString());
 						}
 						else
 						{
 							// Unticking BU always removes BUF as well, because BUF is only kept
 							// alongside SBU; see the next case.
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUF.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung.ToString());
 							// When the box is unticked, the product is removed only if the sales
 							// product holds more than one product, so the application never ends
 							// up empty.
 							if (base.VerkaufsProdukt.Produkt.Count > 1)
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BU.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung.ToString());
 							}
 						}
 					}
@@ -456,14 +456,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							}
 							else
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUF.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung.ToString());
 							}
 						}
 						else
 						{
 							if (base.VerkaufsProdukt.Produkt.Count > 1)
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUF.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung.ToString());
 							}
 						}
 					}
@@ -482,13 +482,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung.ToString());
 						}
 						else
 						{
 							if (base.VerkaufsProdukt.Produkt.Count > 1)
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.EF.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.DreadDisease.ToString());
 							}
 						}
 					}
@@ -507,13 +507,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung.ToString());
 						}
 						else
 						{
 							if (base.VerkaufsProdukt.Produkt.Count > 1)
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risiko.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risikoversicherung.ToString());
 							}
 						}
 					}
@@ -532,13 +532,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung.ToString());
 						}
 						else
 						{
 							if (base.VerkaufsProdukt.Produkt.Count > 1)
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapital.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung.ToString());
 							}
 						}
 					}
@@ -557,13 +557,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproBestuecken(produkt, false);
 
 							// Lösche KVB Antrag
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung.ToString());
 						}
 						else
 						{
 							if (base.VerkaufsProdukt.Produkt.Count > 1)
 							{
-								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.HWS.ToString());
+								BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung.ToString());
 							}
 						}
 					}
@@ -582,19 +582,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproBestuecken(produkt, false);
 
 							// Lösche alle anderen Anträge
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risiko.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.GDF.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUF.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapital.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.HWS.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.BU.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.EF.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Risikoversicherung.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.DreadDisease.ToString());
 						}
 						else
 						{
 							// Unlike the other products, KVB is removed even if it is the only
 							// product.
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KVB.ToString());
+							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.KindervorsorgeVersicherung.ToString());
 						}
 					}
 					break;
