@@ -426,7 +426,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 {BT_VersorgungsLueckeEnum.SozialversicherungsabzugProzentOhneKinder.ToString(), BT_SozVers.BeitragssatzBeiKrankentagegeld(monat, _jahr, false)},
                                 {BT_VersorgungsLueckeEnum.Beitragsbemessungsgrenze.ToString(), bbgKV},
                                 {BT_VersorgungsLueckeEnum.ArbeitgeberzuschussKV.ToString(), BT_SozVers.MaxBeitragKVAG(1, _jahr, false, BT_ST_Zahlungsweise.Jaehrlich_1)},
-                                {BT_VersorgungsLueckeEnum.ArbeitgeberzuschlussPflege.ToString(), BT_SozVers.MaxBeitragPflegeAG(1, _jahr, BT_ST_Bundesland.Berlin, BT_ST_Zahlungsweise.Jaehrlich_1)}
+                                {BT_VersorgungsLueckeEnum.ArbeitgeberzuschlussPflege.ToString(), BT_SozVers.MaxBeitragPflegeAG(1, _jahr, BT_ST_Bundesland.BerlinWest_BLW, BT_ST_Zahlungsweise.Jaehrlich_1)}
                              };
 
             var einkommen = _person.Einkommen.FirstOrDefault();

@@ -305,7 +305,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 switch (_bundesland.Value)
                 {
                     case BT_ST_Bundesland.RheinlandPfalz_RP:
-                    case BT_ST_Bundesland.Berlin:
+                    case BT_ST_Bundesland.BerlinOst_BLO:
+                    case BT_ST_Bundesland.BerlinWest_BLW:
                     case BT_ST_Bundesland.MecklenburgVorpommern_MV:
                     case BT_ST_Bundesland.Hamburg_HBG:
                     case BT_ST_Bundesland.SachsenAnhalt_SA:

@@ -829,7 +829,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                 case BT_ST_Bundesland.Bayern_BY:
                                     personendaten.Beihilfetraeger = "Bay";
                                     break;
-                                case BT_ST_Bundesland.Berlin:
+                                case BT_ST_Bundesland.BerlinWest_BLW:
                                 case BT_ST_Bundesland.BerlinOst_BLO:
                                     personendaten.Beihilfetraeger = "Ber";
                                     break;

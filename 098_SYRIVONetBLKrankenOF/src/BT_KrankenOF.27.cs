@@ -251,7 +251,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                                         {
                                             switch (bl.Value)
                                             {
-                                                case BT_ST_Bundesland.Berlin:
+                                                case BT_ST_Bundesland.BerlinOst_BLO:
+                                                case BT_ST_Bundesland.BerlinWest_BLW:
                                                 case BT_ST_Bundesland.Brandenburg_BB:
                                                 case BT_ST_Bundesland.MecklenburgVorpommern_MV:
                                                 case BT_ST_Bundesland.NordrheinWestfalen_NW:

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 				// In Berlin and Hessen a married customer needs gender, birth date, occupation and
 				// job status for the spouse. If any is missing, an error is attached to the gender
 				// field. The field itself is still added so the user can complete it.
-				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.Berlin || kunde.GetBundesland() == BT_ST_Bundesland.Hessen_HES) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
+				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.BerlinOst_BLO || kunde.GetBundesland() == BT_ST_Bundesland.BerlinWest_BLW || kunde.GetBundesland() == BT_ST_Bundesland.Hessen_HES) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
 				{
 					BT_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
 				}

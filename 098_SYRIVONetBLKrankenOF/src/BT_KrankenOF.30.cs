@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             // In Berlin a Beihilfe group is left out entirely (null is returned) for a non-trainee
             // who has free state medical care; callers must cope with a null group.
-            if (_istBeihilfe && bundesland.HasValue && bundesland.Value == BT_ST_Bundesland.Berlin)
+            if (_istBeihilfe && bundesland.HasValue && (bundesland.Value == BT_ST_Bundesland.BerlinOst_BLO || bundesland.Value == BT_ST_Bundesland.BerlinWest_BLW))
             {
                 // Berlin: Beihilfe ausblenden falls freie Heilfürsorge (Azubis: Hier nicht)
                 if (!_person.IstAzubi() && _person.HatFreieHeilfuersorge())

@@ -486,9 +486,10 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 
 
-                    case BT_ST_Bundesland.Berlin:
+                    case BT_ST_Bundesland.BerlinOst_BLO:
+                    case BT_ST_Bundesland.BerlinWest_BLW:
                         _infoZimBundesland
-                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Berlin));
+                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(_bundesland.Value));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,

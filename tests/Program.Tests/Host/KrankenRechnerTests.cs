@@ -464,6 +464,30 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Beihilferechner (bt KB) in Berlin (Ost und West): die Berechnung fragt wie in Hessen und Rheinland-Pfalz "Kunde
+        /// übernimmt die Zahlung von  EUR *" (die Zeilen zu Berlin nannten einen angehängten Code, den keine Liste anbietet).
+        /// </summary>
+        [Fact]
+        public void D_Beihilferechner_fragt_in_Berlin_nach_der_Zahlung()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                foreach (string bundesland in new[] { "BerlinOst_BLO", "BerlinWest_BLW" })
+                {
+                    var werte = new Dictionary<string, string>
+                    {
+                        { "Geschlecht *", "Weiblich_2" }, { "Geburtsdatum *", "1986-10-03T12:00:00" }, { "Beruf *", "Arzt" },
+                        { "Berufliche Stellung *", "Beamter_03" }, { "Bundesland *", bundesland }, { "Rabattstufe", "Einzel_0" }
+                    };
+                    var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KB" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KB");
+                    antwort = Senden(json, a, antwort, werte, "KB");
+                    Assert.True(Blaetter(antwort).Any(feld => ((string)feld["A"]).StartsWith("Kunde übernimmt die Zahlung von")), bundesland);
+                }
+            });
+        }
+
+        /// <summary>
         /// Beihilferechner (bt KB) mit Ehegatten: "weitere Eingaben" schaltet auf Angebot plus, das die Felder zu Beruf und
         /// Stellung des Ehegatten bringt (es setzte einen angehängten Modus, den niemand las: die Tariffelder blieben leer),
         /// und der Ehegatte bekommt sein Angebot; ebenso in Bayern, für einen Polizisten und mit einem Kind (der Aufbau des

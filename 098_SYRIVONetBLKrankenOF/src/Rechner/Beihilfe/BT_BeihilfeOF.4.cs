@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_ErfassungsfeldInfo partnerGruppe = new BT_ErfassungsfeldInfo();
 
             if (KrankenProdukt(getPartner()) != null || (getKunde().IstVerheiratet() &&
-                (getKunde().GetBundesland() == BT_ST_Bundesland.Berlin ||
+                (getKunde().GetBundesland() == BT_ST_Bundesland.BerlinOst_BLO || getKunde().GetBundesland() == BT_ST_Bundesland.BerlinWest_BLW ||
                 getKunde().GetBundesland() == BT_ST_Bundesland.Brandenburg_BB)))
             {
                 partnerGruppe = GetGruppePartner(true, null, true, true);
@@ -211,7 +211,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                             AngebotPlusSetzen();
                             break;
                         // Berlin prüfen
-                        case BT_ST_Bundesland.Berlin:
+                        case BT_ST_Bundesland.BerlinOst_BLO:
+                        case BT_ST_Bundesland.BerlinWest_BLW:
                             AngebotPlusSetzen();
                             break;
                         // in Thüringen muss unter Umständen noch ein Wert gesetzt werden
@@ -265,7 +266,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             if (getPartner() != null)
             {
                 if (KrankenProdukt(getPartner()) != null ||
-                    KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.Berlin ||
+                    KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.BerlinOst_BLO || KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.BerlinWest_BLW ||
                     KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.Brandenburg_BB)
                 {
                     // Any missing base field sends the partner to the else branch. There it is

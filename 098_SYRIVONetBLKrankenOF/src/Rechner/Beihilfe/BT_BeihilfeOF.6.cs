@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_ST_Bundesland? nBundesland = person.GetBundesland();
             // The branches are checked in order and the first match wins. Police trainees in BE
             // get the small reservation, and it is also written to the product at once.
-            if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Berlin && person.IstAzubi())
+            if (person.IstPolizist() && nBundesland != null && (nBundesland == BT_ST_Bundesland.BerlinOst_BLO || nBundesland == BT_ST_Bundesland.BerlinWest_BLW) && person.IstAzubi())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KleineAnwartschaft.Text);
@@ -263,7 +263,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }
                     else if (beihilfeStationaer == "S2" &&
-                        ((nBundesland != null && nBundesland == BT_ST_Bundesland.Berlin) ||
+                        ((nBundesland != null && (nBundesland == BT_ST_Bundesland.BerlinOst_BLO || nBundesland == BT_ST_Bundesland.BerlinWest_BLW)) ||
                         (nBundesland != null && nBundesland == BT_ST_Bundesland.Brandenburg_BB)))
                     {
                         beihilfeStationaerAnwartschaft.StandardWert = true;
