@@ -463,7 +463,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
                 BT_ZulagenRechnerDaten rDatenEigen = new BT_ZulagenRechnerDaten()
                 {
-                    BeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.unterjhrg),
+                    BeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.Jaehrlich_1),
                     BeitragEnum = BT_BeitragEnum.in_ZR_eingeben,
                     Beginn = BT_AllgemeineFunktionen.NaechsterMonatsErster(),
                     Person = this.KundeAlsPerson

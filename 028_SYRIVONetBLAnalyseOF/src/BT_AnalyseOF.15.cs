@@ -139,9 +139,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             case BT_AnalyseEfiSchluessel.SeiteAnalyse:
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.Analyse.ToString()));
             case BT_AnalyseEfiSchluessel.SeiteZusammenfassung:
-               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.Zusammenfassung.ToString()));
+               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.AnalyseZusammenfassung.ToString()));
             case BT_AnalyseEfiSchluessel.SeiteVertragsspiegel:
-               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.VERTRAGSSPIEGEL.ToString()));
+               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.AnalyseVersorgungsspiegel.ToString()));
             default:
                return null;
          }
@@ -328,10 +328,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                DokAnforderungSetzen(SeitenID.Analyse, efi.WertBool());
                break;
             case BT_AnalyseEfiSchluessel.SeiteZusammenfassung:
-               DokAnforderungSetzen(SeitenID.Zusammenfassung, efi.WertBool());
+               DokAnforderungSetzen(SeitenID.AnalyseZusammenfassung, efi.WertBool());
                break;
             case BT_AnalyseEfiSchluessel.SeiteVertragsspiegel:
-               DokAnforderungSetzen(SeitenID.VERTRAGSSPIEGEL, efi.WertBool());
+               DokAnforderungSetzen(SeitenID.AnalyseVersorgungsspiegel, efi.WertBool());
                break;
             default: break;
          }

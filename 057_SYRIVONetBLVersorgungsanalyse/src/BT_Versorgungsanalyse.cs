@@ -374,9 +374,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             {
                 BT_Dokumentanforderung da = new BT_Dokumentanforderung
                 {
-                    ArtID = new BT_List<BT_ST_DokumentartID>() { BT_ST_DokumentartID.Andere },
+                    ArtID = new BT_List<BT_ST_DokumentartID>() { BT_ST_DokumentartID.Risikoanalyse },
                     DokumentID = new BT_List<String>() { dokuID.Value.ToString() },
-                    Dokumentquelle = BT_ST_Dokumentquelle.A_Dokumentenanforderung
+                    Dokumentquelle = BT_ST_Dokumentquelle.Printware
                 };
                 Daten.Dokumentanforderung.Add(da);
             }

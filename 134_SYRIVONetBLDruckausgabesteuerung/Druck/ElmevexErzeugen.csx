@@ -10,7 +10,8 @@ string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "E
 
 // Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
 // VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten) und der bAV-Analyse
-// (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber) und der Versicherungsanalyse
+// (Analyse: Deckblatt, Grunddaten, Versorgung auf einen Blick, Zusammenfassung); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -64,6 +65,17 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BAV_A009a:NameAN,Gebdat,Steuerklasse,Bruttogehalt",
         "BAV_A009d:Steuersumme,SummeSVAbzuege,SummeNetto,bav,Auszahlung",
         "BAV_A010:AN_VB0001,Betrag,SparGesAN,SparGesAG,SparAG" } },
+    { "Analyse.elmevex", new[] {
+        "Deckblatt:Anrede,VNName,VNStrasse,VNOrt,Datum",
+        "Banner:Nummer,Text",
+        "Grund1.2:Vorname1,Name1,Geschlecht1,Gebdat1,Anschrift1,Anschrift1b,Bundesland1,Famstand1,Beruf1,Stellung1",
+        "Grund3.1:Netto1,Einnahmen",
+        "Situa_2.b:Versorgung",
+        "Situa_2.c:Ziel,KZAlter",
+        "Situa_2.d:VersText,KVVAlter",
+        "Situa_2.e:Luecke,KLAlter",
+        "AmpelnUeb:VersArt",
+        "AmpelnZei:Versicherung,TextG,Text2,TextR" } },
 };
 
 foreach (var datei in dateien)

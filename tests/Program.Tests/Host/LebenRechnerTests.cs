@@ -700,6 +700,45 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Analyse (AN): die Seite Versicherungsanalyse des Reiters Ausgabe druckt über den Analysedruck (104,
+        /// Analyse.elmevex) ein PDF mit den Grunddaten der Kundin.
+        /// </summary>
+        [Fact]
+        public void D_Analyse_Versicherungsanalyse_druckt_ein_PDF_mit_der_Kundin()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "AN" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 1);
+                Action<Dictionary<string, object>> gruppe = null;
+                gruppe = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Wohnen / Eigentum / Freizeit") ((ArrayList)k["Z"]).Add("KZ:1"); gruppe(k); } };
+                gruppe(antwort);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
+                {
+                    { "Vorname *", "Anna" }, { "Name *", "Probst" }, { "Geschlecht *", "Weiblich_2" }, { "Geburtsdatum *", "1981-08-03T12:00:00" },
+                    { "Straße *", "Holstenstr. 1" }, { "PLZ *", "24103" }, { "Ort *", "Kiel" }, { "Bundesland *", "SchleswigHolstein_SH" },
+                    { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "AngestellteRImOeffentlichen_23" }
+                }, 2);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
+                {
+                    { "Monatliches Bruttoeinkommen in EUR *", "3850" }, { "Vorgabeart Nettoeinkommen *", "Naeherungsrechnung" },
+                    { "Anzahl der Gehälter *", "12" }, { "Lohnsteuerklasse *", "I" }, { "Kirchensteuerpflichtig *", "False" },
+                    { "Bruttojahreseinkommen in EUR *", "46200" }
+                }, 3);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 5);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 5);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 7);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Versicherungsanalyse", "True" } }, 7, "pP");
+                string druck = ((ArrayList)antwort["j"]).Cast<string>().FirstOrDefault(x => x.StartsWith("pP:"));
+                Assert.True(druck != null, string.Join(" ", ((ArrayList)antwort["r"]).Cast<Dictionary<string, object>>().Select(m => m["A"])));
+                string text = PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
+                Assert.Contains("Anna Probst", text);
+                Assert.Contains("03.08.1981", text);
+            });
+        }
+
+        /// <summary>
         /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) zeigt bei Tod und bei Erleben garantiert
         /// ihre Summe, Dread Disease (DD) bei Tod, die Risikoleben (RI, fallend) bei Tod im 1. Monat, das Beamtendarlehen
         /// (BD) die garantierte Kapitalabfindung, die das Darlehen tilgt, und bei Tod garantiert den Darlehensbetrag.
