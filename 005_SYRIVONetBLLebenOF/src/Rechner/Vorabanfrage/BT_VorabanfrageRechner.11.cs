@@ -586,7 +586,6 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung.ToString());
 							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Krankentagegeldversicherung.ToString());
 							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Kapitalversicherung.ToString());
-							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Grundfähigkeitsversicherung.ToString());
 							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.Berufsunfähigkeitsversicherung.ToString());
 							BiproLoeschen(BT_LebenBasis.BT_EnumProdukteVorabanfrage.DreadDisease.ToString());
 						}
