@@ -507,6 +507,20 @@ namespace Program.Tests.Host
             return Betrag(ausgabe, "Jahresrente</span>.*?([0-9.]+) EUR");
         }
 
+        /// <summary>
+        /// Neue Sitzung der Analyse (AN) auf dem Reiter Personen, die Gruppe "Wohnen / Eigentum / Freizeit" als unverändert
+        /// markiert.
+        /// </summary>
+        static Dictionary<string, object> AnalysePersonen(JavaScriptSerializer json, string a)
+        {
+            var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "AN" }, { "ta", 0 }, { "j", new object[0] } });
+            antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 1);
+            Action<Dictionary<string, object>> gruppe = null;
+            gruppe = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Wohnen / Eigentum / Freizeit") ((ArrayList)k["Z"]).Add("KZ:1"); gruppe(k); } };
+            gruppe(antwort);
+            return antwort;
+        }
+
         static decimal Betrag(string ausgabe, string muster)
         {
             var treffer = System.Text.RegularExpressions.Regex.Match(ausgabe, muster, System.Text.RegularExpressions.RegexOptions.Singleline);
@@ -694,12 +708,7 @@ namespace Program.Tests.Host
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "AN" }, { "ta", 0 }, { "j", new object[0] } });
-                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 1);
-                Action<Dictionary<string, object>> gruppe = null;
-                gruppe = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Wohnen / Eigentum / Freizeit") ((ArrayList)k["Z"]).Add("KZ:1"); gruppe(k); } };
-                gruppe(antwort);
-                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
+                var antwort = Senden(json, a, "AN", AnalysePersonen(json, a), new Dictionary<string, string>
                 {
                     { "Vorname *", "Max" }, { "Name *", "Muster" }, { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-03-07T12:00:00" },
                     { "Straße *", "Hauptstr." }, { "PLZ *", "50667" }, { "Ort *", "Köln" }, { "Bundesland *", "NordrheinWestfalen_NW" },
@@ -732,12 +741,7 @@ namespace Program.Tests.Host
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "AN" }, { "ta", 0 }, { "j", new object[0] } });
-                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 1);
-                Action<Dictionary<string, object>> gruppe = null;
-                gruppe = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Wohnen / Eigentum / Freizeit") ((ArrayList)k["Z"]).Add("KZ:1"); gruppe(k); } };
-                gruppe(antwort);
-                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
+                var antwort = Senden(json, a, "AN", AnalysePersonen(json, a), new Dictionary<string, string>
                 {
                     { "Vorname *", "Anna" }, { "Name *", "Probst" }, { "Geschlecht *", "Weiblich_2" }, { "Geburtsdatum *", "1981-08-03T12:00:00" },
                     { "Straße *", "Holstenstr. 1" }, { "PLZ *", "24103" }, { "Ort *", "Kiel" }, { "Bundesland *", "SchleswigHolstein_SH" },
