@@ -11,7 +11,8 @@ string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "E
 // Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
 // VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten) und der bAV-Analyse
 // (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber) und der Versicherungsanalyse
-// (Analyse: Deckblatt, Grunddaten, Versorgung auf einen Blick, Zusammenfassung); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// (Analyse: Deckblatt, Grunddaten, Versorgung auf einen Blick, Zusammenfassung); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält);
+// "Name:Variable;Variable;..." legt die Variablen als Tabellenzeile nebeneinander unter den Titel.
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -50,10 +51,23 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BT004A001:nr,name",
         "BT005A000:geburtsdatum,geschlecht",
         "BT006A000:beruf,stellung",
+        "BT007A000:bundesland",
         "BT008A000:",
+        "BT009A000:vertragspartner",
         "BT010A000:rabattstufe,beginn",
+        // Tariftabelle je Person (Kopf und Zeile: A000 Zusatz, A001 Reise, A002 Voll/Beihilfe, A003 mit Übertragungswerten),
+        // Zuschlagsgrund und NPV-Hinweis.
         "BT013A000:zahlweise",
+        "BT013A001:zahlweise",
+        "BT013A002:zahlweise",
+        "BT013A003:zahlweise",
         "BT014A000:Nr,Name",
+        "BT015A000:TarifBeschreibung;AWV;Tarif;MtlEntlastung;Tagessatz;UmstellRabatt;BeitragMtl;GesZuschlag;RisZuschlag;GesamtMtl",
+        "BT015A001:TarifBeschreibung;AWV;Tarif;MtlEntlastung;Tagessatz;UmstellRabatt;BeitragMtl;GesZuschlag;RisZuschlag;GesamtMtl",
+        "BT015A002:TarifBeschreibung;AWV;Tarif;MtlEntlastung;Tagessatz;UmstellRabatt;BeitragMtl;GesZuschlag;RisZuschlag;GesamtMtl",
+        "BT015A003:TarifBeschreibung;AWV;Tarif;MtlEntlastung;Tagessatz;UmstellRabatt;BeitragMtl;GesZuschlag;RisZuschlag;GesamtMtl",
+        "BT016A000:leistung_mtl",
+        "BT017A000:ZuschlagGrund",
         "BT020A000:zahlweise,Gesamt",
         "BT600A001:" } },
     { "BT_BavAnalyse.elmevex", new[] {
@@ -87,8 +101,9 @@ foreach (var datei in dateien)
     foreach (string baustein in datei.Value)
     {
         string[] teile = baustein.Split(':');
-        string[] variablen = teile[1].Length > 0 ? teile[1].Split(',') : new string[0];
-        var gruppe = new btGruppeNet(new btRepStdNet.zPointNet(0, 0), new btRepStdNet.zDimensionNet(1700, 10 + 50 * (variablen.Length + 1)));
+        string[] variablen = teile[1].Length > 0 ? teile[1].Split(',', ';') : new string[0];
+        bool zeile = teile[1].Contains(";");
+        var gruppe = new btGruppeNet(new btRepStdNet.zPointNet(0, 0), new btRepStdNet.zDimensionNet(1700, 10 + 50 * (zeile ? 2 : variablen.Length + 1)));
         gruppe.VarAdd(++id, teile[0]);
         // Ein Wort genau im Ursprung verschiebt der Druck nicht mit der Gruppe (btWortNet.Move), daher 10 tiefer.
         var titel = new btWortNet(new btRepStdNet.zPointNet(0, 10), 1700, 50, teile[0], btWortNet.TW_STANDARD);
@@ -96,7 +111,8 @@ foreach (var datei in dateien)
         gruppe.AppendObj(titel);
         for (int i = 0; i < variablen.Length; i++)
         {
-            var wort = new btWortNet(new btRepStdNet.zPointNet(0, 10 + 50 * (i + 1)), 1700, 50, variablen[i], btWortNet.TW_STANDARD);
+            var wort = zeile ? new btWortNet(new btRepStdNet.zPointNet(170 * i, 60), 170, 50, variablen[i], btWortNet.TW_STANDARD)
+                : new btWortNet(new btRepStdNet.zPointNet(0, 10 + 50 * (i + 1)), 1700, 50, variablen[i], btWortNet.TW_STANDARD);
             wort.Schrift("Arial", 10, 0, 0, 0);
             wort.VarAdd((uint)(i + 1), variablen[i]);
             gruppe.AppendObj(wort);

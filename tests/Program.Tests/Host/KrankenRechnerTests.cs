@@ -145,8 +145,9 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Zusatzrechner (bt KZ): die gerechnete Seite unverändert zurückgeschickt behält die Zahnbausteine (der Setter der
-        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt. Mit 68 trägt
-        /// die Versicherungsart einen Hinweis als Kind und ist doch ein Feld.
+        /// Versicherungsart leerte sonst das Produkt), der Schritt zur Ausgabe gelingt ohne noCh und sie druckt: das Angebot
+        /// listet den Tarif mit seinem Beitrag (Tarifzeile BT015). Mit 68 trägt die Versicherungsart einen Hinweis als Kind
+        /// und ist doch ein Feld.
         /// </summary>
         [Fact]
         public void D_Zahnzusatz_bleibt_beim_unveraenderten_Senden_und_druckt()
@@ -166,10 +167,14 @@ namespace Program.Tests.Host
                 antwort = Senden(json, a, antwort, werte);
                 Assert.NotEmpty((ArrayList)Blaetter(antwort).First(_feld => (string)_feld["A"] == "Art der Versicherung *")["K"]);
                 antwort = Senden(json, a, antwort, new Dictionary<string, string>());
-                Assert.Contains("Tarif ZEP80", Regex.Replace((string)antwort["au"], "<[^>]+>", " "));
+                var zep80 = Regex.Match(Regex.Replace((string)antwort["au"], "<[^>]+>", " "), @"Tarif ZEP80\s+([0-9]+,[0-9]{2}) EUR");
+                Assert.True(zep80.Success, (string)antwort["au"]);
                 antwort = Senden(json, a, antwort, new Dictionary<string, string>(), "KZ", 2);
                 var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "KZ", 2, "pP");
                 Assert.Contains(((ArrayList)druck["j"]).Cast<string>(), x => x.StartsWith("pPN:") && x.EndsWith(".pdf"));
+                string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
+                string text = PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+                Assert.Matches(@"\(ZEP80\)Tj[^(]*\(ZEP80\)Tj[^(]*\(" + zep80.Groups[1].Value + @"\)Tj", text);
             });
         }
 
