@@ -11,7 +11,7 @@ string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "E
 // Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
 // VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten) und der bAV-Analyse
 // (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber) und der Versicherungsanalyse
-// (Analyse: Deckblatt, Grunddaten, Versorgung auf einen Blick, Zusammenfassung); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// (Analyse: Deckblatt, Vorwort, Inhaltsverzeichnis, Grunddaten, Versorgung auf einen Blick, Zusammenfassung); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -66,16 +66,43 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BAV_A009d:Steuersumme,SummeSVAbzuege,SummeNetto,bav,Auszahlung",
         "BAV_A010:AN_VB0001,Betrag,SparGesAN,SparGesAG,SparAG" } },
     { "Analyse.elmevex", new[] {
-        "Deckblatt:Anrede,VNName,VNStrasse,VNOrt,Datum",
+        "Deckblatt:Anrede,VNName,VNStrasse,VNOrt,Datum,Zusatz,VNTelefon,NLDName,NLDAdr",
+        "Vorwort:Anrede",
+        "InhVerz1:",
+        "InhVerz2:Nr,von,Seitenname",
+        "InhVerz3:Nr,von,Seitenname",
+        "InhVerz4:Nr,von,Seitenname",
         "Banner:Nummer,Text",
-        "Grund1.2:Vorname1,Name1,Geschlecht1,Gebdat1,Anschrift1,Anschrift1b,Bundesland1,Famstand1,Beruf1,Stellung1",
-        "Grund3.1:Netto1,Einnahmen",
+        "Grund1.1:Vorname1,Name1,Geschlecht1,Gebdat1,Anschrift1,Anschrift1b,Bundesland1,Vorname2,Name2,Geschlecht2,Gebdat2,Anschrift2,Anschrift2b,Bundesland2,Famstand1,Famstand2,Beruf1,Stellung1,Freizeit2,Beruf2,Stellung2,Arbeitgeber1,Arbeitgeber2,EMail1,EMail2,Fax1,Fax2,Mobilnummer1,Mobilnummer2,Telefon1,Telefon2",
+        "Grund1.2:Vorname1,Name1,Geschlecht1,Gebdat1,Anschrift1,Anschrift1b,Bundesland1,Famstand1,Beruf1,Stellung1,EMail1,Fax1,Mobilnummer1,Telefon1,Freizeit1,Arbeitgeber1",
+        "Grund2:",
+        "Grund2b:Nr1,Name1,Vorname1,Geschlecht1,Gebdat1,Taetig1,Zuordnung1,Notiz1,Nr2,Name2,Vorname2,Geschlecht2,Gebdat2,Taetig2,Zuordnung2,Notiz2,Nr3,Name3,Vorname3,Geschlecht3,Gebdat3,Taetig3,Zuordnung3,Notiz3",
+        "Grund2c:Nr1,Name1,Vorname1,Geschlecht1,Gebdat1,Taetig1,Zuordnung1,Notiz1,Nr2,Name2,Vorname2,Geschlecht2,Gebdat2,Taetig2,Zuordnung2,Notiz2",
+        "Grund2d:Nr1,Name1,Vorname1,Geschlecht1,Gebdat1,Taetig1,Zuordnung1,Notiz1",
+        "Grund3.1:Netto1,Einnahmen,Nummer,EinkommenTxtK,Netto2,EinkommenTxtP,KiGeld1,SonstEin1,SonstEin2,eins,zwei,drei",
+        "Grund3.2:VBeitrag,Miete,LUnterhalt,SonstigeAusgaben,Hausgeld,Strom,Wasser,Heizung,Abfall,Grundsteuer,Telefon,GEZ,Freizeit,Mobilitaet,Urlaub,Darlehen,Baufinanzierung,KFZfinanzierung,KFZleasing,KKredit,KSonstKredit,Ausgaben,Verfuegbar,vier",
+        "Grund3a:TextSoz,eins",
+        "Grund3b:TextSoz,eins",
+        "Grund3c:zwei",
+        "Grund3d:drei,TextPKV",
+        "Grund4:Nummer,Wohnung,Typ,Flaeche,Oeltank,Liter,NeubauGeplant,ImJahr,Bausumme",
+        "Grund5:Nummer,Immobilie,Fahrzeug,Tier,Boot,Jagd,Kunde,HobbyKunde,Partner,HobbyPartner",
+        "Situa_2.a:Nummer",
         "Situa_2.b:Versorgung",
-        "Situa_2.c:Ziel,KZAlter",
+        "Situa_2.c:Ziel,KZAlter,hoch,hoch1,hoch2,KZAlter2",
         "Situa_2.d:VersText,KVVAlter",
         "Situa_2.e:Luecke,KLAlter",
+        "Situa_2.f:Luecke",
+        "Dia_Ex_1:BT006A000_Z01,BT006A000_Z02,BT006A000_Z03,BT006A000_Z04,BT006A000_Z05,BT006A000_Z06,BT006A000_Z07",
+        "Dia_Ex_2:BT006A000_Z01,BT006A000_Z02,BT006A000_Z03,BT006A000_Z04,BT006A000_Z05",
+        "Dia_ExB1:BT006A000_Z01,BT006A000_Z04,BT006A000_Z05,BT006A000_Z06,BT006A000_Z07",
+        "Dia_ExB2:BT006A000_Z01,BT006A000_Z04,BT006A000_Z05",
+        "Dia_Alter:BT006A000_Z01,BT006A000_Z02,BT006A000_Z03",
+        "Situatio4:Hoch2,TextWegenBerechnung",
+        "HinwZeitS:",
         "AmpelnUeb:VersArt",
-        "AmpelnZei:Versicherung,TextG,Text2,TextR" } },
+        "AmpelnZei:Versicherung,TextG,Text2,TextR,VertragVorhanden,Text3",
+        "AmpelnZ2:Versicherung,VertragVorhanden,TextG,Text2,TextR,Text3" } },
 };
 
 foreach (var datei in dateien)

@@ -509,15 +509,20 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Neue Sitzung der Analyse (AN) auf dem Reiter Personen, die Gruppe "Wohnen / Eigentum / Freizeit" als unverändert
-        /// markiert.
+        /// markiert; mit partner ist "Partner vorhanden?" angekreuzt (ihre Felder: Vorname, Name, … ohne " *").
         /// </summary>
-        static Dictionary<string, object> AnalysePersonen(JavaScriptSerializer json, string a)
+        static Dictionary<string, object> AnalysePersonen(JavaScriptSerializer json, string a, bool partner = false)
         {
             var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "AN" }, { "ta", 0 }, { "j", new object[0] } });
             antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 1);
             Action<Dictionary<string, object>> gruppe = null;
             gruppe = ei => { foreach (Dictionary<string, object> k in (ArrayList)ei["K"]) { if ((string)k["A"] == "Wohnen / Eigentum / Freizeit") ((ArrayList)k["Z"]).Add("KZ:1"); gruppe(k); } };
             gruppe(antwort);
+            if (partner)
+            {
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Partner vorhanden?", "True" } }, 1);
+                gruppe(antwort);
+            }
             return antwort;
         }
 
@@ -733,7 +738,7 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// CalneDex D, Analyse (AN): die Seite Versicherungsanalyse des Reiters Ausgabe druckt über den Analysedruck (104,
-        /// Analyse.elmevex) ein PDF mit den Grunddaten der Kundin.
+        /// Analyse.elmevex) ein PDF mit den Grunddaten der Kundin und ihres Partners (Grund1.1).
         /// </summary>
         [Fact]
         public void D_Analyse_Versicherungsanalyse_druckt_ein_PDF_mit_der_Kundin()
@@ -741,11 +746,13 @@ namespace Program.Tests.Host
             MitHost(a =>
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                var antwort = Senden(json, a, "AN", AnalysePersonen(json, a), new Dictionary<string, string>
+                var antwort = Senden(json, a, "AN", AnalysePersonen(json, a, true), new Dictionary<string, string>
                 {
                     { "Vorname *", "Anna" }, { "Name *", "Probst" }, { "Geschlecht *", "Weiblich_2" }, { "Geburtsdatum *", "1981-08-03T12:00:00" },
                     { "Straße *", "Holstenstr. 1" }, { "PLZ *", "24103" }, { "Ort *", "Kiel" }, { "Bundesland *", "SchleswigHolstein_SH" },
-                    { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "AngestellteRImOeffentlichen_23" }
+                    { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "AngestellteRImOeffentlichen_23" },
+                    { "Vorname", "Jonas" }, { "Name", "Keller" }, { "Geschlecht", "Maennlich_1" }, { "Geburtsdatum", "1979-09-02T12:00:00" },
+                    { "Bundesland", "SchleswigHolstein_SH" }, { "Familienstand", "Ledig_1" }, { "Beruf", "Lehrer" }
                 }, 2);
                 antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>
                 {
@@ -762,6 +769,8 @@ namespace Program.Tests.Host
                 string text = PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
                 Assert.Contains("Anna Probst", text);
                 Assert.Contains("03.08.1981", text);
+                Assert.Contains("Keller", text);
+                Assert.Contains("02.09.1979", text);
             });
         }
 
