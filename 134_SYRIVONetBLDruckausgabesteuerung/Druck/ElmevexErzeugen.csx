@@ -11,7 +11,7 @@ string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "E
 // Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
 // VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten) und der bAV-Analyse
 // (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber) und der Versicherungsanalyse
-// (Analyse: Deckblatt, Grunddaten, Versorgung auf einen Blick, Zusammenfassung); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
+// (Analyse: Deckblatt, Grunddaten, Versorgung auf einen Blick, Zusammenfassung, Kapitel 4-8); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält).
 var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
     { "BT_Leben_A.elmevex", new[] {
         "BT000A006:BT000_Z68,Ergaenzung",
@@ -75,7 +75,62 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "Situa_2.d:VersText,KVVAlter",
         "Situa_2.e:Luecke,KLAlter",
         "AmpelnUeb:VersArt",
-        "AmpelnZei:Versicherung,TextG,Text2,TextR" } },
+        "AmpelnZei:Versicherung,TextG,Text2,TextR",
+        // Kapitel 4 RundumSchutz mobil (104 BT_AnalyseDruck.16.cs): Spartenkopf, Vertrag (Kfz, Rechtsschutz, Unfall) oder keiner,
+        // Statusampel; Vertrag, KeinAbsic und AmpelText auch in den Kapiteln 5-7.
+        "KFZ-Auto:Nummer,Nummer2", "KFZ-Oldie:Nummer,Nummer2", "KFZ-Moped:Nummer,Nummer2", "KFZ-MRad:Nummer,Nummer2", "Rechtssch:Nummer,Nummer2",
+        "AbsichKFZ:arttext,KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSNR,KKennzeichen,KVSArt,KNotiz,KGAP,KSelbstTK,KSelbstVK,KEZ,KZVN,KKMJahr,KSFRVK,KSFRKH,KHSN,KTSN,Nummer",
+        "AbsichRis:arttext,KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSNR,KText,KNotiz,KVSumme,KGefahren,KWohnfläche,KBaujahr,Vorgabeart,KGebäudewert,Was,Nummer",
+        "KeinAbsic:Nummer",
+        "AmpelText:Versicherung,Text2,TextR,TextG,Text3,Nummer",
+        "Unfall:Nummer,Nummer1",
+        "AbsichUnf:KBeitrag,KZahlweise,KEnde,KGesellschaft,KVSNR,KLeistung,KInvalid,KRente,UnfProz,KTod,KAss,KNotiz,KKosOp,KUnfallTG,KUnfallKHT,KBeginn,Nummer",
+        // Kapitel 5 Existenzsicherheit (.18.cs): Haftpflicht-Sparten, Krankentagegeld, Pflege, BU und Hinterbliebene (Beamte _B/B1, öffentlicher Dienst Ö/Oed).
+        "Haftpflic:Nummer,Nummer2", "HausGrund:Nummer,Nummer2", "Oeltank:Nummer,Nummer2", "Bauherren:Nummer,Nummer2", "DienstH:Nummer,Nummer2",
+        "VermHaft:Nummer,Nummer2", "PferdHaft:Nummer,Nummer2", "TierHaft:Nummer,Nummer2", "JagdHaft:Nummer,Nummer2", "Wasserspo:Nummer,Nummer2",
+        "KTG:Brutto,Netto,KTG,PKTG,Luecke,Nummer,Nummer2",
+        "Pflege:PFBrutto,PFGesetzlich,PFPrivat,PFGesamt,Nummer,Nummer2",
+        "AbsichKV:KGesellschaft,KVersArt,KVNummer,Tarifart,KTarifArt,KBeitrag,KZahlweise,KNotiz,KSelbstBet,KAblauf,KBeginn,KPflegeBahr,KTod,KPflegerente,KTagegeldWoche,Tagegeldart,KTagegeld,Nummer",
+        "BU-EU:Nummer,Nummer1", "BU-EU_B:Nummer,Nummer1", "BU-EU_Ö:Nummer,Nummer1",
+        "AbsichBU:GRenteNS,RVNS,BAVNS,EinkVS,EinkNS,wie,GRenteVS,GRenteVSOed,GRenteNSOed,RVVS,BAVVS,SummeVS,SummeNS,Bruttoluecke,Luecke,Nummer",
+        "AbsBUB1:GRenteNS,RVNS,BAVNS,EinkVS,EinkNS,wie,GRenteVS,GRenteVSOed,GRenteNSOed,RVVS,BAVVS,SummeVS,SummeNS,Bruttoluecke,Luecke,Nummer",
+        "AbsBUOed:GRenteNS,RVNS,BAVNS,EinkVS,EinkNS,wie,GRenteVS,GRenteVSOed,GRenteNSOed,RVVS,BAVVS,SummeVS,SummeNS,Bruttoluecke,Luecke,Nummer",
+        "AbsichBU2:BUText,KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSNR,KNotiz,KDD,KBuz,bisBuz",
+        "Tod:Nummer,Nummer1", "TodBeam:Nummer,Nummer1",
+        "AbsichTod:EinkVS,EinkVS2,Stern3,wie,wie2,bei,GRenteVS,GRenteVSOed,GRenteVS2,RVVS,BAVVS,SummeVS,Luecke,Nummer",
+        "AbsTodB1:EinkVS,EinkVS2,Stern3,wie,wie2,bei,GRenteVS,GRenteVSOed,GRenteVS2,RVVS,BAVVS,SummeVS,Luecke,Nummer",
+        "AbsTodOed:EinkVS,EinkVS2,Stern3,wie,wie2,bei,GRenteVS,GRenteVSOed,GRenteVS2,RVVS,BAVVS,SummeVS,Luecke,Nummer",
+        "Abs_Tod2:TodText,KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSNR,KNotiz,KTod,bisTod",
+        // Kapitel 6 Schutz für Hab und Gut (.19.cs): Sparten, ohne Empfehlung KeineInfo.
+        "Hausrat:Nummer,Nummer2", "Glas:Nummer,Nummer2", "Wohngeb:Nummer,Nummer2", "Schmuck:Nummer,Nummer2", "Gepaeck:Nummer,Nummer2", "Musik:Nummer,Nummer2",
+        "GebGlas:Nummer,Nummer2", "FeuerRoh:Nummer,Nummer2", "Bauleist:Nummer,Nummer2", "WasserK:Nummer,Nummer2", "Pferde:Nummer,Nummer2",
+        "KeineInfo:",
+        // Kapitel 7 Zukunftssicherheit (.20.cs): Altersrente (Beamte B, öffentlicher Dienst Ö), gesetzliche Rente/Pension, Zusatzversorgung
+        // öffentlicher Dienst, Vorsorgeformen mit Verträgen, Krankenversicherung, Vermögen.
+        "AlterSic1:Nummer1,Nummer2,Nummer3,EinkVS,EinkNS,RenAlt,Wunsch,zwei,wie,GRenteVS,ZusatzOedVS,ZusatzOedNS,bAVVS,bAVNS,GRenteNS,RVVS,RVNS,RiesterVS,RiesterNS,BasisVS,BasisNS,SummeRenteVS,SummeRenteNS,dreia,drei",
+        "AlterSicB:Nummer1,Nummer2,Nummer3,EinkVS,EinkNS,RenAlt,Wunsch,zwei,wie,GRenteVS,ZusatzOedVS,ZusatzOedNS,bAVVS,bAVNS,GRenteNS,RVVS,RVNS,RiesterVS,RiesterNS,BasisVS,BasisNS,SummeRenteVS,SummeRenteNS,dreia,drei",
+        "AlterSicÖ:Nummer1,Nummer2,Nummer3,EinkVS,EinkNS,RenAlt,Wunsch,zwei,wie,GRenteVS,ZusatzOedVS,ZusatzOedNS,bAVVS,bAVNS,GRenteNS,RVVS,RVNS,RiesterVS,RiesterNS,BasisVS,BasisNS,SummeRenteVS,SummeRenteNS,dreia,drei",
+        "AlterSic2:LueckeBrutto,LueckeNetto,Lueckentext", "AlterSic3:Lueckentext", "AlterSic4:Grundlage",
+        "AlterSic5:Stand", "AltFussB:Stand", "AlterSic8:", "AlterSic7:drei,Rente", "AlterSic6:",
+        "GesetzRen:Nummer,Nummer1", "Pension:Nummer,Nummer1", "HinwZeitS:",
+        "AbsicGRV1:Nummer,zusaetzliche,Stern0,KAltRente,Datum,KAnwRente,KVErwRente,KHErwRente,Stern,Stern2",
+        "AbsGRVB1:Nummer,zusaetzliche,Stern0,KAltRente,Datum,KAnwRente,KVErwRente,KHErwRente,Stern,Stern2",
+        "AbsicGRV2:KGWiRente,Wtext,Stern2a", "AbsicGRV3:KKWiRente,Stern2a", "AbsicGRV4:KHWRente,Stern2a,Htext",
+        "AbsGRVB2:", "AbsicGRV5:Stand", "AbsicGRV6:Stern2b", "EWaisenB:", "ErlWaisen:",
+        "ZusatzÖd1:Nummer,Nummer1", "AbsicGRV7:",
+        "bAV:Stand,BBG1,Nummer,Nummer1",
+        "Basis:Max,MaxSingle,BasisJahr,BasisProz,MaxBasis1,MaxBasis2,BasisProzRente,Hoechst,Nummer,Nummer1",
+        "Riester:LDauer,Zulagen,GRVPension,Nummer,Nummer1", "PrivateV:Nummer,Nummer1",
+        "AbsichBAV:KGesellschaft,KVSNR,KWeg,KForm,KBeitrag,KZahlweise,KNotiz,KTod,bisTod,KBUZ,bisInv,KAlter,bisErl,KAGBtrg,Nummer",
+        "AbsichAlt:KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSNR,KNotiz,KTod,bisTod,KBuz,bisBuz,KAlter,bis,Nummer",
+        "VollNBG:ZusatzBtrg,Nummer,Nummer2", "VollFremd:ZusatzBtrg,Nummer,Nummer2", "Zahnersat:ZusatzBtrg,Nummer,Nummer2",
+        "Stationae:ZusatzBtrg,Nummer,Nummer2", "Vorsorge:ZusatzBtrg,Nummer,Nummer2", "KHTG:ZusatzBtrg,Nummer,Nummer2",
+        "Ausland:ZusatzBtrg,Nummer,Nummer2", "WechselKV:ZusatzBtrg,Nummer,Nummer2", "ZusatzBtr:ZusatzBtrg,Nummer,Nummer2",
+        "Sparbuch:Nummer,Nummer2", "Fondsspar:Nummer,Nummer2", "Bankspar:Nummer,Nummer2", "Bauspar:Nummer,Nummer2", "VWLspar:Nummer,Nummer2",
+        "SoVermoe:Nummer,Nummer2,Text", "SonstVer2:Nummer,SonstVersText",
+        "AbsichVer:KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSumme,KNotiz,KVSNR,SumText,VertragsnummerTxt,Nummer",
+        // Kapitel 8 Allgemeine Hinweise (.7.cs).
+        "AllgHinw:Versionsnummer" } },
 };
 
 foreach (var datei in dateien)

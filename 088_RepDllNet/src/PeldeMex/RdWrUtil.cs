@@ -32,6 +32,13 @@ namespace PeldeMex
 			// than returning partial data.
 			buffer = br.ReadBytes(size);
 
+			// The name (bytes 8-17) is read one byte per char like the index name (Read_ElmevexIdx), not by
+			// the ANSI marshaller, which under Mono decodes UTF-8 and throws on a single ANSI byte such as Ö.
+			int n = 0;
+			while (n < 9 && buffer[8 + n] != 0) n++;
+			char[] name = new char[n];
+			for (int i = 0; i < n; i++) { name[i] = (char)buffer[8 + i]; buffer[8 + i] = 0; }
+
 			memArray = Marshal.AllocHGlobal(size);
 			Marshal.Copy(buffer, 0, memArray, size);
 			trs = (REP_STD2)Marshal.PtrToStructure(memArray, thistype);
@@ -39,7 +46,7 @@ namespace PeldeMex
 
 			rs.id = trs.id;
 			rs.art = trs.art;
-			rs.name = trs.name;
+			rs.name = new string(name);
 			rs.rect.tl._x = trs.rect.tl._x;
 			rs.rect.tl._y = trs.rect.tl._y;
 			rs.rect.br._x = trs.rect.br._x;
@@ -877,7 +884,7 @@ namespace PeldeMex
 
 			rs.id = std.id;
 			rs.art = std.art;
-			rs.name = std.name;
+			rs.name = null;
 			rs.rect.tl._x = std.rect.tl._x;
 			rs.rect.tl._y = std.rect.tl._y;
 			rs.rect.br._x = std.rect.br._x;
@@ -904,6 +911,8 @@ namespace PeldeMex
 			buffer = new byte[size];
 			Marshal.Copy(memorg, buffer, 0, size);
 			Marshal.FreeHGlobal(memorg);
+			// The name goes in as one byte per char (at most 9 and a NUL), as Write_ElmevexIdx writes it.
+			for (int i = 0; std.name != null && i < std.name.Length && i < 9; i++) buffer[8 + i] = (byte)std.name[i];
 			bw.Write(buffer);
 
 			// Always returns true, and failures surface only as exceptions from marshalling or the

@@ -762,6 +762,7 @@ namespace Program.Tests.Host
                 string text = PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
                 Assert.Contains("Anna Probst", text);
                 Assert.Contains("03.08.1981", text);
+                Assert.Contains("1.773,00 EUR", text); // Monatliche gesetzliche Rente (Rente/Pension) in Kapitel 7 (AlterSicÖ)
             });
         }
 
