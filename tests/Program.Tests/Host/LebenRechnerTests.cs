@@ -771,6 +771,7 @@ namespace Program.Tests.Host
                 Assert.Contains("03.08.1981", text);
                 Assert.Contains("Keller", text);
                 Assert.Contains("02.09.1979", text);
+                Assert.Contains("1.773,00 EUR", text); // Monatliche gesetzliche Rente (Rente/Pension) in Kapitel 7 (AlterSicÖ)
             });
         }
 
