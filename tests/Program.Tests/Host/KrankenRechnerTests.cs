@@ -173,7 +173,7 @@ namespace Program.Tests.Host
                 var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Umfang der Ausgabe", "Kurzdarstellung" } }, "KZ", 2, "pP");
                 Assert.Contains(((ArrayList)druck["j"]).Cast<string>(), x => x.StartsWith("pPN:") && x.EndsWith(".pdf"));
                 string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
-                string text = PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+                string text = PdfText(a, pdf);
                 Assert.Matches(@"\(ZEP80\)Tj[^(]*\(ZEP80\)Tj[^(]*\(" + zep80.Groups[1].Value + @"\)Tj", text);
             });
         }
@@ -343,7 +343,7 @@ namespace Program.Tests.Host
             antwort = Senden(json, a, antwort, new Dictionary<string, string>(), bt, 2);
             var druck = Senden(json, a, antwort, new Dictionary<string, string> { { "Vorname", vorname }, { "Nachname", nachname } }, bt, 2, "pP");
             string pdf = ((ArrayList)druck["j"]).Cast<string>().First(x => x.StartsWith("pP:"));
-            return PdfText(new System.Net.WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + pdf.Substring(3)));
+            return PdfText(a, pdf);
         }
 
         /// <summary>

@@ -252,7 +252,7 @@ namespace Program.Tests.Host
                 }, 2, "pP");
                 string druck = ((ArrayList)antwort["j"]).Cast<string>().FirstOrDefault(x => x.StartsWith("pP:"));
                 Assert.True(druck != null, (string)antwort["cms"]);
-                string text = PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
+                string text = PdfText(a, druck);
                 Assert.Contains("Herr Hans Beispiel", text);
                 Assert.Contains("1.750,00 EUR", text);
                 Assert.DoesNotContain("kein Beitrag", text);
@@ -355,6 +355,12 @@ namespace Program.Tests.Host
                     Assert.Equal("Vertrieb", felder.Single(f => (string)f["A"] == "Bezeichnung")["W"]);
                     Assert.Equal(new[] { "Besondere Tarife rechnen", "Lebensversicherung rechnen", "Hausrat", "Kraftfahrt" }, felder.Where(f => true.Equals(f["W"])).Select(f => (string)f["A"]));
                 });
+        }
+
+        /// <summary>Der Inhalt der Seiten des Drucks, den D im Eintrag "pP:…" von j nennt, über S.svc/d geholt.</summary>
+        internal static string PdfText(string a, string druck)
+        {
+            return PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
         }
 
         /// <summary>Der Inhalt der Seiten eines PDF (wie AngebotDruckTests ihn liest), Zeichen wie geschrieben.</summary>
@@ -766,7 +772,7 @@ namespace Program.Tests.Host
                 antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Versicherungsanalyse", "True" } }, 7, "pP");
                 string druck = ((ArrayList)antwort["j"]).Cast<string>().FirstOrDefault(x => x.StartsWith("pP:"));
                 Assert.True(druck != null, string.Join(" ", ((ArrayList)antwort["r"]).Cast<Dictionary<string, object>>().Select(m => m["A"])));
-                string text = PdfText(new WebClient().DownloadData(a.Replace("D.svc/a", "S.svc/d?r=") + druck.Substring(3)));
+                string text = PdfText(a, druck);
                 Assert.Contains("Anna Probst", text);
                 Assert.Contains("03.08.1981", text);
                 Assert.Contains("Keller", text);
