@@ -316,7 +316,9 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// CalneDex D, Vorabanfrage (VA): mit der Person gesendete Produkthaken kommen so zurück, wie sie gesendet wurden;
-        /// die Risikoversicherung angehakt, die Berufsunfähigkeitsversicherung (und mit ihr TG6) abgehakt.
+        /// die Risikoversicherung angehakt, die Berufsunfähigkeitsversicherung (und mit ihr TG6) abgehakt. Biene Maja für ein
+        /// Kind angehakt bleibt angehakt: die Risikoprüfung (stubs/Compass) nennt sie, wie 043 sie führt, BU_OPT, und
+        /// "Angebot erstellen für: " bietet sie an.
         /// </summary>
         [Fact]
         public void D_Vorabanfrage_behaelt_die_angehakten_Produkte()
@@ -334,6 +336,26 @@ namespace Program.Tests.Host
                 Assert.Equal(true, haken("Risikoversicherung"));
                 Assert.Equal(false, haken("Berufsunfähigkeitsversicherung"));
                 Assert.Equal(false, haken("Krankentagegeldversicherung (TG6)"));
+
+                var compass = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Wurzel(), "stubs", "Compass", "bin", "Debug", "net48", "Compass.exe") + "\" --port 1846") { UseShellExecute = false });
+                try
+                {
+                    antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "VA" }, { "ta", 0 }, { "j", new object[0] } });
+                    antwort = Senden(json, a, "VA", antwort, new Dictionary<string, string>
+                    {
+                        { "Geburtsdatum *", DateTime.Today.AddYears(-5).ToString("yyyy-MM-dd'T'12:00:00") }, { "Geschlecht *", "Maennlich_1" },
+                        { "Ausgeübte Tätigkeit *", "Kind" }, { "Biene Maja Junior Schutzbrief ohne versicherten Versorger", "True" }
+                    }, 0);
+                    Assert.Equal(true, haken("Biene Maja Junior Schutzbrief ohne versicherten Versorger"));
+                    Assert.Contains("Eine BU_OPT kann zu normalen Bedingungen angenommen werden", (string)antwort["au"]);
+                    var angebot = (ArrayList)Blaetter(antwort).First(f => (string)f["A"] == "Angebot erstellen für: ")["L"];
+                    Assert.Equal(new[] { "KindervorsorgeVersicherung" }, angebot.Cast<ArrayList>().Select(e => (string)e[1]));
+                }
+                finally
+                {
+                    if (!compass.HasExited) compass.Kill();
+                    compass.WaitForExit(10000);
+                }
             });
         }
 
