@@ -748,26 +748,26 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			int tagesSatz;
 			// Age up to 16 uses the child preset, otherwise the adult preset. Null age counts as
-			// adult. 50 is the fallback when the preset has no TAG daily rate.
+			// adult. 50 is the fallback when the preset has no KHT daily rate.
 			if (lebensAlter <= 16)
 			{
-				tagesSatz = VoreinstellungProduktKinder.HoleTagegeld(BT_Tarif.KV_TARIFE.TAG) ?? GetEvradorStandard(BT_Tarif.KV_TARIFE.TAG, 50);
+				tagesSatz = VoreinstellungProduktKinder.HoleTagegeld(BT_Tarif.KV_TARIFE.KHT) ?? GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT, 50);
 			}
 			else
 			{
-				tagesSatz = VoreinstellungProduktErwachsene.HoleTagegeld(BT_Tarif.KV_TARIFE.TAG) ?? GetEvradorStandard(BT_Tarif.KV_TARIFE.TAG, 50);
+				tagesSatz = VoreinstellungProduktErwachsene.HoleTagegeld(BT_Tarif.KV_TARIFE.KHT) ?? GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT, 50);
 			}
 
 			BT_ErfassungsfeldInfo<bool?> checkKTJN = KhtJNEfi();
-			// The TAG yes/no box always starts unchecked. The preset product is not consulted.
+			// The KHT yes/no box always starts unchecked. The preset product is not consulted.
 			checkKTJN.StandardWert = false;
-			tarifOK = PruefeEintrittsalter(checkKTJN, krankenProdukt, BT_Tarif.KV_TARIFE.TAG, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkKTJN, krankenProdukt, BT_Tarif.KV_TARIFE.KHT, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TAG))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.KHT))
 			{
 				checkKTJN.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TAG, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TAG.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.KHT, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.KHT.ToString(), person.PartnerID, false);
 			}
 
 			checkKTJN.AddTo(
@@ -777,10 +777,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkKTJN.StandardWert,
 				SetWertKompaktRechnerObj);
 
-			// The daily-rate field exists only when TAG is allowed by the group contract. It is
+			// The daily-rate field exists only when KHT is allowed by the group contract. It is
 			// hidden while the yes/no box is not checked, both now and through the client rule
 			// below.
-			if (GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TAG))
+			if (GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.KHT))
 			{
 				BT_ErfassungsfeldInfo<int?> checkTTarif5 = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(lebensAlter);
 				checkTTarif5.AnzeigeText = "Tagessatz";
