@@ -748,7 +748,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			int tagesSatz;
 			// Age up to 16 uses the child preset, otherwise the adult preset. Null age counts as
-			// adult. 50 is the fallback when the preset has no KHT daily rate.
+			// adult. Without a preset KHT daily rate it is GetEvradorStandard's, 0 (50 is its age).
 			if (lebensAlter <= 16)
 			{
 				tagesSatz = VoreinstellungProduktKinder.HoleTagegeld(BT_Tarif.KV_TARIFE.KHT) ?? GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT, 50);
