@@ -35,6 +35,12 @@ namespace Program.Tests.EF
                 CreateNoWindow = true,
                 RedirectStandardOutput = true
             });
+            WarteAufPort(port, prozess);
+        }
+
+        /// <summary>Wartet bis zu 10 s, bis der gestartete Prozess auf dem Port annimmt.</summary>
+        internal static void WarteAufPort(int port, Process prozess)
+        {
             for (int versuch = 0; ; versuch++)
             {
                 try { using (new TcpClient("127.0.0.1", port)) return; }

@@ -340,11 +340,7 @@ namespace Program.Tests.Host
                 var compass = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Wurzel(), "stubs", "Compass", "bin", "Debug", "net48", "Compass.exe") + "\" --port 1846") { UseShellExecute = false });
                 try
                 {
-                    for (int versuch = 0; ; versuch++)
-                    {
-                        try { using (new TcpClient("127.0.0.1", 1846)) break; }
-                        catch (SocketException) when (versuch < 100) { Thread.Sleep(100); }
-                    }
+                    EF.SqlServerErsatz.WarteAufPort(1846, compass);
                     antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "VA" }, { "ta", 0 }, { "j", new object[0] } });
                     antwort = Senden(json, a, "VA", antwort, new Dictionary<string, string>
                     {
