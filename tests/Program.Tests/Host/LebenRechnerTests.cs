@@ -79,6 +79,26 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Kindervorsorge (KI, Junior Schutz Brief ohne Versorger): ein Kind von 17 Jahren bekommt seine
+        /// Jahresrente, eines von 18 die Meldung zum Eintrittsalter des versicherten Kindes (bis 17, wie VA es prüft).
+        /// </summary>
+        [Fact]
+        public void D_Kindervorsorge_nimmt_Kinder_bis_17()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                Func<int, Dictionary<string, object>> rechnen = alter => Senden(json, a, "KI", Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KI" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", DateTime.Today.AddYears(-alter).AddMonths(-3).ToString("yyyy-MM-dd'T'12:00:00") },
+                    { "Monatlicher Beitrag zum Vermögensaufbau in EUR *", "50" }, { "Berechnen", "True" }
+                });
+                Assert.True(Betrag((string)rechnen(17)["au"], "Jahresrente</span>.*?([0-9.]+) EUR") > 0);
+                Assert.Contains("Fehler: Max Allgemein (Eintrittsalter, des versicherten Kindes, 17)", ((ArrayList)rechnen(18)["r"]).Cast<Dictionary<string, object>>().Select(m => (string)m["A"]));
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, Kapitalisierungstarif (KT, Wertkonto, 120 Monate): D rechnet den Reiter AngebotPlus über seinen
         /// Berechnen-Knopf (ein Button ohne RechneMich), das Produkt behält die Werte, und der garantierte
         /// Kapitalendwert der Rechenkern-Vertretung steigt mit dem Monatsbeitrag.
