@@ -59,6 +59,8 @@ namespace SYRIVO.Service
         private Boolean auggabe_Vertragswerte_csv;
         private Boolean ausgabe_Beitragsentwicklung_csv;
         private Boolean ausgabe_Rueckkaufswerte;
+        // Mono's GDI+ (libgdiplus) crashes when two prints run at once: the rows of getPDF_Pac print one at a time.
+        private static readonly object druckSperre = new object();
 
         public Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, Byte[] Bipro, object[] addData)
         {
@@ -223,7 +225,8 @@ namespace SYRIVO.Service
                     // produced, and switched off straight after. If TryErzeugeDruckausgabe throws,
                     // the switch-back is skipped, but stapel is local and is thrown away anyway.
                     stapel.RALDATORGebuehrenSerienangebot(true);
-                    result = stapel.TryErzeugeDruckausgabe(out vertragsExcel, out listenExcelDateiname, out listenExcel);
+                    lock (druckSperre)
+                        result = stapel.TryErzeugeDruckausgabe(out vertragsExcel, out listenExcelDateiname, out listenExcel);
                     stapel.RALDATORGebuehrenSerienangebot(false);
                 }
                 if (!enthaeltFehler) {
