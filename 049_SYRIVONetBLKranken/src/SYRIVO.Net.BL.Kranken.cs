@@ -411,7 +411,7 @@ namespace SYRIVO.Net.BL.Kranken
                     }
                     vol.Wert = _tagegeld;
                     vol.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
-                    vol.Werteinheit = BT_ST_Werteinheit.Tage_60;
+                    vol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                     eLP.VersicherungssummeOderLeistung.Add(vol);
 
                     // vol2 chooses its kind by the same rules as vol, so both entries of a tariff
@@ -439,7 +439,7 @@ namespace SYRIVO.Net.BL.Kranken
                     // multiplication overflows above about 71 million.
                     vol2.Wert = _tagegeld * 30;
                     vol2.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
-                    vol2.Werteinheit = BT_ST_Werteinheit.Tage_60;
+                    vol2.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                     vol2.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                     eLP.VersicherungssummeOderLeistung.Add(vol2);
                 }

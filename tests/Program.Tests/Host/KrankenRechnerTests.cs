@@ -413,6 +413,26 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// Zusatz kompakt (bt KK), KHT mit Tagessatz 15 angekreuzt: KHT und PTF1 stehen mit Beitrag und Tagessatz ohne
+        /// Fußnote "Für den Tarif … ist kein Tagessatz angegeben." (die Vergleichstarife bekamen keinen lesbaren Tagessatz).
+        /// </summary>
+        [Fact]
+        public void D_Zusatz_kompakt_zeigt_gegebene_Tagessaetze_ohne_Fussnote()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var werte = new Dictionary<string, string> { { "Geburtsdatum Kunde *", "1980-08-21T12:00:00" } };
+                var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KK" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KK");
+                werte = new Dictionary<string, string> { { "Rabattstufe *", "Einzel_0" }, { "Krankenhaustagegeld (KHT)", "True" }, { "Tagessatz in EUR", "15" }, { "Berechnen", "True" } };
+                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KK")["au"], "<[^>]+>", " ");
+                Assert.Matches(@"KHT\s+4,13\s+Tagessatz in EUR\s+15\s+TA6", ausgabe);
+                Assert.Matches(@"PTF1\s+4,05\s+Tagessatz in EUR\s+18\s+PTF2", ausgabe);
+                Assert.DoesNotContain("Tarif KHT ist kein", ausgabe);
+            });
+        }
+
+        /// <summary>
         /// Pflegerechner (bt KL) und Zusatzrechner (bt KZ) mit Berlin (Ost und West) als Bundesland der Pflegekosten: beide
         /// rechnen (die Pflegekostentabelle führte Berlin unter einem angehängten Code: KeyNotFoundException, "fatal").
         /// </summary>

@@ -87,13 +87,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
           //Hier muss festgelegt werden, welche Tarife wann im Kompaktrechner zusätzlich mit angeboten werden sollen:
           switch (eP) {
 
-            case KV_TARIFE.KINDERKRANKENHAUSTAGEGELD:
+            case KV_TARIFE.KHT:
               _tarif = BT_Kranken.Neuer_Tarif(eP, 20);
               break;
 
-            case KV_TARIFE.PFLEGE_TAGEGELD: //Weiterführung der Auswahl des vorhandenen NP-STFG
-            case KV_TARIFE.PFLEGETAGEGELD_1_15_SEHR_HOHE_PFLEGE: //Weiterführung der Auswahl des vorhandenen NP-STFG
-            case KV_TARIFE.PFLEGETAGEGELD_1_50_VOLL_STATIONAER: //Weiterführung der Auswahl des vorhandenen NP-STFG
+            case KV_TARIFE.PTF1: //Weiterführung der Auswahl des vorhandenen NP-STFG
+            case KV_TARIFE.PTF2: //Weiterführung der Auswahl des vorhandenen NP-STFG
+            case KV_TARIFE.PTF3: //Weiterführung der Auswahl des vorhandenen NP-STFG
 
               // A tariff is only created if the product has no PTF yet; otherwise _tarif stays
               // null and nothing is checked or added.
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
               }
               break;
 
-            case KV_TARIFE.PFLEGETAGEGELD_PSG2: //Weiterführung der Auswahl des vorhandenen NP-STFG
+            case KV_TARIFE.PTS: //Weiterführung der Auswahl des vorhandenen NP-STFG
               if (!_kvProdukt.HatPTS()) {
                 var stVg = GetStandardwertPflegetagegeld(_kvProdukt, eP);
                 var tagegeld = stVg != null ? stVg.Value : GetEvradorStandard(eP, 50);
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
               }
               break;
 
-            case KV_TARIFE.KRANKENTAGEGELD_51s:
+            case KV_TARIFE.TA6:
             case KV_TARIFE.KRANKENTAGEGELD_1_25_TAG_51w:
               // Ages up to and including 16 use the child presets; a null age also lands in the
               // else branch, because the lifted comparison with null is false.
