@@ -568,7 +568,9 @@ namespace Program.Tests.Host
         /// <summary>
         /// Zusatz kompakt (bt KK): die Geburtsdaten von Kunde und Partner stehen unter der Modulüberschrift und werden
         /// übernommen (sonst nur "Bitte erfassen Sie mindestens eine versicherte Person."), ein angekreuzter Baustein setzt
-        /// den Tarif, den das Feld liest; ZEP80 wird für beide Personen gerechnet, für die ältere höher.
+        /// den Tarif, den das Feld liest; ZEP80 wird für beide Personen gerechnet, für die ältere höher. Das monatlich
+        /// angekreuzte NPV nimmt der Rechner bei vierteljährlicher Zahlweise heraus und rechnet den Rest (er prüfte und
+        /// entfernte angehängte Tarifnamen: NPV blieb in der Summe).
         /// </summary>
         [Fact]
         public void D_Zusatz_kompakt_rechnet_zwei_Personen()
@@ -582,12 +584,19 @@ namespace Program.Tests.Host
                 };
                 var antwort = Senden(json, a, Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KK" }, { "ta", 0 }, { "j", new object[0] } }), werte, "KK");
                 werte["80 Prozent Zahnersatz (ZEP80)"] = "True";
+                werte["MUSTERVERSICHERUNG Förderpflege (NPV)"] = "True";
                 werte["Berechnen"] = "True";
-                string ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KK")["au"], "<[^>]+>", " ");
+                antwort = Senden(json, a, antwort, werte, "KK");
+                string ausgabe = Regex.Replace((string)antwort["au"], "<[^>]+>", " ");
                 var zep80 = Regex.Match(ausgabe, @"ZEP80\s+([0-9]+,[0-9]{2})\s+([0-9]+,[0-9]{2})");
                 Assert.True(zep80.Success, ausgabe);
                 var de = new System.Globalization.CultureInfo("de-DE");
                 Assert.True(decimal.Parse(zep80.Groups[2].Value, de) > decimal.Parse(zep80.Groups[1].Value, de), ausgabe);
+                werte.Remove("MUSTERVERSICHERUNG Förderpflege (NPV)");
+                werte["Zahlweise *"] = "Vierteljaehrlich_4";
+                ausgabe = Regex.Replace((string)Senden(json, a, antwort, werte, "KK")["au"], "<[^>]+>", " ");
+                Assert.Matches(@"ZEP80\s+[0-9]+,[0-9]{2}\s+[0-9]+,[0-9]{2}", ausgabe);
+                Assert.Matches(@"NPV\s+0\s", ausgabe);
             });
         }
     }

@@ -247,13 +247,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     voreinstellungKrankenhaustagegeldZusatzKHT.StandardWert,
                     SetWertProduktObj, false);
 
-                if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT_TA)))
+                if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT)))
                 {
                     var pKHT_TA_TS = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(null);
                     pKHT_TA_TS.Max = BT_KrankenBegrenzungen.MaxTagessatzKHT;
-                    // The default comes from GetEvradorStandard for KHT_TA, with 50 passed as the
-                    // fallback. The cap is MaxTagessatzKHT.
-                    pKHT_TA_TS.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT_TA, 50);
+                    // The default is GetEvradorStandard's for KHT, 0 (50 is its age argument). The
+                    // cap is MaxTagessatzKHT.
+                    pKHT_TA_TS.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT, 50);
                     pKHT_TA_TS.AddTo(gruppeZusatzversicherung, _produkt,
                         GetWertProduktObj,
                         pKHT_TA_TS.StandardWert, SetWertProduktObj, false);
@@ -268,12 +268,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     voreinstellungKrankenhaustagegeldVater.StandardWert, SetWertProduktObj,
                     false);
 
-                if (_weiteresProdukt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT_TA)))
+                if (_weiteresProdukt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT)))
                 {
                     var pKHT_TA_TS_Kinder = BT_KrankenEfiFactory.KrankenhausTagessatzKinderEfi;
                     pKHT_TA_TS_Kinder.Max = BT_KrankenBegrenzungen.MaxTagessatzKHTKinderJugendliche;
-                    // Child and youth daily rates use the lower cap and a fallback of 5.
-                    pKHT_TA_TS_Kinder.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT_TA, 5);
+                    // Child and youth daily rates use the lower cap; the default is 0 (5 is an age).
+                    pKHT_TA_TS_Kinder.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT, 5);
                     pKHT_TA_TS_Kinder.AddTo(gruppeZusatzversicherung, _weiteresProdukt,
                         GetWertProduktObj,
                         pKHT_TA_TS_Kinder.StandardWert, SetWertProduktObj, false);
@@ -292,11 +292,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     voreinstellungKrankenhaustagegeldVater.StandardWert,
                     SetWertProduktObj, false);
 
-                if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT_TA)))
+                if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT)))
                 {
                     var pKHT_TA_TS_Zusatz = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(null);
                     pKHT_TA_TS_Zusatz.Max = BT_KrankenBegrenzungen.MaxTagessatzKHTKinderJugendliche;
-                    pKHT_TA_TS_Zusatz.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT_TA, 5);
+                    pKHT_TA_TS_Zusatz.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT, 5);
                     pKHT_TA_TS_Zusatz.AddTo(gruppeZusatzversicherung, _produkt,
                         GetWertProduktObj,
                         pKHT_TA_TS_Zusatz.StandardWert, SetWertProduktObj, false);

@@ -106,19 +106,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			BT_ErfassungsfeldInfo<bool?> ambuZahnTarif = null;
 			BT_ErfassungsfeldInfo<bool?> checkPEGVorausUndSuH = null;
 			BT_ErfassungsfeldInfo<bool?> informTarif = null;
-			// The visible TA5 box. `informTarif` below is its hidden twin holding the combination
+			// The visible INFORM box. `informTarif` below is its hidden twin holding the combination
 			// hint.
 			BT_ErfassungsfeldInfo<bool?> checkINFORMFuerAMBU = InformEfi();
-			bool tarifOK = PruefeEintrittsalter(checkINFORMFuerAMBU, krankenProdukt, BT_Tarif.KV_TARIFE.TA5, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			bool tarifOK = PruefeEintrittsalter(checkINFORMFuerAMBU, krankenProdukt, BT_Tarif.KV_TARIFE.INFORM, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
 			// A tariff not allowed by entry age or by the group contract is hidden, deselected and
 			// cleared from the person's tariff set. The same three steps repeat for every tariff
 			// below.
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TA5))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.INFORM))
 			{
 				checkINFORMFuerAMBU.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TA5, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TA5.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.INFORM, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.INFORM.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -129,12 +129,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				informTarif.AddMeldung(
 					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
 						String.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar,
-							BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5),
+							BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM),
 							BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", "
-							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", "
-							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TSD1) + ", "
-							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TSD2) + " oder "
-							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SEZUSG2))));
+							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.AMED) + ", "
+							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SG1) + ", "
+							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SG2) + " oder "
+							+ BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SZU))));
 				// The twin starts hidden. It is shown only by the rules added after all groups
 				// exist.
 				informTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -152,29 +152,29 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				SetWertKompaktRechnerObj);
 
 			BT_ErfassungsfeldInfo<bool?> checkZAHNFuerAMBU = AmedEfi();
-			tarifOK = PruefeEintrittsalter(checkZAHNFuerAMBU, krankenProdukt, BT_Tarif.KV_TARIFE.STA, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkZAHNFuerAMBU, krankenProdukt, BT_Tarif.KV_TARIFE.AMED, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.STA))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.AMED))
 			{
 				checkZAHNFuerAMBU.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.STA, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.STA.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.AMED, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.AMED.ToString(), person.PartnerID, false);
 			}
 			else
 			{
 				ambuZahnTarif = AmedEfi();
 				ambuZahnTarif.Schluessel += "_mitAMEDBedingung";
-				// The hint text depends on the current selection: TA5 and PEG are both named as
-				// partners STA cannot be combined with.
+				// The hint text depends on the current selection: INFORM and PEG are both named as
+				// partners AMED cannot be combined with.
 				if (krankenProdukt.HatInform())
 				{
-					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
+					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.AMED), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM))));
 				}
 				if (krankenProdukt.HatPEG())
 				{
 					// PEG is passed as the raw enum here, not through `TarifIdFuerAusgabe`, so the
 					// text shows the enum name.
-					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA), BT_Tarif.KV_TARIFE.PEG)));
+					ambuZahnTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.AMED), BT_Tarif.KV_TARIFE.PEG)));
 				}
 
 				ambuZahnTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -193,13 +193,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// Einschnitt SuH mit Ambulant (Zahn)
 
 			BT_ErfassungsfeldInfo<bool?> checkSuH = SuHEfi();
-			tarifOK = PruefeEintrittsalter(checkSuH, krankenProdukt, BT_Tarif.KV_TARIFE.ZKMP, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkSuH, krankenProdukt, BT_Tarif.KV_TARIFE.SUH, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZKMP))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.SUH))
 			{
 				checkSuH.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZKMP, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZKMP.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SUH.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -207,16 +207,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				// Plain assignment, not `+=`: the twin key is fixed regardless of what `SuHEfi()`
 				// sets.
 				ambuSuHTarif.Schluessel = "SUHCheckBox_mitSUHBedingung";
-				ambuSuHTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP), BT_Tarif.KV_TARIFE.PEG)));
+				ambuSuHTarif.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SUH), BT_Tarif.KV_TARIFE.PEG)));
 				ambuSuHTarif.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				ambuTarife.Add(ambuSuHTarif);
 			}
 
-			// With this right, ZKMP is preset in `produktTag`, so the box defaults to checked.
+			// With this right, SUH is preset in `produktTag`, so the box defaults to checked.
 			// This must run before `AddTo` below, which reads `produktTag.HatSUH()`.
 			if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.FA_SonderbehandlungenFamilienschutz))
 			{
-				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZKMP, true);
+				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH, true);
 			}
 
 			checkSuH.AddTo(
@@ -227,15 +227,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				SetWertKompaktRechnerObj);
 
 
-			// ZVORAUS has no hidden twin. Only the hide-or-show check applies here.
+			// VORS has no hidden twin. Only the hide-or-show check applies here.
 			BT_ErfassungsfeldInfo<bool?> checkVORAUSFuerAMBU = VorsEfi();
-			tarifOK = PruefeEintrittsalter(checkVORAUSFuerAMBU, krankenProdukt, BT_Tarif.KV_TARIFE.ZVORAUS, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkVORAUSFuerAMBU, krankenProdukt, BT_Tarif.KV_TARIFE.VORS, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZVORAUS))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.VORS))
 			{
 				checkVORAUSFuerAMBU.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZVORAUS, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZVORAUS.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.VORS, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.VORS.ToString(), person.PartnerID, false);
 			}
 
 			checkVORAUSFuerAMBU.AddTo(
@@ -267,13 +267,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkPEGVorausUndSuH.Schluessel += "_mitPEGBedingung";
 				if (krankenProdukt.HatInform())
 				{
-					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
+					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM))));
 				}
 				else
 				{
-					// Without TA5 selected, the hint lists every tariff PEG excludes. With TA5
-					// selected, only the TA5 conflict is named.
-					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar, BT_Tarif.KV_TARIFE.PEG, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + " oder " + BT_Tarif.KV_TARIFE.ZR)));
+					// Without INFORM selected, the hint lists every tariff PEG excludes. With INFORM
+					// selected, only the INFORM conflict is named.
+					checkPEGVorausUndSuH.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifNichtKombinierbar, BT_Tarif.KV_TARIFE.PEG, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SUH) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.AMED) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + " oder " + BT_Tarif.KV_TARIFE.ZR)));
 				}
 				checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 				ambuTarife.Add(checkPEGVorausUndSuH);
@@ -290,13 +290,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			// Regelmechanismus für Einschnitt (SUH, AmbuZahn) -> PEG
 			if (ambuSuHTarif != null)
 			{
-				// PEG wins: ZKMP is deselected and its visible box is flagged with a warning.
+				// PEG wins: SUH is deselected and its visible box is flagged with a warning.
 				if (krankenProdukt.HatPEG())
 				{
 					// PEG ist versichert
 					checkSuH.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler); // gelb im IE-Tarifkalkulator
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZKMP, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZKMP.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SUH.ToString(), person.PartnerID, false);
 				}
 				else
 				{
@@ -314,13 +314,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			//Regelmechanismus für PEG rechts mit AMBU-Zahn links
 			if (ambuZahnTarif != null)
 			{
-				// STA loses against both PEG and TA5. Only PEG, though, gets a client rule here;
-				// the TA5 rule comes later in the `informTarif` block.
+				// AMED loses against both PEG and INFORM. Only PEG, though, gets a client rule here;
+				// the INFORM rule comes later in the `informTarif` block.
 				if (krankenProdukt.HatPEG() || krankenProdukt.HatInform())
 				{
 					checkZAHNFuerAMBU.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.STA, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.STA.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.AMED, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.AMED.ToString(), person.PartnerID, false);
 				}
 				else
 				{
@@ -457,14 +457,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 
 			BT_ErfassungsfeldInfo<bool?> zahnZV = ZVEfi();
-			tarifOK = PruefeEintrittsalter(zahnZV, krankenProdukt, BT_Tarif.KV_TARIFE.ZZV, KrankenBasis.Properties.Resources.FehlerTarifNichtUeberCalneDexRechenbar);
+			tarifOK = PruefeEintrittsalter(zahnZV, krankenProdukt, BT_Tarif.KV_TARIFE.ZV, KrankenBasis.Properties.Resources.FehlerTarifNichtUeberCalneDexRechenbar);
 
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZZV))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.ZV))
 			{
 				zahnZV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZZV.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZV, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZV.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -472,30 +472,30 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkZVFuerZahnZVislZZ = ZVEfi();
 				checkZVFuerZahnZVislZZ.Schluessel += "_mitKombiBedingung";
 
-				// Up to age 17, including null age, ZZV combines only with the dental and PEG
-				// tariffs. Adults may also combine it with STA, ZVORAUS and ZKMP. The same split
+				// Up to age 17, including null age, ZV combines only with the dental and PEG
+				// tariffs. Adults may also combine it with AMED, VORS and SUH. The same split
 				// is applied at the end of the method.
 				if (lebensAlter <= 17)
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + ", " + BT_Tarif.KV_TARIFE.ZR)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + ", " + BT_Tarif.KV_TARIFE.ZR)));
 				}
 				else
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + ", " + BT_Tarif.KV_TARIFE.ZR)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.AMED) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.VORS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SUH) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.PEG) + ", " + BT_Tarif.KV_TARIFE.ZEP80 + ", " + BT_Tarif.KV_TARIFE.ZR)));
 				}
 				checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
 				zahn.Add(checkZVFuerZahnZVislZZ);
 			}
 
-			// Familienschutz right presets ZZV as checked.
+			// Familienschutz right presets ZV as checked.
 			if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.FA_SonderbehandlungenFamilienschutz))
 			{
-				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, true);
+				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZV, true);
 			}
 			zahnZV.AddTo(
 				zahn /* gruppe */,
@@ -504,7 +504,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				produktTag.HatZV(),
 				SetWertKompaktRechnerObj);
 
-			// TA5 excludes PEG. This runs after the dental boxes were added, so the state read
+			// INFORM excludes PEG. This runs after the dental boxes were added, so the state read
 			// from the product is complete.
 			if (krankenProdukt.HatInform() && checkPEGVorausUndSuH != null)
 			{
@@ -625,18 +625,18 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			#region GruppeStationaer
 
 			BT_ErfassungsfeldInfo<bool?> stationaer = GruppeStationaerEfi();
-			// Hidden twin of TSD1. It is null when TSD1 is not allowed, and the TSD1 rules below
+			// Hidden twin of SG1. It is null when SG1 is not allowed, and the SG1 rules below
 			// are skipped then.
 			BT_ErfassungsfeldInfo<bool?> checkSGZUSG2Info = null;
 
 			BT_ErfassungsfeldInfo<bool?> checkSG1FuerStationaer = SG1Efi();
-			tarifOK = PruefeEintrittsalter(checkSG1FuerStationaer, krankenProdukt, BT_Tarif.KV_TARIFE.TSD1, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkSG1FuerStationaer, krankenProdukt, BT_Tarif.KV_TARIFE.SG1, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TSD1))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.SG1))
 			{
 				checkSG1FuerStationaer.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD1, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD1.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SG1, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SG1.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -645,12 +645,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkSGZUSG2Info.Schluessel += "_mitSZUSG2Bedingung";
 				if (krankenProdukt.HatInform())
 				{
-					checkSGZUSG2Info.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TSD1), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
+					checkSGZUSG2Info.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SG1), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM))));
 				}
 				else
 				{
-					// Without TA5, the hint lists SEZUSG2 and TSD1 as not combinable with TSD2.
-					string tmpHinweis = String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.SEZUSG2 + ", " + BT_Tarif.KV_TARIFE.TSD1, BT_Tarif.KV_TARIFE.TSD2);
+					// Without INFORM, the hint lists SZU and SG1 as not combinable with SG2.
+					string tmpHinweis = String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.SZU + ", " + BT_Tarif.KV_TARIFE.SG1, BT_Tarif.KV_TARIFE.SG2);
 					checkSGZUSG2Info.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), tmpHinweis));
 				}
 
@@ -669,16 +669,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			BT_ErfassungsfeldInfo<bool?> checkKTTagegeldZUSGI = null;
 
-			// Despite the variable names, this is the TSD2 box (`SG2Efi`), and
+			// Despite the variable names, this is the SG2 box (`SG2Efi`), and
 			// `checkKTTagegeldZUSGI` is its twin.
 			BT_ErfassungsfeldInfo<bool?> checkSGZUSG1 = SG2Efi();
-			tarifOK = PruefeEintrittsalter(checkSGZUSG1, krankenProdukt, BT_Tarif.KV_TARIFE.TSD2, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkSGZUSG1, krankenProdukt, BT_Tarif.KV_TARIFE.SG2, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TSD2))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.SG2))
 			{
 				checkSGZUSG1.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD2, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD2.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SG2, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SG2.ToString(), person.PartnerID, false);
 			}
 			else
 			{
@@ -687,11 +687,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkKTTagegeldZUSGI.Schluessel += "_mitSZUSG1Bedingung";
 				if (krankenProdukt.HatInform())
 				{
-					checkKTTagegeldZUSGI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TSD2), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
+					checkKTTagegeldZUSGI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SG2), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM))));
 				}
 				else
 				{
-					checkKTTagegeldZUSGI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.SEZUSG2 + ", " + BT_Tarif.KV_TARIFE.TSD1, BT_Tarif.KV_TARIFE.TSD2)));
+					checkKTTagegeldZUSGI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), string.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.SZU + ", " + BT_Tarif.KV_TARIFE.SG1, BT_Tarif.KV_TARIFE.SG2)));
 
 				}
 
@@ -707,7 +707,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				SetWertKompaktRechnerObj);
 
 
-			// SEZUSG2 has no entry-age check, only the group contract check. `checkSZG` is its
+			// SZU has no entry-age check, only the group contract check. `checkSZG` is its
 			// twin.
 			BT_ErfassungsfeldInfo<bool?> checkZUSG = SZUEfi();
 
@@ -715,11 +715,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			// When not insurable, the hidden box is still added without `AddTo`, so later rules
 			// that name its key find a field.
-			if (!GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.SEZUSG2))
+			if (!GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.SZU))
 			{
 				checkZUSG.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SEZUSG2, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SEZUSG2.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SZU, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SZU.ToString(), person.PartnerID, false);
 				stationaer.Add(checkZUSG);
 			}
 			else
@@ -734,11 +734,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				checkSZG.Schluessel += "_mitSG1SG2Bedingung";
 				if (krankenProdukt.HatInform())
 				{
-					checkSZG.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SEZUSG2), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TA5))));
+					checkSZG.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SZU), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.INFORM))));
 				}
 				else
 				{
-					string tmpHinweis = String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.SEZUSG2 + ", " + BT_Tarif.KV_TARIFE.TSD1, BT_Tarif.KV_TARIFE.TSD2);
+					string tmpHinweis = String.Format(KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, BT_Tarif.KV_TARIFE.SZU + ", " + BT_Tarif.KV_TARIFE.SG1, BT_Tarif.KV_TARIFE.SG2);
 					checkSZG.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), tmpHinweis));
 				}
 
@@ -802,23 +802,23 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				BT_DMSchnittstelleErweiterungen.AddBedingung(stationaer /* gruppe */, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(checkKTJN.Schluessel, BT_Vergleich.Ungleich, true.ToString(), new List<string> { checkTTarif5.Schluessel }));
 			}
 
-			// TA5 excludes PEG, AMED, SG1, SG2 and SZU. Both sides are resolved here, after the
+			// INFORM excludes PEG, AMED, SG1, SG2 and SZU. Both sides are resolved here, after the
 			// hospital group, because two of the partners live there.
 			if (informTarif != null)
 			{
 				if (krankenProdukt.HatPEG() || krankenProdukt.HatAMED() || krankenProdukt.HatSG1() || krankenProdukt.HatSG2() || krankenProdukt.HatSZU())
 				{
 					checkINFORMFuerAMBU.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TA5, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TA5.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.INFORM, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.INFORM.ToString(), person.PartnerID, false);
 				}
 				else
 				{
 					informTarif.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 
-				// For each of the five partners: checked means the TA5 box gets a warning, and
-				// unchecked means the TA5 twin gets KeineWarnung. The rules are attached to the
+				// For each of the five partners: checked means the INFORM box gets a warning, and
+				// unchecked means the INFORM twin gets KeineWarnung. The rules are attached to the
 				// outpatient group, so unqualified keys are used, including for the hospital
 				// fields.
 				foreach (var item in new[] { checkPEGFuerAlles, checkZAHNFuerAMBU, checkSG1FuerStationaer, checkSGZUSG1, checkZUSG })
@@ -828,11 +828,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				}
 			}
 
-			// SEZUSG2 loses against SG1, SG2 and TA5: it is deselected and its box flagged.
+			// SZU loses against SG1, SG2 and INFORM: it is deselected and its box flagged.
 			if (krankenProdukt.HatSG1() || krankenProdukt.HatSG2() || krankenProdukt.HatInform())
 			{
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SEZUSG2, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SEZUSG2.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SZU, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SZU.ToString(), person.PartnerID, false);
 				checkZUSG.AddKennzeichen(BT_Kennzeichen.HG5);
 			}
 			else
@@ -865,14 +865,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen(BT_Verknuepfung.Und, bedingungen2, hasnS));
 			}
 
-			// Same pattern for TSD1 against SEZUSG2, TSD2 and TA5. It only applies when the TSD1
+			// Same pattern for SG1 against SZU, SG2 and INFORM. It only applies when the SG1
 			// twin exists.
 			if (checkSGZUSG2Info != null)
 			{
 				if (krankenProdukt.HatSZU() || krankenProdukt.HatSG2() || krankenProdukt.HatInform())
 				{
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD1, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD1.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SG1, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SG1.ToString(), person.PartnerID, false);
 					checkSG1FuerStationaer.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 				else
@@ -904,13 +904,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen(BT_Verknuepfung.Und, bedingungen2, hasnSG));
 			}
 
-			// Same pattern for TSD2 against SEZUSG2 and TSD1. It needs both the box and its twin.
+			// Same pattern for SG2 against SZU and SG1. It needs both the box and its twin.
 			if (checkSGZUSG1 != null && checkKTTagegeldZUSGI != null)
 			{
 				if (krankenProdukt.HatSZU() || krankenProdukt.HatSG1() || krankenProdukt.HatInform())
 				{
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TSD2, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TSD2.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SG2, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.SG2.ToString(), person.PartnerID, false);
 					checkSGZUSG1.AddKennzeichen(BT_Kennzeichen.HG5);
 				}
 				else
@@ -942,23 +942,23 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			BT_ErfassungsfeldInfo<bool?> krankengeld = GruppeKrankentagegeldEfi();
 			BT_ErfassungsfeldInfo<bool?> checkAllgAus = TA6Efi();
-			tarifOK = PruefeEintrittsalter(checkAllgAus, krankenProdukt, BT_Tarif.KV_TARIFE.TAGM, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+			tarifOK = PruefeEintrittsalter(checkAllgAus, krankenProdukt, BT_Tarif.KV_TARIFE.TA6, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 
-			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TAGM))
+			if (!tarifOK || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TA6))
 			{
 				checkAllgAus.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				// Two overloads record the TAGM deselection: one takes the enum and person, the
+				// Two overloads record the TA6 deselection: one takes the enum and person, the
 				// other the string and id.
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TAGM, person, false);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TAGM, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TAGM.ToString(), person.PartnerID, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TA6, person, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TA6, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TA6.ToString(), person.PartnerID, false);
 			}
 
-			// Familienschutz right presets TAGM with daily rate 15.
+			// Familienschutz right presets TA6 with daily rate 15.
 			if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.FA_SonderbehandlungenFamilienschutz))
 			{
-				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TAGM, true);
-				produktTag.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TAGM, 15, 1);
+				produktTag.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TA6, true);
+				produktTag.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.TA6, 15, 1);
 			}
 
 			checkAllgAus.AddTo(
@@ -994,32 +994,32 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			BT_ErfassungsfeldInfo<bool?> checkNPV = NPVEfi();
 
 			// When the start date is too early, the age check is skipped. `tarifOK` still holds
-			// the TAG result, but `einschnittBeginn` alone hides NPV in the next condition.
+			// the TA6 result, but `einschnittBeginn` alone hides NPV in the next condition.
 			if (einschnittBeginn)
 			{
 				BT_DMSchnittstelleErweiterungen.AddMeldung(checkNPV, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), "Pflegetarife können nur mit Beginn ab 01.01.2017 ausgewählt werden"));
 			}
 			else
 			{
-				tarifOK = PruefeEintrittsalter(checkNPV, krankenProdukt, BT_Tarif.KV_TARIFE.TNUERN, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
+				tarifOK = PruefeEintrittsalter(checkNPV, krankenProdukt, BT_Tarif.KV_TARIFE.NPV, KrankenBasis.Properties.Resources.HinweisOhneTarifAnfrageErforderlich);
 			}
 
 
-			if (!tarifOK || einschnittBeginn || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.TNUERN))
+			if (!tarifOK || einschnittBeginn || !GruppenvertragTarife.IstTarifVersicherbar(bestandsgruppenID, BT_Tarif.KV_TARIFE.NPV))
 			{
 				checkNPV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TNUERN, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TNUERN.ToString(), person.PartnerID, false);
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.NPV, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.NPV.ToString(), person.PartnerID, false);
 				checkNPV.RemoveKennzeichen(BT_Kennzeichen.AnzeigeFett);
 			}
 
-			// TNUERN requires monthly payment. Any other payment mode hides and deselects it, even
+			// NPV requires monthly payment. Any other payment mode hides and deselects it, even
 			// if everything else allowed it.
 			if (krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
 			{
-				BT_DMSchnittstelleErweiterungen.AddMeldung(checkNPV, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.HinweisTarifXnurBeiZahlweiseY, BT_Tarif.KV_TARIFE.TNUERN, "monatlicher")));
-				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TNUERN, false);
-				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.TNUERN.ToString(), person.PartnerID, false);
+				BT_DMSchnittstelleErweiterungen.AddMeldung(checkNPV, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.HinweisTarifXnurBeiZahlweiseY, BT_Tarif.KV_TARIFE.NPV, "monatlicher")));
+				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.NPV, false);
+				SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.NPV.ToString(), person.PartnerID, false);
 				checkNPV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 			}
 
@@ -1423,9 +1423,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			#endregion
 
-			// ZZV is only allowed together with another tariff. The partners are adult: PEG, AMED,
+			// ZV is only allowed together with another tariff. The partners are adult: PEG, AMED,
 			// SUH, VORS, PEG80 and ZR. Children and null age: PEG, PEG80 and ZR. Without a
-			// partner, ZZV is deselected and flagged. This runs last because the partners span two
+			// partner, ZV is deselected and flagged. This runs last because the partners span two
 			// groups.
 			if (checkZVFuerZahnZVislZZ != null)
 			{
@@ -1438,8 +1438,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					else
 					{
 						zahnZV.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, false);
-						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZZV.ToString(), person.PartnerID, false);
+						krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZV, false);
+						SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZV.ToString(), person.PartnerID, false);
 					}
 				}
 				else if (krankenProdukt.HatPEG() || krankenProdukt.HatZEP80() || krankenProdukt.HatZR())
@@ -1449,11 +1449,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				else
 				{
 					zahnZV.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
-					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZZV, false);
-					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZZV.ToString(), person.PartnerID, false);
+					krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZV, false);
+					SetTarifGesetztFuerPerson(BT_Tarif.KV_TARIFE.ZV.ToString(), person.PartnerID, false);
 				}
 
-				// Must match the age split used for the ZZV hint text above.
+				// Must match the age split used for the ZV hint text above.
 				var ambuFelderZV = lebensAlter > 17
 					? new[] { checkPEGFuerAlles, checkZAHNFuerAMBU, checkSuH, checkVORAUSFuerAMBU }
 					: new[] { checkPEGFuerAlles };
@@ -1477,8 +1477,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				var ausblendenZV = new List<string> { zahn.Schluessel + "." + zahnZV.Schluessel };
 				var ausblendenZVInfo = new List<string> { zahn.Schluessel + "." + checkZVFuerZahnZVislZZ.Schluessel };
 
-				// ZZV is hidden when no partner is checked, and its twin is hidden when any
-				// partner is. The third rule also sets ZZV to false in that case, so a hidden box
+				// ZV is hidden when no partner is checked, and its twin is hidden when any
+				// partner is. The third rule also sets ZV to false in that case, so a hidden box
 				// cannot stay selected.
 				BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen(BT_Verknuepfung.Und, bedingungenOhneKombi, ausblendenZV));
 				BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen(BT_Verknuepfung.Oder, bedingungenMitKombi, ausblendenZVInfo));
