@@ -414,7 +414,7 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// Zusatz kompakt (bt KK), KHT mit Tagessatz 15 angekreuzt: KHT und PTF1 stehen mit Beitrag und Tagessatz ohne
-        /// Fußnote "Für den Tarif … ist kein Tagessatz angegeben." (die Vergleichstarife bekamen keinen lesbaren Tagessatz).
+        /// Fußnote "Für den Tarif … ist kein Tagessatz angegeben.".
         /// </summary>
         [Fact]
         public void D_Zusatz_kompakt_zeigt_gegebene_Tagessaetze_ohne_Fussnote()
@@ -589,8 +589,7 @@ namespace Program.Tests.Host
         /// Zusatz kompakt (bt KK): die Geburtsdaten von Kunde und Partner stehen unter der Modulüberschrift und werden
         /// übernommen (sonst nur "Bitte erfassen Sie mindestens eine versicherte Person."), ein angekreuzter Baustein setzt
         /// den Tarif, den das Feld liest; ZEP80 wird für beide Personen gerechnet, für die ältere höher. Das monatlich
-        /// angekreuzte NPV nimmt der Rechner bei vierteljährlicher Zahlweise heraus und rechnet den Rest (er prüfte und
-        /// entfernte angehängte Tarifnamen: NPV blieb in der Summe).
+        /// angekreuzte NPV nimmt der Rechner bei vierteljährlicher Zahlweise heraus und rechnet den Rest.
         /// </summary>
         [Fact]
         public void D_Zusatz_kompakt_rechnet_zwei_Personen()
