@@ -48,7 +48,8 @@
 // Actuarial rule (sample bases, not the insurer's):
 // - mortality q(x) = min(1, 0.0006 + 0.00003·e^(0.095·x)) for men; women are rated 5 years younger;
 // - interest: the tariff's lv:Rechnungszins in % (0.9 % when missing), v = 1/(1+i);
-// - insurance age x = years between birth date and start, six months or more rounded up;
+// - insurance age x = years between birth date and start, six months or more rounded up; the insured person is the
+//   tariff's lv:VersichertePerson, for a child's pension (Kinderversorgung_06) with a provider its lv:MitversichertePerson;
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
 //   term n when one is given, then S also on survival to n); a term the request lacks is written back (not the
@@ -318,6 +319,10 @@ namespace BtLvs210
 
                 string partnerId = (string)ep.Element(Lv + "VersichertePerson")?.Element(Pa + "PartnerID")
                     ?? (string)dok.Descendants(Tarif + "Versicherungsnehmer").Elements(Pa + "PartnerID").FirstOrDefault();
+                // The junior letter with a provider (a child's pension, Kinderversorgung_06, with a co-insured person)
+                // insures the co-insured child: its term and end age are the child's (111 BT_Elementarprodukt.SetEndalterAusDauer).
+                if (art == "Rente" && ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "06" || a.Value == "Kinderversorgung_06"))
+                    partnerId = (string)ep.Element(Lv + "MitversichertePerson")?.Element(Pa + "PartnerID") ?? partnerId;
                 var person = dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == partnerId);
                 DateTime? geburt = person != null ? Datum(person.Element(Pa + "Geburtsdatum")) : null;
                 if (geburt == null && art == "Kapitalisierung")

@@ -99,6 +99,36 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Kindervorsorge (KI) mit Versorger: der Junior Schutz Brief liegt beim mitversicherten Kind, und die
+        /// Rechenkern-Vertretung rechnet aus dessen Alter, Dauer und Endalter; die Jahresrente liegt bei der desselben
+        /// Kindes ohne Versorger, nicht bei der einer Rente ab dem Alter des Versorgers plus der Dauer des Kindes.
+        /// </summary>
+        [Fact]
+        public void D_Kindervorsorge_mit_Versorger_rechnet_die_Rente_des_Kindes()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                string kind = DateTime.Today.AddYears(-12).AddMonths(-3).ToString("yyyy-MM-dd'T'12:00:00");
+                var ohne = Senden(json, a, "KI", Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KI" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", kind }, { "Monatlicher Beitrag zum Vermögensaufbau in EUR *", "50" }, { "Berechnen", "True" }
+                });
+                var versorger = Senden(json, a, "KI", Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KI" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", kind }, { "Versorger mitversichern *", "True" }
+                });
+                var mit = Senden(json, a, "KI", versorger, new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *#2", "1983-03-07T12:00:00" }, { "Monatlicher Beitrag zum Vermögensaufbau in EUR *", "50" }, { "Berechnen", "True" }
+                });
+                Assert.Contains("mit Versorger", (string)mit["au"]);
+                decimal rente = Betrag((string)ohne["au"], "Jahresrente</span>.*?([0-9.]+) EUR");
+                Assert.InRange(Betrag((string)mit["au"], "Jahresrente</span>.*?([0-9.]+) EUR"), rente / 2, rente * 2);
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, Kapitalisierungstarif (KT, Wertkonto, 120 Monate): D rechnet den Reiter AngebotPlus über seinen
         /// Berechnen-Knopf (ein Button ohne RechneMich), das Produkt behält die Werte, und der garantierte
         /// Kapitalendwert der Rechenkern-Vertretung steigt mit dem Monatsbeitrag.
@@ -593,14 +623,19 @@ namespace Program.Tests.Host
             return (string)ergebnis["au"];
         }
 
-        /// <summary>Die Werte in die Antwort setzen (die übrigen Felder unverändert) und sie an Reiter 1 zurückschicken.</summary>
+        /// <summary>
+        /// Die Werte in die Antwort setzen (die übrigen Felder unverändert) und sie an Reiter 1 zurückschicken; ein
+        /// Schlüssel "Beschriftung#N" setzt nur das N-te Feld dieser Beschriftung.
+        /// </summary>
         static Dictionary<string, object> Senden(JavaScriptSerializer json, string a, string bt, Dictionary<string, object> antwort, Dictionary<string, string> werte, int reiter = 1, string j = null)
         {
+            var gesehen = new List<string>();
             foreach (var feld in Blaetter(antwort).ToList())
             {
                 string wert;
                 var liste = feld["L"] as ArrayList;
-                if (!werte.TryGetValue((string)feld["A"], out wert) || (wert != null && liste != null && liste.Count > 0 && !liste.Cast<ArrayList>().Any(e => (string)e[0] == wert)))
+                gesehen.Add((string)feld["A"]);
+                if (!werte.TryGetValue(feld["A"] + "#" + gesehen.Count(g => g == (string)feld["A"]), out wert) && !werte.TryGetValue((string)feld["A"], out wert) || (wert != null && liste != null && liste.Count > 0 && !liste.Cast<ArrayList>().Any(e => (string)e[0] == wert)))
                     ((ArrayList)feld["Z"]).Add("KZ:1"); // SetterNichtAufrufen: unverändert
                 else
                     feld["W"] = wert ?? ((ArrayList)liste[1])[0];
