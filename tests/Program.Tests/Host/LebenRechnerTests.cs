@@ -110,10 +110,7 @@ namespace Program.Tests.Host
             {
                 var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
                 string kind = DateTime.Today.AddYears(-12).AddMonths(-3).ToString("yyyy-MM-dd'T'12:00:00");
-                var ohne = Senden(json, a, "KI", Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KI" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
-                {
-                    { "Geburtsdatum *", kind }, { "Monatlicher Beitrag zum Vermögensaufbau in EUR *", "50" }, { "Berechnen", "True" }
-                });
+                string ohne = Berechnen(a, "KI", new Dictionary<string, string> { { "Geburtsdatum *", kind }, { "Monatlicher Beitrag zum Vermögensaufbau in EUR *", "50" } });
                 var versorger = Senden(json, a, "KI", Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "KI" }, { "ta", 0 }, { "j", new object[0] } }), new Dictionary<string, string>
                 {
                     { "Geburtsdatum *", kind }, { "Versorger mitversichern *", "True" }
@@ -123,7 +120,7 @@ namespace Program.Tests.Host
                     { "Geburtsdatum *#2", "1983-03-07T12:00:00" }, { "Monatlicher Beitrag zum Vermögensaufbau in EUR *", "50" }, { "Berechnen", "True" }
                 });
                 Assert.Contains("mit Versorger", (string)mit["au"]);
-                decimal rente = Betrag((string)ohne["au"], "Jahresrente</span>.*?([0-9.]+) EUR");
+                decimal rente = Betrag(ohne, "Jahresrente</span>.*?([0-9.]+) EUR");
                 Assert.InRange(Betrag((string)mit["au"], "Jahresrente</span>.*?([0-9.]+) EUR"), rente / 2, rente * 2);
             });
         }
