@@ -355,6 +355,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
         EXTENDEN_EFI = PdfButton | VideoButton | InfoButton,
         SQUARE_PNG = PdfButton | VideoButton | IstSeitenButton,
         TABPIC_ANSICHT = PdfButton | VideoButton | ButtonSelektiv,
+        // Ebenso ohne freies Bit: Kennzeichen der Gruppe der 1. versicherten Person (Risikotarife); ihre Setter laufen. Alle Paare
+        // sind vergeben: drei Button-Arten, ohne PDF- und Video-Button zugleich (das wäre DBAutomatischErstellen).
+        Substitution = PdfButton | InfoButton | ButtonUntererBereich,
 
         #endregion
     }

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 return new BT_RisikotarifeGewuenschteLeistung("für zwei verbundene Leben - konstante Todesfallleistung",
                     new[] {
-                        BT_ST_Produktattribut.ZweiVerbundeneLeben,
+                        BT_ST_Produktattribut.VerbundeneLeben_09,
                         BT_ST_Produktattribut.KonstanteTodesfallleistung_51,
                         BT_ST_Produktattribut.Todesfallleistung
                     }, null, BT_ST_Produktgruppe.Todesfallversicherung, null);
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return new BT_RisikotarifeGewuenschteLeistung("für zwei verbundene Leben - fallende Todesfallleistung",
                     new[] {
                         BT_ST_Produktattribut.VeraenderlicheLeistung,
-                        BT_ST_Produktattribut.ZweiVerbundeneLeben,
+                        BT_ST_Produktattribut.VerbundeneLeben_09,
                         BT_ST_Produktattribut.Todesfallleistung
                     }, null, BT_ST_Produktgruppe.Todesfallversicherung, 0);
             }

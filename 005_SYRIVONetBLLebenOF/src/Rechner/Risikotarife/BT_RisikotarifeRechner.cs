@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
       var versPerson = VersichertePerson;
       var mitVersPerson = MitVersichertePerson;
       var returnGroup = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versPerson, mitVersPerson);
-      returnGroup.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
+      returnGroup.AddKennzeichen(BT_Kennzeichen.Substitution);
       returnGroup.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 
       //geburtsdatumVersPerson

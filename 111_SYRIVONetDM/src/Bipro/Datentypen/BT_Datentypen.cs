@@ -1279,8 +1279,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ZrVersicherungKommaRegelKommaSteuerlich,
         [System.Runtime.Serialization.EnumMember(Value="ZuschussRVzurKostenbegrenzung")]
         ZuschussRVzurKostenbegrenzung,
-        [System.Runtime.Serialization.EnumMember(Value="ZweiVerbundeneLeben")]
-        ZweiVerbundeneLeben,
         [System.Runtime.Serialization.EnumMember(Value="_1_")]
         _1_,
         [System.Runtime.Serialization.EnumMember(Value="_2_")]
