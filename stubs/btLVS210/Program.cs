@@ -51,6 +51,8 @@
 // - insurance age x = years between birth date and start, six months or more rounded up; the insured person is the
 //   tariff's lv:VersichertePerson, for a child's pension (Kinderversorgung_06) with a provider its lv:MitversichertePerson;
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
+//   on two joint lives (VerbundeneLeben_09 with an lv:MitversichertePerson) S is paid on the first death, each person at his
+//   own age and sex: q = 1-(1-q1(x+k))(1-q2(y+k)) per year, also in the premium's annuity;
 // - funeral / capital (CT_KapitalbildendeVersicherung): death benefit S up to age 100 (or within the
 //   term n when one is given, then S also on survival to n); a term the request lacks is written back (not the
 //   lifelong one); a cover marked lifelong (Lebenslang_16) runs to its end age (lv:Endalter, else 100) from the
@@ -300,8 +302,8 @@ namespace BtLvs210
         sealed class Tarifwerte
         {
             public string Art;
-            public int Alter, Dauer, Zahldauer;
-            public bool Weiblich, Ablaufleistung;
+            public int Alter, Dauer, Zahldauer, Alter2 = -1;
+            public bool Weiblich, Weiblich2, Ablaufleistung;
             public double V, Todesfallanteil = 1, Todesfallsumme;
 
             public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
@@ -338,6 +340,18 @@ namespace BtLvs210
                 t.Alter = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
                 if (t.Alter < 0 || t.Alter >= Hoechstalter)
                     throw new InvalidOperationException("Das Eintrittsalter " + t.Alter + " liegt außerhalb der Rechnungsgrundlagen.");
+                // Two joint lives (VerbundeneLeben_09) of a term cover: its co-insured person (lv:MitversichertePerson) at his
+                // own age and sex beside the insured one, the sum paid on the first death.
+                string zweiteId = art == "Risiko" && ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "09" || a.Value == "VerbundeneLeben_09")
+                    ? (string)ep.Element(Lv + "MitversichertePerson")?.Element(Pa + "PartnerID") : null;
+                var zweite = zweiteId == null ? null : dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == zweiteId);
+                DateTime? geburt2 = zweite != null ? Datum(zweite.Element(Pa + "Geburtsdatum")) : null;
+                if (geburt2 != null)
+                {
+                    monate = (beginn.Year - geburt2.Value.Year) * 12 + beginn.Month - geburt2.Value.Month - (beginn.Day < geburt2.Value.Day ? 1 : 0);
+                    t.Alter2 = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
+                    t.Weiblich2 = (string)zweite.Element(Pa + "Geschlecht") == "2";
+                }
 
                 double zins = (double)(Dezimal(ep.Element(Lv + "Rechnungszins")) ?? 0.9m);
                 t.V = 1 / (1 + zins / 100);
@@ -388,7 +402,14 @@ namespace BtLvs210
 
             double Q(int x)
             {
-                int alter = Weiblich ? x - 5 : x;
+                double q = Sterblichkeit(x, Weiblich);
+                // Two joint lives end with the first death: q = 1-(1-q1)(1-q2), the co-insured person x - Alter years on.
+                return Alter2 < 0 ? q : 1 - (1 - q) * (1 - Sterblichkeit(Alter2 + x - Alter, Weiblich2));
+            }
+
+            static double Sterblichkeit(int x, bool weiblich)
+            {
+                int alter = weiblich ? x - 5 : x;
                 return x >= Hoechstalter ? 1 : Math.Min(1, 0.0006 + 0.00003 * Math.Exp(0.095 * alter));
             }
 
