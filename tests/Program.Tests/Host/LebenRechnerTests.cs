@@ -919,6 +919,38 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Risikoleben (RI) auf zwei verbundene Leben: mit der Voreinstellung "für zwei verbundene Leben -
+        /// konstante Todesfallleistung" (Reiter Einstellungen) und neuen Daten ("cn") bleibt die 2. versicherte Person, die
+        /// Felder beider Personen nehmen ihre Werte, und der Beitrag (Leistung beim ersten Tod) liegt über dem derselben
+        /// Deckung auf ein Leben.
+        /// </summary>
+        [Fact]
+        public void D_Risikoleben_auf_zwei_verbundene_Leben_kostet_mehr_als_auf_eines()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "RI" }, { "ta", 0 }, { "j", new object[0] } });
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string>(), 0);
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string> { { "Gewünschte Leistung", "für zwei verbundene Leben - konstante Todesfallleistung" } }, 0);
+                antwort = Senden(json, a, "RI", Senden(json, a, "RI", antwort, new Dictionary<string, string>(), 1, "cn"), new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *#1", "1979-08-23T12:00:00" }, { "Ausgeübte Tätigkeit *#1", "Ingenieur" }, { "Nikotinkonsum *#1", "False" },
+                    { "Geburtsdatum *#2", "1981-04-11T12:00:00" }, { "Ausgeübte Tätigkeit *#2", "Lehrer" }, { "Nikotinkonsum *#2", "False" },
+                    { "Vorgabewert in EUR *", "120000" }
+                });
+                Assert.Contains("der zuerst sterbenden Person", (string)antwort["au"]);
+                string einLeben = Berechnen(a, "RI", new Dictionary<string, string>
+                {
+                    { "Geburtsdatum *", "1979-08-23T12:00:00" }, { "Ausgeübte Tätigkeit *", "Ingenieur" }, { "Nikotinkonsum *", "False" },
+                    { "Versicherungssumme in EUR *", "120000" }
+                });
+                decimal zwei = Betrag((string)antwort["au"], "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR"), eins = Betrag(einLeben, "Beitrag monatlich</span>.*?([0-9.]+,[0-9]{2}) EUR");
+                Assert.True(zwei > eins, zwei + " / " + eins);
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, Kapitalversicherung (RK): "weitere Eingaben" führt zu AngebotPlus, dort gilt die Vorgabe
         /// Versicherungssumme, und die Rechnung geht von 10.000 EUR Summe aus, nicht vom Beitrag.
         /// </summary>
