@@ -82,8 +82,11 @@ namespace Program.Tests.Bestandsaktion
                 Assert.Equal("4000,00", ergebnisse[1][7]);
                 decimal beitrag8000 = decimal.Parse(ergebnisse[0][8]), beitrag4000 = decimal.Parse(ergebnisse[1][8]);
                 Assert.True(beitrag4000 > 0 && beitrag8000 > beitrag4000, beitrag4000 + " / " + beitrag8000);
-                // Das Ende der lebenslangen Deckung (bis Alter 100) nach dem Alter der Zeile, nicht nach der Vorlage (2077).
-                Assert.Contains("bis 01.01.2068", Host.LebenRechnerTests.PdfText(Convert.FromBase64String(ergebnisse[2][1])));
+                // Das Ende der lebenslangen Deckung (bis Alter 100) nach dem Alter der Zeile (geboren 07.03.1968, ab sechs Monaten
+                // aufgerundet), nicht nach dem der Vorlage (50).
+                int monate = (beginn.Year - 1968) * 12 + beginn.Month - 3 - (beginn.Day < 7 ? 1 : 0);
+                var ende = beginn.AddYears(100 - (monate / 12 + (monate % 12 >= 6 ? 1 : 0)));
+                Assert.Contains("bis " + ende.ToString("dd.MM.yyyy"), Host.LebenRechnerTests.PdfText(Convert.FromBase64String(ergebnisse[2][1])));
             }
             finally
             {
