@@ -325,7 +325,14 @@ namespace BtLvs210
                 // insures the co-insured child: its term and end age are the child's (111 BT_Elementarprodukt.SetEndalterAusDauer).
                 if (art == "Rente" && ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "06" || a.Value == "Kinderversorgung_06"))
                     partnerId = (string)ep.Element(Lv + "MitversichertePerson")?.Element(Pa + "PartnerID") ?? partnerId;
-                var person = dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == partnerId);
+                // A person of the request by its PartnerID (the entry with a birth date), and the insurance age at the start.
+                Func<string, XElement> personZu = id => dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == id);
+                Func<DateTime, int> alterZu = g =>
+                {
+                    int monate = (beginn.Year - g.Year) * 12 + beginn.Month - g.Month - (beginn.Day < g.Day ? 1 : 0);
+                    return monate / 12 + (monate % 12 >= 6 ? 1 : 0);
+                };
+                var person = personZu(partnerId);
                 DateTime? geburt = person != null ? Datum(person.Element(Pa + "Geburtsdatum")) : null;
                 if (geburt == null && art == "Kapitalisierung")
                     geburt = beginn;
@@ -336,20 +343,18 @@ namespace BtLvs210
                 // Dread disease: its tariff stage is the death cover in % of the sum (036 BT_TodesfallschutzNES).
                 if (art == "Erkrankung")
                     t.Todesfallanteil = (double)(Dezimal(ep.Elements().Where(e => e.Name.LocalName == "Erweiterung").Elements().FirstOrDefault(e => e.Name.LocalName == "Tarifstufe")) ?? 100m) / 100;
-                int monate = (beginn.Year - geburt.Value.Year) * 12 + beginn.Month - geburt.Value.Month - (beginn.Day < geburt.Value.Day ? 1 : 0);
-                t.Alter = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
+                t.Alter = alterZu(geburt.Value);
                 if (t.Alter < 0 || t.Alter >= Hoechstalter)
                     throw new InvalidOperationException("Das Eintrittsalter " + t.Alter + " liegt außerhalb der Rechnungsgrundlagen.");
                 // Two joint lives (VerbundeneLeben_09) of a term cover: its co-insured person (lv:MitversichertePerson) at his
                 // own age and sex beside the insured one, the sum paid on the first death.
                 string zweiteId = art == "Risiko" && ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "09" || a.Value == "VerbundeneLeben_09")
                     ? (string)ep.Element(Lv + "MitversichertePerson")?.Element(Pa + "PartnerID") : null;
-                var zweite = zweiteId == null ? null : dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (string)p.Element(Pa + "PartnerID") == zweiteId);
+                var zweite = zweiteId == null ? null : personZu(zweiteId);
                 DateTime? geburt2 = zweite != null ? Datum(zweite.Element(Pa + "Geburtsdatum")) : null;
                 if (geburt2 != null)
                 {
-                    monate = (beginn.Year - geburt2.Value.Year) * 12 + beginn.Month - geburt2.Value.Month - (beginn.Day < geburt2.Value.Day ? 1 : 0);
-                    t.Alter2 = monate / 12 + (monate % 12 >= 6 ? 1 : 0);
+                    t.Alter2 = alterZu(geburt2.Value);
                     t.Weiblich2 = (string)zweite.Element(Pa + "Geschlecht") == "2";
                 }
 
