@@ -9,7 +9,7 @@
 // Written into the document (where BT_LebenBasis reads it back):
 // - each Elementarprodukt: tarif:Beitrag ArtID 01 (Betrag = instalment for the payment mode), ArtID 02 (the net
 //   instalment to pay, Nettobeitrag_ZuZahlender_02; a new one with the Dauer of the request's Beitrag without ArtID) and the
-//   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50, AuspraegungBerufsunfaehigkeit_30,
+//   tariff's properties as lv:Produktattribut (KlassischNichtFondsgebunden_50 unless it is Fondsgebunden_01, AuspraegungBerufsunfaehigkeit_30,
 //   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
 // - each Produkt: tarif:Beitrag ArtID 01 and 02 (sums of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
@@ -283,7 +283,7 @@ namespace BtLvs210
                 attribute.Add(erstes);
             }
             var neue = new List<string>();
-            if (!attribute.Any(a => a.Value == "Fondsgebunden_01" || a.Value == "KlassischNichtFondsgebunden_50"))
+            if (!attribute.Any(a => a.Value == "01" || a.Value == "50" || a.Value == "Fondsgebunden_01" || a.Value == "KlassischNichtFondsgebunden_50"))
                 neue.Add("KlassischNichtFondsgebunden_50");
             if (((string)ep.Attribute(Xsi + "type") ?? "").EndsWith("ArbeitskraftAbsicherung") && !attribute.Any(a => a.Value.StartsWith("Auspraegung")))
                 neue.Add("AuspraegungBerufsunfaehigkeit_30");
