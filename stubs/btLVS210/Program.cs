@@ -285,7 +285,7 @@ namespace BtLvs210
             var neue = new List<string>();
             if (!attribute.Any(a => a.Value == "01" || a.Value == "50" || a.Value == "Fondsgebunden_01" || a.Value == "KlassischNichtFondsgebunden_50"))
                 neue.Add("KlassischNichtFondsgebunden_50");
-            if (((string)ep.Attribute(Xsi + "type") ?? "").EndsWith("ArbeitskraftAbsicherung") && !attribute.Any(a => a.Value.StartsWith("Auspraegung")))
+            if (((string)ep.Attribute(Xsi + "type") ?? "").EndsWith("ArbeitskraftAbsicherung") && !attribute.Any(a => a.Value.StartsWith("Auspraegung") || a.Value == "29" || a.Value == "30" || a.Value == "31"))
                 neue.Add("AuspraegungBerufsunfaehigkeit_30");
             // Sterbegeld ist eine Bestattungsversorgung (07) mit dem weiteren Attribut Sterbegeld.
             bool sterbegeld = ep.Elements().Any(e => e.Name.LocalName == "Produktgruppe" && e.Value == "Sterbegeldversicherung");
