@@ -39,7 +39,8 @@
 //   m of the term, dated Beginn + m months;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered and the benefit
 //   it buys (rounded down to whole euros) is written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
-//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme);
+//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme; a
+//   disability tariff its monthly GarantierteRente, as above);
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
 // - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
@@ -180,11 +181,12 @@ namespace BtLvs210
                         if (vor != null) vor.AddAfterSelf(vsol); else ep.AddFirst(vsol);
                         jaehrlich = tarif.Art == "Rente";
                     }
-                    if (vorgabe > 0 && vsol != null && einheitsBeitrag > 0)
+                    // A disability tariff gets its monthly pension written by BURente below.
+                    if (vorgabe > 0 && (vsol != null || tarif.Art == "BU") && einheitsBeitrag > 0)
                     {
                         vorgabeNetto = (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
-                        SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
+                        if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
                 }
                 if (leistung <= 0)
