@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.BAV
 
         public static readonly BT_TarifArtInfo SGU =
             new BT_TarifArtInfo("Grundfähigkeits-Versicherung", "SGU", typeof(BT_ArbeitskraftAbsicherung),
-                                BT_ST_Produktgruppe.SchweresGesundheitsproblemVersicherung,
+                                BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,

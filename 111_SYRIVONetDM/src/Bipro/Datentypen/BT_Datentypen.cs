@@ -1823,8 +1823,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         P130,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="EeB")]
         EeB,
-        [System.Runtime.Serialization.EnumMemberAttribute(Value="SchweresGesundheitsproblemVersicherung")]
-        SchweresGesundheitsproblemVersicherung,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfaehigkeitsversicherung")]
         Unfaehigkeitsversicherung,
         [System.Runtime.Serialization.EnumMember(Value = "KapitalbildendeVersicherung")]
