@@ -37,8 +37,9 @@
 //   capital tariff lv:Verlauf 5 with one entry, its S at the end of the term;
 // - a product with a term life tariff: lv:Verlauf ArtID 11 (GarantierteTodesfallleistung_11), its S for death in each month
 //   m of the term, dated Beginn + m months;
-// - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered and the benefit
-//   it buys (rounded down to whole euros) is written into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
+// - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered, as the product's total:
+//   the riders are priced first, and the benefit the rest buys for the main tariff (rounded down to whole euros) is written
+//   into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme; a
 //   disability tariff its monthly GarantierteRente, as above);
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
@@ -139,7 +140,8 @@ namespace BtLvs210
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null, todesfall = null;
-            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt"))
+            // With the premium as target the main tariff comes last: it gets what the riders leave of the entered premium.
+            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => beitragVorgabe && e.Element(Lv + "IstHauptversicherung")?.Value == "true"))
             {
                 Merkmale(ep);
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
@@ -168,9 +170,9 @@ namespace BtLvs210
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
                 if (beitragVorgabe && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
                 {
-                    // Premium as target: the entered instalment gives the benefit. A pension tariff without
+                    // Premium as target: the entered instalment less the riders' (priced before) gives the benefit. A pension tariff without
                     // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written.
-                    decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt);
+                    decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt) - summeBrutto;
                     if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
@@ -202,7 +204,7 @@ namespace BtLvs210
                         new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
                 if (tarif.Ablaufleistung)
                     tarif.Todesfallsumme = leistung * tarif.Todesfallanteil;
-                if (tarif.Art == "BU" && buDauer == 0)
+                if (tarif.Art == "BU" && (buDauer == 0 || ep.Element(Lv + "IstHauptversicherung")?.Value == "true"))
                 {
                     buRente = (decimal)leistung;
                     buDauer = tarif.Dauer;
