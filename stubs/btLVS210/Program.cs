@@ -35,6 +35,10 @@
 // - a product with a pension tariff also lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital K(k)
 //   of each year k = 0..n from Beginn (at the end of deferral the capital a loan's repayment reads); a product with a
 //   capital tariff lv:Verlauf 5 with one entry, its S at the end of the term;
+// - a disability main tariff whose surpluses accumulate with interest (lv:UeberschussverwendungVorLeistung 00):
+//   lv:Verlauf ArtID 7 (GarantierterRueckkaufswert_7), its reserve (the single premium of the rest of the cover less the
+//   net premiums still due) in each year k = 0..n from Beginn, 0 at the end, which an SGU's screen output reads as the
+//   maturity benefit from surpluses;
 // - a product with a term life tariff: lv:Verlauf ArtID 11 (GarantierteTodesfallleistung_11), its S for death in each month
 //   m of the term, dated Beginn + m months;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered, as the product's total:
@@ -139,7 +143,7 @@ namespace BtLvs210
             Tarifwerte rente = null;
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
-            XElement kapital = null, todesfall = null;
+            XElement kapital = null, todesfall = null, ansammlung = null;
             // With the premium as target the main tariff comes last: it gets what the riders leave of the entered premium.
             foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => beitragVorgabe && e.Element(Lv + "IstHauptversicherung")?.Value == "true"))
             {
@@ -208,6 +212,9 @@ namespace BtLvs210
                 {
                     buRente = (decimal)leistung;
                     buDauer = tarif.Dauer;
+                    // A main tariff whose surpluses accumulate with interest (00): its guaranteed surrender value, the reserve.
+                    if (ep.Element(Lv + "IstHauptversicherung")?.Value == "true" && (string)ep.Element(Lv + "UeberschussverwendungVorLeistung") == "00")
+                        ansammlung = Verlauf("7", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2));
                 }
                 // An entered premium stays as entered: the net premium is the one it gives, not that of the rounded benefit.
                 double netto = vorgabeNetto > 0 ? vorgabeNetto : leistung * einheitsBeitrag;
@@ -237,7 +244,7 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeNetto, zahlweise, "02");
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall);
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall, ansammlung);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
@@ -505,6 +512,15 @@ namespace BtLvs210
             public double Rentenfaktor(int k)
             {
                 return 12 * RenteVorschuessig(Alter + k, Hoechstalter, true);
+            }
+
+            /// <summary>Deckungskapital je Einheit nach k Jahren: Einmalbeitrag der restlichen Deckung weniger der restlichen Nettobeiträge.</summary>
+            public double Deckungskapital(int k)
+            {
+                var rest = (Tarifwerte)MemberwiseClone();
+                rest.Alter += k;
+                rest.Dauer -= k;
+                return rest.EinmalbeitragJeEinheit() - JahresNettobeitragJeEinheit() * RenteVorschuessig(Alter + k, Math.Max(0, Zahldauer - k), true);
             }
 
             public double JahresNettobeitragJeEinheit()
