@@ -44,8 +44,12 @@
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered, as the product's total:
 //   the riders are priced first, and the benefit the rest buys for the main tariff (rounded down to whole euros) is written
 //   into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
-//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital tariff Versicherungssumme; a
-//   disability tariff its monthly GarantierteRente, as above);
+//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital or term life tariff Versicherungssumme; a
+//   disability tariff its monthly GarantierteRente, as above); the premium is the tarif:Beitrag the target names, of the
+//   main tariff (the riders then on top) or else the product: ArtID 01 for Bruttobeitrag (HVBeitrag: the main tariff's),
+//   02 for Nettobeitrag and NettoGesamtBeitrag (a net instalment, priced without the costs), 05 for Fondsbeitrag
+//   (BeitragHaupttarif, the main tariff's); a Beitragssumme (the product's VersicherungssummeOderLeistung) is paid in
+//   equal instalments over the payment years;
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
 // - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
@@ -175,9 +179,16 @@ namespace BtLvs210
                 if (beitragVorgabe && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
                 {
                     // Premium as target: the entered instalment less the riders' (priced before) gives the benefit. A pension tariff without
-                    // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written.
-                    decimal? vorgabe = BeitragBetrag(ep) ?? BeitragBetrag(produkt) - summeBrutto;
-                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung"))
+                    // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written, a capital or term life tariff its sum.
+                    // The instalment is the premium entry the target names (111 BT_VorgabeBerechnung.GetEnumListeBeitragArt): 05 for
+                    // Fondsbeitrag (BeitragHaupttarif), 02 for a net premium (Nettobeitrag, NettoGesamtBeitrag), else 01; a Beitragssumme
+                    // (the product's benefit entry) is paid in equal instalments over the payment years.
+                    string art = produkt.Elements(Lv + "VorgabeBerechnung").Select(v => (string)Kind(v, Lv + "ArtID") ?? "").First(a => a.IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
+                    string beitragArt = art == "Fondsbeitrag" ? "05" : art.StartsWith("Netto") ? "02" : "01";
+                    decimal? vorgabe = BeitragBetrag(ep, beitragArt) ?? BeitragBetrag(produkt, beitragArt) - (beitragArt == "02" ? summeNetto : beitragArt == "01" ? summeBrutto : 0);
+                    if (art == "Beitragssumme")
+                        vorgabe = Dezimal(Kind(produkt.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == art), Tarif + "Wert")) / (Raten(zahlweise) * tarif.Zahldauer) - summeBrutto;
+                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung" || tarif.Art == "Risiko"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
                             new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" ? "GarantierteRente" : "Versicherungssumme"));
@@ -190,7 +201,8 @@ namespace BtLvs210
                     // A disability tariff gets its monthly pension written by BURente below.
                     if (vorgabe > 0 && (vsol != null || tarif.Art == "BU") && einheitsBeitrag > 0)
                     {
-                        vorgabeNetto = (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
+                        // A net premium (02) is the net instalment itself, without the gross loading.
+                        vorgabeNetto = beitragArt == "02" ? RateZuJahr((double)vorgabe.Value, zahlweise) : (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
@@ -585,9 +597,9 @@ namespace BtLvs210
 
         static double Zuschlag(int zahlweise) { return zahlweise == 8 ? 0.05 : zahlweise == 4 ? 0.03 : zahlweise == 2 ? 0.02 : 0; }
 
-        static decimal? BeitragBetrag(XElement e)
+        static decimal? BeitragBetrag(XElement e, string artId)
         {
-            var b = e.Elements(Tarif + "Beitrag").FirstOrDefault(x => (string)x.Element(Tarif + "ArtID") == "01");
+            var b = e.Elements(Tarif + "Beitrag").FirstOrDefault(x => (string)x.Element(Tarif + "ArtID") == artId);
             return b != null ? Dezimal(b.Element(Tarif + "Betrag")) : null;
         }
 
