@@ -142,7 +142,11 @@ namespace BtLvs210
             DateTime beginn = Datum(Kind(produkt, Tarif + "Beginn")) ?? Datum(Kind(verkaufsprodukt, Tarif + "Beginn")) ?? new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
             int zahlweise = Zahl(Kind(produkt, Tarif + "GewuenschteZahlungsweise")) ?? Zahl(Kind(verkaufsprodukt, Tarif + "GewuenschteZahlungsweise"))
                 ?? Zahl(produkt.Elements(Tarif + "Beitrag").Select(b => Kind(b, Tarif + "Zahlungsweise")).FirstOrDefault(z => z != null)) ?? 8;
-            bool beitragVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ((string)Kind(v, Lv + "ArtID") ?? "").IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
+            // The premium target (VorgabeBerechnung ArtID …Beitrag…), and the premium entry it names (111 BT_VorgabeBerechnung.GetEnumListeBeitragArt):
+            // 05 for Fondsbeitrag (BeitragHaupttarif), 02 for a net premium (Nettobeitrag, NettoGesamtBeitrag), else 01.
+            string vorgabeArt = produkt.Elements(Lv + "VorgabeBerechnung").Select(v => (string)Kind(v, Lv + "ArtID") ?? "").FirstOrDefault(a => a.IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
+            bool beitragVorgabe = vorgabeArt != null;
+            string beitragArt = vorgabeArt == "Fondsbeitrag" ? "05" : vorgabeArt?.StartsWith("Netto") == true ? "02" : "01";
             bool ansparen = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Ansparen");
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
@@ -157,7 +161,8 @@ namespace BtLvs210
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
                 if (tarif == null)
                     continue;
-                if (ansparen && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
+                bool haupt = ep.Element(Lv + "IstHauptversicherung")?.Value == "true";
+                if (ansparen && haupt)
                 {
                     // Saving (value account): the product's premiums as paid give the credit, no benefit to price.
                     produkt.Elements(Lv + "Verlauf").Remove();
@@ -178,18 +183,15 @@ namespace BtLvs210
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
-                if (beitragVorgabe && ep.Element(Lv + "IstHauptversicherung")?.Value == "true")
+                if (beitragVorgabe && haupt)
                 {
                     // Premium as target: the entered instalment less the riders' (priced before) gives the benefit. A pension tariff without
                     // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written, a capital or term life tariff its sum.
-                    // The instalment is the premium entry the target names (111 BT_VorgabeBerechnung.GetEnumListeBeitragArt): 05 for
-                    // Fondsbeitrag (BeitragHaupttarif), 02 for a net premium (Nettobeitrag, NettoGesamtBeitrag), else 01; a Beitragssumme
-                    // (the product's benefit entry) is paid in equal instalments over the payment years.
-                    string art = produkt.Elements(Lv + "VorgabeBerechnung").Select(v => (string)Kind(v, Lv + "ArtID") ?? "").First(a => a.IndexOf("beitrag", StringComparison.OrdinalIgnoreCase) >= 0);
-                    string beitragArt = art == "Fondsbeitrag" ? "05" : art.StartsWith("Netto") ? "02" : "01";
+                    // The instalment is the premium entry the target names; a Beitragssumme (the product's benefit entry) is paid in
+                    // equal instalments over the payment years.
                     decimal? vorgabe = BeitragBetrag(ep, beitragArt) ?? BeitragBetrag(produkt, beitragArt) - (beitragArt == "02" ? summeNetto : beitragArt == "01" ? summeBrutto : 0);
-                    if (art == "Beitragssumme")
-                        vorgabe = Dezimal(Kind(produkt.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == art), Tarif + "Wert")) / (Raten(zahlweise) * tarif.Zahldauer) - summeBrutto;
+                    if (vorgabeArt == "Beitragssumme")
+                        vorgabe = Dezimal(Kind(produkt.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == vorgabeArt), Tarif + "Wert")) / (Raten(zahlweise) * tarif.Zahldauer) - summeBrutto;
                     if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung" || tarif.Art == "Risiko"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
@@ -204,7 +206,8 @@ namespace BtLvs210
                     if (vorgabe > 0 && (vsol != null || tarif.Art == "BU") && einheitsBeitrag > 0)
                     {
                         // A net premium (02) is the net instalment itself, without the gross loading.
-                        vorgabeNetto = beitragArt == "02" ? RateZuJahr((double)vorgabe.Value, zahlweise) : (RateZuJahr((double)vorgabe.Value, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
+                        double jahresVorgabe = RateZuJahr((double)vorgabe.Value, zahlweise);
+                        vorgabeNetto = beitragArt == "02" ? jahresVorgabe : (jahresVorgabe - (zahlweise == 6 ? 0 : 10)) / 1.08;
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
@@ -222,12 +225,12 @@ namespace BtLvs210
                         new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
                 if (tarif.Ablaufleistung)
                     tarif.Todesfallsumme = leistung * tarif.Todesfallanteil;
-                if (tarif.Art == "BU" && (buDauer == 0 || ep.Element(Lv + "IstHauptversicherung")?.Value == "true"))
+                if (tarif.Art == "BU" && (buDauer == 0 || haupt))
                 {
                     buRente = (decimal)leistung;
                     buDauer = tarif.Dauer;
                     // A main tariff whose surpluses accumulate with interest (00): its guaranteed surrender value, the reserve.
-                    if (ep.Element(Lv + "IstHauptversicherung")?.Value == "true" && (string)ep.Element(Lv + "UeberschussverwendungVorLeistung") == "00")
+                    if (haupt && (string)ep.Element(Lv + "UeberschussverwendungVorLeistung") == "00")
                         ansammlung = Verlauf("7", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2));
                 }
                 // An entered premium stays as entered: the net premium is the one it gives, not that of the rounded benefit.
