@@ -60,8 +60,6 @@
 // - interest: the tariff's lv:Rechnungszins in % (0.9 % when missing), v = 1/(1+i);
 // - insurance age x = years between birth date and start, six months or more rounded up; the insured person is the
 //   tariff's lv:VersichertePerson, for a child's pension (Kinderversorgung_06) with a provider its lv:MitversichertePerson;
-//   a term life, disability or dread disease cover with an end age (lv:Endalter) runs at most to it from x, whatever
-//   longer term the request carries (a pension's deferral and a capital's term stay the request's);
 // - term life (CT_TodesfallAbsicherung): A = Σ k<n v^(k+1)·kpx·q(x+k), sum S paid on death within n years (default 20);
 //   on two joint lives (VerbundeneLeben_09 with an lv:MitversichertePerson) S is paid on the first death, each person at his
 //   own age and sex: q = 1-(1-q1(x+k))(1-q2(y+k)) per year, also in the premium's annuity;
@@ -407,11 +405,7 @@ namespace BtLvs210
                         default: lebenslang = true; dauer = Hoechstalter - t.Alter; break;
                     }
                 }
-                // A risk cover (term life, disability, dread disease) ends no later than at its end age (lv:Endalter) from the
-                // insured person's own age (the program counts the term from the age in completed years); a pension's deferral
-                // and a capital's term stay the request's: the program reads their pension, capital and maturity at its end.
-                bool bisEndalter = endalter > t.Alter && (art == "Risiko" || art == "BU" || art == "Erkrankung");
-                t.Dauer = Math.Max(1, Math.Min(dauer.Value, (bisEndalter ? endalter.Value : Hoechstalter) - t.Alter));
+                t.Dauer = Math.Max(1, Math.Min(dauer.Value, Hoechstalter - t.Alter));
                 if (art == "Pflege")
                     t.Dauer = Hoechstalter - t.Alter;
 
