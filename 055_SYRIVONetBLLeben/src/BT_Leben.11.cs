@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.Leben
                 // -------------------------------------------------------------------------------
                 foreach (BT_Verkaufsprodukt vp in this.TAA.Verkaufsprodukt)
                 {
-                    foreach (BT_Produkt pr in vp.Produkt)
+                    foreach (SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt pr in vp.Produkt)
                     {
                         // This selects surcharges that are risk or occupational surcharges and
                         // whose ManuelleErfassung is false or null. Conditions with
