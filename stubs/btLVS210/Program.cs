@@ -44,12 +44,14 @@
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered, as the product's total:
 //   the riders are priced first, and the benefit the rest buys for the main tariff (rounded down to whole euros) is written
 //   into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
-//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a capital or term life tariff Versicherungssumme; a
-//   disability tariff its monthly GarantierteRente, as above); the premium is the tarif:Beitrag the target names, of the
+//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a care tariff its monthly GarantierteRente in
+//   EUR, Werteinheit 20, Auszahlungsweise 8, its care levels' percentages kept; a capital, term life or dread disease tariff
+//   Versicherungssumme; a disability tariff its monthly GarantierteRente, as above); the premium is the tarif:Beitrag the target names, of the
 //   main tariff (the riders then on top) or else the product: ArtID 01 for Bruttobeitrag (HVBeitrag: the main tariff's),
 //   02 for Nettobeitrag and NettoGesamtBeitrag (a net instalment, priced without the costs), 05 for Fondsbeitrag
 //   (BeitragHaupttarif, the main tariff's); a Beitragssumme (the product's VersicherungssummeOderLeistung) is paid in
-//   equal instalments over the payment years;
+//   equal instalments over the payment years; a target that buys the main tariff nothing (at or below the riders'
+//   premiums) is an error;
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
 // - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
@@ -176,7 +178,8 @@ namespace BtLvs210
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
-                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null
+                // A care level (GarantiertePflegerenteStufe1-3: its share of the pension in %, or its yearly amount) is not the benefit.
+                var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null && !((string)v.Element(Tarif + "ArtID") ?? "").StartsWith("GarantiertePflegerenteStufe")
                     && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung" }.Contains((string)v.Element(Tarif + "ArtID")));
                 // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
                 bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
@@ -184,16 +187,19 @@ namespace BtLvs210
                 if (beitragVorgabe && haupt)
                 {
                     // Premium as target: the entered instalment less the riders' (priced before) gives the benefit. A pension tariff without
-                    // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written, a capital or term life tariff its sum.
+                    // a benefit entry gets its guaranteed yearly pension (GarantierteRente) written, a care tariff its monthly one in EUR
+                    // (beside its care levels' percentages), a capital, term life or dread disease tariff its sum.
                     // The instalment is the premium entry the target names; a Beitragssumme (the product's benefit entry) is paid in
                     // equal instalments over the payment years.
                     decimal? vorgabe = BeitragBetrag(ep, beitragArt) ?? BeitragBetrag(produkt, beitragArt) - (beitragArt == "02" ? summeNetto : beitragArt == "01" ? summeBrutto : 0);
                     if (vorgabeArt == "Beitragssumme")
                         vorgabe = Dezimal(Kind(produkt.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == vorgabeArt), Tarif + "Wert")) / (Raten(zahlweise) * tarif.Zahldauer) - summeBrutto;
-                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung" || tarif.Art == "Risiko"))
+                    if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Pflege" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung" || tarif.Art == "Risiko" || tarif.Art == "Erkrankung"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
-                            new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" ? "GarantierteRente" : "Versicherungssumme"));
+                            new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), tarif.Art == "Rente" || tarif.Art == "Pflege" ? "GarantierteRente" : "Versicherungssumme"));
+                        if (tarif.Art == "Pflege")
+                            vsol.Add(new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8"));
                         if (tarif.Art == "Rente")
                             vsol.Add(new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1"));
                         var vor = ep.Elements(Tarif + "Beitrag").LastOrDefault();
@@ -209,6 +215,10 @@ namespace BtLvs210
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
+                    // A target at or below the riders' premiums leaves the main tariff nothing to buy: an error, not a product of riders alone.
+                    if (vorgabe != null && leistung <= 0)
+                        throw new InvalidOperationException("Der vorgegebene Beitrag reicht nicht für den Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung"))
+                            + ": nach den Zusatztarifen bleiben ihm " + vorgabe.Value.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")) + " EUR.");
                 }
                 if (leistung <= 0)
                     continue;
