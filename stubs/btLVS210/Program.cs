@@ -13,13 +13,13 @@
 //   for the product group Sterbegeldversicherung 07 = Bestattungsversorgung and WeiteresProduktAttribut Sterbegeld);
 // - each Produkt: tarif:Beitrag ArtID 01 and 02 (sums of its tariffs) and lv:Verlauf ArtID 1
 //   (BruttobeitragGemaess_1) and 2 (NettobeitragGemaess_2), one entry per payment year from Beginn;
-// - a product with a disability tariff: lv:Verlauf ArtID 201 of the extended kinds (MonatlicheBURentenanwartschaft_201,
+// - a product with a disability tariff but B (below): lv:Verlauf ArtID 201 of the extended kinds (MonatlicheBURentenanwartschaft_201,
 //   the monthly BU pension entitlement that the print reads per insurance year), one entry per year of that
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert); without a pension
 //   tariff also lv:Verlauf ArtID 3 (GarantierteMonatliche_3) with the same entries, which the screen output and the
 //   print read as the disability product's guaranteed monthly pension;
-// - each disability tariff: its guaranteed monthly pension R as tarif:VersicherungssummeOderLeistung GarantierteRente in
+// - each disability tariff but B: its guaranteed monthly pension R as tarif:VersicherungssummeOderLeistung GarantierteRente in
 //   EUR (Werteinheit 20, Auszahlungsweise 8), the entry the provision analysis reads (036 GarantierteBURenteMtl);
 // - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R),
 //   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
@@ -50,8 +50,8 @@
 //   main tariff (the riders then on top) or else the product: ArtID 01 for Bruttobeitrag (HVBeitrag: the main tariff's),
 //   02 for Nettobeitrag and NettoGesamtBeitrag (a net instalment, priced without the costs), 05 for Fondsbeitrag
 //   (BeitragHaupttarif, the main tariff's); a Beitragssumme (the product's VersicherungssummeOderLeistung) is paid in
-//   equal instalments over the payment years; a target that buys the main tariff nothing (at or below the riders'
-//   premiums) is an error;
+//   equal instalments over the payment years; a target that buys the main tariff nothing (at or below what the riders and B
+//   take) is an error;
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
 // - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
@@ -71,6 +71,14 @@
 //   person's own age, and its term and end (Ablauf) are written back;
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
+// - premium waiver B (a disability rider whose lv:Art is Beitragsbefreiung, 111 BT_ArbeitskraftAbsicherung.IstBuzB; the
+//   request carries no benefit for it): priced last, as a disability cover over its own term whose monthly pension R is the
+//   gross premium of the product's other tariffs (their instalments × payments a year / 12; none with a single premium); it
+//   is a waiver, not a pension: it gets no GarantierteRente and gives no course 201 or 3 (those stay the other disability tariff's).
+//   With the product's premium as target (01, 02, Beitragssumme) the main tariff's instalment m is solved from
+//   m + B(m + S) = the entered total (S the other riders' gross instalments; B's premium is affine in its benefit; for a net
+//   target m is net and B's benefit the gross 1.08·m + costs) and B gets what m leaves, so the total stays as entered; with
+//   the main tariff's own premium as target (HVBeitrag, 05) B comes on top, as the riders do;
 // - dread disease (CT_SchwereErkrankungAbsicherung): incidence of a severe illness e(x) = 0.0004 + 0.00002·e^(0.09·x);
 //   the sum S is paid on the first diagnosis, and its death cover (Tarifstufe %, default 100) on death within the term n
 //   (default to age 67);
@@ -150,12 +158,16 @@ namespace BtLvs210
             bool ansparen = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Ansparen");
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
+            decimal? befreiungVorgabe = null;
             Tarifwerte rente = null;
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null, todesfall = null, ansammlung = null;
-            // With the premium as target the main tariff comes last: it gets what the riders leave of the entered premium.
-            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => beitragVorgabe && e.Element(Lv + "IstHauptversicherung")?.Value == "true"))
+            // The premium waiver B: a rider whose lv:Art is Beitragsbefreiung (111 BT_ArbeitskraftAbsicherung.IstBuzB).
+            Func<XElement, bool> istBefreiung = e => e.Element(Lv + "IstHauptversicherung")?.Value != "true" && (string)e.Element(Lv + "Art") == "Beitragsbefreiung";
+            // With the premium as target the main tariff comes last but B: it gets what the riders leave of the entered premium.
+            // B always comes last: its benefit is the premium of the others.
+            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 2 : beitragVorgabe && e.Element(Lv + "IstHauptversicherung")?.Value == "true" ? 1 : 0))
             {
                 Merkmale(ep);
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
@@ -194,6 +206,17 @@ namespace BtLvs210
                     decimal? vorgabe = BeitragBetrag(ep, beitragArt) ?? BeitragBetrag(produkt, beitragArt) - (beitragArt == "02" ? summeNetto : beitragArt == "01" ? summeBrutto : 0);
                     if (vorgabeArt == "Beitragssumme")
                         vorgabe = Dezimal(Kind(produkt.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == vorgabeArt), Tarif + "Wert")) / (Raten(zahlweise) * tarif.Zahldauer) - summeBrutto;
+                    // With B (priced last) a product's total is shared with B: the main tariff's instalment m leaves B its premium for the
+                    // benefit m + S (S the riders' gross instalments); B's premium is affine in its benefit, so m + B(m + S) = vorgabe is
+                    // solved for m (net: the main tariff's gross is 1.08·m + its costs).
+                    var befreiungEp = produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(istBefreiung);
+                    if (befreiungEp != null && beitragArt != "05" && BeitragBetrag(ep, beitragArt) == null && zahlweise != 6 && vorgabe > 0)
+                    {
+                        double c = Tarifwerte.Lies(dok, befreiungEp, produkt, beginn).JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12, f = (1 + Zuschlag(zahlweise)) / Raten(zahlweise);
+                        decimal anteil = Math.Round((decimal)(((double)vorgabe.Value - c * (beitragArt == "02" ? 1 : 1.08) * (double)summeBrutto - 10 * f * (beitragArt == "02" ? c : 1)) / (1 + 1.08 * c)), 2);
+                        befreiungVorgabe = anteil > 0 ? vorgabe - anteil : null;
+                        vorgabe = anteil;
+                    }
                     if (vsol == null && (tarif.Art == "Rente" || tarif.Art == "Pflege" || tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung" || tarif.Art == "Risiko" || tarif.Art == "Erkrankung"))
                     {
                         vsol = new XElement(Tarif + "VersicherungssummeOderLeistung",
@@ -216,15 +239,25 @@ namespace BtLvs210
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
                     // A target at or below the riders' premiums leaves the main tariff nothing to buy: an error, not a product of riders alone.
-                    if (vorgabe != null && leistung <= 0)
+                    if (vorgabe <= 0 || vorgabe > 0 && leistung <= 0)
                         throw new InvalidOperationException("Der vorgegebene Beitrag reicht nicht für den Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung"))
                             + ": nach den Zusatztarifen bleiben ihm " + vorgabe.Value.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")) + " EUR.");
+                }
+                // B, priced last, is a disability cover whose monthly benefit is the gross premium of the others (per month); with a single
+                // premium there is none to waive. Its premium is what the main tariff left it of a product's total (above).
+                bool befreiung = istBefreiung(ep);
+                if (befreiung)
+                {
+                    leistung = zahlweise == 6 ? 0 : (double)summeBrutto * Raten(zahlweise) / 12;
+                    if (befreiungVorgabe > 0)
+                        vorgabeNetto = beitragArt == "02" ? RateZuJahr((double)befreiungVorgabe.Value, zahlweise) : (RateZuJahr((double)befreiungVorgabe.Value, zahlweise) - 10) / 1.08;
                 }
                 if (leistung <= 0)
                     continue;
                 if (tarif.Art == "Pflege")
                     Pflegestufen(ep, leistung);
-                if (tarif.Art == "BU")
+                // B is a waiver, not a pension: no GarantierteRente and no BU courses (201/3), which stay R's.
+                if (tarif.Art == "BU" && !befreiung)
                     BURente(ep, leistung);
                 if ((tarif.Art == "Kapitalisierung" || tarif.Art == "Kapital") && kapital == null)
                     kapital = tarif.Art == "Kapital" ? Verlauf("5", beginn.AddYears(tarif.Dauer), 1, (decimal)leistung) : tarif.Kapitalverlauf(beginn, leistung);
@@ -233,7 +266,7 @@ namespace BtLvs210
                         new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
                 if (tarif.Ablaufleistung)
                     tarif.Todesfallsumme = leistung * tarif.Todesfallanteil;
-                if (tarif.Art == "BU" && (buDauer == 0 || haupt))
+                if (tarif.Art == "BU" && !befreiung && (buDauer == 0 || haupt))
                 {
                     buRente = (decimal)leistung;
                     buDauer = tarif.Dauer;
