@@ -238,8 +238,8 @@ namespace BtLvs210
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
-                    // A target at or below the riders' premiums leaves the main tariff nothing to buy: an error, not a product of riders alone.
-                    if (vorgabe <= 0 || vorgabe > 0 && leistung <= 0)
+                    // A target at or below what the riders and B take leaves the main tariff nothing to buy: an error, not a product of riders alone.
+                    if (vorgabe != null && (vorgabe <= 0 || leistung <= 0))
                         throw new InvalidOperationException("Der vorgegebene Beitrag reicht nicht für den Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung"))
                             + ": nach den Zusatztarifen bleiben ihm " + vorgabe.Value.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")) + " EUR.");
                 }
