@@ -163,17 +163,20 @@ namespace BtLvs210
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null, todesfall = null, ansammlung = null;
+            Func<XElement, bool> istHaupt = e => e.Element(Lv + "IstHauptversicherung")?.Value == "true";
             // The premium waiver B: a rider whose lv:Art is Beitragsbefreiung (111 BT_ArbeitskraftAbsicherung.IstBuzB).
-            Func<XElement, bool> istBefreiung = e => e.Element(Lv + "IstHauptversicherung")?.Value != "true" && (string)e.Element(Lv + "Art") == "Beitragsbefreiung";
+            Func<XElement, bool> istBefreiung = e => !istHaupt(e) && (string)e.Element(Lv + "Art") == "Beitragsbefreiung";
+            // An entered instalment as the yearly net premium: a net premium (02) is the net instalment itself, without the gross loading.
+            Func<decimal, double> vorgabeNettoJahr = rate => beitragArt == "02" ? RateZuJahr((double)rate, zahlweise) : (RateZuJahr((double)rate, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
             // With the premium as target the main tariff comes last but B: it gets what the riders leave of the entered premium.
             // B always comes last: its benefit is the premium of the others.
-            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 2 : beitragVorgabe && e.Element(Lv + "IstHauptversicherung")?.Value == "true" ? 1 : 0))
+            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 2 : beitragVorgabe && istHaupt(e) ? 1 : 0))
             {
                 Merkmale(ep);
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
                 if (tarif == null)
                     continue;
-                bool haupt = ep.Element(Lv + "IstHauptversicherung")?.Value == "true";
+                bool haupt = istHaupt(ep);
                 if (ansparen && haupt)
                 {
                     // Saving (value account): the product's premiums as paid give the credit, no benefit to price.
@@ -203,14 +206,15 @@ namespace BtLvs210
                     // (beside its care levels' percentages), a capital, term life or dread disease tariff its sum.
                     // The instalment is the premium entry the target names; a Beitragssumme (the product's benefit entry) is paid in
                     // equal instalments over the payment years.
-                    decimal? vorgabe = BeitragBetrag(ep, beitragArt) ?? BeitragBetrag(produkt, beitragArt) - (beitragArt == "02" ? summeNetto : beitragArt == "01" ? summeBrutto : 0);
+                    decimal? eigenerBeitrag = BeitragBetrag(ep, beitragArt);
+                    decimal? vorgabe = eigenerBeitrag ?? BeitragBetrag(produkt, beitragArt) - (beitragArt == "02" ? summeNetto : beitragArt == "01" ? summeBrutto : 0);
                     if (vorgabeArt == "Beitragssumme")
                         vorgabe = Dezimal(Kind(produkt.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == vorgabeArt), Tarif + "Wert")) / (Raten(zahlweise) * tarif.Zahldauer) - summeBrutto;
                     // With B (priced last) a product's total is shared with B: the main tariff's instalment m leaves B its premium for the
                     // benefit m + S (S the riders' gross instalments); B's premium is affine in its benefit, so m + B(m + S) = vorgabe is
                     // solved for m (net: the main tariff's gross is 1.08·m + its costs).
                     var befreiungEp = produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(istBefreiung);
-                    if (befreiungEp != null && beitragArt != "05" && BeitragBetrag(ep, beitragArt) == null && zahlweise != 6 && vorgabe > 0)
+                    if (befreiungEp != null && beitragArt != "05" && eigenerBeitrag == null && zahlweise != 6 && vorgabe > 0)
                     {
                         double c = Tarifwerte.Lies(dok, befreiungEp, produkt, beginn).JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12, f = (1 + Zuschlag(zahlweise)) / Raten(zahlweise);
                         decimal anteil = Math.Round((decimal)(((double)vorgabe.Value - c * (beitragArt == "02" ? 1 : 1.08) * (double)summeBrutto - 10 * f * (beitragArt == "02" ? c : 1)) / (1 + 1.08 * c)), 2);
@@ -232,9 +236,7 @@ namespace BtLvs210
                     // A disability tariff gets its monthly pension written by BURente below.
                     if (vorgabe > 0 && (vsol != null || tarif.Art == "BU") && einheitsBeitrag > 0)
                     {
-                        // A net premium (02) is the net instalment itself, without the gross loading.
-                        double jahresVorgabe = RateZuJahr((double)vorgabe.Value, zahlweise);
-                        vorgabeNetto = beitragArt == "02" ? jahresVorgabe : (jahresVorgabe - (zahlweise == 6 ? 0 : 10)) / 1.08;
+                        vorgabeNetto = vorgabeNettoJahr(vorgabe.Value);
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
@@ -250,7 +252,7 @@ namespace BtLvs210
                 {
                     leistung = zahlweise == 6 ? 0 : (double)summeBrutto * Raten(zahlweise) / 12;
                     if (befreiungVorgabe > 0)
-                        vorgabeNetto = beitragArt == "02" ? RateZuJahr((double)befreiungVorgabe.Value, zahlweise) : (RateZuJahr((double)befreiungVorgabe.Value, zahlweise) - 10) / 1.08;
+                        vorgabeNetto = vorgabeNettoJahr(befreiungVorgabe.Value);
                 }
                 if (leistung <= 0)
                     continue;
