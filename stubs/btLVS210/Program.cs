@@ -21,11 +21,20 @@
 //   print read as the disability product's guaranteed monthly pension;
 // - each disability tariff but B: its guaranteed monthly pension R as tarif:VersicherungssummeOderLeistung GarantierteRente in
 //   EUR (Werteinheit 20, Auszahlungsweise 8), the entry the provision analysis reads (036 GarantierteBURenteMtl);
-// - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R),
+// - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R; with a
+//   guaranteed capital K as the benefit, GarantierteAblaufleistung, the pension it buys at the end of deferral, K / (12·ä(x+n))),
 //   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
 //   pension), 137/134 typed like 201, one entry per year k = 0..n of the deferral from Beginn; 137 and 134 once with
 //   UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario) and once for each
 //   surplus scenario 1-4 (the sample rule has no surplus, so each scenario has the same course);
+// - a pension main tariff: its yearly guaranteed pension 12R as its first tarif:VersicherungssummeOderLeistung GarantierteRente
+//   with a value (Auszahlungsweise 1, no Werteinheit), which the screen's "Jahresrente" reads, unless it has one (written for a
+//   premium target, below, or the target itself); a switch to a monthly pension target takes that entry with its value and
+//   marks it monthly (036 BT_VorgabeArtInfo.FuelleBipro), while an entered value gets Werteinheit 20 (036 BT_Vorgabewert):
+//   a monthly GarantierteRente target without a Werteinheit is read as that yearly pension, and gets its monthly R and
+//   Werteinheit 20 written;
+// - a product with a care tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3) and 4 (GesamteMonatlicheRente_4), the monthly
+//   care pension R (no surplus) in each year k = 0..n of its term from Beginn, which the screen reads at its example ages;
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
 //   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
 //   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert); of the basic
@@ -163,6 +172,7 @@ namespace BtLvs210
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null, todesfall = null, ansammlung = null;
+            List<XElement> pflege = null;
             Func<XElement, bool> istHaupt = e => e.Element(Lv + "IstHauptversicherung")?.Value == "true";
             // The premium waiver B: a rider whose lv:Art is Beitragsbefreiung (111 BT_ArbeitskraftAbsicherung.IstBuzB).
             Func<XElement, bool> istBefreiung = e => !istHaupt(e) && (string)e.Element(Lv + "Art") == "Beitragsbefreiung";
@@ -196,8 +206,10 @@ namespace BtLvs210
                 // A care level (GarantiertePflegerenteStufe1-3: its share of the pension in %, or its yearly amount) is not the benefit.
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null && !((string)v.Element(Tarif + "ArtID") ?? "").StartsWith("GarantiertePflegerenteStufe")
                     && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung" }.Contains((string)v.Element(Tarif + "ArtID")));
-                // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month.
-                bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1";
+                // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month; so does the yearly one written below that a switch
+                // to a monthly target took (036 BT_VorgabeArtInfo.FuelleBipro), without the Werteinheit 20 of an entered value: it gets its month's.
+                bool umgestellt = tarif.Art == "Rente" && haupt && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "8" && Kind(vsol, Tarif + "Werteinheit") == null;
+                bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1" || umgestellt;
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
                 if (beitragVorgabe && haupt)
                 {
@@ -258,6 +270,10 @@ namespace BtLvs210
                     continue;
                 if (tarif.Art == "Pflege")
                     Pflegestufen(ep, leistung);
+                if (tarif.Art == "Pflege" && pflege == null)
+                    pflege = new[] { "3", "4" }.Select(art => Verlauf(art, beginn, tarif.Dauer + 1, (decimal)leistung)).ToList();
+                if (umgestellt)
+                    SetzeKind(vsol, Tarif + "Wert", leistung.ToString("0.00", Inv), Tarif + "ArtID").AddAfterSelf(new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"));
                 // B is a waiver, not a pension: no GarantierteRente and no BU courses (201/3), which stay R's.
                 if (tarif.Art == "BU" && !befreiung)
                     BURente(ep, leistung);
@@ -282,7 +298,12 @@ namespace BtLvs210
                 {
                     rente = tarif;
                     renteNetto = netto;
-                    renteMonatlich = leistung;
+                    // A guaranteed capital as the benefit (GarantierteAblaufleistung) buys at the end of deferral the pension K / (12·ä(x+n)).
+                    renteMonatlich = tarif.Ablaufleistung ? leistung / tarif.Rentenfaktor(tarif.Dauer) : leistung;
+                    // The main tariff's yearly pension as its first GarantierteRente with a value (Auszahlungsweise 1), unless it has one.
+                    if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Auszahlungsweise") == "1"))
+                        ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault()?.AddBeforeSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GarantierteRente"),
+                            new XElement(Tarif + "Wert", (12 * renteMonatlich).ToString("0.00", Inv)), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
@@ -304,7 +325,7 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeNetto, zahlweise, "02");
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall, ansammlung);
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall, ansammlung, pflege);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
