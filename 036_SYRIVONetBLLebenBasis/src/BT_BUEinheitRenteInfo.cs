@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			// EUR per month is always the first entry, whatever the product.
 			var _list = new List<BT_AuswahlEintrag<string>>
 			{
-				new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel._EUR.ToString(), "EUR monatlich"),
+				new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.Euro_EUR.ToString(), "EUR monatlich"),
 			};
 			if (_lebenProdukt != null && _lebenProdukt.IstBav())
 			{
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			// The waiver variant offers premium waiver as a third choice next to EUR and percent.
 			return new List<BT_AuswahlEintrag<string>>
 			{
-				new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel._EUR.ToString(), "EUR monatlich"),
+				new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.Euro_EUR.ToString(), "EUR monatlich"),
 				new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(), "in Prozent"),
 				Beitragsbefreiung.AuswahlEintrag()
 			};
@@ -240,10 +240,10 @@ namespace SYRIVO.Net.BL.LebenBasis
 			}
 			if (_text != null)
 			{
-				if (_text == BT_ST_Waehrungsschluessel._EUR.ToString())
+				if (_text == BT_ST_Waehrungsschluessel.Euro_EUR.ToString())
 				{
 					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
-					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel._EUR;
+					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
 				else if (_text == BT_ST_Werteinheit.Versicherungssumme.ToString())
@@ -393,10 +393,10 @@ namespace SYRIVO.Net.BL.LebenBasis
 			}
 			if (_text != null)
 			{
-				if (_text == BT_ST_Waehrungsschluessel._EUR.ToString())
+				if (_text == BT_ST_Waehrungsschluessel.Euro_EUR.ToString())
 				{
 					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
-					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel._EUR;
+					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
 				else if (_text == BT_ST_Werteinheit.Versicherungssumme.ToString())

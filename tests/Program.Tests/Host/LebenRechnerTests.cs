@@ -219,7 +219,7 @@ namespace Program.Tests.Host
                 }
                 // "Vorgabewert in EUR *" heißen die Summe der Hauptversicherung und die BUZ-Rente: nur die letzte ändert sich.
                 Blaetter(antwort).Last(f => (string)f["A"] == "Vorgabewert in EUR *")["A"] = "BUZ-Rente";
-                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string> { { "Höhe der Rente", "_EUR" }, { "BUZ-Rente", "800" } });
+                antwort = Senden(json, a, "RI", antwort, new Dictionary<string, string> { { "Höhe der Rente", "Euro_EUR" }, { "BUZ-Rente", "800" } });
                 Assert.Equal(800m, Betrag((string)antwort["au"], "monatliche Rente bis Alter 67</span>.*?([0-9.]+,[0-9]{2}) EUR"));
             });
         }
