@@ -60,7 +60,7 @@
 //   02 for Nettobeitrag and NettoGesamtBeitrag (a net instalment, priced without the costs), 05 for Fondsbeitrag
 //   (BeitragHaupttarif, the main tariff's); a Beitragssumme (the product's VersicherungssummeOderLeistung) is paid in
 //   equal instalments over the payment years; a target that buys the main tariff nothing (at or below what the riders and B
-//   take) is an error;
+//   take) is an error; so is a main tariff with neither a benefit nor a premium target (BA's BURente: the insurer sizes it from the disability pension);
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
 // - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
@@ -266,6 +266,9 @@ namespace BtLvs210
                     if (befreiungVorgabe > 0)
                         vorgabeNetto = vorgabeNettoJahr(befreiungVorgabe.Value);
                 }
+                // A main tariff with neither a benefit nor a premium to price from (e.g. BA's BURente, sized by the insurer from the disability pension) cannot be computed.
+                if (leistung <= 0 && haupt)
+                    throw new InvalidOperationException("Der Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung")) + " hat weder eine Leistung noch einen Beitrag, aus dem er sich rechnen ließe (Vorgabe " + (string)Kind(produkt.Element(Lv + "VorgabeBerechnung"), Lv + "ArtID") + ").");
                 if (leistung <= 0)
                     continue;
                 if (tarif.Art == "Pflege")
