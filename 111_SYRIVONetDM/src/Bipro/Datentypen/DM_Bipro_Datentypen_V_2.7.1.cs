@@ -533,8 +533,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Euro,
         [System.Runtime.Serialization.EnumMember(Value="L_41")]
         L_41,
-        [System.Runtime.Serialization.EnumMember(Value="_EUR")]
-        _EUR,
         [System.Runtime.Serialization.EnumMember(Value = "germanEISteuerlich")]
         germanEISteuerlich,
         [System.Runtime.Serialization.EnumMember(Value = "_978")]
