@@ -8,7 +8,8 @@ using RepDllNet;
 
 string ordner = Path.Combine("134_SYRIVONetBLDruckausgabesteuerung", "Druck", "Elmevex");
 
-// Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot) und der
+// Datei -> Bausteine des Angebots (Leben, BU und bAV: BT_Leben_A, Kranken: BT_Kranken_Angebot), der übrigen Individuell-Seiten
+// des Lebens (Absicherungsvorschlag: Absicherung, Logo; Verlaufswerte: BT_Leben_B; Erläuterungen: BT_Leben_C; Hinweise: BT_Leben_D) und der
 // VVG-Seiten des Lebens (BT_Leben_VVG: Produktinformationsblatt, Allgemeine Vertragsdaten) und der bAV-Analyse
 // (BT_BavAnalyse: Gehaltsvergleich, Muster-Gehaltsabrechnung, Informationsseite für Arbeitgeber) und der Versicherungsanalyse
 // (Analyse: Deckblatt, Vorwort, Inhaltsverzeichnis, Grunddaten, Versorgung auf einen Blick, Zusammenfassung, Kapitel 4-8); "Name:Variable,Variable,..." (Namen höchstens 9 Zeichen, wie der Index sie hält);
@@ -39,7 +40,68 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "0_A29c.2:Brutto,BT000_Z48",
         "0_A29e.2:Brutto,Netto",
         "0_A29e.3:Brutto,Netto",
-        "5_A3a.4:EndeVertrag" } },
+        "5_A3a.4:EndeVertrag",
+        // Weitere Angebotsbausteine der Individuell-Seiten (KI, BU, RI, PR, XB), KI-Kranken-Zusatz (A.KV) und die Fehlerseite.
+        "000A17.a2:", "04A4b.12a:A3_GesTod,A3_GarTod,BT004_Z9", "04A4b.12c:",
+        "04A4b.12d:A3_Z0,A3_Z1,A3_Z2,A3_Z3,A3_GesKapital1,A3_GesKapital2,A3_GesKapital3,A3_Z14,A3_Z11,A3_Z12,A3_Z13",
+        "0_A17b.1:", "0_A29a.1:", "4_A4a.2:", "5_Z15.1:",
+        "7_A5.3:Tarifbezeichnung,Berufsgruppe,Eintrittsalter,VBeginn,VEnde,RBeginn,BT000_Z2,ErlebSum,ErlebText,Eintrittsalter2VP,EndeVersorgungsphase,VDauer,BT000A15_Z8,RGZ,BT000_Z13,BT000_Z14,BT000_Z10,Summe,BT007_Z4,BDauer,BT000_Z8,Beitrag,BeginnAbruf,EndeAbruf",
+        "A.KV.2.1:VP,Dauer,Beginn,BT000_Z8,BeitragKranken65,BeitragKrankenLatD,Beitrag", "A.KV.3.1a:KTG", "A.KV.3.1b:",
+        "A.KV.3.1c:", "A.KV.3.1d:", "A.KV.3.1e:", "B000A14.7:", "B000A17.3:BT000_Z5",
+        "B005A3b.1:GarRente,WertAbsicherung,BonRenProz,GesRente", "BT000Fehl:DokAnfArtID,DokAnfDokID",
+        "BT000Y2.3:STAND,Zins_VRB,Zins_NRB,Mod_Zins_NRB,BT000_Y4",
+        "BT004A3.3:BT003_Z1,BT000A15_Z1,BT000_Z3,BT000A15_Z2,BT000A15_Z3,BT004_Z6,BT000_Z10,Todesfallsumme,BT000_Z2,BT000A15_Z6,BT004_Z7a,BT004_Z7b,BT000_Z8,BT000A15_Z8,Netto,MinTodSumme,Raucher,Raucher2,RisikoGrp,RisikoGrp2",
+        "BT004A3.5:BT003_Z1,BT000A15_Z1,BT000_Z3,BT000A15_Z2,BT000A15_Z3,BT004_Z6,BT000_Z10,Todesfallsumme,BT000_Z2,BT000A15_Z6,BT004_Z7a,BT004_Z7b,BT000_Z8,BT000A15_Z8,Netto,Raucher,Raucher2,RisikoGrp,RisikoGrp2",
+        "BT005A101:BT000_Z7", "BT005A4.3:" } },
+    { "Absicherung.elmevex", new[] {
+        // Absicherungsvorschlag (Leben, BU, KI).
+        "0_Fuss:", "0_N1_03.1:Name,BT003_A1", "0_N1_05.1:Name,BT005_A1", "0_N1_07.1:Name", "3_N.Z3.3:DynProz",
+        "3_N2.1:Welcher,Gebdat,VBeginn,RenBeg,Endalt", "3_N3.3a:GesZins,IProz", "3_N3.4a:GesZins,IProz",
+        "3_N3.3b:WerteZum,GarRente,GarKapital,IProz,GesRente,GesKapital,GarRentenfaktor",
+        "3_N3.4b:WerteZum,GarRente,GarKapital,IProz,GesRente,GesKapital,GarRentenfaktor", "3_N5.7:", "3_N5.5:",
+        "5_N001.a:Welcher,VP,Gebdat,VBeginn,VEnde,Endalt", "5_N001.b:Beruf", "5_N1.2:",
+        "5_N2.2:BT005_N.Z10 ,BUZ,BUZ2,Absicherung,Absicherung2,BUZ10", "5_N2.Ueb:", "5_N4.11:", "7_N001:", "7_N1.4:", "7_N2.7:",
+        "7_N3.1:Welcher,GebdatKind,Beruf,VersBeg,RenBegAlter,Ablauf,RenBeg,VEnde",
+        "7_N4.3:WerteZum,GesZins,IProz,GarRente,GarKapital,GesRente,GesKapital,RenFaktor" } },
+    { "Logo.elmevex", new[] {
+        // Logo des Absicherungsvorschlags.
+        "Logos1:" } },
+    { "BT_Leben_B.elmevex", new[] {
+        // Verlaufswerte; die Jahreszeilen (Name:a;b;...) druckt der Druck je Jahr einmal.
+        "0_B002b:", "0_B0a.3:", "0_B0d.1:BT003_Z31,BT003_Z44", "0_Y2b.1:STAND,Zins_NRB", "3_B1.2a:BT000_Z7", "3_B1.2b:GesZins",
+        "3_B1.2c:TagMonat,GesWert,GesZinsNR_Z1,GesZinsNR_Z2,GesZinsNR_Z3",
+        "3_B1.2d:JahrAlter;GarRente;Rente_Z1;Rente_Z2;Rente_Z3;Rente_Sum", "3_B1d.1:",
+        "3_B5a.3:BT000_Z7,Wert,Proz,BT003_Z15,BT003_Z16,BT003_Z23,BT003_Z24,BT003_Z25,BT003_Z37",
+        "3_B5b.3a:GesZins_Z1,GesZins_Z2,GesZins_Z3,BT003_Z17", "3_B5b.3b:", "3_B5e.1:", "3_B6.6:EndeRGZDatum,RGZ,BT003_Z33",
+        "3_B7a.2:BT000_Z7,BT003_Z26", "3_B7b.4a:GesZins_Z1,GesZins_Z2,GesZins_Z3",
+        "3_B7b.4b:Datum;RueckGar;RenteGar;WertGes_Z1;RenteGes_Z1;WertGes_Z2;RenteGes_Z2;WertGes_Z3;RenteGes_Z3", "3_B7b.4c:",
+        "3_B8a.2:BT000_Z7", "3_B8b.00:", "3_B8b.4a:GesZins_Z1,GesZins_Z2,GesZins_Z3", "3_B8b.4b:", "4_B2a.2:BT000_Z7,BT004_Z10",
+        "4_B2b.1a:Proz_Z1,Proz_Z2,Proz_Z3,Proz_Z4", "4_B2b.1b:",
+        "4_B2b.2a:GesZins_Z1,GesZins_Z2,GesZins_Z3,FondsZins_Z1,FondsZins_Z2,FondsZins_Z3", "4_B2b.2b:", "4_B2b.9a:",
+        "4_B2b.9b:", "4_B2b.9c:Stand,Proz2,BT000_Z70", "4_B3a.1:BT000_Z7,Versorger", "4_B3a.6:BT000_Z7,Versorger",
+        "4_B3b.2a:Proz_Z1,Proz_Z2,Proz_Z3,Proz_Z4", "4_B3b.2b:Datum;WertGes_Z1;WertGes_Z2;WertGes_Z3;WertGes_Z4",
+        "4_B3b.3a:GesZins_Z1,GesZins_Z2,GesZins_Z3,FondsZins_Z1,FondsZins_Z2,FondsZins_Z3",
+        "4_B3b.3b:Datum;RueckGar;WertGes_Z1;WertGes_Z2;WertGes_Z3", "4_B4a.1:BT000_Z7",
+        "4_B4b.2a:Proz_Z1,Proz_Z2,Proz_Z3,Proz_Z4", "4_B4b.2b:", "4_B4b.2c:A3_Z1,A3_Z2,A3_Z3,A3_Z4,A3_Z14",
+        "4_B4b.3a:GesZins_Z1,GesZins_Z2,GesZins_Z3,Proz_Z1,Proz_Z2,Proz_Z3", "4_B4b.3b:", "4_B4b.3c:RechZins",
+        "5_B5a.3:BT000_Z7", "7_B4.1a:BT000_Z7,Proz,Wert", "7_B4.1b:", "7_B4a.1:Datum", "B000B001a:von,Text",
+        "BT000B001:BT000_Z48", "BT000B002:", "BT000Y2.1:STAND,Zins_VRB,Zins_NRB,Mod_Zins_NRB,BT000_Y4",
+        "BT000Y2.3:STAND,Zins_VRB,Zins_NRB,Mod_Zins_NRB,BT000_Y4" } },
+    { "BT_Leben_C.elmevex", new[] {
+        // Erläuterungen.
+        "000C1a.1a:", "000C1a.1b:", "000C1a.1c:", "000C1a.5a:", "000C1a.5b:", "000C1a.5c:",
+        "000C2a.10:BT000C2a_Z1,Jahr2,Todesfallbonus", "000C2a.19:BT000C2a_Z1,Jahr2,Todesfallbonus",
+        "000C2b.16:BT000C2b_Z1,BT000C2b_Z3,BT000C2b_Z5", "000C2b.17:BT000C2b_Z1,BT000C2b_Z5", "000C2c.16:BT000C2c_Z1,FondsArt",
+        "000C2c.18:", "0_C8.1:", "B000C1e.1:", "B000C1e.2:", "B000C1f.2:", "B000C1f.3:", "B000C1f.4:",
+        "B000C2a.1:BT000C2a_Z1,Jahr2,Todesfallbonus", "B000C2b.1:BT000C2b_Z1,BT000C2b_Z2",
+        "B000C2c.5:BT000C2c_Z1,FondsArt,BT000_Y4", "B000C2e.2:BT000C2e.2_Z1,BT000C2e.2_Z2,BT000C2e.2_Z3,BT000C2e.2_Z4",
+        "B000C2f.1:BT000C2f_Z1", "BT000C6.3:", "BT003C102:Versorger,BT000_Z70", "BT004C102:Versorger,BT000_Z70",
+        "BT005C102:Versorger,BT000_Z70" } },
+    { "BT_Leben_D.elmevex", new[] {
+        // Hinweise.
+        "0_D1.2:", "3_D1:Werbename", "3_D3:Versorger", "B007D3.1a:", "B007D3.1b:", "B007D3.1c:", "B007D3.1d:", "B007D3a.1:",
+        "BT000D001:", "BT000D002:", "BT000D2.1:", "BT000D4.1:", "BT004D3.1:", "BT004D6.2:", "BT007D5.1:", "D.BUZ1.2a:BT005_Z5",
+        "D.BUZ1.2b:" } },
     { "BT_Leben_VVG.elmevex", new[] {
         "P_Kopf:Angebot,Produkt",
         "AV_Kopf:Angebot",
