@@ -40,7 +40,8 @@
 //   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert); of the basic
 //   kinds GarantierteTodesfallleistung (what the rule below pays on death: term life and capital S, dread disease S times
 //   its death cover in %, the tariff stage Tarifstufe, a GarantierteAblaufleistung the civil-servant loan's S, else 0) and
-//   GarantierteAblaufleistung (a capital tariff's S at the end);
+//   GarantierteAblaufleistung (a capital tariff's S at the end); a term life or capital main tariff whose target is another
+//   benefit (a death or maturity benefit) also its S as Versicherungssumme, which the screen shows;
 // - a product with a pension tariff also lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital K(k)
 //   of each year k = 0..n from Beginn (at the end of deferral the capital a loan's repayment reads); a product with a
 //   capital tariff lv:Verlauf 5 with one entry, its S at the end of the term;
@@ -103,7 +104,8 @@
 //   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
-//   civil-servant loan's repayment through a pension tariff) is worth S·v^n·npx; the civil-servant loan's tariff (further
+//   civil-servant loan's repayment through a pension tariff), or a pension tariff's GesamteAblaufleistung
+//   (KapitalzahlungGesamt), is worth S·v^n·npx; the civil-servant loan's tariff (further
 //   attribute Beamtendarlehen, the line "Konventionelle PrivatRente, Todesfallleistung, …") pays S also on death within
 //   n, as a capital tariff, and is worth S·(A + v^n·npx);
 // - net yearly premium P = single premium / ä(x, m) over the payment years m (Beitrag/Dauer, else the
@@ -195,9 +197,11 @@ namespace BtLvs210
                         Guthabenverlauf("8", produkt, beginn, tarif, "Experte"));
                     return;
                 }
-                // Only a target (VorgabeBerechnung) of that kind, not the maturity benefit written back by an earlier calculation.
-                tarif.Ablaufleistung = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "GarantierteAblaufleistung")
-                    && ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)v.Element(Tarif + "ArtID") == "GarantierteAblaufleistung" && Kind(v, Tarif + "Wert") != null);
+                // Only a target (VorgabeBerechnung) of that kind, not the maturity benefit written back by an earlier calculation;
+                // a pension's total capital payment (GesamteAblaufleistung, KapitalzahlungGesamt) is priced as the guaranteed one.
+                Func<string, bool> ablauf = a => a == "GarantierteAblaufleistung" || a == "GesamteAblaufleistung" && tarif.Art == "Rente";
+                tarif.Ablaufleistung = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => ablauf((string)Kind(v, Lv + "ArtID")))
+                    && ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => ablauf((string)v.Element(Tarif + "ArtID")) && Kind(v, Tarif + "Wert") != null);
                 if (tarif.Ablaufleistung)
                     tarif.Todesfallanteil = ep.Descendants().Any(e => e.Name.LocalName == "WeiteresProduktAttribut" && e.Value == "Beamtendarlehen") ? 1 : 0;
                 if (zahlweise == 6)
@@ -206,10 +210,10 @@ namespace BtLvs210
                 // A care level (GarantiertePflegerenteStufe1-3: its share of the pension in %, or its yearly amount) is not the benefit.
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null && !((string)v.Element(Tarif + "ArtID") ?? "").StartsWith("GarantiertePflegerenteStufe")
                     && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung" }.Contains((string)v.Element(Tarif + "ArtID")));
-                // A pension given as a yearly amount (Auszahlungsweise 1) counts here per month; so does the yearly one written below that a switch
-                // to a monthly target took (036 BT_VorgabeArtInfo.FuelleBipro), without the Werteinheit 20 of an entered value: it gets its month's.
+                // A benefit given as a yearly amount (Auszahlungsweise 1), of any tariff, counts here per month; so does the yearly pension written
+                // below that a switch to a monthly target took (036 BT_VorgabeArtInfo.FuelleBipro), without the Werteinheit 20 of an entered value.
                 bool umgestellt = tarif.Art == "Rente" && haupt && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "8" && Kind(vsol, Tarif + "Werteinheit") == null;
-                bool jaehrlich = tarif.Art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1" || umgestellt;
+                bool jaehrlich = (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1" || umgestellt;
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
                 if (beitragVorgabe && haupt)
                 {
@@ -318,6 +322,9 @@ namespace BtLvs210
                     SchreibeLeistung(ep, "GarantierteTodesfallleistung", Math.Round((decimal)(leistung * tarif.Todesfallanteil), 2), true);
                 if ((tarif.Art == "Kapital" || tarif.Art == "Kapitalisierung") && !tarif.Ablaufleistung)
                     SchreibeLeistung(ep, "GarantierteAblaufleistung", (decimal)leistung, true);
+                // The main tariff's sum, which the screen shows, also with a death or maturity benefit as target.
+                if (haupt && (tarif.Art == "Risiko" || tarif.Art == "Kapital") && (string)vsol?.Element(Tarif + "ArtID") != "Versicherungssumme")
+                    SchreibeLeistung(ep, "Versicherungssumme", (decimal)leistung, true);
                 summeBrutto += bruttoRate;
                 summeNetto += nettoRate;
                 laengsteZahldauer = Math.Max(laengsteZahldauer, zahlweise == 6 ? 1 : tarif.Zahldauer);
