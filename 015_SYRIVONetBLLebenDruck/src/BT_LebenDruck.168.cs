@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt prod = TAA.GetProdukt(Daten.Dokumentanforderung[0].ProduktID);
             // For any line other than health supplement or accident insurance, ZVS stays empty.
             string zvs = "";
-            if (prod.Sparte == BT_ST_Sparte.KrankenzusatzVertrag)
+            if (prod.Sparte == BT_ST_Sparte.Krankenversicherung_020)
                 zvs += "Krankenzusatzversicherung(en)";
             else if (prod.Sparte == BT_ST_Sparte.Unfall_030)
             {
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // the accident label switches to the bundled product name.
                 if (TAA.GetLebenProdukte().Where(_p =>
                     _p.GetHauptVersicherung() != null &&
-                    _p.GetHauptVersicherung().Produktattribut.Contains(BT_ST_Produktattribut.Ist_BienenigProdukt)).Count() > 0)
+                    _p.GetHauptVersicherung().IstBieneMaja()).Count() > 0)
                     zvs += "Biene Maja UnfallSchutz Kompakt";
                 else
                     zvs += "Unfallversicherung";

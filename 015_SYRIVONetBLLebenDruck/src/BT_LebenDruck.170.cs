@@ -217,7 +217,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                    _prod =>
                                    _prod.GetHauptVersicherung( ) != null
                                    && _prod.GetHauptVersicherung( )
-                                           .Produktattribut.Contains( BT_ST_Produktattribut.BienenMajaProdukt ) );
+                                           .IstBieneMaja( ) );
 
                     // The else after the #endregion line belongs to this if. Region directives do
                     // not split the if/else.

@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     // The BieneMaja attribute is checked before the disability and pension checks,
                     // so it overrides them.
-                    if (_elProdHv.Produktattribut.Contains(BT_ST_Produktattribut.BieneMaja))
+                    if (_elProdHv.IstBieneMaja())
                     {
                         //e.	Biene Maja
                         AbsicherungsvorschlagBieneMaja();
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             angebotsSeiteVwlTarife();
                             return;
                         }
-                        if (_elProdHv.Produktattribut.Contains(BT_ST_Produktattribut.BieneMaja))
+                        if (_elProdHv.IstBieneMaja())
                         {
                             //d.	Biene Maja Produkte        
                             angebotsSeiteBieneMaja();
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         #endregion
                     }
                     else
-                        if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Tabellenseite).ToString()))
+                        if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Verlaufswerte).ToString()))
                         {
                             // The value table page uses the same category order as the offer page.
                             // The final else makes sure some filler always runs.
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                         verlaufsWerteSeiteVwlTarife();
                                     }
                                     else
-                                        if (_elProdHv.Produktattribut.Contains(BT_ST_Produktattribut.BieneMaja))
+                                        if (_elProdHv.IstBieneMaja())
                                         {
                                             //d.	Biene Maja
                                             verlaufsWerteSeiteBieneMaja();
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             }
                         }
                         else
-                            if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.Erlaeuterungsseite).ToString()))
+                            if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.ErlaeuterungenHinweise).ToString()))
                             {
                                 /* Zuweisung der Sätze. Methoden in BT_LebenBasis */
                                 //a.	NES-LV
@@ -380,7 +380,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                 erlaeuterungSeiteBestattungsvorsorge();
                                             }
                                             else
-                                                if (_elProdHv.Produktattribut.Contains(BT_ST_Produktattribut.BieneMaja))
+                                                if (_elProdHv.IstBieneMaja())
                                                 {
                                                     //entsprechend Kennzeichen besser Produktart
                                                     erlaeuterungSeiteBieneMajaVermoegensaufbau();
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                 hinweisSeiteBestattungsvorsorge();
                                             }
                                             else
-                                                if (_elProdHv.Produktattribut.Contains(BT_ST_Produktattribut.BieneMaja))
+                                                if (_elProdHv.IstBieneMaja())
                                                 {
                                                     //entsprechend Kennzeichen besser Produktart
                                                     hinweisSeiteBieneMajaVermoegensaufbau();

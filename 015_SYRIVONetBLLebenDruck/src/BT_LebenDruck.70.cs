@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The death benefit for DAX pensions depends on the last two tariff digits. With 14 it
             // comes from GarantierteTodesfallleistung with argument 4; otherwise it is the
             // guaranteed death benefit of the product.
-            if (_elProdHv.Produktattribut.Contains(BT_ST_Produktattribut.DaxRente))
+            if (_elProdHv.WeiteresProduktAttribut.Contains(SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut.L_DaxRente))
             {
                if (TarifEndung(_elProdHv, 2) == 14)
                {

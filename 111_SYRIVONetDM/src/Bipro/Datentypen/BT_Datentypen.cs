@@ -655,8 +655,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         KrankenbehandlungsKostenProdukt,
         [System.Runtime.Serialization.EnumMember(Value="KrankentagegeldProdukt")]
         KrankentagegeldProdukt,
-        [System.Runtime.Serialization.EnumMember(Value="KrankenzusatzVertrag")]
-        KrankenzusatzVertrag,
         [System.Runtime.Serialization.EnumMember(Value="UnfallVerbundenerTarif")]
         UnfallVerbundenerTarif,
         [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
@@ -1371,12 +1369,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Bestattungsvorsorge,
         [System.Runtime.Serialization.EnumMember(Value="Betriebshaftpflicht_5")]
         Betriebshaftpflicht_5,
-        [System.Runtime.Serialization.EnumMember(Value="BieneMaja")]
-        BieneMaja,
-        [System.Runtime.Serialization.EnumMember(Value="BienenMajaProdukt")]
-        BienenMajaProdukt,
-        [System.Runtime.Serialization.EnumMember(Value="DaxRente")]
-        DaxRente,
         [System.Runtime.Serialization.EnumMember(Value="Evrador_PLUS")]
         Evrador_PLUS,
         [System.Runtime.Serialization.EnumMember(Value="HinterbliebenenversorgungAnbietbar")]
@@ -1385,14 +1377,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         HinterbliebenenversorgungVorhanden,
         [System.Runtime.Serialization.EnumMember(Value="Instanz_99_5")]
         Instanz_99_5,
-        [System.Runtime.Serialization.EnumMember(Value="Ist_BienenigProdukt")]
-        Ist_BienenigProdukt,
         [System.Runtime.Serialization.EnumMember(Value="KRE")]
         KRE,
         [System.Runtime.Serialization.EnumMember(Value="Kapitalsummenbildner")]
         Kapitalsummenbildner,
-        [System.Runtime.Serialization.EnumMember(Value="KinderTarif")]
-        KinderTarif,
         [System.Runtime.Serialization.EnumMember(Value="LiquiDax")]
         LiquiDax,
         [System.Runtime.Serialization.EnumMember(Value="NCR")]
