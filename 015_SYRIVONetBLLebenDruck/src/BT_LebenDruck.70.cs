@@ -539,9 +539,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                ((BT_Produktbaustein) TAA.GetKrankenProdukt()).Beginn_DateTime.Value.ToString("dd.MM.yyyy")));
 
 
-            // The payment mode is taken from the premium of the PEG tariff in its own requested
+            // The payment mode is taken from the premium of the Kranken65 tariff in its own requested
             // payment mode.
-            BT_Tarif kvProdukt = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
+            BT_Tarif kvProdukt = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == BT_Tarif.KV_TARIFE.Kranken65.ToString()).FirstOrDefault();
             BT_Beitrag beitrag = kvProdukt.Beitrag.Where(
                p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                p.Zahlungsweise == kvProdukt.GewuenschteZahlungsweise
@@ -554,19 +554,19 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-               // Without a matching PEG premium the payment mode falls back to "monatlich".
+               // Without a matching Kranken65 premium the payment mode falls back to "monatlich".
                cVarWerteListe.Add(new BT_DruckVarWert("BT000_Z8", "monatlich"));
             }
 
-            // A missing SG1 or PEG premium counts as 0, so the total is still printed. Example:
-            // 12.50 and 7.30 give 19.80 EUR.
-            decimal beitragSg1 = (KrankenZusatzBeitrag("SG1") != null) ? (decimal) KrankenZusatzBeitrag("SG1") : 0;
-            decimal beitragPEG = (KrankenZusatzBeitrag("PEG") != null) ? (decimal) KrankenZusatzBeitrag("PEG") : 0;
+            // A missing Kranken65 or KrankenLatD premium counts as 0, so the total is still printed. Example:
+            // 6.20 and 3.40 give 9.60 EUR.
+            decimal beitragKranken65 = (KrankenZusatzBeitrag(BT_Tarif.KV_TARIFE.Kranken65.ToString()) != null) ? (decimal) KrankenZusatzBeitrag(BT_Tarif.KV_TARIFE.Kranken65.ToString()) : 0;
+            decimal beitragKrankenLatD = (KrankenZusatzBeitrag(BT_Tarif.KV_TARIFE.KrankenLatD.ToString()) != null) ? (decimal) KrankenZusatzBeitrag(BT_Tarif.KV_TARIFE.KrankenLatD.ToString()) : 0;
 
-            cVarWerteListe.Add(new BT_DruckVarWert("BeitragSG1", beitragSg1.ToString("N2") + " EUR"));
-            cVarWerteListe.Add(new BT_DruckVarWert("BeitragPEG", beitragPEG.ToString("N2") + " EUR"));
+            cVarWerteListe.Add(new BT_DruckVarWert("BeitragKranken65", beitragKranken65.ToString("N2") + " EUR"));
+            cVarWerteListe.Add(new BT_DruckVarWert("BeitragKrankenLatD", beitragKrankenLatD.ToString("N2") + " EUR"));
             cVarWerteListe.Add(
-               new BT_DruckVarWert("Beitrag", (beitragSg1 + beitragPEG).ToString("N2") + " EUR"));
+               new BT_DruckVarWert("Beitrag", (beitragKranken65 + beitragKrankenLatD).ToString("N2") + " EUR"));
 
             m_variantenListe.Add(bausteinKrankZusatz);
          }
