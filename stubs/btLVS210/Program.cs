@@ -61,7 +61,9 @@
 //   02 for Nettobeitrag and NettoGesamtBeitrag (a net instalment, priced without the costs), 05 for Fondsbeitrag
 //   (BeitragHaupttarif, the main tariff's); a Beitragssumme (the product's VersicherungssummeOderLeistung) is paid in
 //   equal instalments over the payment years; a target that buys the main tariff nothing (at or below what the riders and B
-//   take) is an error; so is a main tariff with neither a benefit nor a premium target (BA's BURente: the insurer sizes it from the disability pension);
+//   take) is an error; so is a main tariff with neither a benefit nor a premium target;
+// - with BURente as target (BA, a basic pension sized from its disability pension) the main tariff comes after the riders and
+//   takes the gross instalment of the disability cover (the riders' and B's), the most that cover may have of the total;
 // - a tariff without product attributes gets KlassischNichtFondsgebunden_50 as its first, except a capitalisation
 //   tariff (product group Kapitalisierungsprodukt), where that attribute would make the value account a benefit deposit;
 // - a capitalisation tariff: lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital at the end of
@@ -167,6 +169,7 @@ namespace BtLvs210
             bool beitragVorgabe = vorgabeArt != null;
             string beitragArt = vorgabeArt == "Fondsbeitrag" ? "05" : vorgabeArt?.StartsWith("Netto") == true ? "02" : "01";
             bool ansparen = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Ansparen");
+            bool buRenteVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "BURente");
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             decimal? befreiungVorgabe = null;
@@ -182,7 +185,7 @@ namespace BtLvs210
             Func<decimal, double> vorgabeNettoJahr = rate => beitragArt == "02" ? RateZuJahr((double)rate, zahlweise) : (RateZuJahr((double)rate, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
             // With the premium as target the main tariff comes last but B: it gets what the riders leave of the entered premium.
             // B always comes last: its benefit is the premium of the others.
-            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 2 : beitragVorgabe && istHaupt(e) ? 1 : 0))
+            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 2 : (beitragVorgabe || buRenteVorgabe) && istHaupt(e) ? 1 : 0))
             {
                 Merkmale(ep);
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
@@ -270,7 +273,16 @@ namespace BtLvs210
                     if (befreiungVorgabe > 0)
                         vorgabeNetto = vorgabeNettoJahr(befreiungVorgabe.Value);
                 }
-                // A main tariff with neither a benefit nor a premium to price from (e.g. BA's BURente, sized by the insurer from the disability pension) cannot be computed.
+                // BURente (a basic pension sized from its disability pension, optimisation "Maximale BU-Rente"): the main tariff's gross instalment m
+                // is that of the disability cover, the riders' S and B's, the most the disability cover may take of the total: m = S + B(m + S).
+                if (buRenteVorgabe && haupt && leistung <= 0 && einheitsBeitrag > 0)
+                {
+                    var befreiungsTarif = produkt.Elements(Tarif + "Elementarprodukt").Where(istBefreiung).Select(e => Tarifwerte.Lies(dok, e, produkt, beginn)).FirstOrDefault(t => t != null);
+                    double c = zahlweise == 6 || befreiungsTarif == null ? 0 : 1.08 * befreiungsTarif.JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12;
+                    vorgabeNetto = vorgabeNettoJahr(Math.Round((decimal)(((double)summeBrutto * (1 + c) + (c > 0 ? 10 * (1 + Zuschlag(zahlweise)) / Raten(zahlweise) : 0)) / (1 - c)), 2));
+                    leistung = Math.Floor(vorgabeNetto / einheitsBeitrag);
+                }
+                // A main tariff with neither a benefit nor a premium to price from cannot be computed.
                 if (leistung <= 0 && haupt)
                     throw new InvalidOperationException("Der Tarif " + ((string)Kind(ep, Tarif + "Bezeichnung") ?? (string)Kind(produkt, Tarif + "Bezeichnung")) + " hat weder eine Leistung noch einen Beitrag, aus dem er sich rechnen ließe (Vorgabe " + (string)Kind(produkt.Element(Lv + "VorgabeBerechnung"), Lv + "ArtID") + ").");
                 if (leistung <= 0)
