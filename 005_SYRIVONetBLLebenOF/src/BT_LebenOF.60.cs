@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             // This guaranteed pension is reused further down for the care-need line, the bonus
             // total and the dynamic text, so those lines always show the same amount.
-            decimal rente = hvElementarprodukt.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
+            decimal rente = hvElementarprodukt.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(Renteueberschrift, rente));
 
 
