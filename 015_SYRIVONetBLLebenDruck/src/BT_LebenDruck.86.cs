@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 item = new BT_DruckInfo("4_B3b.2b") {
                     VariantenNrInReport = 0x323,
                     Abstand = BT_BausteinAbstand.Abstand_5,
-                    ZusatzInfo = BT_BausteinZusatzInfo.ZusatzInfo_3,
+                    ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
                 // One row per contract year i, keyed "Zeile1" to "ZeileN". The year index i is
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 info3 = new BT_DruckInfo("4_B3b.3b") {
                     VariantenNrInReport = 0x325,
                     Abstand = BT_BausteinAbstand.Abstand_5,
-                    ZusatzInfo = BT_BausteinZusatzInfo.ZusatzInfo_3,
+                    ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
                 for (int j = 1; j <= num3; j++)
@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 info6 = new BT_DruckInfo("4_B3b.4b") {
                     VariantenNrInReport = 0x327,
                     Abstand = BT_BausteinAbstand.Abstand_5,
-                    ZusatzInfo = BT_BausteinZusatzInfo.ZusatzInfo_3,
+                    ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
                 for (int k = 1; k <= num3; k++)

@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     DruckInfoTmp = DruckInfo;
                     // The row block continues the table started by the header block above and is
                     // linked to it through TabellenKopf, so a page break repeats the header.
-                    DruckInfo = new BT_DruckInfo("3_B1.20c") { VariantenNrInReport = 672, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.20c") { VariantenNrInReport = 672, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     // The row count is asked for again on each pass. If it is 0, only the header
                     // block prints, with no rows.
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.21d") { VariantenNrInReport = 678, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.21d") { VariantenNrInReport = 678, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.1d") { VariantenNrInReport = 355, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.1d") { VariantenNrInReport = 355, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         // The R rows have no guaranteed pension column, so the template for
@@ -487,7 +487,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.2d") { VariantenNrInReport = 361, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.2d") { VariantenNrInReport = 361, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -570,7 +570,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.4d") { VariantenNrInReport = 367, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.4d") { VariantenNrInReport = 367, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -647,7 +647,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.5c") { VariantenNrInReport = 370, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.5c") { VariantenNrInReport = 370, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -736,7 +736,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.6c") { VariantenNrInReport = 373, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.6c") { VariantenNrInReport = 373, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -823,7 +823,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.7c") { VariantenNrInReport = 376, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.7c") { VariantenNrInReport = 376, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -892,7 +892,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.8c") { VariantenNrInReport = 379, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.8c") { VariantenNrInReport = 379, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -977,7 +977,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.9d") { VariantenNrInReport = 383, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.9d") { VariantenNrInReport = 383, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -1046,7 +1046,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.10c") { VariantenNrInReport = 386, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.10c") { VariantenNrInReport = 386, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -1127,7 +1127,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.11c") { VariantenNrInReport = 389, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.11c") { VariantenNrInReport = 389, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, _hvProd); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -1204,7 +1204,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Chart-Template
                     DruckInfoTmp = DruckInfo;
-                    DruckInfo = new BT_DruckInfo("3_B1.12c") { VariantenNrInReport = 392, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                    DruckInfo = new BT_DruckInfo("3_B1.12c") { VariantenNrInReport = 392, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                     for (int i = 0; i < VerlaufswerteNachRB(_prod, insuredPerson); i++)
                     {
                         VariablenListe = new List<BT_DruckVarWert> 
@@ -1253,7 +1253,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         //Chart-Template
                         DruckInfoTmp = DruckInfo;
-                        DruckInfo = new BT_DruckInfo("3_B1.15c") { VariantenNrInReport = 401, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                        DruckInfo = new BT_DruckInfo("3_B1.15c") { VariantenNrInReport = 401, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                         for (int i = 0; i < VerlaufswerteNachRB(_prod, insuredPerson); i++)
                         {
                             VariablenListe = new List<BT_DruckVarWert> 
@@ -1320,7 +1320,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         //Chart-Template
                         DruckInfoTmp = DruckInfo;
-                        DruckInfo = new BT_DruckInfo("3_B1.13c") { VariantenNrInReport = 395, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                        DruckInfo = new BT_DruckInfo("3_B1.13c") { VariantenNrInReport = 395, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                         for (int i = 0; i < VerlaufswerteNachRB(_prod, insuredPerson); i++)
                         {
                             VariablenListe = new List<BT_DruckVarWert> 
@@ -1373,7 +1373,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         //Chart-Template
                         DruckInfoTmp = DruckInfo;
-                        DruckInfo = new BT_DruckInfo("3_B1.16c") { VariantenNrInReport = 405, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                        DruckInfo = new BT_DruckInfo("3_B1.16c") { VariantenNrInReport = 405, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                         for (int i = 0; i < VerlaufswerteNachRB(_prod, insuredPerson); i++)
                         {
                             VariablenListe = new List<BT_DruckVarWert> 
@@ -1445,7 +1445,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         //Chart-Template
                         DruckInfoTmp = DruckInfo;
-                        DruckInfo = new BT_DruckInfo("3_B1.14c") { VariantenNrInReport = 398, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.TabelleFortsetzen, VariablenListe = new List<BT_DruckVarWert>() };
+                        DruckInfo = new BT_DruckInfo("3_B1.14c") { VariantenNrInReport = 398, Abstand = BT_BausteinAbstand.ZeilePostDelete, ZusatzInfo = BT_BausteinZusatzInfo.Tabelle, VariablenListe = new List<BT_DruckVarWert>() };
                         for (int i = 0; i < VerlaufswerteNachRB(_prod, insuredPerson); i++)
                         {
                             VariablenListe = new List<BT_DruckVarWert> 
