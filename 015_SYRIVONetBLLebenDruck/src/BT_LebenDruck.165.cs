@@ -143,9 +143,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (_hvProd.BAV == null)
                 {
                     // The "== true" comparison sends a null result down the else branch. So an
-                    // unknown minimum-cover result prints the D6.2 variant, just as a failed one
+                    // unknown minimum-cover result, or no Ergebnis from the engine (optional, as
+                    // BT_LebenDruck.30.cs reads it), prints the D6.2 variant, just as a failed one
                     // does.
-                    if (_hvProd.Ergebnis.MinTodesfallschutzErfuellt == true)
+                    if (_hvProd.Ergebnis?.MinTodesfallschutzErfuellt == true)
                     {
                         // Only when the minimum death cover is met is the block restricted to an
                         // end age below 62. A shorter duration then picks D6.1 and a longer one
