@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 									m_inhaltsverzeichnis.Add(neueVariante.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt = "Verlaufswerte", EintragAnzeigen = true });
 									return;
 								}
-							} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Erlaeuterungen.ToString())) {  // Erlaeuterungen
+							} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.ErlaeuterungenHinweise.ToString())) {  // Erlaeuterungen
 								// A fresh table of contents is started for the explanation pages.
 								// The matching note page is always appended after the explanation
 								// page.

@@ -85,7 +85,7 @@ namespace BT_AusgabeBavNet
                             preview.Go();
                             pdf = preview.PDFVariable()[0];
                         }
-                        else if (dokumentId == BT_Enumerationen.SeitenID.Erlaeuterungen.ToString())
+                        else if (dokumentId == BT_Enumerationen.SeitenID.ErlaeuterungenHinweise.ToString())
                         {
                             preview.Set_DokumentDatei(pdf.PDFDatei);
                             bavDruck.VariantenListeInhaltsverzeichnisErlaeuterungenUndHinweiseBelegen();
