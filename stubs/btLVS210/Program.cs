@@ -45,6 +45,14 @@
 // - a product with a pension tariff also lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital K(k)
 //   of each year k = 0..n from Beginn (at the end of deferral the capital a loan's repayment reads); a product with a
 //   capital tariff lv:Verlauf 5 with one entry, its S at the end of the term;
+// - for the print's value tables (015 Verlaufswerte), a product with a pension tariff also, per year k = 0..n from Beginn,
+//   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8) the capital K(k), 9 (GarantierteBeitragsfreie_9)
+//   and 10 (GesamteBeitragsfreieNach_10) the monthly pension bought at the end of deferral by the premiums of the first k
+//   years alone (0 where that capital is not positive), and per year j = 0.. of payment from the end of deferral to age 100,
+//   of the extended kinds, 109 (GarantierteMonatlicheIm_109) and 110 (GesamteMonatlicheRenteIm_110) the pension R and 237
+//   (GesamteAusgezahlteRenten_237) the pensions paid by the end of that year, 12R·(j+1); 8, 10, 110 and 237 like 137/134
+//   (HochrechnungszinsSatz and scenarios 1-4, the same course); a term life main tariff lv:Verlauf 7 and 8 (HochrechnungszinsSatz),
+//   its reserve S·(A(x+k, n-k) - P·ä(x+k, m-k)) in each year k = 0..n, 0 at the end;
 // - a disability main tariff whose surpluses accumulate with interest (lv:UeberschussverwendungVorLeistung 00):
 //   lv:Verlauf ArtID 7 (GarantierterRueckkaufswert_7), its reserve (the single premium of the rest of the cover less the
 //   net premiums still due) in each year k = 0..n from Beginn, 0 at the end, which an SGU's screen output reads as the
@@ -177,7 +185,7 @@ namespace BtLvs210
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null, todesfall = null, ansammlung = null;
-            List<XElement> pflege = null;
+            List<XElement> pflege = null, rueckkauf = null;
             Func<XElement, bool> istHaupt = e => e.Element(Lv + "IstHauptversicherung")?.Value == "true";
             // The premium waiver B: a rider whose lv:Art is Beitragsbefreiung (111 BT_ArbeitskraftAbsicherung.IstBuzB).
             Func<XElement, bool> istBefreiung = e => !istHaupt(e) && (string)e.Element(Lv + "Art") == "Beitragsbefreiung";
@@ -298,6 +306,9 @@ namespace BtLvs210
                     BURente(ep, leistung);
                 if ((tarif.Art == "Kapitalisierung" || tarif.Art == "Kapital") && kapital == null)
                     kapital = tarif.Art == "Kapital" ? Verlauf("5", beginn.AddYears(tarif.Dauer), 1, (decimal)leistung) : tarif.Kapitalverlauf(beginn, leistung);
+                // A term life main tariff: its surrender value, the reserve, guaranteed (7) and total (8, no surplus).
+                if (tarif.Art == "Risiko" && haupt)
+                    rueckkauf = new[] { null, "HochrechnungszinsSatz" }.Select((szenario, i) => Szenario(Verlauf(i == 0 ? "7" : "8", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2)), szenario)).ToList();
                 if (tarif.Art == "Risiko" && todesfall == null)
                     todesfall = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "11"), Enumerable.Range(1, 12 * tarif.Dauer).Select(m =>
                         new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
@@ -347,7 +358,7 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeNetto, zahlweise, "02");
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall, ansammlung, pflege);
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall, ansammlung, pflege, rueckkauf);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
@@ -362,17 +373,21 @@ namespace BtLvs210
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente));
             if (rente != null)
             {
+                int bezug = Hoechstalter - rente.Alter - rente.Dauer;
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich),
-                    Verlauf("5", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k)));
+                    Verlauf("5", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k)),
+                    Verlauf("7", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k)),
+                    Verlauf("9", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k)),
+                    Verlauf("109", beginn.AddYears(rente.Dauer), bezug, (decimal)renteMonatlich, erweitert()));
                 var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
                 var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
+                var rueckkaufswert = Verlauf("8", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k));
+                var beitragsfrei = Verlauf("10", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k));
+                var rentenbezug = Verlauf("110", beginn.AddYears(rente.Dauer), bezug, (decimal)renteMonatlich, erweitert());
+                var ausgezahlt = Verlauf("237", beginn.AddYears(rente.Dauer), bezug, k => (decimal)(12 * renteMonatlich * (k + 1)), erweitert());
                 foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
-                    foreach (var muster in new[] { gesamtkapital, monatsrente })
-                    {
-                        var v = new XElement(muster);
-                        v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", szenario));
-                        produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(v);
-                    }
+                    foreach (var muster in new[] { gesamtkapital, monatsrente, rueckkaufswert, beitragsfrei, rentenbezug, ausgezahlt })
+                        produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Szenario(new XElement(muster), szenario));
             }
         }
 
@@ -611,6 +626,14 @@ namespace BtLvs210
                 return summe;
             }
 
+            /// <summary>Beitragsfreie Monatsrente nach k Jahren: das Kapital der ersten k Zahljahre bis zum Rentenbeginn ohne weitere Beiträge, verrentet.</summary>
+            public double BeitragsfreieRente(double jahresNetto, int k)
+            {
+                var frei = (Tarifwerte)MemberwiseClone();
+                frei.Zahldauer = Math.Min(k, Zahldauer);
+                return Math.Max(0, frei.Kapital(jahresNetto, Dauer) / Rentenfaktor(Dauer));
+            }
+
             /// <summary>Barwert einer lebenslangen Monatsrente von 1 EUR ab Alter x+k: 12·ä(x+k).</summary>
             public double Rentenfaktor(int k)
             {
@@ -769,6 +792,14 @@ namespace BtLvs210
                 double guthaben = zahlungen.Where(z => z.Item1 <= termin).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, ((termin.Year - z.Item1.Year) * 12 + termin.Month - z.Item1.Month) / 12.0));
                 v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", termin.ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", guthaben.ToString("0.00", Inv))));
             }
+            return v;
+        }
+
+        /// <summary>Der Verlauf v mit UeberschussSatzTyp szenario nach seiner ArtID (ohne szenario unverändert).</summary>
+        static XElement Szenario(XElement v, string szenario)
+        {
+            if (szenario != null)
+                v.Element(Lv + "ArtID").AddAfterSelf(new XElement(Lv + "UeberschussSatzTyp", szenario));
             return v;
         }
 
