@@ -197,12 +197,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Rente1 to Rente4 always map to pessimistic, optimistic, MittelDz and
                     // MittelGp in this order; the report template relies on that numbering.
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch))));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch))));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1))));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3))));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente3", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz))));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente4", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelGp))));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente3", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente4", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelGp)));
                 }
@@ -210,26 +210,26 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Without top-ups, these helpers take the clamped lookup year rather than
                     // reading it from the product themselves.
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", RenteMtlAusBewertungsreserven(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch, laufzeit)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", RenteMtlAusBewertungsreserven(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch, laufzeit)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", RenteMtlAusBewertungsreserven(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1, laufzeit)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", RenteMtlAusBewertungsreserven(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3, laufzeit)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente3", RenteMtlAusBewertungsreserven(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz, laufzeit)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente4", RenteMtlAusBewertungsreserven(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelGp, laufzeit)));
 
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente3", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente4", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelGp)));
                 }
             }
             else
             {
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch))));
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch))));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1))));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3))));
                 lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente3", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz))));
                 lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente4", BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelGp))));
 
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                 lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente3", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
                 lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente4", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelGp)));
             }
@@ -298,11 +298,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // A4a prints only three scenarios, pessimistic, optimistic and MittelDz, so
                     // its template has no Rente4 or GesRente4.
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", GesamteRenteAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", GesamteRenteAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", GesamteRenteAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", GesamteRenteAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente3", GesamteRenteAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente3", GesamteRenteMtlMitBwrAusZuzahlungen(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
                 }
                 else
@@ -310,21 +310,21 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Rente here holds the total pension without reserves and GesRente the total
                     // with reserves, so the module shows the portion from reserves as the
                     // difference.
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", GesamteRenteMtlOhneBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", GesamteRenteMtlOhneBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", GesamteRenteMtlOhneBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", GesamteRenteMtlOhneBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente3", GesamteRenteMtlOhneBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                    lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                     lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente3", GesamteRenteMtlMitBwr(_prod, laufzeit, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
                 }
             }
             else
             {
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", GesamteRenteMtlInclZuzahlungenOhneBwr(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", GesamteRenteMtlInclZuzahlungenOhneBwr(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente1", GesamteRenteMtlInclZuzahlungenOhneBwr(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente2", GesamteRenteMtlInclZuzahlungenOhneBwr(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                 lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Rente3", GesamteRenteMtlInclZuzahlungenOhneBwr(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Pessimistisch)));
-                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Optimistisch)));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente1", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario1_1)));
+                lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente2", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Szenario3_3)));
                 lDruckVarWertList.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GesRente3", GesamteRenteInclBWRInclZuzahlung(_prod, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.MittelDz)));
             }
 

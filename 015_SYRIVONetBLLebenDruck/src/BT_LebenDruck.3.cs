@@ -529,7 +529,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public string DatumZuTerminZuBetrag(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_Person _person, DateTime? _termin = null)
         {
 
-            var termin = this.SucheTerminZuBetrag(_prod, _i, _wert, BT_ST_Szenario.Garantiesatz, _termin);
+            var termin = this.SucheTerminZuBetrag(_prod, _i, _wert, BT_ST_Szenario.Szenario2_2, _termin);
 
             if (termin.Contains("Kein Termin"))
             {
@@ -606,7 +606,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public string DatumZuTerminZuBetragVoll(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_Person _person, DateTime? _termin = null)
         {
 
-            var termin = this.SucheTerminZuBetrag(_prod, _i, _wert, BT_ST_Szenario.Garantiesatz, _termin);
+            var termin = this.SucheTerminZuBetrag(_prod, _i, _wert, BT_ST_Szenario.Szenario2_2, _termin);
 
             if (termin.Contains("Kein Termin"))
             {
@@ -709,7 +709,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// </returns>
         public string TagMonatZuTerminZuBetrag(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragBasis _wert, DateTime? _termin = null)
         {
-            var termin = this.SucheTerminZuBetrag(_prod, _i, _wert, BT_ST_Szenario.Garantiesatz, _termin);
+            var termin = this.SucheTerminZuBetrag(_prod, _i, _wert, BT_ST_Szenario.Szenario2_2, _termin);
             // This keeps the first six characters, "dd.MM.", of a "dd.MM.yyyy" date. Results of
             // six characters or fewer, such as "NULL", come back unchanged. A longer non-date text
             // is also cut to six characters.

@@ -136,13 +136,13 @@ namespace SYRIVO.Net.BL.LebenDruck
 
         // A missing maturity date prints the placeholder text instead of failing on Value.
         _varListe.Add(_f0_elementar.Ablauf_DateTime == null ? new BT_DruckVarWert("A3_Z0", "<nicht vorhanden>") : new BT_DruckVarWert("A3_Z0", _f0_elementar.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
-        _varListe.Add(new BT_DruckVarWert("A3_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)));
+        _varListe.Add(new BT_DruckVarWert("A3_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)));
         _varListe.Add(new BT_DruckVarWert("A3_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Mittel)));
-        _varListe.Add(new BT_DruckVarWert("A3_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)));
+        _varListe.Add(new BT_DruckVarWert("A3_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)));
         // A missing term is passed as year 0 to all three capital values.
-        _varListe.Add(new BT_DruckVarWert("A3_GesKapital1", this.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, _f0_elementar.DauerInJahren() ?? 0)));
+        _varListe.Add(new BT_DruckVarWert("A3_GesKapital1", this.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, _f0_elementar.DauerInJahren() ?? 0)));
         _varListe.Add(new BT_DruckVarWert("A3_GesKapital2", this.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Mittel, _f0_elementar.DauerInJahren() ?? 0)));
-        _varListe.Add(new BT_DruckVarWert("A3_GesKapital3", this.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, _f0_elementar.DauerInJahren() ?? 0)));
+        _varListe.Add(new BT_DruckVarWert("A3_GesKapital3", this.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, _f0_elementar.DauerInJahren() ?? 0)));
 
         //Text: Die Schätzung der künftigen Leistungen aus Überschussanteilen erfolgt auf Basis einer Überschussdeklaration, die das jeweilige ökonomische Szenario  der nachfolgenden Berechnungen im Hinblick auf die Beteiligung an den Bewertungsreserven widerspiegelt. Die künftige Überschussdeklaration kann aber deutlich von der in unserem Musterbeispiel dargestellten Überschussdeklaration abweichen und damit zu abweichenden Leistungen aus Überschussanteilen und Gesamtleistungen führen. Dies gilt insbesondere für die angenommene Höhe des Zinssatzes, die aktuell und in den nächsten Jahren für die Anlage im Deckungsstock abweichen kann.
         _varListe.Add(new BT_DruckVarWert("A3_Z14", _mStandUeberschuss));
@@ -151,9 +151,9 @@ namespace SYRIVO.Net.BL.LebenDruck
         // no A3_Z11 to A3_Z13.
         if (_f0_elementar.HatInvestBonus())
         {
-          _varListe.Add(new BT_DruckVarWert("A3_Z11", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)));
+          _varListe.Add(new BT_DruckVarWert("A3_Z11", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)));
           _varListe.Add(new BT_DruckVarWert("A3_Z12", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Mittel)));
-          _varListe.Add(new BT_DruckVarWert("A3_Z13", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)));
+          _varListe.Add(new BT_DruckVarWert("A3_Z13", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)));
         }
 
         // This replaces the block's variable list with the one built here.
@@ -275,9 +275,9 @@ namespace SYRIVO.Net.BL.LebenDruck
         BT_ST_Szenario _f0_enumSzenario;
         switch (i)
         {
-          case 0: { _f0_enumSzenario = BT_ST_Szenario.Pessimistisch; break; }
+          case 0: { _f0_enumSzenario = BT_ST_Szenario.Szenario1_1; break; }
           case 1: { _f0_enumSzenario = BT_ST_Szenario.Mittel; break; }
-          case 2: { _f0_enumSzenario = BT_ST_Szenario.Optimistisch; break; }
+          case 2: { _f0_enumSzenario = BT_ST_Szenario.Szenario3_3; break; }
           default: { _f0_enumSzenario = BT_ST_Szenario.Tatsaechliche_Ueberschuesse; break; }
         }
 
@@ -327,16 +327,16 @@ namespace SYRIVO.Net.BL.LebenDruck
       {
         if (_zuzahlung)
         {
-          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", this.KapitalabfindungAusUeberschuessenZvsAusZuzahlung(_prod, BT_ST_Szenario.Pessimistisch)));
+          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", this.KapitalabfindungAusUeberschuessenZvsAusZuzahlung(_prod, BT_ST_Szenario.Szenario1_1)));
           _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", this.KapitalabfindungAusUeberschuessenZvsAusZuzahlung(_prod, BT_ST_Szenario.Mittel)));
-          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", this.KapitalabfindungAusUeberschuessenZvsAusZuzahlung(_prod, BT_ST_Szenario.Optimistisch)));
+          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", this.KapitalabfindungAusUeberschuessenZvsAusZuzahlung(_prod, BT_ST_Szenario.Szenario3_3)));
           _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z10", this.KapitalabfindungAusUeberschuessenZvsAusZuzahlung(_prod, BT_ST_Szenario.Tatsaechliche_Ueberschuesse)));
         }
         else
         {
-          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", this.KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Pessimistisch)));
+          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", this.KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Szenario1_1)));
           _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", this.KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Mittel)));
-          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", this.KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Optimistisch)));
+          _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", this.KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Szenario3_3)));
           _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z10", this.KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Tatsaechliche_Ueberschuesse)));
         }
       }
@@ -344,9 +344,9 @@ namespace SYRIVO.Net.BL.LebenDruck
       {
         // This branch is reached only for artid 186, since any other non-143 value already
         // returned above.
-        _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", this.KapitalabfindungAusUeberschuessenZvsInklZuzahlung(_prod, BT_ST_Szenario.Pessimistisch)));
+        _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", this.KapitalabfindungAusUeberschuessenZvsInklZuzahlung(_prod, BT_ST_Szenario.Szenario1_1)));
         _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", this.KapitalabfindungAusUeberschuessenZvsInklZuzahlung(_prod, BT_ST_Szenario.Mittel)));
-        _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", this.KapitalabfindungAusUeberschuessenZvsInklZuzahlung(_prod, BT_ST_Szenario.Optimistisch)));
+        _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", this.KapitalabfindungAusUeberschuessenZvsInklZuzahlung(_prod, BT_ST_Szenario.Szenario3_3)));
         _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_Z10", this.KapitalabfindungAusUeberschuessenZvsInklZuzahlung(_prod, BT_ST_Szenario.Tatsaechliche_Ueberschuesse)));
 
       }

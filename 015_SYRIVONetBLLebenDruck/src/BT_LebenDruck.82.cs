@@ -179,11 +179,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _varListe = new List<BT_DruckVarWert>
                     {
                         new BT_DruckVarWert(@"Proz_Z1",
-                                            ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)),
+                                            ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                         new BT_DruckVarWert(@"Proz_Z2", 
                                             ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
                         new BT_DruckVarWert(@"Proz_Z3", 
-                                            ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)),
+                                            ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                         new BT_DruckVarWert(@"Proz_Z4", 
                                             ProzentsatzFondsanteile(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch))
                     };
@@ -221,9 +221,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
-                            new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                            new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                             new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
-                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i)),
+                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                             new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                         };
 
@@ -255,11 +255,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _varListe = new List<BT_DruckVarWert>
                         {
                             new BT_DruckVarWert(@"Proz_Z1",
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                             new BT_DruckVarWert(@"Proz_Z2", 
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
                             new BT_DruckVarWert(@"Proz_Z3",
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                             new BT_DruckVarWert(@"Proz_Z4",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch))
                         };
@@ -284,9 +284,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             _varListe = new List<BT_DruckVarWert>
                             {
                                 new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
-                                new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                                new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
-                                new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i)),
+                                new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                                 new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                             };
 
@@ -309,11 +309,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _varListe = new List<BT_DruckVarWert>
                         {
                             new BT_DruckVarWert(@"Proz_Z1",
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                             new BT_DruckVarWert(@"Proz_Z2", 
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
                             new BT_DruckVarWert(@"Proz_Z3",
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                             new BT_DruckVarWert(@"Proz_Z4",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch))
                         };
@@ -339,9 +339,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
-                                new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                                new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
-                                new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i)),
+                                new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                                 new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                             };
 
@@ -365,11 +365,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _varListe = new List<BT_DruckVarWert>
                         {
                             new BT_DruckVarWert(@"Proz_Z1",
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                             new BT_DruckVarWert(@"Proz_Z2", 
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
                             new BT_DruckVarWert(@"Proz_Z3",
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                             new BT_DruckVarWert(@"Proz_Z4",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch))
                         };
@@ -395,9 +395,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
-                                new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                                new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
-                                new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i)),
+                                new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                                 new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                             };
 
@@ -423,12 +423,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // also stop at the third scenario.
                     _varListe = new List<BT_DruckVarWert>
                                     {
-                                        new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)),
+                                        new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
                                         new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Stagnation)),
-                                        new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)),
-                                        new BT_DruckVarWert(@"Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)),
+                                        new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+                                        new BT_DruckVarWert(@"Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                                         new BT_DruckVarWert(@"Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
-                                        new BT_DruckVarWert(@"Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch))
+                                        new BT_DruckVarWert(@"Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                                     };
 
                     _druckInfo.VariablenListe = _varListe;
@@ -452,9 +452,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
-                            new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                            new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod,BT_ST_Szenario.Stagnation, i)),
-                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i))
+                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                         };
 
                         _druckInfo.VariablenListe.Add(new BT_DruckVarWert(@"Zeile" + i, _varListe));
@@ -476,12 +476,12 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _varListe = new List<BT_DruckVarWert>
                                     {
-                                        new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)),
+                                        new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
                                         new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Stagnation)),
-                                        new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)),
-                                        new BT_DruckVarWert(@"Proz_Z1", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Pessimistisch)),
+                                        new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+                                        new BT_DruckVarWert(@"Proz_Z1", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario1_1)),
                                         new BT_DruckVarWert(@"Proz_Z2", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Stagnation)),
-                                        new BT_DruckVarWert(@"Proz_Z3", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Optimistisch))
+                                        new BT_DruckVarWert(@"Proz_Z3", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario3_3))
                                     };
 
                     _druckInfo.VariablenListe = _varListe;
@@ -505,9 +505,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
-                            new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                            new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
-                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i))
+                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                         };
 
                         _druckInfo.VariablenListe.Add(new BT_DruckVarWert(@"Zeile" + i, _varListe));
@@ -538,9 +538,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _varListe = new List<BT_DruckVarWert>
                                     {
-                                        new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)),
+                                        new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
                                         new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Stagnation)),
-                                        new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)),
+                                        new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
                                     };
 
                     _druckInfo.VariablenListe = _varListe;
@@ -564,9 +564,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod,i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
-                            new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
+                            new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
-                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i))
+                            new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                         };
 
                         _druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, _varListe));

@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // Fund-linked products show four scenarios, including Extrem. The other two
                 // variants show only three scenarios.
-                List<BT_DruckVarWert> list = new List<BT_DruckVarWert> { new BT_DruckVarWert("Proz_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("Proz_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("Proz_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)), new BT_DruckVarWert("Proz_Z4", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Extrem)) };
+                List<BT_DruckVarWert> list = new List<BT_DruckVarWert> { new BT_DruckVarWert("Proz_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("Proz_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("Proz_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("Proz_Z4", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)) };
                 item.VariablenListe = list;
                 // Header and row blocks get hidden table of contents entries, so they are tracked
                 // without showing a title.
@@ -164,11 +164,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 for (int i = 1; i <= num3; i++)
                 {
                     List<BT_DruckVarWert> list2 = new List<BT_DruckVarWert>();
-                    list2.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Pessimistisch, null)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, i)));
+                    list2.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)));
                     list2.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, i)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, i)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z4", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Extrem, i)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z4", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i)));
                     List<BT_DruckVarWert> list3 = list2;
                     item.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i.ToString(), list3));
                 }
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // The investment bonus header carries both the total interest rates and the fund
                 // share rates, for three scenarios each.
-                List<BT_DruckVarWert> list5 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)), new BT_DruckVarWert("FondsZins_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)) };
+                List<BT_DruckVarWert> list5 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("FondsZins_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)) };
                 info3.VariablenListe = list5;
                 this.m_inhaltsverzeichnis.Add(info3.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
                 this.m_variantenListe.Add(info3);
@@ -206,13 +206,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
                     {
                         List<BT_DruckVarWert> list7 = new List<BT_DruckVarWert>();
-                        list7.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, j, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Pessimistisch, null)));
+                        list7.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, j, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
                         // Unlike the fund-linked table, these rows also include the guaranteed
                         // surrender value for the year.
                         list7.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, j)));
-                        list7.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, j)));
+                        list7.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, j)));
                         list7.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, j)));
-                        list7.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, j)));
+                        list7.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, j)));
                         list5 = list7;
                     }
                     info3.VariablenListe.Add(new BT_DruckVarWert("Zeile" + j.ToString(), list5));
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // The conventional header carries only the total interest rates for three
                 // scenarios.
-                List<BT_DruckVarWert> list9 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)) };
+                List<BT_DruckVarWert> list9 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)) };
                 info6.VariablenListe = list9;
                 this.m_inhaltsverzeichnis.Add(info6.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
                 this.m_variantenListe.Add(info6);
@@ -252,11 +252,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
                     {
                         List<BT_DruckVarWert> list11 = new List<BT_DruckVarWert>();
-                        list11.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, k, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Pessimistisch, null)));
+                        list11.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, k, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
                         list11.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, k)));
-                        list11.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, k)));
+                        list11.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, k)));
                         list11.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, k)));
-                        list11.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, k)));
+                        list11.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, k)));
                         list9 = list11;
                     }
                     info6.VariablenListe.Add(new BT_DruckVarWert("Zeile" + k.ToString(), list9));

@@ -145,10 +145,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The DAX keys map scenarios in this order: Proz3 is interest guarantee,
                         // Proz4 pessimistic, Proz1 optimistic, Proz2 maximum. The table blocks
                         // below use the order Z1 to Z4 instead.
-                        listeVar.Add(new BT_DruckVarWert("Proz3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)));
-                        listeVar.Add(new BT_DruckVarWert("Proz4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)));
-                        listeVar.Add(new BT_DruckVarWert("Proz1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)));
-                        listeVar.Add(new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum)));
+                        listeVar.Add(new BT_DruckVarWert("Proz3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)));
+                        listeVar.Add(new BT_DruckVarWert("Proz4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)));
+                        listeVar.Add(new BT_DruckVarWert("Proz1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)));
+                        listeVar.Add(new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)));
                         listeVar.Add(new BT_DruckVarWert("Stand", _mStandUeberschuss));
                         // A null cap is printed as 0 with two decimals, so the variable always has
                         // a value.
@@ -210,10 +210,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         variante = new BT_DruckInfo("3_B7b.16a") { VariantenNrInReport = 4120 };
                         listeVar = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                            new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                            new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                            new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                            new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                            new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                            new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                            new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                         };
 
                         if (prodEle.IstDaxRente())
@@ -244,12 +244,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                             // Rows are named "Zeile" plus the contract year, so numbering starts
                             // at Zeile0 or Zeile1 depending on the start year above.
@@ -270,9 +270,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // scenario.
                         listeVar = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                            new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                            new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+                            new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                            new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                            new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                         };
 
                         variante.VariablenListe = listeVar;
@@ -289,12 +289,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                             varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                         }
@@ -313,10 +313,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.10a") { VariantenNrInReport = 4102 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -333,12 +333,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierteBeitragsfreieVersicherungsumme(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamteBeitragsfreieVersicherungssumme(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -352,10 +352,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.10c") { VariantenNrInReport = 4104 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -370,12 +370,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -391,10 +391,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // Only this header adds the BT003_Z13 text variable.
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum)),
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
                                 new BT_DruckVarWert("BT003_Z13", LiefereTextVariableBT003_Z13(_prod))
                             };
 
@@ -412,12 +412,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -432,10 +432,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.1a") { VariantenNrInReport = 512 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -452,12 +452,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -472,10 +472,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.2a") { VariantenNrInReport = 514 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -494,11 +494,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 // four scenario totals.
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -516,10 +516,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.17a") { VariantenNrInReport = 4122 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                             };
 
                             if (prodEle.IstDaxRente())
@@ -546,12 +546,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierteRenteBeiBeitragsfreistellung(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -565,10 +565,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.17c") { VariantenNrInReport = 4124 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)), 
-                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)), 
-                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch)), 
-                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._4_Maximum))
+                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)), 
+                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), 
+                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), 
+                                new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                             };
                             if (prodEle.IstDaxRente())
                             {
@@ -588,12 +588,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario._4_Maximum, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                                new BT_DruckVarWert("WertGes_Z4", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -611,9 +611,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // column.
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -630,11 +630,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierteRenteBeiBeitragsfreistellung(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -648,9 +648,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.18c") { VariantenNrInReport = 4128 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -665,11 +665,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -684,12 +684,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.14a") { VariantenNrInReport = 4112 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -706,11 +706,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierteRenteBeiBeitragsfreistellung(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -727,12 +727,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.14c") { VariantenNrInReport = 4114 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -747,11 +747,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -769,9 +769,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.15a") { VariantenNrInReport = 4116 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -788,11 +788,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierteRenteBeiBeitragsfreistellung(_prod, i)), // BT003.B7b.Y2e
-                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -811,9 +811,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.15c") { VariantenNrInReport = 4118 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -829,11 +829,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -854,12 +854,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.12a") { VariantenNrInReport = 4108 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+                                new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -876,11 +876,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                 new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
                             };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -898,9 +898,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("3_B7b.13a") { VariantenNrInReport = 4110 };
                             listeVar = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch))
+                                new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                                new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
                             };
 
                             variante.VariablenListe = listeVar;
@@ -917,11 +917,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 var daxzeile = new List<BT_DruckVarWert>
                                 {
-                                    new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+                                    new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
                                     new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-                                    new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-                                    new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-                                    new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+                                    new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                                    new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                                    new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
                                 };
                                 varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
                             }
@@ -945,12 +945,12 @@ namespace SYRIVO.Net.BL.LebenDruck
 							variante = new BT_DruckInfo("3_B7b.7a") { VariantenNrInReport = 525 };
 							listeVar = new List<BT_DruckVarWert>
 							{
-								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch)),
-								new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-								new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-								new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+								new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+								new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+								new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
 							};
 
 							variante.VariablenListe = listeVar;
@@ -967,11 +967,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								var daxzeile = new List<BT_DruckVarWert>
 								{
-									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
 									new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
 								};
 								varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
 							}
@@ -989,9 +989,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 							variante = new BT_DruckInfo("3_B7b.8a") { VariantenNrInReport = 527 };
 							listeVar = new List<BT_DruckVarWert>
 							{
-								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch))
+								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
 							};
 
 							variante.VariablenListe = listeVar;
@@ -1008,11 +1008,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								var daxzeile = new List<BT_DruckVarWert>
 								{
-									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
 									new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
-									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i))
+									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i))
 								};
 								varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
 							}
@@ -1033,12 +1033,12 @@ namespace SYRIVO.Net.BL.LebenDruck
 							variante = new BT_DruckInfo("3_B7b.3a") { VariantenNrInReport = 516 };
 							listeVar = new List<BT_DruckVarWert>
 							{
-								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch)),
-								new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-								new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario._1_Pessimistisch)),
-								new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario._3_Optimistisch))
+								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
+								new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+								new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+								new BT_DruckVarWert("FondsZins_Z3",ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
 							};
 
 							variante.VariablenListe = listeVar;
@@ -1055,15 +1055,15 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								var daxzeile = new List<BT_DruckVarWert> 
 								{
-									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
 									new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
 									new BT_DruckVarWert( "RenteGar", GarantierteBeitragsfreieRenteBeiKuendigung(_prod, i)), 
-									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-									new BT_DruckVarWert("RenteGes_Z1",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-									new BT_DruckVarWert("RenteGes_Z2",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-									new BT_DruckVarWert("RenteGes_Z3",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario._3_Optimistisch, i))
+									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+									new BT_DruckVarWert("RenteGes_Z1",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario.Szenario2_2, i)),
+									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+									new BT_DruckVarWert("RenteGes_Z2",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario.Szenario1_1, i)),
+									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+									new BT_DruckVarWert("RenteGes_Z3",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario.Szenario3_3, i))
 								};
 								varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
 							}
@@ -1087,9 +1087,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 							variante = new BT_DruckInfo("3_B7b.4a") { VariantenNrInReport = 519 };
 							listeVar = new List<BT_DruckVarWert>
 							{
-								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._2_Zinsgarantie)),
-								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario._1_Pessimistisch)),
-								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario._3_Optimistisch))
+								new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+								new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+								new BT_DruckVarWert("GesZins_Z3",GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
 							};
 
 							variante.VariablenListe = listeVar;
@@ -1106,15 +1106,15 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								var daxzeile = new List<BT_DruckVarWert>
 								{
-									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario._2_Zinsgarantie, null)),
+									new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario2_2, null)),
 									new BT_DruckVarWert( "RueckGar", GarantierterRueckkaufswert(_prod, i)), 
 									new BT_DruckVarWert( "RenteGar", GarantierteBeitragsfreieRenteBeiKuendigung(_prod, i)), 
-									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-									new BT_DruckVarWert("RenteGes_Z1",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario._2_Zinsgarantie, i)),
-									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-									new BT_DruckVarWert("RenteGes_Z2",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario._1_Pessimistisch, i)),
-									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario._3_Optimistisch, i)),
-									new BT_DruckVarWert("RenteGes_Z3",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario._3_Optimistisch, i))
+									new BT_DruckVarWert("WertGes_Z1", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario2_2, i)),
+									new BT_DruckVarWert("RenteGes_Z1",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario.Szenario2_2, i)),
+									new BT_DruckVarWert("WertGes_Z2", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)),
+									new BT_DruckVarWert("RenteGes_Z2",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario.Szenario1_1, i)),
+									new BT_DruckVarWert("WertGes_Z3", GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)),
+									new BT_DruckVarWert("RenteGes_Z3",GesamteBeitragsfreieRenteBeiKuendigung(_prod, BT_ST_Szenario.Szenario3_3, i))
 								};
 								varianteAltersloseZeit.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daxzeile));
 							}

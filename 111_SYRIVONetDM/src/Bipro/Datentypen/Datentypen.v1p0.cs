@@ -118,8 +118,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         DurchschnittDu,
         [System.Runtime.Serialization.EnumMember(Value="DurchschnittlicheMarktentwicklung")]
         DurchschnittlicheMarktentwicklung,
-        [System.Runtime.Serialization.EnumMember(Value="Extrem")]
-        Extrem,
         [System.Runtime.Serialization.EnumMember(Value="Extremszenario")]
         Extremszenario,
         [System.Runtime.Serialization.EnumMember(Value="GarantieMitUeberschuss")]
@@ -128,8 +126,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Garantiefall,
         [System.Runtime.Serialization.EnumMember(Value="GarantierZuSchaetzen")]
         GarantierZuSchaetzen,
-        [System.Runtime.Serialization.EnumMember(Value="Garantiesatz")]
-        Garantiesatz,
         [System.Runtime.Serialization.EnumMember(Value="Garantiezins06")]
         Garantiezins06,
         [System.Runtime.Serialization.EnumMember(Value="Gehoben")]
@@ -196,14 +192,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         OHNEZins,
         [System.Runtime.Serialization.EnumMember(Value="Oberer")]
         Oberer,
-        [System.Runtime.Serialization.EnumMember(Value="Optimistisch")]
-        Optimistisch,
         [System.Runtime.Serialization.EnumMember(Value="OptimistischesSzenario")]
         OptimistischesSzenario,
         [System.Runtime.Serialization.EnumMember(Value="Other")]
         Other,
-        [System.Runtime.Serialization.EnumMember(Value="Pessimistisch")]
-        Pessimistisch,
         [System.Runtime.Serialization.EnumMember(Value="Pessimistisch_0")]
         Pessimistisch_0,
         [System.Runtime.Serialization.EnumMember(Value="PessimistischesSzenario")]
@@ -302,14 +294,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Zusatzszenario_50,
         [System.Runtime.Serialization.EnumMember(Value="_0_garantierterUeberschussanteil")]
         _0_garantierterUeberschussanteil,
-        [System.Runtime.Serialization.EnumMember(Value="_1_Pessimistisch")]
-        _1_Pessimistisch,
-        [System.Runtime.Serialization.EnumMember(Value="_2_Zinsgarantie")]
-        _2_Zinsgarantie,
-        [System.Runtime.Serialization.EnumMember(Value="_3_Optimistisch")]
-        _3_Optimistisch,
-        [System.Runtime.Serialization.EnumMember(Value="_4_Maximum")]
-        _4_Maximum,
         [System.Runtime.Serialization.EnumMember(Value="basisszenario")]
         basisszenario,
         [System.Runtime.Serialization.EnumMember(Value="bestenfalls")]
