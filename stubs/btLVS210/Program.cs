@@ -51,8 +51,8 @@
 //   years alone (0 where that capital is not positive), and per year j = 0.. of payment from the end of deferral to age 100,
 //   of the extended kinds, 109 (GarantierteMonatlicheIm_109) and 110 (GesamteMonatlicheRenteIm_110) the pension R and 237
 //   (GesamteAusgezahlteRenten_237) the pensions paid by the end of that year, 12R·(j+1); 8, 10, 110 and 237 like 137/134
-//   (HochrechnungszinsSatz and scenarios 1-4, the same course); a term life main tariff lv:Verlauf 7 and 8 (HochrechnungszinsSatz),
-//   its reserve S·(A(x+k, n-k) - P·ä(x+k, m-k)) in each year k = 0..n, 0 at the end;
+//   (HochrechnungszinsSatz and scenarios 1-4, the same course); a term life main tariff lv:Verlauf 7 and 8 (8 with HochrechnungszinsSatz
+//   and with scenarios 1-4), its reserve S·(A(x+k, n-k) - P·ä(x+k, m-k)) in each year k = 0..n, 0 at the end;
 // - a disability main tariff whose surpluses accumulate with interest (lv:UeberschussverwendungVorLeistung 00):
 //   lv:Verlauf ArtID 7 (GarantierterRueckkaufswert_7), its reserve (the single premium of the rest of the cover less the
 //   net premiums still due) in each year k = 0..n from Beginn, 0 at the end, which an SGU's screen output reads as the
@@ -308,7 +308,7 @@ namespace BtLvs210
                     kapital = tarif.Art == "Kapital" ? Verlauf("5", beginn.AddYears(tarif.Dauer), 1, (decimal)leistung) : tarif.Kapitalverlauf(beginn, leistung);
                 // A term life main tariff: its surrender value, the reserve, guaranteed (7) and total (8, no surplus).
                 if (tarif.Art == "Risiko" && haupt)
-                    rueckkauf = new[] { null, "HochrechnungszinsSatz" }.Select((szenario, i) => Szenario(Verlauf(i == 0 ? "7" : "8", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2)), szenario)).ToList();
+                    rueckkauf = new[] { null, "HochrechnungszinsSatz", "1", "2", "3", "4" }.Select((szenario, i) => Szenario(Verlauf(i == 0 ? "7" : "8", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2)), szenario)).ToList();
                 if (tarif.Art == "Risiko" && todesfall == null)
                     todesfall = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "11"), Enumerable.Range(1, 12 * tarif.Dauer).Select(m =>
                         new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
