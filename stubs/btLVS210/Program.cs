@@ -189,6 +189,9 @@ namespace BtLvs210
             Func<XElement, bool> istHaupt = e => e.Element(Lv + "IstHauptversicherung")?.Value == "true";
             // The premium waiver B: a rider whose lv:Art is Beitragsbefreiung (111 BT_ArbeitskraftAbsicherung.IstBuzB).
             Func<XElement, bool> istBefreiung = e => !istHaupt(e) && (string)e.Element(Lv + "Art") == "Beitragsbefreiung";
+            var befreiungEp = produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(istBefreiung);
+            // B's net premium per month for a monthly benefit of 1, with the payment mode's loading.
+            Func<double> befreiungJeEinheit = () => Tarifwerte.Lies(dok, befreiungEp, produkt, beginn).JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12;
             // An entered instalment as the yearly net premium: a net premium (02) is the net instalment itself, without the gross loading.
             Func<decimal, double> vorgabeNettoJahr = rate => beitragArt == "02" ? RateZuJahr((double)rate, zahlweise) : (RateZuJahr((double)rate, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
             // With the premium as target the main tariff comes last but B: it gets what the riders leave of the entered premium.
@@ -240,10 +243,9 @@ namespace BtLvs210
                     // With B (priced last) a product's total is shared with B: the main tariff's instalment m leaves B its premium for the
                     // benefit m + S (S the riders' gross instalments); B's premium is affine in its benefit, so m + B(m + S) = vorgabe is
                     // solved for m (net: the main tariff's gross is 1.08·m + its costs).
-                    var befreiungEp = produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(istBefreiung);
                     if (befreiungEp != null && beitragArt != "05" && eigenerBeitrag == null && zahlweise != 6 && vorgabe > 0)
                     {
-                        double c = Tarifwerte.Lies(dok, befreiungEp, produkt, beginn).JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12, f = (1 + Zuschlag(zahlweise)) / Raten(zahlweise);
+                        double c = befreiungJeEinheit(), f = (1 + Zuschlag(zahlweise)) / Raten(zahlweise);
                         decimal anteil = Math.Round((decimal)(((double)vorgabe.Value - c * (beitragArt == "02" ? 1 : 1.08) * (double)summeBrutto - 10 * f * (beitragArt == "02" ? c : 1)) / (1 + 1.08 * c)), 2);
                         befreiungVorgabe = anteil > 0 ? vorgabe - anteil : null;
                         vorgabe = anteil;
@@ -285,8 +287,7 @@ namespace BtLvs210
                 // is that of the disability cover, the riders' S and B's, the most the disability cover may take of the total: m = S + B(m + S).
                 if (buRenteVorgabe && haupt && leistung <= 0 && einheitsBeitrag > 0)
                 {
-                    var befreiungsTarif = produkt.Elements(Tarif + "Elementarprodukt").Where(istBefreiung).Select(e => Tarifwerte.Lies(dok, e, produkt, beginn)).FirstOrDefault(t => t != null);
-                    double c = zahlweise == 6 || befreiungsTarif == null ? 0 : 1.08 * befreiungsTarif.JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12;
+                    double c = zahlweise == 6 || befreiungEp == null ? 0 : 1.08 * befreiungJeEinheit();
                     vorgabeNetto = vorgabeNettoJahr(Math.Round((decimal)(((double)summeBrutto * (1 + c) + (c > 0 ? 10 * (1 + Zuschlag(zahlweise)) / Raten(zahlweise) : 0)) / (1 - c)), 2));
                     leistung = Math.Floor(vorgabeNetto / einheitsBeitrag);
                 }
