@@ -39,8 +39,8 @@ namespace SYRIVO.Net.BL.Kranken
                     int alter = BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, tarif.TarifID);
                     BT_BTRG.Rabatt rabatt = ErmittleRabatt(tarif);
 
-                    // Column index for the premium tables: 1 for male, 0 for all other values.
-                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
+                    // Column index for the premium tables: 0 for male, 1 for all other values.
+                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
 
                     double anteilBeitrag;
 
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.Kranken
                     DateTime? produktDate = _produkt.Beginn_DateTime;
                     int alter = BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, _tarif.TarifID);
                     BT_BTRG.Rabatt rabatt = ErmittleRabatt(_tarif);
-                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
+                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
                     double beitragsSatz = livo.Beitrag(BT_Tarif.KV_TARIFE.Bonus7Selbstbeteiligung.ToString(), geschlechtIndex, alter, rabatt, true, _versbeginn: _tarif.Beginn_DateTime);
                     // The minimum for a desired premium is 2.5 times the same
                     // Bonus7Selbstbeteiligung rate, rounded up. For example, 2.5 * 1.2 = 3.0 gives
