@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.Kranken
             #endregion
 
             #region Anwartschaft
-            if (_tar.AnwartschaftID == BT_ST_Anwartschaft.BeitragsfreieAnwartschaft)
+            if (_tar.AnwartschaftID == BT_ST_Anwartschaft.GrosseAnwartschaft_2)
             {
                 beitrag.Prozentsatz = Convert.ToDecimal(btrg.Beitrag(_tar.TarifID, _gsex, alter, rabatt, _vollvers, _tar.Beginn_DateTime, "Anwartschaft"));
             }

@@ -766,8 +766,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		ST_ANW_50,
 		[System.Runtime.Serialization.EnumMember(Value="Leer")]
 		Leer,
-		[System.Runtime.Serialization.EnumMember(Value="BeitragsfreieAnwartschaft")]
-		BeitragsfreieAnwartschaft,
 		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
 		mitAnwartschaft,
 		Voraussetzung_Nicht_Gegeben = 7,
