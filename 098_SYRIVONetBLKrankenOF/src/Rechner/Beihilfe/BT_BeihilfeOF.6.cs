@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             else
             {
                 // This reads the reservation state of the product before the soldier changes
-                // below, for use in the Voraussetzung_Nicht_Gegeben checks.
+                // below, for use in the KeineAnwartschaft_0 checks.
                 BT_AnwartschaftInfo ohneAnwartschaftInfo = BT_AnwartschaftInfo.Create(krankenprodukt);
                 // Soldat, Polizist Zahn80 Anwartschaft 
                 if (person.IstSoldatBgsBundespolizist() && krankenprodukt.HatZEP80())
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                         auswahlAnwartschaft.AuswahlListe = BT_AnwartschaftInfo.Liste(person, krankenprodukt).ToList();
                         auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
                     }
-                    if ((ohneAnwartschaftInfo != null) && ohneAnwartschaftInfo.Anwartschaft == BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben)
+                    if ((ohneAnwartschaftInfo != null) && ohneAnwartschaftInfo.Anwartschaft == BT_ST_Anwartschaft.KeineAnwartschaft_0)
                     {
                         BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KleineAnwartschaft.Text);
                     }
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                         // reservation to the product when it raises the default.
                         BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KleineAnwartschaft.Text);
                     }
-                    if ((ohneAnwartschaftInfo != null) && ohneAnwartschaftInfo.Anwartschaft == BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben)
+                    if ((ohneAnwartschaftInfo != null) && ohneAnwartschaftInfo.Anwartschaft == BT_ST_Anwartschaft.KeineAnwartschaft_0)
                     {
                         BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KleineAnwartschaft.Text);
                     }
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // This is read again after all the product changes above. The per-tariff fields appear
             // only if a reservation is possible.
             BT_AnwartschaftInfo info = BT_AnwartschaftInfo.Create(krankenprodukt);
-            if ((info != null) && (info.Anwartschaft != BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben))
+            if ((info != null) && (info.Anwartschaft != BT_ST_Anwartschaft.KeineAnwartschaft_0))
             {
                 // The first base tariff found wins, in this priority: BeihilfeKlinik, then
                 // Beihilfe, then BeihilfeBest, then Ausbildung. The result may be null.
@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     {
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }
-                    else if (beihilfe != null && beihilfe.AnwartschaftID != BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben && ohneAnwartschaft)
+                    else if (beihilfe != null && beihilfe.AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0 && ohneAnwartschaft)
                         beihilfeStationaerAnwartschaft.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
                     beihilfeStationaerAnwartschaft.AddTo(gruppieren, krankenprodukt, GetWertProduktObj, SetWertProduktObj, false);
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 {
                     BT_ErfassungsfeldInfo<bool?> beihilfeErgaenzungAnwartschaft = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("BeihilfeErgaenzungAnwartschaft", "Ergänzungstarif (" + beihilfeErgaenz + ")");
                     beihilfeErgaenzungAnwartschaft.StandardWert = true;
-                    if (beihilfe != null && beihilfe.AnwartschaftID != BT_ST_Anwartschaft.Voraussetzung_Nicht_Gegeben && ohneAnwartschaft)
+                    if (beihilfe != null && beihilfe.AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0 && ohneAnwartschaft)
                         beihilfeErgaenzungAnwartschaft.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
                     beihilfeErgaenzungAnwartschaft.AddTo(gruppieren, krankenprodukt, GetWertProduktObj, SetWertProduktObj, false);

@@ -768,7 +768,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Leer,
 		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
 		mitAnwartschaft,
-		Voraussetzung_Nicht_Gegeben = 7,
 	}
 	
 	[System.Serializable()]
