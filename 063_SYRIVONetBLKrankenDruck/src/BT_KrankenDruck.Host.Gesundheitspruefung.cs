@@ -273,9 +273,9 @@ namespace SYRIVO.Net.BL.KrankenDruck
         private static string ErzeugeAnwartschaftText(BT_Tarif tarif)
         {
             // An empty string is returned when there is no tariff or no waiting-period ID, or when
-            // the ID is 0; ST_ANW_50 gives the "gr." note and every other value gives the "kl."
+            // the ID is 0; GrosseAnwartschaft_2 gives the "gr." note and every other value gives the "kl."
             // note.
-            return (tarif == null || !tarif.AnwartschaftID.HasValue || tarif.AnwartschaftID == 0) ? string.Empty : (tarif.AnwartschaftID == BT_ST_Anwartschaft.ST_ANW_50 ? "gr. AwV " : "kl. AwV ");
+            return (tarif == null || !tarif.AnwartschaftID.HasValue || tarif.AnwartschaftID == 0) ? string.Empty : (tarif.AnwartschaftID == BT_ST_Anwartschaft.GrosseAnwartschaft_2 ? "gr. AwV " : "kl. AwV ");
         }
 
         /// <summary>

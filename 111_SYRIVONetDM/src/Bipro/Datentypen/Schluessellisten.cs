@@ -762,8 +762,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
 		GrosseAnwartschaft_2 = 2,
-		[System.Runtime.Serialization.EnumMember(Value="ST_ANW_50")]
-		ST_ANW_50,
 		[System.Runtime.Serialization.EnumMember(Value="Leer")]
 		Leer,
 		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
