@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // If the product has no basic-pension annuity, it may still be null here.
             if (elementarProdukt.BasisRenteDaten != null)
             {
-                if (elementarProdukt.BasisRenteDaten.Beitragsart == BT_ST_Steuerfinanziert.NichtSteuerfinanziert)
+                if (elementarProdukt.BasisRenteDaten.Beitragsart == BT_ST_Steuerfinanziert.Steuerfinanziert)
                 {
                     throw new InvalidDataException("interner Fehler in SteuerRechnerBasis.CalcBreakEven(..): Break-Even-Point bei steuerfinanzierter Basis-Rente nicht berechenbar");
                 }
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             //L110 ermitteln 
             BT_Verlauf verlauf = lebenProdukt.Verlauf.FirstOrDefault(verl => (verl.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110
-                                                                          && verl.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
+                                                                          && verl.UeberschussSatzTyp == BT_ST_Szenario.Szenario2_2));
             if (verlauf == null || !verlauf.Verlaufseintrag.Any())
                 throw new InvalidDataException("interner Fehler: SteuerRechnerBasis.CalcBreakEven(..) benötigt Leben-Produkt mit Verlauf 110 (Gesamte monatliche Rente im Rentenbezug)");
 
@@ -335,9 +335,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         // The taxable amount is never negative, so no year produces a negative
                         // tax.
                         decimal besteuertAnnosRente = Math.Max(0M, jahresRente - grundFreibetrag - grv);
-                        // Throws if AngenommenerSteuersatzImAlter is not set. The rate is a
+                        // Without AngenommenerSteuersatzImAlter (Grundtabelle) the default rate. The rate is a
                         // percentage, hence the factor 0.01.
-                        decimal ersparteSteuer = Math.Round(besteuertAnnosRente * kunde.Einkommenssteuer.AngenommenerSteuersatzImAlter.Value * 0.01M, 2);
+                        decimal ersparteSteuer = Math.Round(besteuertAnnosRente * (kunde.Einkommenssteuer.AngenommenerSteuersatzImAlter ?? DefaultGrenzsteuersatz) * 0.01M, 2);
                         decimal jahresrenteNachSteuer = jahresRente - ersparteSteuer;
                         // Despite its name, this adds up net pensions after tax, not tax savings.
                         summeErsparteSteuer += jahresrenteNachSteuer;

@@ -49,8 +49,8 @@
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8) the capital K(k), 9 (GarantierteBeitragsfreie_9)
 //   and 10 (GesamteBeitragsfreieNach_10) the monthly pension bought at the end of deferral by the premiums of the first k
 //   years alone (0 where that capital is not positive), and per year j = 0.. of payment from the end of deferral to age 100,
-//   of the extended kinds, 109 (GarantierteMonatlicheIm_109) the pension R and 237 (GesamteAusgezahlteRenten_237) the
-//   pensions paid by the end of that year, 12R·(j+1); 8, 10 and 237 like 137/134
+//   of the extended kinds, 109 (GarantierteMonatlicheIm_109) and 110 (GesamteMonatlicheRenteIm_110) the pension R and 237
+//   (GesamteAusgezahlteRenten_237) the pensions paid by the end of that year, 12R·(j+1); 8, 10, 110 and 237 like 137/134
 //   (HochrechnungszinsSatz and scenarios 1-4, the same course); a term life main tariff lv:Verlauf 7 and 8 (8 with HochrechnungszinsSatz
 //   and with scenarios 1-4), its reserve S·(A(x+k, n-k) - P·ä(x+k, m-k)) in each year k = 0..n, 0 at the end;
 // - a disability main tariff whose surpluses accumulate with interest (lv:UeberschussverwendungVorLeistung 00):
@@ -384,9 +384,10 @@ namespace BtLvs210
                 var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
                 var rueckkaufswert = Verlauf("8", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k));
                 var beitragsfrei = Verlauf("10", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k));
+                var rentenbezug = Verlauf("110", beginn.AddYears(rente.Dauer), bezug, (decimal)renteMonatlich, erweitert());
                 var ausgezahlt = Verlauf("237", beginn.AddYears(rente.Dauer), bezug, k => (decimal)(12 * renteMonatlich * (k + 1)), erweitert());
                 foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
-                    foreach (var muster in new[] { gesamtkapital, monatsrente, rueckkaufswert, beitragsfrei, ausgezahlt })
+                    foreach (var muster in new[] { gesamtkapital, monatsrente, rueckkaufswert, beitragsfrei, rentenbezug, ausgezahlt })
                         produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Szenario(new XElement(muster), szenario));
             }
         }
