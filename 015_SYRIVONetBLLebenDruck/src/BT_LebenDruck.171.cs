@@ -507,7 +507,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 }
                             }
                             else
-                                if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.AufwandsUndLeistungsrechnung).ToString()))
+                                if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.AufwandsLeistungsrechnung).ToString()))
                                 {
                                     // Only Zulagenrente and Basisrente get content for the cost
                                     // and benefit calculation. For any other product this template

@@ -585,7 +585,6 @@ namespace SYRIVO.Net.BL.Basis
             GN_056,
             Gesundheitsfragen,
             Abgeltungssteuer,
-            AufwandsUndLeistungsrechnung,
             DarlehensRechner,
             DatenschutzInfoKV,
             DokumenteDauerzulage,
