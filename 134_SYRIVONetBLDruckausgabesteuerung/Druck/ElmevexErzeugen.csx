@@ -102,6 +102,18 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "0_D1.2:", "3_D1:Werbename", "3_D3:Versorger", "B007D3.1a:", "B007D3.1b:", "B007D3.1c:", "B007D3.1d:", "B007D3a.1:",
         "BT000D001:", "BT000D002:", "BT000D2.1:", "BT000D4.1:", "BT004D3.1:", "BT004D6.2:", "BT007D5.1:", "D.BUZ1.2a:BT005_Z5",
         "D.BUZ1.2b:" } },
+    { "BT_Leben_F.elmevex", new[] {
+        // Aufwands- und Leistungsrechnung der Basisrente (015 BT_LebenDruck.8.cs): Name, Steuerdaten (ledig, Ehegatte), Steuerersparnis
+        // je Jahr und gesamt (1: nicht steuerfinanziert, 2: steuerfinanziert), Versorgung im Alter je Berufsstand (B002F2.1-10),
+        // Steuersatz, Break-Even-Point (2_F4.1) und Hinweis (161 B001F1d.1).
+        "BT000F001:VN", "2_F1.1:BT002_F.Z5,Einkommen,BT002_F.Z8,SteuerwirksameBtrg,BT001_Z14,BT002_Z1,BT002_F.Z6",
+        "2_F1b.1:BT002_F.Z5,2VP,Einkommen,BT002_F.Z8,SteuerwirksameBtrg,BT001_Z14,BT002_F.Z6", "2_F1a.1a:", "2_F1a.2a:",
+        "2_F1a.1b:Jahr;Steuerersparnis;EBNachSteuer;Eigenbeitrag", "2_F1a.1c:Jahr;Steuerersparnis;EBNachSteuer;Eigenbeitrag",
+        "2_F1a.2b:Jahr;Steuerersparnis;EBNachSteuer;SparOhne;SparBasis;BtrgBasis",
+        "2_F1a.2c:Jahr;Steuerersparnis;EBNachSteuer;SparOhne;SparBasis;BtrgBasis",
+        "B002F3.1:BT002_Z5,Proz", "2_F4.1:Endalter,Jahren,Nettobeitraege", "B001F1d.1:BT001_Z21,BT001_Z20" }.Concat(
+        System.Linq.Enumerable.Range(1, 10).Select(i => "B002F2." + i + ":TextN,RenteGRV,RenteGRV_o,RenteZulage,GarRente,UebRente,GesVorSteuer,"
+            + "EStG,Sozial,Netto,GesVorSteuer_o,EStG_o,Sozial_o,Netto_o,Sonst,Sonst_o,Privat,Privat_o,Betrieb,Betrieb_o,BT001_Z13")).ToArray() },
     { "BT_Leben_VVG.elmevex", new[] {
         "P_Kopf:Angebot,Produkt",
         "AV_Kopf:Angebot",
