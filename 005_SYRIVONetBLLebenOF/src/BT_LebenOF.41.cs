@@ -101,9 +101,8 @@ namespace SYRIVO.Net.BL.LebenOF
 				case "Pflegeoption":
 			   {
 					Boolean? b = Voreinstellungsdaten.PflegeOption;
-					// The care option is read only when the preset data switches it on explicitly.
-					// A null or false preset gives null, not false.
-					if (b != null && b == true && hv != null)
+					// The care option is read once the preset data holds a choice; a null preset gives null.
+					if (b != null && hv != null)
 					{
 						return hv.HatPflegeoption();
 					}

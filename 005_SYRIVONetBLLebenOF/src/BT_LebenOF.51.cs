@@ -81,9 +81,7 @@ namespace SYRIVO.Net.BL.LebenOF
             //es muss auch für den Antrag gesetzt werden
             if (Voreinstellungsdaten != null)
             {
-                // The preset value is cleared so the application does not later reapply its own
-                // care option over the one set on the product.
-                Voreinstellungsdaten.PflegeOption = null;
+                Voreinstellungsdaten.PflegeOption = _wert;
             }
         }
 

@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         //gepflegt:OK
         //
         //------------------------------------------------------------------------------
-        public static BT_ProduktlinieInfo DaxRenteMitPflegeoption { get { return new BT_ProduktlinieInfo("DAX®-Rente mit Pflegeoption", new[] { BT_ST_Produktattribut.L_PrivateRente, BT_ST_Produktattribut.L_KonventionelleRente }, new[] { BT_ST_WeiteresProduktAttribut.L_Pflegeoption, BT_ST_WeiteresProduktAttribut.L_DaxRente }); } }
+        public static BT_ProduktlinieInfo DaxRenteMitPflegeoption { get { return new BT_ProduktlinieInfo("DAX®-Rente mit Pflegeoption", new[] { BT_ST_Produktattribut.L_PrivateRente, BT_ST_Produktattribut.L_KonventionelleRente }, new[] { BT_ST_WeiteresProduktAttribut.Pflegeoption, BT_ST_WeiteresProduktAttribut.L_DaxRente }); } }
 
         //------------------------------------------------------------------------------
         //gepflegt:OK
@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         //gepflegt:OK
         //
         //------------------------------------------------------------------------------
-        public static BT_ProduktlinieInfo InvestGarantMitPflegeoptionPrivatRente { get { return new BT_ProduktlinieInfo("InvestGarant mit Pflegeoption", new[] { BT_ST_Produktattribut.L_PrivateRente, BT_ST_Produktattribut.NeueLinie, BT_ST_Produktattribut.L_KonventionellKapitalanlage }, new[] { BT_ST_WeiteresProduktAttribut.L_InvestGarant, BT_ST_WeiteresProduktAttribut.L_Pflegeoption }); } }
+        public static BT_ProduktlinieInfo InvestGarantMitPflegeoptionPrivatRente { get { return new BT_ProduktlinieInfo("InvestGarant mit Pflegeoption", new[] { BT_ST_Produktattribut.L_PrivateRente, BT_ST_Produktattribut.NeueLinie, BT_ST_Produktattribut.L_KonventionellKapitalanlage }, new[] { BT_ST_WeiteresProduktAttribut.L_InvestGarant, BT_ST_WeiteresProduktAttribut.Pflegeoption }); } }
 
         //------------------------------------------------------------------------------
         //gepflegt:OK
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         //gepflegt:OK
         //
         //------------------------------------------------------------------------------
-        public static BT_ProduktlinieInfo KonventionellMitPflegeoptionPrivat { get { return new BT_ProduktlinieInfo("Konventionell mit Pflegeoption", new[] { BT_ST_Produktattribut.L_PrivateRente, BT_ST_Produktattribut.L_KonventionelleRente }, new[] { BT_ST_WeiteresProduktAttribut.L_Pflegeoption }); } }
+        public static BT_ProduktlinieInfo KonventionellMitPflegeoptionPrivat { get { return new BT_ProduktlinieInfo("Konventionell mit Pflegeoption", new[] { BT_ST_Produktattribut.L_PrivateRente, BT_ST_Produktattribut.L_KonventionelleRente }, new[] { BT_ST_WeiteresProduktAttribut.Pflegeoption }); } }
 
         #endregion
 
@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         //gepflegt:OK
         //
         //------------------------------------------------------------------------------
-        public static BT_ProduktlinieInfo InvestGarantMitPflegeOptionBasisRente { get { return new BT_ProduktlinieInfo("InvestGarant mit Pflegeoption", new[] { BT_ST_Produktattribut.L_BasisRente, BT_ST_Produktattribut.NeueLinie, BT_ST_Produktattribut.L_KonventionellKapitalanlage }, new[] { BT_ST_WeiteresProduktAttribut.L_InvestGarant, BT_ST_WeiteresProduktAttribut.L_Pflegeoption }); } }
+        public static BT_ProduktlinieInfo InvestGarantMitPflegeOptionBasisRente { get { return new BT_ProduktlinieInfo("InvestGarant mit Pflegeoption", new[] { BT_ST_Produktattribut.L_BasisRente, BT_ST_Produktattribut.NeueLinie, BT_ST_Produktattribut.L_KonventionellKapitalanlage }, new[] { BT_ST_WeiteresProduktAttribut.L_InvestGarant, BT_ST_WeiteresProduktAttribut.Pflegeoption }); } }
         #endregion
 
         #region Private Rente-BieneMaja

@@ -1016,8 +1016,6 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         L_DaxRente,
         [System.Runtime.Serialization.EnumMember(Value="L_InvestGarant")]
         L_InvestGarant,
-        [System.Runtime.Serialization.EnumMember(Value="L_Pflegeoption")]
-        L_Pflegeoption,
         [System.Runtime.Serialization.EnumMember(Value="L_VerteilteKosten")]
         L_VerteilteKosten,
         [System.Runtime.Serialization.EnumMember(Value="MitBeiFall")]
