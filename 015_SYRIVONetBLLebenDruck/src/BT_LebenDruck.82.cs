@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert(@"Proz_Z1",
                                             ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                         new BT_DruckVarWert(@"Proz_Z2", 
-                                            ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
+                                            ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                         new BT_DruckVarWert(@"Proz_Z3", 
                                             ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                         new BT_DruckVarWert(@"Proz_Z4", 
@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 548,
                     Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                    ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                    ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
                 
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                            new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
+                            new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
                             new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                             new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                         };
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Proz_Z1",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                             new BT_DruckVarWert(@"Proz_Z2", 
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                             new BT_DruckVarWert(@"Proz_Z3",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                             new BT_DruckVarWert(@"Proz_Z4",
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenNrInReport = 546,
                             Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                            ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                            ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                             VariablenListe = new List<BT_DruckVarWert>()
                         };
 
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                                new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
+                                new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
                                 new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                                 new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                             };
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Proz_Z1",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                             new BT_DruckVarWert(@"Proz_Z2", 
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                             new BT_DruckVarWert(@"Proz_Z3",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                             new BT_DruckVarWert(@"Proz_Z4",
@@ -329,7 +329,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenNrInReport = 536,
                             Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                            ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                            ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                             VariablenListe = new List<BT_DruckVarWert>()
                         };
                         
@@ -340,7 +340,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                                new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
+                                new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
                                 new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                                 new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                             };
@@ -367,7 +367,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Proz_Z1",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                             new BT_DruckVarWert(@"Proz_Z2", 
-                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
+                                                ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                             new BT_DruckVarWert(@"Proz_Z3",
                                                 ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                             new BT_DruckVarWert(@"Proz_Z4",
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenNrInReport = 538,
                             Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                            ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                            ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                             VariablenListe = new List<BT_DruckVarWert>()
                         };
 
@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                                new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
+                                new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
                                 new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i)),
                                 new BT_DruckVarWert(@"WertGes_Z4", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.DorleriaFinanzTarifoptimistisch, i))
                             };
@@ -424,10 +424,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _varListe = new List<BT_DruckVarWert>
                                     {
                                         new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
-                                        new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Stagnation)),
+                                        new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
                                         new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
                                         new BT_DruckVarWert(@"Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
-                                        new BT_DruckVarWert(@"Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Stagnation)),
+                                        new BT_DruckVarWert(@"Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                                         new BT_DruckVarWert(@"Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                                     };
 
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 544,
                         Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                        ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                        ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
 
@@ -453,7 +453,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                            new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod,BT_ST_Szenario.Stagnation, i)),
+                            new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod,BT_ST_Szenario.Szenario2_2, i)),
                             new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                         };
 
@@ -477,10 +477,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _varListe = new List<BT_DruckVarWert>
                                     {
                                         new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
-                                        new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Stagnation)),
+                                        new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
                                         new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
                                         new BT_DruckVarWert(@"Proz_Z1", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario1_1)),
-                                        new BT_DruckVarWert(@"Proz_Z2", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Stagnation)),
+                                        new BT_DruckVarWert(@"Proz_Z2", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario2_2)),
                                         new BT_DruckVarWert(@"Proz_Z3", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario3_3))
                                     };
 
@@ -495,7 +495,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 540,
                         Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                        ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                        ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
 
@@ -506,7 +506,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                            new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
+                            new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
                             new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                         };
 
@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _varListe = new List<BT_DruckVarWert>
                                     {
                                         new BT_DruckVarWert(@"GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
-                                        new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Stagnation)),
+                                        new BT_DruckVarWert(@"GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
                                         new BT_DruckVarWert(@"GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
                                     };
 
@@ -554,7 +554,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 542,
                         Abstand = BT_BausteinAbstand.BausteinEinenZeilenabstand,
-                        ZusatzInfo = BT_BausteinZusatzInfo.BausteinSilben,
+                        ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
 
@@ -565,7 +565,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod,i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario1_1, i)),
-                            new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
+                            new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario2_2, i)),
                             new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Szenario3_3, i))
                         };
 

@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // number of entries.
                 BT_Verlauf verlauf1 = _hvProd.Verlauf.FirstOrDefault(p =>
                                             p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148 &&
-                                            p.UeberschussSatzTyp == BT_ST_Szenario.US2);
+                                            p.UeberschussSatzTyp == BT_ST_Szenario.Szenario2_2);
                 // If no US2 entry exists, the count stays 0 and becomes -1 below. All three row
                 // loops then run zero times and the tables are added with an empty variable list.
                 if (verlauf1 != null)
@@ -143,10 +143,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // rates.
                     variablenListe = new List<BT_DruckVarWert>
 									{
-										new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US1)),
-                                        new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US2)),
-                                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US3)),
-										new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US4))
+										new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario1_1)),
+                                        new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario2_2)),
+                                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario3_3)),
+										new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario4_4))
 									 };
                     templateD.VariablenListe = variablenListe;
                     m_inhaltsverzeichnis.Add(templateD.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 833,
                         Abstand = BT_BausteinAbstand._21mm,
-                        ZusatzInfo = BT_BausteinZusatzInfo._283_2_8_tabellen_wissenad,
+                        ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
                     // Rows run from index 1 to anzVerlaufszeilen - 1. For example, 12 entries give
@@ -170,11 +170,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         variablenListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, idxy, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148,BT_ST_Szenario.US1)),
-                            new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US1, idxy)),
-                            new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US2, idxy)),
-                            new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US3, idxy)),
-                            new BT_DruckVarWert("WertGes_Z4", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US4, idxy))
+                            new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, idxy, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148,BT_ST_Szenario.Szenario1_1)),
+                            new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario1_1, idxy)),
+                            new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario2_2, idxy)),
+                            new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario3_3, idxy)),
+                            new BT_DruckVarWert("WertGes_Z4", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario4_4, idxy))
                         };
                         // Each row is nested as a list-valued variable named "Zeile" plus the
                         // index, so the template must provide placeholders for that naming scheme.
@@ -198,10 +198,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // US1 and US2. This order differs from the Proz variables above, so the
                     // template placeholders must follow this mapping.
                     variablenListe = new List<BT_DruckVarWert> {
-												new BT_DruckVarWert("A3_Z1", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.US3)),
-                                                new BT_DruckVarWert("A3_Z2", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US4)),
-                                                new BT_DruckVarWert("A3_Z3", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.US1)),
-												new BT_DruckVarWert("A3_Z4", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.US2)),
+												new BT_DruckVarWert("A3_Z1", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario3_3)),
+                                                new BT_DruckVarWert("A3_Z2", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario4_4)),
+                                                new BT_DruckVarWert("A3_Z3", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario1_1)),
+												new BT_DruckVarWert("A3_Z4", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Szenario2_2)),
                                                 new BT_DruckVarWert("A3_Z14", _mStandUeberschuss) };
 
                     // 'E' selects the text block without anticipated surplus participation; any
@@ -245,12 +245,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // The invest-bonus variant needs both the total interest rates and the fund
                     // share percentages, each for US1 to US3.
                     variablenListe = new List<BT_DruckVarWert> {
-												new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.US1)),
-                                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.US2)),
-                                                new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.US3)),
-                                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US1)),
-                                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US2)),
-                                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.US3)) };
+												new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.Szenario1_1)),
+                                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.Szenario2_2)),
+                                                new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.Szenario3_3)),
+                                                new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario1_1)),
+                                                new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario2_2)),
+                                                new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_hvProd,BT_ST_Szenario.Szenario3_3)) };
                     templateD.VariablenListe = variablenListe;
                     m_inhaltsverzeichnis.Add(templateD.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                     {
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 835,
                         Abstand = BT_BausteinAbstand._21mm,
-                        ZusatzInfo = BT_BausteinZusatzInfo._283_2_8_tabellen_wissenad,
+                        ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
                     // The conventional tables add the guaranteed paid-up sum as a column
@@ -272,11 +272,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     for (int idxy = 1; idxy < anzVerlaufszeilen; idxy++)
                     {
                         variablenListe = new List<BT_DruckVarWert>
-                        {		new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, idxy, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148,BT_ST_Szenario.US1)),
+                        {		new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, idxy, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148,BT_ST_Szenario.Szenario1_1)),
                               new BT_DruckVarWert("GarKapital", GarantierteBeitragsfreieVersicherungsumme(_hvProd, idxy)),
-                              new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US1, idxy)),
-                              new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US2, idxy)),
-                              new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US3, idxy))
+                              new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario1_1, idxy)),
+                              new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario2_2, idxy)),
+                              new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario3_3, idxy))
                         };
                         templateD.VariablenListe.Add(new BT_DruckVarWert("Zeile" + idxy, variablenListe));
                     }
@@ -347,9 +347,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Same interest-rate variables as the invest-bonus branch, but without fund
                     // share percentages.
                     variablenListe = new List<BT_DruckVarWert> {
-												new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.US1)),
-                                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.US2)),
-                                                new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_hvProd, BT_ST_Szenario.US3))
+												new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.Szenario1_1)),
+                                                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_hvProd,BT_ST_Szenario.Szenario2_2)),
+                                                new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_hvProd, BT_ST_Szenario.Szenario3_3))
                     };
                     templateD.VariablenListe = variablenListe;
                     m_inhaltsverzeichnis.Add(templateD.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
@@ -364,18 +364,18 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 837,
                         Abstand = BT_BausteinAbstand._21mm,
-                        ZusatzInfo = BT_BausteinZusatzInfo._283_2_8_tabellen_wissenad,
+                        ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
                     for (int idxy = 1; idxy < anzVerlaufszeilen; idxy++)
                     {
                         variablenListe = new List<BT_DruckVarWert>
                         {
-                              new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, idxy, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148,BT_ST_Szenario.US1)),
+                              new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, idxy, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148,BT_ST_Szenario.Szenario1_1)),
                               new BT_DruckVarWert("GarKapital", GarantierteBeitragsfreieVersicherungsumme(_hvProd, idxy)),
-                              new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US1, idxy)),
-                              new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US2, idxy)),
-                              new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.US3, idxy))
+                              new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario1_1, idxy)),
+                              new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario2_2, idxy)),
+                              new BT_DruckVarWert("WertGes_Z3", GesamteBeitragsfreieVersicherungssumme(_hvProd,BT_ST_Szenario.Szenario3_3, idxy))
                         };
                         templateD.VariablenListe.Add(new BT_DruckVarWert("Zeile" + idxy, variablenListe));
                     }

@@ -214,8 +214,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ReduzierterGesamtzins,
         [System.Runtime.Serialization.EnumMember(Value="Stabilitaet")]
         Stabilitaet,
-        [System.Runtime.Serialization.EnumMember(Value="Stagnation")]
-        Stagnation,
         [System.Runtime.Serialization.EnumMember(Value="StandardSzenario")]
         StandardSzenario,
         [System.Runtime.Serialization.EnumMember(Value="SzenarioGut")]
@@ -250,14 +248,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Szenario_Pessimistisch,
         [System.Runtime.Serialization.EnumMember(Value="Tatsaechliche_Ueberschuesse")]
         Tatsaechliche_Ueberschuesse,
-        [System.Runtime.Serialization.EnumMember(Value="US1")]
-        US1,
-        [System.Runtime.Serialization.EnumMember(Value="US2")]
-        US2,
-        [System.Runtime.Serialization.EnumMember(Value="US3")]
-        US3,
-        [System.Runtime.Serialization.EnumMember(Value="US4")]
-        US4,
         [System.Runtime.Serialization.EnumMember(Value="Ungunstig")]
         Ungunstig,
         [System.Runtime.Serialization.EnumMember(Value="Ungünstig")]
