@@ -48,11 +48,15 @@
 // - for the print's value tables (015 Verlaufswerte), a product with a pension tariff also, per year k = 0..n from Beginn,
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8) the capital K(k), 9 (GarantierteBeitragsfreie_9)
 //   and 10 (GesamteBeitragsfreieNach_10) the monthly pension bought at the end of deferral by the premiums of the first k
-//   years alone (0 where that capital is not positive), and per year j = 0.. of payment from the end of deferral to age 100,
-//   of the extended kinds, 109 (GarantierteMonatlicheIm_109) and 110 (GesamteMonatlicheRenteIm_110) the pension R and 237
-//   (GesamteAusgezahlteRenten_237) the pensions paid by the end of that year, 12R·(j+1); 8, 10, 110 and 237 like 137/134
+//   years alone (0 where that capital is not positive), 13 (GarantierteBeitragsfreie_13) its yearly amount, of the extended
+//   kinds 111 (GarantierteMonatliche_111) the same monthly pension, 112 (GesamteMonatlicheBetragsfreie_112) and 148
+//   (GesamteBeitragsfreie_148) it monthly and yearly (the paid-up tables), and per year j = 0.. of payment from the end of
+//   deferral to age 100 (by the exact age, a year more than the insurance age may give), 109 (GarantierteMonatlicheIm_109)
+//   and 110 (GesamteMonatlicheRenteIm_110) the pension R and 237 (GesamteAusgezahlteRenten_237) the pensions paid by the
+//   end of that year, 12R·(j+1); 8, 10, 110, 112, 148 and 237 like 137/134
 //   (HochrechnungszinsSatz and scenarios 1-4, the same course); a term life main tariff lv:Verlauf 7 and 8 (8 with HochrechnungszinsSatz
-//   and with scenarios 1-4), its reserve S·(A(x+k, n-k) - P·ä(x+k, m-k)) in each year k = 0..n, 0 at the end;
+//   and with scenarios 1-4), its reserve S·(A(x+k, n-k) - P·ä(x+k, m-k)) in each year k = 0..n, 0 at the end, and its
+//   paid-up sum, that reserve as the single premium of the rest of the cover, as 13 and (scenarios 1-4) 148;
 // - a disability main tariff whose surpluses accumulate with interest (lv:UeberschussverwendungVorLeistung 00):
 //   lv:Verlauf ArtID 7 (GarantierterRueckkaufswert_7), its reserve (the single premium of the rest of the cover less the
 //   net premiums still due) in each year k = 0..n from Beginn, 0 at the end, which an SGU's screen output reads as the
@@ -181,7 +185,7 @@ namespace BtLvs210
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
             decimal? befreiungVorgabe = null;
-            Tarifwerte rente = null;
+            Tarifwerte rente = null, risiko = null;
             double renteNetto = 0, renteMonatlich = 0;
             int laengsteZahldauer = 0, buDauer = 0;
             XElement kapital = null, todesfall = null, ansammlung = null;
@@ -309,7 +313,13 @@ namespace BtLvs210
                     kapital = tarif.Art == "Kapital" ? Verlauf("5", beginn.AddYears(tarif.Dauer), 1, (decimal)leistung) : tarif.Kapitalverlauf(beginn, leistung);
                 // A term life main tariff: its surrender value, the reserve, guaranteed (7) and total (8, no surplus).
                 if (tarif.Art == "Risiko" && haupt)
+                {
                     rueckkauf = new[] { null, "HochrechnungszinsSatz", "1", "2", "3", "4" }.Select((szenario, i) => Szenario(Verlauf(i == 0 ? "7" : "8", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2)), szenario)).ToList();
+                    // Its guaranteed paid-up sum (13), the reserve as the single premium of the rest of the cover; 148 below.
+                    risiko = tarif;
+                    risiko.Summe = leistung;
+                    rueckkauf.Add(Verlauf("13", beginn, tarif.Dauer + 1, k => (decimal)risiko.BeitragsfreieSumme(k)));
+                }
                 if (tarif.Art == "Risiko" && todesfall == null)
                     todesfall = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), "11"), Enumerable.Range(1, 12 * tarif.Dauer).Select(m =>
                         new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", beginn.AddMonths(m).ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", leistung.ToString("0.00", Inv)))));
@@ -374,22 +384,30 @@ namespace BtLvs210
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente));
             if (rente != null)
             {
-                int bezug = Hoechstalter - rente.Alter - rente.Dauer;
+                // The payout table runs to age 100 inclusive from the exact age at the end of deferral, which the insurance age may pass by a year.
+                int bezug = Hoechstalter - rente.Alter - rente.Dauer + 2;
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, rente.Dauer + 1, (decimal)renteMonatlich),
                     Verlauf("5", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k)),
                     Verlauf("7", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k)),
                     Verlauf("9", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k)),
+                    Verlauf("13", beginn, rente.Dauer + 1, k => (decimal)(12 * rente.BeitragsfreieRente(renteNetto, k))),
+                    Verlauf("111", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k), erweitert()),
                     Verlauf("109", beginn.AddYears(rente.Dauer), bezug, (decimal)renteMonatlich, erweitert()));
                 var gesamtkapital = Verlauf("137", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k), erweitert());
                 var monatsrente = Verlauf("134", beginn, rente.Dauer + 1, k => (decimal)(rente.Kapital(renteNetto, k) / rente.Rentenfaktor(k)), erweitert());
                 var rueckkaufswert = Verlauf("8", beginn, rente.Dauer + 1, k => (decimal)rente.Kapital(renteNetto, k));
                 var beitragsfrei = Verlauf("10", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k));
                 var rentenbezug = Verlauf("110", beginn.AddYears(rente.Dauer), bezug, (decimal)renteMonatlich, erweitert());
+                var freieRente = Verlauf("112", beginn, rente.Dauer + 1, k => (decimal)rente.BeitragsfreieRente(renteNetto, k), erweitert());
+                var freieJahresrente = Verlauf("148", beginn, rente.Dauer + 1, k => (decimal)(12 * rente.BeitragsfreieRente(renteNetto, k)), erweitert());
                 var ausgezahlt = Verlauf("237", beginn.AddYears(rente.Dauer), bezug, k => (decimal)(12 * renteMonatlich * (k + 1)), erweitert());
                 foreach (var szenario in new[] { "HochrechnungszinsSatz", "1", "2", "3", "4" })
-                    foreach (var muster in new[] { gesamtkapital, monatsrente, rueckkaufswert, beitragsfrei, rentenbezug, ausgezahlt })
+                    foreach (var muster in new[] { gesamtkapital, monatsrente, rueckkaufswert, beitragsfrei, rentenbezug, ausgezahlt, freieRente, freieJahresrente })
                         produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Szenario(new XElement(muster), szenario));
             }
+            else if (risiko != null)
+                foreach (var szenario in new[] { "1", "2", "3", "4" })
+                    produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Szenario(Verlauf("148", beginn, risiko.Dauer + 1, k => (decimal)risiko.BeitragsfreieSumme(k), erweitert()), szenario));
         }
 
         /// <summary>
@@ -434,7 +452,7 @@ namespace BtLvs210
             public string Art;
             public int Alter, Dauer, Zahldauer, Alter2 = -1;
             public bool Weiblich, Weiblich2, Ablaufleistung;
-            public double V, Todesfallanteil = 1, Todesfallsumme;
+            public double V, Todesfallanteil = 1, Todesfallsumme, Summe;
 
             public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
             {
@@ -642,6 +660,16 @@ namespace BtLvs210
             }
 
             /// <summary>Deckungskapital je Einheit nach k Jahren: Einmalbeitrag der restlichen Deckung weniger der restlichen Nettobeiträge.</summary>
+            /// <summary>Beitragsfreie Summe nach k Jahren: das Deckungskapital der Summe als Einmalbeitrag der restlichen Deckung (0 am Ende).</summary>
+            public double BeitragsfreieSumme(int k)
+            {
+                var rest = (Tarifwerte)MemberwiseClone();
+                rest.Alter += k;
+                rest.Dauer -= k;
+                double einmal = k < Dauer ? rest.EinmalbeitragJeEinheit() : 0;
+                return einmal > 0 ? Math.Round(Summe * Deckungskapital(k) / einmal, 2) : 0;
+            }
+
             public double Deckungskapital(int k)
             {
                 var rest = (Tarifwerte)MemberwiseClone();
