@@ -28,11 +28,11 @@
 //   UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario) and once for each
 //   surplus scenario 1-4 (the sample rule has no surplus, so each scenario has the same course);
 // - a pension main tariff: its yearly guaranteed pension 12R as its first tarif:VersicherungssummeOderLeistung GarantierteRente
-//   with a value (Auszahlungsweise 1, no Werteinheit), which the screen's "Jahresrente" reads, unless it has one (written for a
-//   premium target, below, or the target itself); a switch to a monthly pension target takes that entry with its value and
-//   marks it monthly (036 BT_VorgabeArtInfo.FuelleBipro), while an entered value gets Werteinheit 20 (036 BT_Vorgabewert):
-//   a monthly GarantierteRente target without a Werteinheit is read as that yearly pension, and gets its monthly R and
-//   Werteinheit 20 written;
+//   with a value (in EUR, Werteinheit 20, Auszahlungsweise 1, no Waehrung), which the screen's "Jahresrente" and the print's
+//   offer line (015 GarantierteJahresrente, EUR only) read, unless it has one (written for a premium target, below, or the
+//   target itself); a switch to a monthly pension target takes that entry with its value and marks it monthly (036
+//   BT_VorgabeArtInfo.FuelleBipro), while an entered value also gets Waehrung EUR (036 BT_Vorgabewert): a monthly
+//   GarantierteRente target without a Waehrung is read as that yearly pension, and gets its monthly R written;
 // - a product with a care tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3) and 4 (GesamteMonatlicheRente_4), the monthly
 //   care pension R (no surplus) in each year k = 0..n of its term from Beginn, which the screen reads at its example ages;
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
@@ -66,7 +66,7 @@
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered, as the product's total:
 //   the riders are priced first, and the benefit the rest buys for the main tariff (rounded down to whole euros) is written
 //   into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
-//   gets it: a pension GarantierteRente as a yearly amount, Auszahlungsweise 1; a care tariff its monthly GarantierteRente in
+//   gets it: a pension GarantierteRente as a yearly amount in EUR, Werteinheit 20, Auszahlungsweise 1; a care tariff its monthly GarantierteRente in
 //   EUR, Werteinheit 20, Auszahlungsweise 8, its care levels' percentages kept; a capital, term life or dread disease tariff
 //   Versicherungssumme; a disability tariff its monthly GarantierteRente, as above); the premium is the tarif:Beitrag the target names, of the
 //   main tariff (the riders then on top) or else the product: ArtID 01 for Bruttobeitrag (HVBeitrag: the main tariff's),
@@ -229,8 +229,8 @@ namespace BtLvs210
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null && !((string)v.Element(Tarif + "ArtID") ?? "").StartsWith("GarantiertePflegerenteStufe")
                     && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung" }.Contains((string)v.Element(Tarif + "ArtID")));
                 // A benefit given as a yearly amount (Auszahlungsweise 1), of any tariff, counts here per month; so does the yearly pension written
-                // below that a switch to a monthly target took (036 BT_VorgabeArtInfo.FuelleBipro), without the Werteinheit 20 of an entered value.
-                bool umgestellt = tarif.Art == "Rente" && haupt && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "8" && Kind(vsol, Tarif + "Werteinheit") == null;
+                // below that a switch to a monthly target took (036 BT_VorgabeArtInfo.FuelleBipro), without the Waehrung of an entered value.
+                bool umgestellt = tarif.Art == "Rente" && haupt && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "8" && Kind(vsol, Tarif + "Waehrung") == null;
                 bool jaehrlich = (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1" || umgestellt;
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
                 if (beitragVorgabe && haupt)
@@ -261,7 +261,7 @@ namespace BtLvs210
                         if (tarif.Art == "Pflege")
                             vsol.Add(new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8"));
                         if (tarif.Art == "Rente")
-                            vsol.Add(new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1"));
+                            vsol.Add(new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1"));
                         var vor = ep.Elements(Tarif + "Beitrag").LastOrDefault();
                         if (vor != null) vor.AddAfterSelf(vsol); else ep.AddFirst(vsol);
                         jaehrlich = tarif.Art == "Rente";
@@ -305,7 +305,7 @@ namespace BtLvs210
                 if (tarif.Art == "Pflege" && pflege == null)
                     pflege = new[] { "3", "4" }.Select(art => Verlauf(art, beginn, tarif.Dauer + 1, (decimal)leistung)).ToList();
                 if (umgestellt)
-                    SetzeKind(vsol, Tarif + "Wert", leistung.ToString("0.00", Inv), Tarif + "ArtID").AddAfterSelf(new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"));
+                    SetzeKind(vsol, Tarif + "Wert", leistung.ToString("0.00", Inv), Tarif + "ArtID");
                 // B is a waiver, not a pension: no GarantierteRente and no BU courses (201/3), which stay R's.
                 if (tarif.Art == "BU" && !befreiung)
                     BURente(ep, leistung);
@@ -344,7 +344,7 @@ namespace BtLvs210
                     // The main tariff's yearly pension as its first GarantierteRente with a value (Auszahlungsweise 1), unless it has one.
                     if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Auszahlungsweise") == "1"))
                         ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault()?.AddBeforeSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GarantierteRente"),
-                            new XElement(Tarif + "Wert", (12 * renteMonatlich).ToString("0.00", Inv)), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
+                            new XElement(Tarif + "Wert", (12 * renteMonatlich).ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
