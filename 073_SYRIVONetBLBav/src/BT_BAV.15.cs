@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.BAV
                     BT_Vorgabewert.SetVorgabeWert( renteMonatlich, versProd );
                 }
 
-                if ( hv.Produktattribut.Contains( BT_ST_Produktattribut.Hinterbliebenenversorgung ) && hv.Hinterbliebenenversorgung != null )
+                if ( hv.Produktattribut.Contains( BT_ST_Produktattribut.Hinterbliebenenrente_43 ) && hv.Hinterbliebenenversorgung != null )
                 {
                     if ( hv.Hinterbliebenenversorgung.VorgabeArt != null && hv.Hinterbliebenenversorgung.VorgabeWert != null)
                     {

@@ -307,12 +307,12 @@ namespace SYRIVO.Net.BL.BavOF
               // Turning survivor cover on adds the product attribute and switches the care option
               // off. Turning it off removes the attribute and the co-insured person.
               var ep = BavElementarProdukt();
-              ep.Produktattribut.Add(BT_ST_Produktattribut._42_Hinterbliebenenschutz);
+              ep.Produktattribut.Add(BT_ST_Produktattribut.Hinterbliebenenrente_43);
               BLLebenOF.SetPflegeOption(ep, false);
             }
             else
             {
-              BavElementarProdukt().Produktattribut.Remove(BT_ST_Produktattribut._42_Hinterbliebenenschutz);
+              BavElementarProdukt().Produktattribut.Remove(BT_ST_Produktattribut.Hinterbliebenenrente_43);
               MitVersichertePerson = null;
             }
           }

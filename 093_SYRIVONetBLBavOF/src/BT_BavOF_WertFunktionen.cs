@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.BavOF
             {
                 // For a pension fund that is not the zero version, survivor cover is never offered
                 // and any existing survivor attribute is removed from the product.
-                elementarProdukt.Produktattribut.RemoveAll(x => x == BT_ST_Produktattribut.Hinterbliebenenversorgung);
+                elementarProdukt.Produktattribut.RemoveAll(x => x == BT_ST_Produktattribut.Hinterbliebenenrente_43);
             }
             else
             {
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.BavOF
                             if (MitVersichertePerson != null) return true;
                             return false;
                         }
-                        if (BavElementarProdukt().Produktattribut.Contains(BT_ST_Produktattribut.Hinterbliebenenversorgung)) return true;
+                        if (BavElementarProdukt().Produktattribut.Contains(BT_ST_Produktattribut.Hinterbliebenenrente_43)) return true;
                         return false;
 
                     case "Berechnungsmethode":

@@ -1441,8 +1441,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         HeranwachsenderBeitrag,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="HinterbliebenenrenteSofortbeginnend")]
         HinterbliebenenrenteSofortbeginnend,
-        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hinterbliebenenversorgung")]
-        Hinterbliebenenversorgung,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="HybridUeberschuss")]
         HybridUeberschuss,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinBeginnHRProDyn")]
@@ -1706,8 +1704,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ZinsEndalterFix_36,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "_021_NurNebenversicherung")]
         _021_NurNebenversicherung,
-        [System.Runtime.Serialization.EnumMemberAttribute(Value = "_42_Hinterbliebenenschutz")]
-        _42_Hinterbliebenenschutz,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "bAVStandard_0")]
         bAVStandard_0,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "ehegatte")]
