@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         public static BT_ZahlweiseFinanzierungsartInfo Create(BT_ST_Zahlungsweise zw, BT_ST_FirmenProduktAttribut? besondererEinmalbeitrag, BT_ST_FirmenProduktAttribut? paragraphVervielfaeltigung)
         {
             // Matching needs all three values, including nulls. For example,
-            // (Freiebeistragsgestaltung, null, null) gives Einmalig, while Liquidation is never
+            // (Einmalig_6, null, null) gives Einmalig, while Liquidation is never
             // matched with a null first attribute.
             return Alle().FirstOrDefault(x => x.ZahlWeise == zw && x.BesondererEinmalbeitrag == besondererEinmalbeitrag && x.ParagraphVervielfaeltigung == paragraphVervielfaeltigung);
         }
@@ -89,10 +89,10 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
 
             var zw = lebenProdukt.GetZahlweise();
 
-            // Every single-premium variant shares the free contribution payment frequency, so
+            // Every single-premium variant shares the single-premium frequency Einmalig_6, so
             // product attributes decide which one applies here. Other payment frequencies are
             // looked up directly.
-            if (zw == BT_ST_Zahlungsweise.Freiebeistragsgestaltung)
+            if (zw == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // The attribute for a one-off premium for a pension obligation marks the
                 // multiplication variants. The paragraph attribute then chooses between § 3.63 and
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             else
             {
                 // Laufend12, Laufend1, Laufend2 and Laufend4 are the only entries with a frequency
-                // other than the free contribution payment frequency, so this match is unique. Any
+                // other than the single-premium frequency Einmalig_6, so this match is unique. Any
                 // other frequency yields null.
                 return Alle().FirstOrDefault(x => x.ZahlWeise == zw);
             }
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
                     // Free contribution payment frequency, or an undetermined type, shows monthly
                     // regular premiums as the regular-premium entry. Otherwise the current
                     // frequency is kept as the first choice.
-                    if (aktuelleInfo == null || aktuelleInfo.ZahlWeise == BT_ST_Zahlungsweise.Freiebeistragsgestaltung)
+                    if (aktuelleInfo == null || aktuelleInfo.ZahlWeise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         ret.Add(Laufend12.AuswahlEintrag());
                     }
@@ -218,10 +218,10 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend1 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend1", BT_ST_Zahlungsweise.Jaehrlich_1, null, null);
         public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend2 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend2", BT_ST_Zahlungsweise.Halbjaehrlich_2, null, null);
         public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend4 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend4", BT_ST_Zahlungsweise.Vierteljaehrlich_4, null, null);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Einmalig = new BT_ZahlweiseFinanzierungsartInfo("Einmalige Beitragszahlung", "Einmal", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, null, null);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Vervielfaeltigung363 = new BT_ZahlweiseFinanzierungsartInfo("Vervielfältigung § 3.63 EStG", "Vervielfältigung363", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung, BT_ST_FirmenProduktAttribut.Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Vervielfaeltigung40b = new BT_ZahlweiseFinanzierungsartInfo("Vervielfältigung § 40b a.F. EStG", "Vervielfältigung40b", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung, BT_ST_FirmenProduktAttribut.Regelfall);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Liquidation = new BT_ZahlweiseFinanzierungsartInfo("Liquidationsversicherung", "Liquidation", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, BT_ST_FirmenProduktAttribut.EvdenorVersicherungsnachtrag, null);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Einmalig = new BT_ZahlweiseFinanzierungsartInfo("Einmalige Beitragszahlung", "Einmal", BT_ST_Zahlungsweise.Einmalig_6, null, null);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Vervielfaeltigung363 = new BT_ZahlweiseFinanzierungsartInfo("Vervielfältigung § 3.63 EStG", "Vervielfältigung363", BT_ST_Zahlungsweise.Einmalig_6, BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung, BT_ST_FirmenProduktAttribut.Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Vervielfaeltigung40b = new BT_ZahlweiseFinanzierungsartInfo("Vervielfältigung § 40b a.F. EStG", "Vervielfältigung40b", BT_ST_Zahlungsweise.Einmalig_6, BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung, BT_ST_FirmenProduktAttribut.Regelfall);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Liquidation = new BT_ZahlweiseFinanzierungsartInfo("Liquidationsversicherung", "Liquidation", BT_ST_Zahlungsweise.Einmalig_6, BT_ST_FirmenProduktAttribut.EvdenorVersicherungsnachtrag, null);
 
         /// <summary>
         /// Konvertiert die BAV-Finanzierungsart (Schlüssel) in das BiPRO-Leben-Produkt
@@ -292,10 +292,10 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
 
             hauptVersicherung.GewuenschteZahlungsweise = zahlweise;
 
-            // With free contribution payment frequency, tariff attributes that only fit regular
+            // With the single-premium frequency, tariff attributes that only fit regular
             // premiums are reset. These are the acquisition-cost-only tariff and guaranteed
             // increases on every sum insured or benefit.
-            if (zahlweise == BT_ST_Zahlungsweise.Freiebeistragsgestaltung)
+            if (zahlweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 hauptVersicherung.Produktattribut.RemoveAll(x => x == BT_ST_Produktattribut.NurAbschlusskostenTarif);
 

@@ -887,8 +887,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VerzichtBetrag,
         [System.Runtime.Serialization.EnumMember(Value = "EinmalzahlungMitArrondierung")]
         EinmalzahlungMitArrondierung,
-        [System.Runtime.Serialization.EnumMember(Value = "Freiebeistragsgestaltung")]
-        Freiebeistragsgestaltung,
         [System.Runtime.Serialization.EnumMember(Value = "InFormEinerBetragsrente")]
         InFormEinerBetragsrente,
         [System.Runtime.Serialization.EnumMember(Value = "KapitalLeben")]
