@@ -286,7 +286,9 @@ namespace CalneDex.SV.h
                                 { 
                                     try
                                     {
-                                        o = tP.Invoke(null, new Object[] { W });
+                                        // A decimal choice key is written with "." (L), so a text without a comma is
+                                        // read with "." as the decimal point, as L writes it.
+                                        o = tP_t == typeof(decimal) && !W.Contains(",") ? decimal.Parse(W, System.Globalization.CultureInfo.InvariantCulture) : tP.Invoke(null, new Object[] { W });
                                         if (o is DateTime && tP_t.Name.Contains("Date"))
                                         {
                                             // Date-only fields (TC:4, or type 19) get a midnight
