@@ -1953,7 +1953,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "BuzHoeheDerRente",
             AnzeigeText = "Höhe der Rente",
             AuswahlListe = BT_BUEinheitRenteInfo.Liste(_lebenProdukt),
-            StandardWert = BT_ST_Waehrungsschluessel.germanEISteuerlich.ToString(),
+            StandardWert = BT_ST_Waehrungsschluessel.Euro_EUR.ToString(),
             PflichtFeld = false,
             UpdateNoetig = true
         };
@@ -2116,7 +2116,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 Schluessel = "UBuzHoeheDerRente",
                 AnzeigeText = "Höhe der Rente",
-                StandardWert = BT_ST_Waehrungsschluessel.germanEISteuerlich.ToString(),
+                StandardWert = BT_ST_Waehrungsschluessel.Euro_EUR.ToString(),
                 PflichtFeld = true,
                 UpdateNoetig = true
             };

@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     BT_ErfassungsfeldInfo<decimal?> viewEingabeBuRente = BT_LebenEfiFactory.BuzVorgabeBuRenteEfi(_lebenProdukt, _person, base.AlleBuzAuspraegungen);
 
                     //Die Vorgaben für den Buz sind abhängig vom Typ (€ oder %) des Vor-AW für die gewünschte BUZ-Rente (Bug 18817 DM)
-                    if (viewBuHoeheDerRente.Wert == BT_ST_Waehrungsschluessel._978.ToString())  // = €
+                    if (viewBuHoeheDerRente.Wert == BT_ST_Waehrungsschluessel.Euro_EUR.ToString())  // = €
                     {
                         viewEingabeBuRente.AnzeigeFormat = "#,##0";
                         if (_ak != null)
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             viewEingabeBuRente.MaxFehlerText = String.Format(Resources.FehlerMaxWert, viewEingabeBuRente.AnzeigeText, viewEingabeBuRente.Max, viewEingabeBuRente.Einheit);
                         }
                     }
-                    else if (viewBuHoeheDerRente.Wert == BT_ST_Werteinheit._1.ToString())
+                    else if (viewBuHoeheDerRente.Wert == BT_ST_Werteinheit.Prozent_10.ToString())
                     {
                         if (_ak != null)
                         {

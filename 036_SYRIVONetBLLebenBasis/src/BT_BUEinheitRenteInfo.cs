@@ -64,32 +64,32 @@ namespace SYRIVO.Net.BL.LebenBasis
 				if (_hauptVers != null
 					&& (_hauptVers.Produktattribut.Contains(BT_ST_Produktattribut._Nennbetrag) || _hauptVers.IstDaxRente()))
 				{
-					// Every variant uses the same Versicherungssumme key and differs only in the
+					// Every variant uses the same Prozent_10 key and differs only in the
 					// label. The write and read methods therefore never need to know which label
 					// was shown.
-					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(),
+					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Prozent_10.ToString(),
 						"in Prozent der Beitragssumme"));
 				}
 				else if (_hauptVers is BT_KapitalbildendeVersicherung || _hauptVers is BT_TodesfallAbsicherung)
 				{
-					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(),
+					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Prozent_10.ToString(),
 						"in Prozent der Versicherungssumme"));
 				}
 				else if (_hauptVers is BT_Rente)
 				{
-					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(),
+					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Prozent_10.ToString(),
 						"in Prozent der gar. Altersrente"));
 				}
 				else
 				{
-					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(), "in Prozent"));
+					_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Prozent_10.ToString(), "in Prozent"));
 				}
 			}
 			else
 			{
 				// Without a product, or outside occupational pensions, only the plain percentage
 				// label is offered.
-				_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(), "in Prozent"));
+				_list.Add(new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Prozent_10.ToString(), "in Prozent"));
 			}
 			return _list;
 		}
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			return new List<BT_AuswahlEintrag<string>>
 			{
 				new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.Euro_EUR.ToString(), "EUR monatlich"),
-				new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Versicherungssumme.ToString(), "in Prozent"),
+				new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Prozent_10.ToString(), "in Prozent"),
 				Beitragsbefreiung.AuswahlEintrag()
 			};
 		}
@@ -246,9 +246,9 @@ namespace SYRIVO.Net.BL.LebenBasis
 					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
-				else if (_text == BT_ST_Werteinheit.Versicherungssumme.ToString())
+				else if (_text == BT_ST_Werteinheit.Prozent_10.ToString())
 				{
-					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.Versicherungssumme;
+					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.Prozent_10;
 					verssummeOderLeistung.Waehrung = null;
 					// The 100 percent default applies only outside the basic pension and only
 					// while no value is set. An existing 60 stays 60.
@@ -399,9 +399,9 @@ namespace SYRIVO.Net.BL.LebenBasis
 					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
 					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
-				else if (_text == BT_ST_Werteinheit.Versicherungssumme.ToString())
+				else if (_text == BT_ST_Werteinheit.Prozent_10.ToString())
 				{
-					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.Versicherungssumme;
+					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.Prozent_10;
 					verssummeOderLeistung.Waehrung = null;
 					// The 100 percent default applies only outside the basic pension and only
 					// while no value is set. An existing 60 stays 60.
@@ -447,7 +447,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						return null;
 					return versssummeOderLeistung.Waehrung.Value.ToString();
 				}
-				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Versicherungssumme)
+				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 				{
 					if (!versssummeOderLeistung.Werteinheit.HasValue)
 						return null;
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						return null;
 					return versssummeOderLeistung.Waehrung.Value.ToString();
 				}
-				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Versicherungssumme)
+				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 				{
 					if (!versssummeOderLeistung.Werteinheit.HasValue)
 						return null;

@@ -213,7 +213,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // produced.
                     if (vsol.Wert > maxWert)
                     {
-                        return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, String.Format("Die monatliche BU-Rente darf für diesen Beruf {0:N2} EUR nicht überschreiten.", maxWert));
+                        return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, String.Format("Die monatliche BU-Rente darf für diesen Beruf {0:N2} EUR nicht überschreiten.", maxWert));
                     }
                 }
 
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 if (vsol.Wert > max_prozent)
                 {
-                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, BT_ST_Meldung.M_Berater_Die_eingegeben_Buz_Vorgabe_darf_gewisse, "Der Maximale Prozentsatz der BUZ beträgt 999.");
+                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.M_Berater_Die_eingegeben_Buz_Vorgabe_darf_gewisse, "Der Maximale Prozentsatz der BUZ beträgt 999.");
                 }
             }
             else
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     if (vsol.Wert > berufMaxRente)
                     {
-                        return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, BT_ST_Meldung.M_Berater_Die_eingegeben_Buz_Vorgabe_darf_gewisse, String.Format("Die maximale BU-Rente für den angegebenen Beruf beträgt {0:N2} EUR.", berufMaxRente));
+                        return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.M_Berater_Die_eingegeben_Buz_Vorgabe_darf_gewisse, String.Format("Die maximale BU-Rente für den angegebenen Beruf beträgt {0:N2} EUR.", berufMaxRente));
                     }
                 }
             }

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // Only the upper limit is reported as an error here; values below Min are corrected in
             // KorrekturProPerson.
-            if (vorgabe.Werteinheit == BT_ST_Werteinheit.Rentenfaktorprozent && vorgabe.Wert > BT_BuzRenteProzentVorgabe.Max)
+            if (vorgabe.Werteinheit == BT_ST_Werteinheit.Prozent_10 && vorgabe.Wert > BT_BuzRenteProzentVorgabe.Max)
             {
                 return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Fehlernummer, "Der Maximale Prozentsatz der BUZ beträgt 999.");
             }
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // The entry must have both the percentage unit and an object ID; entries without
                 // an ID are ignored here.
-                BT_VersicherungssummeOderLeistung vsol = buz.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Rentenfaktorprozent && _x.ObjektID != null);
+                BT_VersicherungssummeOderLeistung vsol = buz.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Prozent_10 && _x.ObjektID != null);
                 bool vsolPapierkorb = buz.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _x.ObjektID != null);
 
                 string zusatz = "Einschlussprozentsatz der BUZ-Rente " + PersonZusatz(_person);
@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // a non-null value keeps whatever unit it already had.
                     if (vsol.Wert == null)
                     {
-                        vsol.Werteinheit = BT_ST_Werteinheit.Rentenfaktorprozent;
+                        vsol.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                     }
                 }
             }
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 return null;
             }
-            BT_VersicherungssummeOderLeistung vsol = buz.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Rentenfaktorprozent && _x.ObjektID != null);
+            BT_VersicherungssummeOderLeistung vsol = buz.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Prozent_10 && _x.ObjektID != null);
             // Returns null when the rider has no entry that has both the percentage unit and an
             // object ID, the same as when there is no pension rider at all.
             if (vsol == null) { return null; }

@@ -533,10 +533,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Euro,
         [System.Runtime.Serialization.EnumMember(Value="L_41")]
         L_41,
-        [System.Runtime.Serialization.EnumMember(Value = "germanEISteuerlich")]
-        germanEISteuerlich,
-        [System.Runtime.Serialization.EnumMember(Value = "_978")]
-        _978,
     }
 
     /// <summary>
@@ -636,10 +632,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         L_3,
         [System.Runtime.Serialization.EnumMember(Value="Papierkorb")]
         Papierkorb,
-        [System.Runtime.Serialization.EnumMember(Value="Rentenfaktorprozent")]
-        Rentenfaktorprozent,
-        [System.Runtime.Serialization.EnumMember(Value="Versicherungssumme")]
-        Versicherungssumme,
         [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProJahr")]
         VertragswaehrungProJahr,
         [System.Runtime.Serialization.EnumMember(Value="Auszahlungsbetrag_3_P")]
@@ -664,8 +656,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Prozent_der_gewaehlten_Rente,
         [System.Runtime.Serialization.EnumMember(Value="EURO")]
         EURO,
-        [System.Runtime.Serialization.EnumMember(Value = "_1")]
-        _1,
         MON = 35,
         Tagessatz,
     }
