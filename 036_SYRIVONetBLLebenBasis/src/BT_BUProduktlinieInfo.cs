@@ -424,8 +424,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Bezeichnung = String.Empty
             };
 
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.Kollektiv98);
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.AuspraegungBerufsunfaehigkeit_30);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50);
             // Under NBL the HV pays only on proven BU. The same rule is used for the risk HV.
             if (_produkt.IstNbl()) neueHV.Produktattribut.Add(BT_ST_Produktattribut.BU_BuzleistungNurBeiNachgewiesenemBu);
 
@@ -445,11 +445,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Bezeichnung = String.Empty
             };
 
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.Kollektiv98);
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.AuspraegungBerufsunfaehigkeit_30);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50);
 
             // This attribute marks the HV as Einsteiger-BU for Create.
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuStellungnameExistenzschutz);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.FallendeLeistung_27);
             if (_produkt.IstNbl()) neueHV.Produktattribut.Add(BT_ST_Produktattribut.BU_BuzleistungNurBeiNachgewiesenemBu);
 
             _produkt.Elementarprodukt.Add(neueHV);
@@ -467,8 +467,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Bezeichnung = String.Empty
             };
 
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.Kollektiv98);
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.UeberessverwendungToBU);//immer auf BU; ist grundsätzlich bei allen Beitragsabzügen der Fall
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.AuspraegungBerufsunfaehigkeit_30);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.Fondsgebunden_01);//immer auf BU; ist grundsätzlich bei allen Beitragsabzügen der Fall
 
             _produkt.Elementarprodukt.Add(neueHV);
         }
@@ -482,7 +482,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Bezeichnung = String.Empty,
                 Produktgruppe = BT_ST_Produktgruppe.Risikoversicherung
             };
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50);
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.Todesfall_MitVsKlausel);
             if (_produkt.IstNbl()) neueHV.Produktattribut.Add(BT_ST_Produktattribut.BU_BuzleistungNurBeiNachgewiesenemBu);
 
@@ -499,7 +499,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08,
                 Produktgruppe = BT_ST_Produktgruppe.Risikoversicherung
             };
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50);
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.Todesfall_MitVsKlausel);
 
             _produkt.Elementarprodukt.Add(neueHV);
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08,
                 Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung
             };
-            neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
+            neueHV.Produktattribut.Add(BT_ST_Produktattribut.KlassischNichtFondsgebunden_50);
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.SU_StellungnahmeMedizinischeNotwendigkeit);
             _produkt.Elementarprodukt.Add(neueHV);
         }
@@ -886,9 +886,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (neueProdukt_HV != null)
                 {
                     UebernehmeDaten(_refLebenProdukt, ref neueProdukt_HV, true);
-                    // Kollektiv98 is added after the copy, because the null HV gets no attributes
+                    // AuspraegungBerufsunfaehigkeit_30 is added after the copy, because the null HV gets no attributes
                     // when it is created.
-                    neueProdukt_HV.Produktattribut.Add(BT_ST_Produktattribut.Kollektiv98);
+                    neueProdukt_HV.Produktattribut.Add(BT_ST_Produktattribut.AuspraegungBerufsunfaehigkeit_30);
                 }
             }
 
@@ -1036,7 +1036,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Only EpAnlegenSBUFC sets this attribute. It is what separates Einsteiger-BU
                     // from the Comfort lines, so it is checked before the surplus use.
-                    if (_unfall.Produktattribut.Contains(BT_ST_Produktattribut.BuStellungnameExistenzschutz))
+                    if (_unfall.Produktattribut.Contains(BT_ST_Produktattribut.FallendeLeistung_27))
                     {
                         return BT_BUProduktlinieInfo.SBUFC().Schluessel;
                     }

@@ -1029,10 +1029,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         BerufsunfaehigkeitsZusatzvers,
         [System.Runtime.Serialization.EnumMember(Value="BestehendesDarlehensbzwBaufinanzierung")]
         BestehendesDarlehensbzwBaufinanzierung,
-        [System.Runtime.Serialization.EnumMember(Value="BuDreadDisease_DD_IstKeinBeistandspflegefall")]
-        BuDreadDisease_DD_IstKeinBeistandspflegefall,
-        [System.Runtime.Serialization.EnumMember(Value="BuStellungnameExistenzschutz")]
-        BuStellungnameExistenzschutz,
         [System.Runtime.Serialization.EnumMember(Value="EHI")]
         EHI,
         [System.Runtime.Serialization.EnumMember(Value="EHI_Basis")]
@@ -1103,8 +1099,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         KV,
         [System.Runtime.Serialization.EnumMember(Value="KapitalleistunginHoehedesBeitrags")]
         KapitalleistunginHoehedesBeitrags,
-        [System.Runtime.Serialization.EnumMember(Value="Kollektiv98")]
-        Kollektiv98,
         [System.Runtime.Serialization.EnumMember(Value="Kollektivlebensversicherung")]
         Kollektivlebensversicherung,
         [System.Runtime.Serialization.EnumMember(Value="KomfortRSG")]
@@ -1251,8 +1245,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         TodesfallleistungNachRentenbeginn,
         [System.Runtime.Serialization.EnumMember(Value="Todesfallleistung_unbegrenzt")]
         Todesfallleistung_unbegrenzt,
-        [System.Runtime.Serialization.EnumMember(Value="UeberessverwendungToBU")]
-        UeberessverwendungToBU,
         [System.Runtime.Serialization.EnumMember(Value="Umgekehrt")]
         Umgekehrt,
         [System.Runtime.Serialization.EnumMember(Value="Unfallversicherung_Dynamik_m_Rechnungsmodell")]
