@@ -95,6 +95,9 @@
 //   person's own age, and its term and end (Ablauf) are written back;
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
+//   a rider's pension given in percent (Werteinheit 10) is that share of the main tariff's yearly benefit: a pension's
+//   guaranteed yearly pension, a capital or term life tariff's sum, else its premium sum (with a premium as target, that of
+//   the calculation before), paid as a yearly pension (R = share / 12);
 // - premium waiver B (a disability rider whose lv:Art is Beitragsbefreiung, 111 BT_ArbeitskraftAbsicherung.IstBuzB; the
 //   request carries no benefit for it): priced last, as a disability cover over its own term whose monthly pension R is the
 //   gross premium of the product's other tariffs (their instalments × payments a year / 12; none with a single premium); it
@@ -156,8 +159,37 @@ namespace BtLvs210
             try
             {
                 var dok = XDocument.Load(args[0]);
-                foreach (var produkt in dok.Descendants(Tarif + "Produkt").ToList())
+                foreach (var anfrage in dok.Descendants(Tarif + "Produkt").ToList())
+                {
+                    // A disability rider in percent takes the main tariff's benefit, which with a premium as target comes out of the same
+                    // calculation and depends on the rider's premium: the request is priced again, given the benefit the last round
+                    // found, until that benefit stays (at most 20 rounds).
+                    Func<XElement, XElement> hauptVon = p => p.Elements(Tarif + "Elementarprodukt").FirstOrDefault(e => e.Element(Lv + "IstHauptversicherung")?.Value == "true");
+                    bool prozent = anfrage.Elements(Tarif + "Elementarprodukt").Any(e => e != hauptVon(anfrage) && e.Elements(Tarif + "VersicherungssummeOderLeistung")
+                        .Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Werteinheit") == "10"));
+                    var urform = new XElement(anfrage);
+                    var produkt = anfrage;
                     RechneProdukt(dok, produkt);
+                    var ohneLeistung = new[] { "GarantierteRente", "Versicherungssumme" }.Where(a => !hauptVon(urform).Elements(Tarif + "VersicherungssummeOderLeistung")
+                        .Any(v => (string)Kind(v, Tarif + "ArtID") == a && Kind(v, Tarif + "Wert") != null)).ToList();
+                    Func<XElement, string> gefunden = p => string.Join("|", hauptVon(p).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Select(v => (string)Kind(v, Tarif + "Wert")));
+                    for (int runde = 1; prozent && hauptVon(urform) != null && ohneLeistung.Count > 0 && runde < 20; runde++)
+                    {
+                        var neu = new XElement(urform);
+                        var haupt = hauptVon(neu);
+                        foreach (var v in hauptVon(produkt).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Reverse())
+                        {
+                            var vor = haupt.Elements(Tarif + "Beitrag").LastOrDefault();
+                            if (vor != null) vor.AddAfterSelf(new XElement(v)); else haupt.AddFirst(new XElement(v));
+                        }
+                        string vorher = gefunden(produkt);
+                        produkt.ReplaceWith(neu);
+                        produkt = neu;
+                        RechneProdukt(dok, produkt);
+                        if (gefunden(produkt) == vorher)
+                            break;
+                    }
+                }
                 dok.Save(args[1]);
                 Console.WriteLine("READY");
                 return 0;
@@ -233,6 +265,10 @@ namespace BtLvs210
                 bool umgestellt = tarif.Art == "Rente" && haupt && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "8" && Kind(vsol, Tarif + "Waehrung") == null;
                 bool jaehrlich = (string)Kind(vsol, Tarif + "Auszahlungsweise") == "1" || umgestellt;
                 double leistung = vsol != null ? (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / (jaehrlich ? 12 : 1) : 0, vorgabeNetto = 0;
+                // A disability rider given in percent (Werteinheit 10, 036 BT_BUEinheitRenteInfo) gets that share of the main tariff's
+                // yearly benefit that the choice's label names by its kind, as a yearly pension.
+                if (!haupt && tarif.Art == "BU" && (string)Kind(vsol, Tarif + "Werteinheit") == "10")
+                    leistung = Prozentbasis(dok, produkt, beginn) * (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m) / 100 / 12;
                 if (beitragVorgabe && haupt)
                 {
                     // Premium as target: the entered instalment less the riders' (priced before) gives the benefit. A pension tariff without
@@ -704,6 +740,21 @@ namespace BtLvs210
                     new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"),
                     new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
             }
+        }
+
+        /// <summary>
+        /// Die Jahresleistung des Haupttarifs, auf die sich eine BU-Rente in Prozent bezieht (036 BT_BUEinheitRenteInfo.Auswahlliste):
+        /// bei einer Rente die garantierte Jahresrente, bei einem Kapital- oder Risikotarif die Versicherungssumme, sonst die
+        /// Beitragssumme; wie die Anfrage sie nennt (mit einem Beitrag als Vorgabe die der Berechnung davor).
+        /// </summary>
+        static double Prozentbasis(XDocument dok, XElement produkt, DateTime beginn)
+        {
+            var haupt = produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(e => e.Element(Lv + "IstHauptversicherung")?.Value == "true");
+            string art = haupt == null ? null : Tarifwerte.Lies(dok, haupt, produkt, beginn)?.Art;
+            string leistungsart = art == "Rente" ? "GarantierteRente" : art == "Kapital" || art == "Risiko" ? "Versicherungssumme" : "Beitragssumme";
+            var vsol = haupt?.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == leistungsart && Kind(v, Tarif + "Wert") != null);
+            double wert = (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m);
+            return art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") != "1" ? 12 * wert : wert;
         }
 
         /// <summary>
