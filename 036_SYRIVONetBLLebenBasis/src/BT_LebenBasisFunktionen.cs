@@ -82,9 +82,9 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <returns>True - Arbeitskraftabsicherung ist vorhanden; False sonst</returns>
         public bool DTarif(BT_Elementarprodukt _elProd)
         {
-            // Despite the summary, this only checks the product attribute Optionstarif and does
+            // Despite the summary, this only checks the product attribute Dynamisch_04 and does
             // not look for a work-capacity rider.
-            return _elProd.Produktattribut.Contains(BT_ST_Produktattribut.Optionstarif);
+            return _elProd.Produktattribut.Contains(BT_ST_Produktattribut.Dynamisch_04);
         }
 
         [Obsolete("Bitte nicht mehr verwenden. Stattdessen mit Produkt-Parameter!")]

@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     VSOL.GarantierteErhoehung.Clear();
                 }
-                _lep.LoescheProduktAttribut(BT_ST_Produktattribut.RenteMitDynamisch_17);
+                _lep.LoescheProduktAttribut(BT_ST_Produktattribut.Dynamisch_04);
                 return;
             }
             // The query is deferred, so Count and the later loop each filter the live collection
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Dyn.Frequenz = BT_EnumFrequenzBasis.jaehrlich;
                 // The flag is added once per benefit in the loop; because there is always at least
                 // one, the flag is always set when a value is written.
-                _lep.ProduktAttributHinzufuegen(BT_ST_Produktattribut.RenteMitDynamisch_17);
+                _lep.ProduktAttributHinzufuegen(BT_ST_Produktattribut.Dynamisch_04);
             }
         }
 
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     VSOL.GarantierteErhoehung.Clear();
                 }
-                LEP.LoescheProduktAttribut(BT_ST_Produktattribut.RenteMitDynamisch_17);
+                LEP.LoescheProduktAttribut(BT_ST_Produktattribut.Dynamisch_04);
                 // On a bisex tariff the disability module flag is added only when it is missing,
                 // which keeps it from being listed twice; on any other tariff it is removed.
                 if (BT_LebenBasis.IstBisexTarif(_lebenProdukt, _vp, _benutzer))
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 Dyn.Wert = _wert;
                 Dyn.Frequenz = BT_EnumFrequenzBasis.jaehrlich;
-                LEP.ProduktAttributHinzufuegen(BT_ST_Produktattribut.RenteMitDynamisch_17);
+                LEP.ProduktAttributHinzufuegen(BT_ST_Produktattribut.Dynamisch_04);
             }
 
             // This runs after the dynamic has been written, so the flag reflects the tariff check

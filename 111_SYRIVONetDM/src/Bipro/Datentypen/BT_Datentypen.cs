@@ -1159,8 +1159,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         NichtGrundfaehig,
         [System.Runtime.Serialization.EnumMember(Value="OModell")]
         OModell,
-        [System.Runtime.Serialization.EnumMember(Value="Optionstarif")]
-        Optionstarif,
         [System.Runtime.Serialization.EnumMember(Value="ParTCOmM3WK_F")]
         ParTCOmM3WK_F,
         [System.Runtime.Serialization.EnumMember(Value="PfV")]
@@ -1185,8 +1183,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ReineFondspolice,
         [System.Runtime.Serialization.EnumMember(Value="Rendite_TESTBEST_R1")]
         Rendite_TESTBEST_R1,
-        [System.Runtime.Serialization.EnumMember(Value="RenteMitDynamisch_17")]
-        RenteMitDynamisch_17,
         [System.Runtime.Serialization.EnumMember(Value="Renten_Steigerung_fest")]
         Renten_Steigerung_fest,
         [System.Runtime.Serialization.EnumMember(Value="Rentenbeginn_mit_Alter_67")]
