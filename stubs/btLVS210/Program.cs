@@ -170,10 +170,12 @@ namespace BtLvs210
                     var urform = new XElement(anfrage);
                     var produkt = anfrage;
                     RechneProdukt(dok, produkt);
+                    if (!prozent || hauptVon(urform) == null)
+                        continue;
                     var ohneLeistung = new[] { "GarantierteRente", "Versicherungssumme" }.Where(a => !hauptVon(urform).Elements(Tarif + "VersicherungssummeOderLeistung")
                         .Any(v => (string)Kind(v, Tarif + "ArtID") == a && Kind(v, Tarif + "Wert") != null)).ToList();
                     Func<XElement, string> gefunden = p => string.Join("|", hauptVon(p).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Select(v => (string)Kind(v, Tarif + "Wert")));
-                    for (int runde = 1; prozent && hauptVon(urform) != null && ohneLeistung.Count > 0 && runde < 20; runde++)
+                    for (int runde = 1; ohneLeistung.Count > 0 && runde < 20; runde++)
                     {
                         var neu = new XElement(urform);
                         var haupt = hauptVon(neu);
