@@ -36,7 +36,7 @@
 //   promise (zusbeginn, else betriebseintritt) to the benefit date that has passed at the valuation date (1 without);
 // - taldaza: npfbewertung = the present value as above at the strategy's interest on the transfer date
 //   (berechnung/@uebertragungstermin) times mntel; npfeinloesebetrag = npfbewertung·(1 + kalphae) + kstuecke of the
-//   first tarif (rates above 1 read as %); npfbeitragbrutto = the shares of beitragsvorgabe ("a;b" in %) of it, else it.
+//   first tarif (kalphae in %, as 093's list of Abschlusskosten keys 0.25 to 6); npfbeitragbrutto = the shares of beitragsvorgabe ("a;b" in %) of it, else it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -310,11 +310,7 @@ namespace GutBewertung
             XElement strategie = berechnung.Descendants("strategie").FirstOrDefault();
             XElement tarif = berechnung.Descendants("tarif").FirstOrDefault();
             double zins = Zahl(strategie == null ? null : strategie.Attribute("rechnungszins"));
-            Func<string, double> kosten = name =>
-            {
-                double k = Zahl(tarif == null ? null : tarif.Attribute(name));
-                return k > 1 ? k / 100 : k;
-            };
+            Func<string, double> kosten = name => Zahl(tarif == null ? null : tarif.Attribute(name)) / 100;
             foreach (XElement person in doc.Root.Element("personen").Elements("person"))
             {
                 foreach (XElement zuordnung in person.Element("zuordnungen").Elements("zuordnung"))
