@@ -36,7 +36,8 @@
 //   promise (zusbeginn, else betriebseintritt) to the benefit date that has passed at the valuation date (1 without);
 // - taldaza: npfbewertung = the present value as above at the strategy's interest on the transfer date
 //   (berechnung/@uebertragungstermin) times mntel; npfeinloesebetrag = npfbewertung·(1 + kalphae) + kstuecke of the
-//   first tarif (kalphae in %, as 093's list of Abschlusskosten keys 0.25 to 6); npfbeitragbrutto = the shares of beitragsvorgabe ("a;b" in %) of it, else it.
+//   first tarif (kalphae in %, as 093's list of Abschlusskosten keys 0.25 to 6), less the existing reinsurance's value
+//   (kvariante/rdvwert, 093 BetragRdv), not below 0; npfbeitragbrutto = the shares of beitragsvorgabe ("a;b" in %) of it, else it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -328,7 +329,7 @@ namespace GutBewertung
                     else
                     {
                         double bewertung = w.Barwert * Zahl(zuordnung.Element("mntel"), 1);
-                        double einloese = bewertung * (1 + kosten("kalphae")) + Zahl(tarif == null ? null : tarif.Attribute("kstuecke"));
+                        double einloese = Math.Max(0, bewertung * (1 + kosten("kalphae")) + Zahl(tarif == null ? null : tarif.Attribute("kstuecke")) - Zahl(kvariante.Element("rdvwert")));
                         var anteile = ((string)kvariante.Element("beitragsvorgabe") ?? "").Split(';')
                             .Select(s => { double d; return double.TryParse(s, NumberStyles.Float, Inv, out d) ? d : -1; }).Where(d => d >= 0).ToList();
                         string brutto = anteile.Count == 0 ? Betrag(einloese) : string.Join(";", anteile.Select(a => Betrag(einloese * a / 100)));

@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     {
                         if (taldaza.Rueckdeckungsversicherung == null)
                         {
-                            taldaza.Rueckdeckungsversicherung = new BT_Rueckdeckungsversicherung();
+                            taldaza.Rueckdeckungsversicherung = new BT_Rueckdeckungsversicherung() { VerlaufsEintrag = new BT_VerlaufsEintrag() };
                         }
                     }
                     else
