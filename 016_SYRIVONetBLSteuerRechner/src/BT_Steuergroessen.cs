@@ -900,7 +900,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			int splitting2;
 			// Splitting halves the income before the tariff and doubles the tax afterwards.
 			// Example: a joint income of 60000 is taxed as 30000, and the tax is multiplied by 2.
-			if ( veranlagung == BT_ST_Veranlagung.Splittingtabelle || steuerKlasse == BT_ST_Lohnsteuerklasse.II ) {
+			if ( veranlagung == BT_ST_Veranlagung.Splittingtabelle || steuerKlasse == BT_ST_Lohnsteuerklasse.III ) {
 				splitting2 = 2;
 			}
 			else {
