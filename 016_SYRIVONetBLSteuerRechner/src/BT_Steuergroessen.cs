@@ -318,12 +318,12 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			if ( _steuerKlasse.HasValue ) {
 				// From 2010 on, classes Verheiratet_II and Verheiratet_IV get 36 per person.
 				// Before 2010 only Verheiratet_II falls through to 72.
-				if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.I || _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verwitwet || 
-					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.II && _jahr >= 2010) ||
-					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.III || (_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.IV && _jahr >= 2010)) ) {
+				if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.I || _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.II || 
+					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.III && _jahr >= 2010) ||
+					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.IV || (_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.V && _jahr >= 2010)) ) {
 					// ### wenn Option Betrachtungsweise für gesamtes Arbeitsverhältnis gesetzt wird oder keine Splittung besteht, gibt es keinen kleinen Freibetrag
 					return 36;
-				} else if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.II ) {
+				} else if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.III ) {
 					// ### gilt immer für Option Betrachtungsweise für gesamtes Arbeitsverhältnis
 					return 72;
 				}
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
                 // ### es muss ein Kind vorhanden sein, um EntlastungsbetragAnno zu erhalten
                 // ### hier wird die Person überprüft, ob ein Entlastungsanspruch (bei Alleinerziehende) besteht.
                 if (
-                    (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Monatlich_8 && person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Verwitwet) ||
+                    (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Monatlich_8 && person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.II) ||
                     (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1 && person.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Grundtabelle && person.Haushalt != null && person.Haushalt.Haushaltsart == BT_EnumHaushaltsartBasis.Alleinerziehend_03)
                     ) {
                     hatEntlastungsrecht = true;
@@ -515,13 +515,13 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				// is handled only from 2010 on.
 				switch ( steuerklasse ) {
 					case BT_ST_Lohnsteuerklasse.I:
-					case BT_ST_Lohnsteuerklasse.Verwitwet:
-					case BT_ST_Lohnsteuerklasse.III:
+					case BT_ST_Lohnsteuerklasse.II:
 					case BT_ST_Lohnsteuerklasse.IV:
 					case BT_ST_Lohnsteuerklasse.V:
+					case BT_ST_Lohnsteuerklasse.VI:
 						vsAnKraVers = person.IstSelbststaendig() ? 2800 : (decimal) 1900;
 						break;
-					case BT_ST_Lohnsteuerklasse.II:
+					case BT_ST_Lohnsteuerklasse.III:
 						vsAnKraVers = person.IstSelbststaendig() ? 4800 : (decimal) 3000;
 						break;
 				}
@@ -589,11 +589,11 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			} else {	// ### Vorjahre
 				switch ( steuerklasse ) {
 					case BT_ST_Lohnsteuerklasse.I:
-					case BT_ST_Lohnsteuerklasse.Verwitwet:
-					case BT_ST_Lohnsteuerklasse.III:
+					case BT_ST_Lohnsteuerklasse.II:
+					case BT_ST_Lohnsteuerklasse.IV:
 						vsAnKraVers = person.IstSelbststaendig() ? 2400 : (decimal) 1500;
 						break;
-					case BT_ST_Lohnsteuerklasse.II:
+					case BT_ST_Lohnsteuerklasse.III:
 						vsAnKraVers = person.IstSelbststaendig() ? 4800 : (decimal) 3000;
 						break;
 				}
@@ -831,7 +831,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
         public static decimal KinderFreiBetragAnno(BT_ST_Lohnsteuerklasse? steuerKlasse, int jahr, decimal anzahlKinder, BT_ST_Zahlungsweise betrachtungsweise) {
             // Classes Verheiratet_IV and Verheiratet_V get no allowance, and class Verheiratet_III
             // gets half of it.
-            if ((steuerKlasse == BT_ST_Lohnsteuerklasse.IV) || (steuerKlasse == BT_ST_Lohnsteuerklasse.V)) {
+            if ((steuerKlasse == BT_ST_Lohnsteuerklasse.V) || (steuerKlasse == BT_ST_Lohnsteuerklasse.VI)) {
                 return 0;
             }
             decimal kinderFrBetragAnno;
@@ -856,7 +856,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             else {
                 kinderFrBetragAnno = 5808 * anzahlKinder;
             }
-            if (steuerKlasse.HasValue && steuerKlasse.Value == BT_ST_Lohnsteuerklasse.III) {
+            if (steuerKlasse.HasValue && steuerKlasse.Value == BT_ST_Lohnsteuerklasse.IV) {
                 return kinderFrBetragAnno / 2;
             }
             return kinderFrBetragAnno;
@@ -1044,7 +1044,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			}
 			// The factor is applied only for class Verheiratet_III, and only when a factor is
 			// given.
-			if ( steuerKlasse == BT_ST_Lohnsteuerklasse.III && faktor != null ) {
+			if ( steuerKlasse == BT_ST_Lohnsteuerklasse.IV && faktor != null ) {
 				zvestg = zvestg * (decimal) faktor;
 			}
 

@@ -780,7 +780,7 @@ namespace Program.Tests.Host
                 Assert.Equal(balken[2], Betrag((string)antwort["au"], "mtl. Rente vor Steuer</span>.*?([0-9.]+),00 EUR"));
                 decimal netto = Betrag((string)antwort["au"], "mtl. Rente nach Steuer<(?:(?!</tr>).)*?([0-9.]+,[0-9]{2}) EUR");
                 Assert.Equal(balken[2], netto);
-            });
+            }, KrankenPort());
         }
 
         /// <summary>

@@ -27,8 +27,6 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         [System.Runtime.Serialization.EnumMemberAttribute(Value="VI")]
         VI,
 
-        [System.Runtime.Serialization.EnumMemberAttribute(Value="Verwitwet")]
-        Verwitwet,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinEinkuenftevonArbeitslohn")]
         KeinEinkuenftevonArbeitslohn,
         // Appended for the bAV front end (093).
