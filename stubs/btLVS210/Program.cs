@@ -39,7 +39,8 @@
 //   years), a pension tariff also Rentengarantiefaktor (the yearly pension per 1.000 EUR capital at the end of
 //   deferral, 1000 / ä(x+n)), both of the extended kinds (STE_VersicherungssummeOderLeistungErweitert); of the basic
 //   kinds GarantierteTodesfallleistung (what the rule below pays on death: term life and capital S, dread disease S times
-//   its death cover in %, the tariff stage Tarifstufe, a GarantierteAblaufleistung the civil-servant loan's S, else 0) and
+//   its death cover in %, the tariff stage Tarifstufe, a GarantierteAblaufleistung the civil-servant loan's S, a pension
+//   with premium refund (product attribute KapitalleistunginHoehedesBeitrags) its Beitragssumme, not priced, else 0) and
 //   GarantierteAblaufleistung (a capital tariff's S at the end); a term life or capital main tariff whose target is another
 //   benefit (a death or maturity benefit) also its S as Versicherungssumme, which the screen shows;
 // - a product with a pension tariff also lv:Verlauf ArtID 5 (GarantierteKapitalzahlung_5), the guaranteed capital K(k)
@@ -387,7 +388,11 @@ namespace BtLvs210
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
                 SchreibeBeitrag(ep, nettoRate, zahlweise, "02");
-                SchreibeLeistung(ep, "Beitragssumme", zahlweise == 6 ? bruttoRate : bruttoRate * Raten(zahlweise) * tarif.Zahldauer);
+                decimal beitragssumme = zahlweise == 6 ? bruttoRate : bruttoRate * Raten(zahlweise) * tarif.Zahldauer;
+                SchreibeLeistung(ep, "Beitragssumme", beitragssumme);
+                // A pension with premium refund (KapitalleistunginHoehedesBeitrags, 036 BT_TodesfallschutzInfo) pays on death the premiums paid.
+                if (tarif.Art == "Rente" && ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "KapitalleistunginHoehedesBeitrags"))
+                    SchreibeLeistung(ep, "GarantierteTodesfallleistung", beitragssumme, true);
                 if (tarif.Art == "Rente")
                     SchreibeLeistung(ep, "Rentengarantiefaktor", Math.Round((decimal)(12000 / tarif.Rentenfaktor(tarif.Dauer)), 6));
                 if (tarif.Art == "Risiko" || tarif.Art == "Kapital" || tarif.Art == "Erkrankung" || tarif.Ablaufleistung)
