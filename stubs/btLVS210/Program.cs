@@ -121,6 +121,12 @@
 // - saving (VorgabeBerechnung Ansparen, the value account): no benefit is priced; the product's premiums (ArtID 01) as
 //   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
+// - withdrawals (VorgabeBerechnung Entnahme, the value account's planned withdrawals BAV/Wertkonto/GeplanteEntnahme): each
+//   is paid on the first of each month from its Zeitraum Von to its Bis (else the tariff's end), its Betrag or else its Prozent
+//   of the insured person's Bruttomonatseinkommen, grown by her Gehaltsentwicklung % a full year from Beginn to Von; the
+//   premium (ArtID 01, product and main tariff, and the deposit Ansparbaustein Einzahlung, rounded up to the cent), paid as the request dates it but only before the
+//   first withdrawal, is the one whose value at Beginn, with the saving's interest, is that of the withdrawals; the credit
+//   (7, 8 as above) is the premiums less the withdrawals, a withdrawal counted after the first of its month;
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
 //   civil-servant loan's repayment through a pension tariff), or a pension tariff's GesamteAblaufleistung
 //   (KapitalzahlungGesamt), is worth S·v^n·npx; the civil-servant loan's tariff (further
@@ -216,6 +222,7 @@ namespace BtLvs210
             bool beitragVorgabe = vorgabeArt != null;
             string beitragArt = vorgabeArt == "Fondsbeitrag" ? "05" : vorgabeArt?.StartsWith("Netto") == true ? "02" : "01";
             bool ansparen = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Ansparen");
+            bool entnahme = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "Entnahme");
             bool buRenteVorgabe = produkt.Elements(Lv + "VorgabeBerechnung").Any(v => (string)Kind(v, Lv + "ArtID") == "BURente");
 
             decimal summeBrutto = 0, summeNetto = 0, buRente = 0;
@@ -242,12 +249,25 @@ namespace BtLvs210
                 if (tarif == null)
                     continue;
                 bool haupt = istHaupt(ep);
-                if (ansparen && haupt)
+                if ((ansparen || entnahme) && haupt)
                 {
-                    // Saving (value account): the product's premiums as paid give the credit, no benefit to price.
+                    // Saving (value account): the product's premiums as paid give the credit, no benefit to price; for the planned
+                    // withdrawals (Entnahme) the premium that pays them is written first, and the withdrawals are taken off the credit.
+                    var entnahmen = entnahme ? Entnahmen(dok, ep, produkt, beginn, tarif) : null;
+                    if (entnahme)
+                    {
+                        double barwert = entnahmen.Sum(z => z.Item2 * Math.Pow(tarif.V, Monate(beginn, z.Item1) / 12.0));
+                        double einheit = Zahlungen(produkt, beginn, tarif, 1, entnahmen).Sum(z => Math.Pow(tarif.V, Monate(beginn, z.Item1) / 12.0));
+                        string rate = (einheit > 0 ? Math.Ceiling(barwert / einheit * 100) / 100 : 0).ToString("0.00", Inv);
+                        // The deposit (the value account's Ansparbaustein of the kind Einzahlung) is what the screen shows.
+                        var einzahlung = produkt.Descendants().Where(e => e.Name.LocalName == "Ansparbaustein" && ((string)e.Attribute(Xsi + "type") ?? "").EndsWith("Einzahlung"))
+                            .SelectMany(e => e.Elements().Where(b => b.Name.LocalName == "Beitrag"));
+                        foreach (var b in new[] { produkt, ep }.SelectMany(x => x.Elements(Tarif + "Beitrag")).Where(x => (string)x.Element(Tarif + "ArtID") == "01").Concat(einzahlung))
+                            SetzeKind(b, Tarif + "Betrag", rate, Tarif + "ArtID");
+                    }
                     produkt.Elements(Lv + "Verlauf").Remove();
-                    produkt.Elements(Tarif + "Elementarprodukt").Last().AddAfterSelf(Guthabenverlauf("7", produkt, beginn, tarif, null),
-                        Guthabenverlauf("8", produkt, beginn, tarif, "Experte"));
+                    produkt.Elements(Tarif + "Elementarprodukt").Last().AddAfterSelf(Guthabenverlauf("7", produkt, beginn, tarif, null, entnahmen),
+                        Guthabenverlauf("8", produkt, beginn, tarif, "Experte", entnahmen));
                     return;
                 }
                 // Only a target (VorgabeBerechnung) of that kind, not the maturity benefit written back by an earlier calculation;
@@ -855,32 +875,75 @@ namespace BtLvs210
         /// Produkts (ArtID 01) zu ihren Terminen (Erhebung Von bis Bis in der Zahlweise, einmalig am Von), verzinst mit
         /// dem Rechnungszins; als Verlauf artId, mit UeberschussSatzTyp szenario, wenn angegeben.
         /// </summary>
-        static XElement Guthabenverlauf(string artId, XElement produkt, DateTime beginn, Tarifwerte tarif, string szenario)
+        static XElement Guthabenverlauf(string artId, XElement produkt, DateTime beginn, Tarifwerte tarif, string szenario, List<Tuple<DateTime, double>> entnahmen = null)
         {
-            var zahlungen = new List<Tuple<DateTime, double>>();
-            foreach (var b in produkt.Elements(Tarif + "Beitrag").Where(x => (string)x.Element(Tarif + "ArtID") == "01"))
-            {
-                double betrag = (double)(Dezimal(b.Element(Tarif + "Betrag")) ?? 0);
-                int zw = Zahl(b.Element(Tarif + "Zahlungsweise")) ?? 6;
-                DateTime von = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Von")) ?? beginn;
-                DateTime bis = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Bis")) ?? beginn.AddYears(tarif.Dauer);
-                for (DateTime t = von; t < bis || t == von; t = t.AddMonths(12 / Raten(zw)))
-                {
-                    zahlungen.Add(Tuple.Create(t, betrag));
-                    if (zw == 6) break;
-                }
-            }
+            var zahlungen = Zahlungen(produkt, beginn, tarif, null, entnahmen);
+            if (entnahmen != null)
+                zahlungen.AddRange(entnahmen.Select(z => Tuple.Create(z.Item1, -z.Item2)));
             var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
             if (szenario != null)
                 v.Add(new XElement(Lv + "UeberschussSatzTyp", szenario));
             for (int m = 0; m <= tarif.Dauer * 12; m++)
             {
                 DateTime termin = beginn.AddMonths(m);
-                double guthaben = zahlungen.Where(z => z.Item1 <= termin).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, ((termin.Year - z.Item1.Year) * 12 + termin.Month - z.Item1.Month) / 12.0));
+                double guthaben = zahlungen.Where(z => z.Item1 < termin || z.Item1 == termin && z.Item2 >= 0).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, ((termin.Year - z.Item1.Year) * 12 + termin.Month - z.Item1.Month) / 12.0));
                 v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", termin.ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", guthaben.ToString("0.00", Inv))));
             }
             return v;
         }
+
+        /// <summary>
+        /// Die Beiträge des Produkts (ArtID 01) zu ihren Terminen (Erhebung Von bis Bis in der Zahlweise, einmalig am Von), je
+        /// betrag oder wie angegeben; mit geplanten Entnahmen nur die vor der ersten Entnahme.
+        /// </summary>
+        static List<Tuple<DateTime, double>> Zahlungen(XElement produkt, DateTime beginn, Tarifwerte tarif, double? betrag, List<Tuple<DateTime, double>> entnahmen)
+        {
+            var zahlungen = new List<Tuple<DateTime, double>>();
+            DateTime ende = entnahmen?.Count > 0 ? entnahmen.Min(z => z.Item1) : DateTime.MaxValue;
+            foreach (var b in produkt.Elements(Tarif + "Beitrag").Where(x => (string)x.Element(Tarif + "ArtID") == "01"))
+            {
+                int zw = Zahl(b.Element(Tarif + "Zahlungsweise")) ?? 6;
+                DateTime von = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Von")) ?? beginn;
+                DateTime bis = Datum(Kind(b.Element(Tarif + "Erhebung"), Tarif + "Bis")) ?? beginn.AddYears(tarif.Dauer);
+                for (DateTime t = von; (t < bis || t == von) && t < ende; t = t.AddMonths(12 / Raten(zw)))
+                {
+                    zahlungen.Add(Tuple.Create(t, betrag ?? (double)(Dezimal(b.Element(Tarif + "Betrag")) ?? 0)));
+                    if (zw == 6) break;
+                }
+            }
+            return zahlungen;
+        }
+
+        /// <summary>
+        /// Die geplanten Entnahmen eines Wertkontos (BAV/Wertkonto/GeplanteEntnahme): am Ersten jedes Monats von Zeitraum Von bis
+        /// Bis (ohne Bis bis zum Ende des Tarifs) der Betrag, sonst Prozent des Bruttomonatseinkommens der versicherten Person,
+        /// fortgeschrieben mit ihrer Gehaltsentwicklung in % je vollem Jahr ab Beginn bis zum Von.
+        /// </summary>
+        static List<Tuple<DateTime, double>> Entnahmen(XDocument dok, XElement ep, XElement produkt, DateTime beginn, Tarifwerte tarif)
+        {
+            string id = (string)ep.Element(Lv + "VersichertePerson")?.Element(Pa + "PartnerID");
+            var person = dok.Descendants().FirstOrDefault(p => p.Element(Pa + "Geburtsdatum") != null && (id == null || (string)p.Element(Pa + "PartnerID") == id));
+            double gehalt = (double)(Dezimal(person?.Descendants(Pa + "Bruttomonatseinkommen").FirstOrDefault()) ?? 0);
+            double entwicklung = (double)(Dezimal(person?.Descendants().FirstOrDefault(e => e.Name.LocalName == "Gehaltsentwicklung")) ?? 0);
+            var entnahmen = new List<Tuple<DateTime, double>>();
+            foreach (var g in produkt.Descendants().Where(e => e.Name.LocalName == "GeplanteEntnahme"))
+            {
+                Func<string, XElement> feld = n => g.Elements().FirstOrDefault(e => e.Name.LocalName == n);
+                DateTime? von = Datum(Kind(feld("Zeitraum"), Tarif + "Von"));
+                if (von == null)
+                    continue;
+                DateTime bis = Datum(Kind(feld("Zeitraum"), Tarif + "Bis")) ?? beginn.AddYears(tarif.Dauer);
+                double betrag = (double)(Dezimal(feld("Betrag")) ?? 0);
+                if (betrag <= 0)
+                    betrag = (double)(Dezimal(feld("Prozent")) ?? 0) / 100 * gehalt * Math.Pow(1 + entwicklung / 100, Monate(beginn, von.Value) / 12);
+                for (DateTime t = von.Value; t < bis || t == von; t = t.AddMonths(1))
+                    entnahmen.Add(Tuple.Create(t, Math.Round(betrag, 2)));
+            }
+            return entnahmen;
+        }
+
+        /// <summary>Volle Monate von a bis b.</summary>
+        static int Monate(DateTime a, DateTime b) { return (b.Year - a.Year) * 12 + b.Month - a.Month; }
 
         /// <summary>Der Verlauf v mit UeberschussSatzTyp szenario nach seiner ArtID (ohne szenario unverändert).</summary>
         static XElement Szenario(XElement v, string szenario)
