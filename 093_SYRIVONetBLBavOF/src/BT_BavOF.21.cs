@@ -96,8 +96,9 @@ namespace SYRIVO.Net.BL.BavOF
 
                 // An analysis calculator has no offer object, so the analysis is always run; the
                 // output depends on whether an analysis or a tax-and-levy calculator is present,
-                // and stays null if neither is.
-                if (IstAnalyseRechner)
+                // and stays null if neither is. A product the analysis refuses (employer-financed, not
+                // monthly) is priced as an offer below.
+                if (IstAnalyseRechner && (BavProdukt() == null || BavAnalyseErlaubt(BavProdukt())))
                 {
                     // einen AnalyseRechner hat kein class member BT_Angebot, auch wenn das in der Basis eigentlich mitläuft, s.a BT_Basis.rechneAlleEinzelberecnungen(false);
                     meldungen = RechneAnalyse(true); // es wird eine Analyse durchgeführt, es ist an der Stelle egal, ob die BW Analyse oder die steuerliche Analyse aktiv ist
