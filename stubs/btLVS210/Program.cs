@@ -171,22 +171,21 @@ namespace BtLvs210
                     // A disability rider in percent takes the main tariff's benefit, which with a premium as target comes out of the same
                     // calculation and depends on the rider's premium: the request is priced again, given the benefit the last round
                     // found, until that benefit stays (at most 20 rounds).
-                    Func<XElement, XElement> hauptVon = p => p.Elements(Tarif + "Elementarprodukt").FirstOrDefault(e => e.Element(Lv + "IstHauptversicherung")?.Value == "true");
-                    bool prozent = anfrage.Elements(Tarif + "Elementarprodukt").Any(e => e != hauptVon(anfrage) && e.Elements(Tarif + "VersicherungssummeOderLeistung")
+                    bool prozent = anfrage.Elements(Tarif + "Elementarprodukt").Any(e => e != Haupttarif(anfrage) && e.Elements(Tarif + "VersicherungssummeOderLeistung")
                         .Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Werteinheit") == "10"));
                     var urform = new XElement(anfrage);
                     var produkt = anfrage;
                     RechneProdukt(dok, produkt);
-                    if (!prozent || hauptVon(urform) == null)
+                    if (!prozent || Haupttarif(urform) == null)
                         continue;
-                    var ohneLeistung = new[] { "GarantierteRente", "Versicherungssumme" }.Where(a => !hauptVon(urform).Elements(Tarif + "VersicherungssummeOderLeistung")
+                    var ohneLeistung = new[] { "GarantierteRente", "Versicherungssumme" }.Where(a => !Haupttarif(urform).Elements(Tarif + "VersicherungssummeOderLeistung")
                         .Any(v => (string)Kind(v, Tarif + "ArtID") == a && Kind(v, Tarif + "Wert") != null)).ToList();
-                    Func<XElement, string> gefunden = p => string.Join("|", hauptVon(p).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Select(v => (string)Kind(v, Tarif + "Wert")));
+                    Func<XElement, string> gefunden = p => string.Join("|", Haupttarif(p).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Select(v => (string)Kind(v, Tarif + "Wert")));
                     for (int runde = 1; ohneLeistung.Count > 0 && runde < 20; runde++)
                     {
                         var neu = new XElement(urform);
-                        var haupt = hauptVon(neu);
-                        foreach (var v in hauptVon(produkt).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Reverse())
+                        var haupt = Haupttarif(neu);
+                        foreach (var v in Haupttarif(produkt).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Reverse())
                         {
                             var vor = haupt.Elements(Tarif + "Beitrag").LastOrDefault();
                             if (vor != null) vor.AddAfterSelf(new XElement(v)); else haupt.AddFirst(new XElement(v));
@@ -776,7 +775,7 @@ namespace BtLvs210
         /// </summary>
         static double Prozentbasis(XDocument dok, XElement produkt, DateTime beginn)
         {
-            var haupt = produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(e => e.Element(Lv + "IstHauptversicherung")?.Value == "true");
+            var haupt = Haupttarif(produkt);
             string art = haupt == null ? null : Tarifwerte.Lies(dok, haupt, produkt, beginn)?.Art;
             string leistungsart = art == "Rente" ? "GarantierteRente" : art == "Kapital" || art == "Risiko" ? "Versicherungssumme" : "Beitragssumme";
             var vsol = haupt?.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == leistungsart && Kind(v, Tarif + "Wert") != null);
@@ -886,7 +885,7 @@ namespace BtLvs210
             for (int m = 0; m <= tarif.Dauer * 12; m++)
             {
                 DateTime termin = beginn.AddMonths(m);
-                double guthaben = zahlungen.Where(z => z.Item1 < termin || z.Item1 == termin && z.Item2 >= 0).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, ((termin.Year - z.Item1.Year) * 12 + termin.Month - z.Item1.Month) / 12.0));
+                double guthaben = zahlungen.Where(z => z.Item1 < termin || z.Item1 == termin && z.Item2 >= 0).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, Monate(z.Item1, termin) / 12.0));
                 v.Add(new XElement(Lv + "Verlaufseintrag", new XElement(Lv + "Termin", termin.ToString("yyyy-MM-dd", Inv)), new XElement(Lv + "Betrag", guthaben.ToString("0.00", Inv))));
             }
             return v;
@@ -941,6 +940,9 @@ namespace BtLvs210
             }
             return entnahmen;
         }
+
+        /// <summary>Der Haupttarif eines Produkts (lv:IstHauptversicherung).</summary>
+        static XElement Haupttarif(XElement produkt) { return produkt.Elements(Tarif + "Elementarprodukt").FirstOrDefault(e => e.Element(Lv + "IstHauptversicherung")?.Value == "true"); }
 
         /// <summary>Volle Monate von a bis b.</summary>
         static int Monate(DateTime a, DateTime b) { return (b.Year - a.Year) * 12 + b.Month - a.Month; }
