@@ -122,7 +122,7 @@
 //   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
 // - withdrawals (VorgabeBerechnung Entnahme, the value account's planned withdrawals BAV/Wertkonto/GeplanteEntnahme): each
-//   is paid on the first of each month from its Zeitraum Von to its Bis (else the tariff's end), its Betrag or else its Prozent
+//   is paid on the first of each month from its Zeitraum Von to its Bis (else the tariff's end, its Ablauf), its Betrag or else its Prozent
 //   of the insured person's Bruttomonatseinkommen, grown by her Gehaltsentwicklung % a full year from Beginn to Von; the
 //   premium (ArtID 01, product and main tariff, and the deposit Ansparbaustein Einzahlung, rounded up to the cent), paid as the request dates it but only before the
 //   first withdrawal, is the one whose value at Beginn, with the saving's interest, is that of the withdrawals; the credit
@@ -915,7 +915,7 @@ namespace BtLvs210
 
         /// <summary>
         /// Die geplanten Entnahmen eines Wertkontos (BAV/Wertkonto/GeplanteEntnahme): am Ersten jedes Monats von Zeitraum Von bis
-        /// Bis (ohne Bis bis zum Ende des Tarifs) der Betrag, sonst Prozent des Bruttomonatseinkommens der versicherten Person,
+        /// Bis (ohne Bis bis zum Ende des Tarifs, seinem Ablauf) der Betrag, sonst Prozent des Bruttomonatseinkommens der versicherten Person,
         /// fortgeschrieben mit ihrer Gehaltsentwicklung in % je vollem Jahr ab Beginn bis zum Von.
         /// </summary>
         static List<Tuple<DateTime, double>> Entnahmen(XDocument dok, XElement ep, XElement produkt, DateTime beginn, Tarifwerte tarif)
@@ -931,7 +931,7 @@ namespace BtLvs210
                 DateTime? von = Datum(Kind(feld("Zeitraum"), Tarif + "Von"));
                 if (von == null)
                     continue;
-                DateTime bis = Datum(Kind(feld("Zeitraum"), Tarif + "Bis")) ?? beginn.AddYears(tarif.Dauer);
+                DateTime bis = Datum(Kind(feld("Zeitraum"), Tarif + "Bis")) ?? Datum(Kind(ep, Tarif + "Ablauf")) ?? Datum(Kind(produkt, Tarif + "Ablauf")) ?? beginn.AddYears(tarif.Dauer);
                 double betrag = (double)(Dezimal(feld("Betrag")) ?? 0);
                 if (betrag <= 0)
                     betrag = (double)(Dezimal(feld("Prozent")) ?? 0) / 100 * gehalt * Math.Pow(1 + entwicklung / 100, Monate(beginn, von.Value) / 12);
