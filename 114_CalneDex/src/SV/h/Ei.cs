@@ -286,9 +286,9 @@ namespace CalneDex.SV.h
                                 { 
                                     try
                                     {
-                                        // A decimal choice key is written with "." (L), so a text without a comma is
-                                        // read with "." as the decimal point, as L writes it.
-                                        o = tP_t == typeof(decimal) && !W.Contains(",") ? decimal.Parse(W, System.Globalization.CultureInfo.InvariantCulture) : tP.Invoke(null, new Object[] { W });
+                                        // L's decimal choice keys and D's values have one "." not followed by exactly three
+                                        // digits (0.25, 1.5, 1500.00): read so; a German amount (1.500, 150.000) in the culture.
+                                        o = tP_t == typeof(decimal) && !W.Contains(",") && W.Split('.').Length == 2 && W.Split('.')[1].Length != 3 ? decimal.Parse(W, System.Globalization.CultureInfo.InvariantCulture) : tP.Invoke(null, new Object[] { W });
                                         if (o is DateTime && tP_t.Name.Contains("Date"))
                                         {
                                             // Date-only fields (TC:4, or type 19) get a midnight
