@@ -65,7 +65,8 @@
 // - a product with a term life tariff: lv:Verlauf ArtID 11 (GarantierteTodesfallleistung_11), its S for death in each month
 //   m of the term, dated Beginn + m months;
 // - when the premium is the target (VorgabeBerechnung ArtID …Beitrag…) the premium stays as entered, as the product's total:
-//   the riders are priced first, and the benefit the rest buys for the main tariff (rounded down to whole euros) is written
+//   the riders are priced first (a disability rider in percent right after the main tariff, below), and the benefit the rest
+//   buys for the main tariff (rounded down to whole euros) is written
 //   into the main tariff's VersicherungssummeOderLeistung/Wert (a tariff without one
 //   gets it: a pension GarantierteRente as a yearly amount in EUR, Werteinheit 20, Auszahlungsweise 1; a care tariff its monthly GarantierteRente in
 //   EUR, Werteinheit 20, Auszahlungsweise 8, its care levels' percentages kept; a capital, term life or dread disease tariff
@@ -97,8 +98,12 @@
 // - disability (CT_ArbeitskraftAbsicherung): incidence i(x) = 0.0002 + 0.000002·e^(0.16·x); a monthly
 //   pension R paid from disability to the end age (term, default 67) is worth 12R·ä(remaining years) certain;
 //   a rider's pension given in percent (Werteinheit 10) is that share of the main tariff's yearly benefit: a pension's
-//   guaranteed yearly pension, a capital or term life tariff's sum, else its premium sum (with a premium as target, that of
-//   the calculation before), paid as a yearly pension (R = share / 12);
+//   guaranteed yearly pension, a capital or term life tariff's sum, else its premium sum (as the request gives it), paid as
+//   a yearly pension (R = share / 12); with a premium as target such a rider of a pension, capital or term life tariff comes
+//   right after the main tariff and shares its part of the premium (with B the m below): both net premiums are proportional
+//   to the main tariff's benefit L, so L = (that part's net premium - the rider's costs) / (the main tariff's and the rider's
+//   net premium per unit of L), rounded down (lower still where the rider's premium rounded to the cent leaves too little);
+//   the rider is priced for L and the main tariff gets what it leaves;
 // - premium waiver B (a disability rider whose lv:Art is Beitragsbefreiung, 111 BT_ArbeitskraftAbsicherung.IstBuzB; the
 //   request carries no benefit for it): priced last, as a disability cover over its own term whose monthly pension R is the
 //   gross premium of the product's other tariffs (their instalments × payments a year / 12; none with a single premium); it
@@ -166,38 +171,8 @@ namespace BtLvs210
             try
             {
                 var dok = XDocument.Load(args[0]);
-                foreach (var anfrage in dok.Descendants(Tarif + "Produkt").ToList())
-                {
-                    // A disability rider in percent takes the main tariff's benefit, which with a premium as target comes out of the same
-                    // calculation and depends on the rider's premium: the request is priced again, given the benefit the last round
-                    // found, until that benefit stays (at most 20 rounds).
-                    bool prozent = anfrage.Elements(Tarif + "Elementarprodukt").Any(e => e != Haupttarif(anfrage) && e.Elements(Tarif + "VersicherungssummeOderLeistung")
-                        .Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Werteinheit") == "10"));
-                    var urform = new XElement(anfrage);
-                    var produkt = anfrage;
+                foreach (var produkt in dok.Descendants(Tarif + "Produkt").ToList())
                     RechneProdukt(dok, produkt);
-                    if (!prozent || Haupttarif(urform) == null)
-                        continue;
-                    var ohneLeistung = new[] { "GarantierteRente", "Versicherungssumme" }.Where(a => !Haupttarif(urform).Elements(Tarif + "VersicherungssummeOderLeistung")
-                        .Any(v => (string)Kind(v, Tarif + "ArtID") == a && Kind(v, Tarif + "Wert") != null)).ToList();
-                    Func<XElement, string> gefunden = p => string.Join("|", Haupttarif(p).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Select(v => (string)Kind(v, Tarif + "Wert")));
-                    for (int runde = 1; ohneLeistung.Count > 0 && runde < 20; runde++)
-                    {
-                        var neu = new XElement(urform);
-                        var haupt = Haupttarif(neu);
-                        foreach (var v in Haupttarif(produkt).Elements(Tarif + "VersicherungssummeOderLeistung").Where(v => ohneLeistung.Contains((string)Kind(v, Tarif + "ArtID"))).Reverse())
-                        {
-                            var vor = haupt.Elements(Tarif + "Beitrag").LastOrDefault();
-                            if (vor != null) vor.AddAfterSelf(new XElement(v)); else haupt.AddFirst(new XElement(v));
-                        }
-                        string vorher = gefunden(produkt);
-                        produkt.ReplaceWith(neu);
-                        produkt = neu;
-                        RechneProdukt(dok, produkt);
-                        if (gefunden(produkt) == vorher)
-                            break;
-                    }
-                }
                 dok.Save(args[1]);
                 Console.WriteLine("READY");
                 return 0;
@@ -239,9 +214,15 @@ namespace BtLvs210
             Func<double> befreiungJeEinheit = () => Tarifwerte.Lies(dok, befreiungEp, produkt, beginn).JahresNettobeitragJeEinheit() * (1 + Zuschlag(zahlweise)) / 12;
             // An entered instalment as the yearly net premium: a net premium (02) is the net instalment itself, without the gross loading.
             Func<decimal, double> vorgabeNettoJahr = rate => beitragArt == "02" ? RateZuJahr((double)rate, zahlweise) : (RateZuJahr((double)rate, zahlweise) - (zahlweise == 6 ? 0 : 10)) / 1.08;
-            // With the premium as target the main tariff comes last but B: it gets what the riders leave of the entered premium.
+            // A disability rider in percent (Werteinheit 10) of a pension's, capital or term life main tariff's benefit (Prozentbasis): with
+            // the premium as target it comes right after the main tariff, whose benefit it takes and whose part of the premium it shares (below).
+            var prozentRente = beitragVorgabe ? produkt.Elements(Tarif + "Elementarprodukt").Where(e => !istHaupt(e)).SelectMany(e => e.Elements(Tarif + "VersicherungssummeOderLeistung"))
+                .FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Werteinheit") == "10" && Dezimal(Kind(v, Tarif + "Wert")) > 0) : null;
+            if (prozentRente != null && !new[] { "Rente", "Kapital", "Risiko" }.Contains(Haupttarif(produkt) == null ? null : Tarifwerte.Lies(dok, Haupttarif(produkt), produkt, beginn)?.Art))
+                prozentRente = null;
+            // With the premium as target the main tariff comes last but B (and the rider in percent): it gets what the riders leave of the entered premium.
             // B always comes last: its benefit is the premium of the others.
-            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 2 : (beitragVorgabe || buRenteVorgabe) && istHaupt(e) ? 1 : 0))
+            foreach (var ep in produkt.Elements(Tarif + "Elementarprodukt").OrderBy(e => istBefreiung(e) ? 3 : e == prozentRente?.Parent ? 2 : (beitragVorgabe || buRenteVorgabe) && istHaupt(e) ? 1 : 0))
             {
                 Merkmale(ep);
                 var tarif = Tarifwerte.Lies(dok, ep, produkt, beginn);
@@ -329,6 +310,22 @@ namespace BtLvs210
                     {
                         vorgabeNetto = vorgabeNettoJahr(vorgabe.Value);
                         leistung = Math.Max(0, Math.Floor(vorgabeNetto / einheitsBeitrag));
+                        // The rider in percent (priced next) takes its share of this benefit (a pension's yearly one) as a yearly pension; its net
+                        // premium is proportional to this benefit, so the benefit is solved from both net premiums and the rider's costs, and
+                        // this tariff gets what the rider leaves; with this tariff's own premium as target (05, HVBeitrag) the rider comes on top.
+                        if (prozentRente != null && eigenerBeitrag == null && beitragArt != "05")
+                        {
+                            var zusatz = Tarifwerte.Lies(dok, prozentRente.Parent, produkt, beginn);
+                            if (zahlweise == 6)
+                                zusatz.Zahldauer = 1;
+                            Func<double, double> zusatzNetto = l => (tarif.Art == "Rente" ? 12 * l : l) * (double)Dezimal(Kind(prozentRente, Tarif + "Wert")).Value / 100 / 12 * zusatz.JahresNettobeitragJeEinheit();
+                            Func<double, decimal> zusatzRate = l => Rate(zusatzNetto(l), zahlweise, beitragArt != "02");
+                            leistung = Math.Max(0, Math.Floor((vorgabeNetto - (beitragArt == "02" || zahlweise == 6 ? 0 : 10 / 1.08)) / (einheitsBeitrag + zusatzNetto(1))));
+                            // Beside the rider's premium rounded to the cent, what is left still buys this benefit.
+                            leistung = Math.Min(leistung, Math.Floor(vorgabeNettoJahr(vorgabe.Value - zusatzRate(leistung)) / einheitsBeitrag));
+                            vorgabe -= zusatzRate(leistung);
+                            vorgabeNetto = vorgabeNettoJahr(vorgabe.Value);
+                        }
                         if (vsol != null) SetzeKind(vsol, Tarif + "Wert", (leistung * (jaehrlich ? 12 : 1)).ToString("0", Inv), Tarif + "ArtID");
                     }
                     // A target at or below what the riders and B take leaves the main tariff nothing to buy: an error, not a product of riders alone.
@@ -771,7 +768,8 @@ namespace BtLvs210
         /// <summary>
         /// Die Jahresleistung des Haupttarifs, auf die sich eine BU-Rente in Prozent bezieht (036 BT_BUEinheitRenteInfo.Auswahlliste):
         /// bei einer Rente die garantierte Jahresrente, bei einem Kapital- oder Risikotarif die Versicherungssumme, sonst die
-        /// Beitragssumme; wie die Anfrage sie nennt (mit einem Beitrag als Vorgabe die der Berechnung davor).
+        /// Beitragssumme; wie die Anfrage sie nennt, mit einem Beitrag als Vorgabe die, die eine Rente, ein Kapital- oder Risikotarif in
+        /// derselben Rechnung vor dem Zusatztarif bekommt.
         /// </summary>
         static double Prozentbasis(XDocument dok, XElement produkt, DateTime beginn)
         {
