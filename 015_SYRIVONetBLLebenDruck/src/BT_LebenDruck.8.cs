@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// Tabelle Steuer
 
 			BT_DruckInfoErweitert lDruckInfoSteuerTbl = new BT_DruckInfoErweitert("TabSteuer");
-			lDruckInfoSteuerTbl.ZusatzInfo = BT_BausteinZusatzInfo.TabelleIstMastertemplateVorhanden;
+			lDruckInfoSteuerTbl.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
 			// The tax table always drops row 3. Row 2 is removed as well when tax is only
 			// approximated from a rate.
 			lDruckInfoSteuerTbl.AddDeleteZeile(3, 1);
@@ -405,7 +405,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// Tabelle Steuer
 
 				lDruckInfoSteuerTbl = new BT_DruckInfoErweitert("TabSteuer");
-				lDruckInfoSteuerTbl.ZusatzInfo = BT_BausteinZusatzInfo.TabelleIstMastertemplateVorhanden;
+				lDruckInfoSteuerTbl.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
 				// The spouse sheet always drops row 2. Row 1 is removed when tax is approximated
 				// from a rate or the spouse has no income, because no income would make the
 				// variable row empty.
@@ -460,14 +460,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 				lBausteinInfo = new BT_DruckInfo("2_F1a.2b");
 				lBausteinInfo.VariantenNrInReport = 256;
 				lBausteinInfo.Abstand = BT_BausteinAbstand.Gross;
-				lBausteinInfo.ZusatzInfo = BT_BausteinZusatzInfo.TabelleIstMastertemplateVorhanden;
+				lBausteinInfo.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
 			}
 			else
 			{
 				lBausteinInfo = new BT_DruckInfo("2_F1a.1b");
 				lBausteinInfo.VariantenNrInReport = 251;
 				lBausteinInfo.Abstand = BT_BausteinAbstand.Gross;
-				lBausteinInfo.ZusatzInfo = BT_BausteinZusatzInfo.TabelleIstMastertemplateVorhanden;
+				lBausteinInfo.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
 			}
 
 			BT_NettoVerlauf lNetto;
@@ -953,7 +953,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// Tabelle befüllen
 			BT_DruckInfoErweitert lDruckInfoTab1;
 			lDruckInfoTab1 = new BT_DruckInfoErweitert("Tab1");
-			lDruckInfoTab1.ZusatzInfo = BT_BausteinZusatzInfo.TabelleIstMastertemplateVorhanden;
+			lDruckInfoTab1.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
 
 			// Sonstige vorhanden
 			if (AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.SonstigeVorhanden).Count > 0)

@@ -202,7 +202,6 @@ namespace SYRIVO.Net.DM.Druck
         Tabelle200_3,
         TabelleBitSpalteRechtsAnfuegen_5,
         TabelleErsterBausteinAnGruppeNurKopf_3,
-        TabelleIstMastertemplateVorhanden,
         TabelleLoeschenUnterGrafik,
         TabelleMitUeberschrift,
         Tabelle_InfoBlockAusblenden,
