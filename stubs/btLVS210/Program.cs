@@ -32,7 +32,9 @@
 //   offer line (015 GarantierteJahresrente, EUR only) read, unless it has one (written for a premium target, below, or the
 //   target itself); a switch to a monthly pension target takes that entry with its value and marks it monthly (036
 //   BT_VorgabeArtInfo.FuelleBipro), while an entered value also gets Waehrung EUR (036 BT_Vorgabewert): a monthly
-//   GarantierteRente target without a Waehrung is read as that yearly pension, and gets its monthly R written;
+//   GarantierteRente target without a Waehrung is read as that yearly pension, and gets its monthly R written; after it its
+//   total monthly pension as GesamteRente (EUR, Auszahlungsweise 8, that of course 134 at the end of deferral), which the
+//   basis pension's print reads (015 BT_LebenDruck.8.cs), unless the request names one (a target, BURente's entry);
 // - a product with a care tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3) and 4 (GesamteMonatlicheRente_4), the monthly
 //   care pension R (no surplus) in each year k = 0..n of its term from Beginn, which the screen reads at its example ages;
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
@@ -400,6 +402,11 @@ namespace BtLvs210
                     if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Auszahlungsweise") == "1"))
                         ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault()?.AddBeforeSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GarantierteRente"),
                             new XElement(Tarif + "Wert", (12 * renteMonatlich).ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
+                    // Its total monthly pension (GesamteRente, monthly in EUR) after its first entry, the pension of course 134 at the end of deferral
+                    // (no surplus), as the screen's "gesamte Rente"; unless it names one (a target, or BURente's entry).
+                    if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente"))
+                        ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault()?.AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"),
+                            new XElement(Tarif + "Wert", ((decimal)(tarif.Kapital(netto, tarif.Dauer) / tarif.Rentenfaktor(tarif.Dauer))).ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
