@@ -542,10 +542,8 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								lVarWertListe.Add(new BT_DruckVarWert("BtrgBasis", (lSteuerRech.BeitragBasisRente.Value).ToString("N0")));
 
-								// Adds the yearly customer contribution from the history entry,
-								// not BeitragBasisRente itself. The printed total can therefore
-								// differ from the sum of the printed yearly values.
-								lZuzahlungen += lEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss);
+								// Adds the yearly customer contribution from the history entry.
+								lZuzahlungen += lEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente);
 							}
 						}
 						else
@@ -554,7 +552,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								lVarWertListe.Add(new BT_DruckVarWert("Eigenbeitrag", (lSteuerRech.BeitragBasisRente.Value).ToString("N0")));
 
-								lZuzahlungen += lEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss);
+								lZuzahlungen += lEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente);
 							}
 						}
 

@@ -371,8 +371,6 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Gesamt_7,
         [System.Runtime.Serialization.EnumMember(Value = "Kapital")]
         Kapital,
-        [System.Runtime.Serialization.EnumMember(Value = "LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss")]
-        LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss,
         [System.Runtime.Serialization.EnumMember(Value = "NichtSteuerlich_6")]
         NichtSteuerlich_6,
         [System.Runtime.Serialization.EnumMember(Value = "Privat_08")]
