@@ -389,6 +389,10 @@ namespace BtLvs210
                     // A main tariff whose surpluses accumulate with interest (00): its guaranteed surrender value, the reserve.
                     if (haupt && (string)ep.Element(Lv + "UeberschussverwendungVorLeistung") == "00")
                         ansammlung = Verlauf("7", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2));
+                    // Its total monthly pension (GesamteRente, no surplus: the guaranteed one), which BU's print reads (015 BT_LebenDruck.71.cs), unless it names one.
+                    if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente"))
+                        ep.Elements(Tarif + "VersicherungssummeOderLeistung").Last().AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"),
+                            new XElement(Tarif + "Wert", leistung.ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
                 }
                 // An entered premium stays as entered: the net premium is the one it gives, not that of the rounded benefit.
                 double netto = vorgabeNetto > 0 ? vorgabeNetto : leistung * einheitsBeitrag;
