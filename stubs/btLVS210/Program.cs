@@ -389,10 +389,9 @@ namespace BtLvs210
                     // A main tariff whose surpluses accumulate with interest (00): its guaranteed surrender value, the reserve.
                     if (haupt && (string)ep.Element(Lv + "UeberschussverwendungVorLeistung") == "00")
                         ansammlung = Verlauf("7", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2));
-                    // Its total monthly pension (GesamteRente, no surplus: the guaranteed one), which BU's print reads (015 BT_LebenDruck.71.cs), unless it names one.
-                    if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente"))
-                        ep.Elements(Tarif + "VersicherungssummeOderLeistung").Last().AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"),
-                            new XElement(Tarif + "Wert", leistung.ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
+                    // Its total monthly pension (no surplus: the guaranteed one), which BU's print reads (015 BT_LebenDruck.71.cs).
+                    if (haupt)
+                        GesamteRente(ep, leistung);
                 }
                 // An entered premium stays as entered: the net premium is the one it gives, not that of the rounded benefit.
                 double netto = vorgabeNetto > 0 ? vorgabeNetto : leistung * einheitsBeitrag;
@@ -406,11 +405,9 @@ namespace BtLvs210
                     if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(v, Tarif + "Auszahlungsweise") == "1"))
                         ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault()?.AddBeforeSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GarantierteRente"),
                             new XElement(Tarif + "Wert", (12 * renteMonatlich).ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "1")));
-                    // Its total monthly pension (GesamteRente, monthly in EUR) after its first entry, the pension of course 134 at the end of deferral
-                    // (no surplus), as the screen's "gesamte Rente"; unless it names one (a target, or BURente's entry).
-                    if (haupt && !ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente"))
-                        ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault()?.AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung", new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"),
-                            new XElement(Tarif + "Wert", ((decimal)(tarif.Kapital(netto, tarif.Dauer) / tarif.Rentenfaktor(tarif.Dauer))).ToString("0.00", Inv)), new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
+                    // Its total monthly pension, that of course 134 at the end of deferral (no surplus), as the screen's "gesamte Rente".
+                    if (haupt)
+                        GesamteRente(ep, tarif.Kapital(netto, tarif.Dauer) / tarif.Rentenfaktor(tarif.Dauer));
                 }
                 decimal nettoRate = Rate(netto, zahlweise, false), bruttoRate = Rate(netto, zahlweise, true);
                 SchreibeBeitrag(ep, bruttoRate, zahlweise);
@@ -729,7 +726,6 @@ namespace BtLvs210
                 return 12 * RenteVorschuessig(Alter + k, Hoechstalter, true);
             }
 
-            /// <summary>Deckungskapital je Einheit nach k Jahren: Einmalbeitrag der restlichen Deckung weniger der restlichen Nettobeiträge.</summary>
             /// <summary>Beitragsfreie Summe nach k Jahren: das Deckungskapital der Summe als Einmalbeitrag der restlichen Deckung (0 am Ende).</summary>
             public double BeitragsfreieSumme(int k)
             {
@@ -740,6 +736,7 @@ namespace BtLvs210
                 return einmal > 0 ? Math.Round(Summe * Deckungskapital(k) / einmal, 2) : 0;
             }
 
+            /// <summary>Deckungskapital je Einheit nach k Jahren: Einmalbeitrag der restlichen Deckung weniger der restlichen Nettobeiträge.</summary>
             public double Deckungskapital(int k)
             {
                 var rest = (Tarifwerte)MemberwiseClone();
@@ -790,6 +787,18 @@ namespace BtLvs210
             var vsol = haupt?.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == leistungsart && Kind(v, Tarif + "Wert") != null);
             double wert = (double)(Dezimal(Kind(vsol, Tarif + "Wert")) ?? 0m);
             return art == "Rente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") != "1" ? 12 * wert : wert;
+        }
+
+        /// <summary>
+        /// Die gesamte Monatsrente eines Haupttarifs als GesamteRente in EUR (Werteinheit 20, Auszahlungsweise 8), die die Drucke
+        /// lesen (015 BT_LebenDruck.8.cs, .71.cs); nicht, wenn die Anfrage eine nennt (eine Vorgabe, der Eintrag von BURente).
+        /// </summary>
+        static void GesamteRente(XElement ep, double monatsrente)
+        {
+            if (!ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente"))
+                ep.Elements(Tarif + "VersicherungssummeOderLeistung").LastOrDefault()?.AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung",
+                    new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"), new XElement(Tarif + "Wert", monatsrente.ToString("0.00", Inv)),
+                    new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
         }
 
         /// <summary>
