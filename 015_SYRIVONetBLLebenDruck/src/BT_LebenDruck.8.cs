@@ -862,11 +862,8 @@ namespace SYRIVO.Net.BL.LebenDruck
 				}
 				else
 				{
-					// Rente in der Spalte ohne Inflation des Infoblatts
-					if (lVersSummeNettoLst.NettoWert.HasValue)
-					{
-						lVersSummeLst = lVersSummeNettoLst.NettoWert.Value;
-					}
+					// Rente in der Spalte ohne Inflation des Infoblatts (without inflation 057 nets the sum for today only)
+					lVersSummeLst = lVersSummeNettoLst.NettoWert ?? lVersSummeNettoLst.GewichteterNettoWertHeute ?? 0;
 				}
 				lVarWertListe.Add(new BT_DruckVarWert("Netto", lVersSummeLst.ToString("N2")));
 			}
@@ -930,11 +927,8 @@ namespace SYRIVO.Net.BL.LebenDruck
 				}
 				else
 				{
-					// Rente in der Spalte ohne Inflation des Infoblatts
-					if (lVersSumme.NettoWert.HasValue)
-					{
-						lVersSummeZres = lVersSumme.NettoWert.Value;
-					}
+					// Rente in der Spalte ohne Inflation des Infoblatts (without inflation 057 nets the sum for today only)
+					lVersSummeZres = lVersSumme.NettoWert ?? lVersSumme.GewichteterNettoWertHeute ?? 0;
 				}
 
 				lVarWertListe.Add(new BT_DruckVarWert("Netto_o", lVersSummeZres.ToString("N2")));
