@@ -1091,16 +1091,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 				}
 			}
 
-			// Unlike the block above, this access has no null checks. A missing tax rate in old
-			// age prints an error marker in place of a number.
-			if (insuredPerson.Einkommenssteuer.AngenommenerSteuersatzImAlter.HasValue)
-			{
-				lVarWertListe.Add(new BT_DruckVarWert("Proz", insuredPerson.Einkommenssteuer.AngenommenerSteuersatzImAlter.ToString()));
-			}
-			else
-			{
-				lVarWertListe.Add(new BT_DruckVarWert("Proz", "<Fehler: Steuerrechnung!>"));
-			}
+			// Unlike the block above, this access has no null checks. Without a tax rate in old
+			// age (Grundtabelle) the rate the break-even uses (016 CalcBreakEven).
+			lVarWertListe.Add(new BT_DruckVarWert("Proz", (insuredPerson.Einkommenssteuer.AngenommenerSteuersatzImAlter ?? BT_SteuerRechnerBasis.DefaultGrenzsteuersatz).ToString()));
 
 			lBausteinInfo.VariablenListe = lVarWertListe;
 
