@@ -111,9 +111,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
     } 
     // Hospital daily allowance is the only box that defaults to unticked and the only one without
     // the NichtBeiFreigeaendert flag.
-    if (GruppenvertragTarife.IstTarifVersicherbar(iVertragsnummer, BT_Tarif.KV_TARIFE.KH)) 
+    if (GruppenvertragTarife.IstTarifVersicherbar(iVertragsnummer, BT_Tarif.KV_TARIFE.KHT)) 
     { 
-     BT_Tarif kh = produkt.HoleTarif(BT_Tarif.KV_TARIFE.KH); 
+     BT_Tarif kh = produkt.HoleTarif(BT_Tarif.KV_TARIFE.KHT); 
      if ( kh != null ) 
      { 
       BT_ErfassungsfeldInfo<bool?> ki_TagegeldHausKrankenhaustagegeld = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("KrankenhaustagegeldAnwartschaft", "Krankenhaustagegeld (" + kh.TarifID + ")"); 

@@ -2658,7 +2658,6 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KFV_H013_V84__AKE_,
             KFV_H013_V84__AKFG_,
             KG_GZ_ZUSATZ,
-            KH,
             KHT_KrankenhaustagegeldErgänzung,
             KHT_SEK_Wahlarzt_ZALRORIX_Beihilfe,
             KH_Tagegeld,
