@@ -18,7 +18,8 @@
 //   tariff's term from Beginn, each the tariff's guaranteed monthly pension R (constant, no surplus), typed in
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert); without a pension
 //   tariff also lv:Verlauf ArtID 3 (GarantierteMonatliche_3) with the same entries, which the screen output and the
-//   print read as the disability product's guaranteed monthly pension;
+//   print read as the disability product's guaranteed monthly pension, and lv:Verlauf 2 once more with UeberschussSatzTyp
+//   HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario: the print's yearly net premiums);
 // - each disability tariff but B: its guaranteed monthly pension R as tarif:VersicherungssummeOderLeistung GarantierteRente in
 //   EUR (Werteinheit 20, Auszahlungsweise 8), the entry the provision analysis reads (036 GarantierteBURenteMtl);
 // - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R; with a
@@ -448,7 +449,7 @@ namespace BtLvs210
             if (buDauer > 0)
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (buDauer > 0 && rente == null)
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente));
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente), Szenario(Verlauf("2", beginn, laengsteZahldauer, summeNetto), "HochrechnungszinsSatz"));
             if (rente != null)
             {
                 // The payout table runs to age 100 inclusive from the exact age at the end of deferral, which the insurance age may pass by a year.
