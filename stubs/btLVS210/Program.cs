@@ -134,7 +134,7 @@
 //   of the insured person's Bruttomonatseinkommen, grown by her Gehaltsentwicklung % a full year from Beginn to Von; the
 //   premium (ArtID 01, product and main tariff, and the deposit Ansparbaustein Einzahlung, rounded up to the cent), paid as the request dates it but only before the
 //   first withdrawal, is the one whose value at Beginn, with the saving's interest, is that of the withdrawals; the credit
-//   (7, 8 as above) is the premiums less the withdrawals, a withdrawal counted after the first of its month;
+//   (7, 8 as above, to the month after the last withdrawal) is the premiums less the withdrawals, a withdrawal counted after the first of its month;
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
 //   civil-servant loan's repayment through a pension tariff), or a pension tariff's GesamteAblaufleistung
 //   (KapitalzahlungGesamt), is worth S·v^n·npx; the civil-servant loan's tariff (further
@@ -889,7 +889,7 @@ namespace BtLvs210
         }
 
         /// <summary>
-        /// Guthaben eines Ansparprodukts am Ersten jedes Monats ab Beginn über die Dauer des Tarifs: die Beiträge des
+        /// Guthaben eines Ansparprodukts am Ersten jedes Monats ab Beginn über die Dauer des Tarifs (bis nach der letzten Entnahme): die Beiträge des
         /// Produkts (ArtID 01) zu ihren Terminen (Erhebung Von bis Bis in der Zahlweise, einmalig am Von), verzinst mit
         /// dem Rechnungszins; als Verlauf artId, mit UeberschussSatzTyp szenario, wenn angegeben.
         /// </summary>
@@ -901,7 +901,8 @@ namespace BtLvs210
             var v = new XElement(Lv + "Verlauf", new XElement(Lv + "ArtID", Typ("STE_LeistungsArtVerlaufEintragBasis"), artId));
             if (szenario != null)
                 v.Add(new XElement(Lv + "UeberschussSatzTyp", szenario));
-            for (int m = 0; m <= tarif.Dauer * 12; m++)
+            DateTime ende = entnahmen?.Count > 0 ? entnahmen.Max(z => z.Item1).AddMonths(1) : beginn;
+            for (int m = 0; m <= tarif.Dauer * 12 || beginn.AddMonths(m) <= ende; m++)
             {
                 DateTime termin = beginn.AddMonths(m);
                 double guthaben = zahlungen.Where(z => z.Item1 < termin || z.Item1 == termin && z.Item2 >= 0).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, Monate(z.Item1, termin) / 12.0));
