@@ -35,7 +35,7 @@
 //   BT_VorgabeArtInfo.FuelleBipro), while an entered value also gets Waehrung EUR (036 BT_Vorgabewert): a monthly
 //   GarantierteRente target without a Waehrung is read as that yearly pension, and gets its monthly R written; after it its
 //   total monthly pension as GesamteRente (EUR, Auszahlungsweise 8, that of course 134 at the end of deferral), which the
-//   basis pension's print reads (015 BT_LebenDruck.8.cs), unless the request names one (a target, BURente's entry);
+//   basis pension's print reads (015 BT_LebenDruck.8.cs), unless the request names one with a value (a target; BURente's empty one is filled);
 // - a product with a care tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3) and 4 (GesamteMonatlicheRente_4), the monthly
 //   care pension R (no surplus) in each year k = 0..n of its term from Beginn, which the screen reads at its example ages;
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
@@ -263,9 +263,9 @@ namespace BtLvs210
                 if (zahlweise == 6)
                     tarif.Zahldauer = 1;
                 double einheitsBeitrag = tarif.JahresNettobeitragJeEinheit();
-                // A care level (GarantiertePflegerenteStufe1-3: its share of the pension in %, or its yearly amount) is not the benefit.
+                // A care level (GarantiertePflegerenteStufe1-3: its share of the pension in %, or its yearly amount) is not the benefit, nor with BURente the total pension.
                 var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => Kind(v, Tarif + "Wert") != null && !((string)v.Element(Tarif + "ArtID") ?? "").StartsWith("GarantiertePflegerenteStufe")
-                    && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung" }.Contains((string)v.Element(Tarif + "ArtID")));
+                    && !new[] { "Beitragssumme", "Rentengarantiefaktor", "GarantierteTodesfallleistung", tarif.Ablaufleistung ? "" : "GarantierteAblaufleistung", buRenteVorgabe ? "GesamteRente" : "" }.Contains((string)v.Element(Tarif + "ArtID")));
                 // A benefit given as a yearly amount (Auszahlungsweise 1), of any tariff, counts here per month; so does the yearly pension written
                 // below that a switch to a monthly target took (036 BT_VorgabeArtInfo.FuelleBipro), without the Waehrung of an entered value.
                 bool umgestellt = tarif.Art == "Rente" && haupt && (string)Kind(vsol, Tarif + "ArtID") == "GarantierteRente" && (string)Kind(vsol, Tarif + "Auszahlungsweise") == "8" && Kind(vsol, Tarif + "Waehrung") == null;
@@ -792,11 +792,14 @@ namespace BtLvs210
 
         /// <summary>
         /// Die gesamte Monatsrente eines Haupttarifs als GesamteRente in EUR (Werteinheit 20, Auszahlungsweise 8), die die Drucke
-        /// lesen (015 BT_LebenDruck.8.cs, .71.cs); nicht, wenn die Anfrage eine nennt (eine Vorgabe, der Eintrag von BURente).
+        /// lesen (015 BT_LebenDruck.8.cs, .71.cs); nicht, wenn die Anfrage eine mit Wert nennt (eine Vorgabe); eine leere (die von BURente) füllt sie.
         /// </summary>
         static void GesamteRente(XElement ep, double monatsrente)
         {
-            if (!ep.Elements(Tarif + "VersicherungssummeOderLeistung").Any(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente"))
+            var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente");
+            if (vsol != null && Kind(vsol, Tarif + "Wert") == null)
+                SetzeKind(vsol, Tarif + "Wert", monatsrente.ToString("0.00", Inv), Tarif + "ArtID");
+            if (vsol == null)
                 ep.Elements(Tarif + "VersicherungssummeOderLeistung").LastOrDefault()?.AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung",
                     new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"), new XElement(Tarif + "Wert", monatsrente.ToString("0.00", Inv)),
                     new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
