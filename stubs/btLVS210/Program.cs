@@ -437,7 +437,8 @@ namespace BtLvs210
             SchreibeBeitrag(produkt, summeNetto, zahlweise, "02");
             produkt.Elements(Lv + "Verlauf").Remove();
             var nach = produkt.Elements(Tarif + "Elementarprodukt").LastOrDefault() ?? produkt.Elements().Last();
-            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), Verlauf("2", beginn, laengsteZahldauer, summeNetto), kapital, todesfall, ansammlung, pflege, rueckkauf);
+            var nettoVerlauf = Verlauf("2", beginn, laengsteZahldauer, summeNetto);
+            nach.AddAfterSelf(Verlauf("1", beginn, laengsteZahldauer, summeBrutto), nettoVerlauf, kapital, todesfall, ansammlung, pflege, rueckkauf);
             // The extended kinds share the XML namespace of the extended life enumerations that the request
             // types the tariff generation with (111 BT_STE_TarifgenerationErweitert, BT_STE_LeistungsArtVerlaufEintragErweitert).
             var generation = dok.Descendants().Attributes(Xsi + "type").FirstOrDefault(a => a.Value.EndsWith(":STE_TarifgenerationErweitert"));
@@ -449,7 +450,7 @@ namespace BtLvs210
             if (buDauer > 0)
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (buDauer > 0 && rente == null)
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente), Szenario(Verlauf("2", beginn, laengsteZahldauer, summeNetto), "HochrechnungszinsSatz"));
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente), Szenario(new XElement(nettoVerlauf), "HochrechnungszinsSatz"));
             if (rente != null)
             {
                 // The payout table runs to age 100 inclusive from the exact age at the end of deferral, which the insurance age may pass by a year.
@@ -797,12 +798,13 @@ namespace BtLvs210
         static void GesamteRente(XElement ep, double monatsrente)
         {
             var vsol = ep.Elements(Tarif + "VersicherungssummeOderLeistung").FirstOrDefault(v => (string)Kind(v, Tarif + "ArtID") == "GesamteRente");
-            if (vsol != null && Kind(vsol, Tarif + "Wert") == null)
-                SetzeKind(vsol, Tarif + "Wert", monatsrente.ToString("0.00", Inv), Tarif + "ArtID");
+            string wert = monatsrente.ToString("0.00", Inv);
             if (vsol == null)
                 ep.Elements(Tarif + "VersicherungssummeOderLeistung").LastOrDefault()?.AddAfterSelf(new XElement(Tarif + "VersicherungssummeOderLeistung",
-                    new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"), new XElement(Tarif + "Wert", monatsrente.ToString("0.00", Inv)),
+                    new XElement(Tarif + "ArtID", Typ("STE_VersicherungssummeOderLeistungBasis"), "GesamteRente"), new XElement(Tarif + "Wert", wert),
                     new XElement(Tarif + "Werteinheit", Typ("ST_Werteinheit"), "20"), new XElement(Tarif + "Auszahlungsweise", Typ("ST_Zahlungsweise"), "8")));
+            else if (Kind(vsol, Tarif + "Wert") == null)
+                SetzeKind(vsol, Tarif + "Wert", wert, Tarif + "ArtID");
         }
 
         /// <summary>
