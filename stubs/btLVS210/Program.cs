@@ -127,14 +127,14 @@
 //   benefit D within the deferral is paid out of it: K(k) = Σ j<k (P·[j<m]·(1+i) - D·q(x+j))·(1+i)^(k-j-1)·jpx/kpx;
 // - capitalisation (capital tariff of the module LV_Kapitalisierung): S after n years (default 12) without mortality;
 // - saving (VorgabeBerechnung Ansparen, the value account): no benefit is priced; the product's premiums (ArtID 01) as
-//   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term, written as
+//   paid, each at its dates, with interest give the credit on the first of each month over the tariff's term to its end (Ablauf), written as
 //   lv:Verlauf 7 (GarantierterRueckkaufswert_7) and 8 (GesamterRueckkaufswert_8, UeberschussSatzTyp Experte);
 // - withdrawals (VorgabeBerechnung Entnahme, the value account's planned withdrawals BAV/Wertkonto/GeplanteEntnahme): each
 //   is paid on the first of each month from its Zeitraum Von to its Bis (else the tariff's end, its Ablauf), its Betrag or else its Prozent
 //   of the insured person's Bruttomonatseinkommen, grown by her Gehaltsentwicklung % a full year from Beginn to Von; the
 //   premium (ArtID 01, product and main tariff, and the deposit Ansparbaustein Einzahlung, rounded up to the cent), paid as the request dates it but only before the
 //   first withdrawal, is the one whose value at Beginn, with the saving's interest, is that of the withdrawals; the credit
-//   (7, 8 as above, to the month after the last withdrawal) is the premiums less the withdrawals, a withdrawal counted after the first of its month;
+//   (7, 8 as above, at least to the month after the last withdrawal) is the premiums less the withdrawals, a withdrawal counted after the first of its month;
 // - a benefit given as GarantierteAblaufleistung (a capital S paid on survival to the end of the term n, e.g. the
 //   civil-servant loan's repayment through a pension tariff), or a pension tariff's GesamteAblaufleistung
 //   (KapitalzahlungGesamt), is worth S·v^n·npx; the civil-servant loan's tariff (further
@@ -521,6 +521,7 @@ namespace BtLvs210
             public string Art;
             public int Alter, Dauer, Zahldauer, Alter2 = -1;
             public bool Weiblich, Weiblich2, Ablaufleistung;
+            public DateTime? Ablauf;
             public double V, Todesfallanteil = 1, Todesfallsumme, Summe;
 
             public static Tarifwerte Lies(XDocument dok, XElement ep, XElement produkt, DateTime beginn)
@@ -583,7 +584,7 @@ namespace BtLvs210
                 bool markiert = ep.Elements(Lv + "Produktattribut").Any(a => a.Value == "16" || a.Value == "Lebenslang_16"), lebenslang = markiert;
                 int? endalter = Zahl(ep.Element(Lv + "Endalter"));
                 int? dauer = markiert ? (endalter > t.Alter ? endalter : Hoechstalter) - t.Alter : Zahl(Kind(Kind(ep, Tarif + "Dauer"), Tarif + "LaufzeitJahre"));
-                DateTime? ablauf = markiert ? null : Datum(Kind(ep, Tarif + "Ablauf")) ?? Datum(Kind(produkt, Tarif + "Ablauf"));
+                DateTime? ablauf = t.Ablauf = markiert ? null : Datum(Kind(ep, Tarif + "Ablauf")) ?? Datum(Kind(produkt, Tarif + "Ablauf"));
                 if ((dauer ?? 0) <= 0 && ablauf > beginn)
                     dauer = (int)Math.Round((ablauf.Value - beginn).TotalDays / 365.25);
                 if ((dauer ?? 0) <= 0)
@@ -894,7 +895,7 @@ namespace BtLvs210
         }
 
         /// <summary>
-        /// Guthaben eines Ansparprodukts am Ersten jedes Monats ab Beginn über die Dauer des Tarifs (bis nach der letzten Entnahme): die Beiträge des
+        /// Guthaben eines Ansparprodukts am Ersten jedes Monats ab Beginn über die Dauer des Tarifs bis zu seinem Ablauf (mindestens bis nach der letzten Entnahme): die Beiträge des
         /// Produkts (ArtID 01) zu ihren Terminen (Erhebung Von bis Bis in der Zahlweise, einmalig am Von), verzinst mit
         /// dem Rechnungszins; als Verlauf artId, mit UeberschussSatzTyp szenario, wenn angegeben.
         /// </summary>
@@ -907,7 +908,7 @@ namespace BtLvs210
             if (szenario != null)
                 v.Add(new XElement(Lv + "UeberschussSatzTyp", szenario));
             DateTime ende = entnahmen?.Count > 0 ? entnahmen.Max(z => z.Item1).AddMonths(1) : beginn;
-            for (int m = 0; m <= tarif.Dauer * 12 || beginn.AddMonths(m) <= ende; m++)
+            for (int m = 0; m <= tarif.Dauer * 12 || beginn.AddMonths(m) <= ende || beginn.AddMonths(m) <= tarif.Ablauf; m++)
             {
                 DateTime termin = beginn.AddMonths(m);
                 double guthaben = zahlungen.Where(z => z.Item1 < termin || z.Item1 == termin && z.Item2 >= 0).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, Monate(z.Item1, termin) / 12.0));
