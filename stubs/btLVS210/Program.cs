@@ -908,7 +908,9 @@ namespace BtLvs210
             if (szenario != null)
                 v.Add(new XElement(Lv + "UeberschussSatzTyp", szenario));
             DateTime ende = entnahmen?.Count > 0 ? entnahmen.Max(z => z.Item1).AddMonths(1) : beginn;
-            for (int m = 0; m <= tarif.Dauer * 12 || beginn.AddMonths(m) <= ende || beginn.AddMonths(m) <= tarif.Ablauf; m++)
+            if (tarif.Ablauf > ende)
+                ende = tarif.Ablauf.Value;
+            for (int m = 0; m <= tarif.Dauer * 12 || beginn.AddMonths(m) <= ende; m++)
             {
                 DateTime termin = beginn.AddMonths(m);
                 double guthaben = zahlungen.Where(z => z.Item1 < termin || z.Item1 == termin && z.Item2 >= 0).Sum(z => z.Item2 * Math.Pow(1 / tarif.V, Monate(z.Item1, termin) / 12.0));
