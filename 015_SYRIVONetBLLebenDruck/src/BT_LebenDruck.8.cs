@@ -1092,7 +1092,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			}
 
 			// Unlike the block above, this access has no null checks. Without a tax rate in old
-			// age (Grundtabelle) the rate the break-even uses (016 CalcBreakEven).
+			// age (Grundtabelle) it prints the rate the break-even uses (016 CalcBreakEven).
 			lVarWertListe.Add(new BT_DruckVarWert("Proz", (insuredPerson.Einkommenssteuer.AngenommenerSteuersatzImAlter ?? BT_SteuerRechnerBasis.DefaultGrenzsteuersatz).ToString()));
 
 			lBausteinInfo.VariablenListe = lVarWertListe;
