@@ -141,7 +141,7 @@ namespace SYRIVO.Service
                     // GetBuffer returns the whole internal buffer, including unused capacity past
                     // the written length, so the decoded string can end in '\0' characters that
                     // are cut off below.
-                    string answer = System.Text.Encoding.Default.GetString(stream.GetBuffer(), 0, stream.GetBuffer().Length);
+                    string answer = System.Text.Encoding.UTF8.GetString(stream.GetBuffer(), 0, stream.GetBuffer().Length);
                     // Anything before the first '<' (for example a byte order mark decoded as
                     // text) is dropped so the result starts with the XML. An index of 0 or -1
                     // leaves the string unchanged.
