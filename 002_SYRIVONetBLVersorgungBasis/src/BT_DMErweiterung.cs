@@ -335,6 +335,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 					}
 					rC.Add ( lPflegeBetrag );
 				}
+				else
+					rC.Add ( null );
 				var lPflegeWoche = pkv.GetTagegeldAbWoche ( SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld );
 				// The starting week is shown only when positive, otherwise as an empty string.
 				if ( (lPflegeWoche??0)>0 )
@@ -376,8 +378,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 				return rC;
 			// The disability type text gets the suffix "s-Versicherung" unless it contains
 			// "Dread".
-			var lBuArtAnz = buv.Leistung.FirstOrDefault ().BuArtID.BUArt ();
-			if ( lBuArtAnz.Contains ( "Dread" ) == false )
+			var lBuErsteLeistung = buv.Leistung.FirstOrDefault ();
+			var lBuArtAnz = null != lBuErsteLeistung ? lBuErsteLeistung.BuArtID.BUArt () : null;
+			if ( (null != lBuArtAnz) && (lBuArtAnz.Contains ( "Dread" ) == false) )
 				lBuArtAnz += "s-Versicherung";
 			rC.Add ( lBuArtAnz );
 			if ( true==buv.BeiEvradorDranetra )
