@@ -32,10 +32,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
                 BT_LebenVertrag _lebenVertrag = null;
                 switch (baustein.RechtlicheGestaltung) {
                     case BT_ST_RechtlicheGestaltung.BasisRente:
-                        // Reuses a contract that is marked as BAV and carries neither subsidy
+                        // Reuses a non-BAV contract that carries neither subsidy
                         // attribute. A contract made here gets no attributes, so it is never
                         // confused with the two subsidy groups.
-                        _lebenVertrag = _ergebnis.Where(x => x.IstBav() &&
+                        _lebenVertrag = _ergebnis.Where(x => x.BAV == null &&
                             !x.Produktattribut.Intersect(new[] { BT_ST_Produktattribut.Riester_Zulagenbegünstigt ,
                                             BT_ST_Produktattribut.Riester_Zulagenunbegünstigt }).Any()).FirstOrDefault();
                         if (_lebenVertrag == null) {
