@@ -189,9 +189,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             IEnumerable<BT_LebenVertrag> zeileList = apd.BestehenderVertrag.OfType<BT_LebenVertrag>().Where(lv => !lv.IstBav() && !(lv is BT_BuVertrag) && !(lv is BT_RisikoVertrag));
             // If the person has no private pension contracts of their own, the basic and Riester
-            // contracts of the customer are used, even when partner is a child or spouse.
+            // contracts of that same person are used.
             if (!zeileList.Any())
-                zeileList = BasisRiesterVersicherungen(this.Kunde);
+                zeileList = BasisRiesterVersicherungen(partner);
 
             if (zeileList != null)
                 zvList.AddRange(zeileList.Select(lv => lv.VertragsSpiegel(partner as BT_Person)));
