@@ -671,8 +671,8 @@ namespace SYRIVO.Net.BL.Antrag
                     foreach (BT_EinfacheFrage frage in (element as BT_KomplexeFrage).EinfacheFrage)
                     {
                         // For questions inside a complex question, the "immer" lookup is made on
-                        // the enclosing BT_KomplexeFrage element.
-                        if (element.LiefereTechnischeInfo("Sperren", "immer") == null)
+                        // each inner question, as for simple questions.
+                        if (frage.LiefereTechnischeInfo("Sperren", "immer") == null)
                         {
                             frage.AddTechnischeInfo("Sperren", "true");
                         }
@@ -1085,8 +1085,9 @@ namespace SYRIVO.Net.BL.Antrag
             foreach (BT_Fragenkomplex fragenKomplex in _risikofragen)
             {
                 // This returns the complex that holds the question, not the question. Note the
-                // order of the arguments: the technical id comes before the fachliche id here.
-                if (SucheEinfacheFrage(fragenKomplex, _technischeId, _fachlicheId) != null)
+                // order of the arguments: the technical id comes before the fachliche id in this
+                // method's parameters.
+                if (SucheEinfacheFrage(fragenKomplex, _fachlicheId, _technischeId) != null)
                 {
                     return fragenKomplex;
                 }

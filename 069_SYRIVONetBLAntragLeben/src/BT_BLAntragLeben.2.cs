@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 {
                     // For a follow-up question, the question group that already holds that
                     // question is used first.
-                    _zuVerwendenderFKAlleEinfachenFragen = BT_BLAntrag.SucheEinfacheFrage(_risikoPruefungFuerVP, _technischeID, _einfacheFrage.TechnischeID);
+                    _zuVerwendenderFKAlleEinfachenFragen = BT_BLAntrag.SucheEinfacheFrage(_risikoPruefungFuerVP, _einfacheFrage.TechnischeID, _technischeID);
                 }
                 // Fallback by entry screen. Each list of screen IDs maps to one kind of question
                 // group. An entry screen that is in none of the lists leaves the group null, and
