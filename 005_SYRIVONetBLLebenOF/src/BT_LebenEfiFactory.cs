@@ -674,6 +674,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // When the choice is locked, the product's BiPRO data is filled for PRITANIX at
                 // once, so the product matches the fixed choice even if the user never touches the
                 // field.
+                infoAdb.StandardWert = BT_GesellschaftInfo.PRITANIX.Schluessel;
                 BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.PRITANIX, _lebenProdukt);
                 // For BasisRente, ZulagenRente and PflegeRente the field is hidden entirely. For
                 // other restricted products it stays visible but read-only.
@@ -1238,6 +1239,10 @@ namespace SYRIVO.Net.BL.LebenOF
                         infoAdb.StandardWert = BT_HoeheTodesfallLeistungInfo.TodesfallSchutz10.Schluessel;
                     }
                 }
+            }
+            else if (hvProdukt.IstBieneMaja())
+            {
+                infoAdb.AuswahlListe = BT_HoeheTodesfallLeistungInfo.ListeFuerBieneMaja(hvProdukt, _aktuellerBenutzer).ToList();
             }
 
             //kein Eintrag in der Liste
@@ -2021,7 +2026,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (hvProdukt != null)
                 {
                     var dauerBs = hvProdukt.GetBeitragszahlungsdauerInJahren();
-                    var ea = _person.Lebensalter(hvProdukt.Beginn_DateTime.Value);
+                    var ea = hvProdukt.Beginn_DateTime.HasValue ? _person.Lebensalter(hvProdukt.Beginn_DateTime.Value) : null;
                     if (dauerBs.HasValue && ea.HasValue)
                     {
                         erfi.Max = dauerBs + ea;
@@ -2167,7 +2172,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (hvProdukt != null)
                 {
                     var dauerBs = hvProdukt.GetBeitragszahlungsdauerInJahren();
-                    var ea = _person.Lebensalter(hvProdukt.Beginn_DateTime.Value);
+                    var ea = hvProdukt.Beginn_DateTime.HasValue ? _person.Lebensalter(hvProdukt.Beginn_DateTime.Value) : null;
                     if (dauerBs.HasValue && ea.HasValue)
                     {
                         erfi.Max = dauerBs + ea;
