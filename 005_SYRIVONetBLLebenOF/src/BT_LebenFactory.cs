@@ -146,8 +146,8 @@ namespace SYRIVO.Net.BL.LebenOF
     /// <returns></returns>
     public static BT_BerufsunfaehigkeitRechner CreateBerufsunfaehigkeit()
     {
-      // With no type given, the key of SBUBeitragsabzug(false) is used.
-      return CreateBerufsunfaehigkeit(BT_BUProduktlinieInfo.SBUBeitragsabzug(false).Schluessel);
+      // With no type given, the NullAuswahl key is used; the calculator sets its preset product line.
+      return CreateBerufsunfaehigkeit(BT_BUProduktlinieInfo.NullAuswahl.Schluessel);
     }
     public static BT_BerufsunfaehigkeitRechner CreateBerufsunfaehigkeit(string _typ)
     {
@@ -163,9 +163,9 @@ namespace SYRIVO.Net.BL.LebenOF
       {
         throw new Exception("Fehler beim Erstellen von BT_LebenProdukt in CreateBerufsunfaehigkeit!");
       }
-      // Fills the product from the NullAuswahl key. The ref lets the call replace tp, so the loop
+      // Fills the product from the requested type key. The ref lets the call replace tp, so the loop
       // below works on whatever tp holds afterwards.
-      BT_BUProduktlinieInfo.FuelleBiPro(BT_BUProduktlinieInfo.NullAuswahl.Schluessel, ref tp, person, tTAA, null, false);
+      BT_BUProduktlinieInfo.FuelleBiPro(_typ, ref tp, person, tTAA, null, false);
 
       // Only the PartnerID of this object is used below. It is copied into new or existing
       // insured-person entries, never assigned as a shared object.
