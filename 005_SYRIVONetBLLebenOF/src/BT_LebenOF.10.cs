@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (BT_PadInfo.ProfiAuswahlDepotVorhanden(_lebenProdukt))
             {
-                BT_FondsPortfolio pad = new BT_PadInfo(_lebenProdukt).Pad;
+                BT_FondsPortfolio pad = new BT_PadInfo(_lebenProdukt).Pad ?? new BT_FondsPortfolio();
 
                 BT_ErfassungsfeldInfo efi = BT_ErfassungsfeldFabrik.InfoUeberschriftGruppe("ProfiAuswahlDepots", "Profi-Auswahl");
 
