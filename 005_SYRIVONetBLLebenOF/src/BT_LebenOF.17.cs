@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 SeitenAuswahlEfiHinzufuegen(_gruppe, "Antrag", BT_SeitenAuswahlInfo.Antrag(_lebenProdukt), _lebenProdukt);
 
-                if (IstWertkonto)
+                if (IstWertkonto && ersatzLebenprodukt != null && !IstZweiterAntragErlaubt(ersatzLebenprodukt))
                 {
                     SeitenAuswahlEfiHinzufuegen(_gruppe, "Antrag2HV", BT_SeitenAuswahlInfo.Antrag(ersatzLebenprodukt), ersatzLebenprodukt);
                 }
