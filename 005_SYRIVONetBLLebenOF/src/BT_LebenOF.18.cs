@@ -514,6 +514,11 @@ namespace SYRIVO.Net.BL.LebenOF
         public SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo GetGruppeZusaetzlicheErklaerungenZuDenGesundheitsfragenEfi(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _lebenProdukt)
         {
             // Burial provision products never get a group of additional declarations.
+            if (_lebenProdukt.GetHauptVersicherung() == null)
+            {
+                return null;
+            }
+
             if (_lebenProdukt.GetHauptVersicherung().IstBestattungsversorgung())
             {
                 return null;
