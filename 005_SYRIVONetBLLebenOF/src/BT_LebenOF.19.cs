@@ -58,11 +58,9 @@ namespace SYRIVO.Net.BL.LebenOF
                         var blAntrag = new BT_BLAntragLebenOF((BT_Geschaeftsvorgang)Antrag.WeitereTAAs.FirstOrDefault(), AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
                         blAntrag.SetWert(infos);
                         // The spouse application is taken from the front of WeitereTAAs and its
-                        // updated copy appended at the end, so this only keeps the right entry
-                        // when the list holds a single item; with more, the edited application
-                        // moves behind the others.
+                        // updated copy put back at the same position.
                         Antrag.WeitereTAAs.RemoveAt(0);
-                        Antrag.WeitereTAAs.Add((BT_TAA)blAntrag.Antrag);
+                        Antrag.WeitereTAAs.Insert(0, (BT_TAA)blAntrag.Antrag);
 
                         BT_ErfassungsfeldInfo beratungsbogen = f.KindInfos.Count > 0 ? f.KindInfos.Where(e => e.Schluessel == "GruppeBeratungsbogen").FirstOrDefault() : null;
                         if (beratungsbogen != null)
@@ -72,8 +70,8 @@ namespace SYRIVO.Net.BL.LebenOF
                                     foreach (BT_ErfassungsfeldInfo z in a.KindInfos)
                                     {
                                         // Reads the spouse application again from the first
-                                        // position, which after the RemoveAt/Add above is the
-                                        // updated one only while the list holds exactly one entry.
+                                        // position, which after the replacement above is the
+                                        // updated one.
                                         var blLeben = new BT_LebenOF(Antrag.WeitereTAAs.FirstOrDefault() as BT_TAA);
                                         blLeben.SetWertBeratung(z, blLeben.KundeAlsPerson);
                                     }
