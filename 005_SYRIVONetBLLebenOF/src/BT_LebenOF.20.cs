@@ -466,7 +466,7 @@ namespace SYRIVO.Net.BL.LebenOF
         // Empfehlung
         case "EmpfohleneAbsicherungBegruendung":
           String empfAbsicherungBegruendung = BT_DMSchnittstelleErweiterungen.WertText(_erfassungInfo);
-          if (empfAbsicherungBegruendung != null)
+          if (empfAbsicherungBegruendung != null && ErsteEmpfehlung != null)
           {
             if (GetGrundProAusEmpfehlung(BT_ST_GrundPro.EmpfohleneAbsicherung) == null)
             {
@@ -482,7 +482,7 @@ namespace SYRIVO.Net.BL.LebenOF
           break;
         case "AblehnungAbsicherungGegenEmpfehlung":
           String ablAbsicherungBegruendung = BT_DMSchnittstelleErweiterungen.WertText(_erfassungInfo);
-          if (ablAbsicherungBegruendung != null)
+          if (ablAbsicherungBegruendung != null && ErsteEmpfehlung != null)
           {
             if (GetGrundContraAusEmpfehlung(BT_ST_GrundContra.AblehnungAbsicherung) == null)
             {
