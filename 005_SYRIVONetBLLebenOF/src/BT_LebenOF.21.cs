@@ -386,9 +386,9 @@ namespace SYRIVO.Net.BL.LebenOF
                             if (platzhalterAusgabeobjekt != null)
                             {
                                 int positionPlatzhalter = listeAusgabeobjekte.IndexOf(platzhalterAusgabeobjekt);
-                                // At position zero nothing is inserted, so a placeholder at the
-                                // very start drops the check results from the returned list.
-                                if (positionPlatzhalter > 0)
+                                // The check results are inserted at the placeholder position,
+                                // including a placeholder at the very start.
+                                if (positionPlatzhalter >= 0)
                                 {
                                     listeAusgabeobjekte.InsertRange(positionPlatzhalter, bildschirmausgabeRisikoPruefung);
                                 }
