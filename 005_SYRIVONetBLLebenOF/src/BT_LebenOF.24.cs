@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 var meldungsFabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
                 efiBuzRenteVersichertBisAlter.AddMeldung(meldungsFabrik.GetBT_Meldung(
-                    BT_ST_Meldungsart.Fehler,
+                    BT_ST_Meldungsart.Warnung,
                     BT_ST_Meldung.FehlerBedingungNichtErfuellt,
                     Resources.HinweisZVSAbgekuerztGegenueberHV));
             }
