@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.LebenOF
              * in die Bedingungenliste des Events gepackt wurden.
              */
 
-            if (hauptVersicherung.IstRisikoOderTodesfallversicherung())
+            if (hauptVersicherung != null && hauptVersicherung.IstRisikoOderTodesfallversicherung())
             {
 
                 #region Gruppeninformation
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 // A self-employed BU is kept only together with quick help. Every other case that
                 // reaches this branch removes the BU from the product.
-                if (selbststaendig && _lebenProdukt.HatZvsSchnellHilfe(VersichertePerson))
+                if (selbststaendig && _lebenProdukt.HatZvsSchnellHilfe(_person))
                 {
                     // Null and false are both treated as "not chosen", so the self-employed BU is
                     // removed unless quick help was explicitly selected.
@@ -607,7 +607,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             Tuple<BT_Produkt, BT_Person> tupelProduktPartner = new Tuple<BT_Produkt, BT_Person>(_produkt, _person);
 
-            BT_ErfassungsfeldInfo<decimal?> efiBuzVorgabeWert = BT_LebenEfiFactory.BuzVorgabeBuRenteEfi(_produkt, VersichertePerson, AlleBuzAuspraegungen);
+            BT_ErfassungsfeldInfo<decimal?> efiBuzVorgabeWert = BT_LebenEfiFactory.BuzVorgabeBuRenteEfi(_produkt, _person, AlleBuzAuspraegungen);
             // The unit is cleared, so the unit placeholders in both error texts also format as
             // empty.
             efiBuzVorgabeWert.Einheit = null;
