@@ -71,6 +71,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     {
                         PartnerListe.Remove(mitVersPerson);
                         MitVersichertePerson = null;
+                        rente.MitversichertePerson = null;
                     }
                     rente.Hinterbliebenenversorgung = null;
 
