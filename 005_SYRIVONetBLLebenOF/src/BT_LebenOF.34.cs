@@ -200,9 +200,9 @@ namespace SYRIVO.Net.BL.LebenOF
                                                         new BT_AuswahlEintrag<string>
                                                             (BT_ST_Zahlungsweise.Monatlich_8.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich_8))
                                                     };
-                    // Wert of the sole entry is used here, while the other branches use Schluessel
-                    // as the default.
-                    zahlweiseEfi.StandardWert = zahlweiseEfi.AuswahlListe.FirstOrDefault().Wert;
+                    // Schluessel of the sole entry is used here, as in the other branches, as the
+                    // default.
+                    zahlweiseEfi.StandardWert = zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel;
                 }
                 else
                 {
