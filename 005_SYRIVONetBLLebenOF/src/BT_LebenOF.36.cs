@@ -415,13 +415,13 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 if (_lebenProdukt.IstBav())
                 {
-                    // With this user right and the partly dynamic option in the list, the dynamic
-                    // bonus pension becomes the default; in preset mode it is also locked.
+                    // With this user right and the partly dynamic option in the list, the partly
+                    // dynamic bonus pension becomes the default; in preset mode it is also locked.
                     if (AktuellerBenutzer.IstRechtVorhanden(SYRIVO.Net.BL.Benutzerverwaltung.API.BT_Rechtezugriff.bAV_TeildynamischeBonusreneVorbelegen))
                     {
                         if (efi.AuswahlListe.Any(_e => _e.Schluessel == BT_UeberschussInfo.TeildynamischeBonsusrente.Schluessel))
                         {
-                            efi.StandardWert = BT_UeberschussInfo.DynamischeBonusrente.Schluessel;
+                            efi.StandardWert = BT_UeberschussInfo.TeildynamischeBonsusrente.Schluessel;
                             if (_istVoreinstellungBl)
                             {
                                 efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
