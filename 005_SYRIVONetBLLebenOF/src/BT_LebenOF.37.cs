@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 if (hauptVersicherungsschutz.IstBasisRente() && IstRechtVorhanden(BT_Rechtezugriff.L_BasisRenteInvestGarantMitPflegeoptionVorbelegen))
                 {
-                    efi.StandardWert = false;
+                    efi.StandardWert = true;
                 }
 
                 BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(efi, _voreinstellungen);
