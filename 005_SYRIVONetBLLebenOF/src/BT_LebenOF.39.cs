@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     BT_ErfassungsfeldInfo<int?> _dynamikendalter = GetDynamikEndalterEfi(_lebenProdukt, _voreinstellungen);
 
                     //Für Serie Dynamik-Endalter immer Update notwendig
-                    if (AufrufAusSerienangebot)
+                    if (AufrufAusSerienangebot && _dynamikendalter != null)
                         _dynamikendalter.UpdateNoetig = true;
 
                     if (_dynamikendalter != null && _dynamikprozentsatz != null)
@@ -330,6 +330,10 @@ namespace SYRIVO.Net.BL.LebenOF
                                         {
                                             BT_DynamikEndalterHV.SetDynamikEndalterHv(_lebenProdukt.GetHauptVersicherung(), _dynamikendalter.Max);
                                         }
+                                    }
+                                    else
+                                    {
+                                        BT_DynamikEndalterHV.SetDynamikEndalterHv(_lebenProdukt.GetHauptVersicherung(), _dynamikendalter.Max);
                                     }
                                 }
                             }
