@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 // Versicherungssumme
                 decimal versSumme = MeineHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
-                decimal versSumme2 = MeineHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
+                decimal versSumme2 = ConsumerHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
                 if (bVergleich) AOList.Add(BT_BildschirmausgabeFabrik.Tabelle3Fett("Versicherungssumme", BT_AllgemeineFunktionen.KonvertToString(versSumme, 0), BT_AllgemeineFunktionen.KonvertToString(versSumme2, 0), true));
                 else AOList.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Versicherungssumme", BT_AllgemeineFunktionen.KonvertToString(versSumme, 0), true, true));
 
@@ -185,8 +185,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 if ((MeineHV_BUZ != null && MeineHV_BUZ.HatBonusRente()) ||
                      ConsumerHV_BUZ != null && ConsumerHV_BUZ.HatBonusRente())
                 {
-                    if (MeineHV_BUZ != null && MeineHV_BUZ.HatBonusRente()) BonusAusDurschuestenRadariBoni = BT_AllgemeineFunktionen.KonvertToString(Bonusrente(MeineHV_BUZ), 2);
-                    if (ConsumerHV_BUZ != null && ConsumerHV_BUZ.HatBonusRente()) BonusAusDurschuestenRadariBoni2 = BT_AllgemeineFunktionen.KonvertToString(Bonusrente(ConsumerHV_BUZ), 2);
+                    BonusAusDurschuestenRadariBoni = (MeineHV_BUZ != null && MeineHV_BUZ.HatBonusRente()) ? BT_AllgemeineFunktionen.KonvertToString(Bonusrente(MeineHV_BUZ), 2) : string.Empty;
+                    BonusAusDurschuestenRadariBoni2 = (ConsumerHV_BUZ != null && ConsumerHV_BUZ.HatBonusRente()) ? BT_AllgemeineFunktionen.KonvertToString(Bonusrente(ConsumerHV_BUZ), 2) : string.Empty;
 
                     if (bVergleich)
                         AOList.Add(BT_BildschirmausgabeFabrik.Tabelle3("+ Bonusrente", BonusAusDurschuestenRadariBoni, BonusAusDurschuestenRadariBoni2, true));
