@@ -226,7 +226,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 var meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                 var meldungstext = "In dieser Konstellation kann kein Angebot berechnet werden. Bitte passen Sie die Personen- bzw. Produktdaten an.";
-                if (AktuellerBenutzer.IstTarifVorhanden(BT_Rechtezugriff.EntwicklerSicht))
+                if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.EntwicklerSicht))
                 {
                     if (person == null)
                     {
