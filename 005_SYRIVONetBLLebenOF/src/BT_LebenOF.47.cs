@@ -185,8 +185,11 @@ namespace SYRIVO.Net.BL.LebenOF
                     String lUmfang = BT_DMSchnittstelleErweiterungen.WertText(_erfassungInfo);
                     if (lUmfang != null)
                     {
-                        BT_UmfangDerAusgabeReiterAusgabe.SetUmfangDerAusgabeReiterAusgabe(lUmfang, _taa);
-                        // The scope is written to the output tab here and then handed to
+                        if (lSchluessel == "UmfangAusgabe")
+                        {
+                            BT_UmfangDerAusgabeReiterAusgabe.SetUmfangDerAusgabeReiterAusgabe(lUmfang, _taa);
+                        }
+                        // For "UmfangAusgabe" the scope is written to the output tab here and then handed to
                         // SetWertFuerAngebotsausgabe, where "UmfangAusgabe" writes it once more;
                         // the second write carries the same value.
                         BT_Produkt lProdukt = this.IstBUkompass ? this.KompassProdukt : this.LebenProdukt;
