@@ -193,24 +193,24 @@ namespace SYRIVO.Net.BL.LebenOF
                         }
                     case "GruppeManuellerRisikozuschlag":
                         {
-                            // The person starts as the insured person. Once a
-                            // GruppeMitversichertePerson group is met, the co-insured person is
-                            // used for it and for every later child too, including a later
-                            // GruppeVersichertePerson group.
+                            // The person is the insured person. Only the fields of a
+                            // GruppeMitversichertePerson group are applied to the co-insured
+                            // person.
                             BT_Person _person = VersichertePerson;
                             foreach (BT_ErfassungsfeldInfo efi2 in efi.KindInfos)
                             {
                                 if (efi2.Schluessel == "GruppeVersichertePerson"
                                     || efi2.Schluessel == "GruppeMitversichertePerson")
                                 {
+                                    BT_Person _gruppePerson = _person;
                                     if (efi2.Schluessel == "GruppeMitversichertePerson")
                                     {
-                                        _person = MitVersichertePerson;
+                                        _gruppePerson = MitVersichertePerson;
                                     }
 
                                     foreach (BT_ErfassungsfeldInfo efi3 in efi2.KindInfos)
                                     {
-                                        SetEfisManuellerRisikozuschlag(efi3, _lebenProdukt, _person);
+                                        SetEfisManuellerRisikozuschlag(efi3, _lebenProdukt, _gruppePerson);
                                     }
                                 }
                                 else
