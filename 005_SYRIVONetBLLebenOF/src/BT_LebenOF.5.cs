@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             p =>
                             p.ArtID ==
                             BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5);
-                    if (gKapiAb != null)
+                    if (gKapiAb != null && gKapiAb.Verlaufseintrag.Count > 0)
                     {
                         var graph = new BT_Graph
                                         {
