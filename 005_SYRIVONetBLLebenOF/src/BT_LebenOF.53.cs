@@ -56,11 +56,10 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 // Care pensions get no insured-until row even when an end age is set and allowed.
                 if (ep.Endalter.HasValue && (BT_EndalterDauerHV.EndalterDauerErlaubt(ep) ||
-                    ep.IstSofortbeginnend()) && !ep.IstPflegeRente())
+                    ep.IstSofortbeginnend()) && !ep.IstPflegeRente() && versichertePerson.Geburtsdatum_DateTime.HasValue)
                 {
                     var rentenbeginn = BT_LebenBasis.BeginnLeistung(_lebenProdukt);
-                    // Geburtsdatum_DateTime.Value throws if the date is missing, and this is
-                    // reached even when the string date above was empty. The age is taken at the
+                    // This is reached only when the birth date is set. The age is taken at the
                     // benefit start, not at the end age.
                     var lebensalter = BT_AllgemeineFunktionen.Lebensalter(
                         versichertePerson.Geburtsdatum_DateTime.Value, rentenbeginn);
@@ -95,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         // For the one-provider junior cover, the insured-until row is produced
                         // from the second person's birth date further down, not from the first
                         // person's.
-                        if (!ep.IstJuniorSchutzBriefEinVersorger())
+                        if (!ep.IstJuniorSchutzBriefEinVersorger() && versichertePerson.Geburtsdatum_DateTime.HasValue)
                         {
                             var rentenbeginn = BT_LebenBasis.BeginnLeistung(_lebenProdukt);
                             var lebensalter = BT_AllgemeineFunktionen.Lebensalter(
