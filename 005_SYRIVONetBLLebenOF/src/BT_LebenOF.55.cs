@@ -326,9 +326,10 @@ namespace SYRIVO.Net.BL.LebenOF
                         // surplus line is labelled.
                         BT_ArbeitskraftAbsicherung hv_aka = _produkt.Elementarprodukt.FirstOrDefault(x => x is BT_ArbeitskraftAbsicherung && ((BT_ArbeitskraftAbsicherung)x).IstHauptversicherung == false) as BT_ArbeitskraftAbsicherung;
 
-                        // Fund-linked BAV shows the surplus as extra from the fund assets unless a
-                        // rider exists whose surplus is used as Ansammlung before benefit.
-                        if (_produkt.IstBav() && hv.IstFondsgebunden() && (hv_aka == null || hv_aka.UeberschussverwendungVorLeistung != BT_EnumUeberschussverwendungBasis.Ansammlung_00))
+                        // Fund-linked BAV outside a Zehner tariff shows the surplus as extra from the
+                        // fund assets unless a rider exists whose surplus is used as Ansammlung
+                        // before benefit.
+                        if (_produkt.IstBav() && hv.IstFondsgebunden() && !hv.IstZehnerTarif() && (hv_aka == null || hv_aka.UeberschussverwendungVorLeistung != BT_EnumUeberschussverwendungBasis.Ansammlung_00))
                         {
                             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ zusätzlich aus dem Fondsguthaben", kapitalAusUeberschuessen, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                         }
