@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // A null age makes the comparison false, so the contract goes to the under-8 branch.
             // That branch falls back to today's date when there is no birth date.
-            int? lebensalterHauptVersPerson = hauptVersichertePerson.Lebensalter();
+            int? lebensalterHauptVersPerson = hauptVersichertePerson?.Lebensalter();
             // From age 8 the full death benefit applies at once. Younger insured persons get a
             // dated text that splits the period before and after their eighth birthday.
             if (lebensalterHauptVersPerson >= 8)
@@ -107,8 +107,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
                 // Example: born 15.03.2020 gives 15.03.2028. Without a birth date, today's date is
-                // shown. If hauptVersichertePerson is null, line 83 has already thrown before this
-                // point.
+                // shown. If hauptVersichertePerson is null, today's date is shown as well.
                 DateTime ab = hauptVersichertePerson?.Geburtsdatum_DateTime?.AddYears(8) ?? DateTime.Today;
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod"));
                 _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("ab " + ab.ToShortDateString()));
@@ -312,11 +311,10 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (lebensalterHauptVersPerson < 7)
                 {
-                    // The "bis" date is worked out from today, not from the contract start, and is
-                    // then cut back to 1 January of that year. Example: age 3 at start and today
-                    // in 2024 gives 2028, shown as 01.01.2028.
-                    DateTime sei7tenJahresdatum = DateTime.Today.AddYears(7 - lebensalterHauptVersPerson.Value);
-                    DateTime sieht7tenJahresdatum = new DateTime(sei7tenJahresdatum.Year, 1, 1);
+                    // The "bis" date is the seventh birthday. Example: born 15.03.2021 gives
+                    // 15.03.2028.
+                    DateTime sei7tenJahresdatum = hauptVersichertePerson.Geburtsdatum_DateTime.Value.AddYears(7);
+                    DateTime sieht7tenJahresdatum = sei7tenJahresdatum;
                     _ausgabeListe.Add(BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("bis " + sieht7tenJahresdatum.ToShortDateString() + ": siehe §1 der Tarifbestimmungen"));
                 }
             }
