@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                     }
                                     else
                                     {
-                                        _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelleSchmal23(spalteUeberschrift, portfolio.Bezeichnung));
+                                        _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelleSchmal23("Pflegeversicherung:", portfolio.Bezeichnung));
                                     }
                                 }
                             }
