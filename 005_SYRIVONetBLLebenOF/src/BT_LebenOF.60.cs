@@ -206,9 +206,9 @@ namespace SYRIVO.Net.BL.LebenOF
                 //Das Fondsguthaben zum frühesten möglichen Zeitpunkt
                 // "Fondsguthaben" als Block, dazu "+ Überschüsse aus ZV" - dann "und" - dann "+ Bewertungsreserve" - dann "Maximalbetrag"
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Fondsguthaben"));
-                // This checks that the main-insurance element is not marked as main insurance. The
+                // This checks that the product has a quick-help or accident-pension rider. The
                 // 'F' check leaves out rider surpluses when their use before benefit is coded 'F'.
-                if ((hvElementarprodukt.IstHauptversicherung == false) && (UeberschussVerwendungVorLeistungZvsKurz(_lebenProdukt) != 'F'))
+                if (((_lebenProdukt.GetSchnellHilfeSHOderSHR(person) != null) || (_lebenProdukt.GetUnfallrenteUR(person) != null)) && (UeberschussVerwendungVorLeistungZvsKurz(_lebenProdukt) != 'F'))
                 {
                     ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("+ Überschüsse aus Zusatzversicherungen"));
                 }
