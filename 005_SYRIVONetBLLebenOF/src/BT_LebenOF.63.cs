@@ -228,10 +228,10 @@ namespace SYRIVO.Net.BL.LebenOF
                         {
                             liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                             liste.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Erleben"));
-                            // {0:0} rounds the projection rate to a whole number, so 2.5 is shown
-                            // as "3 %". The marker and the closing ")" are joined onto the format
+                            // {0:0.##} shows the projection rate with up to two decimals, so 2.5 is
+                            // shown as "2,5 %" under de-DE. The marker and the closing ")" are joined onto the format
                             // string itself, not passed in as a format argument.
-                            string ueberschrift = String.Format("mögliche Ablaufleistung bei {0:0} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(1) + ")", postHv.Hochrechnungszins);
+                            string ueberschrift = String.Format("mögliche Ablaufleistung bei {0:0.##} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(1) + ")", postHv.Hochrechnungszins);
                             string inhalt = GesamteKapitalabfindungMitBwr(_produkt, null, dauer);
                             liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(ueberschrift, inhalt, _ausrichtung1: HorizontaleAusrichtung.Linksbuendig, _ausrichtung2: HorizontaleAusrichtung.Rechtsbuendig, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
                         }
