@@ -84,10 +84,13 @@ namespace SYRIVO.Net.BL.LebenOF
                     result.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("im Alter von 65 Jahren", x));
                 }
 
-                // The age-75 row is always added, even at an entry age of 75 or more, in which
-                // case the year offset passed is zero or negative.
-                string y = this.GesamterRueckkaufswert(lebenProd, null, 75 - eintrittsalter);
-                result.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("im Alter von 75 Jahren", y));
+                // The age-75 row is likewise only added while the insured person is still below
+                // 75 at entry.
+                if (eintrittsalter < 75)
+                {
+                    string y = this.GesamterRueckkaufswert(lebenProd, null, 75 - eintrittsalter);
+                    result.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("im Alter von 75 Jahren", y));
+                }
                 result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Ein Teilrückkauf des Vertrages kann jederzeit beantragt werden."));
             }
 
