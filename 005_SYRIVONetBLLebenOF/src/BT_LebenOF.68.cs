@@ -232,11 +232,12 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             else
             {
-                // The cast to int? truncates the rate, so 2.75 prints as "2 %". This differs from
-                // the survival rows, which format the full decimal.
+                // The rate is formatted as the full decimal, as in the survival rows.
                 _ausgabeListe.Add(
                     BT_BildschirmausgabeFabrik.UeberschriftFettNormal("bei Erleben ",
-                                                                      "mit Wertsteigerung " + (int?)_hv.Hochrechnungszins +
+                                                                      "mit Wertsteigerung " +
+                                                                      BT_AllgemeineFunktionen.KonvertToString(
+                                                                          _hv.Hochrechnungszins.Value) +
                                                                       " % " +
                                                                       BT_AllgemeineFunktionen.
                                                                           KonvertToHochgestelltString(_fussnote) + ")"));
