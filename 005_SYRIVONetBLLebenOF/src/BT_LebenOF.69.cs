@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							}
 
 							var arbeitskraftRentenElementarprodukteL = _lebenProdukt.RentenElementarProdukt(AlleBuzAuspraegungen, _person);
-							if (arbeitskraftRentenElementarprodukteL != null)
+							if (arbeitskraftRentenElementarprodukteL != null && arbeitskraftRentenElementarprodukteL.FirstOrDefault() != null)
 							{
 								// Only the first pension cover's monthly guaranteed pension is
 								// shown, even if several exist.
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							// cover.
 							BT_VersicherungssummeOderLeistung versicherungssummeOderLeistung = _lebenProdukt.GetArbeitskraftAbsicherungen(AlleBuzAuspraegungen, _person).Where(
 								el => el.VersicherungssummeOderLeistung != null && el.VersicherungssummeOderLeistung.Any(
-							vs => vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && vs.GarantierteErhoehung != null && vs.GarantierteErhoehung.Count > 0)).FirstOrDefault().VersicherungssummeOderLeistung.Where(
+							vs => vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && vs.GarantierteErhoehung != null && vs.GarantierteErhoehung.Count > 0)).FirstOrDefault()?.VersicherungssummeOderLeistung.Where(
 								vs => vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && vs.GarantierteErhoehung != null && vs.GarantierteErhoehung.Count > 0).FirstOrDefault();
 							if (versicherungssummeOderLeistung != null)
 							{
@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
 						// Here the bonus is keyed to surplus use after the benefit and shows only
 						// a heading, without an amount.
-						if (arbeitskraftRRente.UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
+						if (arbeitskraftRRente != null && arbeitskraftRRente.UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
 						{
 							_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("+ Bonusrente"));
 						}
@@ -497,7 +497,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							{
 								_ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 								string abkuerzung = "BUZ";
-								if (arbeitsKraftRenteElement.IstBaz())
+								if (arbeitsKraftRenteElement != null && arbeitsKraftRenteElement.IstBaz())
 								{
 									abkuerzung = "BAZ";
 								}
