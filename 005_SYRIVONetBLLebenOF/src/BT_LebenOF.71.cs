@@ -475,7 +475,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     text = text + "Endalter: " + produktFuerDetails.GetEndalterHV();
                     text += "         ";
                     text = text + "Beitragszahlungsdauer: " + produktFuerDetails.GetBeitragszahlungsdauerInJahren();
-                    if (produktFuerDetails.IstRisikoLebensversicherung())
+                    if (produktFuerDetails.IstRisikoLebensversicherung() && elemBausteinVersicherung != null)
                     {
                         text += "         ";
                         // Attribute index 3 and the first sum entry are read by position. They
@@ -483,9 +483,12 @@ namespace SYRIVO.Net.BL.LebenOF
                         text += "Gewünschte Todesfallleistung: " + elemBausteinVersicherung.Produktattribut[3];
                     }
 
-                    text += "         ";
-                    text = text + "Gewünschte Versicherungssumme: " + elemBausteinVersicherung.
-                        VersicherungssummeOderLeistung[0].Wert + " EUR";
+                    if (elemBausteinVersicherung != null)
+                    {
+                        text += "         ";
+                        text = text + "Gewünschte Versicherungssumme: " + elemBausteinVersicherung.
+                            VersicherungssummeOderLeistung[0].Wert + " EUR";
+                    }
                 }
 
                 return text;
