@@ -67,14 +67,12 @@ namespace SYRIVO.Net.BL.LebenOF
                 DateTime? beginn = produktHV.Beginn_DateTime;
                 // Adds whole years to the start date and keeps month, day and time: a start of
                 // 2020-03-01 with 12 years gives 2032-03-01. A start of 29 February with a year
-                // count that lands on a non-leap year makes the DateTime constructor throw. When
+                // count that lands on a non-leap year gives 28 February. When
                 // the duration is 0 or the start is missing, the field is still added, only
                 // without a value.
                 if (dauer > 0 && beginn != null)
                     efi.Wert =
-                        new DateTime(beginn.Value.Year + dauer, beginn.Value.Month, beginn.Value.Day,
-                                     beginn.Value.Hour, beginn.Value.Minute,
-                                     beginn.Value.Second, beginn.Value.Millisecond);
+                        beginn.Value.AddYears(dauer);
                 // The field is added only when a main insurance exists, so without one nothing
                 // shows at all.
                 _gruppe.Add(efi);
