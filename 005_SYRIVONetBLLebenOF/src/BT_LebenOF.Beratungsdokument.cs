@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.LebenOF
             BT_ErfassungsfeldInfo<bool?> sollenVersicherungenWeiterbestehenEfi = GetSollenVersicherungenWeiterbestehenEfi(thema);
             // Only an explicit "yes" shows the follow-up question. Both "no" and unanswered (null)
             // hide it.
-            if (beratungsdaten.BeratungBeendigungVersicherung?.BestehtBereitsVersicherung == true)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.BestehtBereitsVersicherung == true)
             {
                 sollenVersicherungenWeiterbestehenEfi.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 sollenVersicherungenWeiterbestehenEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 // The record object may not exist yet, because it is created only on the first
                 // write. With no object there is nothing to clear.
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     // A hidden answer is reset so that a stale "no" from an earlier pass cannot
                     // stay in the record. This runs before the disadvantage block below reads the
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Only an explicit "no" (false) shows the disadvantages. Null means unanswered and
             // hides them like "yes" does. Every block below repeats exactly this condition, so the
             // heading and its fields are shown or hidden together.
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 weiterNichtWeiterExpander.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -90,14 +90,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // Each disadvantage follows the same pattern. It is visible only while the follow-up
             // answer is false. Otherwise it is hidden and its own record property is set to null,
             // so a checkbox ticked earlier does not survive once the answer changes.
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilAbschlusskosten.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilAbschlusskosten.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.NeueAbschlusskosten = null;
                 }
@@ -108,14 +108,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Provisionskosten"
             BT_ErfassungsfeldInfo<bool?> efiNachteilProvisionskosten = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilNeueProvisionskosten", "Neue Provisionskosten", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilProvisionskosten.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilProvisionskosten.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.NeueProvisionskosten = null;
                 }
@@ -125,14 +125,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Stornokosten"
             BT_ErfassungsfeldInfo<bool?> efiNachteilStornokosten = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilStornokosten", "Stornokosten", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilStornokosten.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilStornokosten.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.Stornokosten = null;
                 }
@@ -142,14 +142,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Verlust der Garantieverzinsung"
             BT_ErfassungsfeldInfo<bool?> efiNachteilVerlustGarantieverzinsung = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilVerlustGarantieverzinsung", "Verlust einer höheren Garantieverzinsung", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilVerlustGarantieverzinsung.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilVerlustGarantieverzinsung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.VerlustHoherGarantieverzinsung = null;
                 }
@@ -159,14 +159,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Wegfall versicherter Risiken und Änderung wesentlicher Leistungsinhalte"
             BT_ErfassungsfeldInfo<bool?> efiNachteilWegfallVersicherterRisiken = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilWegfallVersicherterRisiken", "Wegfall versicherter Risiken und Änderung wesentlicher Leistungsinhalte", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilWegfallVersicherterRisiken.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilWegfallVersicherterRisiken.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.WegfallVersicherterRisiken = null;
                 }
@@ -176,14 +176,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil neue Gesundheitsprüfung"
             BT_ErfassungsfeldInfo<bool?> efiNachteilNeueGesundheitspruefung = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilNeueGesundheitspruefung", "Neue Gesundheitsprüfung / Risikoeinstufung", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilNeueGesundheitspruefung.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilNeueGesundheitspruefung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.NeueGesundheitspruefung = null;
                 }
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil höherer Beitrag für die Risikoabdeckung"
             BT_ErfassungsfeldInfo<bool?> efiNachteilHoehererBeitrag = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilHoehererBeitrag", "Höherer Beitrag für die Risikoabdeckung", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
 
             {
                 efiNachteilHoehererBeitrag.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.LebenOF
             else
             {
                 efiNachteilHoehererBeitrag.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.HoehererBeitrag = null;
                 }
@@ -211,14 +211,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Steuerliche Auswirkungen"
             BT_ErfassungsfeldInfo<bool?> efiNachteilSteuerlicheAuswirkungen = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilSteuerlicheAuswirkungen", "Steuerliche Auswirkungen", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilSteuerlicheAuswirkungen.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilSteuerlicheAuswirkungen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.SteuerlicheAuswirkung = null;
                 }
@@ -228,14 +228,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Kv - teilweiser Verlust der Altersrückstellungen"
             BT_ErfassungsfeldInfo<bool?> efiNachteilKvVerlustAltersrueckstellungen = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegung("NachteilKvVerlustAltersrueckstellungen", "Bei Krankenversicherungen: Teilweiser Verlust der Altersrückstellungen", false);
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilKvVerlustAltersrueckstellungen.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilKvVerlustAltersrueckstellungen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.KvVerlustAltersrueckstellung = null;
                 }
@@ -247,14 +247,14 @@ namespace SYRIVO.Net.BL.LebenOF
             BT_ErfassungsfeldInfo<string> efiNachteilFreieEingabe = BT_ErfassungsfeldFabrik.InfoString("NachteilFreieEingabe", "Weitere Nachteile");
             // The free-text field follows the same visibility rule. When hidden, its text is
             // cleared to null rather than to an empty string.
-            if (beratungsdaten.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
+            if (beratungsdaten?.BeratungBeendigungVersicherung?.SollVersicherungWeiterbestehen == false)
             {
                 efiNachteilFreieEingabe.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
                 efiNachteilFreieEingabe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                if (beratungsdaten.BeratungBeendigungVersicherung != null)
+                if (beratungsdaten?.BeratungBeendigungVersicherung != null)
                 {
                     beratungsdaten.BeratungBeendigungVersicherung.NachteilFreieEingabe = null;
                 }
