@@ -36,7 +36,8 @@ namespace Program.Tests.Host
         /// <summary>
         /// CalneDex D im Konsolen-Host 109: je eine neue BU-Sitzung, Werte gesetzt (Dauer 20 Jahre), Berechnen. Die
         /// Knopfzeile kommt an, die Rechnung läuft über die Rechenkern-Vertretung (stubs/btLVS210), und der
-        /// Monatsbeitrag für 1.000 EUR Rente steigt mit dem Eintrittsalter.
+        /// Monatsbeitrag für 1.000 EUR Rente steigt mit dem Eintrittsalter. Das Krankentagegeld TG6 ist vorbelegt, daher
+        /// läuft der Host am Port seines Kranken-Dienstes.
         /// </summary>
         [Fact]
         public void D_Berufsunfaehigkeitsbeitrag_steigt_mit_dem_Eintrittsalter()
@@ -46,7 +47,7 @@ namespace Program.Tests.Host
                 decimal jung = BUBeitrag(a, "1995-05-15T12:00:00");
                 decimal aelter = BUBeitrag(a, "1985-05-15T12:00:00");
                 Assert.True(jung > 0 && aelter > jung, jung + " / " + aelter);
-            });
+            }, KrankenPort());
         }
 
         /// <summary>
@@ -337,8 +338,9 @@ namespace Program.Tests.Host
 
         /// <summary>
         /// CalneDex D, BU mit "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche": der Host rechnet den Zusatz TG6 über seinen
-        /// Kranken-Dienst (der Client-Endpunkt seiner .exe.config, daher läuft der Host auf dessen Port), und die Ausgabe
-        /// nennt den Tagessatz von 15 EUR und einen Beitrag für TG6.
+        /// Kranken-Dienst (der Client-Endpunkt seiner .exe.config, daher läuft der Host auf dessen Port); das Tagegeld ist
+        /// vorbelegt, abgewählt fällt TG6 weg, und wieder gewählt nennt die Ausgabe den Tagessatz von 15 EUR und einen
+        /// Beitrag für TG6.
         /// </summary>
         [Fact]
         public void D_BU_mit_Krankentagegeld_TG6_zeigt_Tagessatz_und_Beitrag()
@@ -353,6 +355,10 @@ namespace Program.Tests.Host
                     { "Höchste Berufsausbildung *", null }, { "Höchster Bildungsabschluss *", null }, { "Anteil der Bürotätigkeit *", null },
                     { "Leitungsfunktion *", null }, { "Nikotinkonsum *", "False" }, { "Mtl. BU-Rente garantiert in EUR *", "1500" }
                 });
+                // TG6 ist vorbelegt (Voreinstellung TA6, geprüft am Produkt des Voreinstellungsrechners).
+                Assert.Contains("Beitrag f&#252;r TG6 zus&#228;tzlich", (string)antwort["au"]);
+                antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string> { { "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche (Tagessatz 15 EUR) *", "False" } });
+                Assert.DoesNotContain("TG6", (string)antwort["au"]);
                 antwort = Senden(json, a, "BU", antwort, new Dictionary<string, string> { { "Tagegeld bei Arbeitsunfähigkeit ab der 7. Woche (Tagessatz 15 EUR) *", "True" } });
                 string au = (string)antwort["au"];
                 Assert.True(!string.IsNullOrEmpty(au), json.Serialize(antwort["r"]) + json.Serialize(antwort["j"]));

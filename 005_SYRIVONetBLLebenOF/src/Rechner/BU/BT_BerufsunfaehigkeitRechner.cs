@@ -409,7 +409,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                     // Same rule for daily sickness allowance: when it is not allowed, the preset
                     // is turned off and greyed out with the reason.
                     if (!
-                        new BT_ZVS_TG6(TAA, LebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe,
+                        new BT_ZVS_TG6(TAA, lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe,
                                         GetModul(null)).IstKrankentagegeldTG6Erlaubt(versichertePerson, out entfernungsMeldung))
                     {
                         Voreinstellungsdaten.TA6 = false;
@@ -665,7 +665,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         // The specific occupation-based maximum text is only used when the
                         // occupation cap is the value that actually limits the range. Otherwise
                         // the generic maximum text below is used.
-                        if (buzMaxRenteAusBeruf.HasValue && vorgabeWertEfi.Max == buzMaxRenteAusBeruf)
+                        if (buzMaxRenteAusBeruf.HasValue && vorgabeWertEfi.Max == (rente ? buzMaxRenteAusBeruf * 12 : buzMaxRenteAusBeruf))
                         {
                             SYRIVO.Net.DM.Zendelio.Partner.BT_ST_Berufsstatus? berufsstatus = versichertePerson.GetBerufsstatus();
 
