@@ -660,7 +660,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             // Vorg.: Inditest liefert manchmal keinen Versicherungsbeginn
             // -> leichtes Meckern:
-            BT_Leben.PruefeVersicherungsbeginn(hvLeben, efiVersicherungsbeginn, AktuellerBenutzer);
+            BT_Leben.PruefeVersicherungsbeginn(_lebenProdukt.GetHauptVersicherung(), efiVersicherungsbeginn, AktuellerBenutzer);
 
             // Vorgabe
             VorgabeEfiHinzufuegen(gruppeVersicherungsschutz, _lebenProdukt);
