@@ -387,6 +387,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // equal to either limit keeps it.
             if (_eintrittsalter > 0 && (_eintrittsalter > GRENZE_55 || _eintrittsalter < GRENZE_14)) {
                 _efiVorgabe.AuswahlListe.RemoveAll(_e => _e.Schluessel == BT_VorgabeArtInfo.BURente.Schluessel);
+                if (Equals(_efiVorgabe.StandardWert, BT_VorgabeArtInfo.BURente.Schluessel)) {
+                    _efiVorgabe.StandardWert = _efiVorgabe.AuswahlListe.Count > 0 ? _efiVorgabe.AuswahlListe.FirstOrDefault().Schluessel : null;
+                }
                 // After an option is removed, the field's current value is written back into the
                 // insurance cover so the product matches the reduced list.
                 setWertInVersicherungsschutz(_efiVorgabe, ref _lebenProdukt);
