@@ -176,9 +176,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
                         break;
 
                     default:
-                        // An unknown group passes the whole list to the base class, not just this
-                        // group, and does so once per unknown group in the list.
-                        base.SetWert(_tabInfos);
+                        // An unknown group is passed to the base class on its own.
+                        base.SetWert(new List<BT_ErfassungsfeldInfo> { expander });
                         break;
                 }
             }
@@ -284,9 +283,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
             switch (prophash)
             {
                 case "MitgliedschaftImKuratorium":
-                    // Assumes a main insurance with a non-null attribute list exists; the getter
-                    // above guards for null, this setter does not.
+                    // Without a main insurance or attribute list there is nothing to store.
                     var hv = _lebenProdukt.GetHauptVersicherung();
+                    if (hv == null || hv.WeiteresProduktAttribut == null)
+                        break;
                     var b = _efi.WertBool();
                     // Only an explicit true removes the non-member attribute; false and null both
                     // add it, so an unanswered field counts as not a member. A second Add with the
@@ -568,8 +568,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
             var result = new List<BT_ErfassungsfeldInfo>();
             result.Add(GetGruppeKunde(_pruefen));
             // The insured person group is shown only when the customer is not the insured person;
-            // this assumes a main insurance exists.
-            if (!lebenElementarprodukt.IstVersichertePerson(KundeAlsPerson))
+            // without a main insurance there is no insured person and no group.
+            if (lebenElementarprodukt != null && !lebenElementarprodukt.IstVersichertePerson(KundeAlsPerson))
                 result.Add(GetGruppeVersichertePerson(_pruefen));
 
             var debugEfi = GetDebugButtonsFuerEinstellungenAngebotPlus();

@@ -1192,7 +1192,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 					SetWertAllgemein(_tabInfo.KindInfos.FirstOrDefault().KindInfos);
 					break;
 				default:
-					base.SetWert(_tabInfos);
+					base.SetWert(new List<BT_ErfassungsfeldInfo> { _tabInfo });
 					break;
 				case "AngebotAngebotPlus":
 				{
