@@ -1170,7 +1170,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 				base.AktuellerVermittler.Niederlassungsdaten.Inkasso = "610010174";
 				base.AktuellerVermittler.Niederlassungsdaten.Betreuung = "615023077";
 			}
-			else if (Antrag.Partner.Any((BT_Partner p) => p.Gruppenvertragspartner != null && p.Gruppenvertragspartner.Gruppenvertragsnummer != null && p.Gruppenvertragspartner.Gruppenvertragsnummer.Replace(".", "") == "5214769"))
+			else if (base.AktuellerVermittler != null && Antrag.Partner.Any((BT_Partner p) => p.Gruppenvertragspartner != null && p.Gruppenvertragspartner.Gruppenvertragsnummer != null && p.Gruppenvertragspartner.Gruppenvertragsnummer.Replace(".", "") == "5214769"))
 			{
 				base.AktuellerVermittler.Niederlassungsdaten.Inkasso = "610010174";
 			}
