@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 					// Surplus text is given only for an SBU-S main cover that is a
 					// BT_ArbeitskraftAbsicherung and not fund-linked. In every other case the
 					// value is null.
-					if (hauptVersicherung.IstSbuS() && (hauptVersicherung is BT_ArbeitskraftAbsicherung) && !hauptVersicherung.IstFondsgebunden())
+					if (hauptVersicherung != null && hauptVersicherung.IstSbuS() && (hauptVersicherung is BT_ArbeitskraftAbsicherung) && !hauptVersicherung.IstFondsgebunden())
 					{
 						BT_UeberschussInfo ueberschussinfo_SBUS = BT_UeberschussInfo.Create(hauptVersicherung);
 						if (ueberschussinfo_SBUS != null)
