@@ -455,8 +455,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 
             if (_hauptVers == null) return null;
             // With the tariff that excludes the health combination, null is returned early and,
-            // unlike the other exit paths, an existing health position is not deleted here.
-            if (IstTarifVorhanden(BT_Tarifezugriff.L_KeineKVKombiPEGSG1)) return null;
+            // like the other exit paths, an existing health position is deleted here.
+            if (IstTarifVorhanden(BT_Tarifezugriff.L_KeineKVKombiPEGSG1))
+            {
+                //Löscht ggfs. eine vorhande Produktposition wegen abzuwählendem EFI
+                LoescheBieneMajaKrankenZusatzversicherung();
+                return null;
+            }
             if (_hauptVers.IstBieneMaja())
             {
                 BT_ErfassungsfeldInfo<bool?> _efi = BT_LebenEfiFactory.BieneMajaKrankenZusatzversicherungEfi;
