@@ -633,6 +633,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 {
                    // dieses wurde auch und mit der selben VP erstellt
                     TAA.Versicherungsnehmer.PartnerID = lebenElementarProduktHV.VersichertePerson.PartnerID;
+                    _partner = TAA.GetPartner(lebenElementarProduktHV.VersichertePerson);
                 }
                 else
                 {
@@ -931,9 +932,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             const int _mindestversicherungssumme = 5000;
             const int _grenzeFuerVersicherungssummeKapitalwahl = 200000;
             const int _mindestbeitrag = 300;
-            const int _monatlich = 2;
-            const int _halbjaehrlich = 4;
-            const int _jaehrlich = 12;
+            const int _monatlich = 12;
+            const int _halbjaehrlich = 2;
+            const int _jaehrlich = 1;
 
             BT_ErfassungsfeldInfo _modelHauptVersicherungGruppe =
                 BT_ErfassungsfeldFabrik.InfoOberpunkt(GruppeHauptversicherung,
@@ -1000,8 +1001,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 switch (_modelHauptDeckung.GewuenschteZahlungsweise)
                 {
                     case BT_ST_Zahlungsweise.Monatlich_8:
-                        // Integer division of the yearly minimum of 300: monthly gives 300 / 2 =
-                        // 150, half-yearly 300 / 4 = 75, yearly 300 / 12 = 25. Any other
+                        // Integer division of the yearly minimum of 300: monthly gives 300 / 12 =
+                        // 25, half-yearly 300 / 2 = 150, yearly 300 / 1 = 300. Any other
                         // non-single payment mode keeps the full 300.
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _monatlich;
                         break;
