@@ -666,7 +666,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
                     BT_Person person = VersichertePerson;
                     BT_Person kunde = KundeAlsPerson;
                     SonderbehandlungBeiMinderjaehrigemVP(erfassungInfo, ref person, ref kunde);
-                    base.setWertPerson(erfassungInfo, VersichertePerson);
+                    base.setWertPerson(erfassungInfo, person);
                 }
             }
         }
