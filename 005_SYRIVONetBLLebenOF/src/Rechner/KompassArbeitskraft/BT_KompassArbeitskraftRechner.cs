@@ -479,7 +479,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             if (k != null && k.IstBeamter())
                 berech = "Dienstunfähigkeit";
 
-            string steuerJahr = Convert.ToString(KundeAlsPerson.Einkommenssteuer.SteuerJahr);
+            string steuerJahr = Convert.ToString(KundeAlsPerson.Einkommenssteuer?.SteuerJahr);
 
             BT_ExpanderObjekt expander = new BT_ExpanderObjekt { AnzeigeText = "Leistungen - Versorgungslücken" };
             List<BT_AusgabeObjekt> ausgabe = new List<BT_AusgabeObjekt> { expander };
@@ -560,7 +560,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     BT_DMSchnittstelleErweiterungen.SetElternKindBeziehung(tab);
                     if (tab.KindInfos == null || tab.KindInfos.Count == 0)
                     {
-                        return;
+                        continue;
                     }
 
                     // Each tab is expected to carry its values under its first child, the
@@ -2008,7 +2008,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             {
                 versorgungsSumme2 = new BT_VersorgungsSumme
                 {
-                    ArtID = BT_ST_Versorgungsart.KeineVorgabe,
+                    ArtID = BT_ST_Versorgungsart.BetrieblicheAltersvorsorge,
                     Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                     Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                 };
@@ -2092,7 +2092,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     {
                         versorgungswunschBavNetto = new BT_VersorgungsSumme
                         {
-                            ArtID = BT_ST_Versorgungsart.KeineVorgabe,
+                            ArtID = BT_ST_Versorgungsart.BetrieblicheAltersvorsorge,
                             Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                         };
