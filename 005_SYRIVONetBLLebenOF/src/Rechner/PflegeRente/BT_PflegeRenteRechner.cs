@@ -991,7 +991,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
                         RechnerFuerVoreinstellungen.setWertInUeberschussInvest(efiKind, ref lp);
                     }
 
-                    BT_ErfassungsfeldInfo efiProduktlinie = _erfassungInfo.KindInfos.Find(_efi => _efi.Schluessel == "Produktlinie");
+                    BT_ErfassungsfeldInfo efiProduktlinie = _erfassungInfo.KindInfos.Find(_efi => _efi.Schluessel == "PflegerenteProduktlinie");
                     if (efiProduktlinie != null)
                     {
                         SonderbehandlungBeiAenderungProduktlinie(efiProduktlinie, lp);
