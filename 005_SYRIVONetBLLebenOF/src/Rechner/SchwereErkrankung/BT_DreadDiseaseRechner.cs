@@ -390,7 +390,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
                         // cover, with the customer as the insured person.
                         if (er.Schluessel == "BuzLeistungsumfang")
                         {
-                            var kundeAlsVP = KundeAlsPerson;
+                            var kundeAlsVP = rechnerVoreinstellung.KundeAlsPerson;
                             var persVpListe = new Tuple<BT_Produkt, BT_Person>(pr, kundeAlsVP);
                             rechnerVoreinstellung.SetWertFuerPersonInZVS(er, persVpListe);
                         }
