@@ -105,9 +105,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             try
             {
                 // Uploaded files get IDs "HochgelandeUnterlagen" plus a counter. The ordering is
-                // by string, so "HochgelandeUnterlagen10" sorts before "HochgelandeUnterlagen9"
-                // and LastOrDefault can pick a lower counter once there are ten or more files.
-                BT_Datei letzteDatei = ((BT_Geschaeftsvorgang)this.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen")).OrderBy(d => d.DateiID).LastOrDefault();
+                // by that counter, so LastOrDefault picks the highest one.
+                BT_Datei letzteDatei = ((BT_Geschaeftsvorgang)this.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen")).OrderBy(d => { int nummer; int.TryParse(d.DateiID.Replace("HochgelandeUnterlagen", ""), out nummer); return nummer; }).LastOrDefault();
                 // Stays 0 when there is no earlier upload or the suffix is not a number, so the
                 // next ID starts at 1.
                 int anzahlDateien = 0;

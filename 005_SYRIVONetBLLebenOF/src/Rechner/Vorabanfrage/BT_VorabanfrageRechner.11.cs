@@ -238,11 +238,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 												}
 
 												// Uploaded files are numbered by the suffix of their
-												// DateiID. The highest existing ID gives the start
-												// number, for example "HochgelandeUnterlagen3" gives
-												// 3. If the suffix cannot be parsed, TryParse leaves
-												// 0.
-												BT_Datei letzterhochgeladenerpdf = ((BT_Geschaeftsvorgang)base.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen")).OrderBy(d => d.DateiID).LastOrDefault();
+												// DateiID. The number after the highest existing ID is
+												// the start number, for example "HochgelandeUnterlagen3"
+												// gives 4. Without an upload, or if the suffix cannot be
+												// parsed, the start number is 0 or 1.
+												BT_Datei letzterhochgeladenerpdf = ((BT_Geschaeftsvorgang)base.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen")).OrderBy(d => { int nummer; int.TryParse(d.DateiID.Replace("HochgelandeUnterlagen", ""), out nummer); return nummer; }).LastOrDefault();
 
 												// Beginn der Nummer
 												int anfangsnummer = 0;
@@ -250,6 +250,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 												if (letzterhochgeladenerpdf != null)
 												{
 													int.TryParse(letzterhochgeladenerpdf.DateiID.Replace("HochgelandeUnterlagen", ""), out anfangsnummer);
+													anfangsnummer++;
 												}
 
 												foreach (Tuple<byte[], string> pdfdatei in BT_Druckausgabesteuerung.PDFDateienVorabanfragen)
@@ -270,10 +271,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
 													((BT_Geschaeftsvorgang)Antrag).Datei.Add(tmp);
 
-													// The file name is also stored as a key in the
+													// The file ID is also stored as a key in the
 													// technical data. This lets the upload table and the
 													// delete branch below find the file again.
-													TechnischeDaten.SetzeWertZuSchluessel(tmp.Dateiname, tmp.Dateiname);
+													TechnischeDaten.SetzeWertZuSchluessel(tmp.DateiID, tmp.DateiID);
 												}
 												// The collected list is emptied so the same files
 												// are not attached again on the next pass.
@@ -364,7 +365,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 									}
 								}
 							}
-							else if (erfassungInfo.Schluessel == "GruppeButtonZeile")
+							else if (_erfassungInfo.Schluessel == "GruppeButtonZeile")
 							{
 								foreach (BT_ErfassungsfeldInfo _erfassungselement in _erfassungInfo.KindInfos)
 								{
