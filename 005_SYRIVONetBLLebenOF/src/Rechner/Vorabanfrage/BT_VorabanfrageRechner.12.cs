@@ -117,7 +117,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // A missing value keeps the stored consent as it is instead of clearing it.
             if (wert.HasValue)
             {
-                Antrag.EinwilligungSpeicherungDateiupload = wert;
+                if (_antrag != null)
+                {
+                    _antrag.EinwilligungSpeicherungDateiupload = wert;
+                }
+                else
+                {
+                    Antrag.EinwilligungSpeicherungDateiupload = wert;
+                }
             }
         }
 
