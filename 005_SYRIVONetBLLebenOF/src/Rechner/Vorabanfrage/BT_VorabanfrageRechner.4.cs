@@ -48,7 +48,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         efiGeschlecht.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Ungueltig, "Bitte erfassen Sie das Geschlecht"));
                         // Only the gender warning is taken out of the result, so the gender field
                         // carries the error instead of a separate warning group.
-                        listResult.Remove(listResult.First(_e => _e.Schluessel == "CompassWarnung"));
+                        var compassWarnung = listResult.First(_e => _e.Schluessel == "CompassWarnung");
+                        compassWarnung.KindInfos.Remove(compassWarnung.KindInfos.First(_k => _k.AnzeigeText.Contains("Geschlecht")));
+                        if (compassWarnung.KindInfos.Count == 0)
+                        {
+                            listResult.Remove(compassWarnung);
+                        }
                         // The flag forces the check button to refresh after changes, and it forces
                         // the notice below, even when no question complex is blocked.
                         hatGeschlecht = true;
