@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 			// With exactly one product it is preselected, so pressing the button works without the
 			// user choosing.
 			if (ofWechseln.Count == 1)
-				Produktauswahl = ofWechseln.FirstOrDefault().Schluessel;
+				Produktauswahl = listeProdukte[0].ToString();
 
 			produktauswahl.AddTo(ofWechselnOberpunkt, Produktauswahl,
 			                     new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertProduktauswahlObj),
@@ -99,8 +99,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 			{
 				string produktBipro;
 				BT_LebenBasis.BT_EnumProdukteVorabanfrage produktauswahlBI;
-				// Enum.TryParse also accepts a numeric string, so key "0" maps to the enum member
-				// with value 0. If parsing fails, the enum default is kept. If the lookup then
+				// Produktauswahl holds the product's name, as the setter and the preselection above
+				// store it. If parsing fails, the enum default is kept. If the lookup then
 				// misses, produktBipro stays null.
 				Enum.TryParse(Produktauswahl, out produktauswahlBI);
 				produktzuordnung.TryGetValue(produktauswahlBI, out produktBipro);
