@@ -234,9 +234,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 //Erstellt für jeden hochgeladenen Dateieintrag eine Zeile mit dem Dateinamen
                 foreach (BT_Datei item in this.Antrag.Datei)
                 {
-                    // The extension compare is case-sensitive, so a file named ".PDF" is not
+                    // The extension compare ignores case, so a file named ".PDF" is also
                     // listed.
-                    if (Path.GetExtension(item.Dateiname) == ".pdf")
+                    if (String.Equals(Path.GetExtension(item.Dateiname), ".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         // Rows are only listed for files with content that are also registered by
                         // their DateiID in the technical data.
