@@ -46,12 +46,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
             // The product is picked by the word in the selected name. The first matching product
             // is used, and any other product of the same kind is ignored.
-            if (ProduktauswahlGDAnfrage.Contains("Risiko"))
+            if (!String.IsNullOrEmpty(ProduktauswahlGDAnfrage) && ProduktauswahlGDAnfrage.Contains("Risiko"))
             {
                 produkt = TAA.GetLebenProdukte().FirstOrDefault(_p => _p.IstRisikoLebensversicherung());
 
             }
-            else if (ProduktauswahlGDAnfrage.Contains("Kapital"))
+            else if (!String.IsNullOrEmpty(ProduktauswahlGDAnfrage) && ProduktauswahlGDAnfrage.Contains("Kapital"))
             {
                 produkt = TAA.GetLebenProdukte().FirstOrDefault(_p => _p.IstKapitalLebensversicherung());
             }
@@ -146,9 +146,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         }
                         var bso = RisikoPruefung();
                         // No output from the check ends the screen with an empty list. The junior
-                        // letter then keeps the request's product name.
+                        // letter then gets its own name back.
                         if (bso == null || bso.Count == 0)
                         {
+                            if (!String.IsNullOrEmpty(bezeichnung))
+                            {
+                                juniorsb.Bezeichnung = bezeichnung;
+                            }
                             return (new Tuple<IEnumerable<BT_AusgabeObjekt>, IEnumerable<BT_ErfassungsfeldInfo>>(new List<BT_AusgabeObjekt>(), null));
                         }
                     }
@@ -208,15 +212,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             {
                 bezeichnung = juniorsb.Bezeichnung;
                 // The junior protection letter is given the request's product name for the
-                // duration of the check and output. Its own name is restored only after the output
-                // has been built without error.
+                // duration of the check and output. Its own name is restored when the check ends.
                 juniorsb.Bezeichnung = LebenBasis.BT_LebenBasis.BT_EnumProdukteVorabanfrage.JuniorSchutzbrief.ToString();
             }
 
             SYRIVO.Net.DM.Bipro.Leben.BT_Produkt prod = null;
 
             prod = TAA.GetLebenProdukte().FirstOrDefault(_p => _p.IstRisikoLebensversicherung());
-            if (prod != null)
+            if (prod != null && prod.Elementarprodukt != null && prod.Elementarprodukt.Count > 0)
             {
                 // Only the first elementary product is filled. A list that already holds an entry
                 // is left as it is, so a sum the user entered is never overwritten.
@@ -246,7 +249,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // Runs whether or not a term product was found, so a request holding both kinds gets a
             // default on each.
             prod = TAA.GetLebenProdukte().FirstOrDefault(_p => _p.IstKapitalLebensversicherung());
-            if (prod != null)
+            if (prod != null && prod.Elementarprodukt != null && prod.Elementarprodukt.Count > 0)
             {
                 if (prod.Elementarprodukt[0].VersicherungssummeOderLeistung == null
                     || prod.Elementarprodukt[0].VersicherungssummeOderLeistung.Count == 0)
@@ -308,6 +311,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 // the failure, usually nothing.
                 CompassMeldungsText = ex.Message;
                 return B;
+            }
+            finally
+            {
+                if (!String.IsNullOrEmpty(bezeichnung))
+                {
+                    juniorsb.Bezeichnung = bezeichnung;
+                }
             }
         }
     }
