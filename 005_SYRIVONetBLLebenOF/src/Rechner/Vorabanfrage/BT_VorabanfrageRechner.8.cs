@@ -76,14 +76,15 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     }
                     //Produktgruppe wird außerhalb des Switch gesetzt, da es sonst null sein würde
                     string produktgruppe = _prodattr.Produktgruppe;
-                    if (produktgruppe != null)
+                    if (produktgruppe != null && neuesElementarprodukt != null)
                     {
                         neuesElementarprodukt.SetProduktgruppe(produktgruppe);
                     }
-                    neuesElementarprodukt.Produktattribut.AddRange(_prodattr.ListeProduktattribute);
-                    neuesElementarprodukt.WeiteresProduktAttribut.AddRange(_prodattr.ListeWeitereProduktattribute);
+                    neuesElementarprodukt?.Produktattribut.AddRange(_prodattr.ListeProduktattribute);
+                    neuesElementarprodukt?.WeiteresProduktAttribut.AddRange(_prodattr.ListeWeitereProduktattribute);
 
                     BT_Produkt produkt = null;
+                    bool produktNeuAngelegt = false;
 
                     if (neuesElementarprodukt != null)
                     {
@@ -101,6 +102,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                 Sparte = BT_ST_Sparte.Leben_010,
                                 DynamikAusVoreinstellungen = true
                             };
+                            produktNeuAngelegt = true;
 
                             // The branch order is significant because only the first matching
                             // substring counts. A name containing "SBU" never reaches the Dread or
@@ -145,7 +147,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                 // When index + 1 equals Count, Add and Insert(index + 1) give the
                                 // same result. The Add branch only covers the end of the list
                                 // explicitly.
-                                if ((index + 1) == verkaufsprodukt.Produkt.Count)
+                                if ((index + 1) == verkaufsprodukt.Produkt.Count || verkaufsprodukt.Produkt.Count == 0)
                                 {
                                     verkaufsprodukt.Produkt.Add(produkt);
                                 }
@@ -229,7 +231,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                     }
                                 }
 
-                                if ((index + 1) == verkaufsprodukt.Produkt.Count)
+                                if ((index + 1) == verkaufsprodukt.Produkt.Count || verkaufsprodukt.Produkt.Count == 0)
                                 {
                                     verkaufsprodukt.Produkt.Add(produkt);
                                 }
@@ -279,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                     }
                                 }
 
-                                if ((index + 1) == verkaufsprodukt.Produkt.Count)
+                                if ((index + 1) == verkaufsprodukt.Produkt.Count || verkaufsprodukt.Produkt.Count == 0)
                                 {
                                     verkaufsprodukt.Produkt.Add(produkt);
                                 }
@@ -333,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                     }
                                 }
 
-                                if ((index + 1) == verkaufsprodukt.Produkt.Count)
+                                if ((index + 1) == verkaufsprodukt.Produkt.Count || verkaufsprodukt.Produkt.Count == 0)
                                 {
                                     verkaufsprodukt.Produkt.Add(produkt);
                                 }
@@ -384,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                     }
                                 }
 
-                                if ((index + 1) == verkaufsprodukt.Produkt.Count)
+                                if ((index + 1) == verkaufsprodukt.Produkt.Count || verkaufsprodukt.Produkt.Count == 0)
                                 {
                                     verkaufsprodukt.Produkt.Add(produkt);
                                 }
@@ -729,7 +731,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         }
                         else
                         {
-                            VerkaufsProdukt.Produkt.Remove(produkt);
+                            if (produktNeuAngelegt)
+                            {
+                                VerkaufsProdukt.Produkt.Remove(produkt);
+                            }
                             return null;
                         }
 
@@ -777,7 +782,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     // Defaults are filled for the person found or created here, but the elementary
                     // product receives _vp, the person determined at the start of the method.
                     StandardWertFuerPersonBestuecken(vp);
-                    neuesElementarprodukt.SetVersichertePerson(_vp);
+                    neuesElementarprodukt?.SetVersichertePerson(_vp);
                 }
                 else if (_ausgewaehlterListeneintrag.Contains("Krankentagegeld"))
                 {
@@ -900,7 +905,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                 //Person ist keine versicherte Person
                                 //Entweder VP nochmal als Person anlegen, wenn diese minderjährig ist
                                 //oder VP als KundeAlsPerson legen
-                                if (VersichertePerson.IstMinderjaehrig())
+                                if (VersichertePerson != null && VersichertePerson.IstMinderjaehrig())
                                 {
                                     StandardWertFuerPersonLoeschen(VersichertePerson);
                                     bTAntrag.Partner.Add(VersichertePerson);
