@@ -44,10 +44,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
             if (IstPartnerBl)
             {
-                // This uses the "TeilDrei" spouse key although the customer key here is
-                // "TeilZwei"; part three assigns the same spouse key, so a partner instance that
-                // adds both groups gets two groups with one key.
-                gruppeDetails.Schluessel = "GruppeDetailsEhegatteTeilDrei";
+                // The spouse key follows the customer key's "TeilZwei", so a partner instance
+                // that adds both part two and part three gets two distinct keys.
+                gruppeDetails.Schluessel = "GruppeDetailsEhegatteTeilZwei";
                 gruppeDetails.AnzeigeText = "Details Ehegatte";
                 if (KundeZulagenRente.IstInEingetragenerLebenspartnerschaft())
                 {
