@@ -130,9 +130,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 //vorbelegung aus vorhandenen vorbelegungen
                 if (_voreinstellungenEfiListe != null)
                 {
-                    // Find returns null when no default with this key is in the list, so a list
-                    // without the entry must not reach this call.
-                    int? anzahl = _voreinstellungenEfiListe.Find(_efi => _efi.Schluessel == efiKindBis.Schluessel).WertZahl();
+                    // Find returns null when no default with this key is in the list; then no
+                    // default age is taken from it.
+                    BT_ErfassungsfeldInfo vorbelegungEfi = _voreinstellungenEfiListe.Find(_efi => _efi.Schluessel == efiKindBis.Schluessel);
+                    int? anzahl = vorbelegungEfi != null ? vorbelegungEfi.WertZahl() : (int?)null;
                     if (anzahl.HasValue)
                     {
                         efiKindBis.StandardWert = anzahl;
