@@ -236,10 +236,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                         komfortBU = "business plus";
                     }
 
-                    // The closing parenthesis is added only for the comfort variant, so other
-                    // variants leave the bracket open.
+                    // The comfort variant closes the parenthesis after its tariff name.
                     ueberschriftZusatz += komfortBU + ") ";
                 }
+                else
+                    ueberschriftZusatz = ueberschriftZusatz.TrimEnd() + ") ";
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFettNormal(ueberschrift, ueberschriftZusatz));
 
