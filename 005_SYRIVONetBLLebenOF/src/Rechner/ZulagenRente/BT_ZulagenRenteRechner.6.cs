@@ -300,12 +300,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             {
                 IEnumerable<BT_ErfassungsfeldInfo> _ehegatteFehlerListe = BLPartnerVertrag.ErzeugeDruckausgabe(ehegattenPfad, _tabSchluessel);
 
-                // A list that consists only of "Fehler" entries counts as failed. A null list
+                // A list that contains any "Fehler" entry counts as failed. A null list
                 // counts as success. Merging needs both sides to have succeeded and both files to
                 // exist. Any() over an empty list is false, so an empty list also counts as
                 // success.
-                if ((_kundeFehlerListe == null || !_kundeFehlerListe.All(_f => _f.Schluessel == "Fehler"))
-                    && (_ehegatteFehlerListe == null || !_ehegatteFehlerListe.All(_f => _f.Schluessel == "Fehler")))
+                if ((_kundeFehlerListe == null || !_kundeFehlerListe.Any(_f => _f.Schluessel == "Fehler"))
+                    && (_ehegatteFehlerListe == null || !_ehegatteFehlerListe.Any(_f => _f.Schluessel == "Fehler")))
                 {
                     if (File.Exists(kundenPfad) && File.Exists(ehegattenPfad))
                     //Pfade zusammenführen, falls beide Verträge ohne Meldung erstellt wurden
