@@ -55,26 +55,33 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 					}
 				}
 
-				var _meldungenKunde = RechneAngebotMitZulagen();
+				IEnumerable<Global.Meldung.IBT_Meldung> _meldungenKunde;
 
-				// The subsidy eligibility was switched to "no" only for the calculation; it is
-				// restored here so the caller's data comes back unchanged. The restore runs only
-				// when the switch happened, so a value that was already "no" or null stays as it
-				// was.
-				if (_webserviceFallDurchgefuehrt && IstWebservice && LebenProdukt != null)
+				try
 				{
-					var _hauptVersicherung = LebenProdukt.GetHauptVersicherung();
-
-					if (_hauptVersicherung != null)
+					_meldungenKunde = RechneAngebotMitZulagen();
+				}
+				finally
+				{
+					// The subsidy eligibility was switched to "no" only for the calculation; it is
+					// restored here so the caller's data comes back unchanged. The restore runs only
+					// when the switch happened, so a value that was already "no" or null stays as it
+					// was.
+					if (_webserviceFallDurchgefuehrt && IstWebservice && LebenProdukt != null)
 					{
-						var _zr = _hauptVersicherung as BT_ZulagenRente;
+						var _hauptVersicherung = LebenProdukt.GetHauptVersicherung();
 
-						if (_zr != null &&
-							_zr.ZulagenDaten != null &&
-							_zr.ZulagenDaten.Foerderungsberechtigung != null)
+						if (_hauptVersicherung != null)
 						{
-							_zr.ZulagenDaten.Foerderungsberechtigung =
-								BT_ST_Foerderungsberechtigung._1_Ja;
+							var _zr = _hauptVersicherung as BT_ZulagenRente;
+
+							if (_zr != null &&
+								_zr.ZulagenDaten != null &&
+								_zr.ZulagenDaten.Foerderungsberechtigung != null)
+							{
+								_zr.ZulagenDaten.Foerderungsberechtigung =
+									BT_ST_Foerderungsberechtigung._1_Ja;
+							}
 						}
 					}
 				}
