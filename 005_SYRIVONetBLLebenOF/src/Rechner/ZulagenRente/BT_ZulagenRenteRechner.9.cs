@@ -468,7 +468,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             if (null != _voreinstellungen && _voreinstellungen.Count > 0)
             {
                 var voreinstEfi = _voreinstellungen.Find(_efi => _efi.Schluessel == efi.Schluessel);
-                bool? voreinstBool = voreinstEfi.WertBool();
+                bool? voreinstBool = null != voreinstEfi ? voreinstEfi.WertBool() : null;
                 if (null != voreinstBool) efi.StandardWert = voreinstBool;
             }
 
