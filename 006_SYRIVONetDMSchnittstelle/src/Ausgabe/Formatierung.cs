@@ -3,15 +3,15 @@ using System;
 namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
 {
     /// <summary>
-    /// Marked as flags; the values carry no explicit numbers.
+    /// Marked as flags; each value is a distinct bit.
     /// </summary>
     [Flags]
     public enum Formatierung
     {
-        Fett,
-        Kursiv,
-        Unterstrichen,
-        // Appended for the bAV front end (093).
-        Standard,
+        Fett = 4,
+        Kursiv = 1,
+        Unterstrichen = 2,
+        // Appended for the bAV front end (093): no bit, plain text.
+        Standard = 0,
     }
 }

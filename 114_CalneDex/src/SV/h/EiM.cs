@@ -133,8 +133,7 @@ namespace CalneDex.SV.h
                 string txt = HttpUtility.HtmlEncode(w.Text ?? "");
                 if (w.Formatierung.HasValue)
                 {
-                    // Fett has the value 0, so it is compared, not tested as a flag.
-                    if (w.Formatierung.Value == Formatierung.Fett)
+                    if (w.Formatierung.Value.HasFlag(Formatierung.Fett))
                         txt = "<b>" + txt + "</b>";
                     if (w.Formatierung.Value.HasFlag(Formatierung.Kursiv))
                         txt = "<i>" + txt + "</i>";
