@@ -159,9 +159,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
       }
       else
       {
-        // Needs a non-null key on this entry, or the call throws NullReferenceException. The text
+        // Null keys are allowed; two null keys count as equal. The text
         // is compared by value with the string == operator.
-        return this.Schluessel.Equals(_other.Schluessel) && this.Wert == _other.Wert;
+        return object.Equals(this.Schluessel, _other.Schluessel) && this.Wert == _other.Wert;
       }
     }
 
