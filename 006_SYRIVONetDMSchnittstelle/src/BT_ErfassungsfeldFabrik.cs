@@ -213,7 +213,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
 		/// </summary>
 		public static BT_ErfassungsfeldInfo<DateTime?> Info(string _schluessel, string _label, DateTime? _wert, DateTime? _vorbelegung, DateTime? _min, DateTime? _max, bool _pflicht, bool _update)
 		{
-			return new BT_ErfassungsfeldInfo<DateTime?>(_schluessel)
+			BT_ErfassungsfeldInfo<DateTime?> info = new BT_ErfassungsfeldInfo<DateTime?>(_schluessel)
 				   {
 					   AnzeigeText = _label,
 					   Wert = _wert,
@@ -223,6 +223,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
 					   UpdateNoetig = _update,
 					   PflichtFeld = _pflicht
 				   };
+
+			ErzeugeUidAusEfiSchluessel(info);
+			return info;
 		}
 
 		public static BT_ErfassungsfeldInfo<string> InfoString(string _schluessel)
