@@ -721,9 +721,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
       {
         if (this.KindInfos != null && this.KindInfos.Any())
         {
-          // FirstOrDefault takes the recursive result of the first child only; later children are
-          // not examined on this path.
-          return this.KindInfos.Select(efi => efi.HatKennzeichen(_kennzeichen)).FirstOrDefault();
+          // Any checks each child recursively until one of them reports the flag.
+          return this.KindInfos.Any(efi => efi.HatKennzeichen(_kennzeichen));
         }
       }
       else
