@@ -269,12 +269,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
                 if (Wert is int?
                     || Wert is int)
                 {
-                    return PruefeGrenzen(Wert as int?, Min as int?, Max as int?);
+                    return PruefeGrenzen(Wert as int?, Min as int?, object.Equals(Max, default(T)) ? null : Max as int?);
                 }
                 if (Wert is decimal?
                     || Wert is decimal)
                 {
-                    return PruefeGrenzen(Wert as decimal?, Min as decimal?, Max as decimal?); 
+                    return PruefeGrenzen(Wert as decimal?, Min as decimal?, object.Equals(Max, default(T)) ? null : Max as decimal?); 
                 }
             }
             return false;
