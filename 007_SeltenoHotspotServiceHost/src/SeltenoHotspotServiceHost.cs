@@ -39,6 +39,7 @@ namespace SeltenoHotspotServiceHost
         public static bool removeFirewall = false;
         public static string seltenoApplicationPath = null;
         public static string hotspotPassword = null;
+        private static bool installFailed = false;
 
         public SeltenoHotspotServiceHost()
         {
@@ -113,7 +114,10 @@ namespace SeltenoHotspotServiceHost
                         Convert.ToInt32(servicePort);
                         Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                         config.AppSettings.Settings["baseAddress"].Value = "http://localhost:" + servicePort + "/hotspot";
-                        config.AppSettings.Settings["hotspotPassword"].Value = hotspotPassword;
+                        if (hotspotPassword != null)
+                        {
+                            config.AppSettings.Settings["hotspotPassword"].Value = hotspotPassword;
+                        }
                         config.Save(ConfigurationSaveMode.Modified);
                     }
                     else
@@ -124,6 +128,10 @@ namespace SeltenoHotspotServiceHost
 
                         Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                         config.AppSettings.Settings["baseAddress"].Value = "http://localhost:" + savedPort + "/hotspot";
+                        if (hotspotPassword != null)
+                        {
+                            config.AppSettings.Settings["hotspotPassword"].Value = hotspotPassword;
+                        }
                         config.Save(ConfigurationSaveMode.Modified);
                     }
                 }
@@ -135,6 +143,10 @@ namespace SeltenoHotspotServiceHost
                     return -1;
                 }
                 Install();
+                if (installFailed)
+                {
+                    return -1;
+                }
             }else if (runUninstall)
             {
                 Uninstall();
@@ -187,13 +199,13 @@ namespace SeltenoHotspotServiceHost
             string baseAddress = null;
             String hotspotPassword = null;
             String ssidTemplate = null;
-            // Used only when the registry read below fails.
+            // Replaced below by the registry value or by the port of the configured base address.
             int port = 8447; // default
             try
             {
                 // A missing or non-DWORD value throws here, so baseAddress stays null and the
-                // config file's "baseAddress" is used. port then keeps 8447, and that value is
-                // still passed to SetHotspotDefaultPort.
+                // config file's "baseAddress" is used. port is then taken from that address
+                // before it is passed to SetHotspotDefaultPort.
                 port = (int)Registry.GetValue(REG_KEY_NAME, REG_NAME_SERVICE_PORT, null);
                 baseAddress = "http://localhost:" + port + "/hotspot";
             }
@@ -227,6 +239,7 @@ namespace SeltenoHotspotServiceHost
 
             if (baseAddress == null) {
                 baseAddress = ConfigurationManager.AppSettings["baseAddress"];
+                port = new Uri(baseAddress).Port;
             }
 
             if(hotspotPassword == null)
@@ -313,8 +326,8 @@ namespace SeltenoHotspotServiceHost
                         {
                             Console.Error.WriteLine(ex.StackTrace);
                         }
-                        // The outer catch only prints the message, so Main still returns 0 after a
-                        // failed install.
+                        // The outer catch prints the message and marks the install as failed, so
+                        // Main returns -1 after a failed install.
                         throw;
                     }
                 }
@@ -322,6 +335,7 @@ namespace SeltenoHotspotServiceHost
             catch (Exception ex)
             {
                 Console.Error.WriteLine(ex.Message);
+                installFailed = true;
             }
         }
 
