@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
@@ -314,15 +315,15 @@ namespace SYRIVO.Service
                         if (beitragVwkDynamisch == decimal.Zero)
                             r.data[8] = "0,00";
                         else
-                            r.data[8] = beitragVwkDynamisch.ToString("#.00");
+                            r.data[8] = beitragVwkDynamisch.ToString("0.00", CultureInfo.GetCultureInfo("de-DE"));
                         if (beitragVwkIndiziert == decimal.Zero)
                             r.data[6] = "0,00";
                         else
-                            r.data[6] = beitragVwkIndiziert.ToString("#.00");
+                            r.data[6] = beitragVwkIndiziert.ToString("0.00", CultureInfo.GetCultureInfo("de-DE"));
                         if (beitragMonatlichVwkIndiziert == decimal.Zero)
                             r.data[7] = "0,00";
                         else
-                            r.data[7] = beitragMonatlichVwkIndiziert.ToString("#.00");
+                            r.data[7] = beitragMonatlichVwkIndiziert.ToString("0.00", CultureInfo.GetCultureInfo("de-DE"));
                     }
 
 
