@@ -193,6 +193,7 @@ namespace KUDBSVC
 
                     ag = SaveAg(ag, dc, user);
 
+                    if (ku == null) ku = new Kunde();
                     ku.AgId = ag.AgID;
                     ku = SaveKuAng(ku, ang, dc, user, auth);
 
@@ -230,7 +231,7 @@ namespace KUDBSVC
                     {
                         if (loeang.archiv == true) throw new Exception("Das Angebot ist ein Archiv und darf nicht gelöscht werden.");
                         KUDBData.Kunde[] KuDb = LiefereKunden(user.userID, auth, new KUDBData.Kunde(), dc, false);
-                        if (KuDb.Any(k => loeang.Kunde.userID == k.userID))
+                        if (KuDb.Any(k => loeang.Kunde.kuID == k.kuID))
                         {
                             dc.Angebot.DeleteOnSubmit(loeang);
                             dc.SubmitChanges();
@@ -270,7 +271,7 @@ namespace KUDBSVC
                     if (ladang != null)
                     {
                         KUDBData.Kunde[] KuDb = LiefereKunden(user.userID, auth, new KUDBData.Kunde(), dc, false);
-                        if (KuDb.Any(k => ladang.Kunde.userID == k.userID))
+                        if (KuDb.Any(k => ladang.Kunde.kuID == k.kuID))
                         {
                             result = FromData(ladang, true);
                         }
@@ -571,7 +572,7 @@ namespace KUDBSVC
                     if (dokDelete != null)
                     {
                         KUDBData.Kunde[] KuDb = LiefereKunden(user.userID, auth, new KUDBData.Kunde(), dc, false);
-                        if (KuDb.Any(k => dokDelete.Angebot.Kunde.userID == k.userID))
+                        if (KuDb.Any(k => dokDelete.Angebot.Kunde.kuID == k.kuID))
                         {
                             dc.Dokument.DeleteOnSubmit(dokDelete);
                             dc.SubmitChanges();
@@ -681,6 +682,7 @@ namespace KUDBSVC
                 kundeResult.Vorname = ku.vorname;
                 kundeResult.Rolle = ku.rolle;
                 kundeResult.IstMitarbeiter = ku.istMitarbeiter;
+                kundeResult.AgId = (ulong)(ku.agID ?? 0);
             }
             return kundeResult;
         }
@@ -757,6 +759,7 @@ namespace KUDBSVC
             if (ag != null)
             {
                 agResult = new KUDBData.Arbeitgeber();
+                agResult.agID = (long)ag.AgID;
                 agResult.name = ag.Name;
                 agResult.letzteAenderung = ag.LetzteBeratung;
                 agResult.ort = ag.Ort;
@@ -902,7 +905,7 @@ namespace KUDBSVC
                     if (ku.letzteBeratung != null)
                     {
                         if (k.letzteBeratung == null) continue;
-                        if (ku.letzteBeratung.Value != k.letzteBeratung.Value.Date) continue;
+                        if (ku.letzteBeratung.Value.Date != k.letzteBeratung.Value.Date) continue;
                     }
                     if (ku.anrede != null) if (k.anrede == null || !EntsprichtSuche(k.anrede, ku.anrede, exaktMatch)) continue;
                     if (ku.beruf != null) if (k.beruf == null || !EntsprichtSuche(k.beruf, ku.beruf, exaktMatch)) continue;
