@@ -118,11 +118,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // Looks up the first health product whose first insured person is the first
                     // insured person and reads whether it is full cover. FirstOrDefault can yield
                     // null, so a product list without a match, or a product with no insured
-                    // person, throws here instead of returning false.
-                    bool friste1VpHatVolleKrankenKrankenversicherung = TAA.GetKrankenProdukte().FirstOrDefault(kp => kp.VersichertePerson.FirstOrDefault().PartnerID == vps[0].PartnerID).IstVollversicherung();
+                    // person, gives false here.
+                    bool friste1VpHatVolleKrankenKrankenversicherung = TAA.GetKrankenProdukte().FirstOrDefault(kp => kp?.VersichertePerson.FirstOrDefault()?.PartnerID == vps[0].PartnerID)?.IstVollversicherung() == true;
                     // Same lookup for the spouse or partner. Both must hold full cover before the
                     // field rule below is added.
-                    bool friste1LebenspartnerHatVolleKrankenKrankenversicherung = TAA.GetKrankenProdukte().FirstOrDefault(kp => kp.VersichertePerson.FirstOrDefault().PartnerID == lebenspartner.PartnerID).IstVollversicherung();
+                    bool friste1LebenspartnerHatVolleKrankenKrankenversicherung = TAA.GetKrankenProdukte().FirstOrDefault(kp => kp?.VersichertePerson.FirstOrDefault()?.PartnerID == lebenspartner.PartnerID)?.IstVollversicherung() == true;
 
                     if (friste1VpHatVolleKrankenKrankenversicherung && friste1LebenspartnerHatVolleKrankenKrankenversicherung)
                     {
