@@ -489,10 +489,10 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         }
                     case "PpvBis":
                         {
-                            // This end-date check filters DateTime.MaxValue, whereas the ZALRORIX, PKV
-                            // and Heilfürsorge Bis fields filter MinValue, so a MinValue end date
-                            // is passed through here.
-                            if (person.PrivatePflegeversicherung != null && person.PrivatePflegeversicherung.VersichertBis_DateTime != null && person.PrivatePflegeversicherung.VersichertBis_DateTime != DateTime.MaxValue)
+                            // This end-date check filters DateTime.MaxValue as well as MinValue,
+                            // whereas the ZALRORIX, PKV and Heilfürsorge Bis fields filter only
+                            // MinValue.
+                            if (person.PrivatePflegeversicherung != null && person.PrivatePflegeversicherung.VersichertBis_DateTime != null && person.PrivatePflegeversicherung.VersichertBis_DateTime != DateTime.MaxValue && person.PrivatePflegeversicherung.VersichertBis_DateTime != DateTime.MinValue)
                             {
                                 return person.PrivatePflegeversicherung.VersichertBis_DateTime;
                             }
