@@ -204,6 +204,8 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         anfrageArt = BT_BLNormRisk.AnfrageArt.Untersuchung;
                                     else if (wert.Wert == "Laborwerte")
                                         anfrageArt = BT_BLNormRisk.AnfrageArt.Laborwert;
+                                }
+                            }
                                     // The lookup is skipped when an ICD9 code or an unambiguous
                                     // match is already stored. This keeps earlier matches from
                                     // being searched again on later calls.
@@ -273,8 +275,6 @@ namespace SYRIVO.Net.BL.AntragKranken
                                     }
                                     else if (ftext.LiefereTechnischeInfo("ArtSuchbegriff") != null)
                                         a.N = ftext.LiefereTechnischeInfo("ArtSuchbegriff").Wert;
-                                }
-                            }
                         }
                         // The address array is rebuilt with the extra "+" entry at the end.
                         adresse.A = new NormRisk.AddressEntry[la.Count];
@@ -513,7 +513,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                     }
                                 }
                             }
-                            if (data != null)
+                            if (data != null && a == adresse.A.Last())
                             {
                                 // On objects whose name contains "Pflege", data named with "_00a"
                                 // or "_00b" is not stored.
