@@ -60,8 +60,8 @@ namespace SYRIVO.Net.BL.AntragKranken
                         query = glnew.Text;
                         // The text between the first "(" and the next ")" names the substitute
                         // question, e.g. "Befund (F12)" yields "F12"; a "(" without a following
-                        // ")" makes the substring calls throw.
-                        if (query != null && query.Contains("(") == true)
+                        // ")" names none.
+                        if (query != null && query.Contains("(") == true && query.IndexOf(")", query.IndexOf("(")) >= 0)
                         {
                             wegen = query.Substring(query.IndexOf("("));
                             wegen = wegen.Substring(0, wegen.IndexOf(")") + 1);
