@@ -100,10 +100,10 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         {
                                             _gegliederterPunkt.AddTechnischeInfo("Laborwert", _medikament);
                                         }
-                                    // This check is not chained to the Medikament/Labor branches
-                                    // above. Any point whose text lacks "Untersuchung" therefore
-                                    // also receives an "Erkrankung" entry.
-                                    if (_gegliederterPunkt.Text.Contains("Untersuchung") == true)
+                                    // This check is chained to the Medikament/Labor branches
+                                    // above. Only a point that is none of these and lacks
+                                    // "Untersuchung" receives an "Erkrankung" entry.
+                                    else if (_gegliederterPunkt.Text.Contains("Untersuchung") == true)
                                     {
                                         _gegliederterPunkt.AddTechnischeInfo("Untersuchung", _medikament);
                                     }
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1 + _counter, _textQuestion);
                                         }
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1 + _counter, _textQuestion);
                                         }
@@ -415,7 +415,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1 + _counter, _textQuestion);
                                         }
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1 + _counter, _textQuestion);
                                         }
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1+ _counter, _textQuestion);
                                         }
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1 + _counter, _textQuestion);
                                         }
@@ -492,7 +492,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.AddTechnischeInfo("keinUpdate", "true");
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1 + _counter, _textQuestion);
                                         }
@@ -510,7 +510,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _textQuestion.Ordnungsnummer = _ordnungsnummer;
 
                                         //neues Feld in ZALRORIX-Request einfügen
-                                        if (_elementListenIndex > -1) // nicht im Anfang der Liste -> Feld reinstecken
+                                        if (_elementListenIndex > -1 && _gesundheitsfragenHostObersteEbene == false) // nicht im Anfang der Liste -> Feld reinstecken
                                         {
                                             _elementListe.Insert(_elementListenIndex + 1, _textQuestion);
                                         }
