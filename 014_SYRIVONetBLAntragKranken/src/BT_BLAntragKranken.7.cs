@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.AntragKranken
             var erfolg = false;
             var gefundeneElemente = new List<BT_Element>();
             var gefundenerIndex = -1;
-            foreach (var fKomplex in _fragenKomplexListe)
+            foreach (var fKomplex in _fragenKomplexListe.ToList())
             {
                 // Elements marked for deletion are collected first and removed afterwards, so the
                 // element lists are not changed while they are being searched.
@@ -350,7 +350,10 @@ namespace SYRIVO.Net.BL.AntragKranken
                                 {
                                     unterNaechster.Ordnungsnummer = unterNaechster.Ordnungsnummer - 1;
                                 }
-                                unterNaechster.Text = unterNaechster.Text.Replace(mitte, vorher);
+                                if (klammerIndex > -1)
+                                {
+                                    unterNaechster.Text = unterNaechster.Text.Remove(klammerIndex + 1, mitte.Length).Insert(klammerIndex + 1, vorher);
+                                }
                                 foreach (var einzelFrage in unterNaechster.Element)
                                 {
                                     if (einzelFrage is BT_EinfacheFrage)
