@@ -73,8 +73,8 @@ namespace SYRIVO.Net.BL.AntragKranken
                             {
                                 // The title is split as "<name> <count> (<suffix>)". For example,
                                 // "Diagnose 2 (Details)" yields gpName "Diagnose" and anzahl "2".
-                                // The count feeds Convert.ToInt32 later, so a last word that is
-                                // not a number throws once "yes" is chosen.
+                                // A last word that is not a number counts as 1 once "yes" is
+                                // chosen.
                                 gpName = gpName.Remove(gpName.IndexOf(" ("));
                                 if (gpName.LastIndexOf(" ") > 0)
                                 {
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         // Neues Gliederungspunkt mit Kopie der Fragen erstellen
                                         BT_Gliederungspunkt neuerGliederungspunkt = new BT_Gliederungspunkt
                                         {
-                                            Text = gpName + " " + (Convert.ToInt32(anzahl) + 1)
+                                            Text = gpName + " " + (AnzahlAlsZahl(anzahl) + 1)
                                         };
 
                                         // The new group takes number n+1, and its questions then
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             {
                                                 techId = techId.Substring(1);
                                             }
-                                            int newAnzahl = Convert.ToInt32(anzahl) + 1;
+                                            int newAnzahl = AnzahlAlsZahl(anzahl) + 1;
                                             techId = newAnzahl.ToString() + techId;
 
                                             BT_FrageWertelisteMitID newFragenlisteMitID = new BT_FrageWertelisteMitID
@@ -189,8 +189,8 @@ namespace SYRIVO.Net.BL.AntragKranken
 
                                             if (fragenlisteMitIDKopie.Text.Contains("zu 2"))
                                             {
-                                                string text = gpName.Substring(gpName.IndexOf("zu 2") + 6);
-                                                fragenlisteMitIDKopie.Text = "Bitte erfassen Sie ein weiteres " + text;
+                                                string text = fragenlisteMitIDKopie.Text.Substring(Math.Min(fragenlisteMitIDKopie.Text.IndexOf("zu 2") + 6, fragenlisteMitIDKopie.Text.Length));
+                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + text;
                                             }
                                             if (newFragenlisteMitID.Text.Contains("zu 2"))
                                             {
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         {
                                             techIDText = techIDText.Substring(1);
                                         }
-                                        techIDText = (Convert.ToInt32(anzahl) + 1) + techIDText;
+                                        techIDText = (AnzahlAlsZahl(anzahl) + 1) + techIDText;
 
                                         BT_FrageText frageTextNew = new BT_FrageText
                                         {
@@ -318,12 +318,12 @@ namespace SYRIVO.Net.BL.AntragKranken
                                 }
 
                                 // Only visible questions count here: required ones, plus optional
-                                // ones marked erstmaligAngelegt. If none match, every element of
+                                // ones marked erstmaligAngelegt. If none match, every question of
                                 // the group is checked instead.
                                 List<BT_Element> fragenListe = gp.Element.Where(e => e is BT_EinfacheFrage && ((e as BT_EinfacheFrage).Optional == false || e.TechnischeInfo.Any(t => t.ID == "erstmaligAngelegt")) && e.LiefereTechnischeInfo("Unsichtbar") == null).ToList();
                                 if (!fragenListe.Any())
                                 {
-                                    fragenListe = gp.Element;
+                                    fragenListe = gp.Element.Where(e => e is BT_EinfacheFrage).ToList();
                                 }
 
                                 // Wenn alle Fragen im anzuzeigenden Bereich ausgefüllt sind, kann ein weiteres hinzugefügt werden
@@ -355,7 +355,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                     // The yes/no question is skipped only when the deciding
                                     // element is a freshly copied "_+" field and neueFelder is
                                     // set. Without neueFelder it is always offered.
-                                    if (!(letztesGliederungspunkt as BT_EinfacheFrage).TechnischeID.Contains("_+") || !neueFelder)
+                                    if (!(letztesGliederungspunkt is BT_EinfacheFrage && (letztesGliederungspunkt as BT_EinfacheFrage).TechnischeID.Contains("_+")) || !neueFelder)
                                     {
                                         result = true;
                                         gliederungspunktMitFrage = gp;
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             // The new question inherits the Einstieg info of the
                                             // group's current last element, so it joins the same
                                             // entry point.
-                                            BT_WertMitID einstieg = gp.Element.Last().LiefereTechnischeInfo("Einstieg");
+                                            BT_WertMitID einstieg = gp.Element.LastOrDefault()?.LiefereTechnischeInfo("Einstieg");
                                             if (einstieg != null)
                                             {
                                                 ausschreibefrage.TechnischeInfo.Add(einstieg);
@@ -509,6 +509,12 @@ namespace SYRIVO.Net.BL.AntragKranken
                 rpVP = risikopruefung[0];
             }
             return rpVP.Fragenkomplex;
+        }
+
+        private static int AnzahlAlsZahl(string anzahl)
+        {
+            int zahl;
+            return int.TryParse(anzahl, out zahl) ? zahl : 1;
         }
     }
 }
