@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.LebenDruck
               {
                 // The gross contribution from the first result entry is used as the single
                 // payment.
-                betrag = npfer.Bruttobeitrag.First();
+                betrag = npfer.Bruttobeitrag?.FirstOrDefault();
               }
             }
           }
