@@ -146,13 +146,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // The payment end date is the start date plus the first premium's term in
                     // years, then in months. For example, a start of 01.03.2020 with 10 years and
                     // 6 months gives 01.09.2030. Missing parts count as 0. The end age is the
-                    // insured person's age on that same date. Both expressions read
-                    // Beginn_DateTime.Value, so this branch depends on a start date being present.
-                    variablenListe.Add(new BT_DruckVarWert("BT304_Z4b",
+                    // insured person's age on that same date. Without a start date a placeholder
+                    // is written, and the end age is left out when no insured person is set.
+                    variablenListe.Add(new BT_DruckVarWert("BT304_Z4b", _elProdHv.Beginn_DateTime == null ? "<nicht vorhanden>" :
                         "bis " + (_elProdHv.Beginn_DateTime.Value.AddYears(fristung.Dauer.LaufzeitJahre.HasValue ? fristung.Dauer.LaufzeitJahre.GetValueOrDefault() : 0)
                     .AddMonths(fristung.Dauer.LaufzeitMonate.HasValue ? fristung.Dauer.LaufzeitMonate.GetValueOrDefault() : 0)).ToString("dd.MM.yyyy") +
-                    "/\nEndalter " + insuredPerson.Lebensalter(_elProdHv.Beginn_DateTime.Value.AddYears(fristung.Dauer.LaufzeitJahre.HasValue ? fristung.Dauer.LaufzeitJahre.GetValueOrDefault() : 0)
-                    .AddMonths(fristung.Dauer.LaufzeitMonate.HasValue ? fristung.Dauer.LaufzeitMonate.GetValueOrDefault() : 0))));
+                    (insuredPerson == null ? "" : "/\nEndalter " + insuredPerson.Lebensalter(_elProdHv.Beginn_DateTime.Value.AddYears(fristung.Dauer.LaufzeitJahre.HasValue ? fristung.Dauer.LaufzeitJahre.GetValueOrDefault() : 0)
+                    .AddMonths(fristung.Dauer.LaufzeitMonate.HasValue ? fristung.Dauer.LaufzeitMonate.GetValueOrDefault() : 0)))));
                 }
                 else
                 {
