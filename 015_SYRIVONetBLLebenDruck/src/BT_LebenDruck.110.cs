@@ -1247,7 +1247,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
 
                     #region Diese Seite wird URPSRÜNGLICH ausgegeben wenn der KUnde nicht den Risikofinder durchgeführt hat, inzwsichen erstetz
-                    if ((AnalysePartnerDatenKunde != null && (AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeNichtGewuenscht == true || AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeSeparatDurchgefuehrt == true)) || (AnalysePartnerDatenKunde != null && AnalysePartnerDatenKunde == null && AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeNichtGewuenscht == null && AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeSeparatDurchgefuehrt == null))
+                    if ((AnalysePartnerDatenKunde != null && (AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeNichtGewuenscht == true || AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeSeparatDurchgefuehrt == true)) || (AnalysePartnerDatenKunde == null || (AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeNichtGewuenscht == null && AnalysePartnerDatenKunde.RisikoklassenFinderErmittlungRisikoklasseKundeSeparatDurchgefuehrt == null)))
                     {
                         //Abspann in Tabelle mit Sideneinsprung
                         complete2 = true;
@@ -2664,7 +2664,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    tmpDruckInfoErweitert.AddDeleteZeile(4, 1);
+                    tmpDruckInfoErweitert.AddDeleteZeile(2, 1);
                 }
 
                 Int32 k6 = 0;
