@@ -258,6 +258,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                         liDiVar.Add(new BT_DruckVarWert("KNichtSelbst", 1) { Checkbox = true });
                     }
                 }
+                else
+                {
+                    liDiVar.Add(new BT_DruckVarWert("KKeinBeruf", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KKeinBeruf_" + af });
+                    liDiVar.Add(new BT_DruckVarWert("KAngOed", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KAngOed_" + af });
+                    liDiVar.Add(new BT_DruckVarWert("KBeamter", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KBeamter_" + af });
+                    liDiVar.Add(new BT_DruckVarWert("KSelbstGRV", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KSelbstGRV_" + af });
+                    liDiVar.Add(new BT_DruckVarWert("KSelbst", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KSelbst_" + af });
+                    liDiVar.Add(new BT_DruckVarWert("KNichtSelbst", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KNichtSelbst_" + af });
+                }
 
                 // Private insurance is tested first, so it wins if both private and statutory
                 // would apply.
@@ -367,8 +376,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     FormularfeldBleiben = true,
                     FeldName = "BB_KSelbst_" + af
                 });
-                // KNichtSelbst is preset to 1 even though no person data exists.
-                liDiVar.Add(new BT_DruckVarWert("KNichtSelbst", 1)
+                liDiVar.Add(new BT_DruckVarWert("KNichtSelbst", 0)
                 {
                     Checkbox = true,
                     FormularfeldBleiben = true,
