@@ -404,7 +404,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 varWertListe.Add(new BT_DruckVarWert("KBeamter", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KBeamter" + "_" + fieldSuffix });
                 varWertListe.Add(new BT_DruckVarWert("KSelbstGRV", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KSelbstGRV" + "_" + fieldSuffix });
                 varWertListe.Add(new BT_DruckVarWert("KSelbst", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KSelbst" + "_" + fieldSuffix });
-                varWertListe.Add(new BT_DruckVarWert("NKichtSelbst", 1) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KNichtSelbst" + "_" + fieldSuffix });
+                varWertListe.Add(new BT_DruckVarWert("KNichtSelbst", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KNichtSelbst" + "_" + fieldSuffix });
                 varWertListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KMann" + "_" + fieldSuffix });
                 varWertListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KFrau" + "_" + fieldSuffix });
                 varWertListe.Add(new BT_DruckVarWert("AnzKinder", "") { FormularfeldBleiben = true, FeldBreite = 480, FeldName = "" + "BB_AnzKinder_" + fieldSuffix });
