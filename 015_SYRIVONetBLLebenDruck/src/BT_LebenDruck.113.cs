@@ -355,7 +355,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     , FormularfeldBleiben = true, FeldName = "BB_KSelbstGRV_VP2" });
                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KSelbst", 0) { Checkbox = true
                     , FormularfeldBleiben = true, FeldName = "BB_KSelbst_VP2" });
-                listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("NKichtSelbst", 1) { Checkbox = true
+                listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KNichtSelbst", 0) { Checkbox = true
                     , FormularfeldBleiben = true, FeldName = "BB_KNichtSelbst_VP2" });
 
                 // Geschlecht
