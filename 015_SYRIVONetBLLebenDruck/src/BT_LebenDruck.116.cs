@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             if (!String.IsNullOrWhiteSpace(this.LiefereTextVariableBT000_300_EAE_Z7(_hvProd)))
             {
-                fGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z7", this.LiefereTextVariableBT006_300_EAE_Z7(_hvProd)));
+                fGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z7", this.LiefereTextVariableBT000_300_EAE_Z7(_hvProd)));
             }
             else
             {//Text entfernen
