@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if (!(String.IsNullOrWhiteSpace(LiefereTextVariableBT000_300_EAE_Z7(_prod))))
             {
-                griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE_Z7", LiefereTextVariableBT000_300_EAE_Z7(_prod)));
+                griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z7", LiefereTextVariableBT000_300_EAE_Z7(_prod)));
             }
             else
             {
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if(!(String.IsNullOrWhiteSpace(LiefereTextVariableBT000_300_EAE_Z5(_prod))))
             {
-                griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z5", LiefereTextVariableBT000_300_EAE_Z5(_hvProd)));
+                griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z5", LiefereTextVariableBT000_300_EAE_Z5(_prod)));
             }
             else
             {
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if(!(String.IsNullOrWhiteSpace(LiefereTextVariableBT003_300_EAE_Z3(_prod))))
             {
-                griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z3", LiefereTextVariableBT003_300_EAE_Z3(_prod)));
+                griffe.VariablenListe.Add(new BT_DruckVarWert("BT003_300_EAE.Z3", LiefereTextVariableBT003_300_EAE_Z3(_prod)));
             }
             else
             {
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
            if(!(String.IsNullOrWhiteSpace(LiefereTextVariableBT000_300_EAE_Z6(_prod))))
            {
-               griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z6" , LiefereTextVariableBT005_300_EAE_Z6(_prod)));
+               griffe.VariablenListe.Add(new BT_DruckVarWert("BT000_300_EAE.Z6" , LiefereTextVariableBT000_300_EAE_Z6(_prod)));
            }
            else
            {
@@ -438,14 +438,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 
            if(!(String.IsNullOrWhiteSpace(LiefereTextVariableBT004_300_EAE_Z2(_prod))))
            {
-               griffe.VariablenListe.Add(new BT_DruckVarWert("BT004_300_EAE.Z2" , LiefereTextVariableBT000_300_EAE_Z2(_prod)));
+               griffe.VariablenListe.Add(new BT_DruckVarWert("BT004_300_EAE.Z2" , LiefereTextVariableBT004_300_EAE_Z2(_prod)));
            }
            else
            {
                tabelle.AddDeleteZeile(1 , 1);
            }
 
-           griffe.VariablenListe.Add(new BT_DruckVarWert("BT004_300_EAE.Z1" , LiefereTextVariableBT000_300_EAE_Z1(_prod)));
+           griffe.VariablenListe.Add(new BT_DruckVarWert("BT004_300_EAE.Z1" , LiefereTextVariableBT004_300_EAE_Z1(_prod)));
 
             griffe.AddGruppeelemente(tabelle);
 
@@ -507,7 +507,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (!(String.IsNullOrWhiteSpace(LiefereTextVariableBT007_300_EAE_Z9(_hvProd))))
                 {
-                    griffe.VariablenListe.Add(new BT_DruckVarWert("BT007_300_EAE.Z19",
+                    griffe.VariablenListe.Add(new BT_DruckVarWert("BT007_300_EAE.Z9",
                                                                   LiefereTextVariableBT007_300_EAE_Z9(_hvProd)));
                 }
                 else
