@@ -146,9 +146,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else if (pVP.IstBeamter())
                 {
                     buz6_variablenListe.Add(new BT_DruckVarWert("vollhalb", "volle"));
-                    // Assumes Wert is set whenever the statutory entry exists; a null Wert would
-                    // throw here. Unlike the other amounts, this one carries an " EUR" suffix.
-                    if (gesetzlicheVersorgung != null)
+                    // A statutory entry without Wert leaves a fillable field. Unlike the other
+                    // amounts, this one carries an " EUR" suffix.
+                    if (gesetzlicheVersorgung != null && gesetzlicheVersorgung.Wert != null)
                         buz6_variablenListe.Add(new BT_DruckVarWert("BeamtenBuz", gesetzlicheVersorgung.Wert.Value.ToString("N2") + " EUR"));
                     else
                         buz6_variablenListe.Add(new BT_DruckVarWert("BeamtenBuz", "") { FormularfeldBleiben = true, FeldBreite = 550 });
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else
                 {
                     buz6_variablenListe.Add(new BT_DruckVarWert("vollhalb", "volle"));
-                    if (gesetzlicheVersorgung != null)
+                    if (gesetzlicheVersorgung != null && gesetzlicheVersorgung.Wert != null)
                         buz6_variablenListe.Add(new BT_DruckVarWert("GRVBuz", gesetzlicheVersorgung.Wert.Value.ToString("N2") + " EUR"));
                     else
                         buz6_variablenListe.Add(new BT_DruckVarWert("GRVBuz", "") { FormularfeldBleiben = true, FeldBreite = 550 });
