@@ -653,7 +653,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // group deletes its TabZeile and keeps the two heading lines. Each row group
                     // deletes both heading lines and keeps only TabZeile. Together they form one
                     // table with a single heading.
-                    for (int i = 0; i < p_bestandsinfo.Einzelergebnisse.Count(); i++)
+                    for (int i = 0; p_bestandsinfo != null && i < p_bestandsinfo.Einzelergebnisse.Count(); i++)
                     {
                         BT_BestandsaktionEinzelErgebnis einzelergebnis = p_bestandsinfo.Einzelergebnisse.ElementAt(i);
                         #region Einzelrente
@@ -901,7 +901,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 m_variantenListe.Add(f_info_gruppen);
 
                 BT_DruckInfoGruppen f_tabelle_header = f_info_gruppen;
-                for (int i = 0; i < p_bestandsinfo.Einzelergebnisse.Count(); i++)
+                for (int i = 0; p_bestandsinfo != null && i < p_bestandsinfo.Einzelergebnisse.Count(); i++)
                 {
                     BT_BestandsaktionEinzelErgebnis einzelergebnis = p_bestandsinfo.Einzelergebnisse.ElementAt(i);
                     #region Einzelergebnisse Arbeitsunfähigkeit
@@ -1039,7 +1039,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 
 
                 BT_DruckInfoGruppen f_tabelle_header = f_info_gruppen;
-                for (int i = 0; i < p_bestandsinfo.Einzelergebnisse.Count(); i++)
+                for (int i = 0; p_bestandsinfo != null && i < p_bestandsinfo.Einzelergebnisse.Count(); i++)
                 {
                     BT_BestandsaktionEinzelErgebnis einzelergebnis = p_bestandsinfo.Einzelergebnisse.ElementAt(i);
                     #region Einzelrente
