@@ -359,9 +359,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             foreach (BT_Verlaufseintrag verl in VerlauefeJahr.Where(_eintrag => _eintrag != null))
             {
                 BT_SteuerErgBasisRente steuer = BT_SteuerRechnerBasis.WerteSteuerFin(AnalyseDaten, verl, false);
-                // Reads the tax saving before the null check on steuer below, so a null result or
-                // a null SteuerSparBasisRente throws here instead of being skipped.
-                steuersparung += steuer.SteuerSparBasisRente.Value;
+                // A null result or a null SteuerSparBasisRente adds nothing to the tax saving.
+                steuersparung += steuer?.SteuerSparBasisRente ?? 0;
 
                 if (steuer != null)
                 {
@@ -525,10 +524,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_Beitrag Beitrag = _hvProd.Beitrag[0];
                 if (Beitrag.Dauer != null)
                 {
-                    if (Beitrag.Dauer.LaufzeitJahre != null)
+                    if (Beitrag.Dauer.LaufzeitJahre != null && _elProdHv.Beginn_DateTime != null)
                     {
-                        // Beginn_DateTime.Value throws here if the main insurance has no start
-                        // date, even though VBeginn above allows for that case.
+                        // Without a start date of the main insurance, both values print empty,
+                        // as VBeginn above allows for that case.
                         DateTime VersEnde =
                             _elProdHv.Beginn_DateTime.Value.
                                 AddYears(Beitrag.Dauer.LaufzeitJahre ?? 0).AddMonths(Beitrag.Dauer.LaufzeitMonate ?? 0);
