@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // Only the first employer returned for the insured person is printed.
-            BT_Partner arbeitgeber = TAA.GetArbeitgeber(insuredPerson.PartnerID).FirstOrDefault();
+            BT_Partner arbeitgeber = insuredPerson != null ? TAA.GetArbeitgeber(insuredPerson.PartnerID).FirstOrDefault() : null;
 
             String arbeitgeberText = "";
             // ReSharper disable once MergeConditionalExpression
