@@ -135,10 +135,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Name wieder zurück ändern, falls verändert wurde
                 if (!string.IsNullOrEmpty(name))
                 {
-                    // This writes a fixed value back, not the saved name held in name, so the
-                    // original Bezeichnung is not restored; the block runs only when the saved
-                    // name was non-empty.
-                    _ep.Bezeichnung = "NF2810CR";
+                    // This writes the saved name held in name back, so the original Bezeichnung
+                    // is restored; the block runs only when the saved name was non-empty.
+                    _ep.Bezeichnung = name;
                 }
 
             }
