@@ -148,10 +148,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (child.Zuordnung != null)
                 {
-                    // vpUeberstimmtVpPartner is dereferenced without a null check, so a child
-                    // whose assignment does not match the customer throws when there is no
-                    // partner.
-                    if (child.Zuordnung.PartnerID == this.Kunde.PartnerID || child.Zuordnung.PartnerID == vpUeberstimmtVpPartner.PartnerID)
+                    // The partner's ID is only compared when a partner exists.
+                    if (child.Zuordnung.PartnerID == this.Kunde.PartnerID || (vpUeberstimmtVpPartner != null && child.Zuordnung.PartnerID == vpUeberstimmtVpPartner.PartnerID))
                     {
                         // Single() throws when the child's PartnerID matches no person or more
                         // than one person in PartnerListe.
@@ -181,12 +179,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("KinderTxt", ""));
                             }
-                            // Geburtsdatum_DateTime.Value throws when the child has no birth date.
-                            druckInfo.VariablenListe.Add(new BT_DruckVarWert("Kind1", kind.NamensString(false) + ", " + kind.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+                            // A child without a birth date is printed with its name only.
+                            druckInfo.VariablenListe.Add(new BT_DruckVarWert("Kind1", kind.NamensString(false) + (kind.Geburtsdatum_DateTime.HasValue ? ", " + kind.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy") : "")));
                         }
                         else
                         {
-                            druckInfo.VariablenListe.Add(new BT_DruckVarWert("Kind2", kind.NamensString(false) + ", " + kind.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+                            druckInfo.VariablenListe.Add(new BT_DruckVarWert("Kind2", kind.NamensString(false) + (kind.Geburtsdatum_DateTime.HasValue ? ", " + kind.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy") : "")));
                         }
                         zykl++;
                     }
@@ -241,8 +239,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             variablenListe.Add(new BT_DruckVarWert("VersBeg", this._elProdHv.Beginn_DateTime == null? "<nicht vorhanden>": this._elProdHv.Beginn_DateTime.Value.ToString("dd.MM.yyyy")));
             if (this.insuredPerson != null)
             {
-                // Value throws when the insured person has no birth date.
-                variablenListe.Add(new BT_DruckVarWert("GebdatVP", this.insuredPerson.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+                // A missing birth date prints as an empty field.
+                variablenListe.Add(new BT_DruckVarWert("GebdatVP", this.insuredPerson.Geburtsdatum_DateTime.HasValue ? this.insuredPerson.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy") : ""));
             }
             else
             {
@@ -250,16 +248,14 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             // 67 is only the fallback age for when the birth date or the expiry date is missing.
             int alterVPbeiRsBegin = 67;
-            // insuredPerson is dereferenced here without the null check used above, so a missing
-            // insured person throws at this point.
-            if (this.insuredPerson.Geburtsdatum_DateTime != null && this._hvProd.Ablauf_DateTime != null)
+            // A missing insured person keeps the fallback age, as with the null check above.
+            if (this.insuredPerson != null && this.insuredPerson.Geburtsdatum_DateTime != null && this._hvProd.Ablauf_DateTime != null)
             {
                 alterVPbeiRsBegin = this.insuredPerson.Geburtsdatum_DateTime.Value.Lebensalter(this._hvProd.Ablauf_DateTime.Value);
             }
             variablenListe.Add(new BT_DruckVarWert("RenBegAlter", alterVPbeiRsBegin.ToString()));
-            // Ablauf_DateTime.Value throws when the expiry date is missing, even though the age
-            // above allowed for it.
-            variablenListe.Add(new BT_DruckVarWert("RenBegVP", this._hvProd.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+            // A missing expiry date prints as an empty field, as the age above allows for it.
+            variablenListe.Add(new BT_DruckVarWert("RenBegVP", this._hvProd.Ablauf_DateTime.HasValue ? this._hvProd.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") : ""));
             if (this._elProdHv.IstFondsgebunden())
             {
                 variablenListe.Add(new BT_DruckVarWert("SumText", "Beitragssumme"));
@@ -324,17 +320,16 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 SYRIVO.Net.DM.Bipro.Leben.BT_Produkt secondProduct = this._hvProd;
                 SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt zweitesEP = this._elProdHv;
-                if (this.insuredPerson != null)
+                if (vpUeberstimmtVpPartner.Geburtsdatum_DateTime != null)
                 {
-                    // The guard checks insuredPerson but reads the partner's birth date, so a
-                    // partner without a birth date throws.
+                    // A partner without a birth date prints an empty field.
                     variablenListe.Add(new BT_DruckVarWert("GebdatVP2", vpUeberstimmtVpPartner.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
                 }
                 else
                 {
                     variablenListe.Add(new BT_DruckVarWert("GebdatVP2", ""));
                 }
-                variablenListe.Add(new BT_DruckVarWert("RenBegVP2", secondProduct.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                variablenListe.Add(new BT_DruckVarWert("RenBegVP2", secondProduct.Ablauf_DateTime.HasValue ? secondProduct.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") : ""));
                 if (this._elProdHv.IstFondsgebunden())
                 {
                     decimal beitragssumme = zweitesEP.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
