@@ -317,24 +317,23 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// in all three scenario columns, so the same entry is read for Wert1a, Wert2a
 					// and Wert3a.
 					BT_Verlauf ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220);
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 					{
 						// A null amount prints as 0,00. N2 under German settings turns 1234.5 into
 						// "1.234,50".
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1a", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
-						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Zins1", "lokAng->RefGesamtVerzinsung_VvG(0)"));
 					}
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1a", "<Fehler: Kein Wert>"));
 
 					ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220);
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2a", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2a", "<Fehler: Kein Wert>"));
 					
 					ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220);
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3a", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3a", "<Fehler: Kein Wert>"));
@@ -343,55 +342,55 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// UeberschussSatzTyp 0–2. That matches the scenario order of Zins1–Zins3. A
 					// missing entry prints the error text instead of a number.
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224 && (int?)p.UeberschussSatzTyp == 0));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1b", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1b", "<Fehler: Kein Wert>"));
                     
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224 && (int?)p.UeberschussSatzTyp == 1));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2b", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2b", "<Fehler: Kein Wert>"));
 					
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224 && (int?)p.UeberschussSatzTyp == 2));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3b", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3b", "<Fehler: Kein Wert>"));
 
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222 && (int?)p.UeberschussSatzTyp == 0));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1c", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1c", "<Fehler: Kein Wert>"));
 					
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222 && (int?)p.UeberschussSatzTyp == 1));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2c", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2c", "<Fehler: Kein Wert>"));
 					
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222 && (int?)p.UeberschussSatzTyp == 2));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3c", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3c", "<Fehler: Kein Wert>"));
 					
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223 && (int?)p.UeberschussSatzTyp == 0));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1d", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1d", "<Fehler: Kein Wert>"));
 
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223 && (int?)p.UeberschussSatzTyp == 1));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2d", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2d", "<Fehler: Kein Wert>"));
 
 					ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223 && (int?)p.UeberschussSatzTyp == 2));
-					if (ver != null && ver.Verlaufseintrag[0] != null)
+					if (ver != null && ver.Verlaufseintrag.Count() > 0)
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3d", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 					else
 						DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3d", "<Fehler: Kein Wert>"));
@@ -485,56 +484,56 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 						// The guaranteed surrender value 212 fills all three a-columns alike.
 						BT_Verlauf ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212);
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1a", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1a", "<Fehler: Kein Wert>"));
 						
 						ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212);
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2a", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2a", "<Fehler: Kein Wert>"));
 						
 						ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212);
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3a", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3a", "<Fehler: Kein Wert>"));
 					
 						//NEU GLP
 						ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGesamtZum_215 && (int?)p.UeberschussSatzTyp == 0));
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1b", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1b", "<Fehler: Kein Wert>"));
                         
 						ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGesamtZum_215 && (int?)p.UeberschussSatzTyp == 1));
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2b", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2b", "<Fehler: Kein Wert>"));
 						
 						ver = _hvProd.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGesamtZum_215 && (int?)p.UeberschussSatzTyp == 2));
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3b", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3b", "<Fehler: Kein Wert>"));
 
 						//GLP sonstige Kapitalleistungen
 						ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertAusSchlussueberschuss_214 && (int?)p.UeberschussSatzTyp == 0);
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1c", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert1c", "<Fehler: Kein Wert>"));
 					
 						ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertAusSchlussueberschuss_214 && (int?)p.UeberschussSatzTyp == 1);
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2c", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert2c", "<Fehler: Kein Wert>"));
 						ver = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertAusSchlussueberschuss_214 && (int?)p.UeberschussSatzTyp == 2);
-						if (ver != null && ver.Verlaufseintrag[0] != null)
+						if (ver != null && ver.Verlaufseintrag.Count() > 0)
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3c", (ver.Verlaufseintrag[0].Betrag ?? 0).ToString("N2")));
 						else
 							DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Wert3c", "<Fehler: Kein Wert>"));
