@@ -741,8 +741,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			
 			// variable Anzahl von Zeilen
 			if (grenze > 0) {
-				// Recomputes the half-table row count with the same rounding as above.
-				iAnzahlZeilenMax = idauerRW / 2;
+				// Recomputes the half-table row count with the same rounding as above. A one-year
+				// table, whose idauerRW was zeroed, keeps its single row.
+				iAnzahlZeilenMax = idauerRW == 0 ? iAnzahlZeilenMax : idauerRW / 2;
 				if (iAnzahlZeilenMax * 2 < idauerRW) {
 					iAnzahlZeilenMax = iAnzahlZeilenMax + 1;
 				}
@@ -912,7 +913,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 					}
 					// Das sind Tabellen 1 (RKW,Beiträge, RentenBeitrag ,Versicherunssumme etc)-Rente1
 					
-					bdiG1.VariablenListe.Add(new BT_DruckVarWert("Jahr", spnzeileBetrag.Termin_DateTime.Value.ToString("dd.MM.yyyy")));
+					bdiG1.VariablenListe.Add(new BT_DruckVarWert("Jahr", spnzeileBetrag != null ? spnzeileBetrag.Termin_DateTime.Value.ToString("dd.MM.yyyy") : ""));
 					if (bolAnzeigeHinterb) {
 						// Stars mark at most the first four rows and never the last year. For
 						// idauerRW = 3 only rows 0 and 1 get "**)".
@@ -947,7 +948,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", ""));
 						}
 					} else if (bolFRZulagenRente || bolBuz2) {
-						bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2)));
+						bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", spnzeileBetrag != null ? BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2) : ""));
 						if (spnzeileBetrag4 != null) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag4.Betrag, 2)));
 						} else {
@@ -955,14 +956,14 @@ namespace SYRIVO.Net.BL.LebenDruck {
 						}
 					} else if (bolRDE) {
 						if (_hvProd.IstKapitalisierungsTarif() && ((BT_Produkt) _hvProd).IstNbl()) {
-							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2)));
+							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", spnzeileBetrag != null ? BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2) : ""));
 							if (spnzeileBetrag3 != null) {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag3.Betrag, 2)));
 							} else {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", ""));
 							}
 						} else {
-							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2)));
+							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", spnzeileBetrag != null ? BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2) : ""));
 							if (spnzeileBetrag3 != null) {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag3.Betrag, 2)));
 							} else {
@@ -970,7 +971,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 							}
 						}
 					} else {
-						bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2)));
+						bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", spnzeileBetrag != null ? BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2) : ""));
 						if (bolNurFRVariante && (spnzeileBetrag2 != null)) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag2.Betrag, 2)));
 						} else if (spnzeileBetrag3 != null) {
@@ -981,7 +982,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 					}
 					
 					// Das sind Tabellen 2 (RKW,Beiträge, RentenBeitrag ,Versicherunssumme etc)-Rente2
-					if ((iaktuelleZeile + iAnzahlZeilenMax < spnzeileBetragZeile.Verlaufseintrag.Count()) && (i + iAnzahlZeilenMax < idauerRW)) {
+					if ((spnzeileBetragZeile != null) && (iaktuelleZeile + iAnzahlZeilenMax < spnzeileBetragZeile.Verlaufseintrag.Count()) && (i + iAnzahlZeilenMax < idauerRW)) {
 						
 						spnzeileBetrag = spnzeileBetragZeile.Verlaufseintrag.ElementAt(iaktuelleZeile + iAnzahlZeilenMax);
 						// spnzeileBetragBeit2 is read here without a length check. This relies on
@@ -1008,7 +1009,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 						if (bolFRVariante8 || bolBuz) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("AltRenBUZ2", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag3.Betrag, 2)));
 							if (_hvProd.RraRdRrJn(insuredPerson)) {
-								if (i < (((BT_Produktbaustein) spnzeileBuzJahrRestWert).DauerInJahren() ?? 0) - 1 && spnzeileBetrag9 != null) {
+								if (i + iAnzahlZeilenMax < (((BT_Produktbaustein) spnzeileBuzJahrRestWert).DauerInJahren() ?? 0) - 1 && spnzeileBetrag9 != null) {
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang2", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag9.Betrag, 2)));
 								} else {
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang2", ""));
@@ -1069,7 +1070,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			bool bolZahlweiseZeile = bolDAXClub || bolEigeneBedingungFVV || bolFRFond || bolPKRent
 				|| (bolStornoaffRestwert && _elProdHv.HatVerteilteKosten())
 				|| (bolLwKapitalisierung && _hvProd.IstVTarif())
-				|| ((ibiTarifendungPS == 50 || ibiTarifendungPS == 52 || (ibiTarifendungFV == 70 && _elProdHv.HatVerteilteKosten())) && (_elProdHv.IstGTarif() || _elProdHv.HatSicherungskonzept()));
+				|| ((ibiTarifendungPS == 50 || ibiTarifendungPS == 52 || (ibiTarifendungPS == 70 && _elProdHv.HatVerteilteKosten())) && (_elProdHv.IstGTarif() || _elProdHv.HatSicherungskonzept()));
 			if (bolZahlweiseZeile) {
 				if (((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
 					bdiG2.AddDeleteZeile(0, 1);
@@ -1442,7 +1443,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 									bdiBuzTab2.SpaltenBreiteSetzen(1, 700);
 									bdiBuzTab2.AddDeleteSpalte(1, 1);
 								}
-							} else if (bolNurFRVariante && !_hvProd.RraRdRrJn(insuredPerson)) {
+							} else if (bolNurFRVariante && bolBeiProduktCo && !_hvProd.RraRdRrJn(insuredPerson)) {
 								bdiBuzTab1.AddDeleteSpalte(2, 1);
 								bdiBuzTab1.SpaltenSetzen = true;
 								bdiBuzTab1.SpaltenBreiteSetzen(1, 700);
@@ -1530,10 +1531,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 								}
 							}
 							
-							// The right-hand half uses the same bounds as the main table. It still
-							// depends on spnzeileBetragZeile, which is dereferenced here without a
-							// null check.
-							if (iaktuelleZeile + iAnzahlZeilenMax < spnzeileBetragZeile.Verlaufseintrag.Count() && i + iAnzahlZeilenMax < idauerRW) {
+							// The right-hand half uses the same bounds as the main table. Without
+							// spnzeileBetragZeile it stays empty.
+							if (spnzeileBetragZeile != null && iaktuelleZeile + iAnzahlZeilenMax < spnzeileBetragZeile.Verlaufseintrag.Count() && i + iAnzahlZeilenMax < idauerRW) {
 								spnzeileAltRen = null;
 								if (spnzeileBetragBeit2 != null && spnzeileBetragBeit2.Verlaufseintrag.Count() > iaktuelleZeile + iAnzahlZeilenMax) {
 									spnzeileAltRen = spnzeileBetragBeit2.Verlaufseintrag.ElementAt(iaktuelleZeile + iAnzahlZeilenMax);
@@ -1572,7 +1572,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 									} else {
 										bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang22", ""));
 									}
-									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Jahr2", ""));
+									if (spnzeileBuz == null && spnzeileBuzMv == null) {
+										bdiG1.VariablenListe.Add(new BT_DruckVarWert("Jahr2", ""));
+									}
 								} else {
 									// If none of the histories gives a value for the right-hand
 									// half, Jahr2 is set empty here so the field is still filled.
