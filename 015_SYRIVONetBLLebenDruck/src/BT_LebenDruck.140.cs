@@ -157,17 +157,16 @@ namespace SYRIVO.Net.BL.LebenDruck
         if (di != null)
         {
           List<BT_DruckVarWert> diList = new List<BT_DruckVarWert>();
-          // Takes the first result of the statutory kind. If no result matches, FirstOrDefault
-          // yields null and the reads of BrainRes below throw. boBesoldungsDaten is also null when
-          // the insured person has no employment record.
-          BT_BrainForceErgebnis BrainRes = boBesoldungsDaten.GetBrainForceErgebnisBu().FirstOrDefault(x => x.Art == BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0);
+          // Takes the first result of the statutory kind. If no result matches, or the insured
+          // person has no employment record, BrainRes is null and its values below count as missing.
+          BT_BrainForceErgebnis BrainRes = boBesoldungsDaten?.GetBrainForceErgebnisBu().FirstOrDefault(x => x.Art == BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0);
 
           decimal ruhegehalBasisVorAbschlag, ruhegehalBasis;
           // A missing pension counts as 0. With no deduction recorded, the grossed-up figure
           // equals this value, so the printed deduction is 0.
-          ruhegehalBasisVorAbschlag = (BrainRes.Pension ?? 0);
+          ruhegehalBasisVorAbschlag = (BrainRes?.Pension ?? 0);
           ruhegehalBasis = ruhegehalBasisVorAbschlag;
-          if (BrainRes.Versorgungsabschlag != null)
+          if (BrainRes?.Versorgungsabschlag != null)
           {
             // Grosses the pension back up to its value before the deduction, with the deduction
             // taken as a percentage. Example: 1,800 after a 10 % deduction gives 1,800 * 100 / 90
@@ -177,11 +176,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
           // The minimum-pension note takes precedence over the pension rate. An empty string is
           // still added so the placeholder "Proz" is always filled.
-          if (BrainRes.IstMindestversorgung == true)
+          if (BrainRes?.IstMindestversorgung == true)
           {
             diList.Add(new BT_DruckVarWert("Proz", "(Mindestversorgung)"));
           }
-          else if (BrainRes.Ruhegehaltssatz != null)
+          else if (BrainRes?.Ruhegehaltssatz != null)
           {
             diList.Add(new BT_DruckVarWert("Proz", "(" + BrainRes.Ruhegehaltssatz.Value.ToString("N2") + " %)"));
           }
