@@ -287,10 +287,10 @@ namespace SYRIVO.Net.BL.LebenDruck
             String BGruppeStufe = "";
             BT_Besoldungsdaten _besoldungsDatenRH = null;
             // Civil servants get "group/step" such as "A13/5"; without occupation data the field
-            // is empty. The besoldung data is read without a null check.
+            // is empty. Without besoldung data the field is empty as well.
             if (_vp.IstBeamter())
             {
-                if (_vp.Berufstaetigkeit != null)
+                if (_vp.Berufstaetigkeit != null && _vp.Berufstaetigkeit.Besoldungsdaten != null)
                 {
                     _besoldungsDatenRH = _vp.Berufstaetigkeit.Besoldungsdaten;
                     BGruppeStufe = _besoldungsDatenRH.Besoldungsgruppe + "/" + _besoldungsDatenRH.Besoldungsstufe;
