@@ -757,8 +757,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 _tab.AddDeleteZeile(4, 1);
             }
-            // A missing start date prints an error text here. The lines below still call
-            // Beginn_DateTime.Value, so a null start date throws before the group is added.
+            // A missing start date prints an error text here and in the dates derived from it
+            // below.
             _ListeVar.Add(new BT_DruckVarWert("VersBeg", _hauptEp.Beginn_DateTime == null?"<Fehler: Kein Versicherungsbeginn!>":_hauptEp.Beginn_DateTime.Value.ToString("dd.MM.yyyy")));
 
             int? eintritt = null;
@@ -775,10 +775,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     bisAblaufzeit = _prod.BieneMajaDaten.UebergangsalterKind.Value - eintritt.Value;
 
             DateTime abl;
-            _ListeVar.Add(new BT_DruckVarWert("VersAbl", _hauptEp.Beginn_DateTime.Value.AddYears(bisAblaufzeit).ToString("dd.MM.yyyy")));
+            _ListeVar.Add(new BT_DruckVarWert("VersAbl", _hauptEp.Beginn_DateTime == null ? "<Fehler: Kein Versicherungsbeginn!>" : _hauptEp.Beginn_DateTime.Value.AddYears(bisAblaufzeit).ToString("dd.MM.yyyy")));
             // Tariff ending 94 always prints a one-year premium period. The others add the premium
             // term in years and then the extra months, with null counted as 0.
-            if (_tariftypHaupt == 94)
+            if (_hauptEp.Beginn_DateTime == null)
+            {
+                _ListeVar.Add(new BT_DruckVarWert("BtrgAbl", "<Fehler: Kein Versicherungsbeginn!>"));
+            }
+            else if (_tariftypHaupt == 94)
             {
                 _ListeVar.Add(new BT_DruckVarWert("BtrgAbl", (_hauptEp.Beginn_DateTime.Value.AddYears(1)).ToString("dd.MM.yyyy")));
             }
@@ -795,7 +799,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             _ListeVar.Add(new BT_DruckVarWert("RenBeg", BT_LebenBasis.BeginnLeistung(_prod).ToString("dd.MM.yyyy")));
             //T-16980 An den nachfolgenden Tatbestand wurde gedacht.
-            _ListeVar.Add(new BT_DruckVarWert("AufschubdauerEnde", _hauptEp.Beginn_DateTime.Value.AddYears(aufschub).ToString("dd.MM.yyyy")));
+            _ListeVar.Add(new BT_DruckVarWert("AufschubdauerEnde", _hauptEp.Beginn_DateTime == null ? "<Fehler: Kein Versicherungsbeginn!>" : _hauptEp.Beginn_DateTime.Value.AddYears(aufschub).ToString("dd.MM.yyyy")));
 
             if (_hauptEp.Ablauf_DateTime != null
                 && _hauptEp.Ablauf_DateTime.Value != null)
