@@ -1044,7 +1044,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 bi = new BT_DruckInfoErweitert("AV_LLeben") { VariantenNrInReport = 105, ZusatzInfo = BT_BausteinZusatzInfo.VersicherterPartner, Abstand = BT_BausteinAbstand.titelRaus};
                                 listeVar = new List<BT_DruckVarWert>();
-                                bi.AddDeleteZeile(21, 1);
+                                bi.AddDeleteZeile(22, 1);
                                 bi.AddDeleteZeile(0, 21);
                                 bi.AddDeleteSpalte(3, 1);
                                 listeVar.Add(new BT_DruckVarWert("Rate1", eintrag.Betrag.HasValue ? eintrag.Betrag.Value.ToString("N2") : 0M.ToString("N2")));
@@ -1461,9 +1461,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 gruppeRente.AddGruppeelemente(bi);
                                 listeVar = new List<BT_DruckVarWert>();
                                 listeVar.Add(new BT_DruckVarWert("Proz", (prod.Tarifstufe ?? 0).ToString("N6")));
-                                if (_ohneFett) { bi.FettsetzenJa = true; bi.Fett = 0; }
-                                bi.VariablenListe = listeVar;
-                                m_variantenListe.Add(bi);
+                                if (_ohneFett) { gruppeRente.FettsetzenJa = true; gruppeRente.Fett = 0; }
+                                gruppeRente.VariablenListe = listeVar;
+                                m_variantenListe.Add(gruppeRente);
                             }
                         }
                     }
