@@ -76,10 +76,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vVariante.AddDeleteZeile(2, 1);
             }
 
-            // The count here covers every supplementary policy of the product, not just those of
-            // the main insured person, so it selects singular or plural wording for the whole
-            // offer: line 0 is dropped for several policies, line 1 for exactly one.
-            if (_prod.GetZusatzVersicherungen().Count > 1)
+            // The count here covers only the supplementary policies of the main insured person,
+            // so it selects singular or plural wording for that person's heading:
+            // line 0 is dropped for several policies, line 1 for exactly one.
+            if (_prod.GetZusatzVersicherungen(vPers1).Count > 1)
             {
                 vVariante.AddDeleteZeile(0, 1);
             }
