@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 varianteA.VariablenListe.Add(new BT_DruckVarWert("ZVS.Z1", "<nicht vorhanden>"));
             }
             varianteA.VariablenListe.Add(new BT_DruckVarWert("Beitrag", beitrag.ToString("N2") + " EUR"));
-            varianteA.VariablenListe.Add(new BT_DruckVarWert("BT304_Z3", LiefereTextVariableBT304_Z3(insuredPerson)));
+            varianteA.VariablenListe.Add(new BT_DruckVarWert("BT304_Z3", LiefereTextVariableBT304_Z3(vp)));
 
             // Opens a new group unless the caller is continuing one. The flag is cleared
             // afterwards so that later blocks join this group.
