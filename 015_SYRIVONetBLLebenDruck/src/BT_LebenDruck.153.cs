@@ -87,9 +87,10 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (!hvProdukt.IstDoppelInvestSofortRente())
                 {
-                    // Except for the double-invest immediate pension, row 3 is hidden. The counter
-                    // is not lowered here.
+                    // Except for the double-invest immediate pension, row 3 is hidden and counted
+                    // off.
                     _druckInfo.AddDeleteZeile(3, 1);
+                    anzeigeZaehler--;
                 }
                 string _uebVorIII = "";
                 if (hvProdukt.IstDoppelInvestSofortRente())
@@ -238,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // The older rate table applies when the begin date falls before the
                             // cut-over. The newer rate comes from TodesfallBonus, and a null value
                             // there prints as 0.
-                            if (hvProdukt.Beginn_DateTime.Value.Year == 2009 && hvProdukt.Beginn_DateTime.Value.Day < 7 || hvProdukt.Beginn_DateTime.Value.Year < 2009)
+                            if (hvProdukt.Beginn_DateTime.Value.Year == 2009 && hvProdukt.Beginn_DateTime.Value.Month == 1 && hvProdukt.Beginn_DateTime.Value.Day < 7 || hvProdukt.Beginn_DateTime.Value.Year < 2009)
                             {
                                 // Vor 7.1.2009?
 
@@ -414,7 +415,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // change the values of blocks already added.
                         _variablenListe = new List<BT_DruckVarWert>();
                         _variablenListe.Add(new BT_DruckVarWert("RRa", "UR:"));
-                        _variablenListe.Add(new BT_DruckVarWert("Wert", _prod.GetUnfallrenteUR(vpHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Beitragspflichtige_Bonusrente).ToString("N2")));
+                        _variablenListe.Add(new BT_DruckVarWert("Wert", _prod.GetUnfallrenteUR(_prod.URJn(vpHV) ? vpHV : mvpHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Beitragspflichtige_Bonusrente).ToString("N2")));
                         _variablenListe.Add(new BT_DruckVarWert("Strichpunkt", " EUR;"));
                         _druckInfo.VariablenListe = _variablenListe;
                         this.m_variantenListe.Add(_druckInfo);
@@ -435,7 +436,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         _variablenListe = new List<BT_DruckVarWert>();
                         _variablenListe.Add(new BT_DruckVarWert("RRa", "SHR:"));
-                        _variablenListe.Add(new BT_DruckVarWert("Wert", _prod.GetSchnellHilfeRenteSHR(vpHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Beitragspflichtige_Bonusrente).ToString("N2")));
+                        _variablenListe.Add(new BT_DruckVarWert("Wert", _prod.GetSchnellHilfeRenteSHR(_prod.SHRJn(vpHV) ? vpHV : mvpHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Beitragspflichtige_Bonusrente).ToString("N2")));
                         _variablenListe.Add(new BT_DruckVarWert("Strichpunkt", " EUR;"));
                         _druckInfo.VariablenListe = _variablenListe;
                         this.m_variantenListe.Add(_druckInfo);
