@@ -101,6 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// On the depot-number path, hauptfonds is non-null only because depotnr was read
 				// from it. If it was null, depotnr stays 0 and this branch needs
 				// mehrereFondsAnzeigen, which a PAD alone can set while hauptfonds is still null.
+				if (hauptfonds != null)
 				foreach (BT_FondsAnteil anteil in hauptfonds.FondsAnteil)
 				{
 					garantieFond = new BT_DruckInfoErweitert("AV_KapKG2")
