@@ -94,9 +94,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (_prod.HatNettoBeitragImErstenJahr())
                     {
                         variablenListe.Add(new BT_DruckVarWert("ist", "ist - nach Abzug der anteiligen Überschüsse -"));
-                        // For a future start the net amount is taken from _hvProd, not from _prod.
-                        // Only the gross branch below uses _prod.
-                        variablenListe.Add(new BT_DruckVarWert("Btrg", BeitragNettoGemaessZahlweise(_hvProd, BT_ST_Szenario.Planung)));
+                        // For a future start the net amount is taken from _prod, like the gross
+                        // branch below.
+                        variablenListe.Add(new BT_DruckVarWert("Btrg", BeitragNettoGemaessZahlweise(_prod, BT_ST_Szenario.Planung)));
                     }
                     else
                     {
