@@ -517,10 +517,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             #region 2.1 BOX 2 Ersatzleistung: Box 2.1.1 Bruttoersatzleistung-Höhe
 
-            // A null BruttoJahresgehalt also passes the != 0 test. Nullable.ToString then yields
-            // an empty string for "Entgelt", whereas the foreign income amounts below print a
-            // formatted zero through "?? decimal.Zero".
-            if (hName.Ersatzleistung != null && hName.Ersatzleistung.BruttoJahresgehalt != 0)
+            // A null BruttoJahresgehalt is treated like zero, so "Entgelt" stays a blank form
+            // field, whereas the foreign income amounts below print a formatted zero through
+            // "?? decimal.Zero".
+            if (hName.Ersatzleistung != null && hName.Ersatzleistung.BruttoJahresgehalt != null && hName.Ersatzleistung.BruttoJahresgehalt != 0)
             {
                 // Each column operation gets its own BT_DruckInfoErweitert object for the same
                 // table name, so one object carries exactly one width change or one deletion.
