@@ -120,10 +120,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 			varlisteB008A2.Add(_elProdHv.Ablauf_DateTime == null
 				? new BT_DruckVarWert("BT000A15_Z4", "<nicht vorhanden>")
 				: new BT_DruckVarWert("BT000A15_Z4", _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
-			// For a deferred product the end date is read without a null check; only an immediate
-			// annuity skips it.
+			// For a deferred product the end date is printed, or a placeholder when it is missing;
+			// only an immediate annuity skips it.
 			varlisteB008A2.Add(_elProdHv.IstSofortbeginnendeRente() ? new BT_DruckVarWert("BT000A15_Z5", "") :
-				new BT_DruckVarWert("BT000A15_Z5", "bis " + _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\nEndalter " + _elProdHv.Endalter));
+				new BT_DruckVarWert("BT000A15_Z5", "bis " + (_elProdHv.Ablauf_DateTime?.ToString("dd.MM.yyyy") ?? "<nicht vorhanden>") + "/\nEndalter " + _elProdHv.Endalter));
 
 			varlisteB008A2.Add(new BT_DruckVarWert("BT000_Z2", SummentextBt000Z2(_hvProd)));
 			decimal versumme;
@@ -197,21 +197,25 @@ namespace SYRIVO.Net.BL.LebenDruck
 						BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung).ToString("N0") + " EUR"));
 			}
 
-			// Ablauf_DateTime is dereferenced here without a null check, unlike the earlier
-			// fields, so a missing expiry date stops the whole letter at this point.
-			int ablM = _elProdHv.Ablauf_DateTime.Value.Month;
-			int ablJ = _elProdHv.Ablauf_DateTime.Value.Year;
-			int ablT = _elProdHv.Ablauf_DateTime.Value.Day;
-			ablJ -= 5;
-			// Shifts the expiry date back five years; the day is clamped to the month length, so
-			// an expiry on 29.02. in a leap year yields 28.02. five years earlier instead of
-			// throwing.
-			var beginnAbruf = new DateTime(ablJ, ablM, Math.Min(ablT, DateTime.DaysInMonth(ablJ, ablM)));
+			// Ablauf_DateTime is only read when it is set; without an expiry date there is no
+			// date five years before it.
+			DateTime? beginnAbruf = null;
+			if (_elProdHv.Ablauf_DateTime != null)
+			{
+				int ablM = _elProdHv.Ablauf_DateTime.Value.Month;
+				int ablJ = _elProdHv.Ablauf_DateTime.Value.Year;
+				int ablT = _elProdHv.Ablauf_DateTime.Value.Day;
+				ablJ -= 5;
+				// Shifts the expiry date back five years; the day is clamped to the month length, so
+				// an expiry on 29.02. in a leap year yields 28.02. five years earlier instead of
+				// throwing.
+				beginnAbruf = new DateTime(ablJ, ablM, Math.Min(ablT, DateTime.DaysInMonth(ablJ, ablM)));
+			}
 
 			if (TarifeMitAblaufphase(_hvProd) == true)
 			{
-				varlisteB008A2.Add(new BT_DruckVarWert("BeginnAbruf", beginnAbruf.ToString("dd.MM.yyyy")));
-				varlisteB008A2.Add(new BT_DruckVarWert("EndeAbruf", _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+				varlisteB008A2.Add(new BT_DruckVarWert("BeginnAbruf", beginnAbruf?.ToString("dd.MM.yyyy") ?? "<nicht vorhanden>"));
+				varlisteB008A2.Add(new BT_DruckVarWert("EndeAbruf", _elProdHv.Ablauf_DateTime?.ToString("dd.MM.yyyy") ?? "<nicht vorhanden>"));
 
 				// A missing term falls back to 1 year here, but to 0 in the fund scenario block
 				// below.
@@ -336,7 +340,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				hvLaufzeit -= 5;
 				// The second scenario block shares the date computed for BeginnAbruf, so both
 				// sections show the same date five years before expiry.
-				ablauftext = beginnAbruf.ToString("dd.MM.yyyy");
+				ablauftext = beginnAbruf?.ToString("dd.MM.yyyy") ?? "";
 
 
 				B008A100 = new BT_DruckInfo("B008A3.2b")
