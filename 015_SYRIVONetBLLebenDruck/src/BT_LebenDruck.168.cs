@@ -210,12 +210,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                    new BT_DruckVarWert("MELTENEX3Z", dr.LangBezeichnung)
                                };
 
-                    // Uses the Z variable names of InhaltsV6 but keeps VariantenNrInReport 4, the
-                    // same number as the life entries.
+                    // Uses the Z variable names of InhaltsV6 with VariantenNrInReport 6.
                     info = new BT_DruckInfoErweitert("InhaltsV6", vars)
                                {
                                    Abstand = BT_BausteinAbstand.eZweiZeilenNeuerAbsatz,
-                                   VariantenNrInReport = 4
+                                   VariantenNrInReport = 6
                                };
                     m_variantenListe.Add(info);
                 }
