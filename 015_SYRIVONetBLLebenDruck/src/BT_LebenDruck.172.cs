@@ -827,7 +827,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only an end age below 70 produces call-off rows. The row count is the end age
                 // minus 60: for example, end age 67 gives 7 rows, and an end age of 60 or less
                 // gives none.
-                if ((_elProdHv.Endalter ?? 0) < 70)
+                if ((_elProdHv.Endalter ?? 0) < 70 && _elProdHv.Ablauf_DateTime != null)
                 {
                     int anzahlZeilen = (_elProdHv.Endalter ?? 0) - 60;
                     int abrufphaseJahre = _elProdHv.GetAbrufphaseJahre() ?? 0;
