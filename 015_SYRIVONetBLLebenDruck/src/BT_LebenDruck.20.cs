@@ -226,12 +226,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // formularVersion.
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Einkommen, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe);
                 }
-                else
+                else if (produkt != null)
                 {
                     // _ausbildungFertig and _berufGK are true whenever the product has no BU for
                     // this person, so the school-pupil and student checks only matter when BU is
-                    // present. Here produkt is dereferenced without a null check, so this branch
-                    // assumes a life product exists.
+                    // present. This branch runs only when a life product exists.
                     var _ausbildungFertig = !_vp.IstSchueler() || !produkt.HatBU(_vp);
                     var _berufGK = !_vp.IstBerufStudentSchuelerBu() || !produkt.HatBU(_vp);
                     // The Metropolen check requires all four conditions: a "6" in the main cover's
