@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // This branch is reached when the person has no risk entry among the additional
                 // partner data.
-                retVal += " -";
+                retVal += "-";
             }
 
 
