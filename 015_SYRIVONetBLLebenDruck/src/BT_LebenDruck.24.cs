@@ -222,11 +222,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // This yields "dd.MM.yyyy", ten characters, so the year sits at index 6 with
                 // length 4.
-                string ttmm = elprod.Beginn_DateTime.Value.ToString("dd.MM.yyyy");
+                string ttmm = elprod.Beginn_DateTime != null ? elprod.Beginn_DateTime.Value.ToString("dd.MM.yyyy") : "";
                 if (elprod.HatGebrochenesVersJahr())
                 { ttmm = SucheTerminZuBetrag(_prod, 0, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, null, null); }
                 int ttjjjj = 0;
-                int.TryParse(ttmm.Substring(6, 4), out ttjjjj);
+                if (ttmm.Length > 9)
+                    int.TryParse(ttmm.Substring(6, 4), out ttjjjj);
                 // Removing the year leaves "dd.MM.", for example "01.07." from "01.07.2024".
                 if (ttmm.Length > 9)
                     ttmm = ttmm.Remove(6, 4);
@@ -479,6 +480,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (_prod.HatBaz()) spalten.Add(new BT_DruckVarWert("BUText", "BAZ"));
                 else spalten.Add(new BT_DruckVarWert("BUText", "BU"));
 
+                spalten.AddRange(teil1a.VariablenListe);
                 teil1a.VariablenListe = spalten;
 
                 m_inhaltsverzeichnis.Add(teil1a.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
