@@ -34,13 +34,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region D1 Planmaeßige Erhoehungen Anhaengen - NUP
 
             BT_Leben.BT_Elementarprodukt _hv = _prod.GetHauptVersicherung();
-            // Returning here ends the whole method, so for a main insurance without this feature
-            // the risk, accident and rider blocks below are skipped as well, not just the
-            // planned-increase block.
-            if (!_hv.EvradorPlus())
-                return;
-
             BT_DruckInfo _mD1 = null;
+            // Only the planned-increase block depends on this feature; the risk, accident and
+            // rider blocks below are checked regardless.
+            if (_hv.EvradorPlus())
+            {
             // The plain block applies when there is neither a dynamic projection nor a positive
             // percentage, or when employee dynamics is set. That last case wins even if a
             // percentage exists. This branch gets no variables.
@@ -109,6 +107,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _mD1.VariablenListe = varListeD1;
 
                 m_variantenListe.Add(_mD1);
+            }
             }
 
             #endregion D1 Planmaeßige Erhoehungen Anhaengen - NUP
