@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     //BT005_E1b_Z8
                     varInfo = new SYRIVO.Net.DM.Druck.BT_DruckInfo(@"5_Z8");
-                    varInfo.VariantenNrInReport = 90552;
+                    varInfo.VariantenNrInReport = 90551;
                     varInfo.Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.klein1;
                     
                     m_inhaltsverzeichnis.Add(new SYRIVO.Net.DM.Druck.BT_Inhaltsverzeichnis() { Inhalt = "", EintragAnzeigen = false });
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                 
                 varInfo = new SYRIVO.Net.DM.Druck.BT_DruckInfo(@"5_Z9");
-                // Same variant number 90552 as the 5_Z8 block.
+                // Variant number 90552 follows the 90551 of the 5_Z8 block.
                 varInfo.VariantenNrInReport = 90552;
                 varInfo.Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.klein1;
                 
