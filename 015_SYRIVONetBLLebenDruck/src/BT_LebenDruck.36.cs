@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // no previous contract, no first entry or no policy number, so a missing number shows
             // up on the printout instead of leaving a blank.
             string vsnr = "<Fehler: Vorvertragsnummmer>";
-            if ((TAA as BT_Antrag).VorNebenVersicherung != null)
+            if ((TAA as BT_Antrag)?.VorNebenVersicherung != null)
             {
                 if ((TAA as BT_Antrag).VorNebenVersicherung.FirstOrDefault() != null)
                 {
