@@ -260,9 +260,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // BZDauer is written here only when there is no pension risk; with a pension risk
                 // the pension branch below supplies it, so the same variable is not added twice.
-                if (ba.Beitrag.Count > 0 && (ba.GetBeitragszahlungsdauerInJahren() ?? 0) > 0 && ra == null)
+                if (ba.Beitrag.Count > 0 && (ba.GetBeitragszahlungsdauerInJahren() ?? 0) > 0 && ra == null && ba.Beginn_DateTime.HasValue)
                 {
-                    // Beginn_DateTime is read without a check here; the printed end age is the
+                    // Beginn_DateTime is checked in the condition above; the printed end age is the
                     // insured person's age on the computed end date.
                     DateTime d = ba.Beginn_DateTime.Value.AddYears(ba.GetBeitragszahlungsdauerInJahren() ?? 0)
                         .AddMonths(ba.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
@@ -374,10 +374,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 //***
                 string s = "";
-                // The pension's payment duration wins over the waiver's; BZDauer is only cleared
-                // when no waiver exists either, because the waiver branch has already filled or
-                // cleared it.
-                if (ra != null && (ra.GetBeitragszahlungsdauerInJahren() ?? 0) > 0)
+                // The pension's payment duration wins over the waiver's; otherwise BZDauer is
+                // cleared here, because the waiver branch leaves it to this branch when a
+                // pension exists.
+                if (ra != null && (ra.GetBeitragszahlungsdauerInJahren() ?? 0) > 0 && ra.Beginn_DateTime.HasValue)
                 {
                     DateTime d = ra.Beginn_DateTime.Value.AddYears(ra.GetBeitragszahlungsdauerInJahren() ?? 0)
                         .AddMonths(ra.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         "bis " + d.ToString("dd.MM.yyyy") + " /\nbis Endalter " + _person.Lebensalter(d)));
                     varListe.Add(new BT_DruckVarWert("BT000_100_Z27", "Beitragszahlungsdauer"));
                 }
-                else if (ba == null)
+                else
                 {
                     varListe.Add(new BT_DruckVarWert("BZDauer", ""));
                     varListe.Add(new BT_DruckVarWert("BT000_100_Z27", ""));
