@@ -591,7 +591,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				varWerteListe.Add(new BT_DruckVarWert("ZahldatumBisAL", ZahldatumBis.ToString("dd.MM.yyyy")));
 
 				var verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragOhneAssistance_247);
-				if (verlauf != null && verlauf.Verlaufseintrag[0] != null)
+				if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 				{
 					varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
 				}
@@ -600,7 +600,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", "<Fehler: TarifBeitrag>"));
 				}
 				verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragAssistance_245);
-				if (verlauf != null && verlauf.Verlaufseintrag[0] != null)
+				if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 				{
 					varWerteListe.Add(new BT_DruckVarWert("BruttoAL", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
 				}
@@ -696,7 +696,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// Net amounts are taken for the current surplus scenario only, unlike the
 					// gross entries above.
 					verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragOhneAssistance_248 && p.UeberschussSatzTyp == this.GetSzenario());
-					if (verlauf != null && verlauf.Verlaufseintrag[0] != null)
+					if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 					{
 						varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
 					}
@@ -705,7 +705,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 						varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", "<Fehler: TarifBeitrag>"));
 					}
 					verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragAssistance_246 && p.UeberschussSatzTyp == this.GetSzenario());
-					if (verlauf != null && verlauf.Verlaufseintrag[0] != null)
+					if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 					{
 						varWerteListe.Add(new BT_DruckVarWert("BruttoAL", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
 					}

@@ -111,13 +111,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only the first entry of the history is printed, taken as the opening premium. If
                 // that entry or the history kind is missing, a visible error text is printed in
                 // place of an amount. An entry with no amount prints as 0.00.
-                if (verl != null && verl.Verlaufseintrag[0] != null)
+                if (verl != null && verl.Verlaufseintrag.Any() && verl.Verlaufseintrag[0] != null)
                     zvs1Var.Add(new BT_DruckVarWert("BruttoHV", (verl.Verlaufseintrag[0].Betrag ?? 0).ToString("N2") + " EUR"));
                 else
                     zvs1Var.Add(new BT_DruckVarWert("BruttoHV", "<Fehler: TarifBeitrag>"));
                 //Assistance Verlauf
                 verl = prodHauptversicherung.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragAssistance_245);
-                if (verl != null && verl.Verlaufseintrag[0] != null)
+                if (verl != null && verl.Verlaufseintrag.Any() && verl.Verlaufseintrag[0] != null)
                     zvs1Var.Add(new BT_DruckVarWert("BruttoAL", (verl.Verlaufseintrag[0].Betrag ?? 0).ToString("N2") + " EUR"));
                 else
                     zvs1Var.Add(new BT_DruckVarWert("BruttoAL", "<Fehler: Beitrag Assistance>"));
@@ -161,13 +161,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Net histories also have to match the current scenario from GetSzenario().
                     // Gross histories are matched by kind only.
                     verl = prodHauptversicherung.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragOhneAssistance_248 && p.UeberschussSatzTyp == GetSzenario());
-                    if (verl != null && verl.Verlaufseintrag[0] != null)
+                    if (verl != null && verl.Verlaufseintrag.Any() && verl.Verlaufseintrag[0] != null)
                         zvs1Var.Add(new BT_DruckVarWert("NettoHV", (verl.Verlaufseintrag[0].Betrag ?? 0).ToString("N2") + " EUR"));
                     else
                         zvs1Var.Add(new BT_DruckVarWert("NettoHV", "<Fehler: TarifBeitrag>"));
                     //Assistance Verlauf
                     verl = prodHauptversicherung.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragAssistance_246 && p.UeberschussSatzTyp == GetSzenario());
-                    if (verl != null && verl.Verlaufseintrag[0] != null)
+                    if (verl != null && verl.Verlaufseintrag.Any() && verl.Verlaufseintrag[0] != null)
                         zvs1Var.Add(new BT_DruckVarWert("NettoAL", (verl.Verlaufseintrag[0].Betrag ?? 0).ToString("N2") + " EUR"));
                     else
                         zvs1Var.Add(new BT_DruckVarWert("NettoAL", "<Fehler: Beitrag Assistance>"));
