@@ -57,10 +57,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Lifelong tariffs have no fixed term, so the lookup position is derived from
                     // the entry age of the insured person of the main insurance.
                     BT_Person v = _prod.GetVersichertePersonHV(PartnerListe);
-                    // Fixed at 85 minus the entry age, for example 85 - 40 = 45. This value is
-                    // passed as-is to the monthly lookup. An entry age above 85 gives a negative
-                    // value.
-                    int m = 85 - BT_EintrittsalterHV.Eintrittsalter((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_prod, v);
+                    // Fixed at 85 minus the entry age, for example 85 - 40 = 45. These years are
+                    // converted to months for the monthly lookup. An entry age above 85 gives a
+                    // negative value.
+                    int m = (85 - BT_EintrittsalterHV.Eintrittsalter((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_prod, v)) * 12;
                     wert = SucheBetragDecimalMonatsweise(_prod, m,
                         (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
                         GetSzenario());
