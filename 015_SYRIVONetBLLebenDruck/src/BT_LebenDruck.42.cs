@@ -349,10 +349,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         di.VariablenListe.Add(new BT_DruckVarWert("BT000_100_Z61", "Renditeorientiert mit Investmentanlage (KI)"));
 
-                        // Unlike the Investment branch, this prefix has no trailing space, so the
-                        // Wertsteigerung digits attach directly to "130"; e.g. 7 gives "(interner
-                        // Vermerk: UESCHL 06-BESO 13007 403)".
-                        string wert = "(interner Vermerk: UESCHL 06-BESO 130";
+                        // As in the Investment branch, the prefix ends with a space; e.g. 7 gives
+                        // "(interner Vermerk: UESCHL 06-BESO 130 07 403)".
+                        string wert = "(interner Vermerk: UESCHL 06-BESO 130 ";
 
                         // Aus der Nvg wird der Satz Überschuss Typ (aktuell) gesucht
                         BT_Verlauf verlaufWert;
