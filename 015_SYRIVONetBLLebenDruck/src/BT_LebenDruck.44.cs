@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // editable flag.
                 varwLeist.Add(new BT_DruckVarWert("GebDat", null) { FeldBreite = 480, FeldName = "CA_GebDatVP" + _nrPerson });
                 varwLeist.Add(new BT_DruckVarWert("Eintrittsalter", null) { FeldBreite = 480, FeldName = "CA_EintrittsalterVP" + _nrPerson });
-                varwLeist.Add(new BT_DruckVarWert("Gebort", null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebortVP" + _nrPerson });
+                varwLeist.Add(new BT_DruckVarWert("GebOrt", null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebOrtVP" + _nrPerson });
                 varwLeist.Add(new BT_DruckVarWert("GebLand", null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebLandVP" + _nrPerson });
                 varwLeist.Add(new BT_DruckVarWert("Nation", "") { FeldBreite = 1330, FormularfeldBleiben = true, FeldName = "CA_NatioVP" + _nrPerson });
 
@@ -522,12 +522,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     if (tempvt != null)
                                     {
                                         _scheinnrnummern = tempvt.Versicherungsscheinnummer;
+                                        // The separator is appended after the number so that the
+                                        // Remove call below can strip the last one. Only the first
+                                        // contract number of the first prior or secondary insurance on
+                                        // the application is used.
+                                        _scheinnrnummern += ", ";
                                     }
-                                    // The separator is appended after the number so that the
-                                    // Remove call below can strip the last one. Only the first
-                                    // contract number of the first prior or secondary insurance on
-                                    // the application is used.
-                                    _scheinnrnummern += ", ";
                                 }
 
                             }
