@@ -88,14 +88,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                 }
 
-                // Only business phone, private phone, email and URL entries are kept, in their
-                // original order. The type label for Telefon1 is read from the first entry here
-                // and the label for Telefon2 from the second, so the order of
-                // Kommunikationsverbindung decides which label is printed next to which number.
-                var _kommKanal = _person.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 ||
-                                                                  k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 ||
-                                                                  k.ArtID == BT_ST_Kommunikationstyp.EMail_50 ||
-                                                                  k.ArtID == BT_ST_Kommunikationstyp.Website_60).ToArray();
+                // The type labels of Telefon1 and Telefon2 are read from the phone entries that
+                // Telefon1() and Telefon2() return.
 
                 #region Telefon1
 
@@ -109,7 +103,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else
                 {
                     variablenListe.Add(new BT_DruckVarWert("Telefon1", _person.Telefon1()) { FeldBreite = 480, FormularfeldBleiben = _antragCloud });
-                    variablenListe.Add(new BT_DruckVarWert("GPM_tel1", BT_EnumToString.TelefonKommunikationstyp(_kommKanal[0].ArtID)));
+                    variablenListe.Add(new BT_DruckVarWert("GPM_tel1", BT_EnumToString.TelefonKommunikationstyp(_person.GetTelefonverbindungen().First().ArtID)));
                 }
                 #endregion
 
@@ -123,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else
                 {
                     variablenListe.Add(new BT_DruckVarWert("Telefon2", _person.Telefon2()) { FeldBreite = 480, FormularfeldBleiben = _antragCloud });
-                    variablenListe.Add(new BT_DruckVarWert("GPM_tel2", BT_EnumToString.TelefonKommunikationstyp(_kommKanal[1].ArtID)));
+                    variablenListe.Add(new BT_DruckVarWert("GPM_tel2", BT_EnumToString.TelefonKommunikationstyp(_person.GetTelefonverbindungen().ElementAt(1).ArtID)));
                 }
 
                 #endregion
