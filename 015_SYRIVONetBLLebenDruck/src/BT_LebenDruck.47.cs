@@ -287,9 +287,8 @@ namespace SYRIVO.Net.BL.LebenDruck
 				else
 				{
 					// Partners that are not persons, and not legal persons either, reach this
-					// branch. Here GebDat is set to FormularfeldBleiben = false while the other
-					// fields stay fillable.
-					Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GebDat", string.Empty) { FeldBreite = 480, FormularfeldBleiben = false });
+					// branch. Here GebDat and the other fields all stay fillable.
+					Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GebDat", string.Empty) { FeldBreite = 480, FormularfeldBleiben = true });
 					Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GebOrt", string.Empty) { FeldBreite = 480, FormularfeldBleiben = true });
 					Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("GebLand", string.Empty) { FeldBreite = 480, FormularfeldBleiben = true });
 					Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Nation", string.Empty) { FeldBreite = 1330, FormularfeldBleiben = true });
@@ -403,7 +402,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 						if (_person.Berufstaetigkeit.BerufSeit_DateTime != null)
 						{
 							// The start date uses the same dd.MM.yyyy format as the birth date.
-							Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("BerufSeit", ((DateTime)_person.Berufstaetigkeit.BerufSeit_DateTime).ToString("dd.MM.yyyy")) { FeldBreite = 330, FormularfeldBleiben = this._antragCloud, FeldName = "CA_BerufVP0" });
+							Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("BerufSeit", ((DateTime)_person.Berufstaetigkeit.BerufSeit_DateTime).ToString("dd.MM.yyyy")) { FeldBreite = 330, FormularfeldBleiben = this._antragCloud, FeldName = "CA_BerufSeitVP0" });
 						}
 						else
 						{
