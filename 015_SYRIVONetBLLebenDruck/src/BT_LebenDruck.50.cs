@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else
                 {
                     //Da hier keine gefunden werden kann, alle Felder leer machen.
-                    liVarWert.Add(new BT_DruckVarWert("KGWG_Abweichender", 0) { Checkbox = true, FormularfeldBleiben = true });
+                    liVarWert.Add(new BT_DruckVarWert("KGWGAbweichender", 0) { Checkbox = true, FormularfeldBleiben = true });
                     liVarWert.Add(new BT_DruckVarWert("GWGNameWB", "") { FeldBreite = 530, FormularfeldBleiben = true });
                     liVarWert.Add(new BT_DruckVarWert("GWGTitelWB", "") { FeldBreite = 530, FormularfeldBleiben = true });
                     liVarWert.Add(new BT_DruckVarWert("GWGVornameWB", "") { FeldBreite = 530, FormularfeldBleiben = true });
@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                   liVarWert.Add(new BT_DruckVarWert("BIC", "") { FeldBreite = 1380, FormularfeldBleiben = _antragCloud });
+                   liVarWert.Add(new BT_DruckVarWert("BIC", "") { FeldBreite = 1380, FormularfeldBleiben = true });
                 }
 
                 if (!string.IsNullOrWhiteSpace(bv.Institut))
