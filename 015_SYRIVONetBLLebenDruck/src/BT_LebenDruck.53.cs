@@ -871,7 +871,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // No staff-responsibility answer for the first person, so the six boxes
                         // are printed as one unticked editable group.
-                        varListe.Add(new BT_DruckVarWert("KLeitungsfunktionKeineMitarbeiter", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KTaetigkeitsmerkmalLeitung" + _feldergaenzung });
+                        varListe.Add(new BT_DruckVarWert("KLeitungsfunktionKeine", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KTaetigkeitsmerkmalLeitung" + _feldergaenzung });
                         varListe.Add(new BT_DruckVarWert("KLeitungsfunktionBis3Mitarbeiter", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KTaetigkeitsmerkmalLeitung" + _feldergaenzung });
                         varListe.Add(new BT_DruckVarWert("KLeitungsfunktionBis9Mitarbeiter", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KTaetigkeitsmerkmalLeitung" + _feldergaenzung });
                         varListe.Add(new BT_DruckVarWert("KLeitungsfunktionBis15Mitarbeiter", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KTaetigkeitsmerkmalLeitung" + _feldergaenzung });
