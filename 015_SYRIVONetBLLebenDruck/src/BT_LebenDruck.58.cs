@@ -156,9 +156,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // offer can print different text for different users.
                         if (IstRechtVorhanden(BT_Rechtezugriff.L_WerbenamePlanR))
                         {
-                                // Unlike the safeguarding-concept branch below, this suffix
-                                // carries no closing full stop.
-                                _tarBeschreibung1 = _tarBeschreibung1 + " (Ideenwerk Plan R)";
+                                // Like the safeguarding-concept branch below, this suffix
+                                // carries its own closing full stop.
+                                _tarBeschreibung1 = _tarBeschreibung1 + " (Ideenwerk Plan R).";
                         }
                         else
                         {
@@ -734,7 +734,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 switch (iIndex1)
                                 {
                                     case 6: //sosic003
-                                       _tarBeschreibung1 = "Kapitalversicherung mit festem Auszahlungstermin. Bei Tod der versicherten Person wird die Versicherung vor der nächsten Versicherungsperiode an beitragsfrei gestellt.";
+                                       _tarBeschreibung1 = "Kapitalversicherung mit festem Auszahlungstermin. Bei Tod der versicherten Person wird die Versicherung von der nächsten Versicherungsperiode an beitragsfrei gestellt.";
                                        break;
                                 };
                             };
