@@ -807,8 +807,8 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
          /// <summary>
-         /// When both products are given, only the NBL/NLV pairing sets text. Any other pair
-         /// returns an empty string without reaching the single-product checks below.
+         /// When both products are given, the NBL/NLV pairing sets the combined text. Any other
+         /// pair falls through to the single-product checks below.
          /// </summary>
          public string LiefereTextVariableBt000_100_Z29(BT_Produkt _prod, BT_Produkt _prodZwei = null)
         {
@@ -816,12 +816,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             string versicherungstraeger_kurz = "";
 
-            if (_prodZwei != null && _prod != null)
+            if (_prodZwei != null && _prod != null && ((_prodZwei.IstNbl() && _prod.IstNlv()) || (_prod.IstNbl() && _prodZwei.IstNlv())))
             {
-                if ((_prodZwei.IstNbl() && _prod.IstNlv()) || (_prod.IstNbl() && _prodZwei.IstNlv()))
-                {
-                    versicherungstraeger_kurz = "Als Unternehmen der Lebensversicherung benötigt die jeweils vertragsführende Gesellschaft, die EVRIDEX Beamten Lebensversicherung AG bzw. EVRIDEX Lebensversicherung AG ";
-                }
+                versicherungstraeger_kurz = "Als Unternehmen der Lebensversicherung benötigt die jeweils vertragsführende Gesellschaft, die EVRIDEX Beamten Lebensversicherung AG bzw. EVRIDEX Lebensversicherung AG ";
             }
             else if (_prod.IstUnterstuetzungskasse())
             {
