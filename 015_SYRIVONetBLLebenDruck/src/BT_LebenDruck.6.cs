@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                       && kBonus && _prod.GetZusatzVersicherungen().Count == 1)
                     _txt = " Die angenommenen Ansammlungszinssätze sowie die angenommenen Gesamtverzinsungen für den Rentenbonus und für die eingeschlossene Zusatzversicherung liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
                 else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
-                      && _el.HatBonusRente() == false && _prod.GetZusatzVersicherungen().Count > 1)
+                      && !kBonus && _prod.GetZusatzVersicherungen().Count > 1)
                     _txt = " Die angenommenen Ansammlungszinssätze sowie die angenommenen Gesamtverzinsungen für die eingeschlossenen Zusatzversicherungen liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
                 else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
                     && kBonus && _prod.GetZusatzVersicherungen().Count > 1)
