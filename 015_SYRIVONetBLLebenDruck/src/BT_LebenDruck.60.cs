@@ -247,9 +247,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    // With no company entry date the field stays open. Unlike PersNr below, it
-                    // stays a form field only when _antragCloud is false.
-                    _baustein.VariablenListe.Add(new BT_DruckVarWert("Betriebseintritt", (List<BT_DruckVarWert>)null) { FeldBreite = 480, FormularfeldBleiben = !_antragCloud, FeldName = "CA_BetriebseintrittVP" + (_nrPerson) });
+                    // With no company entry date the field stays open. Like PersNr below, it
+                    // always stays a form field, whatever _antragCloud is.
+                    _baustein.VariablenListe.Add(new BT_DruckVarWert("Betriebseintritt", (List<BT_DruckVarWert>)null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_BetriebseintrittVP" + (_nrPerson) });
                 }
 
                 if (_person.Berufstaetigkeit != null && !string.IsNullOrWhiteSpace(_person.Berufstaetigkeit.Personalnummer))
