@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_hv.IstRentengarantiezeitErlaubt() && _hv.GetRentengarantiezeitInJahren() > 0)
             {
                 if (_hv.GetRentengarantiezeitInJahren() == 1)
-                    result = _hv.GetRentengarantiezeitInJahren() + "Jahr";
+                    result = _hv.GetRentengarantiezeitInJahren() + " Jahr";
                 else
                     result = _hv.GetRentengarantiezeitInJahren() + " Jahre";
             }
