@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 varListe.Add(new BT_DruckVarWert("KBeamter", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KBeamter_" + NameVars });
                 varListe.Add(new BT_DruckVarWert("KSelbstGRV", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KSelbstGRV_" + NameVars });
                 varListe.Add(new BT_DruckVarWert("KSelbst", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KSelbst_" + NameVars});
-                varListe.Add(new BT_DruckVarWert("NKichtSelbst", 1) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KNichtSelbst_" + NameVars});
+                varListe.Add(new BT_DruckVarWert("KNichtSelbst", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KNichtSelbst_" + NameVars});
                 varListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KMann_" + NameVars});
                 varListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KFrau_" + NameVars});
                 varListe.Add(new BT_DruckVarWert("AnzKinder", "") { FormularfeldBleiben = true, FeldBreite = 480, FeldName = "BB_AnzKinder_" + NameVars});

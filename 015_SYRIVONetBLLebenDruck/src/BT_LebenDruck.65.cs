@@ -387,9 +387,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     FormularfeldBleiben = true,
                     FeldName = "BB_KSelbst_VP2"
                 });
-                // This is the only box that is pre-ticked (value 1) in the no-person case. Its
-                // variable name is NKichtSelbst, while its field name is BB_KNichtSelbst_VP2.
-                _varWertListe.Add(new BT_DruckVarWert("NKichtSelbst", 1)
+                _varWertListe.Add(new BT_DruckVarWert("KNichtSelbst", 0)
                 {
                     Checkbox = true,
                     FormularfeldBleiben = true,
