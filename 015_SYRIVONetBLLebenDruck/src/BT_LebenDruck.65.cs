@@ -119,8 +119,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // whatever the current culture is.
                     _varWertListe.Add(new BT_DruckVarWert("GebDat", _person.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
                 }
-                // With _aktion set, the marital-status text is printed without the empty-field
-                // fallback, so an empty text does not become a form field in that case.
+                // With _aktion set, the marital-status field is left as an empty form field, even
+                // if data is present.
                 if (_person.Familienstand.HasValue && !_aktion)
                 {
                     if (string.IsNullOrWhiteSpace(_person.Familienstand.Familienstand(true)))
@@ -140,9 +140,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    // This branch also runs when Familienstand has no value, and it calls
-                    // Familienstand(true) on it just the same.
-                    _varWertListe.Add(new BT_DruckVarWert("Famstand", _person.Familienstand.Familienstand(true)));
+                    // This branch runs when Familienstand has no value or _aktion is set.
+                    _varWertListe.Add(new BT_DruckVarWert("Famstand", "")
+                    {
+                        FeldBreite = 480,
+                        FormularfeldBleiben = true,
+                        FeldName = "BB_Famstand_VP2"
+                    });
                 }
                 // Gender takes precedence over the salutation. Only maennlich and weiblich set the
                 // checkboxes, and the other one is always cleared (value 0).
