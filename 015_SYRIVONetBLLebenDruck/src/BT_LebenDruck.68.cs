@@ -176,10 +176,10 @@ namespace SYRIVO.Net.BL.LebenDruck
         public string LiefereTextVariableBt007_300_Z6(BT_Produkt _prod)
         {
             BT_Elementarprodukt vs = _prod.GetHauptVersicherung();
-            BT_Person versorger = _prod.GetVersichertePersonHV(PartnerListe);
-            // Here the main insured person is treated as the provider; the text applies only to
+            BT_Person versorger = _prod.GetMitVersichertePersonHV(PartnerListe);
+            // Here the co-insured person is treated as the provider; the text applies only to
             // tariff ending 6.
-            if (TarifEndung(vs, 1) == 6 && _prod.HatArbeitskraftAbsicherungen(versorger))
+            if (TarifEndung(vs, 1) == 6 && versorger != null && _prod.HatArbeitskraftAbsicherungen(versorger))
             {
                 return "Beitragsbefreiung bei Berufsunfähigkeit des versicherten Versorgers während der Versorgungsphase";
             }
