@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
 
                 // Falls back to the fixed head office line only when both name and postcode/place
-                // are empty. If only the name is null, the Contains call below throws.
+                // are empty. If only the name is null, the composed address line is used.
                 if (string.IsNullOrEmpty(agent.Name) && string.IsNullOrEmpty(agent.PLZMitOrt()))
                 {
                     zeile2.Append("EVRIDEX 90334 Nürnberg");
@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // A head office agent whose address is in Nürnberg also gets the fixed line,
                     // rather than the composed name and address.
-                    if (agent.Name.Contains("EVRIDEX") && zeile1.ToString().Contains("Nürnberg"))
+                    if (agent.Name != null && agent.Name.Contains("EVRIDEX") && zeile1.ToString().Contains("Nürnberg"))
                     {
                         zeile2.Append("EVRIDEX 90334 Nürnberg");
                     }
