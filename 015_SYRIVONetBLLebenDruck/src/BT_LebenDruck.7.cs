@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Only the first income entry counts. A missing net amount prints "0,00 EUR" under
                 // a German culture.
-                cvL.Add(new BT_DruckVarWert("Netto", (insuredPerson.Einkommen.FirstOrDefault().Nettomonatseinkommen ?? 0).ToString("N2") + " EUR"));
+                cvL.Add(new BT_DruckVarWert("Netto", (insuredPerson.Einkommen.FirstOrDefault()?.Nettomonatseinkommen ?? 0).ToString("N2") + " EUR"));
             }
             else
             {
@@ -157,9 +157,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             vari = new BT_DruckInfo("0_DR2.1") { VariantenNrInReport = 2510 };
             cvL = new List<BT_DruckVarWert>();
 
-            // Beginn_DateTime is read with .Value without a check here, unlike in block 0_DR3.1
-            // below.
-            cvL.Add(new BT_DruckVarWert("Beginn", _elProdHv.Beginn_DateTime.Value.ToString("dd.MM.yyyy")));
+            // A missing Beginn_DateTime prints an empty string here, as in block 0_DR3.1 below.
+            cvL.Add(new BT_DruckVarWert("Beginn", _elProdHv.Beginn_DateTime?.ToString("dd.MM.yyyy") ?? ""));
 
             // The payout-amount condition of the instalment type supplies the loan sum. Gross and
             // net are printed from the same value, and the value is kept for the chart's upper
