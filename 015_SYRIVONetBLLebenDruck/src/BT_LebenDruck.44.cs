@@ -377,10 +377,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varwLeist.Add(new BT_DruckVarWert("EMail", _person.EMail()) { FeldBreite = 1330, FormularfeldBleiben = _antragCloud, FeldName = "CA_EMailVP" + _nrPerson });
                 }
 
-                // Phone entries are kept in their stored order. Index 0 labels the type of
-                // Telefon1 and index 1 labels Telefon2, so a filled Telefon1 or Telefon2 relies on
-                // at least that many phone entries being present.
-                var tele = _person.Kommunikationsverbindung.Where(k => (k.ArtID == BT_ST_Kommunikationstyp.Telefon) || (k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30) || (k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10) || (k.ArtID == BT_ST_Kommunikationstyp.WeitereTelefonnummer)).ToArray();
+                // The phone entries that Telefon1() and Telefon2() read, in the same order. Index 0
+                // labels the type of Telefon1 and index 1 labels Telefon2.
+                var tele = _person.GetTelefonverbindungen().ToArray();
 
 
                 if (string.IsNullOrWhiteSpace(_person.Telefon1()))
