@@ -259,9 +259,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _variablenGruppe.Add(new BT_DruckVarWert("EMail", _versicherungsNehmer.EMail()) { FeldBreite = 1330, FormularfeldBleiben = _antragCloud, FeldName = "CA_EMailVP0" });
                 }
 
-                // Only phone kinds are kept, in list order. Entry 0 labels Telefon1 and entry 1
-                // labels Telefon2.
-                BT_Kommunikationsverbindung[] _kom = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
+                // The phone entries that Telefon1() and Telefon2() read, in list order. Entry 0
+                // labels Telefon1 and entry 1 labels Telefon2.
+                BT_Kommunikationsverbindung[] _kom = _versicherungsNehmer.GetTelefonverbindungen().ToArray();
                 if (String.IsNullOrWhiteSpace(_versicherungsNehmer.Telefon1()))
                 {
                     // An empty phone field gets an empty kind label too, so the label column never
