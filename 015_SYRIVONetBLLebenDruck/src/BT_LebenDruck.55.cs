@@ -375,10 +375,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 					l_druckInfGr5.VariablenListe.Add(new BT_DruckVarWert("Antrag_AnsprechpartnerName2", l_vermittler.Namenszusatz1) { FeldBreite = 830, FormularfeldBleiben = _antragCloud });
 				}
 
-				// This collects phone, mobile, fax and e-mail entries in their stored order.
-				// Below, index 0 and index 1 supply the type labels for Telefon1 and Telefon2, so
-				// those numbers are assumed to come from the first and second of these entries.
-				BT_Kommunikationsverbindung[] szElectro = (from k in l_vermittler.Kommunikationsverbindung where k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 || k.ArtID == BT_ST_Kommunikationstyp.EMail_50 select k).ToArray<SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung>();
+				// This collects the phone entries that Telefon1() and Telefon2() read, in their stored
+				// order. Below, index 0 and index 1 supply the type labels for Telefon1 and Telefon2.
+				BT_Kommunikationsverbindung[] szElectro = l_vermittler.GetTelefonverbindungen().ToArray();
 
 				// With no third name line, row 3 of the broker table is dropped instead of
 				// printing an empty line. The no-broker branch does the same.
