@@ -186,17 +186,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variablen.Add(new BT_DruckVarWert("VermMail", "") { FormularfeldBleiben = true, FeldBreite = 1330 });
                 }
 
-                var kommunikationen = betreuer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.VpnTelefon).ToArray();
+                var kommunikationen = betreuer.GetTelefonverbindungen().ToArray();
 
                 if (!string.IsNullOrWhiteSpace(betreuer.Telefon2()))
                 {
                     variablen.Add(new BT_DruckVarWert("VermTel2", betreuer.Telefon2()));
-                    // Relies on the filtered phone, fax, mobile and VPN entries holding at least
-                    // two elements whenever Telefon2 is non-blank. Index 1 is taken as the type
-                    // belonging to the second number.
+                    // Index 1 of the phone entries is the entry Telefon2 reads, so its type
+                    // belongs to the second number.
                     variablen.Add(new BT_DruckVarWert("GPM_tel2", BT_EnumToString.TelefonKommunikationstyp(kommunikationen[1].ArtID)));
                 }
                 else
@@ -208,8 +204,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (!string.IsNullOrWhiteSpace(betreuer.Telefon1()))
                 {
                     variablen.Add(new BT_DruckVarWert("VermTel", betreuer.Telefon1()));
-                    // Index 0 of the filtered entries is taken as the type of the first number, so
-                    // the filter order has to match the entry that Telefon1 reads.
+                    // Index 0 of the phone entries is the entry Telefon1 reads, so its type
+                    // belongs to the first number.
                     variablen.Add(new BT_DruckVarWert("GPM_tel1", BT_EnumToString.TelefonKommunikationstyp(kommunikationen[0].ArtID)));
                 }
                 else
