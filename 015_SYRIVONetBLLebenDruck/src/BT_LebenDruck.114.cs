@@ -168,10 +168,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfoGruppen.VariablenListe.Add(new BT_DruckVarWert("VermMail", "") { FormularfeldBleiben = true, FeldBreite = 1330 });
                 }
 
-                // Only business, private, business-private and mobile connections are kept. The
-                // phone type labels below are read from this filtered array by position: the
-                // second entry labels Telefon2 and the first labels Telefon1.
-                BT_Kommunikationsverbindung[] komListNach = hauptvermittler.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.GeschaeftlichPrivat || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 || k.ArtID == BT_ST_Kommunikationstyp.Privat || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30).ToArray();
+                // The phone entries that Telefon1() and Telefon2() read. The phone type labels
+                // below are read from this array by position: the second entry labels Telefon2
+                // and the first labels Telefon1.
+                BT_Kommunikationsverbindung[] komListNach = hauptvermittler.GetTelefonverbindungen().ToArray();
 
                 // An empty phone number also leaves its type label empty, so no label stands
                 // beside a blank field.
