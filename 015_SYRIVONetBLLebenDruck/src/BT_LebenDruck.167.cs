@@ -404,14 +404,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     abschluss.AddDeleteZeile(8, 1);
                 }
 
-                // The phone type label is taken by position from this filtered list: element 0
-                // labels Telefon1 and element 1 labels Telefon2. Reordering the filter or the
-                // communication entries changes which label goes with which number.
-                var listeController = person.Kommunikationsverbindung
-                    .Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefax_40
-                        || k.ArtID == BT_ST_Kommunikationstyp.EMail_50
-                        || k.ArtID == BT_ST_Kommunikationstyp.Website_60
-                        || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
+                // The phone type label is taken by position from the phone entries that
+                // Telefon1() and Telefon2() read: element 0 labels Telefon1 and element 1 labels
+                // Telefon2.
+                var listeController = person.GetTelefonverbindungen().ToArray();
 
                 if (!string.IsNullOrWhiteSpace(person.Telefon2()))
                 {
