@@ -162,9 +162,9 @@ namespace SYRIVO.Net.BL.LebenDruck
           variablenListe.Add(new BT_DruckVarWert("Firmen-EMail", _versicherungsNehmer.EMail()) { FeldBreite = 1330, FormularfeldBleiben = _antragCloud });
 
 
-        // The phone kinds listed here supply the type labels GPM_tel1 and GPM_tel2 by position, so
-        // their order must match the order Telefon1() and Telefon2() use.
-        BT_Kommunikationsverbindung[] telefonNummer = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefon || k.ArtID == BT_ST_Kommunikationstyp.Unbekannt || k.ArtID == BT_ST_Kommunikationstyp.Telefon_Fax_2 || k.ArtID == BT_ST_Kommunikationstyp.Telefon_Weitere).ToArray();
+        // The phone entries that Telefon1() and Telefon2() read supply the type labels GPM_tel1
+        // and GPM_tel2 by position.
+        BT_Kommunikationsverbindung[] telefonNummer = _versicherungsNehmer.GetTelefonverbindungen().ToArray();
 
 
         if (string.IsNullOrWhiteSpace(_versicherungsNehmer.Telefon1()))
@@ -175,9 +175,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         else
         {
           variablenListe.Add(new BT_DruckVarWert("FirmenTelefon1", _versicherungsNehmer.Telefon1()) { FeldBreite = 480, FormularfeldBleiben = _antragCloud });
-          // telefonNummer[0] is assumed to be the entry behind Telefon1(); if Telefon1() finds a
-          // number outside the four kinds filtered above, the array can be empty and indexing it
-          // throws.
+          // telefonNummer[0] is the entry behind Telefon1().
           variablenListe.Add(new BT_DruckVarWert("GPM_tel1", BT_EnumToString.TelefonKommunikationstyp(telefonNummer[0].ArtID)));
         }
 
@@ -190,9 +188,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         else
         {
           variablenListe.Add(new BT_DruckVarWert("FirmenTelefon2", _versicherungsNehmer.Telefon2()) { FeldBreite = 480, FormularfeldBleiben = _antragCloud });
-          // Reading telefonNummer[1] needs at least two filtered entries; a non-empty Telefon2()
-          // with only one matching Telefon, Unbekannt, Telefon_Fax_2 or Telefon_Weitere entry
-          // throws an index exception here.
+          // telefonNummer[1] is the entry behind Telefon2().
           variablenListe.Add(new BT_DruckVarWert("GPM_tel2", BT_EnumToString.TelefonKommunikationstyp(telefonNummer[1].ArtID)));
 
         }
