@@ -101,11 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
 
                 // Kommunikationsverbindung 
-                var kom = _person.Kommunikationsverbindung.Where(k =>
-                    k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                    k.ArtID == BT_ST_Kommunikationstyp.EMail_50 ||
-                    k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 ||
-                    k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30).ToArray();
+                var kom = _person.GetTelefonverbindungen().ToArray();
 
                 if (string.IsNullOrWhiteSpace(_person.Telefon1()) == true)
                 {
@@ -121,9 +117,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariablenListe.Add(new BT_DruckVarWert("Telefon1", _person.Telefon1())
                     { FeldBreite = 480, FormularfeldBleiben = _antragCloud, FeldName = "CA_TelefonVP" + _nummer });
-                    // Assumes the matching communication entry is at index 0 of kom. If Telefon1()
-                    // finds a number from an entry that kom does not contain, this indexing
-                    // throws.
+                    // kom holds the phone entries Telefon1() and Telefon2() read; index 0 is the
+                    // entry behind Telefon1().
                     VariablenListe.Add(new BT_DruckVarWert("GPM_tel1", BT_EnumToString.TelefonKommunikationstyp(kom[0].ArtID)));
                 }
                 if (string.IsNullOrWhiteSpace(_person.Telefon2()) == true)
@@ -136,8 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariablenListe.Add(new BT_DruckVarWert("Telefon2", _person.Telefon2())
                     { FeldBreite = 480, FormularfeldBleiben = _antragCloud, FeldName = "CA_HandyVP" + _nummer });
-                    // Telefon2 takes its type label from kom[1]. This needs at least two phone,
-                    // fax, mobile or e-mail entries whenever Telefon2() is not blank.
+                    // Telefon2 takes its type label from kom[1], the entry behind Telefon2().
                     VariablenListe.Add(new BT_DruckVarWert("GPM_tel2", BT_EnumToString.TelefonKommunikationstyp(kom[1].ArtID)));
                 }
                 if (string.IsNullOrWhiteSpace(_person.EMail()) == true)
