@@ -497,13 +497,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         });
                     }
 
-                // Only e-mail, mobile, telephone and WAP connections are kept, in their stored
-                // order. The type labels for phone 1 and phone 2 are read from the first and
-                // second of these.
-                BT_Kommunikationsverbindung[] kommVerb = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.EMail_50 ||
-                    k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
-                    k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                    k.ArtID == BT_ST_Kommunikationstyp.WAP).ToArray();
+                // The phone entries that Telefon1() and Telefon2() read, in their stored order.
+                // The type labels for phone 1 and phone 2 are read from the first and second of
+                // these.
+                BT_Kommunikationsverbindung[] kommVerb = _versicherungsNehmer.GetTelefonverbindungen().ToArray();
                 if (string.IsNullOrWhiteSpace(_versicherungsNehmer.Telefon1()))
                     {
                     _variablenListe.Add(new BT_DruckVarWert("FirmenTelefon1", "")
