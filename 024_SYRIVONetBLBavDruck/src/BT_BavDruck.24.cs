@@ -84,13 +84,9 @@ namespace SYRIVO.Net.BL.BavDruck
 			vdwf.Add(new BT_DruckVarWert("FirmaAnsprechpartner", TAA.GetAnsprechpartnerName(firma.PartnerID)));
 			vdwf.Add(new BT_DruckVarWert("FirmaEmail", firma.EMail()));
 			vdwf.Add(new BT_DruckVarWert("FirmaFax", firma.Fax_geschaeftlich()));
-			// Only phone-type connections are collected, in their stored order; the labels below
-			// assume that the first and second numbers returned by Telefon1 and Telefon2 match
-			// tel[0] and tel[1].
-			var tel = firma.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Geschaeftlich ||
-															k.ArtID == BT_ST_Kommunikationstyp.Privat ||
-															k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
-															k.ArtID == BT_ST_Kommunikationstyp.Auto).ToArray();
+			// The phone connections that Telefon1 and Telefon2 read, in their stored order;
+			// tel[0] and tel[1] are the entries behind the first and second number.
+			var tel = firma.GetTelefonverbindungen().ToArray();
 			if (string.IsNullOrWhiteSpace(firma.Telefon1()))
 			{
 				vdwf.Add(new BT_DruckVarWert("FirmaTel1", ""));
@@ -100,8 +96,6 @@ namespace SYRIVO.Net.BL.BavDruck
 			{
 
 				vdwf.Add(new BT_DruckVarWert("FirmaTel1", firma.Telefon1()));
-				// If Telefon1 has a value but no connection of the four listed types exists,
-				// tel[0] throws an index error.
 				vdwf.Add(new BT_DruckVarWert("GPM_tel1", BT_EnumToString.TelefonKommunikationstyp(tel[0].ArtID)));
 			}
 			if (string.IsNullOrWhiteSpace(firma.Telefon2()))
@@ -112,8 +106,6 @@ namespace SYRIVO.Net.BL.BavDruck
 			else
 			{
 				vdwf.Add(new BT_DruckVarWert("FirmaTel2", firma.Telefon2()));
-				// Same assumption for the second number: it needs at least two matching
-				// connections.
 				vdwf.Add(new BT_DruckVarWert("GPM_tel2", BT_EnumToString.TelefonKommunikationstyp(tel[1].ArtID)));
 			}
 			if (_zusage != null && _zusage.BarwertFirma != null && _zusage.BarwertFirma.Bilanzstichtag_DateTime.HasValue)
