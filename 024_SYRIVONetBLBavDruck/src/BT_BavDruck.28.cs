@@ -159,14 +159,10 @@ namespace SYRIVO.Net.BL.BavDruck
                     blockNld.AddDeleteZeile(8, 1); // Fax Wegschneiden
                 }
 
-                // This array keeps only phone-type connections, in their list order. Its entries
-                // are paired by position with Telefon1 and Telefon2 to label each number, so index
-                // 0 labels Telefon1 and index 1 labels Telefon2.
-                BT_Kommunikationsverbindung[] verbV = partner_von_Vermittler.Kommunikationsverbindung.Where(
-                    k => k.ArtID == BT_ST_Kommunikationstyp.gesetzlTelefon ||
-                         k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 ||
-                         k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
-                         k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10).ToArray();
+                // This array keeps the phone connections that Telefon1 and Telefon2 read, in their
+                // list order. Its entries are paired by position with Telefon1 and Telefon2 to label
+                // each number, so index 0 labels Telefon1 and index 1 labels Telefon2.
+                BT_Kommunikationsverbindung[] verbV = partner_von_Vermittler.GetTelefonverbindungen().ToArray();
 
                 if (!String.IsNullOrWhiteSpace(partner_von_Vermittler.Telefon2()))
                 {
