@@ -62,12 +62,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 variablenVar.Add(new BT_DruckVarWert("Anschrift1", Kunde.PLZMitOrt()));
 
                 variablenVar.Add(new BT_DruckVarWert("Telefon1", Kunde.Telefon()));
-                // These filtered connections supply the type labels printed next to the first and
-                // second phone numbers.
-                BT_Kommunikationsverbindung[] tel = Kunde.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30
-                                                                        || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10
-                                                                        || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20
-                                                                        || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
+                // The phone connections that Telefon1() and Telefon2() read supply the type labels
+                // printed next to the first and second phone numbers.
+                BT_Kommunikationsverbindung[] tel = Kunde.GetTelefonverbindungen().ToArray();
 
                 if (String.IsNullOrWhiteSpace(Kunde.Telefon1()))
                 {
