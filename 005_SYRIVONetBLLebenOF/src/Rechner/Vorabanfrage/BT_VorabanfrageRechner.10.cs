@@ -99,22 +99,24 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
         }
 
+        /// <summary>
+        /// Der höchste Zähler der hochgeladenen Unterlagen (DateiID "HochgelandeUnterlagen" plus Zähler, als Zahl
+        /// verglichen); null ohne Upload, 0 für einen Zähler, der keine Zahl ist.
+        /// </summary>
+        int? LetzterUploadZaehler()
+        {
+            return ((BT_Geschaeftsvorgang)this.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen"))
+                .Select(d => { int nummer; int.TryParse(d.DateiID.Replace("HochgelandeUnterlagen", ""), out nummer); return (int?)nummer; }).Max();
+        }
+
         public override void DateiHochladen(string _base64, string _name, string _id)
         {
             FehlerBeimHochladen = false;
             try
             {
-                // Uploaded files get IDs "HochgelandeUnterlagen" plus a counter. The ordering is
-                // by that counter, so LastOrDefault picks the highest one.
-                BT_Datei letzteDatei = ((BT_Geschaeftsvorgang)this.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen")).OrderBy(d => { int nummer; int.TryParse(d.DateiID.Replace("HochgelandeUnterlagen", ""), out nummer); return nummer; }).LastOrDefault();
-                // Stays 0 when there is no earlier upload or the suffix is not a number, so the
-                // next ID starts at 1.
-                int anzahlDateien = 0;
-                if (letzteDatei != null)
-                {
-                    //letze DateiID ermitteln
-                    int.TryParse(letzteDatei.DateiID.Replace("HochgelandeUnterlagen", ""), out anzahlDateien);
-                }
+                // Uploaded files get IDs "HochgelandeUnterlagen" plus a counter. Stays 0 when there
+                // is no earlier upload or the suffix is not a number, so the next ID starts at 1.
+                int anzahlDateien = LetzterUploadZaehler() ?? 0;
 
                 // Convert.FromBase64String throws FormatException on invalid input; the catch
                 // below turns that into the error flag, and nothing is added to the application.

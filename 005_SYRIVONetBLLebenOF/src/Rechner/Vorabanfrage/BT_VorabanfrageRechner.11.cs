@@ -242,16 +242,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 												// the start number, for example "HochgelandeUnterlagen3"
 												// gives 4. Without an upload, or if the suffix cannot be
 												// parsed, the start number is 0 or 1.
-												BT_Datei letzterhochgeladenerpdf = ((BT_Geschaeftsvorgang)base.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen")).OrderBy(d => { int nummer; int.TryParse(d.DateiID.Replace("HochgelandeUnterlagen", ""), out nummer); return nummer; }).LastOrDefault();
+												int? letzterZaehler = LetzterUploadZaehler();
 
 												// Beginn der Nummer
-												int anfangsnummer = 0;
-
-												if (letzterhochgeladenerpdf != null)
-												{
-													int.TryParse(letzterhochgeladenerpdf.DateiID.Replace("HochgelandeUnterlagen", ""), out anfangsnummer);
-													anfangsnummer++;
-												}
+												int anfangsnummer = letzterZaehler.HasValue ? letzterZaehler.Value + 1 : 0;
 
 												foreach (Tuple<byte[], string> pdfdatei in BT_Druckausgabesteuerung.PDFDateienVorabanfragen)
 												{

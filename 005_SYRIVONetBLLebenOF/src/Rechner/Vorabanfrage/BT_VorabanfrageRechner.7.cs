@@ -285,10 +285,6 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     try
                     {
                         B.AddRange(Business.ErzeugeAusgabeVorabanfrage(AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_RisikopruefungErlaubt), false));
-                        if (!String.IsNullOrEmpty(bezeichnung))
-                        {
-                            juniorsb.Bezeichnung = bezeichnung;
-                        }
                     }
                     catch (Exception EX)
                     {
