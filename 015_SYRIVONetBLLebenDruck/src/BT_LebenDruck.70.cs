@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                // a missing part counted as 0. Example: a start plus 20 years and 6 months ends 20
                // years and 6 months later, and the end age is the insured person's age on that
                // date.
-               cVarWerteListe.Add(new BT_DruckVarWert("BDauer",
+               cVarWerteListe.Add(beitrag == null ? new BT_DruckVarWert("BDauer", "Keine BZD") : new BT_DruckVarWert("BDauer",
                   "bis " + ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(beitrag.Dauer.LaufzeitJahre == null ? 0 : (int) beitrag.Dauer.LaufzeitJahre)
                   .AddMonths(beitrag.Dauer.LaufzeitMonate == null ? 0 : (int) beitrag.Dauer.LaufzeitMonate)
                   .ToString("dd.MM.yyyy") + "/\nEndalter " + insuredPerson.Lebensalter(((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(
@@ -285,12 +285,16 @@ namespace SYRIVO.Net.BL.LebenDruck
                }
             }
 
-            // This line reads Beginn_DateTime.Value without the null check used for VBeginn above.
-            cVarWerteListe.Add(new BT_DruckVarWert("EndeVersorgungsphase",
+            // This line checks Beginn_DateTime for null in the same way as VBeginn above.
+            cVarWerteListe.Add(((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null
+                              ? new BT_DruckVarWert("EndeVersorgungsphase", "<nicht vorhanden>")
+                              : new BT_DruckVarWert("EndeVersorgungsphase",
                               ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(
                                  differenzAlterUebergang).ToString("dd.MM.yyyy")));
 
-            cVarWerteListe.Add(new BT_DruckVarWert("VDauer",
+            cVarWerteListe.Add(((BT_Produktbaustein) _elProdHv).Ablauf_DateTime == null
+                    ? new BT_DruckVarWert("VDauer", "bis Endalter " + _elProdHv.Endalter)
+                    : new BT_DruckVarWert("VDauer",
                     "bis " + ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")
                    + "/\n Endalter " + _elProdHv.Endalter));
 
@@ -389,7 +393,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                // The premium payment end is the start plus the payment term in years and months,
                // with a missing part counted as 0. Example: 25 years and 0 months after the start,
                // and the end age is taken on that date.
-               DateTime beitragszahlungsEnde = ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value
+               DateTime? beitragszahlungsEnde = ((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null
+               ? (DateTime?) null
+               : ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value
                .AddYears(_elProdHv.GetBeitragszahlungsdauerInJahren() ?? 0)
                .AddMonths(_elProdHv.GetBeitragszahlungsdauerLaufzeitMonate() == null ? 0 : (int) _elProdHv.GetBeitragszahlungsdauerLaufzeitMonate());
 
@@ -407,8 +413,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                   }
                   else
                   {
-                     cVarWerteListe.Add(new BT_DruckVarWert("BDauer",
-                     "bis " + beitragszahlungsEnde.ToString("dd.MM.yyyy") + "/\nEndalter " + insuredPerson.Lebensalter(beitragszahlungsEnde)));
+                     cVarWerteListe.Add(beitragszahlungsEnde == null
+                     ? new BT_DruckVarWert("BDauer", "<nicht vorhanden>")
+                     : new BT_DruckVarWert("BDauer",
+                     "bis " + beitragszahlungsEnde.Value.ToString("dd.MM.yyyy") + "/\nEndalter " + insuredPerson.Lebensalter(beitragszahlungsEnde.Value)));
                   }
                }
                else
@@ -528,7 +536,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             cVarWerteListe = new List<BT_DruckVarWert>();
             bausteinKrankZusatz.VariablenListe = cVarWerteListe;
 
-            cVarWerteListe.Add(TarifEndung(_elProdHv, 1) == 6
+            cVarWerteListe.Add(TarifEndung(_elProdHv, 1) == 6 && mitversicherterPerson != null
                                    ? new BT_DruckVarWert("VP", mitversicherterPerson.NamensString(true))
                                    : new BT_DruckVarWert("VP", insuredPerson.NamensString(true)));
 
@@ -542,7 +550,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The payment mode is taken from the premium of the Kranken65 tariff in its own requested
             // payment mode.
             BT_Tarif kvProdukt = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == BT_Tarif.KV_TARIFE.Kranken65.ToString()).FirstOrDefault();
-            BT_Beitrag beitrag = kvProdukt.Beitrag.Where(
+            BT_Beitrag beitrag = kvProdukt == null ? null : kvProdukt.Beitrag.Where(
                p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                p.Zahlungsweise == kvProdukt.GewuenschteZahlungsweise
                ).FirstOrDefault();
@@ -586,7 +594,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The insured person for the accident add-on is chosen with the same role switch as
             // for the health add-on.
-            cVarWerteListe.Add(TarifEndung(_elProdHv, 1) == 6
+            cVarWerteListe.Add(TarifEndung(_elProdHv, 1) == 6 && mitversicherterPerson != null
                                    ? new BT_DruckVarWert("VP", mitversicherterPerson.NamensString(true))
                                    : new BT_DruckVarWert("VP", insuredPerson.NamensString(true)));
 
