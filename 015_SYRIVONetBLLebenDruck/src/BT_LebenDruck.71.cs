@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       BT_DruckInfo druckInfo = null;
       // A waiting period counts only if it is longer than zero years or zero months. A Karenzzeit
       // object with both values null or 0 means no waiting period.
-      bool hatKarenzzeit = arbeitskraftAbsicherung.Karenzzeit != null
+      bool hatKarenzzeit = arbeitskraftAbsicherung != null && arbeitskraftAbsicherung.Karenzzeit != null
         && ((arbeitskraftAbsicherung.Karenzzeit.LaufzeitJahre ?? 0) > 0 || (arbeitskraftAbsicherung.Karenzzeit.LaufzeitMonate ?? 0) > 0);
       // This checks whether the surplus is used for premium offsetting before any benefit is paid.
       // Several branches below choose their text on this value.
