@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The value is rounded to two places before formatting, so the "N2" output below
                 // never depends on format-time rounding. The group and decimal separators follow
                 // the current culture.
-                x = Math.Round(x, 2);
+                x = Math.Round(x, 2, MidpointRounding.AwayFromZero);
                 varBliste.Add(new BT_DruckVarWert("Wert", x.ToString("N2")));
                 m_inhaltsverzeichnis.Add(new BT_Inhaltsverzeichnis()
                                              {
