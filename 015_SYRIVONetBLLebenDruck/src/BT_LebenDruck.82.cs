@@ -109,13 +109,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                // Variants 3_B8a.3 and 3_B8a.4 both carry report variant 532, so they differ only
-                // by template name.
+                // Variant 3_B8a.3 carries report variant 531 and 3_B8a.4 carries report variant
+                // 532.
                 if (_anspruchAufAlteRenteOderUR == true)
                 {
                     _druckInfoGr = new BT_DruckInfoGruppen(@"3_B8a.3")
                     {
-                        VariantenNrInReport = 532,
+                        VariantenNrInReport = 531,
                         BausteinAufNeuerSeite = true
                     };
                 }
