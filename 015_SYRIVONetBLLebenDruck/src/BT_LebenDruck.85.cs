@@ -337,9 +337,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BausteinD.VariablenListe = new List<BT_DruckVarWert>();
                 //Einfügetabelle aufbauen
                 List<BT_DruckVarWert> BT004_B2b_8bVariablenListe = BT004_a7VariablenListe;
-                // When Beginn_DateTime is null the row list stays BT004_a7VariablenListe; that
-                // list is null when the fund-linked tariff 11 branch ran, and the Add for
-                // TodGes_Z1 below then throws.
+                // When Beginn_DateTime is null each row gets its own list without date and values.
                 for (int Zeile = 1; Zeile < countLebenserwartung; Zeile++)
                 {
                     if (BasisProdukt.Beginn_DateTime != null)
@@ -349,6 +347,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, Zeile, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteTodesfallleistung_11, null)),
                             new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, Zeile))
                         };
+                    }
+                    else
+                    {
+                        BT004_B2b_8bVariablenListe = new List<BT_DruckVarWert>();
                     }
                     // For premium offsetting only the guaranteed column is filled; other surplus
                     // uses add the medium-scenario total benefit as TodGes_Z1.
