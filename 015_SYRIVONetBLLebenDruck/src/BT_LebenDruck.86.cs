@@ -203,6 +203,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 for (int j = 1; j <= num3; j++)
                 {
+                    list5 = new List<BT_DruckVarWert>();
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
                     {
                         List<BT_DruckVarWert> list7 = new List<BT_DruckVarWert>();
@@ -249,6 +250,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 for (int k = 1; k <= num3; k++)
                 {
+                    list9 = new List<BT_DruckVarWert>();
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
                     {
                         List<BT_DruckVarWert> list11 = new List<BT_DruckVarWert>();
