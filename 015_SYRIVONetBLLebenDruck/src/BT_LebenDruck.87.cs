@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo invation;
                 // The variant depends on how the accident pension's own overplus is used: 5_B1d.5
                 // for a bonus pension, 5_B1d.4 for any other use.
-                if (UeberschussVerwendungVorLeistung(uProd) != BT_EnumUeberschussverwendungBasis.Bonusrente_10)
+                if (uProd == null || UeberschussVerwendungVorLeistung(uProd) != BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                 {
                     invation = new BT_DruckInfo("5_B1d.4");
                     invation.VariantenNrInReport = 1044;
