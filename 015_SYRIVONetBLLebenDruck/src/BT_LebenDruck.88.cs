@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     m_variantenListe.Add(x5BIE2);
 
                     x5BIE2 = new BT_DruckInfo("5_B4.3d");
-                    x5BIE2.VariantenNrInReport = 109; x5BIE2.Abstand = BT_BausteinAbstand.x1;
+                    x5BIE2.VariantenNrInReport = 1093; x5BIE2.Abstand = BT_BausteinAbstand.x1;
                     m_inhaltsverzeichnis.Add(x5BIE2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(x5BIE2);
 
