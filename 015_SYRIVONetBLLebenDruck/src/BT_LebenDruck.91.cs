@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         }
 
         // ek is nullable: with no entry age the comparison is false, so B007D3a.1 is skipped, and
-        // below !(ek < 8) is true, so B007D3.1b closes the group itself.
+        // below !(ek < 8 && erwerbsminderung) is true, so B007D3.1b closes the group itself.
         if (ek < 8 && erwerbsminderung)
         {
           druckInfo = new BT_DruckInfo("B007D3a.1")
@@ -136,14 +136,13 @@ namespace SYRIVO.Net.BL.LebenDruck
         }
 
         // Exactly one block closes the group opened by B007D3.1a: B007D3a.1 when it was added,
-        // otherwise B007D3.1b; an entry age under 8 without the erwerbsminderung condition leaves
-        // the group without a closing block.
+        // otherwise B007D3.1b.
         druckInfo = new BT_DruckInfo("B007D3.1b")
         {
           VariantenNrInReport = 701,
           Abstand = BT_BausteinAbstand.Mittel
         };
-        if (!(ek < 8))
+        if (!(ek < 8 && erwerbsminderung))
         {
           druckInfo.AnGruppeAnhaengen = true;
           druckInfo.LetzterBausteinInGruppe = true;
