@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 this._elProdHv.DauerInJahren() ?? 0,
                                 BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5,
                                 null,
-                                null).Value +
+                                null).GetValueOrDefault() +
                                 GarKapitalZuzahlung.Value;
 
                         di.VariablenListe.Add(new BT_DruckVarWert("KapitalGes", z.Value.ToString("N2")));
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             null);
 
                         // The printed total is the scenario base capital plus the top-up capital.
-                        di.VariablenListe.Add(new BT_DruckVarWert("MKapitalGes", (DichtungZuzahlung.Value + GesKapitalZuzahlung.Value).ToString("N2")));
+                        di.VariablenListe.Add(DichtungZuzahlung == null ? new BT_DruckVarWert("MKapitalGes", "Fehler bei Werten") : new BT_DruckVarWert("MKapitalGes", (DichtungZuzahlung.Value + GesKapitalZuzahlung.Value).ToString("N2")));
                     }
                     else
                     {
