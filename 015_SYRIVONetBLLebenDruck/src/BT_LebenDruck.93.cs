@@ -85,7 +85,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 listeVar1.Add(new BT_DruckVarWert("BT000A010_Z1", ""));
                 listeVar1.Add(new BT_DruckVarWert("BT000A010_Z2", ""));
-                listeVar1.Add(new BT_DruckVarWert("BT000a010_Z3", ""));
+                listeVar1.Add(new BT_DruckVarWert("BT000A010_Z3", ""));
                 listeVar1.Add(new BT_DruckVarWert("BT000A010_Z4", ""));
             }
             
