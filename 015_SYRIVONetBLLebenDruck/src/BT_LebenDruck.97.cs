@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 // %, <ADG>".
                                 if (alterADG.ADG.Contains("Plus 5 oder 10 Prozent"))
                                 {
-                                    dynamik = string.Format("{0} %", ((decimal)alterDynBT.Wert).ToString("#.#"));
+                                    dynamik = alterDynBT != null ? string.Format("{0} %", ((decimal)alterDynBT.Wert).ToString("#.#")) : "keine";
                                 }
                                 else
                                 {
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
                     varliste.Add(new BT_DruckVarWert("JahresbeitragBisher", vorvertragsbeitrag.ToString("#,##0.00 EUR")));
-                    varliste.Add(new BT_DruckVarWert("AnzahlVerträge", bestandsaktion.AnzahlRelevanterRiestervertraege.ToString()));
+                    varliste.Add(new BT_DruckVarWert("AnzahlVerträge", bestandsaktion != null ? bestandsaktion.AnzahlRelevanterRiestervertraege.ToString() : string.Empty));
 
                     gruppe = new BT_DruckInfoGruppen("1_549B1.2", varliste);
                     gruppe.VariantenNrInReport = 41;
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 string tariftext = "";
                 if (vorvertrag != null)
                 {
-                    tariftext = vorvertrag.Bezeichnung;
+                    tariftext = vorvertrag.Bezeichnung ?? "";
                 }
 
                 // Inserts a space before the first '+' so that the suffix stands apart. Example:
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 varliste.Add(new BT_DruckVarWert("Endalter", vorvertrag != null ? vorvertrag.Endalter.ToString() : string.Empty));
 
                 varliste.Add(new BT_DruckVarWert("BruttoMitZvs", vorvertragsprodukt != null ? vorvertragsprodukt.Get_BruttobeitragGemaessZahlweise().ToString("N2") + " EUR" : string.Empty));
-                varliste.Add(new BT_DruckVarWert("Zw", BT_EnumToString.Zahlweise(vorvertragsprodukt.GetZahlweise())));
+                varliste.Add(new BT_DruckVarWert("Zw", vorvertragsprodukt != null ? BT_EnumToString.Zahlweise(vorvertragsprodukt.GetZahlweise()) : string.Empty));
 
                 // Zusatzeigenschaften für den Arbeitgeber Antragausdruck verwenden
                 BT_Person vp = VersicherungsNehmerAlsPerson;
@@ -510,10 +510,6 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varliste.Add(new BT_DruckVarWert("EinwilligungJa", 0) { Checkbox = true });
                     varliste.Add(new BT_DruckVarWert("EinwilligungNein", 1) { Checkbox = true });
                 }
-
-
-                varliste.Add(new BT_DruckVarWert("SteueridentNrJa", 1) { Checkbox = true });
-                varliste.Add(new BT_DruckVarWert("SteueridentNrNein", 0) { Checkbox = true });
 
                 gruppe = new BT_DruckInfoGruppen("0_549B1.3", varliste);
                 gruppe.VariantenNrInReport = 42;
@@ -602,7 +598,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         varliste.Add(new BT_DruckVarWert("VSNR_Zulagenopt1", string.Empty) { FeldBreite = 320, FormularfeldBleiben = true, FeldName = "VDB_Zulagenopt" + i });
                         varliste.Add(new BT_DruckVarWert("Abweichend_Zulagenopt1", null) { Checkbox = true, FormularfeldBleiben = true, FeldName = "VDB_Abweichend_Zulagenopt" + i });
                         varliste.Add(new BT_DruckVarWert("Termin_Zulagenopt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "VDB_Termin_Zulagenopt" + i });
-                        varliste.Add(new BT_DruckVarWert("MonatsBeitr_Zulagenopt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "MonatsBeitr_Steueropt" + i });
+                        varliste.Add(new BT_DruckVarWert("MonatsBeitr_Zulagenopt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "MonatsBeitr_Zulagenopt" + i });
                         varliste.Add(new BT_DruckVarWert("MonatsBeitrNeu_Zulagenopt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "VDB_MonatsBeitrNeu_Zulagenopt" + i });
 
                         info = new BT_DruckInfo("3_549E1.3", varliste);
@@ -800,7 +796,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // The checkbox is chosen by whether the tariff name contains "NB". Without an
                     // earlier contract both boxes stay fillable and unticked.
-                    if (vorvertrag.Bezeichnung.Contains("NB"))
+                    if (vorvertrag.Bezeichnung != null && vorvertrag.Bezeichnung.Contains("NB"))
                     {
                         varliste.Add(new BT_DruckVarWert("KKonzern_NLV", 0) { Checkbox = true });
                         varliste.Add(new BT_DruckVarWert("KKonzern_NBL", 1) { Checkbox = true });
