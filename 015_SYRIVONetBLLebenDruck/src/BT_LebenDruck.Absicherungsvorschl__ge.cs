@@ -106,9 +106,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The age at expiry is printed as the pension start age, so the expiry date feeds both
             // RenBegAlter and Ablauf.
             vl.Add(new BT_DruckVarWert("RenBegAlter", eb.Lebensalter(_elProdHv.Ablauf_DateTime).ToString()));
-            // Unlike VersBeg and VEnde, this line has no null check, so the expiry date is read
-            // here without a placeholder fallback.
-            vl.Add(new BT_DruckVarWert("Ablauf", _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+            // Like VersBeg and VEnde, a missing expiry date is printed as a placeholder.
+            vl.Add(_elProdHv.Ablauf_DateTime == null ? new BT_DruckVarWert("Ablauf", "<nicht vorhanden>") :
+                    new BT_DruckVarWert("Ablauf", _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
             vl.Add(new BT_DruckVarWert("RenBeg", BeginnLeistung(_hvProd).ToString("dd.MM.yyyy")));
             vl.Add(_elProdHv.Ablauf_DateTime == null ? new BT_DruckVarWert("VEnde", "<nicht vorhanden>") :
                     new BT_DruckVarWert("VEnde", _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Only the first premium entry is looked at; with no entries no payment period block
             // is added.
             BT_Beitrag gz = _hvProd.Beitrag.Count > 0 ? _hvProd.Beitrag[0] : null;
-            if (gz != null && gz.Dauer != null && gz.Dauer.LaufzeitJahre != null)
+            if (gz != null && gz.Dauer != null && gz.Dauer.LaufzeitJahre != null && _elProdHv.Beginn_DateTime != null)
             {
                 // End of the premium payment period is start plus years plus months, for example a
                 // start on 01.01.2020 with 20 years and 6 months gives 01.07.2040. A missing month
