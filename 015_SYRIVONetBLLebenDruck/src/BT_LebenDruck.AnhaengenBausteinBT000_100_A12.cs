@@ -432,10 +432,12 @@ public partial class BT_LebenDruck :BT_LebenBasis
                         else
                             _tabelle.AddDeleteZeile(4, 1);
                     }
-                    // This deletes row 6 for the co-insured sickness-benefit text. It runs after
-                    // row 6 may already have been deleted at 365, when there is no Deckungselement
-                    // outside the Maja layout.
-                    if (string.IsNullOrWhiteSpace(_text2KTG)) _tabelle.AddDeleteZeile(6, 1);
+                    // This deletes row 6 for the co-insured sickness-benefit text, which exists
+                    // only in the extended layout.
+                    if (string.IsNullOrWhiteSpace(_text2KTG) &&
+                        (Maja || this.KlauselnGesundheitMaja(_versichertePerson).Count > 0 ||
+                        (_mitversicherterPartner != null && this.KlauselnGesundheitMaja(_mitversicherterPartner).Count > 0)))
+                        _tabelle.AddDeleteZeile(6, 1);
                     if (string.IsNullOrWhiteSpace(_textTG))
                     {
                         if (Maja || this.KlauselnGesundheitMaja(_versichertePerson).Count > 0 ||
