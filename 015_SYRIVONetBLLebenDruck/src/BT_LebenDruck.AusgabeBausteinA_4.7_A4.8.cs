@@ -351,6 +351,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _variablenListe.Add(new BT_DruckVarWert("GebDat", null)
                     {
                     FeldBreite = 480,
+                    FormularfeldBleiben = true,
                     FeldName = "CA_GebDatVP" + _nrPerson
                     });
 
