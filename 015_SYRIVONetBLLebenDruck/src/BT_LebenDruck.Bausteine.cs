@@ -170,11 +170,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         }
                         else
                         {
-                            // This uses the same field name as the first person's fallback,
-                            // "KGFFrageRaucher" plus the suffix, so both persons' editable fields
-                            // share one name.
-                            varWerte.Add(new BT_DruckVarWert("KGFFrageRaucherJa2", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KGFFrageRaucher" + _feldergaenzung });
-                            varWerte.Add(new BT_DruckVarWert("KGFFrageRaucherNein2", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KGFFrageRaucher" + _feldergaenzung });
+                            // This uses its own field name, "KGFFrageRaucher2" plus the suffix,
+                            // so each person's editable fields are kept apart.
+                            varWerte.Add(new BT_DruckVarWert("KGFFrageRaucherJa2", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KGFFrageRaucher2" + _feldergaenzung });
+                            varWerte.Add(new BT_DruckVarWert("KGFFrageRaucherNein2", 0) { Checkbox = true, FormularfeldBleiben = !_antragCloud, FeldName = "KGFFrageRaucher2" + _feldergaenzung });
                         }
                     }
 
