@@ -462,10 +462,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region BB_001_800_C0
 
             // Einkommen
-            if (zulHelper.Ersatzleistung != null && zulHelper.Ersatzleistung.BruttoJahresgehalt != 0)
+            if (zulHelper.Ersatzleistung != null && zulHelper.Ersatzleistung.BruttoJahresgehalt.GetValueOrDefault() != 0)
             {
-                // A gross amount of null also passes the "!= 0" test, because a lifted comparison
-                // of null with 0 is true, and is then printed as 0.00 through GetValueOrDefault.
+                // A gross amount of null is treated like 0, so the field stays open.
                 // "N2" uses the current culture, for example 12,345.60 under en-US or 12.345,60
                 // under de-DE.
                 vValuesBB01.Add(new BT_DruckVarWert("Entgelt", zulHelper.Ersatzleistung.BruttoJahresgehalt.GetValueOrDefault().ToString("N2")));
