@@ -275,9 +275,12 @@ namespace SYRIVO.Net.BL.LebenDruck
         variablenListe.Add(new BT_DruckVarWert("Ansprechpartner", "") { FeldBreite = 1330, FormularfeldBleiben = true });
         variablenListe.Add(new BT_DruckVarWert("Abteilung", "") { FeldBreite = 1330, FormularfeldBleiben = true });
         variablenListe.Add(new BT_DruckVarWert("Gruendung", "") { FeldBreite = 1330, FormularfeldBleiben = true });
+        variablenListe.Add(new BT_DruckVarWert("Funktion", "") { FeldBreite = 1330, FormularfeldBleiben = true });
         variablenListe.Add(new BT_DruckVarWert("Firmen-EMail", "") { FeldBreite = 1330, FormularfeldBleiben = true });
         variablenListe.Add(new BT_DruckVarWert("FirmenTelefon1", "") { FeldBreite = 480, FormularfeldBleiben = true });
+        variablenListe.Add(new BT_DruckVarWert("GPM_tel1", ""));
         variablenListe.Add(new BT_DruckVarWert("FirmenTelefon2", "") { FeldBreite = 480, FormularfeldBleiben = true });
+        variablenListe.Add(new BT_DruckVarWert("GPM_tel2", ""));
         variablenListe.Add(new BT_DruckVarWert("KFirmaNueKundeja", false) { Checkbox = true, FormularfeldBleiben = true });
         variablenListe.Add(new BT_DruckVarWert("KFirmaNueKundenein", false) { Checkbox = true, FormularfeldBleiben = true });
         variablenListe.Add(new BT_DruckVarWert("NLVNummernFirma", "") { FeldBreite = 480, FormularfeldBleiben = true });
