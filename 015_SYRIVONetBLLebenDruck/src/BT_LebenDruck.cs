@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     && TarifEndung(hv, 1) == 6
                     && hv.IstBieneMaja())
                     || !(BT_EintrittsalterHV.Eintrittsalter(_prod, vp) < 7
-                    || (TarifEndung(hv, 2) == 6 && hv.IstBieneMaja())))
+                    || (TarifEndung(hv, 1) == 6 && hv.IstBieneMaja())))
                 {
                     return "Garantierte Todesfallleistung";
                 }
