@@ -298,13 +298,14 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             List<BT_DruckVarWert> _variablenListe = new List<BT_DruckVarWert>();
 
-            // This check does not look at VorgabeArt. A positive value is printed whenever the
-            // other conditions hold, even when 0_EA5a.3 was chosen above.
+            // This check uses the same conditions as above, so a positive value is printed only
+            // when 0_EA5a.2 was chosen.
             if (_renteProd5A != null &&
                 _renteProd5A.Produktattribut.Contains(BT_ST_Produktattribut.HinterbliebenenversorgungVorhanden) &&
                 _renteProd5A.Hinterbliebenenversorgung != null &&
                 _renteProd5A.Hinterbliebenenversorgung.VorgabeWert != null &&
-                _renteProd5A.Hinterbliebenenversorgung.VorgabeWert > default(decimal))
+                _renteProd5A.Hinterbliebenenversorgung.VorgabeWert > default(decimal) &&
+                _renteProd5A.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz)
             {
                 // N2 formats with two decimals in the current culture, so 60 prints as "60.00" or
                 // "60,00" depending on culture. The ?? fallback is never reached, because null was
