@@ -496,12 +496,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 gAvh.AnGruppeAnhaengen = true;
                 gAvh.Abstand = BT_BausteinAbstand.BT_Abstand_S;
                 gAvh.LetzterBausteinInGruppe = true;
+                m_variantenListe.Add(gAvh);
             }
 
 
-            // The Z49.x block built above is dropped here without being added to m_variantenListe,
-            // so only the Z48.2 block of that branch reaches the list; the group flags set on it
-            // have no effect on the output.
+            // The Z49.x block built above is added to m_variantenListe after the Z48.2 block and
+            // closes the group started on the first 0_A010 group.
             gAvh = null;
             gAvh = new BT_DruckInfoGruppen("0_A010")
             {
@@ -676,7 +676,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // This second blank line uses its own field names so that its form fields do
                     // not clash with those of the first line.
-                    avh = new BT_DruckInfoGruppen("0_011")
+                    avh = new BT_DruckInfoGruppen("0_A011")
                     {
                         VariantenNrInReport = 12,
                         ZusatzInfo = BT_BausteinZusatzInfo.BT_ZusatzInfo_Besonderheiten,
