@@ -558,7 +558,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                varListe.Add(new BT_DruckVarWert("BTA_BU.3.1_Z3", "keine Rente"));
+                varListe.Add(new BT_DruckVarWert("BTA.BU.3.1_Z3", "keine Rente"));
                 varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z4", ""));
                 varListe.Add(new BT_DruckVarWert("BU.Z6", ""));
                 varListe.Add(new BT_DruckVarWert("BU.Z2", ""));
@@ -713,13 +713,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varListe.Add(new BT_DruckVarWert("LEndeUnfall", ((BT_Produktbaustein)unfallrente).Ablauf_DateTime == null ? "<nicht vorhanden>" : ("bis " + ((BT_Produktbaustein)unfallrente).Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + ((BT_Elementarprodukt)unfallrente).Endalter))
                         );
                     // The payment-duration label is set only when the accident pension has an
-                    // expiry date. The same key may already have been set above from the
-                    // disability part.
+                    // expiry date. It uses its own key, separate from the disability label above.
                     if (((BT_Produktbaustein)unfallrente).Ablauf_DateTime != null)
                     {
                         DateTime x = ((BT_Produktbaustein)unfallrente).Beginn_DateTime.Value.AddYears(((BT_Produktbaustein)unfallrente).GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(((BT_Produktbaustein)unfallrente).GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
                         varListe.Add(new BT_DruckVarWert("BZDauerUnfall", "bis " + x.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + _person.Lebensalter(x)));
-                        varListe.Add(new BT_DruckVarWert("BT000_ZVS.Z6", "Beitragszahlungsdauer"));
+                        varListe.Add(new BT_DruckVarWert("BZDauerUnfallText", "Beitragszahlungsdauer"));
                     }
                     else
                     {
@@ -729,7 +728,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    varListe.Add(new BT_DruckVarWert("UnfallRente", "keine Rente"));
+                    v_Beitrag = 0;
+                    varListe.Add(new BT_DruckVarWert("RenteUnfall", "keine Rente"));
                     varListe.Add(new BT_DruckVarWert("EndeUnfall", ""));
                     varListe.Add(new BT_DruckVarWert("LEndeUnfall", "keine Leistungsdauer"));
                     varListe.Add(new BT_DruckVarWert("BZDauerUnfallText", ""));
