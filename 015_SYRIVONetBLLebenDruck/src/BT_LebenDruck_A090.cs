@@ -128,8 +128,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             else   // Beitrag = 0 (Prototyp-Szenario)
             {
                 // With no contributions at all, these three placeholders get notices. BT009_Z6 is
-                // not added in this branch.
+                // added empty in this branch.
                 init_vorsorg1.Add(new BT_DruckVarWert("BT000A15_Z7", "Kein Beitrag?"));
+                init_vorsorg1.Add(new BT_DruckVarWert("BT009_Z6", ""));
                 init_vorsorg1.Add(new BT_DruckVarWert("BT000_Z8", "Kein Beitrag -> Keine Zahlungsweise"));
                 init_vorsorg1.Add(new BT_DruckVarWert("BT000A15_Z8", "Kein Beitrag?"));
             }
@@ -350,11 +351,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             ablaufalter = ablaufalter - ealter_vp;
 
             //Max. Laufzeit: EA 14 - ABL 85 = 71 Jr. (in NVG?)
-            DateTime datum = _elProdHv.Beginn_DateTime.Value;
-            // Beginn_DateTime must be set here, because Value on an empty nullable throws
-            // InvalidOperationException. A start of 01.03.2020 plus 15 years prints "01.03.2035".
+            DateTime datum = _elProdHv.Beginn_DateTime.GetValueOrDefault();
+            // An unset Beginn_DateTime prints a notice instead of a date. A start of 01.03.2020
+            // plus 15 years prints "01.03.2035".
             datum = datum.AddYears(ablaufalter);
-            string datumAblauf = datum.ToString("dd.MM.yyyy");
+            string datumAblauf = _elProdHv.Beginn_DateTime == null ? "<nicht vorhanden>" : datum.ToString("dd.MM.yyyy");
             // Entry ages above 70 print the 85/100 text variants; up to and including 70 print the
             // 75/90 variants. This matches the split used for ablaufalter.
             if (ealter_vp > 70)
@@ -400,9 +401,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             ablaufalter = ablaufalter - ealter_vp;
 
             //Max. Laufzeit: EA 14 - ABL 85 = 71 Jr. (in NVG?)
-            datum = _elProdHv.Beginn_DateTime.Value;
+            datum = _elProdHv.Beginn_DateTime.GetValueOrDefault();
             datum = datum.AddYears(ablaufalter);
-            datumAblauf = datum.ToString("dd.MM.yyyy");
+            datumAblauf = _elProdHv.Beginn_DateTime == null ? "<nicht vorhanden>" : datum.ToString("dd.MM.yyyy");
             if (ealter_vp > 70)
             {
                 druckInfo = new BT_DruckInfo("9_A9.2b");
