@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     _variablenListe.Add(new BT_DruckVarWert("Steuer", "") { FormularfeldBleiben = true, FeldBreite = 480, FeldName = "BB_Steuer_" + _versnr.ToString() });
                     _variablenListe.Add(new BT_DruckVarWert("KVText", ""));
-                    _variablenListe.Add(new BT_DruckVarWert("KVProz", ""));
+                    _variablenListe.Add(new BT_DruckVarWert("KVProz", "") { FormularfeldBleiben = true, FeldBreite = 440, FeldName = "BB_KVProz_" + _versnr.ToString() });
                     _variablenListe.Add(new BT_DruckVarWert("KKistJa", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KKistJa_" + _versnr.ToString() });
                     _variablenListe.Add(new BT_DruckVarWert("KKistNein", 0) { Checkbox = true, FormularfeldBleiben = true, FeldName = "BB_KKistNein_" + _versnr.ToString() });
                     _variablenListe.Add(new BT_DruckVarWert("Bundesland", "") { FormularfeldBleiben = true, FeldName = "BB_Bundesland_" + _versnr.ToString(), FeldBreite = 480 });
