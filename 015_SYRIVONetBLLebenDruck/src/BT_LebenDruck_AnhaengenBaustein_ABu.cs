@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (karenzzeitVorhanden)
                         info = (UeberschussVerwendungVorLeistung(odAbs) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
-                                   ? new BT_DruckInfo("A.BU6.11") { VariantenNrInReport = 5507, Abstand = BT_BausteinAbstand.Band2 }
+                                   ? new BT_DruckInfo("A.BU6.11") { VariantenNrInReport = 5509, Abstand = BT_BausteinAbstand.Band2 }
                                    : new BT_DruckInfo("A.BU6.10") { VariantenNrInReport = 5508, Abstand = BT_BausteinAbstand.Band2 };
                     else
                         info = (UeberschussVerwendungVorLeistung(odAbs) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
