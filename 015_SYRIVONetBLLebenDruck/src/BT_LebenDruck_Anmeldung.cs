@@ -40,10 +40,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 hvTA6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>()
                         .Where(p => p.TarifID == "TA6")
                         .FirstOrDefault();
-                // This lookup also matches TarifID "TA6", so hvPK2 and hvTA6 always hold the same
-                // tariff or are both null.
+                // This lookup matches TarifID "PK2".
                 hvPK2 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>()
-                        .Where(p => p.TarifID == "TA6")
+                        .Where(p => p.TarifID == "PK2")
                         .FirstOrDefault();
             }
 
@@ -331,8 +330,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (GesundheitsfragenNoetig())
             {
                 // The order TG6, then hvPK2, then TA6 decides which tariff is passed to the fixed
-                // health questions; since hvPK2 and hvTA6 match the same tariff, the last branch
-                // is never reached.
+                // health questions.
                 BT_Tarif hvPKV = null;
                 if (hvTG6 != null)
                 {
