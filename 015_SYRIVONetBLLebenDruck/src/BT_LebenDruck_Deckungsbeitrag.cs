@@ -329,7 +329,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
           FeldBreite = 850,
           FormularfeldBleiben = true,
-          FeldName = "GN056_Zussatz" + _i
+          FeldName = "GN056_Zusatz" + _i
         });
         vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("VorSatz", "")
         {
