@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // below rely on the default list of BT_DruckInfo.
                 druckInfo = new BT_DruckInfo("B001F1.2b")
                             {
-                                VariantenNrInReport = 102,
+                                VariantenNrInReport = 103,
                                 Abstand = BT_BausteinAbstand.vor5,
                                 ZusatzInfo = BT_BausteinZusatzInfo.Tabellenkopf_NeueSeiteF
                             };
@@ -252,9 +252,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else
                     {
-                        // Without a comparison entry the "without" tax is taken as 0, so the
-                        // customer saving below becomes −steuer, a negative value, rather than
-                        // being left blank.
+                        // Without a comparison entry the "without" tax is taken as 0; the
+                        // customer saving cells below are then left blank.
                         steuerOhneVersorgung = 0;
                     }
 
@@ -317,9 +316,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         summeZulagenPartner += wert;
                     }
 
-                    // Unlike the household columns this block does not check for a comparison
-                    // entry, so it also runs with steuerOhneVersorgung = 0.
-                    if (IstSteuerlicheBetrachtungGewuenscht)
+                    // Like the household columns this block only fills values when a comparison
+                    // entry exists; otherwise both cells stay empty.
+                    if (IstSteuerlicheBetrachtungGewuenscht && verlaufseintragOhneVersorgung != null)
                     {
                         decimal wert = (steuerOhneVersorgung - steuer);
                         
@@ -331,6 +330,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         zeile.Add(new BT_DruckVarWert("EBNachSteuer", (wert).ToString("N2")));
                         summeEigenbeitragNachSteuer += wert;
+                    }
+                    else if (IstSteuerlicheBetrachtungGewuenscht)
+                    {
+                        zeile.Add(new BT_DruckVarWert("Steuerersparnis", ""));
+                        zeile.Add(new BT_DruckVarWert("EBNachSteuer", ""));
                     }
 
                     // Only years with a positive customer contribution become a printed row, yet
