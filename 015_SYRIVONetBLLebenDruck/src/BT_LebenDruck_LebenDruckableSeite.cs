@@ -68,11 +68,10 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
             }
 
-            // Both series must hold at least one entry; a new BT_Verlauf from the fallback has to
-            // carry an empty list, and First() throws on it, so the null checks that follow never
-            // catch an empty series.
-            var bwu_betr = wegfall_ueber.Verlaufseintrag.First();
-            var bwn_betr = ueber.Verlaufseintrag.First();
+            // A new BT_Verlauf from the fallback has to carry an empty list; an empty series
+            // yields null here, and the null checks that follow print 0,00 for it.
+            var bwu_betr = wegfall_ueber.Verlaufseintrag.FirstOrDefault();
+            var bwn_betr = ueber.Verlaufseintrag.FirstOrDefault();
 
             if (bwu_betr != null)
 				varInfo.VariablenListe.Add(new BT_DruckVarWert("TeilDynRente", (bwu_betr.Betrag ?? 0).ToString("N2")));
