@@ -48,11 +48,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if (produkt.Elementarprodukt.Count > 1)
             {
-                // Only this branch casts to LebenProdukt, so a non-Leben product with more than
-                // one elementary product would throw an InvalidCastException here. The main
-                // insurance is used below to tell GrundWeiterleitungVorabanfrage whether the
-                // current tariff is that main insurance.
-                var hauptVers = ((LebenProdukt)produkt).GetHauptVersicherung();
+                // Only a Leben product has a main insurance. For any other product it stays null.
+                // The main insurance is used below to tell GrundWeiterleitungVorabanfrage whether
+                // the current tariff is that main insurance.
+                var hauptVers = produkt is LebenProdukt ? ((LebenProdukt)produkt).GetHauptVersicherung() : null;
 
                 string risikopruefung;
                 string hinweis;
@@ -87,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // Set once a "B" or "Bp" tariff has been printed. It stays true for the rest
                     // of the loop, so an "R" or "Ra" tariff that comes after it is skipped. Tariff
-                    // "R"/"Ra" listed before "B" is not skipped and is printed on its own as well.
+                    // "R"/"Ra" listed before "B" or "Bp" is skipped as well.
                     bool letzterBisR = false;
                     foreach (BT_Elementarprodukt _eProd in produkt.Elementarprodukt)
                     {
@@ -108,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 tarif = tarif.Replace("Tarif ", "Tarife ") + "+" + ((BT_Produktbaustein)rProd).Bezeichnung;
                             }
                         }
-                        else if ((((BT_Produktbaustein)_eProd).Bezeichnung == "R" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Ra") && letzterBisR)
+                        else if ((((BT_Produktbaustein)_eProd).Bezeichnung == "R" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Ra") && (letzterBisR || produkt.Elementarprodukt.Any(_e => ((BT_Produktbaustein)_e).Bezeichnung == "B" || ((BT_Produktbaustein)_e).Bezeichnung == "Bp")))
                         {
                             // This rider was already named in the combined "B+R" heading, so
                             // printing it again would duplicate the section. Its surcharges,
