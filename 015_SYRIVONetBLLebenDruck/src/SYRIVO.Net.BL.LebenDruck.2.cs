@@ -761,7 +761,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 #endregion
                 #region Konventionelle Tarife, H-Block, Block 4
-                else if (_elem.IstKonventionell() && _elem.IstDynamischeUeberschussrente_H() && !_elem.IstVorteilsRente())
+                else if (_elem.IstKonventionell() && _elem.IstDynamischeUeberschussrente_H() && !_elem.IstVorteilsRente() && !_elem.HatInvestBonus())
                 {
                     #region Block 4
                     DruckInfoGruppen = new BT_DruckInfoGruppen("3_B1.7a")
@@ -1099,7 +1099,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     this.AnhaengenBausteinBT003_B1d(_prod);
 
                     //Block am Ende
-                    var block11t = new BT_DruckInfoGruppen("3_B1.11a") { VariantenNrInReport = 377, Abstand = BT_BausteinAbstand.ZeilePostDelete };
+                    var block11t = new BT_DruckInfoGruppen("3_B1.11a") { VariantenNrInReport = 387, Abstand = BT_BausteinAbstand.ZeilePostDelete };
                     var block11tBlockUnten = new BT_DruckInfoErweitert("BlockUnten") { ZusatzInfo = BT_BausteinZusatzInfo.ZeilePost };
                     block11tBlockUnten.AddDeleteZeile(0, 1);
                     block11t.AddGruppeelemente(block11tBlockUnten);
