@@ -384,12 +384,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			// Only when the stored monthly amount times the salary count no longer matches the new
 			// annual amount is the count recalculated. Example: 39000 a year with 3000 a month
 			// gives 13 salaries.
-			if (monatl * nJahr != anno)
+			if (monatl * nJahr != anno && monatl != 0)
 			{
 				anno = _person.Einkommen[0].Bruttojahreseinkommen;
 				monatl = _person.Einkommen[0].Bruttomonatseinkommen;
-				// A null monthly amount makes the quotient null; a zero monthly amount would throw
-				// on division.
+				// A null monthly amount makes the quotient null; a zero monthly amount is skipped
+				// above.
 				var nGehaelter = anno / monatl;
 				_person.SetAnzahlGehaelterImJahr(nGehaelter);
 			}
@@ -563,7 +563,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 				// The amount the employer share drops is moved to the employee share, and a rise
 				// is taken from it, keeping the total the same where possible. Example: employer
 				// 20, employee 20, new employer 30 gives employee 10.
-				eink.VermoegenswirksameLeistung.Arbeitnehmeranteil += eink.VermoegenswirksameLeistung.Arbeitgeberanteil - _vwlAG;
+				eink.VermoegenswirksameLeistung.Arbeitnehmeranteil += (eink.VermoegenswirksameLeistung.Arbeitgeberanteil ?? 0) - (_vwlAG ?? 0);
 				// Employee share never goes below zero, so the total can grow when the employer
 				// share rises past it.
 				if (eink.VermoegenswirksameLeistung.Arbeitnehmeranteil < 0) eink.VermoegenswirksameLeistung.Arbeitnehmeranteil = 0;
@@ -692,13 +692,6 @@ namespace SYRIVO.Net.BL.SteuerRechner
 					{
 						if (!eintragGefunden)
 							bruttoHoehe += eink.Bruttomonatseinkommen.Value;
-						if (avwlInBAV == decimal.Zero && vwlInBAV == decimal.Zero)
-						{
-							if (eink.VermoegenswirksameLeistung != null)
-								if (eink.VermoegenswirksameLeistung.Arbeitgeberanteil != null)
-									if (eink.VermoegenswirksameLeistung.NeuGewaehrt != true || avwlInBAV > decimal.Zero)
-										bruttoHoehe += eink.VermoegenswirksameLeistung.Arbeitgeberanteil.Value;
-						}
 					}
 					else if (eink.Bruttojahreseinkommen != null)
 					{
@@ -709,6 +702,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
 							else
 								bruttoHoehe += Math.Round(eink.Bruttojahreseinkommen.Value / 12, 2);
 						}
+					}
+					if (avwlInBAV == decimal.Zero && vwlInBAV == decimal.Zero)
+					{
+						if (eink.VermoegenswirksameLeistung != null)
+							if (eink.VermoegenswirksameLeistung.Arbeitgeberanteil != null)
+								if (eink.VermoegenswirksameLeistung.NeuGewaehrt != true || avwlInBAV > decimal.Zero)
+									bruttoHoehe += eink.VermoegenswirksameLeistung.Arbeitgeberanteil.Value;
 					}
 				}
 				else if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
