@@ -479,9 +479,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
             decimal anBeitrag;
             decimal agBeitrag;
 
-            // For a monthly view the monthly amounts are summed directly. Otherwise both tuple
-            // items are the yearly total of BeitragAnno divided by the frequency, so the two items
-            // are equal.
+            // For a monthly view the monthly amounts are summed directly. Otherwise the yearly
+            // totals of BeitragAnno and of the employer's BeitragAgAnno are divided by the
+            // frequency.
             if (zw == BT_ST_Zahlungsweise.Monatlich_8)
             {
                 anBeitrag = versorgungsBeitraege.Sum(btrg => btrg.Betrag ?? decimal.Zero);
@@ -490,7 +490,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             else
             {
                 anBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAnno()) / (decimal)zw.IntZahlweise();
-                agBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAnno()) / (decimal)zw.IntZahlweise();
+                agBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAgAnno()) / (decimal)zw.IntZahlweise();
             }
 
             return new Tuple<decimal, decimal>(anBeitrag, agBeitrag);
@@ -1074,9 +1074,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
             BT_Produkt ugProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse);
             BT_Produkt dkProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung);
             BT_Produkt psProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse);
-            // Both the ps and the ea lookups select the same Pensionskasse product, so one product
-            // can produce two entries under different legal forms.
-            BT_Produkt eaProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse);
+            // The ea lookup skips the Pensionskasse product already selected as ps, so one product
+            // produces at most one entry.
+            BT_Produkt eaProd = lebenProdukte.FirstOrDefault(_prod => _prod != psProd && _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse);
             BT_Produkt zkProd = lebenProdukte.FirstOrDefault(_prod => _prod.FirmenProdukt?.FirmenProduktAttribut.Contains(BT_ST_FirmenProduktAttribut.WertkontoBetriebsrente) == true);
             BT_Produkt basisProd = lebenProdukte.FirstOrDefault(_prod => _prod.IstBasisRente());
 
