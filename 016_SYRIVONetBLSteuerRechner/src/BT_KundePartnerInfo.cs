@@ -157,9 +157,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
       if (kind == null)
         throw new ArgumentNullException("kind", "interner Fehler: KundePartnerInfo.FuelleBipro benötigt gültiges BiPRO-Kind");
 
-      // Parsed without the person, so outside the tax and Riester analyses only "Kunde" can match;
+      // Outside the tax and Riester analyses the key is matched against the customer's list;
       // any other key yields null and the assignment is cleared.
-      BT_KundePartnerInfo info = BT_KundePartnerInfo.Create(zuordnung, analyseSteuer, analyseRiester);
+      BT_KundePartnerInfo info = BT_KundePartnerInfo.Create(zuordnung, analyseSteuer, analyseRiester, kunde as BT_Person);
 
       BT_SteuerlichesKind steuerlichesKind = kind.GetSteuerlichesKind();
       BT_SteuerlicheZuordnungKind dialogZuordnung = null;
