@@ -524,12 +524,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			Decimal brutto = person.SummeBruttoeinkommen(zw, termin.Year);
 			Int32 monate = 12 / zw.IntZahlweise();
 			// The bands are monthly amounts scaled by months per payment period. Inside a band the
-			// result is the larger of the previous band's maximum and brutto * monate * rate.
+			// result is the larger of the previous band's maximum and brutto * rate.
 			if (brutto <= (Decimal)(3250 * monate)) return Math.Floor(brutto * 0.34M);
-			else if (brutto <= (Decimal)(3700 * monate)) return Math.Floor(Math.Max((Decimal)(3250 * monate) * 0.34M, brutto * monate * 0.32M));
-			else if (brutto <= (Decimal)(4150 * monate)) return Math.Floor(Math.Max((Decimal)(3700 * monate) * 0.32M, brutto * monate * 0.30M));
-			else if (brutto <= (Decimal)(4600 * monate)) return Math.Floor(Math.Max((Decimal)(4150 * monate) * 0.3M, brutto * monate * 0.28M));
-			else if (brutto <= bbg) return Math.Floor(Math.Max((Decimal)(4600 * monate) * 0.28M, brutto * monate * 0.26M));
+			else if (brutto <= (Decimal)(3700 * monate)) return Math.Floor(Math.Max((Decimal)(3250 * monate) * 0.34M, brutto * 0.32M));
+			else if (brutto <= (Decimal)(4150 * monate)) return Math.Floor(Math.Max((Decimal)(3700 * monate) * 0.32M, brutto * 0.30M));
+			else if (brutto <= (Decimal)(4600 * monate)) return Math.Floor(Math.Max((Decimal)(4150 * monate) * 0.3M, brutto * 0.28M));
+			else if (brutto <= bbg) return Math.Floor(Math.Max((Decimal)(4600 * monate) * 0.28M, brutto * 0.26M));
 			else return Math.Floor(bbg * 0.26M);
 		}
 
@@ -947,7 +947,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 						case 2009: rentenWert = 27.20M; bezugsGroesse = 2520; break;
 						case 2008: rentenWert = 26.56M; bezugsGroesse = 2485; break;
 						case 2007: rentenWert = 26.27M; bezugsGroesse = 2450; break;
-						case 2006: rentenWert = 26.13M; bezugsGroesse = 2540; break;
+						case 2006: rentenWert = 26.13M; bezugsGroesse = 2450; break;
 						case 2005: rentenWert = 26.13M; bezugsGroesse = 2415; break;
 					}
 				}
