@@ -148,12 +148,10 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             beginnJahr = mtwBeitraege.First().Termin.Year;
                         }
 
-                        if (endeJahr.HasValue && endeJahr.Value <= mtwBeitraege.First().Termin.Year)
+                        if (!endeJahr.HasValue || endeJahr.Value < mtwBeitraege.Last().Termin.Year)
                         {
-                            continue;
+                            endeJahr = mtwBeitraege.Last().Termin.Year;
                         }
-
-                        endeJahr = mtwBeitraege.Last().Termin.Year;
                     }
                 }
             }
