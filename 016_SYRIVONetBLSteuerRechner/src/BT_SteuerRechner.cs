@@ -385,9 +385,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         }
                         if (steuerNeuBerechnen && produktStartJahr.HasValue && produktEndJahr.HasValue)
                         {
-                            this.BerechneSteuerUndSozVers(person, nettoVerlauf, steuerTermin, produktStartJahr.Value, produktEndJahr.Value, zahlungsweise, false);
-                            // Tax was already recalculated for the product years with the spouse
-                            // flag false, so the general recalculation below is skipped.
+                            this.BerechneSteuerUndSozVers(person, nettoVerlauf, steuerTermin, produktStartJahr.Value, produktEndJahr.Value, zahlungsweise, istPartner);
+                            // Tax was already recalculated for the product years with the person's
+                            // spouse flag, so the general recalculation below is skipped.
                             bereitsBerechnet = true;
                         }
                     }
