@@ -234,6 +234,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             #region Elementarprodukt (Art der Finanzierung) ermitteln
             // When several basic-pension annuities exist, the last one wins. The financing type is
             // kept from an earlier one if the later one has none.
+            elementarProdukt = null;
+            finanzierungsartBasisRente = null;
             foreach (BT_Rente rente in lebenProdukt.Elementarprodukt.OfType<BT_Rente>())
             {
                 // Null entries in the product list are skipped.
@@ -689,9 +691,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // AnalyseDaten der nicht steuerfinanzierten Analyse retten
             BT_AnalyseDaten backupAnalyseNichtSteuer = AnalyseDaten;
             // The clone is taken before any trial run, because the later restore must not see data
-            // overwritten by the iteration. If AnalyseDaten is null here, this line throws a
-            // NullReferenceException before the null check further down.
-            BT_AnalyseDaten backupAnalyse = backupAnalyseNichtSteuer.Clone() as BT_AnalyseDaten;
+            // overwritten by the iteration. If AnalyseDaten is null here, no clone is taken and the
+            // null check further down reports it.
+            BT_AnalyseDaten backupAnalyse = backupAnalyseNichtSteuer == null ? null : backupAnalyseNichtSteuer.Clone() as BT_AnalyseDaten;
 
             // Minimal- und Maximalbeitrag auf die gewünschte Zahlweise hochrechnen
             decimal minBasisBeitrag = new decimal(10);
@@ -709,6 +711,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.NettobeitragGemaess_2).
                                                                ToList();
 
+            int zaehler = 1;
+
+            decimal xKV = 0;
+            decimal deltaX = 0;
+
+            try
+            {
             BT_DMErweiterungenAnalysePartnerDaten.BelegeNettoBeitragsVerlauf(lebenProdukt, minBasisBeitrag);
             // The first bracket point runs with berechnungOhneProdukt = true, so the comparison
             // history without the product is built once. Later runs reuse it with false.
@@ -727,11 +736,6 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente));
 
             decimal deltaBeitrag = steuerSparBeitragMax - beitragBasisRenteBeitragMax;
-
-            int zaehler = 1;
-
-            decimal xKV = 0;
-            decimal deltaX = 0;
 
             do
             {
@@ -780,6 +784,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 zaehler++;
             }
             while ((deltaX * deltaX > new decimal(0.01)) && zaehler < 10); // Genauigkeitsgrenze, Abbruchschritte
+            }
+            finally
+            {
 
 
             // Restauration der steuerfinanzierten Versorgung
@@ -787,6 +794,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (verlaufAlt.Any())
             {
                 lebenProdukt.Verlauf.AddRange(verlaufAlt);
+            }
+            AnalyseDaten = backupAnalyse;
             }
 
             BT_NettoVerlauf analyseVerlauf = backupAnalyseNichtSteuer.GetNettoVerlaufOhneVersorgung(); // Verlauf mit allen Nettoeinkommen (RentenArtBasisrente) ohne Basis-Renten-Produkt
@@ -857,7 +866,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             if (verlaufseintrag.Jahr == null)
             {
-                throw new ArgumentException("person", "interner Fehler: BasisRechner.CalcSteuerAusSteuersatz(..) benötigt BiPRO-Verlaufseintrag mit gültigem Jahr");
+                throw new ArgumentException("interner Fehler: BasisRechner.CalcSteuerAusSteuersatz(..) benötigt BiPRO-Verlaufseintrag mit gültigem Jahr", "verlaufseintrag");
             }
             int steuerJahr = (int)verlaufseintrag.Jahr;
             // Capped at the maximum deductible amount for the person and partner, then reduced to
