@@ -77,10 +77,10 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
         public static decimal GeringfuegigBeschaeftigtGrenze(int _monat, int _jahr, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Monatlich_8) {
             // IntZahlweise must not be 0 here, or the division throws. A yearly view multiplies
-            // the monthly limit by 12, for example 450 becomes 5400 from 2012 on.
+            // the monthly limit by 12, for example 450 becomes 5400 from 2013 on.
             int nPeriodentyp = 12 / BT_DatenAllgemein.IntZahlweise(_zw);
             int nWert = BT_DatenAllgemein.ZeitWert(_monat, _jahr);
-            if (nWert >= BT_DatenAllgemein.ZeitWert(1, 2012)) {
+            if (nWert >= BT_DatenAllgemein.ZeitWert(1, 2013)) {
                 return 450 * nPeriodentyp;
             } else if (nWert >= BT_DatenAllgemein.ZeitWert(4, 2003)) {
                 return 400 * nPeriodentyp;
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             int[] werte = new int[] {
                 0, 0, 1, 2, 4, 5, 7, 8, 9, 10,
                 12, 13, 14, 15, 16, 16, 18, 18, 19, 20,
-                21, 22, 23, 24, 25, 23, 27, 28, 29, 30,
+                21, 22, 23, 24, 25, 26, 27, 28, 29, 30,
                 30, 31, 32, 33, 34, 35, 35, 36, 37, 38,
                 39, 39, 40, 41, 41, 42, 43, 43, 44, 45,
                 45, 46, 46, 47, 48, 48, 49, 49, 50, 50
@@ -1226,7 +1226,10 @@ namespace SYRIVO.Net.BL.SteuerRechner {
         /// </summary>
         public static long StartReichensteuer(int jahr) {
             // in EUR
-            if (jahr >= 2016) {
+            if (jahr >= 2017) {
+                return 256304;
+            }
+            else if (jahr == 2016) {
                 return 254447;
             }
             else if (jahr >= 2010) {
