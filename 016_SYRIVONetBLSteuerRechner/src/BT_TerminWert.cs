@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 					x.Termin = x.Termin.AddYears(1);
 				}
 
-				while (termin < x.Termin.AddYears(-1))
+				while (termin <= x.Termin.AddYears(-1))
 				{
 					x.Termin = x.Termin.AddYears(-1);
 				}
