@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -250,11 +251,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             get
             {
-                // Parsing uses the current culture. The stored fractions use a decimal comma, so
-                // "0,011" becomes 1.1 percent only where comma is the decimal separator.
+                // The stored fractions use a decimal comma, so parsing uses a comma as decimal
+                // separator in every culture and "0,011" becomes 1.1 percent.
                 var teile = Schluessel.Split('#');
                 decimal zBeitrag;
-                if (teile.Length > 1 && decimal.TryParse(teile[1], out zBeitrag))
+                if (teile.Length > 1 && decimal.TryParse(teile[1], NumberStyles.AllowDecimalPoint, new NumberFormatInfo { NumberDecimalSeparator = "," }, out zBeitrag))
                 {
                     // Stored as a fraction, returned in percent. Example: 0,0128 * 100 = 1.28.
                     return zBeitrag*100;
