@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 temp += 60;
             }
 
-            return (temp / zahlweise);
+            return (zahlweise == 0 ? 0 : temp / zahlweise);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 return 0;
             }
 
-            decimal eigenBeitrag = Math.Round(temp / zahlweise, 2);
+            decimal eigenBeitrag = zahlweise == 0 ? 0 : Math.Round(temp / zahlweise, 2);
             // Clamped between the minimum own contribution and the maximum. A null partner is
             // passed, so the 60 spouse amount is never part of this upper limit.
             return Math.Max(Math.Min(eigenBeitrag, GesBeitragFuerMaxSteuer(_jahr, _zw, null)), MinEigenBeitrag(_zw));
