@@ -300,11 +300,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
             var istZalrorix = person.GesetzlicheKrankenversicherung.GesetzlichVersichert;
             var istZalrorixPflicht = person.GesetzlicheKrankenversicherung.Pflichtig;
             var istFamilienversichert = person.GesetzlicheKrankenversicherung.Familienversichert;
-            // All four flags must be equal, with null equal only to null. For example,
+            // The three insurance flags must be equal, with null equal only to null. Beamter is
+            // compared only for non-statutory items. For example,
             // GesetzlichVersichert false with Beamter true matches only BeihilfeItem.
             bool? istBeamter = person.IstBeamter();
             return BT_KVInfo.Alle(auspraegung).FirstOrDefault(x =>
-                x.Zalrorix == istZalrorix && x.ZalrorixPflicht == istZalrorixPflicht && x.ZalrorixFamilienversichert == istFamilienversichert && x.Beamter == istBeamter);
+                x.Zalrorix == istZalrorix && x.ZalrorixPflicht == istZalrorixPflicht && x.ZalrorixFamilienversichert == istFamilienversichert && (x.Zalrorix == true || x.Beamter == istBeamter));
         }
 
         /// <summary>
