@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.ZentatorFortsetzen
 
             var buttonZentatorFortsetzen = BT_ZentatorEfiFactory.ButtonZentatorFortsetzen;
             // The continue button's Enabled flag depends on whether a case has been loaded.
-            if (FallGeladen)
+            if (!FallGeladen)
             {
                 buttonZentatorFortsetzen.RemoveKennzeichen(BT_Kennzeichen.Enabled);
             }
@@ -119,8 +119,8 @@ namespace SYRIVO.Net.BL.ZentatorFortsetzen
                         }
                     }
 
-                    // If decoding, unpacking or parsing throws, this group is skipped and the
-                    // state from before the upload stays as it was.
+                    // If decoding, unpacking or parsing throws, an error message is set and the
+                    // rest of the state from before the upload stays as it was.
                     try
                     {
                         if (GeladeneEingabeDateiTyp == DateiTyp.CALNEDEX)
@@ -136,6 +136,7 @@ namespace SYRIVO.Net.BL.ZentatorFortsetzen
                     }
                     catch (Exception)
                     {
+                        fehlermeldung = "Die Datei konnte nicht geladen werden";
                         continue;
                     }
                 }
