@@ -51,9 +51,8 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Haftpflicht
                }
                foreach (var wagnis in hpDeckung.GetVersicherteWagnisse())
                {
-                    // The risk type is taken from the first risk of the coverage, not from the one
-                    // being looped over.
-                    if (GetHaftpflichtWagnis(wagnis.AktivitaetID).Tierhalter != null && GetHaftpflichtWagnisArt() == BT_EnumWagnisartBasis.HundMengeneinheitAnzahl_3001)
+                    // The risk type is taken from the risk being looped over.
+                    if (GetHaftpflichtWagnis(wagnis.AktivitaetID).Tierhalter != null && GetHaftpflichtWagnis(wagnis.AktivitaetID).Wagnisart == BT_EnumWagnisartBasis.HundMengeneinheitAnzahl_3001)
                     {
                          return true;
                     }
@@ -95,8 +94,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Haftpflicht
           }
 
           /// <summary>
-          /// Null when there is no policyholder as a person; a person without a household makes the
-          /// property access throw.
+          /// Null when there is no policyholder as a person or the person has no household.
           /// </summary>
           public BT_EnumHaushaltsartBasis GetHaushaltsgröße()
           {
@@ -104,7 +102,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Haftpflicht
                if (VN != null)
                {
                     BT_Haushalt haushalt = VN.Haushalt;
-                    return haushalt.Haushaltsart;
+                    return haushalt?.Haushaltsart;
                }
                return null;
           }
