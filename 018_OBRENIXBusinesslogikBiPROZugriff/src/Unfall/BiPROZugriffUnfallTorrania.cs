@@ -27,8 +27,8 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
         public BiPROZugriffUnfallTorrania(BT_SUHVersicherung produktDaten, IBiPROZugriffTAA taaZugriff, BT_Verkaufsprodukt verkaufsprodukt, IBiPROZugriffVersichertePerson versichertePersonZugriff) : base(produktDaten, taaZugriff, verkaufsprodukt)
         {
             VersichertePersonZugriff = versichertePersonZugriff;
-            // The question block is read once here, so an answer added later with
-            // AddPsychischeErkrankung is not seen by this instance.
+            // The question block is read once here; if none is found, a later
+            // AddPsychischeErkrankung supplies it to this instance.
             BT_Partner v = taaZugriff.GetVersicherungsnehmerAlsPerson();
             if (v != null)
             {
@@ -170,7 +170,11 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
 
             var vn = vpZugriff.TaaZugriff.GetVersicherungsnehmerAlsPerson() as BT_Partner;
             if (vn != null)
+            {
                 vn.ZusaetzlichePartnerdaten.Add(antragsdatenUnfall);
+                if (PsychischeErkrankungUnfall == null)
+                    PsychischeErkrankungUnfall = fragenkomplex;
+            }
         }
 
         public bool? GetPsychischeErkrankung()
@@ -194,7 +198,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
         }
 
         /// <summary>
-        /// Throws when no question block was found in the constructor. Nothing is written when the
+        /// Throws when no question block was found in the constructor or added since. Nothing is written when the
         /// block has no yes/no question.
         /// </summary>
         public void SetPsychischeErkrankung(bool? psychischErkrankt)
