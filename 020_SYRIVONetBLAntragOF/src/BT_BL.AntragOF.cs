@@ -221,14 +221,14 @@ namespace SYRIVO.Net.BL.AntragOF
             {
                 Schluessel = "GruppenvertragMitgliedsnummer",
                 AnzeigeText = "Mitgliedsnummer (falls Verband)",
-            };
+            }.AddTo(_grAS, _p, GetWertPersonObj);
 
             new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "GruppenvertragspartnerBeziehung",
                 AuswahlListe = BT_Auswahllisten.GruppenvertragspartnerStatus,
                 PflichtFeld = true,
-                AnzeigeText = "Mitgliedsnummer (falls Verband)",
+                AnzeigeText = "Beziehung zum Gruppenvertragspartner",
             }.AddTo(_grAS, _p, GetWertPersonObj);
 
             return _erg;
