@@ -62,10 +62,12 @@ namespace SYRIVO.Net.BL.AntragOF
                     else
                     {
                         // When the policyholder is not the account holder, a separate person with
-                        // the fixed ID "Beitragszahler" is added and the payer points at it. Each
-                        // "no" adds another such person, so entering "no" twice leaves two entries
-                        // with the same ID.
-                        Antrag.Partner.Add(new BT_Person { PartnerID = "Beitragszahler" });
+                        // the fixed ID "Beitragszahler" is added if none exists yet, and the payer
+                        // points at it.
+                        if (!Antrag.Partner.OfType<BT_Person>().Any(p => p.PartnerID == "Beitragszahler"))
+                        {
+                            Antrag.Partner.Add(new BT_Person { PartnerID = "Beitragszahler" });
+                        }
                         if (Antrag.Beitragszahler == null)
                         {
                             Antrag.Beitragszahler = new BT_Beitragszahler { PartnerID = "Beitragszahler" };
