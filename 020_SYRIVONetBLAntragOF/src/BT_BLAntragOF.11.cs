@@ -153,8 +153,8 @@ namespace SYRIVO.Net.BL.AntragOF
         }
 
         /// <summary>
-        /// Unlike the other wrappers, null is rejected here too. The passed object is only
-        /// type-checked: every insured child is linked to the policyholder, not to the argument.
+        /// Unlike the other wrappers, null is rejected here too. Every insured child is linked to
+        /// the passed adult.
         /// </summary>
         public void SetWertIstErziehungsberechtigtObj(BT_ErfassungsfeldInfo _erfassungsfeldinfo, object _erwachsen)
         {
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.AntragOF
             var alleKinder = GetVersichertePersonen().Where(vp => vp.IstKind(Antrag));
             foreach (var kind in alleKinder)
             {
-                AllgemeinOF.SetWertIstErziehungsberechtigt(_erfassungsfeldinfo, Antrag.GetVersicherungsnehmerAlsPerson(), kind);
+                AllgemeinOF.SetWertIstErziehungsberechtigt(_erfassungsfeldinfo, erz, kind);
             }
         }
 
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 Log4BT.Fehler(BT_LogBereich.XPath, ex, "setWertPerson benötigt BT_Partner");
                 throw ex;
             }
-            BT_BasisOF.SetWertPerson(_info, tmpPartner);
+            SetWertPerson(_info, tmpPartner);
         }
 
         /// <summary>
