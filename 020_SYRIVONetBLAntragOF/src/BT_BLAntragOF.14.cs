@@ -512,7 +512,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             // With wertNichtVorbelegt set, a saved answer that is not one of the
                             // offered values is appended to the list and selected. Example: values
                             // A and B with saved answer C give the list A, B, C with C selected.
-                            if (frage.AntwortWertelisteMitID.WertMitID.Count > 0)
+                            if (frage.AntwortWertelisteMitID != null && frage.AntwortWertelisteMitID.WertMitID.Count > 0)
                             {
                                 bool found = false;
                                 foreach (BT_AuswahlEintrag<String> wert in auswahlWerte)
@@ -661,9 +661,8 @@ namespace SYRIVO.Net.BL.AntragOF
                         fende.Wert = frage.AntwortZeitraum.Bis_DateTime.Value;
                     }
                 }
-                // This runs after the lock step. A locked period that is not optional therefore
-                // becomes mandatory again.
-                if (frage.Optional == null || frage.Optional == false)
+                // This runs after the lock step, so a locked period is not made mandatory.
+                if ((frage.Optional == null || frage.Optional == false) && (_felderNieSperren || (_frage.LiefereTechnischeInfo("NurAnzeige") == null && _frage.LiefereTechnischeInfo("Sperren") == null)))
                 {
                     fbeginn.PflichtFeld = true;
                     fende.PflichtFeld = true;
