@@ -58,11 +58,12 @@ namespace SYRIVO.Net.BL.AntragOF
                     if (_fragenKomplexListe == null || (_zuordnung_neu != "" && _zuordnung_neu != _zuordnung))
                     {
                         //noch ist keine Person-Instanz ausgewählt, unklar an welche Person die Antwort adressiert werden soll
-                        String _zuordnung_neu_temp = _zuordnung.Replace("VP", "");
+                        _fragenKomplexListe = null;
+                        String _zuordnung_neu_temp = _zuordnung.Replace("VP", "").TrimStart('-');
                         List<BT_Person> personen = GetVersichertePersonen();
                         // The key is expected to hold "VP" plus a one-based person number, e.g.
-                        // "VP-2" gives "-2" here. If the remainder is not numeric, Convert.ToInt32
-                        // throws. A number beyond the person count leaves the list unchanged.
+                        // "VP-2" gives "2" here. If the remainder is not numeric, Convert.ToInt32
+                        // throws. A number beyond the person count leaves no list.
                         if (personen.Count > (Convert.ToInt32(_zuordnung_neu_temp) - 1))
                         {
                             BT_Partner partner = (personen[Convert.ToInt32(_zuordnung_neu_temp) - 1]);
