@@ -499,7 +499,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                 if (liste.Count > 0)
                 {
-                    return SuchenGliederungspunktInGliederungspunkt(ref _gliederungspunkt, liste, _text);
+                    return SuchenGliederungspunktInGliederungspunkt(ref ergebnisGp, liste, _text);
                 }
                 else
                 {
