@@ -609,11 +609,11 @@ namespace SYRIVO.Net.BL.AntragOF
                         this.Antrag.ZusaetzlicheGeschaeftsvorgangDaten = new BT_List<BT_ZusaetzlicheGeschaeftsvorgangDaten>();
                     }
 
-                    // OfType never returns null, so this null check never fires; when the list
-                    // holds no BT_TechnischeDaten entry, First() below throws.
+                    // When the list holds no BT_TechnischeDaten entry, one is added so that
+                    // First() below finds it.
                     var lTechnischeDatenListe = this.Antrag.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_TechnischeDaten>();
                     //Er erstellt die TechnischeDaten bei BV => diese werden für den BV-Druck benötigt, am Drucksack kommt leider nichts an, da es erst jetzt erstellt wird
-                    if (lTechnischeDatenListe == null)
+                    if (!lTechnischeDatenListe.Any())
                     {
                         this.Antrag.ZusaetzlicheGeschaeftsvorgangDaten.Add(new BT_TechnischeDaten());
                         lTechnischeDatenListe = this.Antrag.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_TechnischeDaten>();
