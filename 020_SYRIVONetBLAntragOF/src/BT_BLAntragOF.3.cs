@@ -90,8 +90,8 @@ namespace SYRIVO.Net.BL.AntragOF
                     try
                     {
                         // Only the signature XML path is handed over; the files are deleted only
-                        // after a successful send, so after a failure both renamed files stay in
-                        // the folder.
+                        // after a successful send, and after a failure both files get their
+                        // original names back.
                         basis.AntragSenden(destSss, false);
                         File.Delete(destSss);
                         File.Delete(dest);
@@ -102,6 +102,8 @@ namespace SYRIVO.Net.BL.AntragOF
                     }
                     catch(Exception ex)
                     {
+                        File.Move(dest, antragPdfDatei);
+                        File.Move(destSss, antragSssDatei);
                         Meldungen.Add(new BT_MeldungsFactory().GetBT_Meldung(
                             BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Anwendungsfehler,
                             "Technischer Fehler beim Antragsversand: " + ex.Message));
