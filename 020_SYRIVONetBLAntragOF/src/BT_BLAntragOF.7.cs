@@ -407,7 +407,7 @@ namespace SYRIVO.Net.BL.AntragOF
             switch (_erfassungsfeldInfo.Schluessel)
             {
                 case "Gruppenvertragspartner":
-                    if (partner.Gruppenvertragspartner.ID != null)
+                    if (partner.Gruppenvertragspartner != null && partner.Gruppenvertragspartner.ID != null)
                     {
                         // For the "other" partner entry, the free-text name is shown instead of
                         // the enum value.
