@@ -449,11 +449,11 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     case "TabelleIBAN":
                         BT_ErfassungsfeldInfo eZeileIban = kindEfi.KindInfos.FirstOrDefault(efiKind => efiKind.Schluessel == "ZeileIBAN");
-                        // A missing IBAN row ends processing of the whole bank group with return,
-                        // not break, so any later children are skipped.
+                        // A missing IBAN row skips only this table, so any later children are
+                        // still processed.
                         if (eZeileIban == null)
                         {
-                            return;
+                            break;
                         }
                         foreach (BT_ErfassungsfeldInfo kindkindEfi in eZeileIban.KindInfos)
                         {
@@ -462,10 +462,10 @@ namespace SYRIVO.Net.BL.AntragOF
                         break;
                     case "TabelleKontonummerBankleitzahl":
                         BT_ErfassungsfeldInfo eZeileKontonummer = kindEfi.KindInfos.FirstOrDefault(efiKind => efiKind.Schluessel == "ZeileKontonummerBankleitzahl");
-                        // Same as the IBAN table: a missing row stops all remaining bank children.
+                        // Same as the IBAN table: a missing row skips only this table.
                         if (eZeileKontonummer == null)
                         {
-                            return;
+                            break;
                         }
                         foreach (BT_ErfassungsfeldInfo kindkindEfi in eZeileKontonummer.KindInfos)
                         {
