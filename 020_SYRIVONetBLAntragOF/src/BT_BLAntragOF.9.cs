@@ -129,12 +129,12 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             AllgemeinOF.SetWertBankverbindung(e2, bankverbindung);
 
-                            if (TAA != null)
+                            if (TAA != null && TAA.GetBeitragszahler() != null)
                             {
                                 // The account is written back to the payer after every child
                                 // field, so the payer always holds the same object the fields were
-                                // written into. TAA is checked, but GetBeitragszahler() is not, so
-                                // a missing payer here would throw.
+                                // written into. Both TAA and the payer are checked before the
+                                // write-back.
                                 TAA.GetBeitragszahler().SetBankverbindung(bankverbindung);
                             }
                         }
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             AllgemeinOF.SetWertBankverbindung(e2, bankverbindung);
 
-                            if (TAA != null)
+                            if (TAA != null && TAA.GetBeitragszahler() != null)
                             {
                                 TAA.GetBeitragszahler().SetBankverbindung(bankverbindung);
                             }
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         AllgemeinOF.SetWertBankverbindung(e, bankverbindung);
 
-                        if (TAA != null)
+                        if (TAA != null && TAA.GetBeitragszahler() != null)
                         {
                             TAA.GetBeitragszahler().SetBankverbindung(bankverbindung);
                         }
