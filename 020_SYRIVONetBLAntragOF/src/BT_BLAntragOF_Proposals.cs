@@ -318,9 +318,9 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         if (!uBe && !istbav)
                         {
-                            // GetVersicherungsnehmer() is dereferenced without a null check here,
-                            // unlike the telephone and e-mail cases.
-                            BT_List<BT_Partneranschrift> lp = _antrag.GetVersicherungsnehmer().Anschrift;
+                            // Without a policyholder there is no address to take the place from.
+                            BT_Partner vnOrt = _antrag.GetVersicherungsnehmer();
+                            BT_List<BT_Partneranschrift> lp = vnOrt != null ? vnOrt.Anschrift : null;
                             if (lp != null && lp.Count > 0)
                             {
                                 // Writes to this.Antrag and not to _antrag. The place returned
@@ -338,9 +338,10 @@ namespace SYRIVO.Net.BL.AntragOF
                 #region Vertrauenskaufminn
                 case "FGNameVertrauenskaufmann":
                     {
-                        // These three cases take the first agent and its branch data without null
-                        // checks. They return only when a first slip exists, else null.
-                        BT_Antragsbegleitschein ab = _antrag.Vermittler.FirstOrDefault().Niederlassungsdaten.Antragsbegleitschein.FirstOrDefault();
+                        // These three cases take the first agent and its branch data. They return
+                        // only when a first slip exists, else null.
+                        BT_Vermittler vm = _antrag.Vermittler.FirstOrDefault();
+                        BT_Antragsbegleitschein ab = (vm != null && vm.Niederlassungsdaten != null) ? vm.Niederlassungsdaten.Antragsbegleitschein.FirstOrDefault() : null;
                         if (ab != null)
                         {
                             return ab.Name;
@@ -350,7 +351,8 @@ namespace SYRIVO.Net.BL.AntragOF
 
                 case "FGVertrauenskaufmannGPNummer":
                     {
-                    BT_Antragsbegleitschein ab = _antrag.Vermittler.FirstOrDefault().Niederlassungsdaten.Antragsbegleitschein.FirstOrDefault();
+                    BT_Vermittler vm = _antrag.Vermittler.FirstOrDefault();
+                    BT_Antragsbegleitschein ab = (vm != null && vm.Niederlassungsdaten != null) ? vm.Niederlassungsdaten.Antragsbegleitschein.FirstOrDefault() : null;
                     if (ab != null)
                     {
                         return ab.GPNummer;
@@ -360,7 +362,8 @@ namespace SYRIVO.Net.BL.AntragOF
 
                 case "FGVertrauenskaufmannProvisionssatz":
                     {
-                        BT_Antragsbegleitschein ab = _antrag.Vermittler.FirstOrDefault().Niederlassungsdaten.Antragsbegleitschein.FirstOrDefault();
+                        BT_Vermittler vm = _antrag.Vermittler.FirstOrDefault();
+                        BT_Antragsbegleitschein ab = (vm != null && vm.Niederlassungsdaten != null) ? vm.Niederlassungsdaten.Antragsbegleitschein.FirstOrDefault() : null;
                         if (ab != null)
                         {
                             return ab.Provisionssatz;
