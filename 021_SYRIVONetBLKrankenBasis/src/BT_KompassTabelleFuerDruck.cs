@@ -200,9 +200,16 @@ namespace SYRIVO.Net.BL.KrankenBasis
       Dictionary<BT_KompassTabelleZugriffEnum, string> werteDictonary = new Dictionary<BT_KompassTabelleZugriffEnum, string>();
 
       string technischeDaten = TechnischeDaten.GetWertZuSchluessel("KompassTabelleFuerDruck");
-      // With no stored table, WerteListe stays empty and an empty dictionary is returned.
+      // With no stored table, WerteListe is reset to "0" for every field and an empty dictionary
+      // is returned.
       if (string.IsNullOrEmpty(technischeDaten))
+      {
+        foreach (BT_KompassTabelleZugriffEnum enumWert in EnumListe)
+        {
+          WerteListe.Add("0");
+        }
         return werteDictonary;
+      }
       
 
       // Values must not contain ';'. A heading with one would split into two entries and shift
