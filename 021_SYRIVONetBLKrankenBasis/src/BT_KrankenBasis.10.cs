@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                             if (p.HatTop3() || p.HatTop3Plus())
                                 tarifNamen.Add("TOP3/TOP3+");
 
-                            if (p.HatTop6() || p.HatTop3Plus())
+                            if (p.HatTop6() || p.HatTop6Plus())
                                 tarifNamen.Add("TOP6/TOP6+");
 
                             if (p.HatHAT6())
@@ -442,10 +442,10 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 decimal bruttoeinkommenMonat = einkommen.Bruttomonatseinkommen.HasValue ? einkommen.Bruttomonatseinkommen.Value : 0;
                 decimal nettoEinkommenMonat = einkommen.Nettomonatseinkommen.HasValue ? einkommen.Nettomonatseinkommen.Value : 0;
 
-                // Gross income counts only up to the yearly health insurance contribution ceiling
+                // Gross income counts only up to the monthly health insurance contribution ceiling
                 // before the 70 percent is taken. Example: gross 3000 below the ceiling gives
                 // 2100. Net 2500 gives 2250, so 2100 is the lower value used further on.
-                decimal bruttoeinkommenMonat70 = Math.Min(bruttoeinkommenMonat, bbgKV) * 0.7M;
+                decimal bruttoeinkommenMonat70 = Math.Min(bruttoeinkommenMonat, bbgKV / 12) * 0.7M;
                 werte.Add(BT_VersorgungsLueckeEnum.BruttoeinkommenMonat.ToString(), bruttoeinkommenMonat);
                 werte.Add(BT_VersorgungsLueckeEnum.BruttoeinkommenMonat70.ToString(), bruttoeinkommenMonat70);
                 werte.Add(BT_VersorgungsLueckeEnum.NettoeinkommenMonat90.ToString(), nettoEinkommenMonat * 0.9M);
