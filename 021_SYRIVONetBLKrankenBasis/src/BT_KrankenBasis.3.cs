@@ -329,12 +329,20 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                             _pk.Kondition[0].ArtID == BT_EnumKonditionErweitert.Klausel)
                                         {
                                             var _kond = _pk.Kondition[0];
+                                            String _klausel = _kond.Grund;
+                                            // The text from the last "(" onward is cut off. The
+                                            // space before it stays, so "Knie (links)" becomes
+                                            // "Knie ".
+                                            if (_klausel.Contains("("))
+                                            {
+                                                _klausel = _klausel.Remove(_klausel.LastIndexOf("("));
+                                            }
                                             // An existing entry with the same reason is taken out
                                             // and its tariffs are carried over. For example, "T1"
                                             // becomes "T1, T2" and the entry is re-added.
-                                            if (_dict.TryGetValue(_kond.Grund, out _tarifIds))
+                                            if (_dict.TryGetValue(_klausel, out _tarifIds))
                                             {
-                                                _dict.Remove(_kond.Grund);
+                                                _dict.Remove(_klausel);
                                             }
                                             if (!String.IsNullOrWhiteSpace(_tarifIds))
                                             {
@@ -349,15 +357,6 @@ namespace SYRIVO.Net.BL.KrankenBasis
 
                                             _tarifIds = _tarifIds + (_tarif1 != null ?
                                                    (TarifIdFuerAusgabe(KV_TarifID(_tarif1.TarifID)) ?? "") : "");
-
-                                            String _klausel = _kond.Grund;
-                                            // The text from the last "(" onward is cut off. The
-                                            // space before it stays, so "Knie (links)" becomes
-                                            // "Knie ".
-                                            if (_klausel.Contains("("))
-                                            {
-                                                _klausel = _klausel.Remove(_klausel.LastIndexOf("("));
-                                            }
 
                                             String _gesKlausel = "";
                                             Boolean _remove = false;
