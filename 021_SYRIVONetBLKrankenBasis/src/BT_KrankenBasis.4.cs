@@ -76,6 +76,11 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 }
                                 else
                                 {
+                                    if (rueckgabe.Length > 0)
+                                    {
+                                        rueckgabe += "\n ";
+                                    }
+
                                     hinweistext = "Ein Heil- und Kostenplan wegen Zahanangaben nachzureichen";
                                 }
                                 rueckgabe += hinweistext;
@@ -259,11 +264,9 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                     // Kondition herausschmeissen (wegen doppelter Anzeige im Feld Zahnangaben
                                     ergebnisKA.Kondition.Remove(klausel);
                                     
-                                    ergebnisKA.Hinweis = "Hinweis ----- Test KV157";
                                     BT_Unterlage u = new BT_Unterlage();
                                     u.Grund = new BT_List<string>();
                                     u.Grund.Add(klausel.Grund);
-                                    u.Hinweis = "Unterlage ------ Test Unterlage KV157";
                                     u.KlassifizierungGrund = klausel.KlassifizierungGrund;
                                     // This name is what HeilUndKostenplan searches for, so both
                                     // must stay the same.
