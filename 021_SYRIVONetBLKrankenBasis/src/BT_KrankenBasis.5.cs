@@ -223,7 +223,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
             
             // When any health product already carries a payment mode, the new product takes the
             // mode of the first health product in the first sales product.
-            if (this.TAA.Verkaufsprodukt.FirstOrDefault(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Count() > 0 && _vp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.GewuenschteZahlungsweise != null)) != null)
+            if (this.TAA.Verkaufsprodukt.FirstOrDefault(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Count() > 0 && _vp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.GewuenschteZahlungsweise != null)) != null
+                && this.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().Any())
             {
                 krankenprodukt.GewuenschteZahlungsweise = this.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault().GewuenschteZahlungsweise;
             }
@@ -285,7 +286,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                                 {
                                                     Konzerngesellschaft = BT_ST_Konzerngesellschaft.ZendelioVersicherungsAG
                                                 };
-            if (this.TAA.Verkaufsprodukt.FirstOrDefault(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Count() > 0 && _vp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.GewuenschteZahlungsweise != null)) != null)
+            if (this.TAA.Verkaufsprodukt.FirstOrDefault(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Count() > 0 && _vp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.GewuenschteZahlungsweise != null)) != null
+                && this.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().Any())
             {
                 krankenprodukt.GewuenschteZahlungsweise = this.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault().GewuenschteZahlungsweise;
             }
@@ -357,7 +359,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
         {
             get
             {
-                return DateTime.Parse("31.12.2017");
+                return new DateTime(2017, 12, 31);
             }
         }
 
