@@ -625,7 +625,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
 					}
 					else
 					{
-						text += string.Format(" VP{0}", _idx);
+						text += string.Format(" VP{0}", _idx + 1);
 					}
 				}
 				if (_gebDat)
