@@ -286,9 +286,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
             // Annual gap is twelve times the monthly gap. Example: a monthly gap of 500 gives 6000
             // per year, and a duration of 3 gives a capital need of 18000.
             myJahresLuecke = myLeistung == null ? null : (decimal?)(myLeistung.Value * myMonateProJahr);
-            // Dereferences GetAnalysePartnerDaten() and PflegeBedarfDaten without a null check, so
-            // both must be set before calling.
-            myDauer = _pers.GetAnalysePartnerDaten().PflegeBedarfDaten.DauerPflegebeduerftigkeit == null ? null : (decimal?)_pers.GetAnalysePartnerDaten().PflegeBedarfDaten.DauerPflegebeduerftigkeit;
+            // Missing analysis data or care-needs data leaves the duration unknown.
+            myDauer = _pers.GetAnalysePartnerDaten() == null || _pers.GetAnalysePartnerDaten().PflegeBedarfDaten == null || _pers.GetAnalysePartnerDaten().PflegeBedarfDaten.DauerPflegebeduerftigkeit == null ? null : (decimal?)_pers.GetAnalysePartnerDaten().PflegeBedarfDaten.DauerPflegebeduerftigkeit;
             // Either a missing gap or a missing duration makes the whole capital need unknown
             // rather than zero.
             if (!myJahresLuecke.HasValue || !myDauer.HasValue) return null;
@@ -354,7 +353,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             else if (_minderjAnwaerter != null && _person.PartnerID == _minderjAnwaerter.PartnerID) myPers = _minderjAnwaerter;
             else if (_partner != null && (_person.PartnerID == _partner.PartnerID || _person.IstKindZu(_partner.PartnerID))
                 && (_partner.IstBeamter() || _partner.IstAnwaerter() || _partner.IstPolizist() || _partner.IstSoldatBgsBundespolizist() || _partner.IstSoldat()
-                || (_kunde.IstAnwaerter() && _person.PartnerID == _partner.PartnerID && _partner.Alter > 33)))
+                || (_kunde != null && _kunde.IstAnwaerter() && _person.PartnerID == _partner.PartnerID && _partner.Alter > 33)))
             {
                 myPers = _partner;
             }
