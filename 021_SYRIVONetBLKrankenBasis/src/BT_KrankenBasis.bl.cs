@@ -145,11 +145,10 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     {
                         foreach (BT_PruefergebnisJeTarif ausschluss in ausschluesse)
                         {
-                            // grueende.Add runs first, so the first reason is recorded as seen
-                            // even when that condition is not a surcharge. The same reason in a
-                            // later tariff's second condition is then skipped.
-                            if (grueende.Add(ausschluss.Kondition[0].Grund) &&
-                                ausschluss.Kondition[0].ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && !fehlene.Contains(ausschluss.Kondition[0].Grund))
+                            // The surcharge check runs first, so a reason is recorded as seen
+                            // only when its condition is a surcharge.
+                            if (ausschluss.Kondition[0].ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                grueende.Add(ausschluss.Kondition[0].Grund) && !fehlene.Contains(ausschluss.Kondition[0].Grund))
                             {
                                 // A comma separator goes in only after the first reason, giving
                                 // "A, B".
@@ -159,8 +158,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 }
                                 fehlene += ausschluss.Kondition[0].Grund;
                             }
-                            else if (ausschluss.Kondition.Count > 1 && grueende.Add(ausschluss.Kondition[1].Grund) && 
-                                ausschluss.Kondition[1].ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && !fehlene.Contains(ausschluss.Kondition[1].Grund))
+                            else if (ausschluss.Kondition.Count > 1 && ausschluss.Kondition[1].ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                grueende.Add(ausschluss.Kondition[1].Grund) && !fehlene.Contains(ausschluss.Kondition[1].Grund))
                             {
                                 if (!string.IsNullOrWhiteSpace(fehlene))
                                 {
@@ -240,9 +239,9 @@ namespace SYRIVO.Net.BL.KrankenBasis
                             {
                                 fehlene += " (" + unterlage.Druckstuecknummer + ")";
                             }
-                            // Only the first reason is shown, and Grund must have at least one
-                            // element or indexing throws.
-                            if (!string.IsNullOrEmpty(unterlage.Grund[0]))
+                            // Only the first reason is shown, and only when Grund has at least
+                            // one element.
+                            if (unterlage.Grund.Any() && !string.IsNullOrEmpty(unterlage.Grund[0]))
                             {
                                 fehlene += " wegen " + unterlage.Grund[0];
                             }
