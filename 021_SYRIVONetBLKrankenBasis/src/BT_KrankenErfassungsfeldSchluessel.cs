@@ -1101,7 +1101,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
         public const string LeistungErhoehenFuer = "LeistungErhoehenFuer";
         public const string PflegeImHeim = "PflegeImHeim";
         public const string PflegeImHaus = "PflegeImHaus";
-        public const string MonatlicheLeistung = "LeistungErhoehenFuer";
+        public const string MonatlicheLeistung = "MonatlicheLeistung";
 
 // ===========================================================================
 // ===========================================================================
