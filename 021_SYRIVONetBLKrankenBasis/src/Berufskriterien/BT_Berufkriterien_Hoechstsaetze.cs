@@ -3281,7 +3281,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
             // A missing or unreadable flag counts as not insurable. In that case the out flag does
             // not blame the start-up.
             bool? versicherbar;
-            if (!GetBegrenzung(ZugriffEnum.BerufVersicherbar, out versicherbar) || versicherbar == false)
+            if (!GetBegrenzung(ZugriffEnum.BerufVersicherbar, out versicherbar) || versicherbar != true)
             {
                 _ablehnungWegenNeugruendung = false;
                 return false;
