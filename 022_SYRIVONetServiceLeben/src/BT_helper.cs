@@ -394,7 +394,7 @@ namespace SYRIVO.Net.Service.Leben
         {
             lock (this.locker)
             {
-                if (Refl.Kommunikationsverbindung == null)
+                if (Refl.Kommunikationsverbindung == null && o != null)
                 {
                     var oType = o.GetType();
                     Refl.Kommunikationsverbindung = (oType.GetProperty("Kommunikationsverbindung"));
@@ -414,7 +414,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var adr = "";
-                var l = Refl.Kommunikationsverbindung.GetValue(this.Wrapped, null) as System.Collections.IEnumerable;
+                var l = (this.Wrapped == null ? null : Refl.Kommunikationsverbindung.GetValue(this.Wrapped, null)) as System.Collections.IEnumerable;
 
                 if (l != null)
                 {
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var adr = "";
-                var l = Refl.Kommunikationsverbindung.GetValue(this.Wrapped, null) as System.Collections.IEnumerable;
+                var l = (this.Wrapped == null ? null : Refl.Kommunikationsverbindung.GetValue(this.Wrapped, null)) as System.Collections.IEnumerable;
 
                 if (l != null)
                 {
@@ -484,7 +484,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var anr = "";
-                var obj = Refl.Anrede.GetValue(this.Wrapped, null);
+                var obj = this.Wrapped == null ? null : Refl.Anrede.GetValue(this.Wrapped, null);
                 if (obj != null)
                 {
                     var s = obj.ToString();
@@ -502,7 +502,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var v = "";
-                var obj = Refl.Name.GetValue(this.Wrapped, null);
+                var obj = this.Wrapped == null ? null : Refl.Name.GetValue(this.Wrapped, null);
                 if (obj != null)
                 {
                     v = obj.ToString();
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var v = "";
-                var obj = Refl.Namenszusatz1.GetValue(this.Wrapped, null);
+                var obj = this.Wrapped == null ? null : Refl.Namenszusatz1.GetValue(this.Wrapped, null);
                 if (obj != null)
                 {
                     v = obj.ToString();
@@ -530,7 +530,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var v = "";
-                var obj = Refl.Namenszusatz2.GetValue(this.Wrapped, null);
+                var obj = this.Wrapped == null ? null : Refl.Namenszusatz2.GetValue(this.Wrapped, null);
                 if (obj != null)
                 {
                     v = obj.ToString();
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 var v = "";
-                var obj = Refl.Namenszusatz3.GetValue(this.Wrapped, null);
+                var obj = this.Wrapped == null ? null : Refl.Namenszusatz3.GetValue(this.Wrapped, null);
                 if (obj != null)
                 {
                     v = obj.ToString();
