@@ -185,7 +185,7 @@ namespace SYRIVO.Net.Service.Leben
                 if (e is BT_ExpanderObjekt)
                     i.AddRange(getAusgabe((e as BT_ExpanderObjekt).KindAusgabeObjekte, e));
                 else if (e is BT_GraphObjekt)
-                    i.AddRange(getAusgabe((e as BT_GraphObjekt).Graphen.Cast<BT_AusgabeObjekt>().ToList(), e));
+                    i.AddRange(getAusgabe((e as BT_GraphObjekt).Graphen == null ? null : (e as BT_GraphObjekt).Graphen.Cast<BT_AusgabeObjekt>().ToList(), e));
                 else if (e is BT_Tabelle)
                     i.AddRange(getAusgabe((e as BT_Tabelle).ZeilenListe.Cast<BT_AusgabeObjekt>().ToList(), e));
                 else if (e is BT_Wortgruppe)
