@@ -49,8 +49,16 @@ namespace SYRIVO.Net.Service.Leben
                 // The transformer is called by reflection with the raw stream and an empty second
                 // argument. Its result stream is read completely before the source stream is
                 // disposed.
-                string content = new StreamReader((Stream)ActiveTransformer.BiproTransformieren.Invoke(null, new object[] { reader.BaseStream, "" })).ReadToEnd();
-                br1.Dispose();
+                string content;
+                try
+                {
+                    using (StreamReader transformed = new StreamReader((Stream)ActiveTransformer.BiproTransformieren.Invoke(null, new object[] { reader.BaseStream, "" })))
+                        content = transformed.ReadToEnd();
+                }
+                finally
+                {
+                    br1.Dispose();
+                }
                 // A declared "iso" encoding near the start of the transformed text, within the
                 // first 50 characters, selects the system default code page for the bytes handed
                 // to the reader. Anything else is passed on as UTF-8.
@@ -63,9 +71,15 @@ namespace SYRIVO.Net.Service.Leben
                 // Replaces any earlier business object of the session; the old one is overwritten
                 // in the store further down.
                 objectILead = Handlers.CreateOrConstruct(eBL);
-                objectILead.AngebotOeffnen(br1);
-                reader.Close();
-                br1.Dispose();
+                try
+                {
+                    objectILead.AngebotOeffnen(br1);
+                }
+                finally
+                {
+                    reader.Close();
+                    br1.Dispose();
+                }
 
                 // versuchen, eine allgemein-eab aufzuloesen
                 if (dt != null)
