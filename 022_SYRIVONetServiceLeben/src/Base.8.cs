@@ -127,27 +127,30 @@ namespace SYRIVO.Net.Service.Leben
         static Dictionary<Type, printMethods> printCache = new Dictionary<Type, printMethods>();
         /// <summary>
         /// Print lookups are keyed by R alone, but the three Hole… methods are looked up on T; the
-        /// dictionary is filled without any lock.
+        /// dictionary is read and filled under a lock on itself.
         /// </summary>
         private static printMethods GetPrintMethods<R>()
         {
             var t = typeof(R);
-            if (!printCache.ContainsKey(t))
+            lock (printCache)
             {
-                var nu = new printMethods();
+                if (!printCache.ContainsKey(t))
+                {
+                    var nu = new printMethods();
 
-                nu.PrintConstructor = t.GetConstructor(new Type[0]);
-                Type tt = typeof(T);
-                // GetMethod by name alone throws AmbiguousMatchException when the method is
-                // overloaded, and returns null when it is absent.
-                nu.HoleBiPROFuerDruck = tt.GetMethod("HoleBiPROFuerDruck");
-                nu.HoleBiPROMitErgebnissen = tt.GetMethod("HoleBiPROMitErgebnissen");
-                nu.HoleBiPROohneErgebnisse = tt.GetMethod("HoleBiPROohneErgebnisse");
+                    nu.PrintConstructor = t.GetConstructor(new Type[0]);
+                    Type tt = typeof(T);
+                    // GetMethod by name alone throws AmbiguousMatchException when the method is
+                    // overloaded, and returns null when it is absent.
+                    nu.HoleBiPROFuerDruck = tt.GetMethod("HoleBiPROFuerDruck");
+                    nu.HoleBiPROMitErgebnissen = tt.GetMethod("HoleBiPROMitErgebnissen");
+                    nu.HoleBiPROohneErgebnisse = tt.GetMethod("HoleBiPROohneErgebnisse");
 
-                printCache[t] = nu;
+                    printCache[t] = nu;
 
+                }
+                return printCache[t];
             }
-            return printCache[t];
         }
         #endregion
         #region C2Daten
