@@ -139,43 +139,58 @@ namespace SYRIVO.Net.Service.Leben
                                             // result is "antrag_v.pdf".
                                             int posExt = fileName.LastIndexOf('.');
                                             string fileNameEncryp = fileName.Insert(posExt, "_v");
-                                            FileStream sourceFS = new FileStream(Aggregate.Source.FileRequest.Key + fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                                            Stream newFS = new FileStream(Aggregate.Source.FileRequest.Key + fileNameEncryp, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                                            // The encrypted copy allows printing only. The user
-                                            // and owner passwords are the same.
-                                            iTextSharp.text.pdf.PdfEncryptor.Encrypt(new iTextSharp.text.pdf.PdfReader(sourceFS), newFS, true, password, password, iTextSharp.text.pdf.PdfWriter.ALLOW_PRINTING);
-                                            sourceFS.Close();
-                                            newFS.Close();
-
-                                            System.Net.Mail.SmtpClient sc = new System.Net.Mail.SmtpClient(Aggregate.Source.serviceConfig.SMTPHost);
-                                            System.Net.Mail.MailMessage sm = new System.Net.Mail.MailMessage() { SubjectEncoding = System.Text.Encoding.UTF8, HeadersEncoding = System.Text.Encoding.UTF8, BodyEncoding = System.Text.Encoding.UTF8 };
-                                            sm.Subject = Aggregate.Source.FileRequest.Pending.BlData.GetMailSubject(null, "VermittlerMail");
-                                            sm.Body = Aggregate.Source.FileRequest.Pending.BlData.GetMailText(null, "VermittlerMail");
-                                            var mailTo = Aggregate.Source.FileRequest.Pending.BlData.GetMailAdresse(null, "VermittlerMail");
-                                            foreach (var mail in mailTo)
-                                                sm.To.Add(mail);
-                                            sm.From = new System.Net.Mail.MailAddress(Aggregate.Source.FileRequest.Pending.BlData.GetMailFromAdresse(null, "VermittlerMail"));
-                                            // The attachment carries the original, unencrypted
-                                            // name even though the encrypted file is the one
-                                            // attached.
-                                            System.Net.Mail.Attachment smA = new System.Net.Mail.Attachment(Aggregate.Source.FileRequest.Key + fileNameEncryp) { NameEncoding = System.Text.Encoding.UTF8, Name = fileName };
-                                            sm.Attachments.Add(smA);
-                                            sc.Send(sm);
-
-                                            // The same message object is reused. Recipients,
-                                            // sender and attachment stay in place, and only
-                                            // subject and body change for the password mail.
-                                            if (passwordNew)
+                                            using (FileStream sourceFS = new FileStream(Aggregate.Source.FileRequest.Key + fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+                                            using (Stream newFS = new FileStream(Aggregate.Source.FileRequest.Key + fileNameEncryp, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None))
                                             {
-                                                sm.Subject = "Kennwort für Datei " + fileNameEncryp;
-                                                sm.Body = "Sehr geehrte Damen und Herren," + Environment.NewLine + Environment.NewLine
-                                                + "das Kennwort für die mit einer separaten Mail versendeten Datei " + fileNameEncryp + " lautet:"
-                                                + Environment.NewLine + Environment.NewLine + "   " + password
-                                                + Environment.NewLine + Environment.NewLine + "Mit freundlichen Grüßen"
-                                                + Environment.NewLine + "Ihre NÜRNBERGER"
-                                                + Environment.NewLine + Environment.NewLine + "Hinweis:"
-                                                + Environment.NewLine + "Der Inhalt dieser E-Mail ist ausschließlich für den bezeichneten Empfänger bestimmt und kann vertrauliche Informationen enthalten. Wenn Sie nicht der Empfänger dieser E-Mail oder dessen Vertreter sind, dann senden Sie bitte die E-Mail an den Absender zurück (Antwort-Funktion). Entfernen Sie bitte danach die Nachricht aus Ihrem System.";
+                                                iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(sourceFS);
+                                                try
+                                                {
+                                                    // The encrypted copy allows printing only. The user
+                                                    // and owner passwords are the same.
+                                                    iTextSharp.text.pdf.PdfEncryptor.Encrypt(reader, newFS, true, password, password, iTextSharp.text.pdf.PdfWriter.ALLOW_PRINTING);
+                                                }
+                                                finally
+                                                {
+                                                    reader.Close();
+                                                }
+                                                sourceFS.Close();
+                                                newFS.Close();
+                                            }
+
+                                            using (System.Net.Mail.SmtpClient sc = new System.Net.Mail.SmtpClient(Aggregate.Source.serviceConfig.SMTPHost))
+                                            using (System.Net.Mail.MailMessage sm = new System.Net.Mail.MailMessage() { SubjectEncoding = System.Text.Encoding.UTF8, HeadersEncoding = System.Text.Encoding.UTF8, BodyEncoding = System.Text.Encoding.UTF8 })
+                                            {
+                                                sm.Subject = Aggregate.Source.FileRequest.Pending.BlData.GetMailSubject(null, "VermittlerMail");
+                                                sm.Body = Aggregate.Source.FileRequest.Pending.BlData.GetMailText(null, "VermittlerMail");
+                                                var mailTo = Aggregate.Source.FileRequest.Pending.BlData.GetMailAdresse(null, "VermittlerMail");
+                                                foreach (var mail in mailTo)
+                                                    sm.To.Add(mail);
+                                                sm.From = new System.Net.Mail.MailAddress(Aggregate.Source.FileRequest.Pending.BlData.GetMailFromAdresse(null, "VermittlerMail"));
+                                                // The attachment carries the original, unencrypted
+                                                // name even though the encrypted file is the one
+                                                // attached.
+                                                System.Net.Mail.Attachment smA = new System.Net.Mail.Attachment(Aggregate.Source.FileRequest.Key + fileNameEncryp) { NameEncoding = System.Text.Encoding.UTF8, Name = fileName };
+                                                sm.Attachments.Add(smA);
                                                 sc.Send(sm);
+
+                                                // The same message object is reused. Recipients
+                                                // and sender stay in place, the attachment is
+                                                // removed, and only subject and body change for
+                                                // the password mail.
+                                                if (passwordNew)
+                                                {
+                                                    sm.Attachments.Clear();
+                                                    smA.Dispose();
+                                                    sm.Subject = "Kennwort für Datei " + fileNameEncryp;
+                                                    sm.Body = "Sehr geehrte Damen und Herren," + Environment.NewLine + Environment.NewLine
+                                                    + "das Kennwort für die mit einer separaten Mail versendeten Datei " + fileNameEncryp + " lautet:"
+                                                    + Environment.NewLine + Environment.NewLine + "   " + password
+                                                    + Environment.NewLine + Environment.NewLine + "Mit freundlichen Grüßen"
+                                                    + Environment.NewLine + "Ihre NÜRNBERGER"
+                                                    + Environment.NewLine + Environment.NewLine + "Hinweis:"
+                                                    + Environment.NewLine + "Der Inhalt dieser E-Mail ist ausschließlich für den bezeichneten Empfänger bestimmt und kann vertrauliche Informationen enthalten. Wenn Sie nicht der Empfänger dieser E-Mail oder dessen Vertreter sind, dann senden Sie bitte die E-Mail an den Absender zurück (Antwort-Funktion). Entfernen Sie bitte danach die Nachricht aus Ihrem System.";
+                                                    sc.Send(sm);
+                                                }
                                             }
                                         }
                                         catch (Exception e)
@@ -416,15 +431,24 @@ namespace SYRIVO.Net.Service.Leben
                             Request.Method = "GET";
                             Request.ContentType = "application/json";
                             resp = Request.GetResponse();
-                            Stream s = resp.GetResponseStream();
-                            File.Delete(Aggregate.Source.FileRequest.Key + Aggregate.Source.FileRequest.fileName);  // alte Datei löschen
-                            // The status reply is read but not checked in this branch. The
-                            // document is streamed straight to disk under the old name.
-                            FileStream file = File.Create(Aggregate.Source.FileRequest.Key + Aggregate.Source.FileRequest.fileName);
-                            int a;
-                            while ((a = s.ReadByte()) != -1) { file.WriteByte((byte)a); }
-                            resp.Close();
-                            file.Close();
+                            try
+                            {
+                                Stream s = resp.GetResponseStream();
+                                File.Delete(Aggregate.Source.FileRequest.Key + Aggregate.Source.FileRequest.fileName);  // alte Datei löschen
+                                // The status reply is read but not checked in this branch. The
+                                // document is streamed straight to disk under the old name.
+                                using (FileStream file = File.Create(Aggregate.Source.FileRequest.Key + Aggregate.Source.FileRequest.fileName))
+                                {
+                                    int a;
+                                    while ((a = s.ReadByte()) != -1) { file.WriteByte((byte)a); }
+                                    resp.Close();
+                                    file.Close();
+                                }
+                            }
+                            finally
+                            {
+                                resp.Close();
+                            }
                             // In this mode the result is keyed by the trimmed session id, not the
                             // client id, and only the file name is published.
                             SYRIVO.Service.DataXchange.data2Xchange[session.Value.Trim('"')] = Aggregate.Source.FileRequest.fileName;
