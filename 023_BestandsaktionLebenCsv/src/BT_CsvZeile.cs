@@ -118,6 +118,7 @@ namespace BestandsaktionLebenCsv
                case "telefonnummer":
                   this.Telefonnummer[0] = wert;
                   break;
+               case "telefonnummer versorger":
                case "telefonnummer versroger":
                   this.Telefonnummer[0] = wert;
                   break;
