@@ -178,6 +178,13 @@ namespace BestandsaktionLebenCsv
                     for(int i = versartSchlCnt; i < tarifStrgCnt; i++)
                         versartSchl[i] = "0";
                 }
+                else if (versartSchlCnt > tarifStrgCnt)
+                {
+                    Array.Resize(ref tarifStrg, versartSchlCnt);
+
+                    for(int i = tarifStrgCnt; i < versartSchlCnt; i++)
+                        tarifStrg[i] = string.Empty;
+                }
 
                 int j = 0;
                 foreach (string x in versartSchl)
