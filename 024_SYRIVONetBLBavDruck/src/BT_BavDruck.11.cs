@@ -30,9 +30,10 @@ namespace SYRIVO.Net.BL.BavDruck
             // transaction, and the first match is used. The result is null if nothing is found.
             SYRIVO.Net.DM.Bipro.Partner.BT_Partner         _arbeitgeberAntrag           = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
             // The employer is looked up again, this time by the insured person's partner ID, to
-            // get the company data from the consultation. FirstOrDefault followed by a call on its
-            // result needs at least one employer to be present.
-            SYRIVO.Net.DM.Zendelio.Tarifierung.BT_Unternehmensdaten _arbeitgeberBeratung         = Daten.GetArbeitgeber(VersichertePerson.PartnerID).FirstOrDefault().GetUnternehmensdaten();
+            // get the company data from the consultation. If no employer is found, the company
+            // data stays null.
+            var _arbeitgeberBeratungPartner = Daten.GetArbeitgeber(VersichertePerson.PartnerID).FirstOrDefault();
+            SYRIVO.Net.DM.Zendelio.Tarifierung.BT_Unternehmensdaten _arbeitgeberBeratung         = (_arbeitgeberBeratungPartner == null) ? null : _arbeitgeberBeratungPartner.GetUnternehmensdaten();
             // The general consultation record is the first BT_Beratung that is not the employer
             // value-account subtype. Because OfType also returns instances of that subtype, the
             // exclusion is needed.
