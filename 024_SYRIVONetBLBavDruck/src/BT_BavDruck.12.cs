@@ -162,14 +162,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 decimal ersparis = 0;
                 decimal ersparnisSteuer;
 
-                // The null check tests the current net entry, but the subtraction reads the "plus"
-                // entry. Both refer to the same entry only when the fallback above was taken.
-                if (ieNetIst.Steuer != null && ieNetoNeu.Steuer != null)
+                // The null check and the subtraction both read the "plus" entry, which is the
+                // current net entry when the fallback above was taken.
+                if (ieNetoPlus.Steuer != null && ieNetoNeu.Steuer != null)
                 {
                     ersparis += ieNetoPlus.Steuer.Value - ieNetoNeu.Steuer.Value;
                 }
 
-                if (ieNetIst.Solidaritaetszuschlag != null && ieNetoNeu.Solidaritaetszuschlag != null)
+                if (ieNetoPlus.Solidaritaetszuschlag != null && ieNetoNeu.Solidaritaetszuschlag != null)
                 {
                     ersparis += ieNetoPlus.Solidaritaetszuschlag.Value - ieNetoNeu.Solidaritaetszuschlag.Value;
                 }
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             ob.VariablenListe.Add(new BT_DruckVarWert("Tarif", HVTarifBez(BavProdukt())));
             // Entry age at the start date. If the age cannot be determined, 0 is printed.
-            ob.VariablenListe.Add(new BT_DruckVarWert("EinAlter", (_vp.Lebensalter(BavElementarProdukt().Beginn_DateTime) ?? 0).ToString()));
+            ob.VariablenListe.Add(new BT_DruckVarWert("EinAlter", (_vp?.Lebensalter(BavElementarProdukt().Beginn_DateTime) ?? 0).ToString()));
 
             // Beitrag
             ob.VariablenListe.Add(new BT_DruckVarWert("Btrg", BeitragBruttoGemaessZahlweise(BavProdukt(), 0)));
