@@ -193,8 +193,8 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
 
                 // Throws when no saving module exists. The saving branch assumes at least one is
-                // present, and that it has a contribution.
-                BT_Dauer _dauerPZ = _arbginAnspar.Beitrag.Dauer;
+                // present; without a contribution the duration stays empty.
+                BT_Dauer _dauerPZ = _arbginAnspar.Beitrag != null ? _arbginAnspar.Beitrag.Dauer : null;
 
                 string _bzDauer = _dauerPZ != null ? DauerUndMonateAlsString(_dauerPZ) : "";
 
@@ -562,11 +562,11 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
             }
 
-            // This assignment overwrites the year count worked out from the contribution period in
-            // the branch above, so with no planned withdrawal the row count is always zero. The
+            // With no planned withdrawal the year count worked out from the contribution period in
+            // the branch above is kept. Otherwise the
             // count is the number of whole years from start of contract to the first withdrawal,
             // rounded up when months are left over. Example: 7 years and 3 months gives 8.
-            _jetztElementDesAnspararraysAnsprechen = _renteBegLaufzeit;
+            _jetztElementDesAnspararraysAnsprechen += _renteBegLaufzeit;
             if (_renteBegLaufzeitMonate > 0)
             {
                 _jetztElementDesAnspararraysAnsprechen += 1;
@@ -752,13 +752,13 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (_stoerfall != null && _stoerfall.Zeitraum != null)
             {
-                // Value is read without a null check, so a disruption without a start date throws
-                // here. If the withdrawal starts in an earlier month than the contract start, the
+                // A disruption without a start date has no year, so the entered income is used
+                // instead. If the withdrawal starts in an earlier month than the contract start, the
                 // year is counted as the previous contract year. Example: a start in 03/2030 with
                 // a contract starting in 07 uses the salary of 2029.
-                int _jahrZumAufsetzen = _stoerfall.Zeitraum.Von_DateTime.Value.Year;
+                int? _jahrZumAufsetzen = _stoerfall.Zeitraum.Von_DateTime.HasValue ? _stoerfall.Zeitraum.Von_DateTime.Value.Year : (int?)null;
                 // Im Jahr des Rentenbeginns alle Beträge bis zum Rentenbeginn sind nicht im Wertkontostand Ein- und Auszahlungen enthalten, deshalb Gehalt aus dem entsprechenden Jahr nehmen.
-                if (_stoerfall.Zeitraum.Von_DateTime.Value.Month < BavElementarProdukt().Beginn_DateTime.Value.Month)
+                if (_stoerfall.Zeitraum.Von_DateTime.HasValue && _stoerfall.Zeitraum.Von_DateTime.Value.Month < BavElementarProdukt().Beginn_DateTime.Value.Month)
                 {
                     _jahrZumAufsetzen -= 1;
                 }
@@ -1167,7 +1167,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
                             etd.VariablenListe.Add(new BT_DruckVarWert("EndeBZD", _betragEndeBezugsdauer.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
                             etd.VariablenListe.Add(new BT_DruckVarWert("EndeHV", BavElementarProdukt().Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
-                            etd.VariablenListe.Add(new BT_DruckVarWert("DatumVon", _stoerfall.Zeitraum != null ? _stoerfall.Zeitraum.Von_DateTime.Value.ToString("dd.MM.yyyy") : ""));
+                            etd.VariablenListe.Add(new BT_DruckVarWert("DatumVon", _stoerfall.Zeitraum != null && _stoerfall.Zeitraum.Von_DateTime != null ? _stoerfall.Zeitraum.Von_DateTime.Value.ToString("dd.MM.yyyy") : ""));
 
                             BT_VerlaufsEintrag _rentenAnfangRKW = BavProdukt()
                                 .Verlauf.Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
