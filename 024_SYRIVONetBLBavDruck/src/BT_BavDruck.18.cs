@@ -237,10 +237,10 @@ namespace SYRIVO.Net.BL.BavDruck
                 else
                     varListe.Add(new BT_DruckVarWert("LGGebdat", "") { FormularfeldBleiben = true, FeldBreite = lgWidth });
 
-                // The place is joined without the empty check used for ortAntr. The check here is
+                // The place and date are taken from ortAntr. The check here is
                 // only that a date exists.
                 if (antrag != null && antrag.Antragsdatum_DateTime != null)
-                    varListe.Add(new BT_DruckVarWert("LGOrtDatum", antrag.Antragsort + ", " + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+                    varListe.Add(new BT_DruckVarWert("LGOrtDatum", ortAntr));
                 else
                     varListe.Add(new BT_DruckVarWert("LGOrtDatum", "") { FormularfeldBleiben = true, FeldBreite = lgWidth });
             
