@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     drVariantenProtokoll = new BT_DruckInfo("ListPF_01")
                     {
-                        VariantenNrInReport = 400,
+                        VariantenNrInReport = 500,
                         Abstand = BT_BausteinAbstand.keinVorher1Nachher,
                         ElmevexName = "BT_BavGruppenangebot.elmevex"
                     };
