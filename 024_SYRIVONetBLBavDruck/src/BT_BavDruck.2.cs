@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 								} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Beratungsbogen_Kombiniert.ToString())) {
 									// Company data of the employer belonging to the insured
 									// person. The first employer returned is used.
-									BT_Unternehmensdaten unternehmensdaten = (from p in Daten.GetArbeitgeber(VersichertePerson.PartnerID) select p).FirstOrDefault().GetUnternehmensdaten();
+									BT_Unternehmensdaten unternehmensdaten = (from p in Daten.GetArbeitgeber(VersichertePerson.PartnerID) select p.GetUnternehmensdaten()).FirstOrDefault();
 									if (unternehmensdaten != null && unternehmensdaten.BavVorhanden == true) {
 										SeiteBeratungsBogenBA871_001();
 									}
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 							} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Zusammenfassung.ToString())) {  // Zusammenfassung
 								// A pension commitment gets its own summary template. All other
 								// products get the protection proposal.
-								if (_hvProd.IstPensionszusage()) {
+								if (_hvProd != null && _hvProd.IstPensionszusage()) {
 									m_elmevexDateiName = "BT_BavPensionszusage.elmevex";
 									SeiteBavZusammenfassungPensionszusage();
 								} else {
