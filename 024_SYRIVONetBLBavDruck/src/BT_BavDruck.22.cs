@@ -152,8 +152,8 @@ namespace SYRIVO.Net.BL.BavDruck
 
                 // Verzinsung is the main insurance's accounting interest rate, and Verzinsung2 is
                 // the total interest rate. Neither carries a percent sign here.
-                // GetHauptVersicherung() is dereferenced before the null check further down.
-                druckInfo.VariablenListe.Add(new BT_DruckVarWert("Verzinsung", (_prod.GetHauptVersicherung().Rechnungszins ?? 0M).ToString("N2")));
+                // Without a main insurance, Verzinsung falls back to 0.
+                druckInfo.VariablenListe.Add(new BT_DruckVarWert("Verzinsung", (_prod.GetHauptVersicherung()?.Rechnungszins ?? 0M).ToString("N2")));
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("Verzinsung2", (Gesamtzins(false, false) ?? 0M).ToString("N2")));
 
                 if (_prod.GetHauptVersicherung() != null &&
