@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     // One table row is produced per history entry; the first row is attached to
                     // the group that the header opened, and later rows repeat the header when a
                     // page breaks.
-                    for (int i1 = 0; i1 < verl.Verlaufseintrag.Count(); i1++)
+                    for (int i1 = 0; verl != null && i1 < verl.Verlaufseintrag.Count(); i1++)
                     {
                         di = new BT_DruckInfoErweitert("14_B4.2c")
                         {
