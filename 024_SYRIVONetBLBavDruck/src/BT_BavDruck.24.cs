@@ -38,9 +38,8 @@ namespace SYRIVO.Net.BL.BavDruck
 			{
 				// With a flat-rate financing of the outsourcing the dates, persons and provisions
 				// come from the first further request's product, not from the pension product
-				// itself; this needs WeitereTAAs to hold at least one entry, otherwise bavProd
-				// stays null and the next lines fail.
-				bavProd = _aenderungsanfrageProd;
+				// itself; without such a product the pension product itself is used.
+				bavProd = _aenderungsanfrageProd ?? bavProdukt;
 			}
 			else
 			{
@@ -309,8 +308,8 @@ namespace SYRIVO.Net.BL.BavDruck
 			// GebDat2 below.
 			vars.Add(_person.Geburtsdatum_DateTime == null ? new BT_DruckVarWert("GebDat", (List<BT_DruckVarWert>)null) : new BT_DruckVarWert("GebDat", _person.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
 			
-			// Berufstaetigkeit must be set; only an empty job title is handled.
-			if (string.IsNullOrWhiteSpace(_person.Berufstaetigkeit.Beruf))
+			// A missing Berufstaetigkeit or an empty job title prints an empty field.
+			if (_person.Berufstaetigkeit == null || string.IsNullOrWhiteSpace(_person.Berufstaetigkeit.Beruf))
 			{
 				vars.Add(new BT_DruckVarWert("Beruf", ""));
 			}
