@@ -122,8 +122,11 @@ namespace SYRIVO.Net.BL.BavDruck
 
             varWerte.Add(new BT_DruckVarWert("BT014_Z5",LiefereVariableBT014_Z5(_prod)));
 
-            // Unlike the start date above, this line does not check the main insurance for null.
-            varWerte.Add(new BT_DruckVarWert("Tarif",_prod.GetHauptVersicherung().Bezeichnung));
+            // Like the start date above, a missing main insurance prints an empty tariff.
+            varWerte.Add(new BT_DruckVarWert("Tarif",
+                                             _prod.GetHauptVersicherung() != null
+                                                 ? _prod.GetHauptVersicherung().Bezeichnung
+                                                 : string.Empty));
             varWerte.Add(new BT_DruckVarWert("BT014_Z7",LiefereVariableBT014_Z7(_prod,_taldaza)));
             // The interest flag is the inverse of _taldaza.
             varWerte.Add(new BT_DruckVarWert("KalkZins",LiefereKalkulationszins(_prod,!_taldaza)));
