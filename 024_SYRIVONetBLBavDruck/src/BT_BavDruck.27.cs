@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             #endregion
             #region bei ausgelagertem p/s und 0 status
-            else if (_prod.BAV.Zusage.Auslagerung.HatAuslagerungPastService() == true || _prod.BAV.Zusage.Auslagerung.HatAuslagerungFutureService() == true)
+            else if (_prod.BAV.Zusage.Auslagerung != null && (_prod.BAV.Zusage.Auslagerung.HatAuslagerungPastService() == true || _prod.BAV.Zusage.Auslagerung.HatAuslagerungFutureService() == true))
             {
                 // Only a Versorgungsanwerter with outsourced past or future service gets blocks
                 // 14_Z23.4 to .6. Any other status leaves _var null and nothing is added.
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.BavDruck
             _baust.VariablenListe.Add(new BT_DruckVarWert("BT000_Z8_Btrg", BT_EnumToString.Zahlweise(_prod.GetZahlweise())));
             // With disability cover, the payment frequency of the first Arbeitskraftabsicherung of
             // the insured person is shown. Otherwise the variable is left empty.
-            if (_prod.BAV.Zusage.HatInvalidenversorgung() == true)
+            if (_prod.BAV.Zusage.HatInvalidenversorgung() == true && _prod.GetArbeitskraftAbsicherungen(_vp).FirstOrDefault() != null)
                 _baust.VariablenListe.Add(new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(_prod.GetArbeitskraftAbsicherungen(_vp).FirstOrDefault().GetZahlweise())));
             else
                 _baust.VariablenListe.Add(new BT_DruckVarWert("BT000_Z8", ""));
@@ -478,6 +478,8 @@ namespace SYRIVO.Net.BL.BavDruck
             // The surplus reset above is done before any rate below is read, as Gesamtzins depends
             // on it.
             BT_Zusage _zu = _produkt.BAV.Zusage;
+            if (_zu.Auslagerung == null)
+            { return ""; }
             // The TALDAZA path is used unless the RALDATOR rate is asked for explicitly. With _raldator true, or
             // without TALDAZA financing, the RALDATOR financing is checked instead.
             if (_zu.Auslagerung.FinanzierungTaldaza != null && _raldator == false)
