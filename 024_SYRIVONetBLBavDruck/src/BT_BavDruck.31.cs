@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BavDruck {
             // For a pension tariff whose payout is not lifelong after reaching the age, the start
             // of the benefit is shown. Otherwise the expiry date is shown.
             if (vsp.IstRententarif()
-                && (altersVersorgung.Auszahlungsweise != BT_ST_Zahlungsweise.Lebenslängliche_leistung_nach_Erreichen_des_Alters)) {
+                && (altersVersorgung?.Auszahlungsweise != BT_ST_Zahlungsweise.Lebenslängliche_leistung_nach_Erreichen_des_Alters)) {
                 bausteinEckdatenInfoErweitert.VariablenListe.Add(new BT_DruckVarWert("versichertText", "Altersleistung ab"));
                 bausteinEckdatenInfoErweitert.VariablenListe.Add(new BT_DruckVarWert("versichertDatum", BT_LebenBasis.BeginnLeistung(BavProdukt()).ToString("dd.MM.yyyy")));
             } else {
