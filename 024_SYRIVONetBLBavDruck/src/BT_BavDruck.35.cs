@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.BavDruck
                          DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     variableContent = "einmaliges Kapital:\n";
                 else
-                    variableContent = "monatliche Rente\n";
+                    variableContent = "monatliche Rente:\n";
             }
             return variableContent;
 
