@@ -33,6 +33,20 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (_el != null)
             {
+                //BestehendeBavDurchfuehrungswegBav
+                if (String.IsNullOrWhiteSpace(_el.DurchfuehrungswegText))
+                {
+                    druckVarWerte.Add(new BT_DruckVarWert("BestehendeBavDurchfuehrungsweg", "") 
+                    { 
+                        FormularfeldBleiben = true, 
+                        FeldBreite = 1670, 
+                        FeldName = "BogenBav_BestehendeBavDurchfuehrungsweg" + _i 
+                    });
+                }
+                else
+                {
+                    druckVarWerte.Add(new BT_DruckVarWert("BestehendeBavDurchfuehrungsweg", _el.DurchfuehrungswegText));
+                }
                 // Beitragsdaten
                 decimal? betrag = _el.GetBetragBavBeratungsbogen();
                 if (_el.Finanzierungsform == BT_ST_Finanzierungsform.EntgeltUmgewandelt)
