@@ -113,9 +113,9 @@ namespace SYRIVO.Net.BL.BavDruck
                 variablenliste.Add(new BT_DruckVarWert("firName1", "") { FeldBreite = 1670, FormularfeldBleiben = true });
                 variablenliste.Add(new BT_DruckVarWert("a_strass", "") { FormularfeldBleiben = true, FeldBreite = 800 });
                 variablenliste.Add(new BT_DruckVarWert("a_ort", "") { FormularfeldBleiben = true, FeldBreite = 800 });
-                variablenliste.Add(new BT_DruckVarWert("a_Tel1", "") { FeldBreite = 800, FormularfeldBleiben = true });
-                variablenliste.Add(new BT_DruckVarWert("a_Tel2", "") { FeldBreite = 800, FormularfeldBleiben = true });
-                variablenliste.Add(new BT_DruckVarWert("email", "") { FeldBreite = 800, FormularfeldBleiben = true });
+                variablenliste.Add(new BT_DruckVarWert("a_tel1", "") { FeldBreite = 800, FormularfeldBleiben = true });
+                variablenliste.Add(new BT_DruckVarWert("a_tel2", "") { FeldBreite = 800, FormularfeldBleiben = true });
+                variablenliste.Add(new BT_DruckVarWert("a_email", "") { FeldBreite = 800, FormularfeldBleiben = true });
             }
 
             // The header block is complete only after the list is assigned and the variant is
