@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.BavDruck {
                     // The occupational group and smoker status are only added for risk tariffs
                     // whose ending digit 2 lies between 31 and 39. A missing ending fails both
                     // comparisons.
-                    if (base.TarifEndung(_elProdHv, 2) > 30 && base.TarifEndung(_elProdHv, 2) < 40) {
+                    if (_vp != null && base.TarifEndung(_elProdHv, 2) > 30 && base.TarifEndung(_elProdHv, 2) < 40) {
                         // Only the insured person's own elementary products count. The first one
                         // with an occupational group supplies "BG".
                         IEnumerable<BT_ArbeitskraftAbsicherung> _rd = _hvProd.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>()
@@ -657,11 +657,11 @@ namespace SYRIVO.Net.BL.BavDruck {
 
 
                 if (this.BavProdukt().IstArbeitgeberfinanzierteBav()) {
-                    variablenListe.Add(new BT_DruckVarWert("ZuwendungEntgelt", 0));
-                    variablenListe.Add(new BT_DruckVarWert("ZuwendungAGfinanziert", 1));
+                    variablenListe.Add(new BT_DruckVarWert("ZuwendungEntgelt", 0) { Checkbox = true });
+                    variablenListe.Add(new BT_DruckVarWert("ZuwendungAGfinanziert", 1) { Checkbox = true });
                 } else if (this.BavProdukt().IstEntgeltumwandlungBav()) {
-                    variablenListe.Add(new BT_DruckVarWert("ZuwendungEntgelt", 1));
-                    variablenListe.Add(new BT_DruckVarWert("ZuwendungAGfinanziert", 0));
+                    variablenListe.Add(new BT_DruckVarWert("ZuwendungEntgelt", 1) { Checkbox = true });
+                    variablenListe.Add(new BT_DruckVarWert("ZuwendungAGfinanziert", 0) { Checkbox = true });
                 } else {
                     variablenListe.Add(new BT_DruckVarWert("ZuwendungEntgelt", 0) { Checkbox = true, FormularfeldBleiben = true });
                     variablenListe.Add(new BT_DruckVarWert("ZuwendungAGfinanziert", 0) { Checkbox = true, FormularfeldBleiben = true });
