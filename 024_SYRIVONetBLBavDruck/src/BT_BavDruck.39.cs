@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.BavDruck
             else
             {
                 // Without a beneficiary right, all three checkboxes stay unchecked and editable.
-                variablenliste.Add(new BT_DruckVarWert("KVersorungTodReihenfolge", 0)
+                variablenliste.Add(new BT_DruckVarWert("KVersorgungTodReihenfolge", 0)
                 {
                     Checkbox = true,
                     FormularfeldBleiben = true,
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     FormularfeldBleiben = true,
                 });
 
-                variablenliste.Add(new BT_DruckVarWert("KVersorgungTodAweichend", 0)
+                variablenliste.Add(new BT_DruckVarWert("KVersorgungTodAbweichend", 0)
                 {
                     Checkbox = true,
                     FormularfeldBleiben = true,
