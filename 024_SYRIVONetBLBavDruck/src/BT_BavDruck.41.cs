@@ -373,9 +373,10 @@ namespace SYRIVO.Net.BL.BavDruck
 						variablenListe.Add(new BT_DruckVarWert("StrasseFirma", partner.StrasseMitHausnummer()));
 					}
 
-					// Reads Anschrift[0] directly, so a partner with no address entry throws here;
-					// StrasseMitHausnummer above does not guard this.
-					if (String.IsNullOrWhiteSpace(partner.Anschrift[0].Postleitzahl))
+					// Uses the first address entry; a partner with no address entry leaves postcode
+					// and place fillable.
+					var anschrift = partner.Anschrift.FirstOrDefault();
+					if (anschrift == null || String.IsNullOrWhiteSpace(anschrift.Postleitzahl))
 					{
 						variablenListe.Add(new BT_DruckVarWert("PLZFirma", "")
 						{
@@ -385,10 +386,10 @@ namespace SYRIVO.Net.BL.BavDruck
 					}
 					else
 					{
-						variablenListe.Add(new BT_DruckVarWert("PLZFirma", partner.Anschrift[0].Postleitzahl));
+						variablenListe.Add(new BT_DruckVarWert("PLZFirma", anschrift.Postleitzahl));
 					}
 
-					if (String.IsNullOrWhiteSpace(partner.Anschrift[0].Ort))
+					if (anschrift == null || String.IsNullOrWhiteSpace(anschrift.Ort))
 					{
 						variablenListe.Add(new BT_DruckVarWert("OrtFirma", "")
 						{
@@ -398,9 +399,8 @@ namespace SYRIVO.Net.BL.BavDruck
 					}
 					else
 					{
-						// Emptiness is judged on the raw Ort, but the printed value is the
-						// combined country code, postcode and place string.
-						variablenListe.Add(new BT_DruckVarWert("OrtFirma", partner.LKZ_PLZMitOrt()));
+						// The place prints alone, since the postcode has its own field.
+						variablenListe.Add(new BT_DruckVarWert("OrtFirma", anschrift.Ort));
 					}
 
 					if (partner.Anrede.HasValue)
