@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.BavDruck
 					{
 						vwListe.Add(new BT_DruckVarWert("VPeintritt", _vp.Berufstaetigkeit.Betriebseintritt_DateTime.Value.ToString("dd.MM.yyyy")));
 					}
-					else if (IstDirektversicherung || IstPensionskasse || (IstUKasse && !IstRechtVorhanden(BT_Rechtezugriff.L_ProfiDepotFGFinanz)))
+					else if (IstDirektversicherung || (IstPensionskasse && !BavProdukt().IstMischfinanzierteBav()) || (IstUKasse && !IstRechtVorhanden(BT_Rechtezugriff.L_ProfiDepotFGFinanz)))
 					{
 						vwListe.Add(new BT_DruckVarWert("VPeintritt", "") { FormularfeldBleiben = true, FeldBreite = 300 });
 					}
@@ -993,9 +993,8 @@ namespace SYRIVO.Net.BL.BavDruck
 					{
 						if (antrag.Antragsdatum_DateTime != null)
 						{
-							// Unlike ortUndDatum, this joins place and date without checking the
-							// place, so a blank place gives a leading ", " before the date.
-							vwListe.Add(new BT_DruckVarWert("LGOrtDatum", antrag.Antragsort + ", " + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+							// Like ortUndDatum, the separator is added only when a place is present.
+							vwListe.Add(new BT_DruckVarWert("LGOrtDatum", (string.IsNullOrWhiteSpace(antrag.Antragsort) ? "" : antrag.Antragsort + ", ") + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
 						}
 						else
 						{
