@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.BavDruck
             liste.Add(new BT_DruckVarWert("AGZuschussFest",
                 zuschussF.ToString("N2") + " EUR"));
             // A missing employer percentage is printed as 0.
-            decimal zuschProz = neueBav.GetAGBeitragProzent() ?? 0;
+            decimal zuschProz = neueBav?.GetAGBeitragProzent() ?? 0;
             // N0 rounds the percentage to a whole number, so 2.5 prints as a rounded whole
             // percent.
             liste.Add(new BT_DruckVarWert("Proz", zuschProz.ToString("N0") + " %"));
