@@ -87,10 +87,9 @@ namespace SYRIVO.Net.BL.BavDruck
       if ((d = neu.Solidaritaetszuschlag) != null && (d = neu_null.Solidaritaetszuschlag) != null)
         lstSparung += ((d = neu.Solidaritaetszuschlag) != null ? d.Value : 0) - ((d = neu_null.Solidaritaetszuschlag) != null ? d.Value : 0);
       // Church tax is counted only when IstKiSt returns true for the person. The null check reads
-      // alt.Kirchensteuer, but the difference is taken from neu, so a value present in alt and
-      // missing in neu counts as zero.
+      // neu.Kirchensteuer and neu_null.Kirchensteuer, the same values the difference is taken from.
       if (BT_DMErweiterungen.IstKiSt(_ap) == true)
-        if ((d = alt.Kirchensteuer) != null && (d = neu_null.Kirchensteuer) != null)
+        if ((d = neu.Kirchensteuer) != null && (d = neu_null.Kirchensteuer) != null)
           lstSparung += ((d = neu.Kirchensteuer) != null ? d.Value : 0) - ((d = neu_null.Kirchensteuer) != null ? d.Value : 0);
 
       decimal _bavNeu = _bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Bav);
