@@ -93,10 +93,10 @@ namespace SYRIVO.Net.BL.BavDruck
             var nettoaufwand = analyseHelper.GetBavNeu() - (ergIst.GesamteSteuer() - ergNeu.GesamteSteuer()) - (ergIst.SozialVersicherungAN() - ergNeu.SozialVersicherungAN()) - analyseHelper.GetVwlAgUmgewandelt() - analyseHelper.GetAvwl() - analyseHelper.GetBavAgOhneVwl();
             varListe.Add(new BT_DruckVarWert("Nettoaufwand", nettoaufwand.ToString("N2") + " EUR"));
 
-            // If GetBavNeu() is zero, the decimal division throws DivideByZeroException; the
+            // If GetBavNeu() is zero, the rate is printed as zero; the
             // subsidy rate is the share of the contribution not borne as net cost. Example:
             // contribution 100, net cost 40 gives (100 - 40) / 100 * 100 = 60.
-            var foerderquote = ((analyseHelper.GetBavNeu() - nettoaufwand) / analyseHelper.GetBavNeu()) * 100;
+            var foerderquote = analyseHelper.GetBavNeu() == decimal.Zero ? decimal.Zero : ((analyseHelper.GetBavNeu() - nettoaufwand) / analyseHelper.GetBavNeu()) * 100;
             varListe.Add(new BT_DruckVarWert("Foerderquote", foerderquote.ToString("N2")));
 
             variante001.VariablenListe = varListe;
