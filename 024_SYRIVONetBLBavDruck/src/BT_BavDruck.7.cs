@@ -260,9 +260,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
 
             int _aePLetztes = 0;
-            // The end age is only taken when there are at least two protection entries, and it
-            // comes from the first one; with one or none, BUAlt stays empty.
-            if (_hvProd.GetArbeitskraftAbsicherungen(_vp).Any() && _hvProd.GetArbeitskraftAbsicherungen(_vp).Count > 1)
+            // The end age is only taken when there is at least one protection entry, and it
+            // comes from the first one; with none, BUAlt stays empty.
+            if (_hvProd.GetArbeitskraftAbsicherungen(_vp).Any())
             {
                 BT_ArbeitskraftAbsicherung _letztesAep = _hvProd.GetArbeitskraftAbsicherungen(_vp).First();
 
