@@ -113,11 +113,10 @@ namespace SYRIVO.Net.BL.BavDruck
                         BT_TaldazaBilanzfoermig lNpfbilanz = _prod.BAV.Zusage.Auslagerung.GetTaldazaBilanzfoermig(false);
                         if (lNpfbilanz != null)
                         {
-                            // A non-null balance-sheet object returned by
-                            // GetTaldazaBilanzfoermig(false) is assumed to have both
-                            // Rueckdeckungsversicherung and VerlaufsEintrag set. Only a null
-                            // Betrag falls back to 0.
-                            lBeitrag = lNpfbilanz.Rueckdeckungsversicherung.VerlaufsEintrag.Betrag ?? 0;
+                            // A missing Rueckdeckungsversicherung, VerlaufsEintrag or Betrag on the
+                            // balance-sheet object returned by GetTaldazaBilanzfoermig(false)
+                            // falls back to 0.
+                            lBeitrag = lNpfbilanz.Rueckdeckungsversicherung?.VerlaufsEintrag?.Betrag ?? 0;
                         }
                         else
                         {
