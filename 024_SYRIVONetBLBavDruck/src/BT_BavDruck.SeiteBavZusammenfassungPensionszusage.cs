@@ -257,13 +257,13 @@ namespace SYRIVO.Net.BL.BavDruck
         // then only " Jahre" is printed.
         string lambda_alter = "";
 
-        // Only the first dynamic entry is used. It is dereferenced without a null check, so this
-        // branch expects at least one entry, and _vp must not be null either.
+        // Only the first dynamic entry is used. Without such an entry or without an insured
+        // person the age stays empty as well.
         DM.Bipro.Tarifierung.BT_Dynamik lambda_erhoehung = _elProdHv.Dynamik.FirstOrDefault();
 
-        if (_vp.Geburtsdatum_DateTime != null)
+        if (_vp != null && _vp.Geburtsdatum_DateTime != null)
         {
-          if (lambda_erhoehung.Ablauf_DateTime != null)
+          if (lambda_erhoehung != null && lambda_erhoehung.Ablauf_DateTime != null)
           {
             lambda_alter = (_vp.Lebensalter(lambda_erhoehung.Ablauf_DateTime.Value)??0).ToString();
           }
