@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         // In the employer case the town comes from the first employer returned for
                         // the customer's partner ID, using that employer's first address.
                         var arbeitgeber = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
-                        if (arbeitgeber != null && !String.IsNullOrWhiteSpace(arbeitgeber.Anschrift.FirstOrDefault().Ort))
+                        if (arbeitgeber != null && arbeitgeber.Anschrift.FirstOrDefault() != null && !String.IsNullOrWhiteSpace(arbeitgeber.Anschrift.FirstOrDefault().Ort))
                             ort = arbeitgeber.Anschrift.FirstOrDefault().Ort;
                     }
                     else
@@ -377,14 +377,14 @@ namespace SYRIVO.Net.BL.BavDruck
                             // Like the employer branch above, this reads the town from the first
                             // address of the first employer for the customer.
                             var arbeitgeber = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
-                            if (arbeitgeber != null && !String.IsNullOrWhiteSpace(arbeitgeber.Anschrift.FirstOrDefault().Ort))
+                            if (arbeitgeber != null && arbeitgeber.Anschrift.FirstOrDefault() != null && !String.IsNullOrWhiteSpace(arbeitgeber.Anschrift.FirstOrDefault().Ort))
                                 ort = arbeitgeber.Anschrift.FirstOrDefault().Ort;
                         }
                         else if (_beratung.OrtDerBeratungAuswahl.Contains("Arbeitnehmer") ||
                                  _beratung.OrtDerBeratungAuswahl.Contains("Kunde"))
                         {
                             // This branch uses the town from the first address of _vp.
-                            if (_vp != null && !String.IsNullOrWhiteSpace(_vp.Anschrift.FirstOrDefault().Ort))
+                            if (_vp != null && _vp.Anschrift.FirstOrDefault() != null && !String.IsNullOrWhiteSpace(_vp.Anschrift.FirstOrDefault().Ort))
                                 ort = _vp.Anschrift.FirstOrDefault().Ort;
                         }
                         else
