@@ -43,8 +43,8 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_DruckInfo _variante;
             BT_DruckInfoErweitert _varianteErweitert;
 
-            // First employer of the customer, or null. The employer branch checks for null; the
-            // employee branch reads _partner.GetNameLang() without a check.
+            // First employer of the customer, or null. Both branches check for null before reading
+            // _partner.
             BT_Partner _partner = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 
             // The employee consultation is the first BT_Beratung that is not the
@@ -57,10 +57,11 @@ namespace SYRIVO.Net.BL.BavDruck
 
             BT_List<BT_Empfehlung> _empfehlungen = _beratungsAg == null ? null : _beratungsAg.Empfehlung;
 
-            // FirstOrDefault() is dereferenced directly, so an insured person without an employer
-            // entry throws here. The employer branch still checks _unternehmensdaten for null,
-            // because GetUnternehmensdaten may return null.
-            BT_Unternehmensdaten _unternehmensdaten = Daten.GetArbeitgeber(VersichertePerson.PartnerID).FirstOrDefault().GetUnternehmensdaten();
+            // Without an employer entry for the insured person the company data stay null. The
+            // employer branch checks _unternehmensdaten for null, because GetUnternehmensdaten may
+            // also return null.
+            var _arbeitgeberVp = Daten.GetArbeitgeber(VersichertePerson.PartnerID).FirstOrDefault();
+            BT_Unternehmensdaten _unternehmensdaten = _arbeitgeberVp == null ? null : _arbeitgeberVp.GetUnternehmensdaten();
 
             // Shared footer instance that prints the page counter on every page. It is attached to
             // most sections as FussBaustein, and all sections share this one object.
@@ -233,8 +234,8 @@ namespace SYRIVO.Net.BL.BavDruck
                             _variablenListe.Add(new BT_DruckVarWert("FirmaGDatum", "") {FormularfeldBleiben = true, FeldBreite = 770});
                         }
 
-                        // _unternehmensdaten is not null-checked here, unlike at line 223.
-                        if (string.IsNullOrWhiteSpace(_unternehmensdaten.Branche))
+                        // Missing company data leave the industry field fillable.
+                        if (_unternehmensdaten == null || string.IsNullOrWhiteSpace(_unternehmensdaten.Branche))
                         {
                             _variablenListe.Add(new BT_DruckVarWert("FirmaBranche", "") {FormularfeldBleiben = true, FeldBreite = 770});
                         }
@@ -320,23 +321,21 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         BT_Partner p2 = Daten.GetPartner(item.PartnerID);
 
-                        // Only participants with a non-empty Name are added, but the comma test
-                        // compares against the total count. When the last participant is skipped,
-                        // the text ends in ", ". GetPartner is dereferenced without a null check.
-                        if (!String.IsNullOrEmpty(p2.Name))
+                        // Only found participants with a non-empty Name are added, each after a
+                        // ", " separator once the text is non-empty.
+                        if (p2 != null && !String.IsNullOrEmpty(p2.Name))
                         {
-                            tName = tName + p2.NamensString(true);
-                            if (y < _beratungsAg.WeitereGespraechsTeilnehmer.Count() - 1)
+                            if (tName.Length > 0)
                             {
                                 tName = tName + ", ";
                             }
+                            tName = tName + p2.NamensString(true);
                         }
 
                         y++;
                     }
                 }
 
-                // IsNullOrWhiteSpace also treats a leftover ", " as empty.
                 if (string.IsNullOrWhiteSpace(tName))
                 {
                     _variablenListe.Add(new BT_DruckVarWert("WeitereTN", "") {FormularfeldBleiben = true, FeldBreite = 1670});
@@ -1899,9 +1898,9 @@ namespace SYRIVO.Net.BL.BavDruck
                     _variablenListe.Add(new BT_DruckVarWert("VnName", "") {FormularfeldBleiben = true, FeldBreite = 800});
                     _variablenListe.Add(new BT_DruckVarWert("VnVorname", "") {FormularfeldBleiben = true, FeldBreite = 800});
                     _variablenListe.Add(new BT_DruckVarWert("VnTitel", "") {FormularfeldBleiben = true, FeldBreite = 400});
-                    // With no insured person this uses the name VnGedat, while the filled case
-                    // above uses VnGebdat.
-                    _variablenListe.Add(new BT_DruckVarWert("VnGedat", "") {FormularfeldBleiben = true, FeldBreite = 365});
+                    // With no insured person the birth date uses the same name VnGebdat as the
+                    // filled case above.
+                    _variablenListe.Add(new BT_DruckVarWert("VnGebdat", "") {FormularfeldBleiben = true, FeldBreite = 365});
                     _variablenListe.Add(new BT_DruckVarWert("VnFamstand", "") {FormularfeldBleiben = true, FeldBreite = 365});
                     _variablenListe.Add(new BT_DruckVarWert("VnNation", "") {FormularfeldBleiben = true, FeldBreite = 800});
                     _variablenListe.Add(new BT_DruckVarWert("VnBeruf", "") {FormularfeldBleiben = true, FeldBreite = 1670});
@@ -1924,14 +1923,15 @@ namespace SYRIVO.Net.BL.BavDruck
                         BT_Partner p2 = Daten.GetPartner(item.PartnerID);
 
                         // Here the participant filter tests NamensString itself rather than Name.
-                        // The trailing-comma behaviour is the same as on the employer page.
-                        if (!String.IsNullOrEmpty(p2.NamensString(true)))
+                        // As on the employer page, found participants are added after a ", "
+                        // separator once the text is non-empty.
+                        if (p2 != null && !String.IsNullOrEmpty(p2.NamensString(true)))
                         {
-                            tName = tName + p2.NamensString(true);
-                            if (y < _beratung.WeitereGespraechsTeilnehmer.Count() - 1)
+                            if (tName.Length > 0)
                             {
                                 tName = tName + ", ";
                             }
+                            tName = tName + p2.NamensString(true);
                         }
 
                         y++;
@@ -1956,8 +1956,8 @@ namespace SYRIVO.Net.BL.BavDruck
                 _variante.VariantenNrInReport = 3;
                 _variablenListe = new List<BT_DruckVarWert>();
 
-                // _partner is not null-checked on this page, so a missing employer throws here.
-                if (string.IsNullOrWhiteSpace(_partner.GetNameLang()))
+                // Without an employer partner the company name stays fillable.
+                if (_partner == null || string.IsNullOrWhiteSpace(_partner.GetNameLang()))
                 {
                     _variablenListe.Add(new BT_DruckVarWert("FirmaName", "") {FeldBreite = 1670, FormularfeldBleiben = true});
                 }
@@ -2623,9 +2623,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
                 bool _vonKunde = false;
                 bool _gegenKunde = false;
-                // On this page the acceptance flag only needs the reason to exist, without
-                // Zustimmung == true as on the employer page.
-                empfehlung = _beratung == null ? null : _beratung.Empfehlung.Where(_p => _p.GetGrundProAusEmpfehlung(BT_ST_GrundPro.Kunde_hat_die_Empfehlung_akzeptiert) != null);
+                // As on the employer page, the acceptance flag needs the reason with
+                // Zustimmung == true.
+                empfehlung = _beratung == null ? null : _beratung.Empfehlung.Where(_p => _p.GetGrundProAusEmpfehlung(BT_ST_GrundPro.Kunde_hat_die_Empfehlung_akzeptiert) != null && _p.GetGrundProAusEmpfehlung(BT_ST_GrundPro.Kunde_hat_die_Empfehlung_akzeptiert).Zustimmung == true);
                 if (empfehlung != null && empfehlung.Count() == 1)
                 {
                     _gegenKunde = true;
