@@ -561,7 +561,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				info.VariablenListe = new List<BT_DruckVarWert>
 				{
 					new BT_DruckVarWert("Betrag",					 analyse.GetBavAnOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
-					new BT_DruckVarWert("Diff",					 (NettoAltersgrenze - NettoIst).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("Diff",					 (NettoAltersgrenze - NettoNeu).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("Ersparnis",             (lStSpar + svSpar).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("NettolohnaufwandProz",  anAnteil.Prozent.ToString("N2") + " %")
 				};
