@@ -398,9 +398,9 @@ namespace SYRIVO.Net.BL.BavDruck
                 storfall += " unter Abzug von Steuern und Sozialabgaben ausgezahlt.";
                 storfall += "\n";
                 storfall += "Exemplarisch wurde der Störfall mit ";
-                // Zeitraum is dereferenced without a null check here, unlike on the sabbatical
-                // path. When Lebensalter returns null, the age prints as 0.
-                storfall += (_vp.Lebensalter(geplanteEntnahmeStoerfall.Zeitraum.Von_DateTime) ?? 0) + "";
+                // When there is no period or no insured person, or Lebensalter returns null, the
+                // age prints as 0.
+                storfall += (_vp?.Lebensalter(geplanteEntnahmeStoerfall.Zeitraum?.Von_DateTime) ?? 0) + "";
                 storfall += " Jahren angenommen.";
             }
             if (geplanteEntnahmeDerzeit != null)
