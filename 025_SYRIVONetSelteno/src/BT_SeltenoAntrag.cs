@@ -807,8 +807,7 @@ namespace SYRIVO.Net.Selteno
             wc.QueryString.Add("sessionid", sessionId);
             wc.QueryString.Add("sessionidtoload", sessionIdToLoad);
 
-            // If the request fails, the empty string is still parsed, and the resulting exception
-            // goes to the caller.
+            // If the request fails, null is returned to the caller.
             var content = "";
 
             try
@@ -820,6 +819,7 @@ namespace SYRIVO.Net.Selteno
             catch (Exception ex)
             {
                 var massage = BT_SeltenoHelper.GetWebExceptionAsString(ex);
+                return null;
             }
 
             byte[] byteArray = Encoding.UTF8.GetBytes(content);
@@ -860,7 +860,12 @@ namespace SYRIVO.Net.Selteno
             }
 
             // Prüfen, ob der Vorgang nicht bereits fertig ist.
-            bool seltenoIstCompleted = this.GetSeltenoVorgangCheckStatus(seltenoSessionId, alteVorgangsSession, out errorMessage).Completed;
+            BT_SeltenoResponseData checkDaten = this.GetSeltenoVorgangCheckStatus(seltenoSessionId, alteVorgangsSession, out errorMessage);
+            if (checkDaten == null)
+            {
+                return string.Empty;
+            }
+            bool seltenoIstCompleted = checkDaten.Completed;
 
             if (seltenoIstCompleted)
             {
@@ -869,7 +874,8 @@ namespace SYRIVO.Net.Selteno
             }
 
             // Vorgang laden.
-            int succesee = this.LadeSeltenoVorgangSession(seltenoSessionId, alteVorgangsSession).Error;
+            BT_SeltenoResponseData ladeDaten = this.LadeSeltenoVorgangSession(seltenoSessionId, alteVorgangsSession);
+            int succesee = ladeDaten != null ? ladeDaten.Error : 1;
 
             if (succesee == 0)
             {
@@ -891,7 +897,11 @@ namespace SYRIVO.Net.Selteno
                     byte[] pdfData = wc.DownloadData(url);
 
                     // Upload.
-                    this.UploadSeltenoDokument(seltenoSessionId, pdfData, out errorMessage);
+                    int? uploadErgebnis = this.UploadSeltenoDokument(seltenoSessionId, pdfData, out errorMessage);
+                    if (uploadErgebnis != 0)
+                    {
+                        throw new InvalidOperationException("Dokumenten-Upload ist fehlgeschlagen.");
+                    }
 
                     // Daten now points at the new session and document, so later status checks and
                     // downloads use the resumed session.
@@ -941,67 +951,81 @@ namespace SYRIVO.Net.Selteno
 
             // PDF lesen
             Stream inputPdfStream = new FileStream(unterschriebenerPdfAntrag, FileMode.Open, FileAccess.Read, FileShare.Read);
-            Stream outputPdfStream = new FileStream(verschluesselterUnterschriebenerPdfAntrag, FileMode.Create, FileAccess.Write, FileShare.None);
-            PdfReader reader = new PdfReader(inputPdfStream);
-
-            // The encrypted copy is written before the address is checked, so it is also created
-            // when no mail is sent.
-            PdfEncryptor.Encrypt(reader,
-                                 outputPdfStream,
-                                 true,
-                                 passwort,
-                                 passwort,
-                                 PdfWriter.ALLOW_PRINTING);
-
-            // E-Mail-Adresse ermitteln
-            var emailAdresse = this.PartnerListe.Find(
-                delegate(SYRIVO.Net.DM.Bipro.Partner.BT_Partner partner)
-                {
-                    return partner.PartnerID == this.AktuellerVermittler.PartnerID;
-                }).EMail();
-
-            if (string.IsNullOrWhiteSpace(emailAdresse))
+            Stream outputPdfStream = null;
+            PdfReader reader = null;
+            try
             {
-                errorMessage = "Die E-Mail Adresse des Vermittlers wurde nicht gefunden.";
+                outputPdfStream = new FileStream(verschluesselterUnterschriebenerPdfAntrag, FileMode.Create, FileAccess.Write, FileShare.None);
+                reader = new PdfReader(inputPdfStream);
+
+                // The encrypted copy is written before the address is checked, so it is also created
+                // when no mail is sent.
+                PdfEncryptor.Encrypt(reader,
+                                     outputPdfStream,
+                                     true,
+                                     passwort,
+                                     passwort,
+                                     PdfWriter.ALLOW_PRINTING);
+
+                // E-Mail-Adresse ermitteln
+                var emailAdresse = this.PartnerListe.Find(
+                    delegate(SYRIVO.Net.DM.Bipro.Partner.BT_Partner partner)
+                    {
+                        return partner.PartnerID == this.AktuellerVermittler.PartnerID;
+                    }).EMail();
+
+                if (string.IsNullOrWhiteSpace(emailAdresse))
+                {
+                    errorMessage = "Die E-Mail Adresse des Vermittlers wurde nicht gefunden.";
+                }
+                else
+                {
+                    // Service-Konfiguration ermitteln            
+                    var serviceConfig = BT_Konfiguration.GetKonfiguration("ServiceKonfiguration") as SYRIVO.Service.ServiceConfig;
+
+                    if (serviceConfig == null)
+                    {
+                        // The input and output streams are closed in the finally block.
+                        throw new Exception("Fehler: ServiceConfig nicht gefunden.");
+                    }
+
+                    // The encrypted file is opened while outputPdfStream still holds it with
+                    // FileShare.None, because that stream is only closed at the end of the method.
+                    FileStream attachmentFileStream = File.Open(verschluesselterUnterschriebenerPdfAntrag, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                    SmtpClient smtpClient = new SmtpClient(serviceConfig.SMTPHost);
+                    MailMessage mail = new MailMessage("antragsservice@mail.example", emailAdresse, "Antrag", "Ihre unterschriebene Antragskopie");
+                    mail.SubjectEncoding = Encoding.UTF8;
+                    mail.BodyEncoding = Encoding.UTF8;
+                    mail.Attachments.Add(new Attachment(attachmentFileStream, "Unterschriebener Antrag.pdf"));
+                    try
+                    {
+                        smtpClient.Send(mail);
+                    }
+                    catch (Exception ex)
+                    {
+                        errorMessage = BT_SeltenoHelper.GetErrorMessageFromException(ex);
+                    }
+                    finally
+                    {
+                        attachmentFileStream.Close();
+                        // The encrypted copy is deleted after the send attempt, whether or not it
+                        // succeeded.
+                        File.Delete(verschluesselterUnterschriebenerPdfAntrag);
+                    }
+                }
             }
-            else
+            finally
             {
-                // Service-Konfiguration ermitteln            
-                var serviceConfig = BT_Konfiguration.GetKonfiguration("ServiceKonfiguration") as SYRIVO.Service.ServiceConfig;
-
-                if (serviceConfig == null)
+                if (reader != null)
                 {
-                    // This exception leaves the input and output streams open.
-                    throw new Exception("Fehler: ServiceConfig nicht gefunden.");
+                    reader.Close();
                 }
-
-                // The encrypted file is opened while outputPdfStream still holds it with
-                // FileShare.None, because that stream is only closed at the end of the method.
-                FileStream attachmentFileStream = File.Open(verschluesselterUnterschriebenerPdfAntrag, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-                SmtpClient smtpClient = new SmtpClient(serviceConfig.SMTPHost);
-                MailMessage mail = new MailMessage("antragsservice@mail.example", emailAdresse, "Antrag", "Ihre unterschriebene Antragskopie");
-                mail.SubjectEncoding = Encoding.UTF8;
-                mail.BodyEncoding = Encoding.UTF8;
-                mail.Attachments.Add(new Attachment(attachmentFileStream, "Unterschriebener Antrag.pdf"));
-                try
+                inputPdfStream.Close();
+                if (outputPdfStream != null)
                 {
-                    smtpClient.Send(mail);
-                }
-                catch (Exception ex)
-                {
-                    errorMessage = BT_SeltenoHelper.GetErrorMessageFromException(ex);
-                }
-                finally
-                {
-                    attachmentFileStream.Close();
-                    // The encrypted copy is deleted after the send attempt, whether or not it
-                    // succeeded.
-                    File.Delete(verschluesselterUnterschriebenerPdfAntrag);
+                    outputPdfStream.Close();
                 }
             }
-
-            inputPdfStream.Close();
-            outputPdfStream.Close();
         }
 
         /// <summary>
