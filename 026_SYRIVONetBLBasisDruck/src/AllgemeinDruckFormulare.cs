@@ -626,7 +626,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 
 			List<BT_EinfacheFrage> lZieListe = new List<BT_EinfacheFrage>();
 			// With a single line, or none at all, the original question is returned unchanged.
-			if (lFragenListe.Count == 1)
+			if (lFragenListe.Count <= 1)
 				lZieListe.Add(_frage);
 			else
 			{
@@ -1842,7 +1842,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 							lDruckinfo = new BT_DruckInfo("0_PosTxt2")
 							{
 								ElmevexName = "Gesundheitsfragen.elmevex",
-								VariantenNrInReport = 420,
+								VariantenNrInReport = 419,
 								Abstand = BT_BausteinAbstand.Abstand_Durchgezogen_5
 							};
 						}
