@@ -162,12 +162,16 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             var eingabeInhalt = Encoding.Default.GetBytes(GeladeneEingabeDateiInhalt);
 
             var stapel = new BT_Stapelverarbeitung(daten, eingabeInhalt, Gruppenname, Passwort) { ErgebnisDateiname = zielPDF };
-            stapel.BerechneErgebnisse();
-
-            // Unlike the server path, this cleanup is skipped when BerechneErgebnisse throws, and
-            // the rights and IDs then stay in Daten.
-            LoescheGuid();
-            LoescheBtplusIdsAusBipro();
+            try
+            {
+                stapel.BerechneErgebnisse();
+            }
+            finally
+            {
+                // As on the server path, this cleanup also runs when BerechneErgebnisse throws.
+                LoescheGuid();
+                LoescheBtplusIdsAusBipro();
+            }
             return meldungen;
         }
 
@@ -193,9 +197,9 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     if (GeladeneEingabeDateiName != null)
                     {
                         String dateiendung = Path.GetExtension(GeladeneEingabeDateiName);
-                        // The comparison is case-sensitive: ".XLSX", ".CSV" or any other extension
-                        // leave GeladeneEingabeDateiTyp at its previous value.
-                        switch (dateiendung)
+                        // The comparison ignores case; any other extension leaves
+                        // GeladeneEingabeDateiTyp at its previous value.
+                        switch (dateiendung.ToLowerInvariant())
                         {
                             case ".xlsx":
                                 GeladeneEingabeDateiTyp = DateiTyp.EXCEL;
@@ -273,10 +277,9 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
         {
             // Reads the content as it is after any Excel conversion, so this check must run after
             // KonvertiereDateiZuCsv; on the binary xlsx content the line count means nothing.
-            var zeilen = GeladeneEingabeDateiInhalt.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            var zeilen = GeladeneEingabeDateiInhalt.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             // Cheap first test on the raw line count; the ';'-only lines are counted only when
-            // that count is already over the limit. Lines are split on "\r\n" only, so a file with
-            // bare "\n" line ends counts as one line.
+            // that count is already over the limit. Lines are split on "\r\n" and on bare "\n".
             if (zeilen.Length > MaxAnzahlKunden + 2)
             {
                 Int32 zeilenMitNurSemikolon = zeilen.Count(x => x.All(s => s == ';'));
