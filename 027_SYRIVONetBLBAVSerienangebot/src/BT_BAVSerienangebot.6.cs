@@ -391,12 +391,9 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     }
                 }
 
-                // This flag records that Einzeltarif was offered while no level is left in the
-                // list at this point. It suppresses the hint below.
-                if (eaInfo38.AuswahlListe.Count == 0 && einzeltarif != null)
-                {
-                    this.nurEinzeltarifMoeglich = true;
-                }
+                // This flag records, on every build, whether Einzeltarif was offered while no other
+                // non-Umwandlung level is left in the list at this point. It suppresses the hint below.
+                this.nurEinzeltarifMoeglich = eaInfo38.AuswahlListe.Count(x => x.Schluessel != BT_TarifstufeInfo.Umwandlung.Schluessel && x.Schluessel != BT_TarifstufeInfo.Einzeltarif.Schluessel) == 0 && einzeltarif != null;
 
                 // Einzeltarif is put back unless the case is outsourced Deckungskapital_4 and the
                 // user lacks Bav_ZeroGrenzen. Only in that case does the removal above last. The
