@@ -169,10 +169,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             };
             var datum = vertrag.Ablauf_DateTime;
             // For life contracts the reminder date comes from the first benefit's date, not from
-            // the contract expiry. FirstOrDefault returns null on an empty benefit list, and
-            // .Termin_DateTime then throws.
+            // the contract expiry. An empty benefit list gives no date.
             if (vertrag is BT_LebenVertrag)
-                datum = vertrag.Leistung.FirstOrDefault().Termin_DateTime;
+                datum = vertrag.Leistung.Select(x => (DateTime?)x.Termin_DateTime).FirstOrDefault();
             // Without a date the field is marked invalid and gets an error message. The contract's
             // reminder state is also set to Anpassung_noetig, so building the field changes the
             // contract.
