@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "GehaltPflegeSteuerBeitragMtl":
                     return person?.GetVollPrivaterPflegeBasisBeitragMtl();
                 case "GehaltPflegeZusatz":
-                    return !new Steuer(Daten).MitKindernOderUnter23(person.PartnerID);
+                    return person != null ? !new Steuer(Daten).MitKindernOderUnter23(person.PartnerID) : (bool?)null;
                 case "GehaltVwlAG":
                     return person?.GetVwlAG();
 
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // The print system matches the adviser number against MitarbeiterNrTemp, so both
                 // values are aligned: a present temporary number overwrites the adviser number,
                 // otherwise the adviser number fills in the missing or empty temporary number.
-                if (vermittler.Niederlassungsdaten != null && vermittler.Niederlassungsdaten.MitarbeiterNrTemp != null)
+                if (vermittler.Niederlassungsdaten != null && !string.IsNullOrEmpty(vermittler.Niederlassungsdaten.MitarbeiterNrTemp))
                     vermittler.VermittlernummerVM = vermittler.Niederlassungsdaten.MitarbeiterNrTemp;
                 else if (vermittler.Niederlassungsdaten == null)
                     vermittler.Niederlassungsdaten = new BT_Niederlassungsdaten() { MitarbeiterNrTemp = vermittler.VermittlernummerVM };
