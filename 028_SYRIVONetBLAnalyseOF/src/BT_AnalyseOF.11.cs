@@ -131,15 +131,15 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         {
                             // GAP cover is added only if no entry of that type exists yet, so
                             // answering "yes" several times never duplicates it.
-                            if (!kfzVertrag.ZusatzVersicherung.Any(x => x.EnumTyp == BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung.EnumTyp))
+                            if (!kfzVertrag.ZusatzVersicherung.Any(x => x == BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung))
                                 kfzVertrag.ZusatzVersicherung.Add(BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung);
                         }
                         if (efi.WertBool() == false)
                         {
-                            // Answering "no" clears the whole ZusatzVersicherung list, not only
-                            // the GAP entry, so any other supplementary cover on the contract is
-                            // dropped as well.
-                            kfzVertrag.ZusatzVersicherung.Clear();
+                            // Answering "no" removes only the GAP entry from the ZusatzVersicherung
+                            // list, so any other supplementary cover on the contract is kept.
+                            foreach (var gap in kfzVertrag.ZusatzVersicherung.Where(x => x == BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung).ToList())
+                                kfzVertrag.ZusatzVersicherung.Remove(gap);
                         }
                         break;
                     }
