@@ -295,9 +295,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
       BT_AnalysePartnerDaten partnerDaten = null;
       if (person != null)
       {
-        // partnerDaten stays null when no person is set, and the calls below dereference it
-        // unchecked.
+        // partnerDaten stays null when no person is set, and the method then returns without
+        // setting a value.
         partnerDaten = person.GetAnalysePartnerDaten();
+      }
+      if (partnerDaten == null)
+      {
+        return;
       }
       List<BT_KompositVertrag> bAVerVertraege = GetKompositVertraege(partnerDaten, BT_GruppeRisikoSparte.BeruflichjalveNex);
       List<BT_KompositVertrag> wohnungHausVertraege = partnerDaten.GetKompositVertraegeWohnungHaus();
