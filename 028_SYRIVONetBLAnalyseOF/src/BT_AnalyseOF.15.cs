@@ -206,6 +206,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
       private void SetWertFolgetermin(BT_ErfassungsfeldInfo efiFolgeterminGruppen)
       {
+         int geloescht = 0;
          foreach (var folgeterminGruppe in efiFolgeterminGruppen.KindInfos)
          {
             // Assumes every child key starts with the FOLGETERMIN prefix; a shorter key throws in
@@ -215,14 +216,17 @@ namespace SYRIVO.Net.BL.AnalyseOF
             int index = 0;
             if (int.TryParse(indexString, out index))
             {
+               // Index is 1-based, taken from the digits after the FOLGETERMIN prefix in the
+               // group key, so "Folgetermin3" maps to list position 2. Each removal in this pass
+               // shifts the later appointments down by one, so the later groups are moved with
+               // them.
+               index -= geloescht;
                // den Inhalt im BL Speicher löschen
                if(folgeterminGruppe.IstDatenLoeschen())
                { 
-                  // Index is 1-based, taken from the digits after the FOLGETERMIN prefix in the
-                  // group key, so "Folgetermin3" maps to list position 2. Removing here shifts
-                  // every later appointment down by one, so later groups in the same pass then
-                  // address a different element than they were built for.
                   AnalyseDaten.Folgetermin.RemoveAt(index - 1);
+                  geloescht++;
+                  continue;
                }            
             
                BT_Folgetermin termin = null;
