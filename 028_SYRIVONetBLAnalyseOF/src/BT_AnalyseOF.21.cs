@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             // The maximum age is passed as the default value, so for a civil servant with results
             // the field starts at the highest calculated age.
-            eiAlter.AddTo(gruppeVersorgung, person, GetWertRentenBeginn, eiAlter.Max, SetWertGesetzlicheVersorgung);
+            eiAlter.AddTo(gruppeVersorgung, person, GetWertRentenBeginn, eiAlter.Max, SetWertVorhandeneVersorgung);
 
             BT_AnalysePartnerDaten analPatnerDaten = person.GetAnalysePartnerDaten();
             // A start given as a year or month is fixed by that setting, so date and age are only
