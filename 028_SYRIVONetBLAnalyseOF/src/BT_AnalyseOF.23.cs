@@ -307,11 +307,15 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             foreach (BT_ErfassungsfeldInfo efi in efiGruppe.KindInfos)
             {
-                // The "Kredit vorhanden?" field only appears when no credit exists; any answer
+                // The "Kredit vorhanden?" field only appears when no credit exists; a yes
                 // adds one empty credit and marks the grandparent expander so it opens again on
                 // the next build.
                 if (efi.Schluessel == BT_AnalyseEfiSchluessel.VertragVorhanden)
                 {
+                    if (!IstAngekreuzt(efi))
+                    {
+                        continue;
+                    }
                     if (efi.ElternInfo != null && efi.ElternInfo.ElternInfo != null)
                     {
                         AddAufzuklappenderExpander(efi.ElternInfo.ElternInfo.Schluessel);
@@ -353,6 +357,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             // to be reopened; the new group appears only when the section is built
                             // again.
                             case BT_AnalyseEfiSchluessel.WeitereEingabe:
+                                if (!IstAngekreuzt(efiKredit))
+                                {
+                                    break;
+                                }
                                 analyse.Ausgabe.Add(new BT_Ausgabe() { ArtID = BT_ST_Ausgabe.Kredit });
                                 if (efiKredit.ElternInfo != null && efiKredit.ElternInfo.ElternInfo != null)
                                 {
@@ -368,6 +376,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 analyse.Ausgabe.Remove(deleteAusgabe);
             }
+        }
+
+        private static bool IstAngekreuzt(BT_ErfassungsfeldInfo efi)
+        {
+            return efi.WertBool() == true;
         }
 
         public BT_ErfassungsfeldInfo AddEfisZukunft(bool pruefen)
