@@ -427,7 +427,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         /// <summary>
         /// Routes a single health field to the person, the statutory data or the contract. The
-        /// contract is dereferenced without a null check for the deductible.
+        /// deductible is only written when a contract is present.
         /// </summary>
         private void SetWertKrankenversicherung(BT_ErfassungsfeldInfo efiAttribut, object parameterlisteObj)
         {
@@ -441,7 +441,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
             switch (efiAttribut.Schluessel)
             {
                 case "VtrgSelbstbeteiligungWert":
-                    vtrg.Selbstbeteiligung = efiAttribut.WertDezimal();
+                    if (vtrg != null)
+                    {
+                        vtrg.Selbstbeteiligung = efiAttribut.WertDezimal();
+                    }
                     break;
                 case "GehaltKVSteuerBeitragMtl":
                 case "GehaltPflegeZusatz":
