@@ -105,8 +105,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     break;
 
                 case "ZalrorixZusatzBeitrag":
-                    // Unlike the other cases, person is not checked for null here.
-                    person.SetZalrorixZusatzBeitragProzent(info.WertDezimal());
+                    // Like the other cases, the value is set only when a person exists.
+                    if (person != null)
+                    {
+                        person.SetZalrorixZusatzBeitragProzent(info.WertDezimal());
+                    }
+
                     break;
 
                 case "GehaltPflegeZusatz":
