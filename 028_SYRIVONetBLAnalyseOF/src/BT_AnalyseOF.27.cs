@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
               List<BT_PkvVertrag> pkvVerträge = new List<BT_PkvVertrag>();
               BT_PkvVertrag vertrag = null;
               BT_Person person = null;
-              BT_VertragVerwaltung vertragVerwaltung = null;
+              List<BT_VertragVerwaltung> vertragVerwaltungen = new List<BT_VertragVerwaltung>();
               foreach (BT_ErfassungsfeldInfo efiBedarfGrp in efiExpander.KindInfos)
               {
                   // The group key is the prefix followed by the contract number, so
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                       analyseparameter.Vertrag = vertrag;
                       analyseparameter.Person = person;
                       if (efiBedarfGrp.IstDatenLoeschen() && vertrag != null)
-                          vertragVerwaltung = new BT_VertragVerwaltung(person, vertrag, false);
+                          vertragVerwaltungen.Add(new BT_VertragVerwaltung(person, vertrag, false));
                       foreach (BT_ErfassungsfeldInfo efiVertragsAttribut in efiBedarfGrp.KindInfos)
                       {
                           string schlüssel = efiVertragsAttribut.Schluessel;
@@ -97,9 +97,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                   }
               }
               // Deletion runs only after every group has been processed, so the attribute loop
-              // never works on a contract that is already removed. Only the last group marked for
-              // deletion is kept here; each later marked group replaces the earlier handler.
-              if (vertragVerwaltung != null)
+              // never works on a contract that is already removed. Every group marked for
+              // deletion is collected here and deleted in turn.
+              foreach (BT_VertragVerwaltung vertragVerwaltung in vertragVerwaltungen)
                   vertragVerwaltung.LoescheVertag(Daten);
           }
 
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             BT_BuVertrag vertrag;
             BT_Person person;
-            BT_VertragVerwaltung vertragVerwaltung = null;
+            List<BT_VertragVerwaltung> vertragVerwaltungen = new List<BT_VertragVerwaltung>();
 
             foreach (BT_ErfassungsfeldInfo efiBedarfGrp in efiExpander.KindInfos)
             {
@@ -123,15 +123,15 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 vertrag = GetBuVertraegeNvc().FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
                 person = GetVersichertePersonVersicherungscheck(vertrag);
                 if (efiBedarfGrp.IstDatenLoeschen() && vertrag != null)
-                    vertragVerwaltung = new BT_VertragVerwaltung(person, vertrag, false);
+                    vertragVerwaltungen.Add(new BT_VertragVerwaltung(person, vertrag, false));
                 foreach (BT_ErfassungsfeldInfo efiVertragsAttribut in efiBedarfGrp.KindInfos)
                 {
                     SetWertVertragsattributBu(person, vertrag, efiVertragsAttribut, idx);
                 }
             }
-            // As in the sick pay method, deletion is deferred until all groups are done, and only
-            // the last group marked for deletion is deleted.
-            if (vertragVerwaltung != null)
+            // As in the sick pay method, deletion is deferred until all groups are done, and every
+            // group marked for deletion is deleted.
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vertragVerwaltungen)
                 vertragVerwaltung.LoescheVertag(Daten);
         }
 
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             List<BT_LebenVertrag> lebensVerträge = new List<BT_LebenVertrag>();
             BT_LebenVertrag vertrag = null;
             BT_Person person = null;
-            BT_VertragVerwaltung vertragVerwaltung = null;
+            List<BT_VertragVerwaltung> vertragVerwaltungen = new List<BT_VertragVerwaltung>();
             foreach (BT_ErfassungsfeldInfo efiBedarfGrp in efiExpander.KindInfos)
             {
                 int idx = 0;
@@ -190,14 +190,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 vertrag = GetVertraege(versorgungsart).FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
                 person = GetVersichertePersonVersicherungscheck(vertrag);
                 if (efiBedarfGrp.IstDatenLoeschen() && vertrag != null)
-                    vertragVerwaltung = new BT_VertragVerwaltung(person, vertrag, false);
+                    vertragVerwaltungen.Add(new BT_VertragVerwaltung(person, vertrag, false));
                 foreach (BT_ErfassungsfeldInfo efiVertragsAttribut in efiBedarfGrp.KindInfos)
                 {
                     SetWertVertragsattribut(person, vertrag, efiVertragsAttribut, versorgungsart,idx);
                 }
             }
-            // Deferred deletion, limited to the last group marked for deletion.
-            if (vertragVerwaltung != null)
+            // Deferred deletion of every group marked for deletion.
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vertragVerwaltungen)
                 vertragVerwaltung.LoescheVertag(Daten);
         }
 
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             List<BT_PkvVertrag> pkvVerträge = new List<BT_PkvVertrag>();
             BT_PkvVertrag vertrag = null;
             BT_Person person = null;
-            BT_VertragVerwaltung vertragVerwaltung = null;
+            List<BT_VertragVerwaltung> vertragVerwaltungen = new List<BT_VertragVerwaltung>();
             foreach (BT_ErfassungsfeldInfo efiBedarfGrp in efiExpander.KindInfos)
             {
                 // Key suffix after the prefix is the contract number, e.g.
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     vertrag = GetAllePflegeVertraege().Where(x => (x.NummerImVersicherungscheck == idx)).FirstOrDefault();
                     person = GetVersichertePersonVersicherungscheck(vertrag);
                     if (efiBedarfGrp.IstDatenLoeschen() && vertrag != null)
-                        vertragVerwaltung = new BT_VertragVerwaltung(person, vertrag, false);
+                        vertragVerwaltungen.Add(new BT_VertragVerwaltung(person, vertrag, false));
                     foreach (BT_ErfassungsfeldInfo efiVertragsAttribut in efiBedarfGrp.KindInfos)
                     {
                         string schlüssel = efiVertragsAttribut.Schluessel;
@@ -260,9 +260,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     }                    
                 }
             }
-            // Deletion waits until all groups are processed; only the last marked group is
+            // Deletion waits until all groups are processed; then every marked group is
             // deleted.
-            if (vertragVerwaltung != null)
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vertragVerwaltungen)
                 vertragVerwaltung.LoescheVertag(Daten);
         }
 
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             BT_RisikoVertrag vertrag;
             BT_Person person;
-            BT_VertragVerwaltung vertragVerwaltung = null;
+            List<BT_VertragVerwaltung> vertragVerwaltungen = new List<BT_VertragVerwaltung>();
 
             foreach (BT_ErfassungsfeldInfo efiBedarfGrp in efiExpander.KindInfos)
             {
@@ -357,14 +357,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 vertrag = GetAlleRisikovertraege().FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
                 person = GetVersichertePersonVersicherungscheck(vertrag);
                 if (efiBedarfGrp.IstDatenLoeschen() && vertrag != null)
-                    vertragVerwaltung = new BT_VertragVerwaltung(person, vertrag, false);
+                    vertragVerwaltungen.Add(new BT_VertragVerwaltung(person, vertrag, false));
                 foreach (BT_ErfassungsfeldInfo efiVertragsAttribut in efiBedarfGrp.KindInfos)
                 {
                     SetWertVertragsattributRisiko(person, vertrag, efiVertragsAttribut, idx);
                 }
             }
-            // Deferred deletion, limited to the last group marked for deletion.
-            if (vertragVerwaltung != null)
+            // Deferred deletion of every group marked for deletion.
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vertragVerwaltungen)
                 vertragVerwaltung.LoescheVertag(Daten);
         }
 
