@@ -89,10 +89,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
 				beschreibung += anschrift.Strasse + " " + anschrift.Hausnummer + @"\n";
 				beschreibung += anschrift.Postleitzahl + " " + anschrift.Ort + @"\n";
 			}
-			// Both phone lookups are dereferenced without a null check, so the customer must have
-			// a mobile and a landline connection or this throws.
-			beschreibung += mobilnumer.Kommunikationsadresse + @"\n";
-			beschreibung += telefonnummer.Kommunikationsadresse + @"\n";
+			// A missing mobile or landline connection leaves its line empty.
+			beschreibung += (mobilnumer != null ? mobilnumer.Kommunikationsadresse : string.Empty) + @"\n";
+			beschreibung += (telefonnummer != null ? telefonnummer.Kommunikationsadresse : string.Empty) + @"\n";
 			beschreibung += kunde.EMail() + @"\n";
 
 			return beschreibung;
@@ -146,7 +145,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 		private static DateTime GetTerminErinnerung(BT_BestehenderVertrag vertrag)
 		{
 			DateTime? zeit = vertrag.Ablauf_DateTime;
-			if (vertrag is BT_LebenVertrag)
+			if (vertrag is BT_LebenVertrag && vertrag.Leistung.Any())
 				zeit = vertrag.Leistung.FirstOrDefault().Termin_DateTime;
 
 			if (zeit.HasValue)
@@ -192,7 +191,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 		private static string GetAblaufdatum(BT_BestehenderVertrag vertrag)
 		{
 			DateTime? zeit = vertrag.Ablauf_DateTime;
-			if (vertrag is BT_LebenVertrag)
+			if (vertrag is BT_LebenVertrag && vertrag.Leistung.Any())
 				zeit = vertrag.Leistung.FirstOrDefault().Termin_DateTime;
 
 			if (zeit.HasValue)
