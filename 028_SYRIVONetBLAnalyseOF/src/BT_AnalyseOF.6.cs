@@ -78,16 +78,19 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 Kennzeichen = BT_Kennzeichen.Vereinnahmung,
                 Wert = string.Format("{0:N2} EUR", pKunde.SummeMonatlicheVersicherungsbeitraege()),
             }.AddTo(debugErgebnisse);
-            // Unlike the block above, this reads the partner without a null check, so it assumes a
-            // partner is present in debug runs.
-            new BT_ErfassungsfeldInfo<string>
+            // Like the block above, the partner's contributions are only listed when a partner is
+            // present.
+            if(pPartner != null)
             {
-                Schluessel = "BeitragPartner",
-                AnzeigeText = "mtl. Vers-Beitrag (Partner): ",
-                Einheit = "EUR",
-                Kennzeichen = BT_Kennzeichen.Vereinnahmung,
-                Wert = string.Format("{0:N2} EUR", pPartner.SummeMonatlicheVersicherungsbeitraege()),
-            }.AddTo(debugErgebnisse);
+                new BT_ErfassungsfeldInfo<string>
+                {
+                    Schluessel = "BeitragPartner",
+                    AnzeigeText = "mtl. Vers-Beitrag (Partner): ",
+                    Einheit = "EUR",
+                    Kennzeichen = BT_Kennzeichen.Vereinnahmung,
+                    Wert = string.Format("{0:N2} EUR", pPartner.SummeMonatlicheVersicherungsbeitraege()),
+                }.AddTo(debugErgebnisse);
+            }
             int i = 1;
             // Only children that are BT_Person are listed; the counter i numbers them from 1 in
             // list order to keep keys unique (BeitragKind1, BeitragKind2, ...).
