@@ -222,10 +222,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             {
                                 BT_KVInfo.FuelleBipro(
                                     BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text, person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
-                                // Berufstaetigkeit is dereferenced without a check here; this
-                                // relies on the position field having created it above for
-                                // non-blank input.
-                                if (person.Berufstaetigkeit.StellungImBeruf !=
+                                // A missing job record counts as not employed in the public
+                                // sector.
+                                if (person.Berufstaetigkeit == null || person.Berufstaetigkeit.StellungImBeruf !=
                                     BT_EnumStellungImBerufBasis.AngestellteRImOeffentlichen_23)
                                 {
                                     person.LoescheVorhandeneVersorgung(BT_ST_Versorgungsart.GesetzlicheRenten,
@@ -301,7 +300,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // Only a nullable-bool field is accepted; any other field type is skipped. A
                     // null Wert is passed on, which leaves the church-tax answer open.
                     var nullableBoolEhe = efi as BT_ErfassungsfeldInfo<bool?>;
-                    if (nullableBoolEhe == null)
+                    if (nullableBoolEhe == null || person == null)
                     {
                         break;
                     }
@@ -322,8 +321,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                 analysePD.BestehenderVertrag.Remove(pkvZusatzVertrag);
                             }
                         }
-                        // ReSharper disable once PossibleNullReferenceException
-                        if (kvArtWurdeFuerPersonMitIDGeaendert.Contains(person.PartnerID))
+                        if (person == null || kvArtWurdeFuerPersonMitIDGeaendert.Contains(person.PartnerID))
                         {
                             break;
                         }
