@@ -320,13 +320,18 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             else if (info != null && info.Steuerklasse == BT_ST_Lohnsteuerklasse.III)
             {
-                // Any other class, or a text that gives no info, goes through the plain per-person
-                // fill. Only the given person is changed.
+                // Class III for one person gives class V to the other.
                 if (person == Kunde)
                 {
                     KundeAlsPerson.SetSteuerklasse(info.Steuerklasse);
                     if (EhegatteBzwLebenspartner != null)
-                        EhegatteBzwLebenspartner.SetSteuerklasse(BT_ST_Lohnsteuerklasse.III);
+                        EhegatteBzwLebenspartner.SetSteuerklasse(BT_ST_Lohnsteuerklasse.V);
+                }
+                else
+                {
+                    if (EhegatteBzwLebenspartner != null)
+                        EhegatteBzwLebenspartner.SetSteuerklasse(info.Steuerklasse);
+                    KundeAlsPerson.SetSteuerklasse(BT_ST_Lohnsteuerklasse.V);
                 }
             }
             else
