@@ -101,10 +101,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
 
                 // Convert.ToDateTime turns a missing date into DateTime.MinValue, so a missing
-                // start never triggers the message. A missing end with a set start always triggers
-                // it. The check also runs in the short form, even though that form has no start
+                // start never triggers the message. A missing end is skipped. The check also runs
+                // in the short form, even though that form has no start
                 // field.
-                if (pruefen == true && 
+                if (pruefen == true && vertrag.GetLeistungTermin(BT_ST_Versorgungsart.Berufsunfaehigkeit) != null &&
                     DateTime.Compare(Convert.ToDateTime(vertrag.Beginn_DateTime), Convert.ToDateTime(vertrag.GetLeistungTermin(BT_ST_Versorgungsart.Berufsunfaehigkeit))) > 0)
                 {
                     
