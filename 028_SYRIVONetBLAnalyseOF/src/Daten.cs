@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             // Enum.TryParse also accepts numeric strings, so a digit string that is not a list
             // entry still parses; any other unknown text returns null.
-            return Enum.TryParse(text, out zw) ? new BT_ZahlweiseInfo(text, zw) : null;
+            return Enum.TryParse(text, out zw) ? new BT_ZahlweiseInfo(eintrag != null ? eintrag.Wert : text, zw) : null;
         }
 
         public static void FuelleBipro(string zahlweise, BT_Produktbaustein vertrag)
