@@ -191,9 +191,8 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 		/// <param name="_tabSchluessel">wird nicht gebraucht</param>
 		/// <returns>geänderte EFI</returns>
 		public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeDruckausgabe(string _zielPdfPfad, string _tabSchluessel = null) {
-			// string.Format gets an already joined string with no placeholders, so a path
-			// containing braces could make it throw a FormatException.
-			Log4BT.Info(BT_LogBereich.Integration, string.Format("BT_VorsorgeInfoOF.Drucke: Druckaufruf: " + _zielPdfPfad));
+			// The path is passed to string.Format as an argument, not as part of the format string.
+			Log4BT.Info(BT_LogBereich.Integration, string.Format("BT_VorsorgeInfoOF.Drucke: Druckaufruf: {0}", _zielPdfPfad));
 			// The report is calculated and given its document request before printing, so the PDF
 			// always reflects the current input.
 			Rechnen();
