@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 				PflichtFeld = true,
 				Min = minGeburtsdatum,
 				MinFehlerText = string.Format(Resource.FehlerMinGebDat, minGeburtsdatum),
-				Max = DateTime.Today.AddYears(lebensJahr),
+				Max = DateTime.Today.AddYears(-lebensJahr),
 				MaxFehlerText = string.Format(Resource.FehlerMaxGebDat, lebensJahr)
 			};
 			efiGeburtsdatum.AddTo(efiExpanderPersoenlicheDaten, GetWertPersoenlicheDaten);
