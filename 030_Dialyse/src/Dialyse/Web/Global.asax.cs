@@ -44,6 +44,8 @@ namespace Dialyse.Web
                         if (File.Exists(path))
                         {
                             DateTime timeSTD = File.GetLastWriteTime(path);
+                            try
+                            {
                             StreamReader sr = new StreamReader(path);
                             string content = sr.ReadToEnd();
                             sr.Close();
@@ -78,14 +80,19 @@ namespace Dialyse.Web
 
                                 m=fndLine.Match(content);
                             }
-                            // Restores the old write time so the rewrite does not look like a
-                            // change in the file date.
-                            File.SetLastWriteTime(path,timeSTD);
+                            }
+                            finally
+                            {
+                                // Restores the old write time so the rewrite does not look like a
+                                // change in the file date.
+                                File.SetLastWriteTime(path,timeSTD);
+                            }
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Start.Log_File(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + " cleaner\r\n\t" + ex.ToString().Replace("\r\n", "\r\n\t"));
                 }
             }
         }
