@@ -45,9 +45,12 @@ namespace Dialyse.Web.REST
                     logger.Close();
 
                     string baseUrl = Request.Url.ToString();
-                    // If "/REST/aDL" is not in the URL, IndexOf gives -1 and Substring throws.
+                    // If "/REST/aDL" is not in the URL, IndexOf gives -1 and the application root is used.
                     int inew = baseUrl.IndexOf("/REST/aDL", StringComparison.InvariantCultureIgnoreCase);
-                    baseUrl = baseUrl.Substring(0,inew);
+                    if (inew < 0)
+                        baseUrl = Request.Url.GetLeftPart(UriPartial.Authority) + Request.ApplicationPath.TrimEnd('/');
+                    else
+                        baseUrl = baseUrl.Substring(0,inew);
 
                     Response.Redirect(baseUrl + @"/Analyse_Download/" + fn,true);
                 }
