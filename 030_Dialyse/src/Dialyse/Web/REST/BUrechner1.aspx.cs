@@ -44,10 +44,17 @@ namespace Dialyse.Web.REST
     protected void Button1_Click(object sender, EventArgs e)
     {
       BUrechner a = new BUrechner();
-      // The service class is called in process, not over SOAP. Parse throws on an invalid entry
-      // and nothing here catches it. The dropdowns pass their display text because the service
+      // The service class is called in process, not over SOAP. The numeric text boxes are checked
+      // first and an invalid entry shows a message. The dropdowns pass their display text because the service
       // maps those texts by substring.
-      string[][] h = a.CalculateDisability(this.TextBox1.Text, Int32.Parse(this.DropDownList1.SelectedValue), this.TextBox2.Text, this.CheckBox1.Checked ? 1 : 0, Int32.Parse(this.DropDownList2.SelectedValue), Double.Parse(this.TextBox4.Text), Int32.Parse(this.TextBox5.Text), this.CheckBox2.Checked ? 1 : 0, this.DropDownList3.SelectedItem.Text, this.DropDownList4.SelectedItem.Text, this.DropDownList5.SelectedItem.Text, this.CheckBox3.Checked ? 1 : 0);
+      double d;
+      int n;
+      if (!Double.TryParse(this.TextBox4.Text, out d) || !Int32.TryParse(this.TextBox5.Text, out n))
+      {
+        this.Result = "Bitte geben Sie gültige Zahlen ein.";
+        return;
+      }
+      string[][] h = a.CalculateDisability(this.TextBox1.Text, Int32.Parse(this.DropDownList1.SelectedValue), this.TextBox2.Text, this.CheckBox1.Checked ? 1 : 0, Int32.Parse(this.DropDownList2.SelectedValue), d, n, this.CheckBox2.Checked ? 1 : 0, this.DropDownList3.SelectedItem.Text, this.DropDownList4.SelectedItem.Text, this.DropDownList5.SelectedItem.Text, this.CheckBox3.Checked ? 1 : 0);
       string s = "";
       foreach (var ss in h)
       {
