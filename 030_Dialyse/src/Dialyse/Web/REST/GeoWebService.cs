@@ -141,9 +141,12 @@ namespace Dialyse.Web.REST {
                     var pos = bt.getPOS(lat, lng);
                     pinit();
                     // The state is read from the second element of the position result; an unknown
-                    // state makes the dictionary lookup throw KeyNotFoundException.
+                    // state yields an empty result.
                     var bndLand = pos[1];
-                    var vd = KV_BndLand2VD[bndLand];
+                    string vd;
+                    if (!KV_BndLand2VD.TryGetValue(bndLand, out vd)) {
+                        return new string[0][];
+                    }
                     SYRIVO.Logger.Spezi[] c = bt.getSpezis(Typ, vd);
                     // Close is called before the projection; the Spezi array is already
                     // materialised, so the projection needs no open connection.
