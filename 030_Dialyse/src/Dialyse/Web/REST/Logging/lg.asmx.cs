@@ -41,7 +41,8 @@ namespace Dialyse.Web.REST.Logging
             }
             catch
             { }
-            LogChannel.MessageLock.ReleaseReaderLock();
+            if (LogChannel.MessageLock.IsReaderLockHeld)
+                LogChannel.MessageLock.ReleaseReaderLock();
 
             return new object[] { mx, ret };
         }
@@ -74,7 +75,8 @@ namespace Dialyse.Web.REST.Logging
             }
             catch
             { }
-            LogChannel.MessageLock.ReleaseReaderLock();
+            if (LogChannel.MessageLock.IsReaderLockHeld)
+                LogChannel.MessageLock.ReleaseReaderLock();
 
             return lcd.ToArray();
         }
@@ -169,7 +171,7 @@ namespace Dialyse.Web.REST.Logging
                     nClient.Connect(300);
                     if ((nClient != null) && nClient.IsConnected)
                     {
-                        System.Xml.Serialization.XmlSerializer[] xs = XmlSerializer.FromTypes(new[] { typeof(coct_data) });
+                        System.Xml.Serialization.XmlSerializer[] xs = new[] { new XmlSerializer(typeof(coct_data)) };
                         coct_data cd = new coct_data()
                         {
                             Aplic = aplic,
@@ -183,7 +185,7 @@ namespace Dialyse.Web.REST.Logging
                         };
                         MemoryStream ms = new MemoryStream();
                         xs[0].Serialize(ms, cd);
-                        var sbb = ms.GetBuffer();
+                        var sbb = ms.ToArray();
                         nClient.BeginWrite(sbb, 0, sbb.Length, new AsyncCallback(LogChannel.write), nClient);
                     }
                 }
@@ -206,7 +208,7 @@ namespace Dialyse.Web.REST.Logging
                         mStream ps = getNewServerStream();
                         ps.stream.BeginWaitForConnection(new AsyncCallback(connection), ps);
                     }
-                    catch (Exception) { }
+                    catch (Exception) { acceptStopped = true; }
                 }
                 catch 
                 { 
@@ -226,11 +228,21 @@ namespace Dialyse.Web.REST.Logging
                     {
                         ms.stream.BeginRead(ms.serverBuffer, 0, ms.serverBuffer.Length, read, ar.AsyncState);
                     }
+                    else if (acceptStopped)
+                    {
+                        acceptStopped = false;
+                        try
+                        {
+                            mStream ps = getNewServerStream();
+                            ps.stream.BeginWaitForConnection(new AsyncCallback(connection), ps);
+                        }
+                        catch (Exception) { acceptStopped = true; }
+                    }
                     if (bytes > 0)
                     {
                         try
                         {
-                            XmlSerializer[] xs = XmlSerializer.FromTypes(new[] { typeof(coct_data) });
+                            XmlSerializer[] xs = new[] { new XmlSerializer(typeof(coct_data)) };
                             MemoryStream ms2 = new MemoryStream(b);
                             var cc = xs[0].Deserialize(ms2) as coct_data;
                             MessageLock.AcquireWriterLock(5000);
@@ -243,7 +255,8 @@ namespace Dialyse.Web.REST.Logging
                         catch (Exception)
                         {
                         }
-                        MessageLock.ReleaseWriterLock();
+                        if (MessageLock.IsWriterLockHeld)
+                            MessageLock.ReleaseWriterLock();
                         t = new Timer(o =>
                             {
                                 t = null;
@@ -256,6 +269,7 @@ namespace Dialyse.Web.REST.Logging
                 }
             }
             Timer t;
+            bool acceptStopped;
 
             static void write(IAsyncResult ar)
             {
