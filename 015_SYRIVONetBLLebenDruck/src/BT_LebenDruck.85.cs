@@ -255,10 +255,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 { VariantenNrInReport = 741, Abstand = BT_BausteinAbstand.NullZeileGrossSchrift, ZusatzInfo = BT_BausteinZusatzInfo.NiemalsTrennen, VariablenListe = new List<BT_DruckVarWert>() };
                 //Einfügetabelle aufbauen
                 List<BT_DruckVarWert> BT004_B2b_1bVariablenListe = BT004_B2b_1aVariablenListe;
-                // When Beginn_DateTime is null the row list is not rebuilt, so every row reuses
-                // the header variable list BT004_B2b_1aVariablenListe and repeats its entries.
+                // When Beginn_DateTime is null each row gets its own list without date and values.
                 for (int Zeile = 1; Zeile < countLebenserwartung; Zeile++)
                 {
+                    BT004_B2b_1bVariablenListe = new List<BT_DruckVarWert>();
                     if (BasisProdukt.Beginn_DateTime != null)
                     {
                         BT004_B2b_1bVariablenListe =
@@ -419,10 +419,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Einfügetabelle aufbauen
                     List<BT_DruckVarWert> BT004_B2b_2bVariablenListe = BT004_B2b_2aVariablenListe;
-                    // When Beginn_DateTime is null every row reuses the header list
-                    // BT004_B2b_2aVariablenListe.
+                    // When Beginn_DateTime is null each row gets its own list without date and
+                    // values.
                     for (int Zeile = 1; Zeile < countLebenserwartung; Zeile++)
                     {
+                        BT004_B2b_2bVariablenListe = new List<BT_DruckVarWert>();
                         if (BasisProdukt.Beginn_DateTime != null)
                         {
                             BT004_B2b_2bVariablenListe =
@@ -464,10 +465,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Einfügetabelle aufbauen
                     List<BT_DruckVarWert> BT004_B2b_3bVariablenListe = BT004_B2b_3aVariablenListe;
-                    // When Beginn_DateTime is null every row reuses the header list
-                    // BT004_B2b_3aVariablenListe.
+                    // When Beginn_DateTime is null each row gets its own list without date and
+                    // values.
                     for (int Zeile = 1; Zeile < countLebenserwartung; Zeile++)
                     {
+                        BT004_B2b_3bVariablenListe = new List<BT_DruckVarWert>();
                         if (BasisProdukt.Beginn_DateTime != null)
                         {
                             BT004_B2b_3bVariablenListe =
