@@ -154,8 +154,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // age at policy start.
                 int vp2 = jahreVersorgungsphase ?? 0;
 
-                DateTime vpu = _elProdHv.Beginn_DateTime.Value.AddYears(vp2);
-                trennBlock.VariablenListe.Add(new BT_DruckVarWert("VPhase", vp.Lebensalter(vpu).ToString()));
+                trennBlock.VariablenListe.Add(_elProdHv.Beginn_DateTime == null ? new BT_DruckVarWert("VPhase", "<nicht vorhanden>") :
+                        new BT_DruckVarWert("VPhase", vp.Lebensalter(_elProdHv.Beginn_DateTime.Value.AddYears(vp2)).ToString()));
                 m_variantenListe.Add(trennBlock);
             }
 
@@ -372,7 +372,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Only for tariffs ending in 6: the co-insured person's age at policy start is
             // checked, and the block is added when that person is younger than 8 at the start
             // date.
-            if (TarifEndung(hvElProd, 1) == 6 && _hvProd.GetMitVersichertePersonHV(PartnerListe).Lebensalter(hvElProd.Beginn_DateTime.Value) < 8)
+            if (TarifEndung(hvElProd, 1) == 6 && hvElProd.Beginn_DateTime != null && _hvProd.GetMitVersichertePersonHV(PartnerListe).Lebensalter(hvElProd.Beginn_DateTime.Value) < 8)
             {
                 vari = new BT_DruckInfo("7_NZ3.1") { VariantenNrInReport = 7130, Abstand = BT_BausteinAbstand.VollerAbstand };
                 m_variantenListe.Add(vari);
