@@ -157,7 +157,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                // a missing part counted as 0. Example: a start plus 20 years and 6 months ends 20
                // years and 6 months later, and the end age is the insured person's age on that
                // date.
-               cVarWerteListe.Add(beitrag == null ? new BT_DruckVarWert("BDauer", "Keine BZD") : new BT_DruckVarWert("BDauer",
+               cVarWerteListe.Add(beitrag == null ? new BT_DruckVarWert("BDauer", "Keine BZD") :
+                  ((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null ? new BT_DruckVarWert("BDauer", "<nicht vorhanden>") : new BT_DruckVarWert("BDauer",
                   "bis " + ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(beitrag.Dauer.LaufzeitJahre == null ? 0 : (int) beitrag.Dauer.LaufzeitJahre)
                   .AddMonths(beitrag.Dauer.LaufzeitMonate == null ? 0 : (int) beitrag.Dauer.LaufzeitMonate)
                   .ToString("dd.MM.yyyy") + "/\nEndalter " + insuredPerson.Lebensalter(((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(
