@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         // This reset stops the A3b block from being added a second time when no A3c text matches.
         druckInfo = null;
         List<BT_VersicherungssummeOderLeistung> garantierteRenten = hauptVersicherung.GetVersicherungssummeOderLeistungObjekte(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
-        if (garantierteRenten != null && garantierteRenten[0].GarantierteErhoehung.Count > 0)
+        if (garantierteRenten != null && garantierteRenten.Count > 0 && garantierteRenten[0].GarantierteErhoehung.Count > 0)
         {
           if (garantierteRenten[0].GarantierteErhoehung[0].Wert.HasValue)
           {
