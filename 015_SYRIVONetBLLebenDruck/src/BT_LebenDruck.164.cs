@@ -405,7 +405,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 List<BT_VersicherungssummeOderLeistung> vsOR = hvProd.GetVersicherungssummeOderLeistungObjekte(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
                 // Only the first guaranteed pension entry and its first increase are read. Any gap
                 // in that chain prints an error text in the document instead of a percentage.
-                if (vsOR != null && vsOR[0].GarantierteErhoehung.Count > 0 && vsOR[0].GarantierteErhoehung[0].Wert.HasValue)        //LÜCKE HANDLING
+                if (vsOR != null && vsOR.Count > 0 && vsOR[0].GarantierteErhoehung.Count > 0 && vsOR[0].GarantierteErhoehung[0].Wert.HasValue)        //LÜCKE HANDLING
                 {
                     info.VariablenListe.Add(new BT_DruckVarWert("BT003_Z3", vsOR[0].GarantierteErhoehung[0].Wert.Value.ToString("N1") + " %"));
                 }
