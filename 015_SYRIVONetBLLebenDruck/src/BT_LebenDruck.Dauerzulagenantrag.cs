@@ -496,7 +496,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // Einkommen aus der eigenen EU rente
-            if (zulHelper.EuRente != null && zulHelper.EuRente.BruttoJahresgehalt != 0)
+            if (zulHelper.EuRente != null && zulHelper.EuRente.BruttoJahresgehalt.GetValueOrDefault() != 0)
             {
                 vValuesBB01.Add(new BT_DruckVarWert("BruttoRente1", zulHelper.EuRente.BruttoJahresgehalt.GetValueOrDefault().ToString("N2")));
             }
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // Einkommen Ausländischen EU-Rente
-            if (zulHelper.AuslaendischesEinkommen != null && zulHelper.AuslaendischesEinkommen.BruttoJahresgehalt != 0)
+            if (zulHelper.AuslaendischesEinkommen != null && zulHelper.AuslaendischesEinkommen.BruttoJahresgehalt.GetValueOrDefault() != 0)
             {
                 vValuesBB01.Add(new BT_DruckVarWert("AuslandsRente", zulHelper.AuslaendischesEinkommen.BruttoJahresgehalt.GetValueOrDefault().ToString("N2")));
             }
@@ -587,7 +587,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // Einkommen aus der eigenen EU rente Landwirt
-            if (zulHelper.EuRenteLandwirt != null && zulHelper.EuRenteLandwirt.BruttoJahresgehalt != 0)
+            if (zulHelper.EuRenteLandwirt != null && zulHelper.EuRenteLandwirt.BruttoJahresgehalt.GetValueOrDefault() != 0)
             {
                 vValuesBB01.Add(new BT_DruckVarWert("BruttoRente2", zulHelper.EuRenteLandwirt.BruttoJahresgehalt.GetValueOrDefault().ToString("N2")));
             }
