@@ -518,8 +518,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region 2.1 BOX 2 Ersatzleistung: Box 2.1.1 Bruttoersatzleistung-Höhe
 
             // A null BruttoJahresgehalt is treated like zero, so "Entgelt" stays a blank form
-            // field, whereas the foreign income amounts below print a formatted zero through
-            // "?? decimal.Zero".
+            // field, as do the foreign income amounts below.
             if (hName.Ersatzleistung != null && hName.Ersatzleistung.BruttoJahresgehalt != null && hName.Ersatzleistung.BruttoJahresgehalt != 0)
             {
                 // Each column operation gets its own BT_DruckInfoErweitert object for the same
@@ -689,7 +688,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variablenListe.Add(new BT_DruckVarWert("KAuslandsRente", 1) { Checkbox = true });
             }
 
-            if (hName.EuRente != null && hName.EuRente.BruttoJahresgehalt != 0)
+            if (hName.EuRente != null && hName.EuRente.BruttoJahresgehalt != null && hName.EuRente.BruttoJahresgehalt != 0)
             {
                 erweiterung = new BT_DruckInfoErweitert("TabEntg1");
                 erweiterung.ZusatzInfo = BT_BausteinZusatzInfo.GN025;
@@ -836,7 +835,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variablenListe.Add(new BT_DruckVarWert("EUR1", "") { FormularfeldBleiben = true, FeldBreite = 100 });
             }
 
-            if (hName.AuslaendischesEinkommen != null && hName.AuslaendischesEinkommen.BruttoJahresgehalt != 0)
+            if (hName.AuslaendischesEinkommen != null && hName.AuslaendischesEinkommen.BruttoJahresgehalt != null && hName.AuslaendischesEinkommen.BruttoJahresgehalt != 0)
             {
                 erweiterung = new BT_DruckInfoErweitert("TabEntg2");
                 erweiterung.ZusatzInfo = BT_BausteinZusatzInfo.GN025;
@@ -985,7 +984,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             #endregion
             #region 2.9 BOX 2: EU Rente
 
-            if (hName.EuRenteLandwirt != null && hName.EuRenteLandwirt.BruttoJahresgehalt != 0)
+            if (hName.EuRenteLandwirt != null && hName.EuRenteLandwirt.BruttoJahresgehalt != null && hName.EuRenteLandwirt.BruttoJahresgehalt != 0)
             {
                 erweiterung = new BT_DruckInfoErweitert("TabEntg3");
                 erweiterung.ZusatzInfo = BT_BausteinZusatzInfo.GN025;
