@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			var vpMa = _prod.GetVersichertePersonHV(PartnerListe);
 			// For IstBieneMaja tariffs ending in 6, the co-insured person is used to size the
 			// table, because the graph length depends on that person.
-			if ((TarifEndung(hvEprod, 2) == 6) && hvEprod.IstBieneMaja())
+			if ((TarifEndung(hvEprod, 1) == 6) && hvEprod.IstBieneMaja())
                 vpMa = _prod.GetMitVersichertePersonHV(PartnerListe);
 
 			// Length is capped by the shorter of the partly dynamic and guaranteed series and by
