@@ -326,13 +326,13 @@ namespace SYRIVO.Net.BL.LebenDruck
       }
 
       List<BT_DruckVarWert> druckerListe = new List<BT_DruckVarWert>();
-      // Unlike the template choice above, this check does not require VorgabeArt Hoehe, so the
-      // 0_3_A5a.3 variant can also receive a printed percentage when a positive value of another
-      // kind is set.
+      // Like the template choice above, this check requires VorgabeArt Hoehe, so a value is
+      // printed only when 0_3_A5a.2 was chosen.
       if (rente != null
         && rente.Produktattribut.Contains(BT_ST_Produktattribut.HinterbliebenenversorgungAnbietbar)
         && rente.Hinterbliebenenversorgung != null && rente.Hinterbliebenenversorgung.VorgabeWert != null
-        && rente.Hinterbliebenenversorgung.VorgabeWert > 0)
+        && rente.Hinterbliebenenversorgung.VorgabeWert > 0
+        && rente.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Hoehe)
       {
         // N2 gives two decimals in the current culture, e.g. a VorgabeWert of 60 prints as "60,00"
         // under German culture and "60.00" under invariant culture.
