@@ -347,8 +347,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             else
             {
                 // The no-person branch sets CA_EintrittsalterVP with _nummer and a Nation width of
-                // 480, whereas the person branch uses 1330. It also omits GPM_tel1, GPM_tel2 and
-                // both gender checkboxes.
+                // 480, whereas the person branch uses 1330. It also omits both gender checkboxes.
                 VariablenListe.Add(new BT_DruckVarWert("Nachname", "")
                 { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_NachnameVP" + _nummer });
                 VariablenListe.Add(new BT_DruckVarWert("Vorname", "")
@@ -367,8 +366,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_NationVP" + _nummer });
                 VariablenListe.Add(new BT_DruckVarWert("Telefon1", "")
                 { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_TelefonVP" + _nummer });
+                VariablenListe.Add(new BT_DruckVarWert("GPM_tel1", ""));
                 VariablenListe.Add(new BT_DruckVarWert("Telefon2", "")
                 { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_HandyVP" + _nummer });
+                VariablenListe.Add(new BT_DruckVarWert("GPM_tel2", ""));
                 VariablenListe.Add(new BT_DruckVarWert("EMail", "")
                 { FeldBreite = 1330, FormularfeldBleiben = true, FeldName = "CA_EMailVP" + _nummer });
                 VariablenListe.Add(new BT_DruckVarWert("Knichtverheiratet", 0)
