@@ -681,11 +681,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     FeldBreite = 480,
                     FormularfeldBleiben = true
                     });
+                _variablenListe.Add(new BT_DruckVarWert("GPM_tel1", ""));
                 _variablenListe.Add(new BT_DruckVarWert("FirmenTelefon2", "")
                     {
                     FeldBreite = 480,
                     FormularfeldBleiben = true
                     });
+                _variablenListe.Add(new BT_DruckVarWert("GPM_tel2", ""));
                 _variablenListe.Add(new BT_DruckVarWert("KFirmaNueKundeja", 0)
                     {
                     Checkbox = true,
