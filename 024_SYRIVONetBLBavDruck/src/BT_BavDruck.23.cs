@@ -22,11 +22,12 @@ namespace SYRIVO.Net.BL.BavDruck
         /// <summary>
         /// Returns the surplus wording added after the pension amount. The text is only non-empty
         /// when surplus use after benefit start is the partially dynamic bonus pension; a further
-        /// promise of type "Versorgung" takes precedence over a pure surplus pension.
+        /// promise of type "Versorgung" takes precedence over a pure surplus pension. Without a
+        /// main insurance the text is empty.
         /// </summary>
         public string LiefereVariableBT014_Z13(BT_Produkt _bav)
         {
-          if ((BT_EnumUeberschussverwendungBasis)_bav.GetHauptVersicherung().UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15)
+          if (_bav.GetHauptVersicherung() != null && (BT_EnumUeberschussverwendungBasis)_bav.GetHauptVersicherung().UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15)
           {
             if (_bav.BAV != null && _bav.BAV.WeitereZusageform == BT_ST_WeitereZusageform.Versorgung)
             {
