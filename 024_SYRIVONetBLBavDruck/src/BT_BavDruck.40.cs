@@ -127,9 +127,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The place and date are printed only when a date exists. The place alone never fills
             // the field. With a date, the text is the place, then ", ", then dd.MM.yyyy, for
-            // example "X, 05.03.2024".
+            // example "X, 05.03.2024"; without a place it is the date alone.
             if (antrag != null && antrag.Antragsdatum_DateTime != null)
-                variablenListe.Add(new BT_DruckVarWert("ortDatum", antrag.Antragsort + ", " + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+                variablenListe.Add(new BT_DruckVarWert("ortDatum", (string.IsNullOrWhiteSpace(antrag.Antragsort) ? "" : antrag.Antragsort + ", ") + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
             else
                 variablenListe.Add(new BT_DruckVarWert("ortDatum", "") { FormularfeldBleiben = true, FeldBreite = 780 });
             // These signature fields have no value. FeldQuickInfo supplies the hint text shown for
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 variablenListe.Add(new BT_DruckVarWert("DatumAntrag", "") { FormularfeldBleiben = true, FeldBreite = 780 });
 
             if (antrag != null && antrag.Antragsdatum_DateTime != null)
-                variablenListe.Add(new BT_DruckVarWert("ortDatum", antrag.Antragsort + ", " + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+                variablenListe.Add(new BT_DruckVarWert("ortDatum", (string.IsNullOrWhiteSpace(antrag.Antragsort) ? "" : antrag.Antragsort + ", ") + antrag.Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
             else
                 variablenListe.Add(new BT_DruckVarWert("ortDatum", "") { FormularfeldBleiben = true, FeldBreite = 780 });
 
