@@ -150,8 +150,9 @@ namespace SYRIVO.Net.BL.BavDruck
                     VariantenNrInReport = 1011,Abstand = BT_BausteinAbstand.Standard
                 };
             }
-            else if (_prod.BAV.Zusage.Auslagerung.HatAuslagerungPastService() ||
-                     _prod.BAV.Zusage.Auslagerung.HatAuslagerungFutureService())
+            else if (_prod.BAV.Zusage.Auslagerung != null &&
+                     (_prod.BAV.Zusage.Auslagerung.HatAuslagerungPastService() ||
+                      _prod.BAV.Zusage.Auslagerung.HatAuslagerungFutureService()))
             {
                 if (person.GetBerufsstatus() == BT_ST_Berufsstatus.fgfuehrungskraftohnearbeitnehmer)
                 {
