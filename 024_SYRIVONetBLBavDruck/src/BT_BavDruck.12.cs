@@ -270,8 +270,7 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             else
             {
-                // This key is lowercase "name", while the branch above uses "Name".
-                ob.VariablenListe.Add(new BT_DruckVarWert("name", ""));
+                ob.VariablenListe.Add(new BT_DruckVarWert("Name", ""));
                 ob.VariablenListe.Add(new BT_DruckVarWert("Geschlecht", ""));
                 ob.VariablenListe.Add(new BT_DruckVarWert("Gebdat", ""));
                 ob.VariablenListe.Add(new BT_DruckVarWert("Beruf", ""));
