@@ -1209,7 +1209,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
     public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeDruckausgabe(string _zielPdfPfad, string _tabSchluessel = null)
     {
-      Log4BT.Info(BT_LogBereich.OberflaechenanbindungOF, string.Format("BT_LebensplanerOF.Drucke: Druckaufruf: " + _zielPdfPfad));
+      Log4BT.Info(BT_LogBereich.OberflaechenanbindungOF, string.Format("BT_LebensplanerOF.Drucke: Druckaufruf: {0}", _zielPdfPfad));
       BestueckeDokAnforderung();
       BT_Druckausgabesteuerung druckausgabesteuerung = new BT_Druckausgabesteuerung(Daten) { Sparte = Sparten.Analyse, Modul = Modul.Lebensplaner };
       string modulNameFuerCalneDexDatei = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Modul.Lebensplaner);
