@@ -336,8 +336,6 @@ namespace SYRIVO.Net.Service.Leben
                 {
                     var dcjs = new DataContractJsonSerializer(this.stringCache.GetType());
                     var ms = new MemoryStream();
-                    // If the lock is not granted within one second the catch calls
-                    // ReleaseReaderLock without holding it, which throws again out of the catch.
                     this.stringCacheLock.AcquireReaderLock(1000);
                     dcjs.WriteObject(ms, this.stringCache);
                     this.stringCacheLock.ReleaseReaderLock();
@@ -345,7 +343,8 @@ namespace SYRIVO.Net.Service.Leben
                 }
                 catch (Exception ex)
                 {
-                    this.stringCacheLock.ReleaseReaderLock();
+                    if (this.stringCacheLock.IsReaderLockHeld)
+                        this.stringCacheLock.ReleaseReaderLock();
                     ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveAsync Allg", ex.ToString(), false);
                 }
 
