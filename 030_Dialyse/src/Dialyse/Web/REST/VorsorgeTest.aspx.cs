@@ -18,9 +18,15 @@ namespace Dialyse.Web.REST
             Vorsorge r = new Vorsorge();
 
             // Thousand separators are stripped before parsing, so "45.000" becomes 45000; a
-            // non-numeric entry throws.
+            // non-numeric entry shows a message.
+            int brutto, netto;
+            if (!int.TryParse(TextBox_Brutto.Text.Replace(".", ""), out brutto) || !int.TryParse(TextBox_Netto.Text.Replace(".", ""), out netto))
+            {
+                Result = "Bitte geben Sie gültige Zahlen ein.";
+                return;
+            }
             var list = r.rechnePAD(int.Parse(DropDown_Kinder.SelectedValue), DropDown_Bundesland.SelectedValue, TextBox_GebDat.Text,
-                CheckBox_KirchenSteuer.Checked, DropDownList_Steuer.SelectedValue, int.Parse(TextBox_Brutto.Text.Replace(".", "")), int.Parse(TextBox_Netto.Text.Replace(".", "")), int.Parse(DropDownList_Geschlecht.SelectedValue), "00000000-0000-0000-0000-000000000000");
+                CheckBox_KirchenSteuer.Checked, DropDownList_Steuer.SelectedValue, brutto, netto, int.Parse(DropDownList_Geschlecht.SelectedValue), "00000000-0000-0000-0000-000000000000");
             
             Result="";
             foreach (var item in list)
@@ -41,10 +47,17 @@ namespace Dialyse.Web.REST
 
             // The entered monthly gross is multiplied by 13 to give the annual income. Pension and
             // contribution fields must be numeric; enter 0 to skip a target.
+            double brutto, beitrag;
+            int rentenalter;
+            if (!double.TryParse(TextBox_Brutto.Text, out brutto) || !int.TryParse(TextBox_Rente_Alter.Text, out rentenalter) || !double.TryParse(TextBox_Beitrag_Alter.Text, out beitrag))
+            {
+                Result = "Bitte geben Sie gültige Zahlen ein.";
+                return;
+            }
             var list = r.calc_ALTER(TextBox_GebDat.Text, int.Parse(DropDownList_Geschlecht.SelectedValue),
-                TextBox_Beruf.Text, CheckBox_ledig.Checked?1:0, double.Parse(TextBox_Brutto.Text) * 13,
-                int.Parse(DropDown_Kinder.SelectedValue), int.Parse(TextBox_Rente_Alter.Text), 
-                double.Parse(TextBox_Beitrag_Alter.Text));
+                TextBox_Beruf.Text, CheckBox_ledig.Checked?1:0, brutto * 13,
+                int.Parse(DropDown_Kinder.SelectedValue), rentenalter, 
+                beitrag);
 
             Result = "";
             foreach (var item in list)
