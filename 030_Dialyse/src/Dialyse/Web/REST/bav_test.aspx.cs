@@ -49,9 +49,16 @@ namespace Dialyse.Web.REST
         protected void Button1_Click(object sender, EventArgs e)
         {
             bAVLeben d = new bAVLeben();
-            // Parse throws on empty or malformed input before the service is called, and the page
-            // shows that error.
-            var erfassungsFelder = d.calc(double.Parse(TextBox_Brutto.Text), TextBox_GebDat.Text, int.Parse(TextBoxKind.Text), int.Parse(DropDownList_Steuer.SelectedValue), int.Parse(DropDown_Bundesland.SelectedValue), CheckBox_KirchenSteuer.Checked, int.Parse(TextBox_Rentenalter.Text), double.Parse(TextBox_Nettoaufwand.Text), double.Parse(TextBox_Umwandlung.Text), double.Parse(TextBox_Zuschuss.Text), int.Parse(DropDownList2.SelectedValue));
+            // Empty or malformed numbers show a message before the service is called.
+            double brutto, nettoaufwand, umwandlung, zuschuss;
+            int kinder, rentenalter;
+            if (!double.TryParse(TextBox_Brutto.Text, out brutto) || !int.TryParse(TextBoxKind.Text, out kinder) || !int.TryParse(TextBox_Rentenalter.Text, out rentenalter)
+                || !double.TryParse(TextBox_Nettoaufwand.Text, out nettoaufwand) || !double.TryParse(TextBox_Umwandlung.Text, out umwandlung) || !double.TryParse(TextBox_Zuschuss.Text, out zuschuss))
+            {
+                Result = "Bitte geben Sie gültige Zahlen ein.";
+                return;
+            }
+            var erfassungsFelder = d.calc(brutto, TextBox_GebDat.Text, kinder, int.Parse(DropDownList_Steuer.SelectedValue), int.Parse(DropDown_Bundesland.SelectedValue), CheckBox_KirchenSteuer.Checked, rentenalter, nettoaufwand, umwandlung, zuschuss, int.Parse(DropDownList2.SelectedValue));
             Result = "";
             foreach (BT_ErfassungsfeldInfoApp d1 in erfassungsFelder)
             {
