@@ -37,7 +37,14 @@ namespace Dialyse.Web.REST
         {
             var ZI = new Zahninfo();
 
-            var erg = ZI.calc_TA(TextBox1.Text, int.Parse(DropDownList1.SelectedValue), int.Parse(TextBox_TA_Satz.Text), double.Parse(TextBox_TA_Beitrag.Text), "00000000-0000-0000-0000-000000000000");
+            int satz;
+            double beitrag;
+            if (!int.TryParse(TextBox_TA_Satz.Text, out satz) || !double.TryParse(TextBox_TA_Beitrag.Text, out beitrag))
+            {
+                Result = "Bitte geben Sie gültige Zahlen ein.";
+                return;
+            }
+            var erg = ZI.calc_TA(TextBox1.Text, int.Parse(DropDownList1.SelectedValue), satz, beitrag, "00000000-0000-0000-0000-000000000000");
 
             var l = "";
 
@@ -52,7 +59,14 @@ namespace Dialyse.Web.REST
         {
             var ZI = new Zahninfo();
 
-            var erg = ZI.print_TA(TextBox1.Text, int.Parse(DropDownList1.SelectedValue), int.Parse(TextBox_TA_Satz.Text), double.Parse(TextBox_TA_Beitrag.Text), "TEST", "Max", "Mustermann", "00000000-0000-0000-0000-000000000000");
+            int satz;
+            double beitrag;
+            if (!int.TryParse(TextBox_TA_Satz.Text, out satz) || !double.TryParse(TextBox_TA_Beitrag.Text, out beitrag))
+            {
+                Result = "Bitte geben Sie gültige Zahlen ein.";
+                return;
+            }
+            var erg = ZI.print_TA(TextBox1.Text, int.Parse(DropDownList1.SelectedValue), satz, beitrag, "TEST", "Max", "Mustermann", "00000000-0000-0000-0000-000000000000");
 
             var l = "";
 
