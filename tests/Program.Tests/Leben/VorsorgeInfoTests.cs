@@ -42,5 +42,24 @@ namespace Program.Tests.Leben
             Assert.True(netto3000 > 0 && netto3000 < 3000m, "Netto " + netto3000);
             Assert.True(netto5000 > netto3000, netto3000 + " -> " + netto5000);
         }
+
+        /// <summary>
+        /// Das Geburtsdatum der Beratung gilt nur bis 16 Jahre vor heute (Meldung "Die Person muss mindestens 16 Jahre
+        /// alt sein."): ein Kind von zehn Jahren und ein Datum in der Zukunft sind ungültig, ein Erwachsener gültig.
+        /// </summary>
+        [Fact]
+        public void Geburtsdatum_unter_16_Jahren_ist_ungueltig()
+        {
+            var reiter = new BT_VorsorgeInfoOF().GetTabErfassungsfeld("Beratung", false);
+            var geburtsdatum = (BT_ErfassungsfeldInfo<DateTime?>)Felder(reiter).First(_f => _f.Schluessel == "Geburtsdatum");
+
+            Assert.Equal(DateTime.Today.AddYears(-16), geburtsdatum.Max);
+            geburtsdatum.Wert = DateTime.Today.AddYears(-10);
+            Assert.False(geburtsdatum.HatGueltigenWert());
+            geburtsdatum.Wert = DateTime.Today.AddYears(1);
+            Assert.False(geburtsdatum.HatGueltigenWert());
+            geburtsdatum.Wert = new DateTime(1985, 5, 15);
+            Assert.True(geburtsdatum.HatGueltigenWert());
+        }
     }
 }
