@@ -80,8 +80,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
 
             // A payment mode already chosen on an existing health product is reused for the new
             // one; note it is read from the first sales product and its first health product, not
-            // from the product that matched the check.
-            if (TAA.Verkaufsprodukt.FirstOrDefault(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Count() > 0 && _vp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.GewuenschteZahlungsweise.HasValue)) != null)
+            // from the product that matched the check, and only when that sales product holds one.
+            if (TAA.Verkaufsprodukt.FirstOrDefault(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Count() > 0 && _vp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.GewuenschteZahlungsweise.HasValue)) != null
+                && TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().Any())
             {
                 brillenportal.GewuenschteZahlungsweise = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault().GewuenschteZahlungsweise;
             }
