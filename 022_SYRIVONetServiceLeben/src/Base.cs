@@ -13,14 +13,17 @@ namespace SYRIVO.Net.Service.Leben
             get
             {
                 Type t = typeof(T);
-                // One Methods instance is cached per T on first access.
-                if (methodCache.ContainsKey(t))
+                // One Methods instance is cached per T on first access, under a lock on the cache.
+                lock (methodCache)
                 {
-                    return methodCache[t];
+                    if (methodCache.ContainsKey(t))
+                    {
+                        return methodCache[t];
+                    }
+                    Methods m = new Methods();
+                    methodCache[t] = m;
+                    return m;
                 }
-                Methods m = new Methods();
-                methodCache[t] = m;
-                return m;
             }
         }
         internal static Methods_BT_Antrag AntragMethods
