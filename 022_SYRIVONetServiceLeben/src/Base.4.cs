@@ -342,8 +342,7 @@ namespace SYRIVO.Net.Service.Leben
 
             lock (calcCache)
             {
-                // The lock makes creating cache entries safe across threads. The read after the
-                // lock relies on entries never being removed.
+                // The lock makes creating and reading cache entries safe across threads.
                 if (!calcCache.ContainsKey(thisType))
                 {
                     var nMethods = new calcMethods();
@@ -353,8 +352,8 @@ namespace SYRIVO.Net.Service.Leben
 
                     calcCache[thisType] = nMethods;
                 }
+                return calcCache[thisType];
             }
-            return calcCache[thisType];
         }
 
         public static List<R> doCalc_e<R>(CallPara cp, List<BT_ErfassungsfeldInfo> dt, String TabSchluessel,
