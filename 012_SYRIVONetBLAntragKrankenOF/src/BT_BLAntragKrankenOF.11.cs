@@ -52,10 +52,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                         if (_unterlage.Name == "Heil- und Kostenplan")
                         {
-                            // Grund[0] is read without a count check, so every document needs at
-                            // least one Grund entry or this throws. The same holds for the other
-                            // Grund[0] reads in this loop.
-                            if (!string.IsNullOrEmpty(_unterlage.Grund[0]) && _unterlage.Grund[0].Contains("=>"))
+                            // Grund[0] is read only when the document lists a reason; the same
+                            // holds for the other Grund[0] reads in this loop.
+                            if (_unterlage.Grund.Any() && !string.IsNullOrEmpty(_unterlage.Grund[0]) && _unterlage.Grund[0].Contains("=>"))
                             {
                                 // Keeps only the text after the first "=>"; the two characters of
                                 // the marker itself are skipped by the +2.
@@ -84,7 +83,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             {
                                 _unterlageAusgabeText += " (" + _unterlage.Druckstuecknummer + ")";
                             }
-                            if (!string.IsNullOrEmpty(_unterlage.Grund[0]))
+                            if (_unterlage.Grund.Any() && !string.IsNullOrEmpty(_unterlage.Grund[0]))
                             {
                                 _unterlageAusgabeText += " ist für " + _unterlage.Grund[0];
                             }
@@ -96,7 +95,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         // that text.
                         if (_unterlage.Name.Contains("Attest"))
                         {
-                            _unterlageAusgabeText = "ärztliches Attest wegen " + _unterlage.Grund[0];
+                            _unterlageAusgabeText = "ärztliches Attest wegen " + _unterlage.Grund.FirstOrDefault();
                             // The attest line is bold; its optional Hinweis follows as a separate
                             // wrapped row.
                             _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe(_unterlageAusgabeText, BT_Hintergrundfarbe.ROT, null));
@@ -114,7 +113,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             {
                                 _unterlageAusgabeText += " " + _unterlage.Druckstuecknummer;
                             }
-                            if (!string.IsNullOrEmpty(_unterlage.Grund[0]))
+                            if (_unterlage.Grund.Any() && !string.IsNullOrEmpty(_unterlage.Grund[0]))
                             {
                                 _unterlageAusgabeText += " wegen " + _unterlage.Grund[0];
                             }
