@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 string hinweistext = "";
                                 // Reasons written as "prefix=>text" yield only the text after the
                                 // arrow; without an arrow a fixed standard hint is used instead.
-                                if (!string.IsNullOrEmpty(u.Grund[0]) && u.Grund[0].Contains("=>"))
+                                if (u.Grund.Any() && !string.IsNullOrEmpty(u.Grund[0]) && u.Grund[0].Contains("=>"))
                                 {
                                     // Several plans for one person are joined by a line break
                                     // followed by a space.
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
 
                             // Only the first reason is shown, and the optional note follows after
                             // a colon.
-                            rueckgabe += "Ärztliches Attest wegen " + u.Grund[0];
+                            rueckgabe += "Ärztliches Attest wegen " + u.Grund.FirstOrDefault();
                             if (!string.IsNullOrEmpty(u.Hinweis))
                             {
                                 rueckgabe += ": " + u.Hinweis;
