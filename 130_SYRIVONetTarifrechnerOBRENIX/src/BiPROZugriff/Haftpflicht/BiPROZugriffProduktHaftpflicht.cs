@@ -133,15 +133,15 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         }
 
         /// <summary>
-        /// Household size is read only when the policyholder is a person; any other kind of partner
-        /// gives null.
+        /// Household size is read only when the policyholder is a person; any other kind of partner,
+        /// or a person without a household, gives null.
         /// </summary>
         internal BT_EnumHaushaltsartBasis GetHaushaltsgröße()
         {
             BT_Partner vn = this.Angebotsdaten.Angebotsdaten.GetVersicherungsnehmer();
             if (vn is BT_Person person)
             {
-                return person.Haushalt.Haushaltsart;
+                return person.Haushalt?.Haushaltsart;
             }
 
             return null;
@@ -426,8 +426,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
             foreach (BT_VersichertesWagnis wagnis in deckung.VersichertesWagnis)
             {
                 // Every referenced activity must resolve to a liability risk. The kind compared is
-                // that of the risk returned by GetWagnis.
-                if (this.GetHaftpflichtWagnis(wagnis.AktivitaetID).Tierhalter != null && this.GetHaftpflichtWagnisArt() == BT_EnumWagnisartBasis.HundMengeneinheitAnzahl_3001)
+                // that of the risk being looped over.
+                if (this.GetHaftpflichtWagnis(wagnis.AktivitaetID).Tierhalter != null && this.GetHaftpflichtWagnis(wagnis.AktivitaetID).Wagnisart == BT_EnumWagnisartBasis.HundMengeneinheitAnzahl_3001)
                 {
                     return true;
                 }
@@ -474,7 +474,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
             {
                 // Same pattern as the dog check, but compared against the riding and draught
                 // animal kind.
-                if (this.GetHaftpflichtWagnis(wagnis.AktivitaetID).Tierhalter != null && this.GetHaftpflichtWagnisArt() == BT_EnumWagnisartBasis.ReitUndZugtiereMengeneinheit_3010)
+                if (this.GetHaftpflichtWagnis(wagnis.AktivitaetID).Tierhalter != null && this.GetHaftpflichtWagnis(wagnis.AktivitaetID).Wagnisart == BT_EnumWagnisartBasis.ReitUndZugtiereMengeneinheit_3010)
                 {
                     return true;
                 }
