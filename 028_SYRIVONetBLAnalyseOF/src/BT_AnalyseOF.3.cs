@@ -414,7 +414,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // the GAP field always shows a definite yes or no.
                     if(analyseVertrag.ZusatzVersicherung != null)
                     {
-                        return analyseVertrag.ZusatzVersicherung.Any(x => x.EnumTyp == BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung.EnumTyp);
+                        return analyseVertrag.ZusatzVersicherung.Any(x => x == BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung);
                     }
                     return false;
                 case "VtrgKasko":
