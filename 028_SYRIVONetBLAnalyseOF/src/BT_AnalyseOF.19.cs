@@ -1,5 +1,6 @@
 namespace SYRIVO.Net.BL.AnalyseOF
 {
+    using System.Collections.Generic;
     using System.Linq;
 
     using SYRIVO.Net.BL.Basis;
@@ -89,7 +90,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         private void SetWertBlatt06KompositVertraege(BT_ErfassungsfeldInfo efiKompositVertraege, bool istKfz)
         {
             // Ist ein Indikator dafür dass nach dem Abspeichern verträge gelöscht werden muessen die zwar wieder angelegt worden sind aber nur blank waren.
-            BT_VertragVerwaltung vertragLoeschen = null;
+            List<BT_VertragVerwaltung> vertragLoeschen = new List<BT_VertragVerwaltung>();
 
             // Each child is expected to have a key of the form "GrpKundeVersorgungRisiko" followed
             // by the contract's position, for example "GrpKundeVersorgungRisiko2" for the third
@@ -116,9 +117,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     var vertragSind = efiEntsprechendeAbschlussArt.IstDatenLoeschen() && kfz != null;
                     if (vertragSind)
                     {
-                        // Only one deletion is remembered per call. If several groups are flagged,
-                        // the last one wins.
-                        vertragLoeschen = new BT_VertragVerwaltung(this.KundeAlsPerson, kfz, false);
+                        // Every group flagged for deletion is remembered.
+                        vertragLoeschen.Add(new BT_VertragVerwaltung(this.KundeAlsPerson, kfz, false));
                     }
 
                     // The fields are still written even when the contract is flagged for deletion
@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     var vertragSind = efiEntsprechendeAbschlussArt.IstDatenLoeschen() && rechtschutz != null;
                     if (vertragSind)
                     {
-                        vertragLoeschen = new BT_VertragVerwaltung(this.KundeAlsPerson, rechtschutz, false);
+                        vertragLoeschen.Add(new BT_VertragVerwaltung(this.KundeAlsPerson, rechtschutz, false));
                     }
 
                     foreach (var efiVertragsAttribut in efiEntsprechendeAbschlussArt.KindInfos)
@@ -148,11 +148,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             // The deletion runs after the loop. Removing the contract inside the loop would shift
             // the positions that the later groups rely on.
-            if (vertragLoeschen != null)
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vertragLoeschen)
             {
                 // Removal goes through BT_VertragVerwaltung against the stored data, not directly
                 // on the list.
-                vertragLoeschen.LoescheVertag(this.Daten);
+                vertragVerwaltung.LoescheVertag(this.Daten);
             }
         }
 
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         private void SetWertBlatt06UnfallAbsicherung(BT_ErfassungsfeldInfo efiUnfallVertraege)
         {
             // Ist ein Indikator dafür dass nach dem Abspeichern verträge gelöscht verden muessen die zwar wieder angelegt worden sind aber nur blank waren.
-            BT_VertragVerwaltung vertragLoeschen = null;
+            List<BT_VertragVerwaltung> vertragLoeschen = new List<BT_VertragVerwaltung>();
 
             BT_UnfallVertrag aktiverVertrag = null;
             BT_Person versicherteperson = null;
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     // The deletion is tied to the insured person of that contract, not to the
                     // customer.
-                    vertragLoeschen = new BT_VertragVerwaltung(versicherteperson, aktiverVertrag, false);
+                    vertragLoeschen.Add(new BT_VertragVerwaltung(versicherteperson, aktiverVertrag, false));
                 }
 
                 foreach (var efiVertragsAttribut in efiVersichertePerson.KindInfos)
@@ -245,9 +245,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
             }
 
-            if (vertragLoeschen != null)
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vertragLoeschen)
             {
-                vertragLoeschen.LoescheVertag(this.Daten);
+                vertragVerwaltung.LoescheVertag(this.Daten);
             }
         }
 
