@@ -6,6 +6,7 @@ using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Schnittstelle;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Partner;
 
@@ -158,7 +159,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         private void SetWertKompositVertraege(BT_ErfassungsfeldInfo efiKompositVertraege, BT_GruppeRisikoSparte? risikoGruppe)
         {
-            BT_VertragVerwaltung neuerVertragMerkhilfe = null;
+            List<BT_VertragVerwaltung> neuerVertragMerkhilfe = new List<BT_VertragVerwaltung>();
             var person = this.KundeAlsPerson;
             var analysePartnerDaten = person.GetAnalysePartnerDaten();
 
@@ -184,7 +185,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // Deletion is only noted here and carried out after the loop, so the remaining
                     // fields of the group are still written without the list changing underneath.
                     if (BT_DMSchnittstelleErweiterungen.IstDatenLoeschen(efiPersVers) && vertrag != null)
-                        neuerVertragMerkhilfe = new BT_VertragVerwaltung(person, vertrag, false);
+                        neuerVertragMerkhilfe.Add(new BT_VertragVerwaltung(person, vertrag, false));
 
                     foreach (var efiVertragsAttribut in efiPersVers.KindInfos)
                     {
@@ -245,9 +246,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     }
                 }
             }
-            // The deletion runs after all groups are processed; only the last group marked for
-            // deletion is remembered, because each marked group overwrites the variable.
-            neuerVertragMerkhilfe?.LoescheVertag(Daten);
+            // The deletion runs after all groups are processed, for every group marked for
+            // deletion.
+            foreach (BT_VertragVerwaltung vertragVerwaltung in neuerVertragMerkhilfe)
+                vertragVerwaltung.LoescheVertag(Daten);
         }
 
         private void CreateEfiAnzeigeText(BT_ErfassungsfeldInfo efiGruppeHaftpflicht, BT_KompositVertrag vertrag)
