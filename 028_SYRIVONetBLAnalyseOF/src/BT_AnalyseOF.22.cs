@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         internal void SetWertVersorgungen(BT_ErfassungsfeldInfo expander)
         {
-            var vertragVerwaltung = null as BT_VertragVerwaltung;
+            var vertragVerwaltungen = new List<BT_VertragVerwaltung>();
             var person = KundeAlsPerson;
             // Partner data are created on demand, so a first entry such as adding a contract has a
             // list to add to.
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if (BT_DMSchnittstelleErweiterungen.IstDatenLoeschen(efi))
                         {
-                            vertragVerwaltung = new BT_VertragVerwaltung(person, vertrag, true);
+                            vertragVerwaltungen.Add(new BT_VertragVerwaltung(person, vertrag, true));
                         }
                         else
                         {
@@ -119,10 +119,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
 
             // Deletion runs only after the loop has visited every child entry, so the contract
-            // list is not changed while the remaining entries are still being applied. Only the
-            // last contract marked for deletion is removed, because each marked entry overwrites
-            // vertragVerwaltung.
-            if (vertragVerwaltung != null)
+            // list is not changed while the remaining entries are still being applied. Every
+            // contract marked for deletion is removed.
+            foreach (var vertragVerwaltung in vertragVerwaltungen)
             {
                 vertragVerwaltung.LoescheVertag(Daten);
             }
