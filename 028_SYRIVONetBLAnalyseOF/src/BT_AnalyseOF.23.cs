@@ -300,10 +300,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 analyse = new BT_AnalysePartnerDaten();
                 person.SetAnalysePartnerDaten(analyse);
             }
-            // Only one credit is removed per pass, and only after the loop, because removing
-            // inside it would shift positions that GetKredite(person).ElementAt relies on for the
-            // remaining groups. If several groups ask for deletion, the last one wins.
-            BT_Ausgabe deleteAusgabe = null;
+            // Credits are removed only after the loop, because removing inside it would shift
+            // positions that GetKredite(person).ElementAt relies on for the remaining groups.
+            List<BT_Ausgabe> deleteAusgaben = new List<BT_Ausgabe>();
 
             foreach (BT_ErfassungsfeldInfo efi in efiGruppe.KindInfos)
             {
@@ -331,7 +330,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     BT_Ausgabe ausgabe = GetKredite(person).ElementAt(gruppeKreditIndex);
                     if (efi.IstDatenLoeschen())
                     {
-                        deleteAusgabe = ausgabe;
+                        deleteAusgaben.Add(ausgabe);
                         continue;
                     }
                     foreach (BT_ErfassungsfeldInfo efiKredit in efi.KindInfos)
@@ -372,7 +371,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
             }
 
-            if (deleteAusgabe != null)
+            foreach (BT_Ausgabe deleteAusgabe in deleteAusgaben)
             {
                 analyse.Ausgabe.Remove(deleteAusgabe);
             }
