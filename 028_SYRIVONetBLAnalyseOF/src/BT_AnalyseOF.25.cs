@@ -228,9 +228,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             foreach (BT_ErfassungsfeldInfo efiGruppe in expander.KindInfos)
             {
-                // Reset per group, so a deletion found in one group is carried out at the end of
-                // that same group.
-                BT_VertragVerwaltung vtrgVerw = null;
+                // Reset per group, so the deletions found in one group are carried out at the end
+                // of that same group.
+                List<BT_VertragVerwaltung> vtrgVerw = new List<BT_VertragVerwaltung>();
                 if (efiGruppe.Schluessel == "GrpKrankenversicherung")
                 {
                     foreach (BT_ErfassungsfeldInfo item in efiGruppe.KindInfos)
@@ -251,12 +251,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     foreach (BT_ErfassungsfeldInfo item in efiGruppe.KindInfos)
                     {
-                        // Only the last group marked for deletion is kept, so at most one
-                        // supplementary contract is deleted per pass of this group.
+                        // Every group marked for deletion is kept.
                         BT_VertragVerwaltung zuLoeschen = SetWertGruppePkvAlleLeistungen(item);
                         if (zuLoeschen != null)
                         {
-                            vtrgVerw = zuLoeschen;
+                            vtrgVerw.Add(zuLoeschen);
                         }
                     }
                 }
@@ -284,9 +283,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
                 // Deleting after all children have been written keeps the contract lookups by
                 // number stable while the loop runs.
-                if (vtrgVerw != null)
+                foreach (BT_VertragVerwaltung vertragVerwaltung in vtrgVerw)
                 {
-                    vtrgVerw.LoescheVertag(Daten);
+                    vertragVerwaltung.LoescheVertag(Daten);
                 }
             }
         }
@@ -582,7 +581,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_BestehenderVertrag vertrag = null;
             BT_Person person = null;
 
-            BT_VertragVerwaltung vtrgVerw = null;
+            List<BT_VertragVerwaltung> vtrgVerw = new List<BT_VertragVerwaltung>();
             foreach (BT_ErfassungsfeldInfo efiGruppe in efiExpander.KindInfos)
             {
                 int idx = 0;
@@ -596,7 +595,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     person = GetVersichertePersonVersicherungscheck(vertrag);
                     if (efiGruppe.IstDatenLoeschen() && vertrag != null )
                     {
-                        vtrgVerw = new BT_VertragVerwaltung(person, vertrag, false);
+                        vtrgVerw.Add(new BT_VertragVerwaltung(person, vertrag, false));
                     }
                     foreach (BT_ErfassungsfeldInfo item in efiGruppe.KindInfos)
                     {
@@ -646,9 +645,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     }
                 }
             }
-            if (vtrgVerw != null)
+            foreach (BT_VertragVerwaltung vertragVerwaltung in vtrgVerw)
             {
-                vtrgVerw.LoescheVertag(Daten);
+                vertragVerwaltung.LoescheVertag(Daten);
             }
         }
 
