@@ -273,9 +273,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         }
                         break;
                      case BT_AnalyseEfiSchluessel.WeitereEingabe:
-                        // The checkbox only acts as a trigger: each set pass where the group
-                        // contains it appends one empty appointment, independent of termin.
-                        AnalyseDaten.Folgetermin.Add(new BT_Folgetermin());
+                        // The checkbox only acts as a trigger: ticked, it appends one empty
+                        // appointment, independent of termin.
+                        if (efiFolge.WertBool() == true)
+                           AnalyseDaten.Folgetermin.Add(new BT_Folgetermin());
                         break;
                      default: break;
                   }
