@@ -71,7 +71,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
                 else if (efi.Schluessel == "VertragVorhanden")
                 {
-                    this.SetWertVersorgungNeuenVertragHinzufuegen(expander, efi, analysePartnerDaten);
+                    if (BT_DMSchnittstelleErweiterungen.WertBool(efi) == true)
+                        this.SetWertVersorgungNeuenVertragHinzufuegen(expander, efi, analysePartnerDaten);
                 }
                 else if (efi.Schluessel.Contains("GrpBestehenderVertrag"))
                 {
@@ -106,7 +107,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             {
                                 if (unter.Schluessel == "WeitereEingabe")
                                 {
-                                    SetWertVersorgungNeuenVertragHinzufuegen(expander, efi, analysePartnerDaten);
+                                    if (BT_DMSchnittstelleErweiterungen.WertBool(unter) == true)
+                                        SetWertVersorgungNeuenVertragHinzufuegen(expander, efi, analysePartnerDaten);
                                 }
                                 else
                                 {
