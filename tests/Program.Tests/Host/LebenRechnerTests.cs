@@ -862,6 +862,71 @@ namespace Program.Tests.Host
             });
         }
 
+        static Dictionary<string, string> AnalyseKunde()
+        {
+            return new Dictionary<string, string>
+            {
+                { "Vorname *", "Max" }, { "Name *", "Muster" }, { "Geschlecht *", "Maennlich_1" }, { "Geburtsdatum *", "1980-05-15T12:00:00" },
+                { "Straße *", "Hauptstr." }, { "PLZ *", "50667" }, { "Ort *", "Köln" }, { "Bundesland *", "NordrheinWestfalen_NW" },
+                { "Familienstand *", "Ledig_1" }, { "Beruf *", "Ingenieur" }, { "Stellung im Beruf *", "Angestellter_01" }
+            };
+        }
+
+        /// <summary>Die Gruppen mit dem Anzeigetext zum Löschen markieren (KZ:9, BT_Kennzeichen.DatenLoeschen).</summary>
+        static void Loeschen(Dictionary<string, object> ei, string gruppe)
+        {
+            foreach (Dictionary<string, object> k in (ArrayList)ei["K"])
+            {
+                if ((string)k["A"] == gruppe) ((ArrayList)k["Z"]).Add("KZ:9");
+                Loeschen(k, gruppe);
+            }
+        }
+
+        /// <summary>
+        /// CalneDex D, Analyse (AN), Reiter Ausgabe: ein Folgetermin kommt nur mit angekreuztem "Weiteren Termin eingeben?"
+        /// hinzu, nicht bei jedem Speichern; gelöscht wird nur der markierte Folgetermin, die späteren behalten ihre Werte.
+        /// </summary>
+        [Fact]
+        public void D_Analyse_Folgetermine_anlegen_und_einen_mittleren_loeschen()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Senden(json, a, "AN", AnalysePersonen(json, a), AnalyseKunde(), 7);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 7);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 7);
+                Assert.Single(Blaetter(antwort).Where(f => (string)f["A"] == "Thema"));
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Thema#1", "A" }, { "Weiteren Termin eingeben?", "True" } }, 7);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Thema#2", "B" }, { "Weiteren Termin eingeben?", "True" } }, 7);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Thema#3", "C" }, { "Weiteren Termin eingeben?", "True" } }, 7);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Thema#4", "D" } }, 7);
+                Loeschen(antwort, "Folgetermin 2");
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 7);
+                Assert.Equal(new[] { "A", "C", "D" }, Blaetter(antwort).Where(f => (string)f["A"] == "Thema").Select(f => (string)f["W"]).ToArray());
+            });
+        }
+
+        /// <summary>
+        /// CalneDex D, Analyse (AN), Reiter Existenz: zwei Risikolebensverträge, in einem Speichern beide zum Löschen
+        /// markiert, sind danach beide gelöscht (nicht nur der zuletzt markierte).
+        /// </summary>
+        [Fact]
+        public void D_Analyse_Existenz_loescht_alle_markierten_Vertraege()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Senden(json, a, "AN", AnalysePersonen(json, a), AnalyseKunde(), 5);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Vertrag vorhanden?#5", "True" } }, 5);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "Weiteren Vertrag?", "True" }, { "VSNR", "R1" } }, 5);
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string> { { "VSNR#2", "R2" } }, 5);
+                Assert.Equal(new[] { "R1", "R2" }, Blaetter(antwort).Where(f => (string)f["A"] == "VSNR").Select(f => (string)f["W"]).ToArray());
+                Loeschen(antwort, "Risikolebensversicherung Max Muster");
+                antwort = Senden(json, a, "AN", antwort, new Dictionary<string, string>(), 5);
+                Assert.DoesNotContain(Blaetter(antwort), f => (string)f["A"] == "VSNR");
+            });
+        }
+
         /// <summary>
         /// CalneDex D mit der Rechenkern-Vertretung: die Kapitalversicherung (RK) zeigt bei Tod und bei Erleben garantiert
         /// ihre Summe, Dread Disease (DD) bei Tod, die Risikoleben (RI, fallend) bei Tod im 1. Monat, das Beamtendarlehen
