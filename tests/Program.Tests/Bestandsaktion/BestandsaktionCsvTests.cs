@@ -50,6 +50,21 @@ namespace Program.Tests.Bestandsaktion
         }
 
         [Fact]
+        public void Telefonnummer_Versorger_kommt_im_Antrag_an()
+        {
+            // The column's header as it is spelt, beside the misspelt one the reader knew before.
+            BT_BerufsbezeichnungenCache.Add("Bäcker\nKaufmann/Kauffrau, allgemein", BT_ST_Sparte.Leben_010);
+
+            string meldung;
+            BT_Antrag antrag;
+            bool ok = new BT_BestandsaktionLebenCSVReader().TryParseCSVDaten(Items(Kopf + ";Telefonnummer Versorger", Zeile + ";0351 123456"), out antrag, out meldung, new BT_Antrag { Modulname = "Leben" });
+
+            Assert.True(ok, meldung);
+            var person = Assert.IsType<BT_Person>(Assert.Single(antrag.Partner));
+            Assert.Contains(person.Kommunikationsverbindung, k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 && k.Kommunikationsadresse == "0351 123456");
+        }
+
+        [Fact]
         public void Fehlendes_Geburtsdatum_liefert_false_mit_Meldung()
         {
             // The birth date is a mandatory field: its column left out, the reader reports it.
