@@ -340,6 +340,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // When Beginn_DateTime is null each row gets its own list without date and values.
                 for (int Zeile = 1; Zeile < countLebenserwartung; Zeile++)
                 {
+                    BT004_B2b_8bVariablenListe = new List<BT_DruckVarWert>();
                     if (BasisProdukt.Beginn_DateTime != null)
                     {
                         BT004_B2b_8bVariablenListe =
@@ -347,10 +348,6 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, Zeile, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteTodesfallleistung_11, null)),
                             new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, Zeile))
                         };
-                    }
-                    else
-                    {
-                        BT004_B2b_8bVariablenListe = new List<BT_DruckVarWert>();
                     }
                     // For premium offsetting only the guaranteed column is filled; other surplus
                     // uses add the medium-scenario total benefit as TodGes_Z1.

@@ -795,6 +795,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 lebenProdukt.Verlauf.AddRange(verlaufAlt);
             }
+            // Restauration der BiPro-Daten
             AnalyseDaten = backupAnalyse;
             }
 
@@ -830,8 +831,6 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (deltaX * deltaX > 25 && xKV != maxBeitrag && zaehler >= 10)
                 return null;
 
-            // Restauration der BiPro-Daten
-            AnalyseDaten = backupAnalyse;
             try
             {
                 // Writes the whole dataset to the temp folder only when a debugger is attached.

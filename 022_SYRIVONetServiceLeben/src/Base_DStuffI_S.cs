@@ -153,8 +153,6 @@ namespace SYRIVO.Net.Service.Leben
                                                 {
                                                     reader.Close();
                                                 }
-                                                sourceFS.Close();
-                                                newFS.Close();
                                             }
 
                                             using (System.Net.Mail.SmtpClient sc = new System.Net.Mail.SmtpClient(Aggregate.Source.serviceConfig.SMTPHost))
@@ -441,8 +439,6 @@ namespace SYRIVO.Net.Service.Leben
                                 {
                                     int a;
                                     while ((a = s.ReadByte()) != -1) { file.WriteByte((byte)a); }
-                                    resp.Close();
-                                    file.Close();
                                 }
                             }
                             finally

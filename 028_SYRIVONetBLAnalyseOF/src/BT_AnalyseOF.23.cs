@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // the next build.
                 if (efi.Schluessel == BT_AnalyseEfiSchluessel.VertragVorhanden)
                 {
-                    if (!IstAngekreuzt(efi))
+                    if (efi.WertBool() != true)
                     {
                         continue;
                     }
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             // to be reopened; the new group appears only when the section is built
                             // again.
                             case BT_AnalyseEfiSchluessel.WeitereEingabe:
-                                if (!IstAngekreuzt(efiKredit))
+                                if (efiKredit.WertBool() != true)
                                 {
                                     break;
                                 }
@@ -375,11 +375,6 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 analyse.Ausgabe.Remove(deleteAusgabe);
             }
-        }
-
-        private static bool IstAngekreuzt(BT_ErfassungsfeldInfo efi)
-        {
-            return efi.WertBool() == true;
         }
 
         public BT_ErfassungsfeldInfo AddEfisZukunft(bool pruefen)
