@@ -21,14 +21,18 @@ namespace Dialyse.Web.REST
 
         /// <summary>
         /// Attaches the log handler to ConfigCollection at most once per process by way of the
-        /// static flag. Every web method calls this before logging.
+        /// static flag, under the lock that Start and GeoWebService take for it. Every web method
+        /// calls this before logging.
         /// </summary>
         public static void init()
         {
-            if (!Start._s_isLogging)
+            lock (Start.UNCFind)
             {
-                Start._s_isLogging = true;
-                ConfigCollection.LogMyData += new ConfigCollection.logMyData(Start.ConfigCollection_LogMyData);
+                if (!Start._s_isLogging)
+                {
+                    Start._s_isLogging = true;
+                    ConfigCollection.LogMyData += new ConfigCollection.logMyData(Start.ConfigCollection_LogMyData);
+                }
             }
         }
 
@@ -331,9 +335,9 @@ namespace Dialyse.Web.REST
                 LeadMiner.GetTabErfassungsfeld("TabAllgemein", false);
                 LeadMiner.SetWert(parameter);
                 var stammdatenFamilienstand = "Ledig_1";
-                // Tax classes III, V and VI are mapped to married. Every other class, including
-                // IV, is sent as single.
-                if ((SteuerKlasse == "III") || (SteuerKlasse == "V") || (SteuerKlasse == "VI")) stammdatenFamilienstand = "Verheiratet_2";
+                // Tax classes III, IV and V are mapped to married. Every other class, including
+                // VI, is sent as single.
+                if ((SteuerKlasse == "III") || (SteuerKlasse == "IV") || (SteuerKlasse == "V")) stammdatenFamilienstand = "Verheiratet_2";
                 parameter.Add(
                                 new BT_ErfassungsfeldInfo
                                 {
@@ -375,18 +379,23 @@ namespace Dialyse.Web.REST
                                                                                 .KindInfos.Single(x => x.Schluessel == "GruppeKunde")
                                                                                 .KindInfos.Single(x => x.Schluessel == "GehaltNettoMtl");
                 // Searches for the gross pay that gives the target net pay by scaling the gross
-                // down by 20% while the net is too high and up by 20% while it is too low. It
-                // stops once the net is within 10 of MtlNetto. Example: gross 3000 with net 2100
-                // against a target of 1800 gives a gross of 2400 on the next pass. Fixed 0.8/1.2
-                // steps can overshoot and swing back and forth around the target instead of
-                // narrowing in.
+                // down by a step (initially 20%) while the net is too high and up by it while it is
+                // too low. It stops once the net is within 10 of MtlNetto. Example: gross 3000 with
+                // net 2100 against a target of 1800 gives a gross of 2400 on the next pass. The
+                // step is halved whenever the direction changes, so the search narrows in.
+                decimal schritt = (decimal)0.2;
+                bool? bisherZuHoch = null;
                 for (int i = 0; Math.Abs(GehaltNettoMtl.Wert.Value - MtlNetto) > 10; i++)
                 {
                     var bisherBruttoMtl = GehaltBruttoMtl.Wert.Value;
-                    if (GehaltNettoMtl.Wert.Value > MtlNetto)
-                        GehaltBruttoMtl.Wert = Math.Round(GehaltBruttoMtl.Wert.Value * (decimal)0.8 * 100) / 100;
+                    var zuHoch = GehaltNettoMtl.Wert.Value > MtlNetto;
+                    if (bisherZuHoch.HasValue && bisherZuHoch.Value != zuHoch)
+                        schritt = schritt / 2;
+                    bisherZuHoch = zuHoch;
+                    if (zuHoch)
+                        GehaltBruttoMtl.Wert = Math.Round(GehaltBruttoMtl.Wert.Value * (1 - schritt) * 100) / 100;
                     else
-                        GehaltBruttoMtl.Wert = Math.Round(GehaltBruttoMtl.Wert.Value * (decimal)1.2 * 100) / 100;
+                        GehaltBruttoMtl.Wert = Math.Round(GehaltBruttoMtl.Wert.Value * (1 + schritt) * 100) / 100;
                     // This exit is the only one besides reaching the tolerance. It fires when
                     // rounding to cents leaves the gross unchanged, for example a gross of 0,
                     // which stays 0 under either factor.
