@@ -159,9 +159,10 @@ namespace Dialyse.Web.REST
                 }
                 catch (Exception ex)
                 {
-                    // Errors from the calculation are appended as a row after any rows already
-                    // collected, so the caller still receives a result array.
-                    ret.Add(new string[] { "[ignore] EXC:"+ex.ToString(), "" });
+                    // Errors from the calculation replace any rows already collected with an
+                    // error row, so the caller still receives a result array.
+                    ret.Clear();
+                    ret.Add(new string[] { "Exception", ex.Message });
                  
                 }
             }
