@@ -292,15 +292,15 @@ namespace Dialyse.Web.REST
                 {
                     #region first look up the max
                     // First pass: quote the requested daily benefit and read the monthly total
-                    // from the screen output rows. The label text must match exactly, including
-                    // its trailing space.
+                    // from the screen output rows. The label text must match exactly: the
+                    // top-level total "Gesamtbeitrag monatlich" (per-person totals sit in expanders).
                     BT_VollZusatzOF bl;
                     DoDirtyStuff(gebDat, gesch, tagW, out bl);
                     BT_Zeile zl = bl.ErzeugeBildschirmausgabe("Produkt").Item1
                         .OfType<BT_Zeile>()
                         .Where(x => x.WortgruppenListe.Count > 1).FirstOrDefault(
                             x => x.WortgruppenListe[0].WortListe.Count > 0
-                              && x.WortgruppenListe[0].WortListe[0].Text == "monatlicher Gesamtbeitrag ");
+                              && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag monatlich");
                     if (zl != null)
                     {
                         betrag = zl.WortgruppenListe[1].WortListe[0].Text;
@@ -331,7 +331,7 @@ namespace Dialyse.Web.REST
                                                 .OfType<BT_Zeile>()
                                                 .Where(x => x.WortgruppenListe.Count > 1).FirstOrDefault(
                                                     x => x.WortgruppenListe[0].WortListe.Count > 0
-                                                      && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag ");
+                                                      && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag monatlich");
                             if (zl != null)
                             {
                                 betrag = zl.WortgruppenListe[1].WortListe[0].Text;
@@ -398,7 +398,7 @@ namespace Dialyse.Web.REST
                 txtList.Add(new String[] { "", "" });
 
                 // betrag is either the screen text of the chosen step or the formatted hi value.
-                txtList.Add(new String[] { "Monatsbeitrag", betrag + " EUR" });
+                txtList.Add(new String[] { "Monatsbeitrag", betrag.Replace(" EUR", "") + " EUR" });
             }
             catch (Exception ex)
             {
@@ -626,7 +626,7 @@ namespace Dialyse.Web.REST
                         .OfType<BT_Zeile>()
                         .Where(x => x.WortgruppenListe.Count > 1).FirstOrDefault(
                             x => x.WortgruppenListe[0].WortListe.Count > 0
-                              && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag ");
+                              && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag monatlich");
                     if (zl != null)
                     {
                         betrag = zl.WortgruppenListe[1].WortListe[0].Text;
@@ -639,7 +639,7 @@ namespace Dialyse.Web.REST
                         double hi = 0;
                         hi = vz;
                         // Same stepping search as in calc_TA. Here the first read also uses the
-                        // "Gesamtbeitrag " label.
+                        // "Gesamtbeitrag monatlich" label, the top-level total of the screen output.
                         while (verlass == 0 && vz > 0)
                         {
                             tagW.Wert += 5;
@@ -648,7 +648,7 @@ namespace Dialyse.Web.REST
                                                 .OfType<BT_Zeile>()
                                                 .Where(x => x.WortgruppenListe.Count > 1).FirstOrDefault(
                                                     x => x.WortgruppenListe[0].WortListe.Count > 0
-                                                      && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag ");
+                                                      && x.WortgruppenListe[0].WortListe[0].Text == "Gesamtbeitrag monatlich");
                             if (zl != null)
                             {
                                 betrag = zl.WortgruppenListe[1].WortListe[0].Text;
