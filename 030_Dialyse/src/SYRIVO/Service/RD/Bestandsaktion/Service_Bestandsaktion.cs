@@ -50,14 +50,16 @@ namespace SYRIVO.Service.RD.Bestandsaktion
         {
             // Any failure, including from the remote side, is swallowed and the caller gets null
             // instead of a fault.
+            Dialyse.Web.Bestandsaktion.BA_Client sa = null;
             try{
-                Dialyse.Web.Bestandsaktion.BA_Client sa = getBAClient();
+                sa = getBAClient();
                 var k = sa.GetProduktErfassungsfelder(cp, data);
-                // Close is skipped when the call throws, so the client is left for the garbage
-                // collector in that case.
+                // Close is skipped when the call throws; the client is aborted in the catch block
+                // in that case.
                 sa.Close();
                 return k;
             }catch(Exception){
+                if (sa != null) sa.Abort();
             }
             return null;
         }
@@ -98,11 +100,16 @@ namespace SYRIVO.Service.RD.Bestandsaktion
         /// <param name="addData">추가의 오브젝트들</param>
         public Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, object[] addData)
         {
-            // No try block: exceptions reach the caller and the client is not closed on failure.
+            // Exceptions reach the caller; the client is aborted on failure.
             Dialyse.Web.Bestandsaktion.BA_Client ba = getBAClient();
-            var ret = ba.load(cp, dt, Bipro, addData);
-            ba.Close();
-            return ret;
+            try{
+                var ret = ba.load(cp, dt, Bipro, addData);
+                ba.Close();
+                return ret;
+            }catch(Exception){
+                ba.Abort();
+                throw;
+            }
         }
 
         /// <summary>
@@ -114,9 +121,14 @@ namespace SYRIVO.Service.RD.Bestandsaktion
         public Response<byte[]> save(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData)
         {
             Dialyse.Web.Bestandsaktion.BA_Client ba = getBAClient();
-            var ret = ba.save(cp, dt, addData);
-            ba.Close();
-            return ret;
+            try{
+                var ret = ba.save(cp, dt, addData);
+                ba.Close();
+                return ret;
+            }catch(Exception){
+                ba.Abort();
+                throw;
+            }
         }
         
         /// <summary>
