@@ -30,30 +30,62 @@ namespace SYRIVO.Service.RD.ROBO
         public Response<Guid> newSession(CallPara cp, string username, string sessionName)
         {
             var ans = getRBClient();
-            var x = ans.newSession(cp, username, sessionName);
-            ans.Close();
-            return x;
+            try
+            {
+                var x = ans.newSession(cp, username, sessionName);
+                ans.Close();
+                return x;
+            }
+            catch
+            {
+                ans.Abort();
+                throw;
+            }
         }
         public Response<bool> insertEntryToSession(CallPara cp, Guid sess_id, int orderIDX, string actionName, string controlFindData, string dataBindingPath, string valueToSet)
         {
             var ans = getRBClient();
-            var x = ans.insertEntryToSession(cp, sess_id, orderIDX, actionName, controlFindData, dataBindingPath, valueToSet);
-            ans.Close();
-            return x;
+            try
+            {
+                var x = ans.insertEntryToSession(cp, sess_id, orderIDX, actionName, controlFindData, dataBindingPath, valueToSet);
+                ans.Close();
+                return x;
+            }
+            catch
+            {
+                ans.Abort();
+                throw;
+            }
         }
         public Response<List<SYRIVO.Logger.ActionEntry>> loadSession(CallPara cp, Guid sess_id)
         {
             var ans = getRBClient();
-            var x = ans.loadSession(cp, sess_id);
-            ans.Close();
-            return x;
+            try
+            {
+                var x = ans.loadSession(cp, sess_id);
+                ans.Close();
+                return x;
+            }
+            catch
+            {
+                ans.Abort();
+                throw;
+            }
         }
         public Response<List<SYRIVO.Logger.ROBO_Session>> getSessions(CallPara cp)
         {
             var ans = getRBClient();
-            var x = ans.getSessions(cp);
-            ans.Close();
-            return x;
+            try
+            {
+                var x = ans.getSessions(cp);
+                ans.Close();
+                return x;
+            }
+            catch
+            {
+                ans.Abort();
+                throw;
+            }
         }
     }
 }
