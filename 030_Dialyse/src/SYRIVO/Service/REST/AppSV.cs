@@ -64,7 +64,7 @@ namespace SYRIVO.Service.REST
                     return rl.ToArray();
                 }
             }
-            catch { }
+            catch { throw; }
             return new SYRIVO.Logger.Spezi[0];
         }
         public SYRIVO.Logger.Spezi[] getSpezi_BAV()
@@ -112,7 +112,7 @@ namespace SYRIVO.Service.REST
                     return rl.ToArray();
                 }
             }
-            catch { }
+            catch { throw; }
             return new SYRIVO.Logger.Spezi[0];
         }
         public object Pflegekosten(int r,string bnd,string geb,int w1,int w2,int w3,int s)
