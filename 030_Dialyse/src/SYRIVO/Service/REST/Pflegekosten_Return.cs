@@ -104,14 +104,14 @@ namespace SYRIVO.Service.REST
                     "                <tr>" +
                     "                    <td style=\" height:" + lowerPrc(1).ToString("##") + "%;width:100%\">" +
                     "                        <div style=\"background:#cc0033;height:100%;position: relative\">" +
-                    "                            <span style=\"color:#fff;position: absolute; bottom: 0pt\">&nbsp;Lücke " + tableLuecke[0].ToString("#,###") + "</span>" +
+                    "                            <span style=\"color:#fff;position: absolute; bottom: 0pt\">&nbsp;Lücke " + tableLuecke[0].ToString("#,##0") + "</span>" +
                     "                        </div>" +
                     "                    </td>" +
                     "                </tr>" +
                     "                <tr>" +
                     "                    <td style=\"height:" + midPrc(1).ToString("##") + "%;width:100%\">" +
                     "                        <div style=\"background:#a0c8b9;height:100%\">" +
-                    "                            <label style=\"vertical-align:bottom\">&nbsp;" + tableGesetzlich[0].ToString("#,###") + "</label>" +
+                    "                            <label style=\"vertical-align:bottom\">&nbsp;" + tableGesetzlich[0].ToString("#,##0") + "</label>" +
                     "                        </div>" +
                     "                    </td>" +
                     "                </tr>" +
@@ -130,14 +130,14 @@ namespace SYRIVO.Service.REST
                     "                <tr>" +
                     "                    <td style=\"height:" + lowerPrc(2).ToString("##") + "%;width:100%\">" +
                     "                        <div style=\"background:#cc0033;height:100%;position: relative\">" +
-                    "                            <span style=\"color:#fff;position: absolute; bottom: 0pt\">&nbsp;Lücke " + tableLuecke[1].ToString("#,###") + "</span>" +
+                    "                            <span style=\"color:#fff;position: absolute; bottom: 0pt\">&nbsp;Lücke " + tableLuecke[1].ToString("#,##0") + "</span>" +
                     "                        </div>" +
                     "                    </td>" +
                     "                </tr>" +
                     "                <tr>" +
                     "                    <td style=\"height:" + midPrc(2).ToString("##") + "%;width:100%\">" +
                     "                        <div style=\"background:#a0c8b9;height:100%\">" +
-                    "                            <label style=\"vertical-align:bottom\">&nbsp;" + tableGesetzlich[1].ToString("#,###") + "</label>" +
+                    "                            <label style=\"vertical-align:bottom\">&nbsp;" + tableGesetzlich[1].ToString("#,##0") + "</label>" +
                     "                        </div>" +
                     "                    </td>" +
                     "                </tr>" +
@@ -156,14 +156,14 @@ namespace SYRIVO.Service.REST
                     "                <tr>" +
                     "                    <td style=\"height:" + lowerPrc(3).ToString("##") + "%;width:100%\">" +
                     "                        <div style=\"background:#cc0033;height:100%;position: relative\">" +
-                    "                            <span style=\"color:#fff;position: absolute; bottom: 0pt\">&nbsp;Lücke " + tableLuecke[2].ToString("#,###") + "</span>" +
+                    "                            <span style=\"color:#fff;position: absolute; bottom: 0pt\">&nbsp;Lücke " + tableLuecke[2].ToString("#,##0") + "</span>" +
                     "                        </div>" +
                     "                    </td>" +
                     "                </tr>" +
                     "                <tr>" +
                     "                    <td style=\"height:" + midPrc(3).ToString("##") + "%;width:100%\">" +
                     "                        <div style=\"background:#a0c8b9;height:100%\">" +
-                    "                            <label style=\"vertical-align:bottom\">&nbsp;" + tableGesetzlich[2].ToString("#,###") + "</label>" +
+                    "                            <label style=\"vertical-align:bottom\">&nbsp;" + tableGesetzlich[2].ToString("#,##0") + "</label>" +
                     "                        </div>" +
                     "                    </td>" +
                     "                </tr>" +
