@@ -20,7 +20,7 @@ namespace SYRIVO.Service.REST
         public System.IO.Stream luecke(string s)
         {
             WebOperationContext.Current.OutgoingResponse.ContentType = "text/html";
-            string html = "<!DOCTYPE html><html><head></head><body>" + s + "</body></html>";
+            string html = "<!DOCTYPE html><html><head></head><body>" + HttpUtility.HtmlEncode(s) + "</body></html>";
             return new System.IO.MemoryStream(Encoding.UTF8.GetBytes(html));
         }
     }
