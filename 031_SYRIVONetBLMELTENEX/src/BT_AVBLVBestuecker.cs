@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.MELTENEX
         {
           _daten.GrundDatenArray[0].ADG[0].Value = "26";
         }
-        else if (finanzierungsform.Equals(finMis))
+        else if (finanzierungsform.Equals(finMis, StringComparison.CurrentCultureIgnoreCase))
         {
           _daten.GrundDatenArray[0].ADG[0].Value = "27";
         }
