@@ -23,8 +23,8 @@ namespace SYRIVO.Net.BL.MELTENEX
 
             var produktLatwXPath = XPathMap.Map["Verkaufsprodukt"]["Produkt"].Eintrag.XPathes["Produkt_SHU"];
 
-            string maja = @"//taa:Elementarprodukt[taa:Bezeichnung=""KinderUnfall""]";
-            string elementarProdukteXPath = @"//taa:Produkt[taa:Bezeichnung=""HandwerkerSchutz""]/taa:Elementarprodukt";
+            string maja = @".//taa:Elementarprodukt[taa:Bezeichnung=""KinderUnfall""]";
+            string elementarProdukteXPath = @"descendant-or-self::taa:Produkt[taa:Bezeichnung=""HandwerkerSchutz""]/taa:Elementarprodukt";
             
             // One GrundDaten entry is created per matching product node, so an empty result leaves
             // an empty array and nothing else is filled.
