@@ -117,10 +117,10 @@ namespace SYRIVO.Net.BL.MELTENEX
             XmlNamespaceManager nspm = BT_XmlNamensraumPraefixMapping.LiefereStandardMapping();
             m_xpn = xDoc.CreateNavigator();
             m_xpn.SetNspm(nspm);
-            // The product ID is inserted between double quotes and matched with contains(), so
-            // every product whose ID merely contains productId counts as chosen and is kept.
-            string restExprssion = string.Format(@"//taa:Produkt [not(contains(allgemein:Erweiterung/nvgtaa:ID,""{0}""))]", productId); 
-            string selfExprssion = string.Format(@"//taa:Produkt [(contains(allgemein:Erweiterung/nvgtaa:ID,""{0}""))]", productId); 
+            // The product ID is inserted between double quotes and compared for equality, so
+            // only a product whose ID equals productId counts as chosen.
+            string restExprssion = string.Format(@"//taa:Produkt [not(allgemein:Erweiterung/nvgtaa:ID=""{0}"")]", productId); 
+            string selfExprssion = string.Format(@"//taa:Produkt [(allgemein:Erweiterung/nvgtaa:ID=""{0}"")]", productId); 
             
             XPathNodeIterator proNI = m_xpn.Select(selfExprssion, nspm);
             // Only the first chosen product is read; its xsi:type decides which other products
@@ -139,9 +139,9 @@ namespace SYRIVO.Net.BL.MELTENEX
                     if (!type.Equals("kranken:CT_KrankenProdukt") || (type.Equals("kranken:CT_KrankenProdukt") && !(restExpn.Current.GetWert("@xsi:type")).Equals(type)))
                     {
                         restExpn.Current.DeleteSelf();
-                        i--;
+                        i = -1;
                         // Deleting changes the tree, so the selection is rebuilt from the start.
-                        // The step back keeps i in line with the now shorter Count.
+                        // Resetting i restarts the count together with the new selection.
                         restExpn = m_xpn.Select(restExprssion, nspm);
                     }
                 }
