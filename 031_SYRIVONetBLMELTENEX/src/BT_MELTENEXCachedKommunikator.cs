@@ -91,9 +91,9 @@ namespace SYRIVO.Net.BL.MELTENEX
                 lSb.Append(_initClass.xmlart.ToString());
                 lSb.Append(_initClass.xml_input);
                 byte[] lHash = lMd5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(lSb.ToString()));
-                // The raw hash bytes are turned into text with the default code page, not hex, so
-                // the key may hold unprintable characters.
-                string lCacheKey = Encoding.Default.GetString(lHash);
+                lMd5CryptoServiceProvider.Clear();
+                // The raw hash bytes are turned into text as hex, so every hash gives a distinct key.
+                string lCacheKey = System.BitConverter.ToString(lHash);
 
                 // Init_Ergebnis aus dem cache lesen
                 object lCacheErgebnis = _cache.Pull(lCacheKey);
