@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.MELTENEX
             {
                 // Only the first 255 characters of the reply go into the message to keep it
                 // bounded.
-                throw new BT_MELTENEXKommunikatorException(string.Format(CultureInfo.CurrentCulture, Strings.Exception_MELTENEXAntwortUngueltig, ergebnis.Substring(0, Math.Min(255, ergebnis.Length)), e));
+                throw new BT_MELTENEXKommunikatorException(string.Format(CultureInfo.CurrentCulture, Strings.Exception_MELTENEXAntwortUngueltig, ergebnis.Substring(0, Math.Min(255, ergebnis.Length))), e);
             }
 
             return lRetErgebnis;
