@@ -136,9 +136,8 @@ namespace SYRIVO.Net.BL.MELTENEX
             catch (Exception x)
             {
                 Log4BT.Fehler(BT_LogBereich.MELTENEX, x, Strings.Exception_FehlerBeimVerarbeitenErgebnis);
-                // Rethrowing with "throw x" resets the stack trace to this line, so the original
-                // location is available only from the log entry above.
-                throw x;
+                // Rethrowing with "throw" keeps the original stack trace for the caller.
+                throw;
             }
         }
 
@@ -158,22 +157,30 @@ namespace SYRIVO.Net.BL.MELTENEX
         {
             var antragsDV = from anf in _geschaeftsVorgang.Dokumentanforderung
                             where
-                                anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsTeilDatenVs.ToString()
+                                anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
+                                && anf.DokumentID.Any()
+                                && anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsTeilDatenVs.ToString()
                                 && anf.ProduktID == _produktId
                             select anf;
             var antragsNV = from anf in _geschaeftsVorgang.Dokumentanforderung
                             where
-                                anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsAllgemein.ToString()
+                                anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
+                                && anf.DokumentID.Any()
+                                && anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsAllgemein.ToString()
                                 && anf.ProduktID == _produktId
                             select anf;
             var beratungNV = from anf in _geschaeftsVorgang.Dokumentanforderung
                              where
-                                 anf.DokumentID[0] == BT_Enumerationen.SeitenID.BeratungsTeil.ToString()
+                                 anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
+                                 && anf.DokumentID.Any()
+                                 && anf.DokumentID[0] == BT_Enumerationen.SeitenID.BeratungsTeil.ToString()
                                  && anf.ProduktID == _produktId
                              select anf;
             var zusatzNV = from anf in _geschaeftsVorgang.Dokumentanforderung
                            where
-                               anf.DokumentID[0] == BT_Enumerationen.SeitenID.ZusatzAllgemein.ToString()
+                               anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
+                               && anf.DokumentID.Any()
+                               && anf.DokumentID[0] == BT_Enumerationen.SeitenID.ZusatzAllgemein.ToString()
                                && anf.ProduktID == _produktId
                            select anf;
 
@@ -191,7 +198,9 @@ namespace SYRIVO.Net.BL.MELTENEX
 
             var zusatz = from anf in _geschaeftsVorgang.Dokumentanforderung
                          where
-                             anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsObjektbezogen.ToString()
+                             anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
+                             && anf.DokumentID.Any()
+                             && anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsObjektbezogen.ToString()
                              && anf.ProduktID == _produktId
                          select anf;
             // The object-related page always takes the first PDF, so the remaining pages use the
@@ -203,11 +212,12 @@ namespace SYRIVO.Net.BL.MELTENEX
                 _geschaeftsVorgang.Datei.Add(datei);
             }
 
-            // Requests of this product for other pages (e.g. the health terms: VVG table of contents,
+            // Creatoraufruf requests of this product for other pages (e.g. the health terms: VVG table of contents,
             // general information, contract conditions) share that file as well.
             var seitenMitEigenerZuordnung = new[] { BT_Enumerationen.SeitenID.AntragsTeilDatenVs, BT_Enumerationen.SeitenID.AntragsAllgemein, BT_Enumerationen.SeitenID.BeratungsTeil, BT_Enumerationen.SeitenID.ZusatzAllgemein, BT_Enumerationen.SeitenID.AntragsObjektbezogen }.Select(_seite => _seite.ToString());
             var uebrige = (from anf in _geschaeftsVorgang.Dokumentanforderung
-                           where anf.ProduktID == _produktId && anf.DateiID == null && !seitenMitEigenerZuordnung.Contains(anf.DokumentID[0])
+                           where anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
+                               && anf.ProduktID == _produktId && anf.DateiID == null && anf.DokumentID.Any() && !seitenMitEigenerZuordnung.Contains(anf.DokumentID[0])
                            select anf).ToList();
 
             // The general, advice and additional pages share one file, and therefore one DateiID.
