@@ -63,9 +63,8 @@ namespace SYRIVO.Net.BL.MELTENEX
                 {
                     voll = _xpath;
                     tag = _xpath.Substring(start + 1);
-                    // The value is inserted as raw markup, so characters such as "<" or "&" in it
-                    // change the XML that is appended.
-                    rumpf = "<" + tag + ">" + _value + "</" + tag + ">";
+                    // The value is escaped, so characters such as "<" or "&" in it stay text.
+                    rumpf = "<" + tag + ">" + System.Security.SecurityElement.Escape(_value) + "</" + tag + ">";
                 }
                 if (_navi.Select(voll, m_nspm).Count == 0)
                 {
@@ -92,22 +91,36 @@ namespace SYRIVO.Net.BL.MELTENEX
                     XPathNodeIterator iter = null;
                     iter = _navi.Select(voll, m_nspm);
                     Boolean found = false;
+                    List<XPathNavigator> treffer = new List<XPathNavigator>();
                     while (iter.MoveNext())
                     {
-                        XPathNavigator navi = iter.Current;
+                        XPathNavigator navi = iter.Current.Clone();
                         string wert = navi.Value;
                         if (wert.Trim() == "" || wert.Trim() == _value)
                         {
-                            navi.DeleteSelf();
+                            treffer.Add(navi);
                         }
+                    }
+                    foreach (XPathNavigator navi in treffer)
+                    {
+                        navi.DeleteSelf();
                     }
                     // found is never set to true, so this branch always runs and always appends
                     // one new element.
                     if (!found)
                     {
-                        iter = _navi.Select(vorPfad, m_nspm);
-                        iter.MoveNext();
-                        XPathNavigator navi = iter.Current;
+                        XPathNavigator navi;
+                        if (vorPfad == "")
+                        {
+                            _navi.MoveToRoot();
+                            navi = _navi.Clone();
+                        }
+                        else
+                        {
+                            iter = _navi.Select(vorPfad, m_nspm);
+                            iter.MoveNext();
+                            navi = iter.Current;
+                        }
                         navi.AppendChild(rumpf);
                     }
                 }
