@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.MELTENEX
             elementarproduktWerteKnoten.Eintrag.XPathes.Add("Beginn", "taa:Beginn");
             elementarproduktWerteKnoten.Eintrag.XPathes.Add("IstHauptVersicherungLV", "leben:IstHauptversicherung");
             elementarproduktWerteKnoten.Eintrag.XPathes.Add("BeitragszahlungsDauer", "taa:Beitrag/taa:Dauer/taa:LaufzeitJahre");
-            elementarproduktWerteKnoten.Eintrag.XPathes.Add("ProduktAttribute", "//taa:Elementarprodukt/leben:Produktattribut");
+            elementarproduktWerteKnoten.Eintrag.XPathes.Add("ProduktAttribute", "leben:Produktattribut");
             elementarproduktWerteKnoten.Eintrag.XPathes.Add("Hochrechnungszins", "leben:Hochrechnungszins");
             elementarproduktWerteKnoten.Eintrag.XPathes.Add("PartnerID", "leben:VersichertePerson/partner:PartnerID");
             elementarproduktWerteKnoten.Eintrag.XPathes.Add("UeberschussNachLeistung", "leben:UeberschussverwendungNachLeistung");
