@@ -53,6 +53,7 @@ namespace SYRIVO.Net.BL.MELTENEX
         public XPathTreeMap Suche(int _key)
         {
             if (Key == _key) return this;
+            if (Children == null) return null;
 
             return SucheRek( _key, Children);
         }
