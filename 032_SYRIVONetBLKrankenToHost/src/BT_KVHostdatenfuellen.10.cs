@@ -92,9 +92,10 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 return "000";
             }
 
-            // No decimals are written, so the value is rounded to a whole number. Only the comma
-            // is removed, so the group separator in effect at this point stays in the text.
+            // No decimals are written, so the value is rounded to a whole number. The group
+            // separator is cleared first, so only the comma has to be removed.
             m_nfi.NumberDecimalDigits = 0;
+            m_nfi.NumberGroupSeparator = "";
             return _wert.Value.ToString("N", m_nfi).Replace(",", "");
         }
 
