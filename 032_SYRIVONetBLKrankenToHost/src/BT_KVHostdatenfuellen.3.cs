@@ -141,6 +141,11 @@ namespace SYRIVO.Net.BL.KrankenToHost
             {
                 foreach (var itembankverbindung in item.Bankverbindung)
                 {
+                    if (anzahlBankverbindung >= 3)
+                    {
+                        break;
+                    }
+
                     var bankverbindung =
                         new BT_Bankverbindung("B");
 
@@ -295,9 +300,8 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     anzahlBankverbindung++;
                 }
 
-                // The limit of three is checked only after all accounts of a partner are added, so
-                // one partner with four accounts yields four records and a later partner can push
-                // the total past three.
+                // The limit of three is checked before each account is added and again after each
+                // partner, so no more than three records are written in total.
                 if (anzahlBankverbindung >= 3)
                 {
                     break;
