@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         {
                             if (tarif.PruefergebnisJeKostenart.Any(_k => _k.ArtIDintern == BT_ST_ArtPruefergebnisIntern.Rückfragebestätigung))
                             {
-                                foreach (BT_PruefergebnisJeKostenart kostenArt in tarif.PruefergebnisJeKostenart.Where(_k => _k.ArtIDintern == BT_ST_ArtPruefergebnisIntern.Rückfragebestätigung))
+                                foreach (BT_PruefergebnisJeKostenart kostenArt in tarif.PruefergebnisJeKostenart.Where(_k => _k.ArtIDintern != BT_ST_ArtPruefergebnisIntern.Rückfragebestätigung))
                                 {
                                     BT_Risikodaten daten;
                                     if (!String.IsNullOrEmpty(GetTarifID(tarif, person)))
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                                 }
                                             }
                                         }
-                                        else
+                                        else if (daten.Diagnose != null)
                                         {
                                             if (!spezifischeDiag.ContainsKey(daten.Diagnose))
                                             {
@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     {
                         if (pruefungLV.Pruefergebnis != null)
                         {
-                            IEnumerable<BT_DetailPruefergebnis> pruefungListeLV = pruefungLV.Pruefergebnis.DetailPruefergebnis.Where(_p => _p.Person == person.PartnerID);
+                            IEnumerable<BT_DetailPruefergebnis> pruefungListeLV = pruefungLV.Pruefergebnis.DetailPruefergebnis.Where(_p => _p.Person == person.PartnerID && _p.Kondition != null);
                             if (pruefungListeLV.Any()) // Person hin keine relevanten Prüfergebnisse beinhaltet, können weitere Prüfungen übergangen werden
                             {
                                 foreach (BT_DetailPruefergebnis pruefung in pruefungListeLV)
