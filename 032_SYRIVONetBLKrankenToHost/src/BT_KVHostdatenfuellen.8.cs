@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             // Without a positive premium and without a recalculation, the payable
                             // premium stays empty even when a premium exists for the desired
                             // payment mode.
-                            if ((_beitrag != null && _beitrag.Betrag > 0) || _atBeitragAusgeführt)
+                            if (_beitragNachZW != null && ((_beitrag != null && _beitrag.Betrag > 0) || _atBeitragAusgeführt))
                             {
                                 if (!string.IsNullOrEmpty(_tarifdaten.Erschw_Zuschlag) && _risikozuschlag != null && _risikozuschlag.Value != 0)
                                 {
