@@ -72,12 +72,12 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         {
                             if (uebertragungswertKranken.SubstitutiveKVAusNeubestand != null)
                             {
-                                // Converts with the current culture and expects a decimal comma.
+                                // Converts with a decimal comma, independent of the current culture.
                                 // The value is padded to two decimals: 100 becomes "100,00" and
                                 // 12,5 becomes "12,50". Values with more decimals are kept as they
-                                // are. Under a culture that uses a decimal point, "12.5" contains
-                                // no comma, so it becomes "12.5,00".
-                                string tmpValue = uebertragungswertKranken.SubstitutiveKVAusNeubestand.Value.ToString();
+                                // are. A culture that uses a decimal point does not change the
+                                // separator.
+                                string tmpValue = uebertragungswertKranken.SubstitutiveKVAusNeubestand.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             }
                             if (uebertragungswertKranken.MittelAusGZNeubestand != null)
                             {
-                                string tmpValue = uebertragungswertKranken.MittelAusGZNeubestand.Value.ToString();
+                                string tmpValue = uebertragungswertKranken.MittelAusGZNeubestand.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             }
                             if (uebertragungswertKranken.BeitragsstabilisierendEingesetztNeubestand != null)
                             {
-                                string tmpValue = uebertragungswertKranken.BeitragsstabilisierendEingesetztNeubestand.Value.ToString();
+                                string tmpValue = uebertragungswertKranken.BeitragsstabilisierendEingesetztNeubestand.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
 
                             if (uebertragungswertKranken.SubstitutiveKVAusAltbestand != null)
                             {
-                                string tmpValue = uebertragungswertKranken.SubstitutiveKVAusAltbestand.Value.ToString();
+                                string tmpValue = uebertragungswertKranken.SubstitutiveKVAusAltbestand.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             }
                             if (uebertragungswertKranken.MittelAusGZAltbestand != null)
                             {
-                                string tmpValue = uebertragungswertKranken.MittelAusGZAltbestand.Value.ToString();
+                                string tmpValue = uebertragungswertKranken.MittelAusGZAltbestand.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             }
                             if (uebertragungswertKranken.BeitragsstabilisierendEingesetztAltbestand != null)
                             {
-                                string tmpValue = uebertragungswertKranken.BeitragsstabilisierendEingesetztAltbestand.Value.ToString();
+                                string tmpValue = uebertragungswertKranken.BeitragsstabilisierendEingesetztAltbestand.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             {
                                 // This is the only care amount padded with the comma rule. The
                                 // other care amounts go through KonvertToString.
-                                string tmpValue = uebertragungswertPraeventivePflege.SonstigerAbzug.Value.ToString();
+                                string tmpValue = uebertragungswertPraeventivePflege.SonstigerAbzug.Value.ToString(new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
                                 if (!tmpValue.Contains(","))
                                 {
                                     tmpValue += ",00";
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 if (vorVersicherungen < 3)
                 {
                     //gibt es Pflege in diesem Antrag?
-                    BT_KrankenProdukt pflegeProdukt = ((BT_TAA)Antrag).GetKrankenProdukte().Where(_p => _p.VersichertePerson != null && _p.VersichertePerson.Count > 0 && _p.VersichertePerson[0].PartnerID == person.PartnerID).FirstOrDefault();
+                    BT_KrankenProdukt pflegeProdukt = ((BT_TAA)Antrag).GetKrankenProdukte().Where(_p => _p.VersichertePerson != null && _p.VersichertePerson.Count > 0 && _p.VersichertePerson[0].PartnerID == person.PartnerID && (_p.IstVollversicherung() || _p.IstBeihilfe())).FirstOrDefault();
                     // A full-cover or Beihilfe product is reported as care prior insurance under
                     // the fixed insurer name, starting at the product start. It has no end date,
                     // so Vor_bis is all zeros.
@@ -631,6 +631,10 @@ namespace SYRIVO.Net.BL.KrankenToHost
             int counter = 1;
             m_partnerIDListe = new List<Tuple<string, string>>();
             Boolean blnVN = false;
+            if (_taa == null)
+            {
+                return;
+            }
 
             foreach (BT_BiPro.Partner.BT_Partner partner in _taa.Partnerliste())
             {
