@@ -292,6 +292,7 @@ namespace SYRIVO.Service {
         /// </summary>
         private static void do_Log_Queue(Object o) {
             while(true) {
+                LOG_DATA dat = null;
                 try {
                     _s_Log_Waiter.WaitOne();
                     int cnt = 0;
@@ -301,7 +302,7 @@ namespace SYRIVO.Service {
                     // Count is read again after each entry, so entries added meanwhile are handled
                     // in the same pass.
                     while(cnt > 0) {
-                        LOG_DATA dat = null;
+                        dat = null;
                         lock(_s_Log_Queue) {
                             dat = _s_Log_Queue.Dequeue();
                         }
@@ -316,9 +317,12 @@ namespace SYRIVO.Service {
                     }
                 } catch(Exception ex) {
                     // A handler exception is logged back into the same queue and the loop
-                    // continues; if the handler fails on every entry, this can keep itself busy
-                    // indefinitely.
-                    Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, System.Guid.Empty, System.Guid.Empty, Log_severity.logic_Exception, 0, "do_Log_Queue", ex.ToString(), false, false);
+                    // continues; a failure while handling such an error entry is not logged again.
+                    if(dat == null || dat.hint != "do_Log_Queue") {
+                        Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, System.Guid.Empty, System.Guid.Empty, Log_severity.logic_Exception, 0, "do_Log_Queue", ex.ToString(), false, false);
+                    } else {
+                        _s_Log_Waiter.Set();
+                    }
                 }
             }
         }
