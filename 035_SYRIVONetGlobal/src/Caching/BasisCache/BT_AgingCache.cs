@@ -132,12 +132,12 @@ namespace SYRIVO.Net.Global.Caching.BasisCache
  
 	  lock (mutex)
 	  {
-		// A sweep on a full cache may free slots. If nothing is stale, the Put fails and returns
-		// false.
+		// A sweep on a full cache may free slots. If nothing is stale, the Put of a new key fails
+		// and returns false.
 		if (this.CacheTable.Count >= MaxEntries)
 		    CollectGarbageAlreadyLocked(); 
 
-		if (this.CacheTable.Count < MaxEntries)
+		if (this.CacheTable.Count < MaxEntries || this.CacheTable.ContainsKey(_hashkey))
 		{
 		  BT_CacheEntry entry = new BT_CacheEntry();
 		  entry.Element = _element;
