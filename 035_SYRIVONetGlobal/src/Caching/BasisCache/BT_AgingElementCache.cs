@@ -85,11 +85,11 @@ namespace SYRIVO.Net.Global.Caching.BasisCache
  
 		lock (mutex)
 		{
-		  // A full cache is swept with the base rule, which looks at idle age only, not Expires.
+		  // A full cache is swept with the element rule, which looks at idle age and Expires.
 		  if (this.CacheTable.Count >= MaxEntries)
-		      CollectGarbageAlreadyLocked(); 
+		      CollectGarbageAlreadyLocked2(); 
 
-		  if (this.CacheTable.Count < MaxEntries)
+		  if (this.CacheTable.Count < MaxEntries || this.CacheTable.ContainsKey(_hashkey))
 		  {
 			BT_CacheEntry entry = new BT_CacheEntry();
 			entry.Element = _element;
