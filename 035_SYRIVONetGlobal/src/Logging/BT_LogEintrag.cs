@@ -43,6 +43,7 @@ namespace SYRIVO.Net.Global.Logging
                 typeof (BT_LogEintragService),
                 typeof (BT_LogEintragWeb),
                 typeof (BT_LogEintragOnlineBT),
+                typeof (BT_LogEintragServiceBiPRO),
             };
         }
     }
