@@ -56,9 +56,10 @@ namespace SYRIVO.Net.Global.Logging
                 {
                     System.Diagnostics.Trace.TraceError(String.Format("Fehler beim Loggen zum Dienst {0}", err.ToString()));
                     isFaulted = true;
+                    m_logChannel.Abort();
                     throw;
                 }
-                // Reached only on success; after an exception the channel is not closed here.
+                // Reached only on success; after an exception the channel is aborted in the catch.
                 trenneVonDienst();
             }
         }
