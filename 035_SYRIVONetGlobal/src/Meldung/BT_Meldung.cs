@@ -154,9 +154,11 @@ namespace SYRIVO.Net.Global.Meldung
             BT_Meldung t_otherMeldung = _obj as BT_Meldung;
             if (t_otherMeldung != null) 
             {
-                // Equality rests on hash codes alone, so two messages with different text or
-                // numbers can compare equal when their hashes collide.
-                if (this.GetHashCode().Equals(t_otherMeldung.GetHashCode())) 
+                // Equality compares type, Identifikationsnummer and Text; null fields count as
+                // empty strings, matching GetHashCode.
+                if (this.GetType() == t_otherMeldung.GetType()
+                    && string.Equals(this.Identifikationsnummer ?? string.Empty, t_otherMeldung.Identifikationsnummer ?? string.Empty)
+                    && string.Equals(this.Text ?? string.Empty, t_otherMeldung.Text ?? string.Empty)) 
                 {
                     return true;
                 }
