@@ -56,6 +56,9 @@ namespace SYRIVO.Net.Global.Serialisierung
         private IList<IBT_Meldung> m_Meldungen = new List<IBT_Meldung>(); 
         private BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
         private bool m_SerialisiereMetadaten = false;
+        // Set by Serialisiere when it started and closed the document itself, so WriteEndObject
+        // has no element left to close.
+        private bool m_DokumentGeschlossen;
         
         private Assembly m_DMAssembly;
 
@@ -212,8 +215,8 @@ namespace SYRIVO.Net.Global.Serialisierung
 
             ausgabestreamTemp.Close();
 
-            // m_Meldungen is never cleared in this class, so messages from earlier calls on the
-            // same instance count here too. They are also logged and thrown again.
+            // m_Meldungen is replaced with a new list at the start of each serialization, so only
+            // messages from this call count here.
             if (this.m_RequiredFieldException || this.m_RequiredFieldLogging)
             {
                 if (this.m_Meldungen.Count > 0)
@@ -233,10 +236,9 @@ namespace SYRIVO.Net.Global.Serialisierung
                     }
 
                     lv_MemStream.Position = 0;
-                    // The pretty-printed XML is decoded as ASCII even though it was written in
-                    // m_XmlEncoding. Characters outside ASCII are therefore replaced in the logged
-                    // text.
-                    String xml = new StreamReader(lv_MemStream, Encoding.ASCII).ReadToEnd();
+                    // The pretty-printed XML is decoded with m_XmlEncoding, the encoding it was
+                    // written in.
+                    String xml = new StreamReader(lv_MemStream, this.m_XmlEncoding).ReadToEnd();
                     lv_MemStream.Close();
 
 
@@ -298,6 +300,7 @@ namespace SYRIVO.Net.Global.Serialisierung
 
             this.m_Identifizierer = 0;
             m_Praefixe = new List<string>();
+            this.m_Meldungen = new List<IBT_Meldung>();
 
             if (m_BenutzeStandardPraefixe)
             {
@@ -364,6 +367,7 @@ namespace SYRIVO.Net.Global.Serialisierung
                 xmlDictionaryWriter.WriteEndDocument();
                 xmlDictionaryWriter.Flush();
             }
+            this.m_DokumentGeschlossen = InitializeOwnWriter;
         }
 
         /// <summary>
@@ -759,7 +763,7 @@ namespace SYRIVO.Net.Global.Serialisierung
                                 {
                                     
                                     Type keyType = dE.Key.GetType();
-                                    Type valueType = dE.Value.GetType();
+                                    Type valueType = dE.Value != null ? dE.Value.GetType() : typeof(Object);
 
                                     _xmlWriter.WriteStartElement(prefix, _elementName, _namensraum);
 
@@ -1051,8 +1055,9 @@ namespace SYRIVO.Net.Global.Serialisierung
                 // xsi:type, so an element without xsi:type cannot be resolved.
                 _obj = _typ.GetConstructor(Type.EmptyTypes).Invoke(null);
 
-                Type typ = liefereTyp(_xmlReader, _xmlReader.GetAttribute(c_TypeString, this.c_Xsi));
-                Object value = HoleEnumWert(typ, _xmlReader.ReadElementContentAsString(), typ.Name, this.m_IgnoreFieldNotFoundErrors);
+                String _enumTyp = _xmlReader.GetAttribute(c_TypeString, this.c_Xsi);
+                Type typ = liefereTyp(_xmlReader, _enumTyp);
+                Object value = HoleEnumWert(typ, _xmlReader.ReadElementContentAsString(), _enumTyp, this.m_IgnoreFieldNotFoundErrors);
                 if (value == null)
                 {
                     return null;
@@ -1111,10 +1116,9 @@ namespace SYRIVO.Net.Global.Serialisierung
                                     _typ = _typ.GetGenericArguments()[0];
                                 }
 
-                                // The property is found by the element's local name, not by any
-                                // XmlElement ElementName. Renamed elements therefore do not map
-                                // back.
-                                PropertyInfo prop = _typ.GetProperty(_xmlReader.LocalName);
+                                // The property is found by its XmlElement ElementName, or else by
+                                // the element's local name.
+                                PropertyInfo prop = liefereProperty(_typ, _xmlReader.LocalName);
 
                                 /*
                                  * Diese Behandlung ist erforderlich, wenn z.B. Typvererbung verwendet wird.
@@ -1137,7 +1141,7 @@ namespace SYRIVO.Net.Global.Serialisierung
                                 else
                                 {
                                     Type _propTyp = prop.PropertyType;
-                                    bool _isGenericUndListe = isGenericUndListe(_propTyp);
+                                    bool _isGenericUndListe = isGenericUndListe(_propTyp) || (_propTyp.IsGenericType && _propTyp.GetGenericTypeDefinition().Equals(typeof(List<>)));
                                     if (_isGenericUndListe)
                                     {
                                         _propTyp = prop.PropertyType.GetGenericArguments()[0];
@@ -1190,9 +1194,8 @@ namespace SYRIVO.Net.Global.Serialisierung
                                                 // Only the inner exception is reported, because
                                                 // PropertyInfo.SetValue wraps errors from the
                                                 // setter. An exception that has no inner exception
-                                                // makes this line fail with a
-                                                // NullReferenceException.
-                                                throw new Exception(String.Format("\nMessage: {0}\nKlasse: {1}\nWert: {2}\nStackTrace: {3}", ex.InnerException.Message, _obj.ToString(), _objValue.ToString(), ex.InnerException.StackTrace), ex.InnerException);
+                                                // is reported itself.
+                                                throw new Exception(String.Format("\nMessage: {0}\nKlasse: {1}\nWert: {2}\nStackTrace: {3}", (ex.InnerException ?? ex).Message, _obj.ToString(), _objValue.ToString(), (ex.InnerException ?? ex).StackTrace), ex.InnerException ?? ex);
                                             }
 
                                         }
@@ -1407,6 +1410,19 @@ namespace SYRIVO.Net.Global.Serialisierung
             return _typ;
         }
         
+        private static PropertyInfo liefereProperty(Type _typ, String _elementName)
+        {
+            foreach (PropertyInfo prop in _typ.GetProperties(BindingFlags.Instance | BindingFlags.Public))
+            {
+                Object[] attribute = prop.GetCustomAttributes(typeof(XmlElementAttribute), false);
+                if (attribute.Length > 0 && _elementName.Equals(((XmlElementAttribute)attribute[0]).ElementName))
+                {
+                    return prop;
+                }
+            }
+            return _typ.GetProperty(_elementName);
+        }
+
         private static bool isDictionary(Type _typ)
         {
             if (_typ.Name.Equals("Dictionary`2"))
@@ -1681,7 +1697,11 @@ namespace SYRIVO.Net.Global.Serialisierung
             else if (propType.Name.Equals("BT_List`1") || propType.Name.Equals("List`1"))
             {
                 // The list gets one default-constructed element. propWert is the existing empty
-                // list, or null; with null the InvokeMember call fails.
+                // list, or a new list when it is null.
+                if (propWert == null)
+                {
+                    propWert = System.Activator.CreateInstance(propType);
+                }
                 Object sub = System.Activator.CreateInstance(propType.GetGenericArguments()[0]);
                 propType.GetMembers();
                 propType.InvokeMember("Add", System.Reflection.BindingFlags.InvokeMethod, null, propWert, new object[] { sub });
@@ -1737,14 +1757,18 @@ namespace SYRIVO.Net.Global.Serialisierung
 
         /// <summary>
         /// This closes the root element that Serialisiere left open, because it does not close it
-        /// when the writer was already inside an element.
+        /// when the writer was already inside an element. When Serialisiere closed the document
+        /// itself, nothing is left to close.
         /// </summary>
         public override void WriteEndObject(XmlDictionaryWriter writer)
         {
             /*
              * See Remarks for WriteStartObject
              */
-            writer.WriteEndElement();
+            if (!this.m_DokumentGeschlossen)
+            {
+                writer.WriteEndElement();
+            }
         }
 
         /// <summary>
