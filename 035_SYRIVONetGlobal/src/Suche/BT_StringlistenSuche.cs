@@ -141,12 +141,12 @@ namespace SYRIVO.Net.Global.Suche
 
             #region Cacheprüfung
 
-            // The cache key is the search text alone. Mode, threshold and flags are not part of
-            // the key, so a result cached by one call is returned to any later call with the same
-            // text.
+            // The cache key combines mode, threshold and flags with the search text, so a result
+            // cached by one call is returned only to a later call with the same text and settings.
+            var cacheSchluessel = string.Join("|", new object[] { _modus, _minimaleUebereinstimmung, _kleinGrossSchreibungIgnorieren, _sonderzeichenEntfernen, _nachRelevanzundAlphabetSortieren, _optimierungKVBeruf, _sucheTrotzExaktemTreffer, _gesuchterText });
             if (_useCache)
             {
-                var cacheAntwort = (IEnumerable<BT_Suchergebniselement>)HitCache.Value.Pull(_gesuchterText);
+                var cacheAntwort = (IEnumerable<BT_Suchergebniselement>)HitCache.Value.Pull(cacheSchluessel);
                 if (cacheAntwort != null)
                 {
                     return cacheAntwort;
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.Global.Suche
                             };
                     if (_useCache)
                     {
-                        HitCache.Value.Put(_gesuchterText, erg);
+                        HitCache.Value.Put(cacheSchluessel, erg);
                     }
                     return erg;
                 }
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.Global.Suche
                             };
                     if (_useCache)
                     {
-                        HitCache.Value.Put(_gesuchterText, erg);
+                        HitCache.Value.Put(cacheSchluessel, erg);
                     }
                     return erg;
                 }
@@ -396,11 +396,11 @@ namespace SYRIVO.Net.Global.Suche
                     throw new NotImplementedException("Suchmodus wird nicht unterstützt");
             }
 
-            // Empty results are cached too, so a repeat search for the same text returns the empty
-            // result without searching again.
+            // Empty results are cached too, so a repeat search with the same text and settings
+            // returns the empty result without searching again.
             if (_useCache && ergebnis != null)
             {
-                HitCache.Value.Put(_gesuchterText, ergebnis);
+                HitCache.Value.Put(cacheSchluessel, ergebnis);
             }
 
             // Callers never receive null.
@@ -569,9 +569,9 @@ namespace SYRIVO.Net.Global.Suche
                     posbest = i;
                     abw = abstand;
                 }
-                // The scan stops at the first window with distance 1. A distance-0 window is kept
-                // only if it comes before that.
-                if (abw == 1)
+                // The scan stops at the first window with distance 0. A distance-1 window is kept
+                // only if no exact window follows.
+                if (abw == 0)
                 {
                     break;
                 }
@@ -604,7 +604,7 @@ namespace SYRIVO.Net.Global.Suche
             var kinputlen = kinput.Length;
 
             var j = 0;
-            for (int i = 0; i < _listeneintrag.Length; i++)
+            for (int i = 0; kinputlen > 0 && i < _listeneintrag.Length; i++)
             {
                 // The pattern characters must appear in the entry in the same order, but not next
                 // to each other. "MLR" matches "MALER".
