@@ -322,7 +322,7 @@ namespace SYRIVO.Net.Global.Suche
                 {
                     // Schleife über alle Ergebnisse der Gruppe
                     // und ordnet die Gruppenanzahl zu
-                    for (int k = i; k < i + anzahlDerWoerterInGruppe; k++)
+                    for (int k = i; k <= i + anzahlDerWoerterInGruppe; k++)
                     {
                         sgeListeGruppieren[k].GruppenAnzahl = anzahlDerWoerterInGruppe;
                     }
