@@ -271,9 +271,10 @@ namespace SYRIVO.Net.Global.Suche
             // characters long, so a match needs a one-character deletion.
             for (int i = 0; listeneintrag_Laenge - gesuchterText_Laenge >= i - wortabstadAkzeptiert; i++)
             {
-                // Window 0 accepts distance 2 and every later window accepts 1. The & on bools is
-                // a non-short-circuit AND and has the same value as &&.
-                wortabstadAktuell = wortabstadAkzeptiert + (WORTANFANG_HOEHER_GEWICHTEN & i == 0 ? 1 : 0);
+                // Window 0 accepts distance 2 and every later window accepts 1, but never as much
+                // as the search length itself. The & on bools is a non-short-circuit AND and has
+                // the same value as &&.
+                wortabstadAktuell = Math.Min(wortabstadAkzeptiert + (WORTANFANG_HOEHER_GEWICHTEN & i == 0 ? 1 : 0), gesuchterText_Laenge - 1);
                 // The window is clipped at the end of the entry, so trailing windows are shorter
                 // than the search text.
                 int vergleichsLaenge = listeneintrag_Laenge - i > gesuchterText_Laenge ? gesuchterText_Laenge : listeneintrag_Laenge - i;
