@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Runtime.ExceptionServices;
 using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath;
@@ -40,8 +41,8 @@ namespace SYRIVO.Net.Global.Transformation
             public BT_ResourceResolver Resolver { get { return m_resolver; } set { m_resolver = value; } }
 
             /// <summary>
-            /// 0 means free; a transform object is reused only when this is 0. The counter is not
-            /// synchronized.
+            /// 0 means free; a transform object is reused only when this is 0. The counter is changed
+            /// under a lock on the pool.
             /// </summary>
             private int m_isInProgress;
             public int IsInProgress { get { return m_isInProgress; } set { m_isInProgress = value; } }
@@ -324,6 +325,10 @@ namespace SYRIVO.Net.Global.Transformation
                 Thread bigThread = new Thread(tclass.TransThreadProc, (1000 * 1000));
                 bigThread.Start();
                 bigThread.Join();
+                if (tclass.Error != null)
+                {
+                    tclass.Error.Throw();
+                }
                 // The thread's stream is rewound so the caller reads from the start.
                 tclass.MStream.Position = 0;
                 return tclass.MStream;
@@ -348,6 +353,9 @@ namespace SYRIVO.Net.Global.Transformation
             private XmlDocument m_xdoc;
             public XmlDocument XDoc { get { return m_xdoc; } set { m_xdoc = value; } }
 
+            private ExceptionDispatchInfo m_error;
+            public ExceptionDispatchInfo Error { get { return m_error; } }
+
             public BT_TransThreadState(Encoding encoding, MemoryStream mstream, string revision, XmlDocument xdoc)
             {
                 m_encoding = encoding;
@@ -359,11 +367,15 @@ namespace SYRIVO.Net.Global.Transformation
             public void TransThreadProc()
             {
                 // Transform...
-                BT_XslCompiledTransform tr = trList.FirstOrDefault(x => x.IsInProgress == 0);
-
-                if (tr != null)
+                BT_XslCompiledTransform tr;
+                lock (trList)
                 {
-                    tr.IsInProgress++;
+                    tr = trList.FirstOrDefault(x => x.IsInProgress == 0);
+
+                    if (tr != null)
+                    {
+                        tr.IsInProgress++;
+                    }
                 }
 
                 if ((tr == null) || (tr.IsInProgress != 1))
@@ -373,33 +385,47 @@ namespace SYRIVO.Net.Global.Transformation
 
                     // A new instance joins the pool only while fewer than 100 free ones are
                     // pooled.
-                    if (trList.LongCount(x => x.IsInProgress == 0) < 100)
+                    lock (trList)
                     {
-                        trList.Add(tr);
+                        if (trList.LongCount(x => x.IsInProgress == 0) < 100)
+                        {
+                            trList.Add(tr);
+                        }
                     }
                 }
 
-                XsltArgumentList argsList = new XsltArgumentList();
-                // The revision read from the document lets the XSLT choose which upgrade steps to
-                // apply.
-                argsList.AddParam("revnummer", "", m_revision);
-                argsList.AddParam("source", "", "calnedex");
-                argsList.AddParam("target", "", "calnedex");
+                try
+                {
+                    XsltArgumentList argsList = new XsltArgumentList();
+                    // The revision read from the document lets the XSLT choose which upgrade steps to
+                    // apply.
+                    argsList.AddParam("revnummer", "", m_revision);
+                    argsList.AddParam("source", "", "calnedex");
+                    argsList.AddParam("target", "", "calnedex");
 
-                // Cloned so the shared transform's output settings are not changed; the encoding
-                // follows the source document.
-                XmlWriterSettings settings = tr.Transformer.OutputSettings.Clone();
-                settings.Encoding = m_encoding;
+                    // Cloned so the shared transform's output settings are not changed; the encoding
+                    // follows the source document.
+                    XmlWriterSettings settings = tr.Transformer.OutputSettings.Clone();
+                    settings.Encoding = m_encoding;
 
-                XmlWriter resultWriter = XmlWriter.Create(m_mstream, settings);
+                    XmlWriter resultWriter = XmlWriter.Create(m_mstream, settings);
 
-                XPathNavigator navi = m_xdoc.CreateNavigator();
-                tr.Transformer.Transform(navi, argsList, resultWriter, tr.Resolver);
-                resultWriter.Flush();
-
-                // Not reached on an exception, so a failed transform stays marked busy and is
-                // never reused.
-                tr.IsInProgress = 0;
+                    XPathNavigator navi = m_xdoc.CreateNavigator();
+                    tr.Transformer.Transform(navi, argsList, resultWriter, tr.Resolver);
+                    resultWriter.Flush();
+                }
+                catch (Exception ex)
+                {
+                    m_error = ExceptionDispatchInfo.Capture(ex);
+                }
+                finally
+                {
+                    // The transform is released for reuse, also after an exception.
+                    lock (trList)
+                    {
+                        tr.IsInProgress = 0;
+                    }
+                }
             }
         }
     }
