@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_buz == null)
                 return;
 
-            var _vsol = _buz.VersicherungssummeOderLeistung.FirstOrDefault(_eintrag =>
+            var _vsol = _buz.VersicherungssummeOderLeistung?.FirstOrDefault(_eintrag =>
                                                                          _eintrag.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                                                                          _eintrag.Werteinheit == BT_ST_Werteinheit.Auszahlung &&
                                                                          _eintrag.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
@@ -200,9 +200,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (_vsol == null)
                         return;
 
-                    // Seeds a yearly progressive increase with value 1 when no increase exists
-                    // yet.
-                    if (_vsol.GarantierteErhoehung.Count == 0)
+                    // Seeds a yearly progressive increase with value 1 when no progressive
+                    // increase exists yet.
+                    if (!_vsol.GarantierteErhoehung.Any(_eintrag => _eintrag.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01))
                         _vsol.GarantierteErhoehung.Add(new BT_Dynamik
                         {
                             ArtID = BT_EnumDynamikBasis.ProgressiveDynamik_01,
@@ -210,8 +210,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                             Wert = 1
                         });
 
-                    // Assumes a progressive increase exists; if the list held only other kinds,
-                    // FirstOrDefault returns null and the next line throws.
+                    // A progressive increase exists at this point.
                     BT_Dynamik _dynamik = _vsol.GarantierteErhoehung.FirstOrDefault(_eintrag => _eintrag.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01);
 
                     if (_dynamik.Wert == null)
