@@ -199,8 +199,8 @@ namespace SYRIVO.Net.BL.LebenBasis
 		            SetRTeilchen(_produkt, _person, _alleAuspraegungen);
 		        }
 
-                // Under single payment no B component is added, and any R components present at
-                // this point are removed. Every other key keeps or adds an R component.
+                // Under single payment no B component is added, and any B components present at
+                // this point are removed, so the R component stays as under the Rente key.
                 if (_produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     if (!_produkt.HatBuzB(_alleAuspraegungen, _person))
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // Only the combined choice passes the main insurance's dynamics on, so the
                         // B component is named "Bp" here. The Beitragsbefreiung branch below
                         // always gets "B".
-                        SetBTeilchen(_produkt, _person, _alleAuspraegungen, _produkt.GetHauptVersicherung().HatDynamik());
+                        SetBTeilchen(_produkt, _person, _alleAuspraegungen, _produkt.GetHauptVersicherung() != null && _produkt.GetHauptVersicherung().HatDynamik());
                         // Once a B component is added, any UnfallBU_UBU accident waiver for the
                         // person is removed, so the two are never kept side by side.
                         if (_produkt.GetUnfallbeitragsbefreiungUB(_person) != null)
@@ -219,9 +219,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 else
                 {
-                    if (_produkt.HatBuzR(_alleAuspraegungen, _person))
+                    if (_produkt.HatBuzB(_alleAuspraegungen, _person))
                     {
-                        LoescheRTeilchen(_produkt, _person, _alleAuspraegungen);
+                        LoescheBTeilchen(_produkt, _person, _alleAuspraegungen);
                     }
                 }
                 LoescheAlleOhneArt(_produkt, _person);
