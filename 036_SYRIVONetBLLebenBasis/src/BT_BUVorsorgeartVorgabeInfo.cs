@@ -230,12 +230,12 @@ namespace SYRIVO.Net.BL.LebenBasis
                         //Sonst muss sie angelegt werden
                         else
                         {
-                            //wenn der angegebene Wert, der der Entscheidung vom Kunden entspricht ist
-                            if (info.Schluessel == VorgabeKunde.Schluessel)
+                            //wenn der angegebene Wert, der der Entscheidung vom Kunden oder dem Ruhegehalt entspricht
+                            if (info.Schluessel == VorgabeKunde.Schluessel || info.Schluessel == Ruhegehalt.Schluessel)
                             {
                                 // New entries are always for full reduced earnings, paid monthly
-                                // in euros, and carry VorgabeArt NaeherungNein so Create
-                                // recognises them as a client figure.
+                                // in euros, and carry the chosen VorgabeArt (NaeherungNein or
+                                // NaeherungRuhegehalt) so Create recognises the chosen option.
                                 var neueGesetzlicheVersorgunsBaustein = new BT_GesetzlicherVersorgungsbaustein
                                 {
                                     ArtID = BT_ST_Versorgungsart.Berufsunfaehigkeit,
