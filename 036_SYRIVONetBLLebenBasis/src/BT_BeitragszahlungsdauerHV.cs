@@ -440,8 +440,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
 
             // An error is raised only when all exclusions fail and IstErlaubt returned false.
-            // LebenHv is dereferenced here even if it was null above.
-            if (!Lebenprodukt.IstEinmalbeitrag() && !xIstAufgeschobeneOption && !xIstTodesfallSchutzKomplettOderAufgeschoben && LebenHv.IstBeitragszahlungsdauerAbgekuerzt() && xAbgeKuerzteBzdNichtErlaubt)
+            // LebenHv is only dereferenced here when it is present.
+            if (!Lebenprodukt.IstEinmalbeitrag() && !xIstAufgeschobeneOption && !xIstTodesfallSchutzKomplettOderAufgeschoben && xLebenHV != null && xLebenHV.IstBeitragszahlungsdauerAbgekuerzt() && xAbgeKuerzteBzdNichtErlaubt)
             {
                 return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), "Abgekürzte Beitragszahlungsdauer ist für diesen Tarif nicht zugelassen.");
             }
