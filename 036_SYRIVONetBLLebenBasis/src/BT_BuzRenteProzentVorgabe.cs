@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // Only a value above zero creates a new entry; null or zero leaves an
                         // empty list, so no value is stored and the rider is treated as not
                         // wanted.
-                        buz.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung());
+                        buz.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { Werteinheit = BT_ST_Werteinheit.Prozent_10 });
                     }
                 }
 
