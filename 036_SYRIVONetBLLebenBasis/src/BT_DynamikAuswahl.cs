@@ -155,9 +155,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (_produkt.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     temp.Add(BT_DynamikAuswahl.KeineDynamik.AuswahlEintrag());
-                    // Only the product's BAV is read here, so a product with FirmenProdukt set but
-                    // BAV null fails at this line.
-                    if (_produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Rueckdeckung || !hauptVersicherung.IstFondsgebunden())
+                    // Only the product's BAV is read here; a product with FirmenProdukt set but
+                    // BAV null is treated as not being a Rueckdeckung.
+                    if (_produkt.BAV == null || _produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Rueckdeckung || !hauptVersicherung.IstFondsgebunden())
                     {
                         temp.Add(BT_DynamikAuswahl.DynamikBbg.AuswahlEintrag());
                     }
