@@ -586,7 +586,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				_minAlter = MaxMVP;
 			}
 
-			if (_maxAlterPruefwertVersicherung != null)
+			if (_maxAlterPruefwertVersicherung != null && _minAlter != null)
 			{
 				// This is the number of years from contract start that the dynamic may run. Any
 				// product or tariff dynamic ending later yields an error carrying the age at the
