@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     int? dynamikProzentWert = LebenHv.DynamikProzentWert();
 
                     // HV-Dynamik-Prozent-Wert erstmalig setzen beim Produktwechsel.
-                    if (dynamikProzentWert == null)
+                    if (dynamikProzentWert == null && MinWert != null)
                     {
                         SetDynamikProzentsatz(MinWert, LebenHv);
                         string meldungText = string.Format(Properties.Resources.HinweisDynamikEndalter, Feldtext, MinWert);
