@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     this.MinEndalterVP = juSchuVp;
                     //es wurde keine das Endalter betreffende Begrenzung ueberschritten
-                    this.GrundTextFuerMinEndalterVP = "Versorgungsdauer darf nicht niedriger als " + this.DauerHV.MinWert + " Jahr(e) sein.";
+                    this.GrundTextFuerMinEndalterVP = "Versorgungsdauer darf nicht niedriger als " + MinVersorgungsdauerKind + " Jahr(e) sein.";
                     this.FehlertextMinEndalter = string.Format(Properties.Resources.FehlerMinAllgemein, this.VersichertBisAlterHV.Feldtext, this.AnspracheTextVP, this.MinEndalterVP) + GrundTextHuelle(this.GrundTextFuerMinEndalterVP);
                 }
             }
