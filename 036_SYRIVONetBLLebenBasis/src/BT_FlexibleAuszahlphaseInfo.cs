@@ -52,13 +52,12 @@ namespace SYRIVO.Net.BL.LebenBasis
 
       if (kapitalV.FlexibleAuszahlphase == null) kapitalV.FlexibleAuszahlphase = new BT_Zeitraum();
 
-      // Bis is set even without a maturity date, leaving Von unchanged; GetFlexibleAuszahlphase
-      // then reads a stale or missing start.
+      // Without a maturity date both Bis and Von are cleared; GetFlexibleAuszahlphase
+      // then reads a missing start.
       kapitalV.FlexibleAuszahlphase.Bis_DateTime = kapitalV.Ablauf_DateTime;
 
-      if (kapitalV.Ablauf_DateTime.HasValue)
-        kapitalV.FlexibleAuszahlphase.Von_DateTime =
-          kapitalV.Ablauf_DateTime.Value.AddYears(-zahl.Value);
+      kapitalV.FlexibleAuszahlphase.Von_DateTime =
+        kapitalV.Ablauf_DateTime?.AddYears(-zahl.Value);
     }
 
     public static int? GetFlexibleAuszahlphase(BT_KapitalbildendeVersicherung kapitalVersicherung)
