@@ -927,9 +927,9 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				foreach (KeyValuePair<int, string[]> eintrag in ef)
 				{
-					// _aktuellerBenutzer.Depots is read before the null check on the next line, so
-					// a null user throws NullReferenceException here.
-					bool depotInBenutzerverwaltungUndMitindividuellenDepotsVorhanden = DepotInBenutzerverwaltungVorhanden(eintrag.Key, _aktuellerBenutzer.Depots);
+					// A null user has no assigned depots and, since nurIndividuell is then false,
+					// no general admission either: the list stays empty.
+					bool depotInBenutzerverwaltungUndMitindividuellenDepotsVorhanden = DepotInBenutzerverwaltungVorhanden(eintrag.Key, _aktuellerBenutzer?.Depots);
 					// Despite its name, this is true when the user lacks L_NurIndividuelleDepots;
 					// only then are generally admitted depots ("a" at pos) offered.
 					bool nurIndividuell = (_aktuellerBenutzer != null) && (!_aktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_NurIndividuelleDepots));
