@@ -263,10 +263,9 @@ namespace SYRIVO.Net.BL.LebenBasis
 
 			#region Garantiefonds bestücken
 
-			// A share whose Garantiefonds flag is set counts here even when the flag is false, so
-			// no new portfolio is added in that case. Only later steps look for a share flagged
-			// true.
-			if (!_elementarProdukt.FondsPortfolio.Any(_fp => _fp.FondsAnteil.Any(_fa => _fa.Garantiefonds.HasValue)))
+			// Only a share flagged true counts here, matching the later steps, so a new portfolio
+			// is added when no such share exists.
+			if (!_elementarProdukt.FondsPortfolio.Any(_fp => _fp.FondsAnteil.Any(_fa => _fa.Garantiefonds == true)))
 			{
 				_elementarProdukt.FondsPortfolio.Add(new BT_FondsPortfolio());
 				// The new share gets an empty extension object and is flagged as the guarantee
