@@ -49,11 +49,14 @@ namespace SYRIVO.Net.BL.LebenBasis
                             // Each non-main supplementary insurance with a guaranteed increase is
                             // checked on its own, so several of them can be capped in one call.
                             garantierteRentensteigerungWert = BT_RentensteigerungInfo.Create(zusatzVersicherung);
-                            bool result = korrigiereRentenDynamikHelper(garantierteRentensteigerungWert, istHauptversicherung, zusatzVersicherung, out meldung);
-                            // Only the first checked supplementary insurance decides the return
-                            // value; later results are ignored, and the notice handed out is the
-                            // one from the last checked insurance.
-                            if (boolErgebnis == null)
+                            IBT_Meldung einzelMeldung;
+                            bool result = korrigiereRentenDynamikHelper(garantierteRentensteigerungWert, istHauptversicherung, zusatzVersicherung, out einzelMeldung);
+                            if (result)
+                                meldung = einzelMeldung;
+                            // The return value is true when any checked supplementary insurance
+                            // was changed, and the notice handed out is the one from the last
+                            // changed insurance.
+                            if (boolErgebnis == null || result)
                             {
                                 boolErgebnis = result;
                             }
