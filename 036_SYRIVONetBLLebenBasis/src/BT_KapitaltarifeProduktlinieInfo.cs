@@ -147,6 +147,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
             }
 
+            if (_lebenProdukt == null)
+            {
+                return;
+            }
+
             var hv = _lebenProdukt.GetHauptVersicherung();
             if (hv == null)
             {
