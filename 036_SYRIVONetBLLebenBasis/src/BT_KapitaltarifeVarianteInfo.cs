@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				return null;
 			}
-			return Alle( _produkt ).FirstOrDefault( _info => _info.Schluessel == _tarifSchluessel );
+			return Alle( _produkt ).FirstOrDefault( _info => _info != null && _info.Schluessel == _tarifSchluessel );
 		}
 
 		public static BT_KapitaltarifeVarianteInfo Create( BT_Produkt _produkt )
@@ -149,6 +149,10 @@ namespace SYRIVO.Net.BL.LebenBasis
 			// variant stay.
 			if ( string.IsNullOrEmpty( _wert ) )
 			{
+				if ( null == _lebenProdukt.GetHauptVersicherung() )
+				{
+					return;
+				}
 				{
 					// Alle Attribute, die wir gesetzt haben herausfiltern.
 					foreach ( var attribut in Alle( _lebenProdukt ).Where( _info => _info.ProduktAttribute != null ).SelectMany( _info => _info.ProduktAttribute ).Distinct() )
@@ -218,6 +222,10 @@ namespace SYRIVO.Net.BL.LebenBasis
 				yield break;
 			}
 			var hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
+			if ( null == hauptVersicherung )
+			{
+				yield break;
+			}
 
 			bool darfNichtOhneGesund = false;
 			bool darfNichtLebensl = false;
