@@ -90,10 +90,13 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // A forbidden waiting period is removed only if one is actually set.
                 if (GetBuzKarenzzeit(lebenProdukt, _person) != null)
                 {
-                    LoescheKarenzzeit(_person, out meldung);
-                    _meldung = meldung;
-                    return true;
+                    if (LoescheKarenzzeit(_person, out meldung))
+                    {
+                        _meldung = meldung;
+                        return true;
+                    }
                 }
+                return false;
             }
 
             _meldung = meldung;
