@@ -470,7 +470,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // If no partner matches the insured person, _person is null.
                 BT_Person _person = PartnerListe.OfType<BT_Person>().Where(_p => _p.PartnerID == _elementarprodukt.VersichertePerson.PartnerID).FirstOrDefault();
-                if (_person.Geburtsdatum_DateTime.HasValue)
+                if (_person != null && _person.Geburtsdatum_DateTime.HasValue)
                 {
                     if (_elementarprodukt.Beginn_DateTime.HasValue)
                     {
