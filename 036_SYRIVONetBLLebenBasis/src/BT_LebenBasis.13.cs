@@ -48,10 +48,9 @@ namespace SYRIVO.Net.BL.LebenBasis {
         {
             bool tg6 = false;
             _pruefergebnisNormal = false;
-            // Index 0 is read before any count check, so an empty Elementarprodukt list throws
-            // here. This makes the later "Count > 0" tests always true once past this line, and
-            // the "Eine <produkt>" branches unreachable.
-            string produkt = _produkt.Elementarprodukt[0].Bezeichnung;
+            // Index 0 is read only when the Elementarprodukt list has an entry. An empty list is
+            // treated like an empty name, and the later "Count > 0" tests pick the text form.
+            string produkt = _produkt.Elementarprodukt.Count > 0 ? _produkt.Elementarprodukt[0].Bezeichnung : "";
             // An empty name is taken to mean the daily sickness allowance product. tg6 then widens
             // the filter below to detail results with ID "TG6".
             if (String.IsNullOrEmpty(produkt))
@@ -391,12 +390,11 @@ namespace SYRIVO.Net.BL.LebenBasis {
                                 foreach (BT_DetailPruefergebnis klausel in DetailPruefergebnisse)
                                 {
 
-                                    // Skips a clause whose long text is already in the list, so
-                                    // two detail results with the same text are listed once. A
-                                    // clause split at "Abweichend" is stored in its shortened
-                                    // form, so a later identical clause is not seen as a duplicate
-                                    // and is split and added again.
-                                    if (klauseln.Where(_k => _k == klausel.Kondition.KlauselTextLang).FirstOrDefault() == null)
+                                    // Skips a clause whose long text was already seen in an
+                                    // earlier detail result, so two detail results with the same
+                                    // text are listed once, also when the clause is stored in its
+                                    // shortened form after a split at "Abweichend".
+                                    if (!DetailPruefergebnisse.TakeWhile(_d => _d != klausel).Any(_d => _d.Kondition.KlauselTextLang == klausel.Kondition.KlauselTextLang))
                                     {
                                         if (klausel.Kondition.KlauselTextKurz == "Ausschluss BU-Option")
                                         {
@@ -414,10 +412,9 @@ namespace SYRIVO.Net.BL.LebenBasis {
                                             // ahead of the word, joins the clause list. For "X.
                                             // Abweichend Y", the list gets "X" and _awdText gets
                                             // "Abweichend Y". If "Abweichend" sits at index 0 or
-                                            // 1, the length passed to Substring is negative and an
-                                            // ArgumentOutOfRangeException is thrown.
+                                            // 1, the part before it is taken as empty.
                                             _awdText = klausel.Kondition.KlauselTextLang.Substring(klausel.Kondition.KlauselTextLang.IndexOf("Abweichend"));
-                                            string lang = klausel.Kondition.KlauselTextLang.Substring(0, klausel.Kondition.KlauselTextLang.IndexOf("Abweichend") - 2);
+                                            string lang = klausel.Kondition.KlauselTextLang.Substring(0, Math.Max(0, klausel.Kondition.KlauselTextLang.IndexOf("Abweichend") - 2));
                                             klauseln.Add(lang);
                                         } else
                                         {
