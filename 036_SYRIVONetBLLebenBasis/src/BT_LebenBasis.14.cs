@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             List<string> returnValue = new List<string>();
 
 
-            if (TAA.ZusaetzlicheAntragsdaten != null
+            if (TAA != null && TAA.ZusaetzlicheAntragsdaten != null
                     && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().Count() > 0
                         && TAA != null)
             {
