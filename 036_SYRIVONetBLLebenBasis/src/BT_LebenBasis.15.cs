@@ -129,7 +129,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                             else if (grund.Weiterleitung.Grund == null)
                             {
                                 zusatztext = "Grund für die Weiterleitung wurde nicht geliefert";
-                                weiterleitung.Add(@"Grund für die Weiterleitung wurde nicht geliefert");
+                                if (!weiterleitung.Contains(zusatztext))
+                                    weiterleitung.Add(@"Grund für die Weiterleitung wurde nicht geliefert");
                             }
                         }
                         //wenn Grund für Weiterleitung nicht leifert und anderer Grunde da sind, dann soll er nicht reingehängt werden
