@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                             // The separator is added only when Frage is non-empty. Frage
                             // "Blutdruck" with Text "Werte" gives "Blutdruck: Werte", and an empty
                             // Frage gives just "Werte". Exact duplicates are added only once.
-                            if (info.Length > 0)
+                            if (!string.IsNullOrEmpty(info))
                                 info += ": ";
                             info += detpruefProdukt.Nachfrage.Text;
                             if (!infos.Contains(info))
@@ -325,7 +325,12 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The shared text starts empty, so with no insured persons the caller gets "".
             _awdText = "";
             foreach (var p in GetVersichertePersonen())
-                klauseln.AddRange(KlauselnGesundheit(p, ref _awdText));
+            {
+                string awdPerson = "";
+                klauseln.AddRange(KlauselnGesundheit(p, ref awdPerson));
+                if (awdPerson.Length > 0)
+                    _awdText = awdPerson;
+            }
             return klauseln;
         }
 
@@ -335,8 +340,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         public List<string> KlauselnGesundheit(BT_Person _person,  ref string _awdText)
         {
             List<string> klauseln = new List<string>();
-            // This is reset on every call. The loop over persons passes the same reference, so
-            // callers only see the last person's text.
+            // This is reset on every call, so it holds only this person's text.
             _awdText = "";
             // #9022
             if (KlauselnGesundheitMaja(_person).Count > 0)
@@ -365,8 +369,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         foreach (BT_DetailPruefergebnis klausel in dPruef)
                         {
                             // Clauses for the TA6, TS6 and TG6 products are never listed here.
-                            // Duplicates are skipped by exact match on the full long text, before
-                            // it is split at "Abweichend".
+                            // Duplicates are skipped by exact match on the text as it is stored.
                             if (klausel.ProduktID != "TA6" && klausel.ProduktID != "TS6" && klausel.ProduktID != "TG6" &&
                                 klauseln.Where(_k => _k == klausel.Kondition.KlauselTextLang).FirstOrDefault() == null)
                             {
@@ -383,7 +386,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                                     _awdText = klausel.Kondition.KlauselTextLang.Substring(klausel.Kondition.KlauselTextLang.IndexOf("Abweichend"));
                                     string klauseltextNormal = klausel.Kondition.KlauselTextLang.Substring(0,
                                         Math.Max(0, klausel.Kondition.KlauselTextLang.IndexOf("Abweichend") - 2));
-                                    klauseln.Add(klauseltextNormal);
+                                    if (!klauseln.Contains(klauseltextNormal))
+                                        klauseln.Add(klauseltextNormal);
                                 }
                                 else
                                     klauseln.Add(klausel.Kondition.KlauselTextLang);
