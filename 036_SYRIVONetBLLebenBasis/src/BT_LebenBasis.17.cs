@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return false;
 
             BT_Antrag antrag = TAA as BT_Antrag;
-            if (antrag != null)
+            if (antrag != null && antrag.ZusaetzlicheAntragsdaten != null)
             {
                 var pruefung = antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault();
                 // POS questions count only when the application scan is enabled both in the
