@@ -457,7 +457,7 @@ public partial class BT_LebenBasis : BT_Basis
         {
             BT_Pruefergebnis pruefErg = antragsPruefung.Pruefergebnis;
 
-            if (pruefErg != null)
+            if (pruefErg != null && pruefErg.DetailPruefergebnis != null)
             {
                 foreach (BT_DetailPruefergebnis det in pruefErg.DetailPruefergebnis)
                 {
