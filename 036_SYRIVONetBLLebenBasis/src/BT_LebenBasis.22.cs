@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					} else {
 						return BT_PersonEnum.Mitversicherter;
 					}
-				} else if (hauptVersicherung.IstBieneMaja() && hauptVersicherung.VersichertePerson.PartnerID == _ep.VersichertePerson.PartnerID) {
+				} else if (hauptVersicherung.IstBieneMaja() && hauptVersicherung.VersichertePerson != null && _ep.VersichertePerson != null && hauptVersicherung.VersichertePerson.PartnerID == _ep.VersichertePerson.PartnerID) {
 					return BT_PersonEnum.Versorger;
 				}
 			}
