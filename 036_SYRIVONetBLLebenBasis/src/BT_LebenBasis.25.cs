@@ -87,6 +87,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                             // skipped without adding anything.
                             if (fondsPortfolioListe != null)
                             {
+                                HashSet<string> kiidWknListe = new HashSet<string>();
                                 foreach (BT_FondsPortfolio fondsPortfolio in fondsPortfolioListe)
                                 {
                                     BT_List<BT_FondsAnteil> fondsAnteilListe = fondsPortfolio.FondsAnteil;
@@ -95,14 +96,15 @@ namespace SYRIVO.Net.BL.LebenBasis
                                     {
                                         foreach (BT_FondsAnteil fondsAnteil in fondsAnteilListe)
                                         {
-                                            // This produces one KIID entry per fund share, so a
-                                            // WKN that appears in several portfolios or shares is
-                                            // added once for each. Shares with no WKN, or with the
+                                            // This produces one KIID entry per WKN, so a WKN that
+                                            // appears in several portfolios or shares is added
+                                            // only once. Shares with no WKN, or with the
                                             // excluded internal WKN, get no entry.
                                             if (fondsAnteil != null &&
                                                 fondsAnteil.WKN != null &&
                                                 fondsAnteil.WKN != "973246" && // interne WKN
-                                                !string.IsNullOrEmpty(fondsAnteil.WKN))
+                                                !string.IsNullOrEmpty(fondsAnteil.WKN) &&
+                                                kiidWknListe.Add(fondsAnteil.WKN))
                                             {
                                                 // The print piece number is "KIID" followed by the
                                                 // WKN, so WKN 123456 gives "KIID123456". The
