@@ -301,8 +301,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         }
         /// <summary>
         /// Finds the date of the projection entry for year _zeile counted from the start of the
-        /// contract. Any exception, including a missing main policy or a non-unique match in
-        /// SingleOrDefault, yields null.
+        /// contract. Any exception, including a missing main policy, yields null.
         /// </summary>
         public DateTime? SucheTerminZuBetragDateTime(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen = null, DateTime? _termin = null)
         {
@@ -356,9 +355,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                             : "Verlauf zu " + _wert.Wert + " nicht gefunden";
                 }
                 // Accepts any entry of the target year from the target month onward. If more than
-                // one such entry exists, SingleOrDefault throws and the catch returns null. An
-                // empty jahr or monat makes Int32.Parse throw, which also ends in null.
-                tmp = ver == null ? null : ver.Verlaufseintrag.SingleOrDefault(_ver => _ver.Termin_DateTime != null && _ver.Termin_DateTime != null && Int32.Parse(_ver.Termin_DateTime.Value.Month.ToString()) >= Int32.Parse(monat) && _ver.Termin_DateTime.Value.Year.ToString() == jahr);
+                // one such entry exists, the earliest one is taken. An
+                // empty jahr or monat makes Int32.Parse throw, which ends in null.
+                tmp = ver == null ? null : ver.Verlaufseintrag.Where(_ver => _ver.Termin_DateTime != null && _ver.Termin_DateTime != null && Int32.Parse(_ver.Termin_DateTime.Value.Month.ToString()) >= Int32.Parse(monat) && _ver.Termin_DateTime.Value.Year.ToString() == jahr).OrderBy(_ver => _ver.Termin_DateTime).FirstOrDefault();
                 if (tmp == null)
                 {
                     string inf = "Kein Termin zu " + _wert.Wert + " fuer das Jahr " + jahr + " vorhanden";
