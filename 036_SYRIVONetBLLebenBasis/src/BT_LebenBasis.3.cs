@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             // The previous duration is captured before SetDauer so MussBzdAngepasstWerden can
             // compare old and new and only then carry the change over to the payment duration.
-            BT_Dauer alteDauer = _lebenProdukt.Dauer;
+            BT_Dauer alteDauer = _lebenProdukt.Dauer != null ? new BT_Dauer(_lebenProdukt.Dauer) : null;
             //aktualisiere Dauer Lebenprodukt
             _lebenProdukt.SetDauer(_jahre, _monate);
             // End age and expiry are derived from the duration just set, so these two calls must
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The duration is computed from product start to product expiry, both set just above,
             // so it always matches the new expiry.
             var dauer = BT_AllgemeineFunktionen.BerechneDauer(_lebenProdukt.Beginn_DateTime, _lebenProdukt.Ablauf_DateTime);
-            var alteDauer = _lebenProdukt.Dauer;
+            var alteDauer = _lebenProdukt.Dauer != null ? new BT_Dauer(_lebenProdukt.Dauer) : null;
             _lebenProdukt.SetDauer(dauer.LaufzeitJahre, dauer.LaufzeitMonate);
 
             //bzd ist maßnahme (also dauer ohne beitrag), wie wird der bzd (falls vorhanden) gesetzt (analog bedingungen in tarifierung1)
