@@ -275,6 +275,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         if (!isInBrackets)
                         {
                             bs += "(";
+                            isInBrackets = true;
                         }
                         else
                         {
@@ -288,6 +289,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         if (!isInBrackets)
                         {
                             bs += "(";
+                            isInBrackets = true;
                         }
                         else
                         {
@@ -306,6 +308,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         if (!isInBrackets)
                         {
                             bs += "(";
+                            isInBrackets = true;
                         }
                         else
                         {
@@ -314,8 +317,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         bs += "W";
                     }
                 }
-                // The bracket is closed only when one was opened here. A bracket opened by a Typ
-                // or W marker alone stays open.
+                // The bracket is closed only when one was opened here, by a code or by a marker.
                 if (isInBrackets)
                 {
                     bs += ")";
@@ -345,7 +347,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 beitragsbefreiung = _lebenProdukt.GetBeitragsbefreiungBp(_person);
             }
             if (beitragsbefreiung != null)
-                bs += ZvsTarifStringMitProzent(hauptProdukt, beitragsbefreiung, "+");
+                bs += "+" + ZvsTarifString(beitragsbefreiung);
 
             BT_ArbeitskraftAbsicherung rente = null;
             if (_lebenProdukt.RJn(_person) == true)
@@ -447,6 +449,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         if (!isInBrackets)
                         {
                             bs += "(";
+                            isInBrackets = true;
                         }
                         else
                         {
@@ -460,6 +463,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         if (!isInBrackets)
                         {
                             bs += "(";
+                            isInBrackets = true;
                         }
                         else
                         {
@@ -477,6 +481,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         if (!isInBrackets)
                         {
                             bs += "(";
+                            isInBrackets = true;
                         }
                         else
                         {
