@@ -404,8 +404,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     iTgJahr = _lebenProdukt.GetBuzRenteR(_person).TarifgenerationJahr();
                     bBgpJN = _lebenProdukt.GetBuzRenteR(_person).HatBerufsgruppePlus();
-                    m_ueberschuesseZVS.Add(BT_ZVSInfo.BT_Zusatzversicherungen.R, 
-                        new BT_UeberschuesseNeuZVS(_hvstarif, "R", 99, iTgJahr, 'D', bBgpJN));
+                    m_ueberschuesseZVS[BT_ZVSInfo.BT_Zusatzversicherungen.R] = 
+                        new BT_UeberschuesseNeuZVS(_hvstarif, "R", 99, iTgJahr, 'D', bBgpJN);
                 }
             }
             else if (_lebenProdukt.GetBeitragsbefreiungB(_person) != null)
