@@ -159,7 +159,14 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                     SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt);
 
-                    SetzeHinweisseiten(Antrag, true, _lebenProdukt);
+                    if (_hinweisseitenHinzu)
+                    {
+                        SetzeHinweisseiten(Antrag, true, _lebenProdukt);
+                    }
+                    else if (_hinweisseitenX88xZusteuern)
+                    {
+                        SetzeX88xHinweisseiten(Antrag, true, _lebenProdukt);
+                    }
 
                     BT_SeitenAuswahlInfo.BA642VerpfaendungsvereinbarungRaldator.AktualisiereDokAnforderungen(_lebenProdukt, TAA, true);
                 }
