@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         //Über NVT wird Übertragung der laufenden Betriebsrente (Hinterbliebenen) aus dem Altbestand (TALDAZA)bestätigt 
                         if (altersVersorgungStatus)
                             {
-                            mtlHinterbliebenenrenteTaldaza = witVorausbezahlt.Betrag ?? 0m;
+                            mtlHinterbliebenenrenteTaldaza = witVorausbezahlt != null ? (witVorausbezahlt.Betrag ?? 0m) : 0m;
                             }
                         else if (finanzierungKonzept10Status)
                             {
