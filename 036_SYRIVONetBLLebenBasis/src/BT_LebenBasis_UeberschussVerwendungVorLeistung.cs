@@ -41,13 +41,13 @@ namespace SYRIVO.Net.BL.LebenBasis
                     BT_GarantiefondsInfo gfi = BT_GarantiefondsInfo.Create(_elProd);
 
                     // Both guarantee fund and free fund portfolio present gives the two-part
-                    // sentence. portfolio.Depotnummer.Value is read without a HasValue check, so a
-                    // portfolio with no depot number throws here.
+                    // sentence. A portfolio with no depot number falls through to the guarantee
+                    // fund text below.
                     if (gfi != null && portfolio != null)
                     {
                         // "000000" pads to at least six digits and never truncates: 679009 stays
                         // as is, 1234 becomes "001234", and 99000005 stays at eight digits.
-                        if (gfi.Fondsnummer.HasValue)
+                        if (gfi.Fondsnummer.HasValue && portfolio.Depotnummer.HasValue)
                         {
                             // Beispiel für den Ausdruck:"Die Investmentanlage erfolgt im Garantiefonds II (Depotnr. 679009) Die freie Fondsanlage im TOP TREND WELTWEIT USD Fonds (Depotnr. 00162910)"
                             return
