@@ -206,6 +206,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             yield return ThemenFonds;
             yield return GemischteFonds;
             yield return Rentenfonds;
+            yield return Wertsicherungsfonds;
             yield return ExchangeTradedFunds;
         }
     }
