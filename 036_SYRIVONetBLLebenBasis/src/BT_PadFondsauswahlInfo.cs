@@ -150,6 +150,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                         {
                             list.Add(factory.GetBT_Meldung(BT_ST_Meldungsart.Pflichtfeld, BT_ST_Meldung.BIP_Pflichteingabe__WICHTIG, "Das Profi-Auswahl-Depot enthält einen Fondsanteil ohne Fondsnummer."));
                         }
+                        else if (!FondsnummerGueltig(fondsAnteil.Fondsnummer.Value, fondsInfo))
+                        {
+                            list.Add(factory.GetBT_Meldung(BT_ST_Meldungsart.Pflichtfeld, BT_ST_Meldung.BIP_Pflichteingabe__WICHTIG, "Das Profi-Auswahl-Depot enthält einen Fondsanteil mit ungültiger Fondsnummer " + fondsAnteil.Fondsnummer.Value + " (keine ISIN vorhanden)."));
+                        }
                     }
                 }
             }
