@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     }
                     // Returns without changes for an empty portfolio. The loops below index the
                     // matched fund list up to this count.
-                    Fondsanzahl = fp.FondsAnteil.Count;
+                    Fondsanzahl = lftexstfondsliste.Count;
                     if (Fondsanzahl == 0)
                         return;
                     // Dates and the stand date are all taken from the first matched fund.
@@ -419,8 +419,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                             {
                                 for (int I = 1; I <= 60; I++)
                                 {
-                                    FondsArray[J, I] = (lftexstfondsliste[J].Werte[MinCounter - 61 + I]/
-                                                      lftexstfondsliste[J].Werte[MinCounter - 61 + I - 1])*
+                                    FondsArray[J, I] = (lftexstfondsliste[J].Werte[Counter[J] - 61 + I]/
+                                                      lftexstfondsliste[J].Werte[Counter[J] - 61 + I - 1])*
                                                      FondsArray[J, I - 1];
                                 }
                             }
@@ -521,11 +521,12 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                         BT_VerlaufsEintrag _lfVerlaufsEintrag = new BT_VerlaufsEintrag();
                         // BeginnMonat.Value throws if the first fund has no start month.
-                        _lfVerlaufsEintrag.Termin_DateTime = new DateTime(FondsJahr,fond0.BeginnMonat.Value,1);
+                        _lfVerlaufsEintrag.Termin_DateTime = new DateTime(FondsJahr,fond0.BeginnMonat.Value,1).AddMonths(I % 12);
                         _lfVerlaufsEintrag.Betrag = Math.Round(Wert[I]/100.00M, 2);
 
                         // The year moves forward after every 12th entry, starting from the first
-                        // fund's start year. The month is always the first fund's start month.
+                        // fund's start year. The month advances with each entry, starting from
+                        // the first fund's start month.
                         if ((I+1)%12 == 0)
                             FondsJahr = ++FondsJahr;
                         _verlaufWert.Verlaufseintrag.Add(_lfVerlaufsEintrag);
@@ -548,7 +549,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
 
                         BT_VerlaufsEintrag _lfVerlaufsEintrag = new BT_VerlaufsEintrag();
-                        _lfVerlaufsEintrag.Termin_DateTime = new DateTime(FondsJahr, fond0.BeginnMonat.Value, 1);
+                        _lfVerlaufsEintrag.Termin_DateTime = new DateTime(FondsJahr, fond0.BeginnMonat.Value, 1).AddMonths(I % 12);
                         _lfVerlaufsEintrag.Betrag = Math.Round(Perf[I] / 100.00M, 2);
 
                         if ((I + 1)%12 == 0)
