@@ -137,8 +137,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             // GetInvestmentanlagePortfolio returns rather than assumed to be the freshly added
             // object.
             portfolio = _ep.GetInvestmentanlagePortfolio();
+            BT_PortfolioartInfo info = Create(_wert);
             if (portfolio != null)
-                portfolio.Portfolioart = Create(_wert).Portfolioart;
+                portfolio.Portfolioart = info != null ? info.Portfolioart : null;
 
             // Surplus usage before the annuity start is forced to investment, except when it is
             // already ModellKRI_104, which is left untouched.
