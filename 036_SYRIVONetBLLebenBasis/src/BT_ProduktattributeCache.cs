@@ -55,9 +55,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // collection while it is being enumerated.
                 foreach (var key in MemoryCache.Default.Select(kvp => kvp.Key).ToList())
                 {
-                    // Only the exact base key is compared, but the entries are stored with the
-                    // list entry appended, so this comparison never matches those entries.
-                    if (key == BT_ProduktattributeCache.cacheKonstKey)
+                    // The entries are stored with the list entry appended to the base key,
+                    // so every key that starts with the base key is removed.
+                    if (key.StartsWith(BT_ProduktattributeCache.cacheKonstKey, StringComparison.Ordinal))
                     {
                         MemoryCache.Default.Remove(key);
                     }
