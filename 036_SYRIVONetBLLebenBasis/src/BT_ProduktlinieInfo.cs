@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 return null;
             }
-            return Alle(_lebenProdukt).FirstOrDefault(_info => _info.Schluessel == _schluessel);
+            return Alle(_lebenProdukt).FirstOrDefault(_info => _info != null && _info.Schluessel == _schluessel);
         }
         //------------------------------------------------------------------------------
         //
@@ -454,6 +454,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                             #region Liste der BasisRente-Produktlinien aufbauen
 
                             //18853: FR_: LISTE_FOND_100_ABHÄNGIG_VON_NACHT_DAX_BASISRENTE
+                            if (hv == null)
+                            {
+                                yield break;
+                            }
                             if (hv.HatPflegeoption())
                             {
                                 if (nlv)
