@@ -397,6 +397,10 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 endalterVp = EndalterMVP;
             }
+            if (!endalterVp.HasValue)
+            {
+                return null;
+            }
 
             var max = BerechneMittlereLebenserwartung(lebenHv.Produktattribut, lebenHv.Tarifgeneration, person,
                                                       endalterVp,
@@ -408,7 +412,12 @@ namespace SYRIVO.Net.BL.LebenBasis
             // bound at all.
             if (lebenHv.IstSofortbeginnend() && lebenHv.HatHinterbliebenenrente())
             {
-                if (MVP == null)
+                if (MVP == null || !MVP.Geburtsdatum_DateTime.HasValue)
+                {
+                    return null;
+                }
+                if ((lebenHv.Tarifgeneration == BT_EnumTarifgenerationErweitert.Tarifgeneration2012_2012 ||
+                     LebenHv.IstBisex()) && !MVP.Geschlecht.HasValue)
                 {
                     return null;
                 }
@@ -605,10 +614,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (IstRentengarantiezeitErlaubt(out fehlerMeldung))
             {
                 var rgz = Rente.GetRentengarantiezeitInJahren();
-                if (!rgz.HasValue)
+                if (!rgz.HasValue && MinWert.HasValue)
                 {
-                    // A missing period is set to the minimum, which may itself be null if no
-                    // limits were found.
+                    // A missing period is set to the minimum when limits were found.
                     Rente.SetRentengarantiezeit(MinWert);
                     var korrekturhinweis = string.Format(Properties.Resources.HinweisKorrekturJahre,
                                                          Feldtext,
