@@ -165,6 +165,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             //Leben entfernt alte Produktattribute des Standardprofiles
             if (string.IsNullOrEmpty(_text))
             {
+                if (_produkt.GetHauptVersicherung() == null)
+                    return;
+
                 // An empty text clears the selection: every attribute that any profile sets is
                 // removed from the main policy, so no leftovers from an earlier choice remain. The
                 // cast requires the attribute collection to be a List.
