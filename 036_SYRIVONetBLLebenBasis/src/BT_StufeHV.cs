@@ -188,14 +188,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 			}
 			else if (Lebenprodukt.IstKapitalLebensversicherung() && LebenHv.IstFondsgebunden())
 			{
-				// This checks the level stored on the main policy, not the passed _stufe, so for
-				// fund-linked endowment the argument does not affect the result.
-				if (LebenHv.IstVWL() && LebenHv.Tarifstufe != 50)
+				// This checks the passed _stufe against the level required by the policy type.
+				if (LebenHv.IstVWL() && _stufe != 50)
 				{
 					return false;
 				}
 
-				if (LebenHv.IstLebenslangerTarif() && LebenHv.Tarifstufe != 10)
+				if (LebenHv.IstLebenslangerTarif() && _stufe != 10)
 				{
 					return false;
 				}
