@@ -529,9 +529,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // collection while it is being enumerated.
                 foreach (var key in MemoryCache.Default.Select(kvp => kvp.Key).ToList())
                 {
-                    // Only the exact base key is compared, but the entries are stored with a "_" +
-                    // division suffix, so this comparison never matches those entries.
-                    if (key == BT_TarifbezeichnungenCache.cacheKonstKey)
+                    // The entries are stored with a "_" + division suffix, so the base key and
+                    // every key starting with it plus "_" are removed.
+                    if (key == BT_TarifbezeichnungenCache.cacheKonstKey || key.StartsWith(BT_TarifbezeichnungenCache.cacheKonstKey + "_", StringComparison.Ordinal))
                     {
                         MemoryCache.Default.Remove(key);
                     }
