@@ -1274,10 +1274,10 @@ namespace SYRIVO.Net.BL.LebenBasis
         private static List<excelItem> tb_m_beschrDynamikEndAlter;
         private static Dictionary<BT_BegrenzungsblattEnum, List<excelItem>> tb_m_beschrSammlung;
 
-        private object synchronisationLockTarifspezifischeBegrenzungen = new object();
+        private static object synchronisationLockTarifspezifischeBegrenzungen = new object();
         /// <summary>
-        /// Builds the hard-coded per-Sparte tables on first access. The backing fields are static
-        /// but the lock is per instance, so two instances can build at the same time.
+        /// Builds the hard-coded per-Sparte tables on first access. The backing fields and the
+        /// lock are static, so only one instance builds them.
         /// </summary>
         public Dictionary<BT_BegrenzungsblattEnum, List<excelItem>> TarifspezifischeBegrenzungen
         {
