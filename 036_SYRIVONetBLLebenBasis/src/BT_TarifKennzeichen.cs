@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
         #region Synchronisierung
 
-        object synchronisationLock = new object();
+        static readonly object synchronisationLock = new object();
 
         #endregion
 
@@ -205,8 +205,8 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// </summary>
         public void Init()
         {
-            // Both tables are static and shared by all instances, but this lock belongs to the
-            // instance. Init must run before SetzeTkz; with empty tables every lookup returns null
+            // Both tables are static and shared by all instances, and so is this lock. Init must
+            // run before SetzeTkz; with empty tables every lookup returns null
             // and each part is reported as unresolved.
             lock (synchronisationLock)
             {
@@ -315,13 +315,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // Special handling applies only to names that start with one of the listed prefixes
             // after "xx" is filled in with the short generation.
-            if (TarifFuerSonderbehandlung(
+            string sonderTarif = TarifFuerSonderbehandlung(
                                             tarifbezeichnung,
                                             _lebenElementarprodukt.TarifgenerationKurz()
-                                         )
-                != null)
+                                         );
+            if (sonderTarif != null)
             {
-                tkz = ErmittleTkzFuerHv(tarifbezeichnung);
+                tkz = ErmittleTkzFuerHv(sonderTarif);
                 if (tkz != null)
                 {
                     return tkz;
