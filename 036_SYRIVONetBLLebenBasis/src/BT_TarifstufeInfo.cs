@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     }
                     
                     // wenn nutzer kein weiteresProduktAttribut besitzt
-                    if (AlleWeiterenProduktAttribute.Intersect(_weitereAttribute).Count() == 0)
+                    if (_weitereAttribute == null || AlleWeiterenProduktAttribute.Intersect(_weitereAttribute).Count() == 0)
                     {
                         return rabattInfo;
                     }
@@ -623,8 +623,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 rueckgabe.Add(K3.AuswahlEintrag());
                 rueckgabe.Add(K4.AuswahlEintrag());
             }
-
-            if (benutzer.IstRechtVorhanden(BT_Tarifezugriff.bAV_TaldazaBilanzfoermigRatentarifVerteilteKostenK4))
+            else if (benutzer.IstRechtVorhanden(BT_Tarifezugriff.bAV_TaldazaBilanzfoermigRatentarifVerteilteKostenK4))
             {
                 rueckgabe.Add(K4.AuswahlEintrag());    
             }
