@@ -144,6 +144,10 @@ namespace SYRIVO.Net.BL.LebenBasis
             BT_Produkt basisRenteProdukt;
             BT_Elementarprodukt basisRenteHv;
 
+            if (_vkProdukt == null)
+            {
+                return;
+            }
             Produkte(_vkProdukt, out basisRenteProdukt, out basisRenteHv);
 
             var tdSchutzBasisRente =
