@@ -49,9 +49,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                         {
                             MinWertVersSumme = 15000m;
                         }
-                        // A sum below the minimum gives a value over 100, so MinWert can exceed
-                        // MaxWert and the correction below then sets the minimum.
-                        en_Min = (Int32)Math.Ceiling(MinWertVersSumme * 100 / vs_LV);
+                        // A sum below the minimum gives a value over 100, so the minimum is
+                        // capped at MaxWert and never exceeds it.
+                        en_Min = Math.Min((Int32)Math.Ceiling(MinWertVersSumme * 100 / vs_LV), en_Max);
                     }
                 }
             }
