@@ -214,11 +214,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                 var wert2 = wert - EintrittsalterKind;
                 if (wert2 != null)
                 {
-                    if (wert2 < 3)
+                    if (wert2 < 3 && !(EintrittsalterKind + 3 > MaxWert))
                     {
                         // Raises the value to entry age plus three, for example entry age 22 gives
-                        // 25. This runs after the Max clamp, so an entry age above 24 yields a
-                        // value above MaxWert that is not clamped again.
+                        // 25. No correction is made when that would exceed MaxWert, since no value
+                        // then satisfies both rules.
                         var korr = EintrittsalterKind + 3;
                         Lebenprodukt.SetUebergangsalterKind(korr);
                         String hinweis = string.Format(Resources.HinweisAenderungJahre, Feldtext, wert, korr);
