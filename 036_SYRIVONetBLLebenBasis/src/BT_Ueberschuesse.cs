@@ -1186,7 +1186,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						if(studJN | vmJN | resJN)
 						{
 							GESZINS	    =	2.25;
-							GESZINS_E	=	1.75;
+							GESZINS_E	=	2.25;
 						}
 						else
 						{
