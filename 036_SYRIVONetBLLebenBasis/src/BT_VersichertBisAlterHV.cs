@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 string maxFehlertext = null;
                 // Only this message appends a reason, because GrundMaxVP is set only when InitVP
-                // or its BAV step cuts the maximum.
+                // cuts the maximum; the BAV step clears it when it lowers the maximum further.
                 if (MaxVP.HasValue)
                 {
                     // GrundTextHuelle returns an empty string for a blank reason, so the message
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return;
             }
 
-            if (Lebenprodukt.IstBav())
+            if (LebenHv != null && Lebenprodukt.IstBav())
             {
                 // The extended-limits right lowers several minimum ages from 62 to 60.
                 bool hatErweiterteGrenzen = AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen);
@@ -425,6 +425,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (MaxVP == null || maxVPBav < MaxVP)
                     {
                         MaxVP = maxVPBav;
+                        GrundMaxVP = null;
                     }
 
                 }
