@@ -263,6 +263,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				// VB an die erste Stelle der Liste stellen, damit der RV-Ablauf später anzeigt
 				_lebenProdukt.VorgabeBerechnung.Insert(0, hvVb);
 			}
+			var alteReferenzID = hvVb.ReferenzAufObjektID;
 			// Wenn die VorgabeArt oder Kontext abweichend ist, wurde die VB vom Nutzer geändert. Dann muss eine neue Gruid erzeugt werden
 			if (hvVb.ArtID != _vorgabeArtInfo.VorgabeArt || hvVb.Kontext != _vorgabeArtInfo.VorgabeKontext || String.IsNullOrWhiteSpace(hvVb.ReferenzAufObjektID))
 			{
@@ -282,7 +283,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			foreach (var vsol in hv.VersicherungssummeOderLeistung)
 			{
 				// isVorgabeVsoL wird für die Summe geprüft!
-				if (vsol.ArtID != null && hvVb.ReferenzAufObjektID == vsol.ObjektID)
+				if (vsol.ArtID != null && !String.IsNullOrWhiteSpace(alteReferenzID) && alteReferenzID == vsol.ObjektID)
 				{
 					foreach (var vorgabeArt in Alle(_lebenProdukt))
 					{
