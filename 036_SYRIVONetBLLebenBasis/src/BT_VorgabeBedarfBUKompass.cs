@@ -108,10 +108,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 				return null;
 			IEnumerable<BT_GesetzlicherVersorgungsbaustein> bausteine = _analysePartnerDaten.AbfrageGrvAlterBu();
 			BT_ST_NaeherungErfassung? vorgabeArt = null;
+			BT_ST_NaeherungErfassung? gesetzteVorgabeArt = null;
 			foreach (BT_GesetzlicherVersorgungsbaustein baustein in bausteine)
 				{
-				if (baustein.VorgabeArt.HasValue && vorgabeArt.HasValue && vorgabeArt.Value != baustein.VorgabeArt.Value)
+				if (baustein.VorgabeArt.HasValue && gesetzteVorgabeArt.HasValue && gesetzteVorgabeArt.Value != baustein.VorgabeArt.Value)
 					return null;
+				if (baustein.VorgabeArt.HasValue)
+					gesetzteVorgabeArt = baustein.VorgabeArt;
 				vorgabeArt = baustein.VorgabeArt;
 				}
 			return Create(vorgabeArt);
