@@ -215,15 +215,17 @@ namespace SYRIVO.Net.BL.LebenBasis {
 				// Min and Max compare nullable ints, so a level with a null key would be ignored
 				// in both.
 				var min = liste.Min(_x => _x.Schluessel);
-				if (min == 0 && wertsicherung == null)
+				var max = liste.Max(_x => _x.Schluessel);
+				var gespeichert = (int?) _elementarprodukt.GetWertsicherung();
+				if (min == 0 && gespeichert == null)
 				{
 					_meldung = meldung;
 					return false;
 				}
 
-				// A level that is not listed reads back as null here and is raised to the minimum.
-				// With levels 0 and 80, a stored value of 50 therefore becomes 0.
-				if (wertsicherung == null || wertsicherung.Schluessel < min)
+				// A level inside the range that is not listed reads back as null here and is raised
+				// to the minimum. With levels 0 and 80, a stored value of 50 therefore becomes 0.
+				if (gespeichert == null || gespeichert < min || (wertsicherung == null && gespeichert <= max))
 				{
 					FuelleBipro(min, _elementarprodukt);
                     string meldungText = string.Format(Resources.HinweisWertssicherung, Feldtext, min);
@@ -231,8 +233,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
                     return true;
 				}
 
-				var max = liste.Max(_x => _x.Schluessel);
-				if (wertsicherung.Schluessel > max)
+				if (gespeichert > max)
 				{
 					FuelleBipro(max, _elementarprodukt);
                     string meldungText = string.Format(Resources.HinweisWertssicherung, Feldtext, max);
