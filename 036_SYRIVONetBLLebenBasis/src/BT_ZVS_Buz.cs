@@ -337,15 +337,14 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
             }
 
-            // _meldungRueckgabe was set to null at the start and is not reassigned before this
-            // check, so the standard text is not chosen here.
-            if (_meldungRueckgabe != null && string.IsNullOrWhiteSpace(_meldungRueckgabe.Text))
+            // When no rule has supplied a message text, the standard text is used.
+            if (string.IsNullOrWhiteSpace(_meldungstext))
             {
                 _meldungstext = String.Format(Properties.Resources.FehlerMaxEndalter, _maxEndalter); // Serienangebot, Standard
             }
 
-            // A message object is always returned, even when _meldungstext is still null because
-            // no rule lowered the limit.
+            // A message object is always returned. When no rule lowered the limit it carries the
+            // standard text.
             _meldungRueckgabe = BT_Singleton<BT_MeldungsFactory>.Instance.GetHinweismeldungInnerhalbErlaubtFunktionen(_meldungstext);
 
             return _maxEndalter;
