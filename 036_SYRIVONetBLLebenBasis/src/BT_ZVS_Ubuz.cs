@@ -244,9 +244,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             versSummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 
             // Jährliche EinmalEINheit ist immer Euro
-            if (versSummeOderLeistung.Wert == null)
+            if (versSummeOderLeistung.Wert != null)
             {
-                // The unit and currency are only filled in when there is no pension value and no
+                // The unit and currency are only filled in when there is a pension value and no
                 // unit has been set yet; an existing unit is never overwritten.
                 if (versSummeOderLeistung.Werteinheit == null)
                 {
