@@ -346,11 +346,11 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             if (_lebenProdukt == null) return;
 
-            // The second part of this condition is not limited to top-ups: any contribution whose
-            // period has no start date is removed.
+            // The second part of this condition removes any top-up whose period has no start date.
             _lebenProdukt.Beitrag.RemoveAll((_btrg) => (_btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
                 && (_btrg.Erhebung == null || _btrg.Betrag == null)) 
-                || (_btrg.Erhebung != null && _btrg.Erhebung.Von_DateTime == null));
+                || (_btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
+                && _btrg.Erhebung != null && _btrg.Erhebung.Von_DateTime == null));
             // After both passes, every remaining top-up has both an amount and a start date.
             _lebenProdukt.Beitrag.RemoveAll((_btrg) => _btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
                 && ((_btrg.Erhebung == null && _btrg.Betrag != null) 
@@ -379,10 +379,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 ergebnisListe.Sort(VergleicheBeitragsTermin);
 
                 // Gruppieren
-                var gruppiert = from z in ergebnisListe group z by z.Erhebung.Von_DateTime.Value into gruppe
+                var gruppiert = from z in ergebnisListe group z by (z.Erhebung == null ? (DateTime?)null : z.Erhebung.Von_DateTime) into gruppe
                                 select new BT_Beitrag {
                                     Erhebung = new BT_Zeitraum {
-                                        Von_DateTime = gruppe.FirstOrDefault().Erhebung.Von_DateTime
+                                        Von_DateTime = gruppe.Key
                                     },
                                     Betrag = gruppe.Sum(_p => _p.Betrag)
                                 };
