@@ -116,11 +116,12 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen{
 				ListeGruendeCONTRA.Add(DynamikVerzichtet());
 				return;
 			}
-			// The IstRentenkompass flag sends any product not handled above into this branch, so
-			// the later private-pension branch is never reached through that flag.
+			// The IstRentenkompass flag sends any product not handled above into this branch. As
+			// in the PRO list, the survivors' reason is then offered here as well.
 			if (LebenHV.IstBasisRente() || IstRentenkompass){
 				ListeGruendeCONTRA.Add(RenteBeiVerlustArbeitskraftVerzicht(VP));
 				ListeGruendeCONTRA.Add(AbsicherungArbeitskraftVerzicht());
+				if (IstRentenkompass) { ListeGruendeCONTRA.Add(AbsicherungHinterbliebenenVerzicht()); }
 				ListeGruendeCONTRA.Add(WertsicherungVerzichtet());
 				ListeGruendeCONTRA.Add(BeitragserhaltungsgarantieVerzichtet());
 				ListeGruendeCONTRA.Add(DynamikVerzichtet());
