@@ -1296,9 +1296,9 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
                 else
                 {
                     int? berufsEndalter = BT_VersichertBisAlterBuz.BuzMaxEndalterBeruf(_person, LebenProdukt);
-                    // Lifted equality on int?: if both the occupation limit and Endalter are null,
-                    // they compare as equal and the reason becomes due.
-                    if (berufsEndalter == this.LebenHV.Endalter)
+                    // The reason is due only when a known occupation limit equals Endalter. A
+                    // missing occupation limit never makes it due.
+                    if (berufsEndalter.HasValue && berufsEndalter == this.LebenHV.Endalter)
                     {
                         _result.SollZugesteuertWerden = true;
                         return _result;
