@@ -158,8 +158,8 @@ namespace SYRIVO.Net.BL.LebenBasis
         }
 
         /// <summary>
-        /// Unlike the other tables, ZUES_E here is not derived from VAUES. With model V, VAUES
-        /// becomes 1.50 while ZUES_E stays 1.85.
+        /// With model V, ZUES_E is derived from VAUES as in the other tables. VAUES becomes 1.50
+        /// and ZUES_E becomes 0.60.
         /// </summary>
         private void uebSaetze_UBuz(int _generation, char _modell)
         {
@@ -178,6 +178,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             else if (_modell == 'V')
             {
                 VAUES = Math.Round(this.RechnungsZins * 1.67, 2);
+
+                if (ZUES_E != 0.00)
+                    this.ZUES_E = VAUES - this.RechnungsZins;
                 
             }         
         }
