@@ -73,10 +73,10 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal zinsErtrag=0.0M;
             for (int anz = 0; anz < zahlweise; anz++)
             {
-                // Integer division makes (zahlweise - anz) / zahlweise equal 1 only for anz = 0
-                // and 0 for every later instalment. So only the first instalment's term adds
-                // interest. For example, with zahlweise 12, anz 1..11 contribute 0.
-                int anzZinswochen = ((zahlweise - anz) / zahlweise) * (anz + 1);
+                // Each instalment period earns interest on the balance left after its withdrawal
+                // for 1 / zahlweise of a year. For example, with zahlweise 12, each of the 12
+                // periods counts one twelfth of the yearly interest.
+                decimal anzZinswochen = 1.0M / zahlweise;
                 zinsErtrag = zinsErtrag + (Math.Round(((depotWert - ((anz + 1) * beitrag)) * 0.01M * NettoZinssatz(zinssatz) * anzZinswochen), 2, MidpointRounding.AwayFromZero));
             }
             return (zinsErtrag);
