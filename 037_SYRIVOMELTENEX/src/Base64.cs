@@ -22,9 +22,14 @@ namespace SYRIVO.MELTENEX
             string sRueck = "";
             try
             {
-                // Reads the whole stream in one call from its current position; the byte count
-                // read is not checked, so unread bytes stay zero in the result.
-                _datei.Read(bytes, 0, (int)_datei.Length);
+                // Reads the whole stream from its start, repeating until all bytes are read
+                // or the stream ends.
+                _datei.Position = 0;
+                int gelesen = 0, n;
+                while (gelesen < bytes.Length && (n = _datei.Read(bytes, gelesen, bytes.Length - gelesen)) > 0)
+                {
+                    gelesen += n;
+                }
                 sRueck = Convert.ToBase64String(bytes, 0, bytes.Length);
             }
             catch (Exception transmit_exception)
@@ -63,25 +68,29 @@ namespace SYRIVO.MELTENEX
 
             if (_dateiname == "")
             {
-                // GetTempFileName creates an empty file, and swapping its extension for .pdf
-                // leaves that file behind.
+                // GetTempFileName creates an empty file, which is removed when its extension
+                // is swapped for .pdf.
                 _dateiname = Path.GetTempFileName();
                 pos = _dateiname.LastIndexOf(".");
                 if (pos > 0)
                 {
+                    File.Delete(_dateiname);
                     _dateiname = _dateiname.Substring(0, pos) + ".pdf";
                 }
             }
 
-            // FileMode.Create truncates an existing file, so the target is emptied even when the
-            // Base64 text turns out invalid.
-            FileStream fstr = new FileStream(_dateiname, FileMode.Create);
+            // An existing file is truncated only after the Base64 text has been validated.
+            bool neu = !File.Exists(_dateiname);
+            bool ok = false;
+            FileStream fstr = new FileStream(_dateiname, FileMode.OpenOrCreate);
             BinaryWriter br = new BinaryWriter(fstr);
             try
             {
                 Convert.FromBase64CharArray(_base64.ToCharArray(), 0, _base64.Length);
+                fstr.SetLength(0);
                 br.Write(Convert.FromBase64String(_base64));
                 br.Close();
+                ok = true;
             }
             catch (Exception transmit_exception)
             {
@@ -106,7 +115,15 @@ namespace SYRIVO.MELTENEX
 
             }
             fstr.Close();
-            // The name is returned even if decoding failed, leaving an empty or partial file.
+            // On failure the empty string is returned and a newly created file is removed.
+            if (!ok)
+            {
+                if (neu)
+                {
+                    File.Delete(_dateiname);
+                }
+                return "";
+            }
             return _dateiname;
         }
     }
