@@ -44,12 +44,12 @@ namespace SYRIVO.MELTENEX
 							// Each entry takes two lines: the message followed by "...", then an
 							// ISO 8601 round-trip timestamp.
 							string s= _message + "...\r\n";
-							byte[] info = UTF8Encoding.Default.GetBytes(s);
+							byte[] info = Encoding.UTF8.GetBytes(s);
 							
 							fs.Write(info, 0, info.Length);
 		
 							s = DateTime.Now.ToString("o") + "\r\n";
-							info = UTF8Encoding.Default.GetBytes(s);
+							info = Encoding.UTF8.GetBytes(s);
 							
 							fs.Write(info, 0, info.Length);
 
