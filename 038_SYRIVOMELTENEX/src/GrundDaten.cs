@@ -1349,6 +1349,11 @@ namespace SYRIVO.MELTENEX
 			SYRIVO.MELTENEX.Init_Ergebnis strctResult = null;
 			
 			strctResult = (SYRIVO.MELTENEX.Init_Ergebnis)ser.Deserialize(rdr);			
+			// The "Druckstuecke" element already added the first entry, which "DruckstueckeListe" repeats.
+			if (doc.DocumentElement["Druckstuecke", "http://www.versicherer.example/bt/meltenex"] != null && strctResult.DruckstueckeListe != null && strctResult.DruckstueckeListe.Count > 1)
+			{
+				strctResult.DruckstueckeListe.RemoveAt(0);
+			}
 			return strctResult;
 		}
 	}
