@@ -148,7 +148,7 @@ namespace SYRIVO.MELTENEX
 			// the caller receives null instead of an exception. A missing file still throws from
 			// the FileStream constructor, before the try.
 			InitClass instance=null;
-			xmlreader=XmlReader.Create(new FileStream(_strXMLDatei, FileMode.Open));
+			xmlreader=XmlReader.Create(new FileStream(_strXMLDatei, FileMode.Open), new XmlReaderSettings { CloseInput = true });
 
 			ser=new XmlSerializer(typeof(InitClass),InitClass._namespace);  
 			// Deserialisierung der Nachricht 
@@ -268,7 +268,7 @@ namespace SYRIVO.MELTENEX
 			// Text_Lang. A null element throws here.
 			if (_host)
 			{
-				foreach (Druckstueck drst in m_Drst)
+				foreach (Druckstueck drst in m_Drst ?? new Druckstueck[0])
 				{
 					drst.Text_Lang = null;
 				}
