@@ -132,10 +132,16 @@ namespace SYRIVO.MELTENEX
 		{
 			XmlSerializer ser;
 			FileStream fs = new FileStream(_strXMLDatei, FileMode.Create);
-			ser = new XmlSerializer(typeof(AnfrageDaten), _namespace);
-			// Serialisierung der Nachricht
-			ser.Serialize(fs, this);
-			fs.Close();
+			try
+			{
+				ser = new XmlSerializer(typeof(AnfrageDaten), _namespace);
+				// Serialisierung der Nachricht
+				ser.Serialize(fs, this);
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 		public string ToXMLString()
 		{
@@ -365,7 +371,7 @@ namespace SYRIVO.MELTENEX
 			readMe.BaseStream.Seek(0, SeekOrigin.Begin);
 			return readMe.ReadToEnd();
 		}
-		public string ToString()
+		public override string ToString()
 		{
 			return TarifName;
 		}
