@@ -193,11 +193,14 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 
                 Log4BT.Fehler(BT_LogBereich.Haupt, "getBerechtigungErfassungsfelder() vor der foreach");
 
+                // The role, right, depot and tariff lists are rebuilt each time the form is built.
+                m_AlleRollen = new List<BT_AuswahlEintrag<String>>();
+                m_AktuelleRechte = new List<BT_ErfassungsfeldInfo<Boolean?>>();
+                m_AktuelleDepots = new List<BT_ErfassungsfeldInfo<Boolean?>>();
+                m_AktuelleTarife = new List<BT_ErfassungsfeldInfo<Boolean?>>();
+
                 if (m_Suchergebnis.AlleRollen != null)
                 {
-                    // The role, right and depot lists are instance fields that are only ever added
-                    // to. Each time the form is built, the entries are added again after the old
-                    // ones.
                     foreach (var grpRolle in m_Suchergebnis.AlleRollen.OrderBy(_rol => _rol.Name).GroupBy(_rol => _rol.Name))
                     {
                         // Role names can occur several times, once per version. Each name is
@@ -463,9 +466,8 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 
                 #region BildschirmausgabeFactory
 
-                // The approver list is built only on the first call. After that it keeps
-                // reflecting the rights the role had at that moment.
-                if (this.m_AktuelleWergibtFreie == null && m_aktuelleRolle != null)
+                // The approver list is rebuilt from the current role's rights on every call.
+                if (m_aktuelleRolle != null)
                 {
                     this.m_AktuelleWergibtFreie = new List<IBT_WergibtFrei>();
 
@@ -602,7 +604,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
             MailMessage Mail = new System.Net.Mail.MailMessage();
             Mail.IsBodyHtml = true;
             Mail.From = new System.Net.Mail.MailAddress("bt-hotline@mailhost.example", "CalneDex-Berechtigungsverwaltung");
-            Mail.Subject = String.Format("Freigabe Berechtigung: {0}", this.m_aktuelleRolle.Name);
+            Mail.Subject = String.Format("Freigabe Berechtigung: {0}", this.m_aktuelleRolle != null ? this.m_aktuelleRolle.Name : String.Empty);
 
             Mail.Body = String.Format(global::BenutzerverwaltungOF.Properties.Resources.EmailIntroductionHtml, (this.m_neuAnlegen?"neue":"aktualisierte"));
 
@@ -668,7 +670,15 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
             // A new Guid at the end makes every mail body different.
             Mail.Body += "<br/>Diese Nachricht wurde automatisch erstellt. Bitte antworten Sie nicht direkt darauf sondern benutzen Sie die Schaltflächen oder wenden Sie sich an Herrn Muster oder Herrn Probe.<br />" + Guid.NewGuid();
 
-            SmtpMail.Send(Mail);
+            try
+            {
+                SmtpMail.Send(Mail);
+            }
+            finally
+            {
+                SmtpMail.Dispose();
+                Mail.Dispose();
+            }
         }
 
         protected String tabellenZeileHtml(String _links, String _rechts)
@@ -1218,9 +1228,9 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
             m_Beschreibung = null;
             m_RollenName = null;
 
-            // The flag is left set after saving. A second save in the same session passes the "no
-            // changes" check again.
-            m_RolleGeaendert = true;
+            // The flag is reset after saving, so a second save without changes fails the "no
+            // changes" check.
+            m_RolleGeaendert = false;
             m_Email = null;
 
             // Only the role list is refreshed after saving; the other cached lists stay until they
@@ -1307,7 +1317,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
                                     this.m_Suchergebnis.AktuelleKennung.Rollen.Add(m_aktuelleRolle);
                                 }
                             }
-                            else if (this.m_aktuelleRolle == null)
+                            else if (this.m_aktuelleRolle == null || _efi.IstAktualisiert())
                             {
                                 // The new id is the highest existing role id plus one. This throws
                                 // when no roles exist. The role starts with an empty name and
@@ -1319,10 +1329,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 
                             // A changed dropdown in this request causes the checkbox groups after
                             // it to be skipped.
-                            if (_efi.IstAktualisiert())
-                            {
-                                this.m_ListeAktualisiert = true;
-                            }
+                            this.m_ListeAktualisiert = _efi.IstAktualisiert();
                             break;
                         case "BezeichnungBerechtigung":
                             if (_efi.IstAktualisiert())
