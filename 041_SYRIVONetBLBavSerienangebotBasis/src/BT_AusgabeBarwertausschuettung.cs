@@ -43,10 +43,11 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             get
             {
-                // The column count is the longer of the two combined courses plus the five fixed
-                // columns; e.g. 40 present values and 38 reserve entries give 45 columns.
+                // The column count is the longer of the two combined courses plus five, or plus six
+                // for an immediate annuity whose years index the after-start courses directly;
+                // e.g. 40 present values and 38 reserve entries give 45 columns.
                 return Math.Max(BarwertVorRentenbeginn.Count + BarwertNachRentenbeginn.Count,
-                    RueckkaufswertGarantiert.Count + DeckungskapitalGarantiert.Count) + 5;
+                    RueckkaufswertGarantiert.Count + DeckungskapitalGarantiert.Count) + (hv != null && hv.IstSofortbeginnend() ? 6 : 5);
             }
         }
 
