@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 // Leading separators put each value into the third CSV column.
                 return new string[] { 
-                    "Beitragsentwicklung;(Nettobeitrag)",
+                    "Beitragsentwicklung;(Bruttobeitrag)",
                     "Tarif:;;" + this.produkt.Bezeichnung,
                     "Vertragsbeginn:;;" + hv.Beginn_Datum.Substring(0, 10),
                     "Rentenbeginnalter:;;" + BT_Sammlung.GetRentenbeginnAlter(vp, hv) + " Jahre",
