@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
@@ -131,11 +132,19 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
       {
         workreader.ReadToFollowing("sheets");
 
-        for (int i = 0; i < states.Length; i++)
+        while (workreader.ReadToFollowing("sheet"))
         {
-          workreader.ReadToFollowing("sheet");
-
-          states[i] = workreader.GetAttribute("state");
+          string relId = workreader.GetAttribute("r:id");
+          if (relId == null || !workbook.RelationshipExists(relId))
+          {
+            continue;
+          }
+          Uri ziel = PackUriHelper.ResolvePartUri(workbook.Uri, workbook.GetRelationship(relId).TargetUri);
+          int i = sheets.FindIndex(x => x.Uri.OriginalString == ziel.OriginalString);
+          if (i >= 0)
+          {
+            states[i] = workreader.GetAttribute("state");
+          }
         }
       }
 
@@ -206,13 +215,24 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
         while (!sharedStringreader.EOF)
         {
-          if (sharedStringreader.LocalName == "t") // im XML-File steht jeder String in einem Knoten mit tag "t"
+          // Lautschrift ("rPh") gehört nicht zum Text
+          if (sharedStringreader.LocalName == "rPh" && sharedStringreader.NodeType == XmlNodeType.Element)
+          {
+            sharedStringreader.Skip();
+            continue;
+          }
+          // jeder String steht in einem Knoten "si"
+          if (sharedStringreader.LocalName == "si" && sharedStringreader.NodeType == XmlNodeType.Element)
+          {
+            stringTabelle.Add(string.Empty);
+          }
+          if (sharedStringreader.LocalName == "t") // im XML-File steht jeder Textteil eines Strings in einem Knoten mit tag "t"
           {
             // jeder t-Knoten wird als Start- und End-Tag gefunden, daher wird nur jeder zweite gelesen
             if (!nexttvalue)
             {
               sharedStringreader.Read();
-              stringTabelle.Add(sharedStringreader.Value);
+              stringTabelle[stringTabelle.Count - 1] += sharedStringreader.Value;
             }
 
             nexttvalue = !nexttvalue;
@@ -277,7 +297,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
           {
             if (sheetreader.AttributeCount > 0)
             {
-              zelle = sheetreader.GetAttribute(0);                        // Position der Zelle
+              zelle = sheetreader.GetAttribute("r");                      // Position der Zelle
             }
             string tstyleText = sheetreader.GetAttribute("t");          // Anderer Datentyp wenn diese Zelle
             string sTypAttributText = sheetreader.GetAttribute("s");    // Style-Datentyp, erst t auslesen!
@@ -308,12 +328,16 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
               stringzeiger = true;
             }
-            else if (tstyleText == "str")
+            else if (tstyleText == "str" || tstyleText == "inlineStr")
             {
               str = true;
             }
+            else if (tstyleText == "b")
+            {
+              zahl = true;
+            }
 
-            if (sheetreader.ReadToDescendant("v"))
+            if (sheetreader.ReadToDescendant(tstyleText == "inlineStr" ? "t" : "v"))
             {
               sheetreader.Read();
               if (stringzeiger)
@@ -336,7 +360,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
               {
                 if (!string.IsNullOrWhiteSpace(sheetreader.Value))
                 {
-                  werte.Add(DatumAusWertErzeugen(Convert.ToInt32(sheetreader.Value)));
+                  werte.Add(DatumAusWertErzeugen((int)Convert.ToDouble(sheetreader.Value, CultureInfo.InvariantCulture)));
                   datenTypen.Add(DatenTyp.Datum);
                   koordinaten.Add(spaltenAddieren(zelle, currentspalte) + zweiteKoordinateAlsZahl(zelle));
 
@@ -771,6 +795,11 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
     private static string ZahlenInFormatBringen(string zahl)
     {
+      decimal gerundet;
+      if (decimal.TryParse(zahl, NumberStyles.Float, CultureInfo.InvariantCulture, out gerundet))
+      {
+        zahl = Math.Round(gerundet, 2, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture);
+      }
       List<char> zahlListe = zahl.ToList();
       string formatierterWert = string.Empty;
 
