@@ -313,6 +313,11 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             return zellInfos.FirstOrDefault(z => z.PositionX == x && z.PositionY == y);
         }
 
+        private BT_ZellInfo getZellInfo(int x, int y, int tabellenblatt)
+        {
+            return zellInfos.FirstOrDefault(z => z.PositionX == x && z.PositionY == y && z.Tabellenblatt == tabellenblatt);
+        }
+
         /// <summary>
         /// Expands a row setting into one info per column. It uses AnzahlSpalten as set at the time
         /// of the call, so in the multi-sheet case, where the constructor leaves it at 0, no infos
@@ -473,6 +478,14 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     Logo.Save(neuerOrdner.GetStream(), ImageFormat.Png);
                 }
             }
+            catch
+            {
+                if (mappe != null)
+                {
+                    mappe.Close();
+                }
+                throw;
+            }
             finally
             {
                 if (rwLock != null)
@@ -492,7 +505,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 {
                     dateipfad = Path.Combine(Ausgabepfad, "sheet1.xml");
                     fs = new FileStream(dateipfad, FileMode.Open);
-                    fs.CopyTo(sheetVorlage.GetStream());
+                    fs.CopyTo(sheetVorlage.GetStream(FileMode.Create));
                 }
                 else
                 {
@@ -501,21 +514,21 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                         dateipfad = Path.Combine(Ausgabepfad, "sheet" + (i+1) + ".xml");
                         using (fs = new FileStream(dateipfad, FileMode.Open))
                         {
-                            fs.CopyTo(sheets[i].GetStream());
+                            fs.CopyTo(sheets[i].GetStream(FileMode.Create));
                         }
                     }
                 }
                 dateipfad = Path.Combine(Ausgabepfad, "sharedStrings.xml");
                 fs2 = new FileStream(dateipfad, FileMode.Open);
-                fs2.CopyTo(sharedStringsVorlage.GetStream());
+                fs2.CopyTo(sharedStringsVorlage.GetStream(FileMode.Create));
 
                 dateipfad = Path.Combine(Ausgabepfad, "styles.xml");
                 fs3 = new FileStream(dateipfad, FileMode.Open);
-                fs3.CopyTo(stylesVorlage.GetStream());
+                fs3.CopyTo(stylesVorlage.GetStream(FileMode.Create));
 
                 dateipfad = Path.Combine(Ausgabepfad, "workbook.xml");
                 fs4 = new FileStream(dateipfad, FileMode.Open);
-                fs4.CopyTo(workbookVorlage.GetStream());
+                fs4.CopyTo(workbookVorlage.GetStream(FileMode.Create));
             }
             finally
             {
@@ -651,9 +664,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                 writer.WriteStartElement("sheetFormatPr");
                                 writer.WriteAttributeString("baseColWidth", "10");
                                 writer.WriteAttributeString("defaultRowHeight", "12.75");
-                                // The decimal comma is written into the attribute just as it
-                                // stands.
-                                writer.WriteAttributeString("x14ac:dyDescent", "0,25");
+                                // The value is written with a decimal point.
+                                writer.WriteAttributeString("x14ac:dyDescent", "0.25");
                                 writer.WriteEndElement();
                                 subreader.Skip();
 
@@ -695,7 +707,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
                                     // The row height is the largest Hoehe among the infos in this
                                     // row; if none is set, the template default applies.
-                                    List<BT_ZellInfo> zellInfosDerAktuellenZeile = zellInfos.Where(x => x.PositionX == zeile && x.Hoehe != null).ToList();
+                                    List<BT_ZellInfo> zellInfosDerAktuellenZeile = zellInfos.Where(x => x.PositionX == zeile && x.Hoehe != null && (InhaltMehrereSheets == null || x.Tabellenblatt == sheetIndex - 1)).ToList();
                                     int hoehe = 0;
                                     for (int j = 0; j < zellInfosDerAktuellenZeile.Count; j ++)
                                     {
@@ -737,7 +749,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                             writer.WriteAttributeString("r", ExcelKoordinate(zeile , spalte));
                                             writer.WriteAttributeString("t", "s");
 
-                                            BT_ZellInfo zellInfo = getZellInfo(zeile, spalte);
+                                            BT_ZellInfo zellInfo = InhaltMehrereSheets == null ? getZellInfo(zeile, spalte) : getZellInfo(zeile, spalte, sheetIndex - 1);
                                             if (zellInfo != null)
                                             {
                                                 if (zellInfo.HatInfos)
@@ -768,7 +780,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                 }
                                 writer.WriteEndElement();
 
-                                var verbindungen = zellInfos.Where(x => x.ZellenVerbinden != null).ToList();
+                                var verbindungen = zellInfos.Where(x => x.ZellenVerbinden != null && (InhaltMehrereSheets == null || x.Tabellenblatt == sheetIndex - 1)).ToList();
                                 if (verbindungen.Count > 0)
                                 {
                                     // This skips the template node that follows sheetData, so the
@@ -781,8 +793,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                         writer.WriteStartElement("mergeCell");
                                         // A merge spans from the start cell to the start plus
                                         // ZellenVerbinden. Example: (2,1) with (0,2) gives B3:D3.
-                                        // Every info with ZellenVerbinden is written to every
-                                        // sheet, whatever its Tabellenblatt.
+                                        // With several sheets, only the infos whose
+                                        // Tabellenblatt is this sheet are written.
                                         writer.WriteAttributeString("ref", ExcelKoordinate(verbindungen[i].PositionX, verbindungen[i].PositionY) + ":" + ExcelKoordinate(verbindungen[i].PositionX + verbindungen[i].ZellenVerbinden.Item1, verbindungen[i].PositionY + verbindungen[i].ZellenVerbinden.Item2));
                                         writer.WriteEndElement();
                                     }
@@ -1118,7 +1130,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             {
                                 while(true)
                                 {
-                                    subreaderXf.Read();
+                                    subreaderXf.Skip();
                                     if (subreaderXf.LocalName != "font")
                                     {
                                         break;
@@ -1336,6 +1348,10 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 if (subreaderXf != null)
                 {
                     subreaderXf.Dispose();
+                }
+                if (writer != null)
+                {
+                    writer.Writer.Dispose();
                 }
                 if (subreaderFont != null)
                 {
