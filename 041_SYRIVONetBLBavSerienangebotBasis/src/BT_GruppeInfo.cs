@@ -144,11 +144,13 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         /// <param name="y">Spaltenindex</param>
         public void ZelleHinzufuegen(int x, int y)
         {
-            // Hoehe is not copied here, so a new cell only gets the group's AusreichendeHoehe even
-            // when Hoehe was set on the group.
+            // Hoehe is copied after AusreichendeHoehe, the same way the group's Hoehe setter
+            // treats existing cells.
             BT_ZellInfo zelle = new BT_ZellInfo(x, y);
             zelle.AusreichendeBreite = AusreichendeBreite;
             zelle.AusreichendeHoehe = AusreichendeHoehe;
+            if (Hoehe.HasValue)
+                zelle.Hoehe = Hoehe;
             zelle.Schriftgroesse = Schriftgroesse;
             zelle.FettDruck = FettDruck;
             zelle.Farbe = Farbe;
