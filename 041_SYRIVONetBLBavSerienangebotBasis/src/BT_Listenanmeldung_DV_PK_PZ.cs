@@ -581,16 +581,14 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             // Removes the formats of dropped header rows and moves every later format up one row,
             // so formats stay on the same text as in ExcelKopf. This works only if
             // zeileKopfEntfernt is already filled, that is, after ExcelKopf has been read.
-            for (int i = 0; i < MAX_ANZAHL_ZEILEN_KOPF; i++)
+            for (int i = MAX_ANZAHL_ZEILEN_KOPF - 1; i >= 0; i--)
             {
                 if (zeileKopfEntfernt[i])
                 {
                     result.RemoveAll(x => x.PositionX == i);
-                    // Rows are handled in ascending original order. For example, if rows 12 and 13
-                    // are both dropped, the row-13 formats move to 12 before the check for i ==
-                    // 13. They therefore escape the second RemoveAll and move up once more when
-                    // later rows shift. The loop relies on the removed-row formats no longer being
-                    // in the list by then.
+                    // Rows are handled in descending original order, so formats of rows below i
+                    // still sit on their original row numbers when their own check runs. Only
+                    // formats of later rows are moved up here.
                     result.Where(x => x.PositionX > i).ToList().ForEach(x => x.hochSchieben(1));
                 }
             }
