@@ -398,7 +398,7 @@ Der Firma und den Versorgungsberechtigten ist bekannt, dass die EVRIDEX überbet
 
 
             // entfernte Zeilen berücksichtigen
-            for (int i = 0; i < MAX_ANZAHL_ZEILEN_KOPF; i++)
+            for (int i = MAX_ANZAHL_ZEILEN_KOPF - 1; i >= 0; i--)
             {
                 if (zeileKopfEntfernt[i])
                 {
