@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
             // For every flagged header row, its format entries are dropped and all entries below
             // it move up one row, so the formatting follows the rows that ExcelKopf kept.
-            for (int index = 0; index < MAX_ANZAHL_ZEILEN_KOPF; index++)
+            for (int index = MAX_ANZAHL_ZEILEN_KOPF - 1; index >= 0; index--)
             {
                 if (zeileKopfEntfernt[index])
                 {
