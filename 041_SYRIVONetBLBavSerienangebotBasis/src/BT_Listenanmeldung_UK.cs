@@ -529,9 +529,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
 
             // Formats are laid out for the full 26-row header; each removed row drops its cells
-            // and moves every later cell up by one. Flags are checked in ascending original order,
-            // so rows flagged later also shift cells that were already moved for earlier removals.
-            for (int i = 0; i < MAX_ANZAHL_ZEILEN_KOPF; i++)
+            // and moves every later cell up by one. Flags are checked in descending original order,
+            // so earlier rows are still at their original positions when they are handled.
+            for (int i = MAX_ANZAHL_ZEILEN_KOPF - 1; i >= 0; i--)
             {
                 if (zeileKopfEntfernt[i])
                 {
