@@ -248,10 +248,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
         internal static string GetRentenbeginn(BT_Elementarprodukt hv)
         {
-            if (hv == null || hv.Beginn_DateTime == null)
+            if (hv == null || hv.Ablauf_DateTime == null)
                 return string.Empty;
-            // The start date is checked, but the end date is read, because the annuity begins when
-            // the main insurance ends. An empty end date with a start date set would throw.
+            // The end date is read, because the annuity begins when the main insurance ends.
             return hv.Ablauf_DateTime.Value.ToShortDateString();
         }
 
@@ -590,7 +589,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 x.Zahlungsweise == prod.GewuenschteZahlungsweise);
             if (b != null)
                 if (b.Betrag.HasValue)
-                    return String.Format("{0:n}", b.Betrag.Value.ToString());
+                    return String.Format("{0:n}", b.Betrag.Value);
             return string.Empty;
         }
 
@@ -922,7 +921,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             // 'GetBruttoBeitragB' entsprechend mit angepasst werden.
             var beitrag = prod.GetHauptVersicherung().GetBruttobeitragWert(prod.GewuenschteZahlungsweise);
             if (beitrag != null)
-                return String.Format("{0:n}", beitrag.Value.ToString());
+                return String.Format("{0:n}", beitrag.Value);
             return string.Empty;
         }
 
@@ -937,7 +936,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 return string.Empty;
             var beitrag = buz.GetBruttobeitragWert(prod.GewuenschteZahlungsweise);
             if (beitrag != null)
-                return String.Format("{0:n}", beitrag.Value.ToString());
+                return String.Format("{0:n}", beitrag.Value);
             return string.Empty;
         }
 
@@ -1082,9 +1081,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             var ergebnis = string.Empty;
             var lBasis = new BT_LebenBasis(antrag);
             var prod = ProduktAusAntrag(antrag);
-            var hv = prod.GetHauptVersicherung();
-            // hv is read before prod is checked for null, so a missing BAV product throws before
-            // this check is reached.
+            var hv = prod != null ? prod.GetHauptVersicherung() : null;
+            // hv is read only when prod is set, so a missing BAV product gives an empty cell.
             if (prod != null && hv.Dauer != null)
                 if (hv.Dauer.LaufzeitJahre.HasValue)
                     ergebnis = lBasis.GesamteKapitalabfindungMitBwr(prod, szen, hv.Dauer.LaufzeitJahre.Value);
@@ -1234,11 +1232,10 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 for (int i = 0; i < werte.Count; i++)
                 {
                     childArray = werte[i].ToCharArray();
-                    // Looks for a value as a case-insensitive substring of the search term. The
-                    // loop bound is strict, so a value can never match at the very end of the
-                    // term, and a value as long as the term or longer is never tested. The first
-                    // value found in list order wins.
-                    for (int j = 0; j < parentArray.Length - childArray.Length; j++)
+                    // Looks for a value as a case-insensitive substring of the search term. A
+                    // value longer than the term is never tested. The first value found in list
+                    // order wins.
+                    for (int j = 0; j <= parentArray.Length - childArray.Length; j++)
                     {
                         childFound = true;
                         for (int k = 0; k < childArray.Length; k++)
@@ -1406,9 +1403,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             // Walks left from the decimal mark in steps of three and stops before index 0, so no
             // leading dot appears. Example: "1234567,89" has the comma at 7, dots go in at 4 and
             // then 1, giving "1.234.567,89". Inserting from right to left keeps the earlier
-            // indices valid. A leading '-' counts as a digit here, so "-123456" becomes
-            // "-.123.456".
-            while ((punkteEinfuegenAbIndex = punkteEinfuegenAbIndex - 3) > 0)
+            // indices valid. A leading '-' is skipped, so "-123456" becomes "-123.456".
+            while ((punkteEinfuegenAbIndex = punkteEinfuegenAbIndex - 3) > (array.Count > 0 && array[0] == '-' ? 1 : 0))
             {
                 array.Insert(punkteEinfuegenAbIndex, '.');
             }
