@@ -175,11 +175,11 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 for (int j = 0; j < daten[i].Length; j++)
                 {
-                    // A fatal row has empty columns 1 and 2 and a "2" prefix; at least 5
-                    // characters leaves a non-trivial text after the prefix, and the trailing
-                    // empty rows do not match.
+                    // A fatal row has empty columns 1 and 2 and a "2" prefix; the message text
+                    // after the prefix may have any length, and the trailing empty rows do not
+                    // match.
                     if (daten[i][j][1] == string.Empty && daten[i][j][2] == string.Empty &&
-                        daten[i][j][0].StartsWith("2") && daten[i][j][0].Length >= 5)
+                        daten[i][j][0].StartsWith("2") && daten[i][j][0].Length >= 1)
                     {
                         if (!(fehlerenthalten))
                             zellen.Add(Leerezeile());
