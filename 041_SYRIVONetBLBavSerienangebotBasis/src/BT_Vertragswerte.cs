@@ -602,9 +602,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 			kopfzeilen[3][4] = BT_Sammlung.GetRentengarantiezeit(hv);
 			kopfzeilen[4][0] = "Überschussverwendung:";
 			kopfzeilen[4][2] = BT_Sammlung.GetUeberschussverwendungVorLeistung(produkt);
-			// Written whatever the value of hv.UeberschussverwendungNachLeistung, unlike the CSV
+			// Written only when hv.UeberschussverwendungNachLeistung is set, as in the CSV
 			// variant.
-			kopfzeilen[4][3] = BT_Sammlung.GetUeberschussverwendungNachLeistung(produkt) + " (nach Rentenbeginn)";
+			if (hv.UeberschussverwendungNachLeistung != null)
+			{
+				kopfzeilen[4][3] = BT_Sammlung.GetUeberschussverwendungNachLeistung(produkt) + " (nach Rentenbeginn)";
+			}
 			kopfzeilen[5][0] = string.Empty;
 			return kopfzeilen;
 		}
@@ -661,9 +664,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 			kopfzeilen[4][2] = BT_Sammlung.GetGarBUZRente(produkt) + " EUR mtl.";
 			kopfzeilen[5][0] = "Überschussverwendung:";
 			kopfzeilen[5][2] = BT_Sammlung.GetUeberschussverwendungVorLeistung(produkt);
-			// As in the XLSX variant without BUZ, this is written even when no after-payout
-			// surplus use is set.
-			kopfzeilen[5][3] = BT_Sammlung.GetUeberschussverwendungNachLeistung(produkt) + " (nach Rentenbeginn)";
+			// Written only when hv.UeberschussverwendungNachLeistung is set, as in the CSV
+			// variant.
+			if (hv.UeberschussverwendungNachLeistung != null)
+			{
+				kopfzeilen[5][3] = BT_Sammlung.GetUeberschussverwendungNachLeistung(produkt) + " (nach Rentenbeginn)";
+			}
 			kopfzeilen[6][0] = string.Empty;
 			return kopfzeilen;
 		}
