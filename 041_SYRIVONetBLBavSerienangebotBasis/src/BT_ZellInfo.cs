@@ -207,9 +207,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             int akttheme = 0, index = 0;
             // Theme null holds the cells without format; the loop then visits themes 1, 2, ... in
-            // order and stops at the first theme number with no cells.
+            // order and stops at the first theme number from 1 on with no cells.
             List<BT_ZellInfo> currentinfos = liste.Where(x => x.ThemeIndex == null).ToList();
-            while (currentinfos.Count > 0)
+            while (currentinfos.Count > 0 || akttheme == 0)
             {
                 currentinfos.ForEach(x => x.VerschiebungZellumbruch = index);
                 var anderezeilen = currentinfos.Where(x => x.Zeilenumbruch == true).ToList();
