@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 				}
 
 				// geht die einzelnen Stellen durch
-				for (int i = 0; i < werteTeile[werteTeile.Length - 1].Length; i++)
+				for (int i = 0; i < werteTeile.Max(x => x.Length); i++)
 				{
 					// geht die Werte durch
 					for (int j = 0; j < werteTeile.Length - 1; j++)
@@ -417,8 +417,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
 				csvKopf[16] = "Überschussverwendung Hauptversicherung:;;;;";
 				BT_UeberschussInfo info = null;
-				// info from the first call is reused for line 17 when there is no post-benefit
-				// surplus use. In that case line 17 repeats the pre-benefit text.
+				// info is reset before line 17, so line 17 stays empty when there is no
+				// post-benefit surplus use.
 				if (hv.UeberschussverwendungVorLeistung != null)
 				{
 					info = BT_UeberschussInfo.Create(hv);
@@ -429,6 +429,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 				}
 
 				csvKopf[17] = "Überschussverwendung nach Rentenbeginn:;;;;";
+				info = null;
 				if (hv.UeberschussverwendungNachLeistung != null)
 				{
 					info = BT_UeberschussInfo.Create(hv, true);
