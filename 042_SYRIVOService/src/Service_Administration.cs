@@ -14,7 +14,7 @@ namespace SYRIVO.Service
     }
 
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
+    [ServiceBehavior(IncludeExceptionDetailInFaults = false)]
     public class Service_Administration : IService_Administration
     {
         public Response<List<BT_ErfassungsfeldInfo>> GetErgebnis(CallPara cp, List<BT_ErfassungsfeldInfo> data)
