@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 // For the "LandPlzOrt" group, the grandchild fields (country, postcode, town) are
                 // set first and then the child field itself.
-                if(_info.Schluessel == "LandPlzOrt")
+                if(erfassungsfeldInfo.Schluessel == "LandPlzOrt")
                 {
                     foreach (BT_ErfassungsfeldInfo info in erfassungsfeldInfo.KindInfos)
                     {
