@@ -62,6 +62,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         antragspruefung = _antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault();
                     }
                     string value = _erfassungsfeldInfo.WertText();
+                    var altScanAntrag = antragspruefung.ScanAntrag;
+                    var altFragenAmPOS = antragspruefung.fragenAmPOS;
+                    var altVoranfrage = antragspruefung.Voranfrage;
                     if (value == "ohneRisikopruefen")
                     {
                         antragspruefung.ScanAntrag = false;
@@ -88,7 +91,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     }
                     // Any change of mode discards the previous check result, so an older result
                     // never stays attached to a different mode.
-                    antragspruefung.Pruefergebnis = new BT_Pruefergebnis();
+                    if (antragspruefung.Pruefergebnis == null || altScanAntrag != antragspruefung.ScanAntrag || altFragenAmPOS != antragspruefung.fragenAmPOS || altVoranfrage != antragspruefung.Voranfrage)
+                        antragspruefung.Pruefergebnis = new BT_Pruefergebnis();
                     break;
                 case "MitgliedsbeitraegeZurUk":
                     string valueMitgliedsbeitragZurUk = _erfassungsfeldInfo.WertText();
@@ -317,6 +321,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     bz.Individualabzug = null;
                     // The new legal person is referenced both as beneficiary and as preferred
                     // undertaker in the funeral record, so both point at the same PartnerID.
+                    if (bz.Bezugsberechtigter != null)
+                    {
+                        TAA.LoeschePartner(bz.Bezugsberechtigter.PartnerID);
+                        bz.Bezugsberechtigter = null;
+                    }
+                    this.Antrag.ZusaetzlicheAntragsdaten.RemoveAll(za => za is BT_AntragBestattung);
                     BT_JuristischePerson jur = TAA.ErstelleNeueJuristischePerson();
                     bz.Bezugsberechtigter = new BT_Bezugsberechtigter { PartnerID = jur.PartnerID };
 
