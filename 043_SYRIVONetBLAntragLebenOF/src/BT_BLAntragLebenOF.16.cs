@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 return;
 
             // "Zulagenberechtigter" ties the entitled person to the policyholder. Any other text
-            // always creates a new person, even when the child already has one.
+            // creates a new person unless the child already has a separate one.
             if (kindergeldberechtigterText == "Zulagenberechtigter")
             {
                 // A previously assigned separate person is deleted before the policyholder takes
@@ -240,6 +240,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             }
             else // eigene Person erstellen
             {
+                if (_stkind.Zuordnung != null && _stkind.Zuordnung.PartnerID != _taa.Versicherungsnehmer.PartnerID
+                    && _taa.GetPartner(_stkind.Zuordnung.PartnerID) != null)
+                    return;
+
                 // wir wissen leider nicht, welche Art es ist, die ausgewählt wurde; also erstmal eine Person anlegen
                 var partner = _taa.NeuePersonErstellenUndHinzufuegen();
 
