@@ -280,12 +280,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 {
                                     BT_Partner partner = GetPartner(detail.BetroffenePerson.PartnerID);
                                     string PartnerName = partner.NamensString(false);
-                                    // A per-person expander is opened only when the partner has no
-                                    // name string. For named partners, istNeueVP still resets the
-                                    // grouping, but the output stays in the current list.
+                                    // A partner without a name string gets the expander heading as
+                                    // its name. In grouped mode every person gets its own expander.
                                     if (PartnerName.Length == 0)
                                     {
                                         PartnerName = BT_BasisOF.GetExpanderUeberschriftFuerAnschriftEfi(produkt.GetHauptVersicherung(), partner as BT_Person);
+                                    }
                                         if (test)
                                         {
                                             // Switching away from a non-first person flushes the
@@ -322,7 +322,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                             ausgabelisteDetailPruefung = expander.KindAusgabeObjekte;
                                             expanderVP = expander;
                                         }
-                                    }
                                     istNeueVP = true;
                                     partnerMatcher.PartnerId = detail.BetroffenePerson.PartnerID;
                                 }
@@ -357,8 +356,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                             String tmpFormular = detailMitNachfrage.Nachfrage.Frage != null ? detailMitNachfrage.Nachfrage.Frage : detailMitNachfrage.Nachfrage.Text;
                                             if (tmpFormular != null)
                                             {
-                                                if (tmpFormular.Length > 0) { tmpFormular = tmpFormular + ": "; }
-                                                tmpFormular = tmpFormular + detailMitNachfrage.Nachfrage.Text;
+                                                if (detailMitNachfrage.Nachfrage.Frage != null)
+                                                {
+                                                    if (tmpFormular.Length > 0) { tmpFormular = tmpFormular + ": "; }
+                                                    tmpFormular = tmpFormular + detailMitNachfrage.Nachfrage.Text;
+                                                }
                                                 // The same inquiry text required by several details
                                                 // is shown only once per person.
                                                 if (!gefordertesZiel.Contains(tmpFormular))
@@ -404,8 +406,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                         }
                                     }
                                     // Product conditions are collected anew per person. Before the
-                                    // first person change this is still null, so a detail with a
-                                    // ProduktID but no person would fail here.
+                                    // first person change this is still null and is created on
+                                    // demand below.
                                     dictionaryProdFz = new Dictionary<string, List<BT_DetailPruefergebnis>>();
 
                                 }
@@ -414,6 +416,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 // only for details that carry a condition, inquiry or report.
                                 if (detail.Formular == null && !String.IsNullOrEmpty(detail.ProduktID))
                                 {
+                                    if (dictionaryProdFz == null) { dictionaryProdFz = new Dictionary<string, List<BT_DetailPruefergebnis>>(); }
                                     // konditionen der TAA vorbereiten zur Anzeige 
                                     if (dictionaryProdFz.ContainsKey(detail.ProduktID))
                                     {
@@ -431,11 +434,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     }
                                 }
                                 // Option clauses without a product are listed directly as "<short
-                                // text> wegen <reason>". Every detail carrying a condition is
-                                // expected to have a KlauselTextKurz here.
+                                // text> wegen <reason>". Conditions without a KlauselTextKurz are
+                                // skipped here.
                                 if (isKlauselOption && String.IsNullOrEmpty(detail.ProduktID))
                                 {
-                                    if (detail.Kondition != null && detail.Kondition.KlauselTextKurz.Contains("Option"))
+                                    if (detail.Kondition != null && detail.Kondition.KlauselTextKurz != null && detail.Kondition.KlauselTextKurz.Contains("Option"))
                                     {
                                         string textAusgabe = detail.Kondition.KlauselTextKurz + " wegen " + detail.Kondition.Grund;
                                         ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(textAusgabe, BT_Hintergrundfarbe.KeineFarbe));
