@@ -111,8 +111,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 // empty if there is no file.
                                 if (detail.Arztbericht.Untersuchungen != null && detail.Arztbericht.Untersuchungen.Count > 0)
                                 {
-                                    // No space is put between the file name and this phrase.
-                                    bezeichnung += "mit nachfolgenden Unterlagen: ";
+                                    // A space separates the file name from this phrase.
+                                    bezeichnung += (bezeichnung.Length > 0 ? " " : "") + "mit nachfolgenden Unterlagen: ";
 
                                     _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.KeineFarbe, null, 0));
 
@@ -126,11 +126,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             }
                             else if (detail.Nachfrage != null)
                             {
-                                // The leading blank keeps the length check below always true, so
-                                // ": " is appended even when Frage is null or empty.
+                                // ": " is appended only when Frage is neither null nor empty.
                                 string bezeichnung = " " + detail.Nachfrage.Frage;
 
-                                if (bezeichnung.Length > 0)
+                                if (!string.IsNullOrEmpty(detail.Nachfrage.Frage))
                                 {
                                     bezeichnung += ": ";
                                 }
@@ -139,9 +138,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                                 // Skips a follow-up question whose text is already the first word
                                 // of an existing line, so the same question listed under several
-                                // products appears once. The comparison uses the untrimmed text
-                                // with its leading blank, while the line is added trimmed.
-                                if (!_ausgabe.Where(_a => _a is BT_Zeile && (_a as BT_Zeile).WortgruppenListe != null && (_a as BT_Zeile).WortgruppenListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe != null && (_a as BT_Zeile).WortgruppenListe[0].WortListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe[0].Text == bezeichnung).Any())
+                                // products appears once. The comparison uses the same trimmed
+                                // text that the line is added with.
+                                if (!_ausgabe.Where(_a => _a is BT_Zeile && (_a as BT_Zeile).WortgruppenListe != null && (_a as BT_Zeile).WortgruppenListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe != null && (_a as BT_Zeile).WortgruppenListe[0].WortListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe[0].Text == bezeichnung.TrimStart()).Any())
                                 {
                                     // Indent 6 lines the question up with the surcharge and clause
                                     // lines; medical report lines use 0.
@@ -267,6 +266,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // after a pass that removes nothing.
             do
             {
+                loeschen = false;
+
                 var expander = _ausgabe.Where(_a => _a is BT_ExpanderObjekt);
 
                 if (expander.Any())
