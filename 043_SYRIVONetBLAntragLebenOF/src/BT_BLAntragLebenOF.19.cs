@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             {
                                 if (ausschlussDeckung)
                                 {
-                                    desc += ", Klausel ";
+                                    desc = desc.TrimEnd() + ", Klausel und Ausschluss Deckungselement ";
                                 }
                                 else
                                 {
