@@ -310,9 +310,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
         {
 
             var bezug = _bezugsrecht as DM.Bipro.Tarifierung.BT_Bezugsrecht;
-            // This guard lets the cases below read IndexBerechtigter.Value directly, but only when
-            // IndexBerechtigter is set. A record that has only BezugsrechtBav passes the guard and
-            // reaches them anyway.
+            // A record that has only BezugsrechtBav passes this guard, so the cases below check
+            // IndexBerechtigter.HasValue before reading Value.
             if (_erfassungsfeldInfo == null || _bezugsrecht == null || bezug == null || (!bezug.IndexBerechtigter.HasValue && !bezug.BezugsrechtBav.HasValue)) return null;
             switch (_erfassungsfeldInfo.Schluessel)
             {
@@ -331,7 +330,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     }
 
                 case "BezugTod":
-                    return bezug.IndexBerechtigter.Value.ToString();
+                    return bezug.IndexBerechtigter.HasValue ? bezug.IndexBerechtigter.Value.ToString() : null;
 
                 // Individual beneficiary details with text map to the Kuratorium option, and
                 // without text to the Bestatter option. Any other beneficiary gives null.
@@ -353,7 +352,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 case "BezugErlebenRisikoLebensversicherung":
                 case "BezugAblebendesVersorgers":
                 case "BezugAblebendeserstenVersorgers":
-                    return bezug.IndexBerechtigter.Value.ToString();
+                    return bezug.IndexBerechtigter.HasValue ? bezug.IndexBerechtigter.Value.ToString() : null;
 
                 // Counts as a deviating beneficiary designation only when the beneficiary is
                 // Individuelle_Angaben and individual text exists. This matches the flag rule used
@@ -365,7 +364,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     return bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9 && !string.IsNullOrEmpty(bezug.Individualabzug);
 
                 case "BezugTodRisikolv":
-                    return bezug.IndexBerechtigter.Value.ToString();
+                    return bezug.IndexBerechtigter.HasValue ? bezug.IndexBerechtigter.Value.ToString() : null;
                 case "BezugLebenBav":
                     if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer_oder_versicherte_Person)
                     {
