@@ -136,10 +136,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                 foreach (var datei in Antrag.Datei)
                 {
-                    // A file is listed only if its name ends in exactly ".pdf" (case-sensitive),
+                    // A file is listed only if its name ends in ".pdf" (in any letter case),
                     // it holds data, and TechnischeDaten has an entry under its file name; other
                     // files are skipped without a message.
-                    if (Path.GetExtension(datei.Dateiname) == ".pdf" && datei.Daten != null && TechnischeDaten.HatEintragMitSchluessel(datei.Dateiname))
+                    if (string.Equals(Path.GetExtension(datei.Dateiname), ".pdf", StringComparison.OrdinalIgnoreCase) && datei.Daten != null && TechnischeDaten.HatEintragMitSchluessel(datei.Dateiname))
                     {
                         var hinweisHochgeladeneDatei = new BT_ErfassungsfeldInfo
                         {
