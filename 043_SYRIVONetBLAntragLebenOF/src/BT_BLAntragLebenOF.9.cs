@@ -85,9 +85,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             //setzt Titel und Max.Feldlänge, wenn eine Anrede ("Herr", "Frau"...) gesetzt ist
             if (_partner.Anrede != null)
             {
-                // The title field is prefilled with the salutation text, and its maximum length is
+                // The title field is prefilled with the person's title, and its maximum length is
                 // set only when a salutation exists.
-                TITEL.Wert = _partner.Anrede.ToString();
+                TITEL.Wert = Convert.ToString(_partner.Titel);
                 TITEL.Max = BT_Basis.GetMaxFeldlaenge("Titel", typeof(BT_Person));
             }
             TITEL.AddTo(ANREDETITEL, _partner, GetWertPersonObj);
