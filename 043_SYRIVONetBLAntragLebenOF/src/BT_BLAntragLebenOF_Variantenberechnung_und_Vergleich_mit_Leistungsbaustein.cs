@@ -368,9 +368,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 Boolean _AnlagenEnthalten = false;
                 var _vn = TAA.GetVersicherungsnehmerAlsPerson();
                 // Attachments for the policyholder are collected separately only when the
-                // policyholder is not the first insured person. Otherwise the loop below covers
+                // policyholder is not an insured person. Otherwise the loop below covers
                 // them as "Kunde".
-                if ((_vpListe[0].PartnerID != TAA.Versicherungsnehmer.PartnerID) && (_vn != null))
+                if (!_vpListe.Any(vp => vp.PartnerID == TAA.Versicherungsnehmer.PartnerID) && (_vn != null))
                 {
                     BT_Risikopruefung _rp = null;
 
