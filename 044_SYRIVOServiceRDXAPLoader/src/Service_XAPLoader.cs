@@ -56,7 +56,8 @@ namespace SYRIVO.Service.RD.XAPLoader
                 if (!ConfigCollection.isonline)
                 {
                     String path = System.IO.Path.Combine(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EvradorBT"), "BT.Net") + "\\Settings.txt";
-                    System.IO.StreamReader sr = new System.IO.StreamReader(path);
+                    using (System.IO.StreamReader sr = new System.IO.StreamReader(path))
+                    {
                     // The first line is read and dropped as a header. Reading stops at the first
                     // blank line or at end of file.
                     string s = sr.ReadLine();
@@ -74,6 +75,7 @@ namespace SYRIVO.Service.RD.XAPLoader
                         ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
                     }
                     sr.Close();
+                    }
                 }
                 else
                 {
@@ -147,7 +149,8 @@ namespace SYRIVO.Service.RD.XAPLoader
             if (!ConfigCollection.isonline)
             {
                 String path = System.IO.Path.Combine(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EvradorBT"), "BT.Net") + "\\Settings.txt";
-                System.IO.StreamReader sr = new System.IO.StreamReader(path);
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path))
+                {
                 string s = sr.ReadLine();
                 s = sr.ReadLine();
                 while (!String.IsNullOrWhiteSpace(s))
@@ -161,6 +164,7 @@ namespace SYRIVO.Service.RD.XAPLoader
                     ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
                 }
                 sr.Close();
+                }
             }
             else
             {
@@ -184,9 +188,11 @@ namespace SYRIVO.Service.RD.XAPLoader
         if (d.GetFiles().Where(file => file.Name == "XAPVersion.xml").Count() > 0)
         {
           XmlSerializer ser = new XmlSerializer(typeof(XAPFiles));
-          StreamReader sr = new StreamReader(searchpath + "\\XAPVersion.xml");
-          ret = (XAPFiles)ser.Deserialize(XmlReader.Create(sr, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }));
-          sr.Close();
+          using (StreamReader sr = new StreamReader(searchpath + "\\XAPVersion.xml"))
+          {
+            ret = (XAPFiles)ser.Deserialize(XmlReader.Create(sr, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }));
+            sr.Close();
+          }
         }
         if(isODN_or_TINT){
         // The parent of the application directory; its subdirectories are the sibling
@@ -201,9 +207,12 @@ namespace SYRIVO.Service.RD.XAPLoader
         {
             string ID_XAPVersion = Path.Combine(basedir.FullName, "ClientBin\\XAPVersion.xml");
             XmlSerializer ser2 = new XmlSerializer(typeof(XAPFiles));
-            StreamReader sr2 = new StreamReader(ID_XAPVersion);
-            XAPFiles ret2 = (XAPFiles)ser2.Deserialize(XmlReader.Create(sr2, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }));
-            sr2.Close();
+            XAPFiles ret2;
+            using (StreamReader sr2 = new StreamReader(ID_XAPVersion))
+            {
+                ret2 = (XAPFiles)ser2.Deserialize(XmlReader.Create(sr2, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }));
+                sr2.Close();
+            }
             // The sibling's directory name, lower-cased, selects the packages to take from it.
             // Other entries in its list are ignored.
             if (AppTopf_Mapping.ContainsKey(basedir.Name.ToLower()))
