@@ -151,7 +151,7 @@ namespace SYRIVO.Service
 				Log4BT.Fehler(BT_LogBereich.Service, exp);
                 // The label passed here is the one that appears in error handling for this
                 // operation.
-                allg_helper.Handle_Exception(cp, Guid.Empty, response, exp, ErrorSources.Service_Bestandsaktion, "GetAngebotErfassungsfelder:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, response, exp, ErrorSources.Service_Bestandsaktion, "GetProduktErfassungsfelder:");
             }
 			return response;
 		}
