@@ -113,6 +113,7 @@ namespace SYRIVO.Service
 		private readonly AutoResetEvent _resetEvent = new AutoResetEvent(false);
 		private volatile bool _continue = true;
 		private readonly object _lockObject = new object();
+		private static readonly object _counterLock = new object();
 		private IServiceBestandsaktionDuplexCallback _callBack;
 		private Fortschritt _fortschritt;
 		private string _info = String.Empty;
@@ -157,14 +158,15 @@ namespace SYRIVO.Service
 			{
 				#region Lockobject - Zugriffe limitieren
 
-				// The check and the later increment are not one atomic step, so concurrent calls
-				// can briefly exceed the configured maximum.
-				lock (_lockObject)
+				// The check and the increment form one atomic step across all sessions, so
+				// concurrent calls cannot exceed the configured maximum.
+				lock (_counterLock)
 				{
 					if (_counter >= BT_Konfiguration.GetKonfiguration<BestandsAktionKonfiguration>("BestandsAktionKonfiguration").SessionAnzahlMaximum)
 					{
 						throw new FaultException("Leider sind unsere Server zur Zeit ausgelastet.\nBitte versuchen Sie es zu einem späteren Zeitpunkt erneut.");
 					}
+					Interlocked.Increment(ref _counter);
 				}
 				#endregion
 			}
@@ -180,9 +182,8 @@ namespace SYRIVO.Service
 
 				#region Zu benutzende Objekte ermitteln
 
-				// Incremented inside the try so the finally block always balances it with a
-				// decrement, including on the "no tariff" exception.
-				Interlocked.Increment(ref _counter);
+				// Incremented together with the check above, so the finally block always balances
+				// it with a decrement, including on the "no tariff" exception.
 				var entscheidung = Service_Bestandsaktion.SetData(data, bestandsDaten);
 
                 // Uses the policyholder's product, falling back to the first health product of the
