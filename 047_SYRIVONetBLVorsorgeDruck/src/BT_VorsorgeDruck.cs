@@ -160,7 +160,8 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 variablen.Add(new BT_DruckVarWert("BT003A000_Z05", kunde.Berufstaetigkeit == null || kunde.Berufstaetigkeit.Bundesland == null || BT_EnumToString.Bundesland(kunde.Berufstaetigkeit.Bundesland) == null ? "" : BT_EnumToString.Bundesland(kunde.Berufstaetigkeit.Bundesland)));
                 if (kunde.IstKirchensteuerpflichtig() != null)
                     variablen.Add(new BT_DruckVarWert("BT003A000_Z06", (bool)kunde.IstKirchensteuerpflichtig() ? "ja" : "nein"));
-                variablen.Add(new BT_DruckVarWert("BT003A000_Z06", ""));
+                else
+                    variablen.Add(new BT_DruckVarWert("BT003A000_Z06", ""));
                 //Bearbeitungsstand (Wid zu 69946, 07.01.2014)
                 if (kunde.Einkommen != null && kunde.Einkommen.Any() && kunde.Einkommen[0].Nettomonatseinkommen != null)
                 {
@@ -372,7 +373,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
 
             // Bars need an income to scale against. Without it, all labels are sent empty and no
             // heights are set.
-            if (kunde != null && kundeStatus != null && einkommen != null)
+            if (kunde != null && kundeStatus != null && einkommen != null && einkommen.Value > 0)
             {
                 //(Wid zu 69946) angeforderte Änderungen: Ursprünglich vom höchsten berücksichtigten Bedarf abhängig gewesen
                 // nun vom maximalen Grössenordnungen in den drei Blöcken
