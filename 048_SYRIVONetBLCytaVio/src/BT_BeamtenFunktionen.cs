@@ -151,12 +151,12 @@ namespace SYRIVO.Net.BL.CytaVio
 
             }
 
-            // Only tables that took effect strictly before the cutoff date qualify; a table whose
-            // GueltigAb equals the cutoff date is excluded. The name must match exactly, including
+            // Only tables that took effect on or before the cutoff date qualify; a table whose
+            // GueltigAb equals the cutoff date is included. The name must match exactly, including
             // the hyphenated forms built above.
             var tabellen = from x in BT_BeamtenFunktionen.BerechnungsGrundlagen.Besoldungstabellen
                            where x.BesoldungstabelleBezeichnung == tabellenBezeichnung &&
-                               x.GueltigAb < _stichtag
+                               x.GueltigAb <= _stichtag
                            select x;
 
             // The query is never null, so in practice only the count check matters. This branch is
