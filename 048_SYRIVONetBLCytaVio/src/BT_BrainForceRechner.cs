@@ -73,15 +73,19 @@ namespace SYRIVO.Net.BL.CytaVio
                 request.Eingabedaten.Item = CreateBeamtenDaten(_person);
                 // The request and response names share one GUID, so parallel calculations in the
                 // same directory do not collide.
-                SchreibeRequestFile(request, _verzeichnis, out requestFile, out responseFile, out meldung);
+                Boolean requestBereit = SchreibeRequestFile(request, _verzeichnis, out requestFile, out responseFile, out meldung);
 
                 if (null != meldung)
                 {
                     return meldung;
                 }
 
-                // A timeout returns without killing the process. Disposing the Process object does
-                // not end the external program.
+                if (!requestBereit)
+                {
+                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Das Requestfile für BrainForce ist nicht verfügbar.");
+                }
+
+                // On a timeout the external program is ended before returning.
                 if (!StarteBrainForceProzess(requestFile, responseFile))
                 {
                     return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Die BrainForce.exe wurde nicht im angegebenen Timeout beendet.");
@@ -373,10 +377,15 @@ namespace SYRIVO.Net.BL.CytaVio
                         Bis = BT_BeamtenFunktionen.BerechneDienstantritt(_person).AddDays(-1),
 
                         Von = BT_BeamtenFunktionen.BerechneDienstantritt(_person)
-                            .AddDays(-1)
                             .AddMonths(-measurement)
-                            .AddDays(1)
                     };
+
+                    // A start day that the earlier month lacks (e.g. the 31st) is moved to the
+                    // first of the following month.
+                    if (zeitraum.Von.Day != zeitraum.Bis.AddDays(1).Day)
+                    {
+                        zeitraum.Von = zeitraum.Von.AddDays(1);
+                    }
 
                     // A period reaching back before birth is cut so that it starts on the day
                     // after birth.
@@ -489,9 +498,22 @@ namespace SYRIVO.Net.BL.CytaVio
                                             UseShellExecute = false
                                         };
                 prozess.Start();
-                // Waits at most 15 seconds. false means the process is still running, not that it
-                // failed.
-                return prozess.WaitForExit(15000);
+                // Waits at most 15 seconds. On a timeout the process is ended and false is
+                // returned.
+                if (!prozess.WaitForExit(15000))
+                {
+                    try
+                    {
+                        prozess.Kill();
+                        prozess.WaitForExit();
+                    }
+                    catch (Exception)
+                    {
+                        //Fehler werden unterdrückt
+                    }
+                    return false;
+                }
+                return true;
             }
         }
 
