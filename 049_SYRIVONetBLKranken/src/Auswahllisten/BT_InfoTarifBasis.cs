@@ -27,9 +27,8 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             foreach (var zustand in _alle)
             {
                 // An entry tied to a group of insured persons is offered only if the product name
-                // contains that group; a product with a null name fails here as soon as such an
-                // entry is checked.
-                if (zustand.Versichertengruppe != null && !_produkt.Bezeichnung.Contains(zustand.Versichertengruppe))
+                // contains that group; a product with a null name offers no such entry.
+                if (zustand.Versichertengruppe != null && (_produkt.Bezeichnung == null || !_produkt.Bezeichnung.Contains(zustand.Versichertengruppe)))
                     continue;
                 // The null check means entries that leave this unset are always offered.
                 if (zustand.MitVorsorgeKombinierbar != null && zustand.MitVorsorgeKombinierbar == false && _produkt.HatTarif(BT_Tarif.KV_TARIFE.KRANKENVORSORGEPROGRAMM))
