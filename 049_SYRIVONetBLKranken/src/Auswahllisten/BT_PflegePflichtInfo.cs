@@ -36,8 +36,8 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             get { return new BT_PflegePflichtInfo("voller Beitrag", BT_ST_PPVHoechstbeitrag.Tarifbeitrag_0); }
         }
         /// <summary>
-        /// Beitragslimitierung is not yielded by Alle, AlleKind or AlleSonstige, so neither Create
-        /// overload ever returns it.
+        /// Beitragslimitierung is not yielded by AlleKind or AlleSonstige, so only the reading
+        /// Create overload returns it.
         /// </summary>
         public static BT_PflegePflichtInfo Beitragslimitierung
         {
@@ -68,6 +68,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         public static IEnumerable<BT_PflegePflichtInfo> Alle()
         {
             yield return VollerBeitrag;
+            yield return Beitragslimitierung;
             yield return BeitragsfreiKind;
             yield return BeitragsfreiSonstige;
             yield return KeineAbsicherung;
