@@ -163,8 +163,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 {
                     tarif.AnwartschaftID = DM.Bipro.Datentypen.BT_ST_Anwartschaft.Leer;
                 }
-                // A new SG1 is added without checking for an existing one. Selecting this entry
-                // repeatedly can stack SG1 entries in Elementarprodukt.
+                // A new SG1 is added only when the product does not hold one yet.
                 if (current == "S1" && info.Schluessel == SG1OhneAnwartschaft.Schluessel)
                 {
                     var list = _produkt.Elementarprodukt;
@@ -176,7 +175,10 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         AnwartschaftID = DM.Bipro.Datentypen.BT_ST_Anwartschaft.Leer,
                         Substitutiv = false
                     };
-                    list.Add(tarif2);
+                    if (!_produkt.HatTarif(BT_Tarif.KV_TARIFE.SG1))
+                    {
+                        list.Add(tarif2);
+                    }
                     // The basic tariffs are exclusive, so the other one is removed.
                     _produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SG2, false);
                 }
@@ -191,7 +193,10 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         AnwartschaftID = DM.Bipro.Datentypen.BT_ST_Anwartschaft.Leer,
                         Substitutiv = false
                     };
-                    list.Add(tarif2);
+                    if (!_produkt.HatTarif(BT_Tarif.KV_TARIFE.SG2))
+                    {
+                        list.Add(tarif2);
+                    }
                     _produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SG1, false);
                 }
             }
