@@ -35,13 +35,15 @@ namespace Dialyse.Web.REST {
         static public List<KeyValuePair<string, string>> KV_BndLand2Stadt = new List<KeyValuePair<string, string>>();
 
         /// <summary>
-        /// Hooks the log handler only once per process; the flag is set before subscribing so later
-        /// calls add no second handler.
+        /// Hooks the log handler only once per process; the flag is checked and set under the lock
+        /// that Start takes for it, so concurrent first calls add no second handler.
         /// </summary>
         static public void InitLogging() {
-            if (!Start._s_isLogging) {
-                Start._s_isLogging = true;
-                ConfigCollection.LogMyData += new ConfigCollection.logMyData(Start.ConfigCollection_LogMyData);
+            lock (Start.UNCFind) {
+                if (!Start._s_isLogging) {
+                    Start._s_isLogging = true;
+                    ConfigCollection.LogMyData += new ConfigCollection.logMyData(Start.ConfigCollection_LogMyData);
+                }
             }
         }
 
