@@ -139,13 +139,15 @@ namespace SYRIVO.Service.RD.Bestandsaktion
         /// <param name="addData">추가의 오브젝트들</param>
         public Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData)
         {
-            // Same pattern as GetProduktErfassungsfelder: errors give null.
+            // Same pattern as GetProduktErfassungsfelder: errors give null, the client is aborted.
+            Dialyse.Web.Bestandsaktion.BA_Client ba = null;
             try{
-                Dialyse.Web.Bestandsaktion.BA_Client ba = getBAClient();
+                ba = getBAClient();
                 var ret = ba.calc(cp, dt, addData);
                 ba.Close();
                 return ret;
             }catch(Exception){
+                if (ba != null) ba.Abort();
             }
             return null;
         }
