@@ -45,11 +45,12 @@ namespace Dialyse.Web.REST
 
             VorsorgeLeben r = new VorsorgeLeben();
 
-            // The entered monthly gross is multiplied by 13 to give the annual income. Pension and
+            // Thousand separators are stripped from the gross as in Button1_Click. The entered
+            // monthly gross is multiplied by 13 to give the annual income. Pension and
             // contribution fields must be numeric; enter 0 to skip a target.
             double brutto, beitrag;
             int rentenalter;
-            if (!double.TryParse(TextBox_Brutto.Text, out brutto) || !int.TryParse(TextBox_Rente_Alter.Text, out rentenalter) || !double.TryParse(TextBox_Beitrag_Alter.Text, out beitrag))
+            if (!double.TryParse(TextBox_Brutto.Text.Replace(".", ""), out brutto) || !int.TryParse(TextBox_Rente_Alter.Text, out rentenalter) || !double.TryParse(TextBox_Beitrag_Alter.Text, out beitrag))
             {
                 Result = "Bitte geben Sie gültige Zahlen ein.";
                 return;
