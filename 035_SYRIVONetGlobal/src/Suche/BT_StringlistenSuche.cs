@@ -577,7 +577,9 @@ namespace SYRIVO.Net.Global.Suche
                 }
             }
 
-            if (abw > 1)
+            // A distance as large as the search length itself is no hit, so a one-character
+            // search needs an exact character.
+            if (abw > 1 || abw >= lg)
             {
                 return 0;
             }
