@@ -1,4 +1,5 @@
 using System.IO;
+using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Sachen;
 using SYRIVO.Net.Global.Serialisierung;
 using Xunit;
@@ -21,6 +22,20 @@ namespace Program.Tests.Global
             Assert.Equal("12a", gelesen.Hausnummer);
             Assert.Equal("50667", gelesen.Postleitzahl);
             Assert.Equal("Köln", gelesen.Ort);
+        }
+
+        [Fact]
+        public void Element_mit_eigenem_ElementName_wird_wieder_gelesen()
+        {
+            var vertrag = new BT_SonstigerVertrag { BeiEvradorDranetra = true, Notiz = "Bausparvertrag" };
+
+            var stream = new MemoryStream();
+            new BT_Serialisierer(typeof(BT_SonstigerVertrag)).Serialisiere(stream, vertrag);
+            stream.Position = 0;
+            var gelesen = (BT_SonstigerVertrag)new BT_Serialisierer(typeof(BT_SonstigerVertrag)).Deserialisiere(stream);
+
+            Assert.Equal(true, gelesen.BeiEvradorDranetra);
+            Assert.Equal("Bausparvertrag", gelesen.Notiz);
         }
     }
 }
