@@ -152,10 +152,9 @@ namespace SYRIVO.MELTENEX
         #endregion
 
         /// <summary>
-        /// This method has no override keyword, so it hides object.ToString. A call through an
-        /// object reference does not reach it.
+        /// Overrides object.ToString, so a call through an object reference reaches it too.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             // This throws if DrstNr has been set to null. The field itself starts as "".
             return this.m_drstnr.ToString();
