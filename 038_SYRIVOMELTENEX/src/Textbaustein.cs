@@ -86,10 +86,10 @@ namespace SYRIVO.MELTENEX
         }
 
         /// <summary>
-        /// This method hides object.ToString instead of overriding it. It returns an empty string
-        /// when Bezeichnung is null.
+        /// This method overrides object.ToString. It returns an empty string when Bezeichnung is
+        /// null.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             return this.Bezeichnung ?? string.Empty;
         }
