@@ -109,17 +109,23 @@ namespace SYRIVO.MELTENEX
 			XmlSerializer ser;
 			// eine Filestream wird als Basis für den XmlWriter benutzt
 			FileStream fs = new FileStream(_strXMLDatei, FileMode.Create);
-			ser = new XmlSerializer(typeof(InitClass),InitClass._namespace);  
-			// Encoding.Default is the machine's ANSI code page, so the bytes of the file depend on
-			// system settings. The writer declares that encoding in the XML header.
-			XmlWriter writer=new XmlTextWriter(fs, Encoding.Default);
-			// Serialisierung der Nachricht
-			ser.Serialize(writer,this);
-			// Speicher freigeben (Memory-Leack)
-			writer.Close();
-			// The writer is closed before the stream so its buffered output reaches the file
-			// first.
-			fs.Close();
+			try
+			{
+				ser = new XmlSerializer(typeof(InitClass),InitClass._namespace);  
+				// Encoding.Default is the machine's ANSI code page, so the bytes of the file depend on
+				// system settings. The writer declares that encoding in the XML header.
+				XmlWriter writer=new XmlTextWriter(fs, Encoding.Default);
+				// Serialisierung der Nachricht
+				ser.Serialize(writer,this);
+				// Speicher freigeben (Memory-Leack)
+				// The writer is closed before the stream so its buffered output reaches the file
+				// first.
+				writer.Close();
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 		public string ToXMLString()
 		{
@@ -256,10 +262,16 @@ namespace SYRIVO.MELTENEX
 		{
 			XmlSerializer ser;
 			FileStream fs = new FileStream(_strXMLDatei, FileMode.Create);
-			ser = new XmlSerializer(typeof(DruckstueckListe), _namespace);
-			// Serialisierung der Nachricht
-			ser.Serialize(fs, this);
-			fs.Close();
+			try
+			{
+				ser = new XmlSerializer(typeof(DruckstueckListe), _namespace);
+				// Serialisierung der Nachricht
+				ser.Serialize(fs, this);
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 		public string ToXML(bool _host)
 		{
