@@ -37,6 +37,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
         #region lock fields
 
         private readonly object _lockObject = new object();
+        private static readonly object _counterLock = new object();
 
         #endregion
 
@@ -93,13 +94,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 if (Eingabe == null)
                     throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, default(BT_ST_Meldung), "Kein Kundenpotenzial geladen."));
 
-                lock (_lockObject)
+                lock (_counterLock)
                 {
-                    // The cap check and the increment below are not one atomic step, and
-                    // _lockObject is per instance while _counter is static, so two instances can
-                    // both pass the check before either increments.
+                    // The cap check and the increment form one atomic step across all instances,
+                    // so concurrent runs cannot exceed the configured maximum.
                     if (_counter >= BT_Konfiguration.GetKonfiguration<BestandsAktionKonfiguration>("BestandsAktionKonfiguration").SessionAnzahlMaximum)
                         throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, default(BT_ST_Meldung), "Leider sind unsere Server zur Zeit ausgelastet.\nBitte versuchen Sie es zu einem späteren Zeitpunkt erneut."));
+                    Interlocked.Increment(ref _counter);
                 }
             }
             catch (Exception exCheck)
@@ -110,9 +111,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
 
             try
             {
-                // Incremented only after all precondition checks pass; an early return from the
-                // first try block never reaches the matching decrement.
-                Interlocked.Increment(ref _counter);
+                // Incremented together with the check above, after all precondition checks pass;
+                // an early return from the first try block never reaches the matching decrement.
                 // The action works on a clone, so whatever it changes stays out of the Antrag held
                 // by this instance.
                 var tmpAntrag = Antrag.Clone() as BT_Antrag;
