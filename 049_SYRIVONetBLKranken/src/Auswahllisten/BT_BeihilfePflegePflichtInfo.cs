@@ -34,6 +34,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten {
         /// </summary>
         public static IEnumerable<BT_BeihilfePflegePflichtInfo> Alle() {
             yield return VollerBeitrag;
+            yield return Beitragslimitierung;
             yield return BeitragsfreiKind;
             yield return BeitragsfreiSonstige;
             yield return KeineAbsicherung;
