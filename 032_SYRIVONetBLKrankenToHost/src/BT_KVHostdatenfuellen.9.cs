@@ -350,7 +350,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     // A full-cover or Beihilfe product is reported as care prior insurance under
                     // the fixed insurer name, starting at the product start. It has no end date,
                     // so Vor_bis is all zeros.
-                    if (pflegeProdukt != null && (pflegeProdukt.IstVollversicherung() || pflegeProdukt.IstBeihilfe()))
+                    if (pflegeProdukt != null)
                     {
                         vorVersicherungen += 1;
 

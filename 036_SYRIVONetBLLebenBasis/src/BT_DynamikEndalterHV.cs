@@ -591,7 +591,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				// This is the number of years from contract start that the dynamic may run. Any
 				// product or tariff dynamic ending later yields an error carrying the age at the
 				// latest allowed end.
-				int _temp = (_minAlter ?? 0) - (int)_maxAlterPruefwertVersicherung;
+				int _temp = _minAlter.Value - (int)_maxAlterPruefwertVersicherung;
 
 				//werden Dynamikzeitraum durch die Vertragslaufzeit begrenzt? Wird das spätestmögliche Ende der Dynamik überschritten, erfolgt keine Berechnung
 				if (teGesetzt.Beginn_DateTime != null)

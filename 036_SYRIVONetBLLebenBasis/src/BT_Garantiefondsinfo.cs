@@ -277,8 +277,8 @@ namespace SYRIVO.Net.BL.LebenBasis
 				_elementarProdukt.FondsPortfolio.Last().FondsAnteil.Last().Garantiefonds = true;
 			}
 		
-			// This may return null. Then nothing below is written, and a portfolio added just
-			// above stays without fund number or ISIN.
+			// A share flagged true exists at this point (the one just added if there was none),
+			// so this finds its portfolio.
 			BT_FondsPortfolio fp = _elementarProdukt.GetGarantiefondsPortfolio();
 			if (fp != null)
 			{

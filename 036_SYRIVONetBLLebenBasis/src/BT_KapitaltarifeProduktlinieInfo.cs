@@ -139,9 +139,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             else
             {
-                // For any other key, an unknown key or a missing product leaves the product
-                // untouched.
-                if (produktImHintergrund == null || _lebenProdukt == null)
+                // For any other key, an unknown key leaves the product untouched.
+                if (produktImHintergrund == null)
                 {
                     return;
                 }

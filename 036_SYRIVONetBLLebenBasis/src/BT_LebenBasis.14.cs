@@ -261,8 +261,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
 
             if (TAA != null && TAA.ZusaetzlicheAntragsdaten != null
-                    && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().Count() > 0
-                        && TAA != null)
+                    && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().Count() > 0)
             {
                 BT_Antragspruefung pruef = (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault();
 

@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         }
                         else if (!FondsnummerGueltig(fondsAnteil.Fondsnummer.Value, fondsInfo))
                         {
-                            list.Add(factory.GetBT_Meldung(BT_ST_Meldungsart.Pflichtfeld, BT_ST_Meldung.BIP_Pflichteingabe__WICHTIG, "Das Profi-Auswahl-Depot enthält einen Fondsanteil mit ungültiger Fondsnummer " + fondsAnteil.Fondsnummer.Value + " (keine ISIN vorhanden)."));
+                            list.Add(factory.GetBT_Meldung(BT_ST_Meldungsart.Pflichtfeld, BT_ST_Meldung.BIP_Pflichteingabe__WICHTIG, "Das Profi-Auswahl-Depot enthält einen Fondsanteil mit ungültiger Fondsnummer " + fondsAnteil.Fondsnummer.Value + "."));
                         }
                     }
                 }

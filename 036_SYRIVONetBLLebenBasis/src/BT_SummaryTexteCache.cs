@@ -529,9 +529,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // collection while it is being enumerated.
                 foreach (var key in MemoryCache.Default.Select(kvp => kvp.Key).ToList())
                 {
-                    // The entries are stored with a "_" + division suffix, so the base key and
-                    // every key starting with it plus "_" are removed.
-                    if (key == BT_TarifbezeichnungenCache.cacheKonstKey || key.StartsWith(BT_TarifbezeichnungenCache.cacheKonstKey + "_", StringComparison.Ordinal))
+                    // The entries are stored with a "_" + division suffix, so every key starting
+                    // with the base key plus "_" is removed.
+                    if (key.StartsWith(BT_TarifbezeichnungenCache.cacheKonstKey + "_", StringComparison.Ordinal))
                     {
                         MemoryCache.Default.Remove(key);
                     }

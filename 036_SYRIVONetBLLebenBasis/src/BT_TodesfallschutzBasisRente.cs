@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var tdSchutzBasisRente =
                 BT_TodesfallschutzBasisRente.Create(_schluessel, basisRenteProdukt);
 
-            if (tdSchutzBasisRente != null && _vkProdukt != null && _vkProdukt.Produkt.Any())
+            if (tdSchutzBasisRente != null && _vkProdukt.Produkt.Any())
             {
                 // The full option list is passed along with the chosen option so that attributes
                 // of other options can be handled when writing.

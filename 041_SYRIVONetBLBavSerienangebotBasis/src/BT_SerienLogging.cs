@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     // after the prefix may have any length, and the trailing empty rows do not
                     // match.
                     if (daten[i][j][1] == string.Empty && daten[i][j][2] == string.Empty &&
-                        daten[i][j][0].StartsWith("2") && daten[i][j][0].Length >= 1)
+                        daten[i][j][0].StartsWith("2"))
                     {
                         if (!(fehlerenthalten))
                             zellen.Add(Leerezeile());

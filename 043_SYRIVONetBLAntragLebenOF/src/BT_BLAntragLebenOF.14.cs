@@ -324,7 +324,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     if (bz.Bezugsberechtigter != null)
                     {
                         TAA.LoeschePartner(bz.Bezugsberechtigter.PartnerID);
-                        bz.Bezugsberechtigter = null;
                     }
                     this.Antrag.ZusaetzlicheAntragsdaten.RemoveAll(za => za is BT_AntragBestattung);
                     BT_JuristischePerson jur = TAA.ErstelleNeueJuristischePerson();

@@ -286,42 +286,42 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     {
                                         PartnerName = BT_BasisOF.GetExpanderUeberschriftFuerAnschriftEfi(produkt.GetHauptVersicherung(), partner as BT_Person);
                                     }
-                                        if (test)
+                                    if (test)
+                                    {
+                                        // Switching away from a non-first person flushes the
+                                        // tariff results collected so far into the previous
+                                        // person's list before a new expander starts.
+                                        if (!TAA.PersonIstErsteVP(detail.BetroffenePerson.PartnerID))
                                         {
-                                            // Switching away from a non-first person flushes the
-                                            // tariff results collected so far into the previous
-                                            // person's list before a new expander starts.
-                                            if (!TAA.PersonIstErsteVP(detail.BetroffenePerson.PartnerID))
+                                            AusgabeTarifergebnisse(dictionaryProdFz, ref ausgabelisteDetailPruefung, ref sAusgabeAbschlTarifergebnisse);
+                                            // If every detail belongs to this person, the main
+                                            // insured person had no findings and gets a
+                                            // collapsed-open "Normalannahme" expander of their
+                                            // own.
+                                            if (!ergebnis.DetailPruefergebnis.Any(dp => dp.BetroffenePerson != null && dp.BetroffenePerson.PartnerID != detail.BetroffenePerson.PartnerID))
                                             {
-                                                AusgabeTarifergebnisse(dictionaryProdFz, ref ausgabelisteDetailPruefung, ref sAusgabeAbschlTarifergebnisse);
-                                                // If every detail belongs to this person, the main
-                                                // insured person had no findings and gets a
-                                                // collapsed-open "Normalannahme" expander of their
-                                                // own.
-                                                if (!ergebnis.DetailPruefergebnis.Any(dp => dp.BetroffenePerson != null && dp.BetroffenePerson.PartnerID != detail.BetroffenePerson.PartnerID))
+                                                BT_ExpanderObjekt expanderVPHV = new BT_ExpanderObjekt()
                                                 {
-                                                    BT_ExpanderObjekt expanderVPHV = new BT_ExpanderObjekt()
-                                                    {
-                                                        AnzeigeText = BT_BasisOF.GetExpanderUeberschriftFuerAnschriftEfi(produkt.GetHauptVersicherung(), produkt.GetVersichertePersonHV(PartnerListe)),
-                                                        ExpanderZu = false,
-                                                        FarbigHinterlegen = BT_Hintergrundfarbe.Gruen
-                                                    };
-                                                    expanderVPHV.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Normalannahme", BT_Hintergrundfarbe.KeineFarbe));
-                                                    ausgabeObjekte.Add(expanderVPHV);
-                                                }
-                                                // A blank separator line is inserted only if the
-                                                // last top-level item is a non-empty text row.
-                                                BT_Zeile letzteZeile = ausgabeObjekte.Last() as BT_Zeile;
-                                                if (letzteZeile != null && letzteZeile.WortgruppenListe != null && letzteZeile.WortgruppenListe.Count > 0)
-                                                    ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeereZeileMitFarbe(BT_Hintergrundfarbe.KeineFarbe));
+                                                    AnzeigeText = BT_BasisOF.GetExpanderUeberschriftFuerAnschriftEfi(produkt.GetHauptVersicherung(), produkt.GetVersichertePersonHV(PartnerListe)),
+                                                    ExpanderZu = false,
+                                                    FarbigHinterlegen = BT_Hintergrundfarbe.Gruen
+                                                };
+                                                expanderVPHV.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Normalannahme", BT_Hintergrundfarbe.KeineFarbe));
+                                                ausgabeObjekte.Add(expanderVPHV);
                                             }
-
-                                            BT_ExpanderObjekt expander = new BT_ExpanderObjekt() { AnzeigeText = PartnerName, ExpanderZu = true, FarbigHinterlegen = BT_Hintergrundfarbe.Gruen };
-                                            ausgabeObjekte.Add(expander);
-                                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
-                                            ausgabelisteDetailPruefung = expander.KindAusgabeObjekte;
-                                            expanderVP = expander;
+                                            // A blank separator line is inserted only if the
+                                            // last top-level item is a non-empty text row.
+                                            BT_Zeile letzteZeile = ausgabeObjekte.Last() as BT_Zeile;
+                                            if (letzteZeile != null && letzteZeile.WortgruppenListe != null && letzteZeile.WortgruppenListe.Count > 0)
+                                                ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeereZeileMitFarbe(BT_Hintergrundfarbe.KeineFarbe));
                                         }
+
+                                        BT_ExpanderObjekt expander = new BT_ExpanderObjekt() { AnzeigeText = PartnerName, ExpanderZu = true, FarbigHinterlegen = BT_Hintergrundfarbe.Gruen };
+                                        ausgabeObjekte.Add(expander);
+                                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
+                                        ausgabelisteDetailPruefung = expander.KindAusgabeObjekte;
+                                        expanderVP = expander;
+                                    }
                                     istNeueVP = true;
                                     partnerMatcher.PartnerId = detail.BetroffenePerson.PartnerID;
                                 }

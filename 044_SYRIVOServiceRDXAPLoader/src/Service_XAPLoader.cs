@@ -58,23 +58,22 @@ namespace SYRIVO.Service.RD.XAPLoader
                     String path = System.IO.Path.Combine(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EvradorBT"), "BT.Net") + "\\Settings.txt";
                     using (System.IO.StreamReader sr = new System.IO.StreamReader(path))
                     {
-                    // The first line is read and dropped as a header. Reading stops at the first
-                    // blank line or at end of file.
-                    string s = sr.ReadLine();
-                    s = sr.ReadLine();
-                    while (!String.IsNullOrWhiteSpace(s))
-                    {
-                        string[] split = s.Split(';');
-                        string key = split[0].Trim(new char[] { '*', '/' }).Split('/').Last();
-                        string value = split[2];
-                        // Repeated keys add to the same list, so one module can map to several
-                        // packages.
-                        if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
-                        ret[key].Add(value);
+                        // The first line is read and dropped as a header. Reading stops at the first
+                        // blank line or at end of file.
+                        string s = sr.ReadLine();
                         s = sr.ReadLine();
-                        ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
-                    }
-                    sr.Close();
+                        while (!String.IsNullOrWhiteSpace(s))
+                        {
+                            string[] split = s.Split(';');
+                            string key = split[0].Trim(new char[] { '*', '/' }).Split('/').Last();
+                            string value = split[2];
+                            // Repeated keys add to the same list, so one module can map to several
+                            // packages.
+                            if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
+                            ret[key].Add(value);
+                            s = sr.ReadLine();
+                            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
+                        }
                     }
                 }
                 else
@@ -151,19 +150,18 @@ namespace SYRIVO.Service.RD.XAPLoader
                 String path = System.IO.Path.Combine(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EvradorBT"), "BT.Net") + "\\Settings.txt";
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(path))
                 {
-                string s = sr.ReadLine();
-                s = sr.ReadLine();
-                while (!String.IsNullOrWhiteSpace(s))
-                {
-                    string[] split = s.Split(';');
-                    string key = split[0].Trim(new char[] { '*', '/' }).Split('/').Last();
-                    string value = split[2];
-                    if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
-                    ret[key].Add(value);
+                    string s = sr.ReadLine();
                     s = sr.ReadLine();
-                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
-                }
-                sr.Close();
+                    while (!String.IsNullOrWhiteSpace(s))
+                    {
+                        string[] split = s.Split(';');
+                        string key = split[0].Trim(new char[] { '*', '/' }).Split('/').Last();
+                        string value = split[2];
+                        if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
+                        ret[key].Add(value);
+                        s = sr.ReadLine();
+                        ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
+                    }
                 }
             }
             else
@@ -191,7 +189,6 @@ namespace SYRIVO.Service.RD.XAPLoader
           using (StreamReader sr = new StreamReader(searchpath + "\\XAPVersion.xml"))
           {
             ret = (XAPFiles)ser.Deserialize(XmlReader.Create(sr, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }));
-            sr.Close();
           }
         }
         if(isODN_or_TINT){
@@ -211,7 +208,6 @@ namespace SYRIVO.Service.RD.XAPLoader
             using (StreamReader sr2 = new StreamReader(ID_XAPVersion))
             {
                 ret2 = (XAPFiles)ser2.Deserialize(XmlReader.Create(sr2, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }));
-                sr2.Close();
             }
             // The sibling's directory name, lower-cased, selects the packages to take from it.
             // Other entries in its list are ignored.

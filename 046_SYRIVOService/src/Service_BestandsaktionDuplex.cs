@@ -182,8 +182,8 @@ namespace SYRIVO.Service
 
 				#region Zu benutzende Objekte ermitteln
 
-				// Incremented together with the check above, so the finally block always balances
-				// it with a decrement, including on the "no tariff" exception.
+				// _counter was incremented with the check above; the finally block balances it with
+				// a decrement, including on the "no tariff" exception.
 				var entscheidung = Service_Bestandsaktion.SetData(data, bestandsDaten);
 
                 // Uses the policyholder's product, falling back to the first health product of the

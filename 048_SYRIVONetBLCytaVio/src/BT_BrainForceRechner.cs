@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.CytaVio
 
                 if (!requestBereit)
                 {
-                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Das Requestfile für BrainForce ist nicht verfügbar.");
+                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Das Requestfile für BrainForce ist nicht verfügbar.");
                 }
 
                 // On a timeout the external program is ended before returning.

@@ -378,7 +378,7 @@ namespace SYRIVO.Net.Global.Transformation
                     }
                 }
 
-                if ((tr == null) || (tr.IsInProgress != 1))
+                if (tr == null)
                 {
                     tr = new BT_XslCompiledTransform();
                     tr.IsInProgress = 1;

@@ -111,8 +111,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
 
             try
             {
-                // Incremented together with the check above, after all precondition checks pass;
-                // an early return from the first try block never reaches the matching decrement.
+                // _counter was incremented with the check above, after all precondition checks
+                // pass; an early return from the first try block happens before that increment.
                 // The action works on a clone, so whatever it changes stays out of the Antrag held
                 // by this instance.
                 var tmpAntrag = Antrag.Clone() as BT_Antrag;
