@@ -84,10 +84,6 @@ namespace SYRIVO.Net.BL.LebenDruck
 						ElmevexName = "Vorabanfrage.elmevex"
 					});
 
-                    // Set once a "B" or "Bp" tariff has been printed. It stays true for the rest
-                    // of the loop, so an "R" or "Ra" tariff that comes after it is skipped. Tariff
-                    // "R"/"Ra" listed before "B" or "Bp" is skipped as well.
-                    bool letzterBisR = false;
                     foreach (BT_Elementarprodukt _eProd in produkt.Elementarprodukt)
                     {
                         bool einfacheVariante = true;
@@ -99,15 +95,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // position.
                         if (((BT_Produktbaustein)_eProd).Bezeichnung == "B" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Bp")
                         {
-                            letzterBisR = true;
-
                             BT_Elementarprodukt rProd = produkt.Elementarprodukt.Where(_e => ((BT_Produktbaustein)_e).Bezeichnung == "R" || ((BT_Produktbaustein)_e).Bezeichnung == "Ra").FirstOrDefault();
                             if (rProd != null)
                             {
                                 tarif = tarif.Replace("Tarif ", "Tarife ") + "+" + ((BT_Produktbaustein)rProd).Bezeichnung;
                             }
                         }
-                        else if ((((BT_Produktbaustein)_eProd).Bezeichnung == "R" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Ra") && (letzterBisR || produkt.Elementarprodukt.Any(_e => ((BT_Produktbaustein)_e).Bezeichnung == "B" || ((BT_Produktbaustein)_e).Bezeichnung == "Bp")))
+                        else if ((((BT_Produktbaustein)_eProd).Bezeichnung == "R" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Ra") && produkt.Elementarprodukt.Any(_e => ((BT_Produktbaustein)_e).Bezeichnung == "B" || ((BT_Produktbaustein)_e).Bezeichnung == "Bp"))
                         {
                             // This rider was already named in the combined "B+R" heading, so
                             // printing it again would duplicate the section. Its surcharges,

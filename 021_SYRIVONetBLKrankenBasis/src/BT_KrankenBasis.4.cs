@@ -52,17 +52,17 @@ namespace SYRIVO.Net.BL.KrankenBasis
                             if (u.Name == "Heil- und Kostenplan")
                             {
                                 string hinweistext = "";
+                                // Several plans for one person are joined by a line break
+                                // followed by a space.
+                                if (rueckgabe.Length > 0)
+                                {
+                                    rueckgabe += "\n ";
+                                }
+
                                 // Reasons written as "prefix=>text" yield only the text after the
                                 // arrow; without an arrow a fixed standard hint is used instead.
                                 if (u.Grund.Any() && !string.IsNullOrEmpty(u.Grund[0]) && u.Grund[0].Contains("=>"))
                                 {
-                                    // Several plans for one person are joined by a line break
-                                    // followed by a space.
-                                    if (rueckgabe.Length > 0)
-                                    {
-                                        rueckgabe += "\n ";
-                                    }
-
                                     // The 2 skips the two arrow characters, e.g. "KV157=>Zahn 16
                                     // fehlt" gives "Wegen Zahnangaben: Zahn 16 fehlt".
                                     hinweistext = "Wegen Zahnangaben: " + u.Grund[0].Substring(u.Grund[0].IndexOf("=>") + 2);
@@ -76,11 +76,6 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 }
                                 else
                                 {
-                                    if (rueckgabe.Length > 0)
-                                    {
-                                        rueckgabe += "\n ";
-                                    }
-
                                     hinweistext = "Ein Heil- und Kostenplan wegen Zahanangaben nachzureichen";
                                 }
                                 rueckgabe += hinweistext;

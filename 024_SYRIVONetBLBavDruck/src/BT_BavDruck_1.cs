@@ -314,7 +314,6 @@ namespace SYRIVO.Net.BL.BavDruck
                 _variante.VariantenNrInReport = 1001;
                 _variablenListe = new List<BT_DruckVarWert>();
                 string tName = "";
-                int y = 0;
                 if (_beratungsAg != null && _beratungsAg.WeitereGespraechsTeilnehmer != null)
                 {
                     foreach (var item in _beratungsAg.WeitereGespraechsTeilnehmer)
@@ -331,8 +330,6 @@ namespace SYRIVO.Net.BL.BavDruck
                             }
                             tName = tName + p2.NamensString(true);
                         }
-
-                        y++;
                     }
                 }
 
@@ -1915,7 +1912,6 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
 
                 string tName = "";
-                int y = 0;
                 if (_beratung != null && _beratung.WeitereGespraechsTeilnehmer != null)
                 {
                     foreach (var item in _beratung.WeitereGespraechsTeilnehmer)
@@ -1933,8 +1929,6 @@ namespace SYRIVO.Net.BL.BavDruck
                             }
                             tName = tName + p2.NamensString(true);
                         }
-
-                        y++;
                     }
                 }
 

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.MELTENEX
                     try
                     {
                         Log4BT.Info(BT_LogBereich.MELTENEX, "MELTENEX erfolgreich");
-                        ergaenzeDruckstuecke(_geschaeftsVorgang, ergebnis, groupedAnforderungen.Key);
+                        ergaenzeDruckstuecke(_geschaeftsVorgang, ergebnis, groupedAnforderungen);
                         Log4BT.Info(BT_LogBereich.MELTENEX, "MELTENEX BiPRO erfolgreich ergänzt");
                     }
                     catch (Exception x)
@@ -151,37 +151,21 @@ namespace SYRIVO.Net.BL.MELTENEX
 
         /// <summary>
         /// Turns the service result into files on the transaction and links each matching request
-        /// of this product to its file through DateiID.
+        /// of this product (its Creatoraufruf group) to its file through DateiID.
         /// </summary>
-        private static void ergaenzeDruckstuecke(BT_Geschaeftsvorgang _geschaeftsVorgang, Init_Ergebnis _ergebnis, string _produktId)
+        private static void ergaenzeDruckstuecke(BT_Geschaeftsvorgang _geschaeftsVorgang, Init_Ergebnis _ergebnis, IEnumerable<BT_Dokumentanforderung> _anforderungen)
         {
-            var antragsDV = from anf in _geschaeftsVorgang.Dokumentanforderung
-                            where
-                                anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
-                                && anf.DokumentID.Any()
-                                && anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsTeilDatenVs.ToString()
-                                && anf.ProduktID == _produktId
+            var antragsDV = from anf in _anforderungen
+                            where anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsTeilDatenVs.ToString()
                             select anf;
-            var antragsNV = from anf in _geschaeftsVorgang.Dokumentanforderung
-                            where
-                                anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
-                                && anf.DokumentID.Any()
-                                && anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsAllgemein.ToString()
-                                && anf.ProduktID == _produktId
+            var antragsNV = from anf in _anforderungen
+                            where anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsAllgemein.ToString()
                             select anf;
-            var beratungNV = from anf in _geschaeftsVorgang.Dokumentanforderung
-                             where
-                                 anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
-                                 && anf.DokumentID.Any()
-                                 && anf.DokumentID[0] == BT_Enumerationen.SeitenID.BeratungsTeil.ToString()
-                                 && anf.ProduktID == _produktId
+            var beratungNV = from anf in _anforderungen
+                             where anf.DokumentID[0] == BT_Enumerationen.SeitenID.BeratungsTeil.ToString()
                              select anf;
-            var zusatzNV = from anf in _geschaeftsVorgang.Dokumentanforderung
-                           where
-                               anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
-                               && anf.DokumentID.Any()
-                               && anf.DokumentID[0] == BT_Enumerationen.SeitenID.ZusatzAllgemein.ToString()
-                               && anf.ProduktID == _produktId
+            var zusatzNV = from anf in _anforderungen
+                           where anf.DokumentID[0] == BT_Enumerationen.SeitenID.ZusatzAllgemein.ToString()
                            select anf;
 
             // The application-data page gets a file with no PDF bytes, carrying only the
@@ -196,12 +180,8 @@ namespace SYRIVO.Net.BL.MELTENEX
                 datei.Erweiterung = dateiErweiterung;
             }
 
-            var zusatz = from anf in _geschaeftsVorgang.Dokumentanforderung
-                         where
-                             anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
-                             && anf.DokumentID.Any()
-                             && anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsObjektbezogen.ToString()
-                             && anf.ProduktID == _produktId
+            var zusatz = from anf in _anforderungen
+                         where anf.DokumentID[0] == BT_Enumerationen.SeitenID.AntragsObjektbezogen.ToString()
                          select anf;
             // The object-related page always takes the first PDF, so the remaining pages use the
             // PDFs after it.
@@ -215,9 +195,8 @@ namespace SYRIVO.Net.BL.MELTENEX
             // Creatoraufruf requests of this product for other pages (e.g. the health terms: VVG table of contents,
             // general information, contract conditions) share that file as well.
             var seitenMitEigenerZuordnung = new[] { BT_Enumerationen.SeitenID.AntragsTeilDatenVs, BT_Enumerationen.SeitenID.AntragsAllgemein, BT_Enumerationen.SeitenID.BeratungsTeil, BT_Enumerationen.SeitenID.ZusatzAllgemein, BT_Enumerationen.SeitenID.AntragsObjektbezogen }.Select(_seite => _seite.ToString());
-            var uebrige = (from anf in _geschaeftsVorgang.Dokumentanforderung
-                           where anf.Dokumentquelle == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.Creatoraufruf
-                               && anf.ProduktID == _produktId && anf.DateiID == null && anf.DokumentID.Any() && !seitenMitEigenerZuordnung.Contains(anf.DokumentID[0])
+            var uebrige = (from anf in _anforderungen
+                           where anf.DateiID == null && !seitenMitEigenerZuordnung.Contains(anf.DokumentID[0])
                            select anf).ToList();
 
             // The general, advice and additional pages share one file, and therefore one DateiID.

@@ -68,23 +68,7 @@ namespace SYRIVO.Net.BL.MELTENEX
                 }
                 if (_navi.Select(voll, m_nspm).Count == 0)
                 {
-                    XPathNavigator navi;
-                    // An empty vorPfad means this is the first step, so the new element goes under
-                    // the document root.
-                    if (vorPfad == "")
-                    {
-                        _navi.MoveToRoot();
-                        navi = _navi.Clone();
-                    }
-                    else
-                    {
-                        // When several nodes match the parent path, the new child always goes
-                        // under the first of them.
-                        XPathNodeIterator iter = _navi.Select(vorPfad, m_nspm);
-                        iter.MoveNext();
-                        navi = iter.Current;
-                    }
-                    navi.AppendChild(rumpf);
+                    ElternKnoten(_navi, vorPfad, m_nspm).AppendChild(rumpf);
                 }
                 else if (nextTag < 0)
                 {
@@ -109,19 +93,7 @@ namespace SYRIVO.Net.BL.MELTENEX
                     // one new element.
                     if (!found)
                     {
-                        XPathNavigator navi;
-                        if (vorPfad == "")
-                        {
-                            _navi.MoveToRoot();
-                            navi = _navi.Clone();
-                        }
-                        else
-                        {
-                            iter = _navi.Select(vorPfad, m_nspm);
-                            iter.MoveNext();
-                            navi = iter.Current;
-                        }
-                        navi.AppendChild(rumpf);
+                        ElternKnoten(_navi, vorPfad, m_nspm).AppendChild(rumpf);
                     }
                 }
 
@@ -145,6 +117,22 @@ namespace SYRIVO.Net.BL.MELTENEX
                 _ret = iter.Current.Value;
             }
             return _ret;
+        }
+
+        /// <summary>
+        /// The node a new child goes under. An empty vorPfad means the first step, so it is the
+        /// document root; when several nodes match the parent path, it is the first of them.
+        /// </summary>
+        private static XPathNavigator ElternKnoten(XPathNavigator _navi, String _vorPfad, XmlNamespaceManager m_nspm)
+        {
+            if (_vorPfad == "")
+            {
+                _navi.MoveToRoot();
+                return _navi.Clone();
+            }
+            XPathNodeIterator iter = _navi.Select(_vorPfad, m_nspm);
+            iter.MoveNext();
+            return iter.Current;
         }
 
         /// <returns>"false", wenn es ein Problem mit der Umwandlung vom String zum Boolean gibt.</returns>

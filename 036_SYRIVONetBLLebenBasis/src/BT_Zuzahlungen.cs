@@ -347,10 +347,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_lebenProdukt == null) return;
 
             // The second part of this condition removes any top-up whose period has no start date.
-            _lebenProdukt.Beitrag.RemoveAll((_btrg) => (_btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
-                && (_btrg.Erhebung == null || _btrg.Betrag == null)) 
-                || (_btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
-                && _btrg.Erhebung != null && _btrg.Erhebung.Von_DateTime == null));
+            _lebenProdukt.Beitrag.RemoveAll((_btrg) => _btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
+                && (_btrg.Erhebung == null || _btrg.Betrag == null || _btrg.Erhebung.Von_DateTime == null));
             // After both passes, every remaining top-up has both an amount and a start date.
             _lebenProdukt.Beitrag.RemoveAll((_btrg) => _btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung 
                 && ((_btrg.Erhebung == null && _btrg.Betrag != null) 

@@ -86,9 +86,9 @@ namespace SYRIVO.MELTENEX
             BinaryWriter br = new BinaryWriter(fstr);
             try
             {
-                Convert.FromBase64CharArray(_base64.ToCharArray(), 0, _base64.Length);
+                byte[] daten = Convert.FromBase64CharArray(_base64.ToCharArray(), 0, _base64.Length);
                 fstr.SetLength(0);
-                br.Write(Convert.FromBase64String(_base64));
+                br.Write(daten);
                 br.Close();
                 ok = true;
             }

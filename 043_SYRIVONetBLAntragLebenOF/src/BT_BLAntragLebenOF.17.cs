@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             // This applies only with more than one insured person and no
                             // survivor's pension on the main cover.
                             bool test = GetVersichertePersonen().Count > 1 && !(lebenProdukt.GetHauptVersicherung().HatHinterbliebenenrente());
-                            Dictionary<string, List<BT_DetailPruefergebnis>> dictionaryProdFz = null;
+                            Dictionary<string, List<BT_DetailPruefergebnis>> dictionaryProdFz = new Dictionary<string, List<BT_DetailPruefergebnis>>();
                             // Sorting must come before the loop. Person changes are detected by
                             // comparing against the previous PartnerID, so details of one person
                             // have to be adjacent or that person gets repeated blocks.
@@ -405,9 +405,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                             doppelterFormular.Add(detailMitArztbericht);
                                         }
                                     }
-                                    // Product conditions are collected anew per person. Before the
-                                    // first person change this is still null and is created on
-                                    // demand below.
+                                    // Product conditions are collected anew per person.
                                     dictionaryProdFz = new Dictionary<string, List<BT_DetailPruefergebnis>>();
 
                                 }
@@ -416,7 +414,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 // only for details that carry a condition, inquiry or report.
                                 if (detail.Formular == null && !String.IsNullOrEmpty(detail.ProduktID))
                                 {
-                                    if (dictionaryProdFz == null) { dictionaryProdFz = new Dictionary<string, List<BT_DetailPruefergebnis>>(); }
                                     // konditionen der TAA vorbereiten zur Anzeige 
                                     if (dictionaryProdFz.ContainsKey(detail.ProduktID))
                                     {

@@ -316,6 +316,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             switch (_erfassungsfeldInfo.Schluessel)
             {
                 case "BezugLeben":
+                case "BezugTod":
+                case "BezugErlebenRisikoLebensversicherung":
+                case "BezugAblebendesVersorgers":
+                case "BezugAblebendeserstenVersorgers":
+                case "BezugTodRisikolv":
                     if ((_bezugsrecht as DM.Bipro.Tarifierung.BT_Bezugsrecht).IndexBerechtigter.HasValue) return bezug.IndexBerechtigter.Value.ToString();
                     break;
 
@@ -328,9 +333,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     {
                         return bezug.Individualabzug;
                     }
-
-                case "BezugTod":
-                    return bezug.IndexBerechtigter.HasValue ? bezug.IndexBerechtigter.Value.ToString() : null;
 
                 // Individual beneficiary details with text map to the Kuratorium option, and
                 // without text to the Bestatter option. Any other beneficiary gives null.
@@ -349,11 +351,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                     break;
 
-                case "BezugErlebenRisikoLebensversicherung":
-                case "BezugAblebendesVersorgers":
-                case "BezugAblebendeserstenVersorgers":
-                    return bezug.IndexBerechtigter.HasValue ? bezug.IndexBerechtigter.Value.ToString() : null;
-
                 // Counts as a deviating beneficiary designation only when the beneficiary is
                 // Individuelle_Angaben and individual text exists. This matches the flag rule used
                 // when the text field is built.
@@ -363,8 +360,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 case "hatabweichendeBezugsberechtigungfuerRisikotarife":
                     return bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9 && !string.IsNullOrEmpty(bezug.Individualabzug);
 
-                case "BezugTodRisikolv":
-                    return bezug.IndexBerechtigter.HasValue ? bezug.IndexBerechtigter.Value.ToString() : null;
                 case "BezugLebenBav":
                     if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer_oder_versicherte_Person)
                     {

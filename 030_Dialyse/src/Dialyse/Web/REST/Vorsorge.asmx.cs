@@ -20,20 +20,12 @@ namespace Dialyse.Web.REST
         private static Dictionary<String, String> BndLand2Enum = new Dictionary<String, String>();
 
         /// <summary>
-        /// Attaches the log handler to ConfigCollection at most once per process by way of the
-        /// static flag, under the lock that Start and GeoWebService take for it. Every web method
-        /// calls this before logging.
+        /// Attaches the log handler to ConfigCollection at most once per process, as
+        /// GeoWebService.InitLogging does. Every web method calls this before logging.
         /// </summary>
         public static void init()
         {
-            lock (Start.UNCFind)
-            {
-                if (!Start._s_isLogging)
-                {
-                    Start._s_isLogging = true;
-                    ConfigCollection.LogMyData += new ConfigCollection.logMyData(Start.ConfigCollection_LogMyData);
-                }
-            }
+            GeoWebService.InitLogging();
         }
 
         /// <summary>
