@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         _hinweis = string.Format(BL.KrankenBasis.Properties.Resources.HinweisAuswahllisteEingeschraenktAlter);
         // The age note is kept only while the option tariff still offers a path to full cover.
         if (boOptionsTarifMoeglich)
-          return new List<BT_AuswahlEintrag<string>>() { Vollversicherung, Zusatzversicherung, OptionVollversicherung};
+          return new List<BT_AuswahlEintrag<string>>() { Zusatzversicherung, OptionVollversicherung};
         else
         {
           _hinweis = "";
