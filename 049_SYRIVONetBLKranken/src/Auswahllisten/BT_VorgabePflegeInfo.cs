@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return;
             }
 
-            _produkt.Kurzbeschreibung = null;
+            _produkt.VorgabeArt = new DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis();
         }
     }
 }
