@@ -133,6 +133,19 @@ namespace SYRIVO.Net.BL.Kranken {
       FileInfo fiverz = new FileInfo(vzStr);
       pfad = Beitragstabellen.ResourceManager;
     }
+    private static Dictionary<string, double[][]>[] CacheHolen(ResourceManager _rm) {
+      Dictionary<string, double[][]>[] erg;
+      rwl_btrgeliste.AcquireWriterLock(3000);
+      try {
+        if (!btrgeliste.TryGetValue(_rm, out erg)) {
+          erg = new Dictionary<string, double[][]>[4];
+          btrgeliste.Add(_rm, erg);
+        }
+      } finally {
+        rwl_btrgeliste.ReleaseWriterLock();
+      }
+      return erg;
+    }
     /// <summary>ResourceManager mit den BTRG-Daten.
     /// Auf null setzen, damit die eingebauten Beitragstabellen benutzt werden.</summary>
     public ResourceManager Pfad {
@@ -140,12 +153,11 @@ namespace SYRIVO.Net.BL.Kranken {
       set {
         if (value == null) {
           Init_pfad();
-          // Clears the cached tables in the shared array for this resource set, so every instance
-          // on it reloads on next access.
-          for (int tarifRabatt = 0; tarifRabatt < 4; tarifRabatt++) btrge[tarifRabatt] = null;
+          // Uses the shared cache array of the built-in resource set.
+          btrge = CacheHolen(pfad);
           return;
         } else if (pfad != value)
-          for (int tarifRabatt = 0; tarifRabatt < 4; tarifRabatt++) btrge[tarifRabatt] = null;
+          btrge = CacheHolen(value);
         pfad = value;
       }
     }
@@ -191,9 +203,8 @@ namespace SYRIVO.Net.BL.Kranken {
               // Fields from index 6 on come in date/premium pairs; the first pair's date is the
               // introduction date.
               for (int i = 6; i < teil.Count - 1; i += 2) {  // Startwert setzen
-                // Convert.ToDecimal uses the current culture, unlike the InvariantInfo parsing
-                // elsewhere in this class.
-                decimal bt = Convert.ToDecimal(teil[i + 1]);
+                // Parsed with InvariantInfo like elsewhere in this class.
+                decimal bt = Convert.ToDecimal(teil[i + 1], System.Globalization.NumberFormatInfo.InvariantInfo);
                 if (i == 6) {
                   beitrag.Add(einfDat, bt);
                 } else {
@@ -323,6 +334,10 @@ namespace SYRIVO.Net.BL.Kranken {
             liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
           } else liste.Add(0.0d);
           lin = tr.ReadLine();
+          if ((m = zResink.Match(lin)).Success) {
+            liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
+          } else liste.Add(0.0d);
+          lin = tr.ReadLine();
           while ((lin = tr.ReadLine()) != null) {
             if ((m = zResink.Match(lin)).Success) {
               liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
@@ -397,6 +412,7 @@ namespace SYRIVO.Net.BL.Kranken {
           if (btrge[(int)_rabatt] == null) btrge[(int)_rabatt] = new Dictionary<string, double[][]>(BT_Kranken.ANZ_KV_TARIFE);
       }
 
+      lock (btrge[(int)_rabatt]) {
       if (!btrge[(int)_rabatt].ContainsKey(bdat)) { //Beitrag als Dictionary anlegen
         lock (btrge[(int)_rabatt])                   // keine parallele Anlage erlauben
           if (!btrge[(int)_rabatt].ContainsKey(bdat)) btrge[(int)_rabatt].Add(bdat, new double[36][]);
@@ -461,6 +477,7 @@ namespace SYRIVO.Net.BL.Kranken {
       }
 
       return btrge[(int)_rabatt][bdat][iA][0];
+      }
     }
     /// <summary>
     /// Highest age the table covers, capped at 100; the table must already be loaded by Beitrag,
