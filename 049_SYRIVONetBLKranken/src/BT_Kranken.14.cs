@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.Kranken
 				&& tarifname != BT_Tarif.KV_TARIFE.KIND_EB.ToString()
 				&& tarifname != BT_Tarif.KV_TARIFE.PVB.ToString() && tarifname != "PVN1"
 				&& tarifname != BT_Tarif.KV_TARIFE.KIND.ToString()
-				&& tarifname != BT_Tarif.KV_TARIFE.KIND_PLUS.ToString() && tarifname != "MITAKF"
+				&& tarifname != BT_Tarif.KV_TARIFE.KIND_PLUS.ToString().Replace("PLUS", "+") && tarifname != "MITAKF"
 				&& tarifname != BT_Tarif.KV_TARIFE.KIND_BASIS.ToString()
 				&& tarifname != BT_Tarif.KV_TARIFE.KIND_BASIS_EB.ToString()
 				&& tarifname != BT_Tarif.KV_TARIFE.KIND_BASIS_PREMIUM.ToString() && tarifname != "SZU"
