@@ -42,6 +42,7 @@ namespace SYRIVO.Net.BL.Kranken
                 // The start year is at most ten years before _endjahr. It moves later if the
                 // tariff was introduced after that, so no years are listed before a tariff
                 // existed.
+                _jahr = _endjahr - 10;
                 if (_tarif.Value.EinfuehrungsDatum.Year > _jahr)
                     _jahr = _tarif.Value.EinfuehrungsDatum.Year;
 
@@ -226,14 +227,14 @@ namespace SYRIVO.Net.BL.Kranken
                         if (person == null)
                             continue;
 
-                        // Age is whole days divided by 365, with integer division and leap days
-                        // ignored. For example, 16436 days gives 45, which is not under 45.
+                        // The person is under 45 if the birth date lies after the date exactly
+                        // 45 years before today, so leap days are taken into account.
                         TimeSpan? _ageO = DateTime.Today - person.Geburtsdatum_DateTime;
 
 
                         // Care and dental supplementary tariffs count toward the acquisition sum
                         // only for persons under 45.
-                        if (_ageO.HasValue && _ageO.Value.Days / 365 < 45)
+                        if (_ageO.HasValue && person.Geburtsdatum_DateTime > DateTime.Today.AddYears(-45))
                         {
                             decimal _apSumme = _beitrag;
                             _apSumme = _apSumme > 0 ? _apSumme : 0;
@@ -275,6 +276,7 @@ namespace SYRIVO.Net.BL.Kranken
 
             foreach (BT_Verkaufsprodukt _vp in Verkaufsproduktlist)
             {
+                absetzbarerBetrag = 0.0M;
                 foreach (BT_KrankenProdukt _kp in _vp.Produkt.OfType<BT_KrankenProdukt>())
                 {
 
@@ -336,8 +338,8 @@ namespace SYRIVO.Net.BL.Kranken
                     }
                 }
 
-                // absetzbarerBetrag is declared outside the product loop. Each condition therefore
-                // holds the running total of all products processed so far.
+                // absetzbarerBetrag is reset for each sales product, so each condition holds
+                // only the total of that sales product.
                 _vp.Kondition.Add(new BT_Kondition() { ArtID = BT_EnumKonditionBasis.Sonderkondition, Wert = absetzbarerBetrag });
 
             }
