@@ -112,9 +112,9 @@ namespace SYRIVO.Net.BL.Kranken
                 //Dokumentenanforderung 'Inhaltsverzeichnis' entfernen
                 BT_Antrag antrag = Antrag;
                 // Only the first document ID of each request is compared; a request whose
-                // table-of-contents ID is not first stays in the list. Antrag must not be null
-                // here, otherwise the resulting exception is reported as a serialization error.
-                BT_Dokumentanforderung anfordungInhaltsverz = antrag.Dokumentanforderung.Find(_dokAnf => _dokAnf.DokumentID.FirstOrDefault() == BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString());
+                // table-of-contents ID is not first stays in the list. Without an application
+                // object (offer or quote) nothing is removed.
+                BT_Dokumentanforderung anfordungInhaltsverz = antrag == null ? null : antrag.Dokumentanforderung.Find(_dokAnf => _dokAnf.DokumentID.FirstOrDefault() == BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString());
             
                 // Only the first matching request is removed; an absent request is not an error.
                 if (anfordungInhaltsverz != null)
