@@ -578,11 +578,11 @@ namespace SYRIVO.Net.BL.Kranken
             int wert = vorschlag.ContainsKey(tarifID)?vorschlag[tarifID]:0;
            _produkt.SetzeOderLoescheTagegeld(wert, tarifID.ToString());
           }
-          // The tariff is marked for every product in the list, so after the first product the
-          // rest keep their own values. Only the first product gets the suggestion.
-          SetTarifGesetztFuerPerson(tarifID, _person);
         }
       }
+      // The tariffs are marked only after all products in the list have received the suggestion.
+      foreach (KV_TARIFE tarifID in tarifIDsPflege)
+        SetTarifGesetztFuerPerson(tarifID, _person);
     }
     #endregion
 
