@@ -376,8 +376,14 @@ namespace SYRIVO.Net.BL.Kranken
                 // The copy serves as the source, so the password-protected output can overwrite
                 // the target path directly. The temporary copy is deleted afterwards.
                 File.Copy(zielPdfPfad, tmpZielPdfPath);
-                PdfHelfer.SetzePasswort(tmpZielPdfPath, zielPdfPfad, pdfPasswort);
-                File.Delete(tmpZielPdfPath);
+                try
+                {
+                    PdfHelfer.SetzePasswort(tmpZielPdfPath, zielPdfPfad, pdfPasswort);
+                }
+                finally
+                {
+                    File.Delete(tmpZielPdfPath);
+                }
             }
 
             return base.Meldungen;
