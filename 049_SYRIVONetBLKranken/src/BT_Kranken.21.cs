@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.Kranken {
                 foreach (BT_KrankenProdukt kProdukt in verkaufsprodukt.Produkt.OfType<BT_KrankenProdukt>()) {
                     // Any product with at least one tariff counts as valid, even if later checks
                     // fail; this only controls the "enter a valid product" error below.
-                    if (kProdukt.Elementarprodukt.OfType<BT_Tarif>().Any()) gueltigesProduktVorhanden = true;
+                    if (kProdukt.Elementarprodukt != null && kProdukt.Elementarprodukt.OfType<BT_Tarif>().Any()) gueltigesProduktVorhanden = true;
                     if (kProdukt.Elementarprodukt != null) {
                         //fix: LTG-8143
                         if (kProdukt.ID == null) kProdukt.ID = taa.GetGueltigeProduktID(Verkaufsproduktlist.Last());
@@ -147,11 +147,9 @@ namespace SYRIVO.Net.BL.Kranken {
                         if (!PruefeRabattstufe(kProdukt)) res = false;
 
                         var person = kProdukt.GetVersichertePerson(PartnerListe);
-                        // Returns true for the whole check as soon as a product has no insured
-                        // person, skipping the remaining products, the missing-product check,
-                        // intermediary checks, PruefeProduktGewuenscht and PruefeIDsEindeutig;
-                        // errors already collected stay in Meldungen.
-                        if (person == null) return true;
+                        // A product without an insured person skips its remaining checks; the
+                        // other products and the final checks still run.
+                        if (person == null) continue;
                         var eintrittsAlter = person?.Lebensalter(kProdukt.Beginn_DateTime);
 
                         // Ausschlussberufe
@@ -160,8 +158,7 @@ namespace SYRIVO.Net.BL.Kranken {
                         if (!PruefeBegrenzungPflegetagegeld(kProdukt)) res = false;
                         if (!PruefeAlter(kProdukt)) res = false;
 
-                        // The total-rate hint is evaluated inside the tariff loop, so it can be
-                        // added once for each tariff of the product.
+                        // The total-rate hint is evaluated once per product after the tariff loop.
                         foreach (var tarif in kProdukt.Elementarprodukt.OfType<BT_Tarif>()) { // prüfe Tarif-Liste
                             if (!PruefeTarif(tarif, eintrittsAlter, kProdukt.IstVollversicherung(), kProdukt.IstZusatzversicherung(), person.IstAnwaerter())) res = false;
 
@@ -180,20 +177,22 @@ namespace SYRIVO.Net.BL.Kranken {
                                         MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), string.Format(Resources.HinweisTagessatzZuHochGehaltsnachweis, 150, tarif.TarifID)));
                                     }
                                 }
+                            }
+                        }
 
-                                //LTG-20.223: Nur ein TS ist zulässig, wobei erhöhtes TS + KHT auch erlaubt sind. Bei TF ist nur die Summe entscheident
-                                var tsListe = kProdukt.Elementarprodukt.OfType<BT_Tarif>().Where(tar => tar.IstTS() && tar.GetKarenzzeitAusTarifID() <= 7).ToList(); //LTG-25.291 Krankenhaustagegeld mit KZ > 7 Tage
-                                var tfListe = kProdukt.Elementarprodukt.OfType<BT_Tarif>().Where(tar => tar.IstTF() && tar.GetKarenzzeitAusTarifID() <= 7).ToList(); //LTG-25.291 Krankenhaustagegeld mit KZ > 7 Tage
-                                // TS tariffs take precedence: TF rates are summed only when no TS
-                                // tariff with a waiting period of at most 7 days exists. For
-                                // example, TS 60 + TS 50 = 110 exceeds the employee limit of 100.
-                                var bkSumme = !tsListe.Any()
-                                    ? tfListe.Sum(tar => tar.HoleTagegeld() ?? 0)
-                                    : tsListe.Sum(tar => tar.HoleTagegeld() ?? 0);
-                                int tgGrenze = kProdukt.Versicherungsart == BT_ST_KVVersicherungart.Arbeitnehmer ? 100 : 50;
-                                if (bkSumme > tgGrenze) {
-                                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), string.Format(Resources.HinweisTagessatzZuHochGehaltsnachweis, tgGrenze, (tsListe.Any() ? "TS" : "TF"))));
-                                }
+                        if (kProdukt.Versicherungsart.HasValue) {
+                            //LTG-20.223: Nur ein TS ist zulässig, wobei erhöhtes TS + KHT auch erlaubt sind. Bei TF ist nur die Summe entscheident
+                            var tsListe = kProdukt.Elementarprodukt.OfType<BT_Tarif>().Where(tar => tar.IstTS() && tar.GetKarenzzeitAusTarifID() <= 7).ToList(); //LTG-25.291 Krankenhaustagegeld mit KZ > 7 Tage
+                            var tfListe = kProdukt.Elementarprodukt.OfType<BT_Tarif>().Where(tar => tar.IstTF() && tar.GetKarenzzeitAusTarifID() <= 7).ToList(); //LTG-25.291 Krankenhaustagegeld mit KZ > 7 Tage
+                            // TS tariffs take precedence: TF rates are summed only when no TS
+                            // tariff with a waiting period of at most 7 days exists. For
+                            // example, TS 60 + TS 50 = 110 exceeds the employee limit of 100.
+                            var bkSumme = !tsListe.Any()
+                                ? tfListe.Sum(tar => tar.HoleTagegeld() ?? 0)
+                                : tsListe.Sum(tar => tar.HoleTagegeld() ?? 0);
+                            int tgGrenze = kProdukt.Versicherungsart == BT_ST_KVVersicherungart.Arbeitnehmer ? 100 : 50;
+                            if (bkSumme > tgGrenze) {
+                                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), string.Format(Resources.HinweisTagessatzZuHochGehaltsnachweis, tgGrenze, (tsListe.Any() ? "TS" : "TF"))));
                             }
                         }
 
