@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.Kranken {
                         KV_TARIFE.PTS.ToString()
                     })) {
                 BT_Person person = produkt.GetVersichertePerson(PartnerListe);
-                Int32? lebensalter = person.Lebensalter(produkt.Beginn_DateTime);
+                Int32? lebensalter = person?.Lebensalter(produkt.Beginn_DateTime);
 
                 // Missing tariffs are expected to yield 0 here, which the "!= 0" conditions below
                 // treat as not chosen.
