@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.Kranken
         }
 
         /// <summary>
-        /// Ermittelt das Alter der zuletzt versicherten Person zum Beginn des letzten Verkaufsprodukts.
+        /// Ermittelt das Alter der zuletzt versicherten Person zum Beginn des Produkts.
         /// </summary>
         private int PruefeEintrittsalter(BT_KrankenProdukt kp)
         {
@@ -86,9 +86,9 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 DateTime gebDat = (DateTime)person.Geburtsdatum_DateTime;
 
-                // The reference date is the start of the last sale product in the list, not of
-                // this product; with no start date the next first of the month is used.
-                return BerechneAlter(gebDat, Verkaufsproduktlist.Last().Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster(), "");
+                // The reference date is the start of this product; with no start date the next
+                // first of the month is used.
+                return BerechneAlter(gebDat, (DateTime?)kp.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster(), "");
             }
             else
             {
