@@ -100,10 +100,12 @@ namespace SYRIVO.Net.BL.Kranken
                                 }
                                 break;
                         }
-                        // This deduction runs for every comprehensive tariff, including the plus
-                        // tariffs whose advantage was already subtracted from the base amount
+                        // This deduction runs for every comprehensive tariff except the plus
+                        // tariffs, whose advantage was already subtracted from the base amount
                         // inside the switch.
-                        if (tarif.Kondition != null && tarif.Kondition.Count > 0)
+                        if (tarif.Kondition != null && tarif.Kondition.Count > 0
+                            && BT_KrankenBasis.KV_TarifID(tarif.TarifID) != BT_Tarif.KV_TARIFE.AZVtoPlus
+                            && BT_KrankenBasis.KV_TarifID(tarif.TarifID) != BT_Tarif.KV_TARIFE.AZVwPlus)
                         {
                             if (tarif.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Beitragsvorteil && _kon.KategorieID == BT_EnumKategorieIDBasis.Abschlag))
                             {
