@@ -173,10 +173,10 @@ namespace SYRIVO.Net.BL.Kranken
                             //Abschnitt Zuschläge
                             var tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SG2A);
 
-                            if (tarif != null && tarif.Beitrag != null && tarif.Beitrag.Count > 0)
+                            if (tarif != null && tarif.Beitrag != null && tarif.Beitrag.Count > 0 && tarif.Beitrag.Any(beitrag => beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04))
                             {
-                                // This dereferences the 04 contribution without a check, so every
-                                // SG2A tariff with contributions must contain one. After this the
+                                // Only SG2A tariffs that contain a 04 contribution are updated
+                                // here; others are skipped. After this the
                                 // percentage is cleared, which means this method cannot be
                                 // repeated on the same data.
                                 tarif.Beitrag.FirstOrDefault(beitrag => beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04).Prozentsatz = null; //Prozentsatz nach der Berechnung null
