@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.Kranken
                 BT_AllgemeineFunktionen.Lebensalter(geburtsDat, (DateTime)produkt.Beginn_DateTime);
             if (alter < lebensalterBeginn)
             {
-                geburtsDat = new DateTime(DateTime.Now.Year - alter - 1, 1, 1);
+                geburtsDat = new DateTime(DateTime.Now.Year - alter + 1, 1, 1);
             }
 
             BT_Person person = new BT_Person
@@ -478,36 +478,48 @@ namespace SYRIVO.Net.BL.Kranken
             Sg2AZuschlagProzent = 0.0m;
 
             var map = new Dictionary<BT_Personengruppe, BT_Person>();
-            foreach (var gruppe in TAA.Personengruppen)
+            try
             {
-                // Groups without a lower age bound get no dummy person and are not rated by age.
-                if (!gruppe.AlterAb.HasValue)
+                foreach (var gruppe in TAA.Personengruppen)
                 {
-                    continue;
+                    // Groups without a lower age bound get no dummy person and are not rated by age.
+                    if (!gruppe.AlterAb.HasValue)
+                    {
+                        continue;
+                    }
+
+                    var person = GetDummyPersonFuerAlter(gruppe.AlterAb.Value);
+                    if (person == null)
+                    {
+                        continue;
+                    }
+
+                    // Dictionary.Add throws if the same group object appears twice in Personengruppen.
+                    map.Add(gruppe, person);
+
+                    // Dummy persons are added to the partner list only for the rating and are removed
+                    // again afterwards, so they do not remain in the application.
+                    PartnerListe.Add(person);
+
+                    var kprodukt = HoleEinKrankenProduktMitVersichertePersonenGruppe(gruppe.AlterAb.Value);
+                    // kprodukt can be null when the age does not fall into exactly one group.
+                    if (kprodukt != null)
+                    {
+                        SetVersichertePerson2Produkt(person, kprodukt);
+                    }
                 }
 
-                var person = GetDummyPersonFuerAlter(gruppe.AlterAb.Value);
+                // The age surcharge must be determined before BerechneBkv, which uses it.
+                BkvErmittlungAlterszuschlagSG2A();
 
-                // Dummy persons are added to the partner list only for the rating and are removed
-                // again afterwards, so they do not remain in the application.
-                PartnerListe.Add(person);
-
-                // Dictionary.Add throws if the same group object appears twice in Personengruppen.
-                map.Add(gruppe, person);
-
-                var kprodukt = HoleEinKrankenProduktMitVersichertePersonenGruppe(gruppe.AlterAb.Value);
-                // kprodukt can be null when the age does not fall into exactly one group.
-                SetVersichertePerson2Produkt(person, kprodukt);
+                BerechneBkv();
             }
-
-            // The age surcharge must be determined before BerechneBkv, which uses it.
-            BkvErmittlungAlterszuschlagSG2A();
-
-            BerechneBkv();
-
-            foreach (var p in map)
+            finally
             {
-                PartnerListe.Remove(p.Value);
+                foreach (var p in map)
+                {
+                    PartnerListe.Remove(p.Value);
+                }
             }
         }
         #endregion
