@@ -81,8 +81,8 @@ namespace SYRIVO.Net.BL.Kranken.Datenbank
             // reader.
             lock (lockObject)
             {
-                // Any exception leaves the loop through the catch, and success returns, so the
-                // body runs at most once despite RETRIES.
+                // Success returns; an exception is logged and the body is retried, and only a
+                // failure on the last of the RETRIES attempts is rethrown.
                 for (int i = 0; i < RETRIES; i++)
                 {
                     try
@@ -142,7 +142,8 @@ namespace SYRIVO.Net.BL.Kranken.Datenbank
                     catch (Exception exp)
                     {
                         Log4BT.Fehler(BT_LogBereich.Fachlichkeit, exp);
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Fehler_Allgemein, "Fehler beim Auslesen der Filialdaten"));
+                        if (i >= RETRIES - 1)
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Fehler_Allgemein, "Fehler beim Auslesen der Filialdaten"));
                     }
                 }
             }
