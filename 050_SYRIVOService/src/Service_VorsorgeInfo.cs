@@ -31,8 +31,8 @@ namespace SYRIVO.Service
             };
             try
             {
-                // SetData swallows its own exceptions, so a bad input list still yields a case
-                // object here, possibly only partly filled.
+                // SetData logs and rethrows its own exceptions, so a bad input list ends in the
+                // handled error below.
                 BT_VorsorgeInfoOF bt_vorsorgeinfoof = SetData(_data);
                 string tempPath = "";
                 if (ConfigCollection.isonline)
@@ -159,7 +159,7 @@ namespace SYRIVO.Service
 
         /// <summary>
         /// Returns an empty case for a null or empty list; errors while setting values are logged,
-        /// not rethrown.
+        /// then rethrown.
         /// </summary>
         public static BT_VorsorgeInfoOF SetData(List<BT_ErfassungsfeldInfo> m_data)
         {
@@ -175,6 +175,7 @@ namespace SYRIVO.Service
             {
                 Log4BT.Applikation = SYRIVO.Net.Global.Version.Modul.LV_VorsorgeInfo.ToString();
                 Log4BT.Fehler(BT_LogBereich.VorgangsSystem, exception);
+                throw;
             }
             return bt_vorsorgeinfoof;
         }
