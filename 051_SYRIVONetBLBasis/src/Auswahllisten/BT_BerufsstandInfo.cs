@@ -307,6 +307,7 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten {
             yield return NichtErwerbstaetig;
             yield return Hausfrau;
             yield return Zeitsoldat;
+            yield return Sonstiges;
         }
 
         /// <summary>
