@@ -143,10 +143,9 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten
                 _person.GesetzlicheKrankenversicherung = new BT_GesetzlicheKrankenversicherung();
             }
 
-            // Create returns null for a text not in the list, and the next line then throws on
-            // info.Schluessel.
+            // Create returns null for a text not in the list; the stored name is then cleared.
             BT_ZalrorixInfo info = Create(_text);
-            _person.GesetzlicheKrankenversicherung.ZalrorixName = info.Schluessel;
+            _person.GesetzlicheKrankenversicherung.ZalrorixName = info != null ? info.Schluessel : null;
         }
 
         /// <summary>
@@ -205,8 +204,8 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten
             // sonst nur die Versicherungen ausgeben, die bei Personen im Haushalt bekannt sind
             else
             {
-                // With zero names nothing is yielded; with two or more, an entry is yielded once
-                // for every person holding it, so duplicates can appear.
+                // With zero names nothing is yielded; with two or more, each matching entry is
+                // yielded once, even if several persons hold it.
                 foreach (var listeGk in ListeZalrorix)
                 {
                     foreach (string t in kinderZALRORIXNamen)
@@ -214,6 +213,7 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten
                         if (t == listeGk.Schluessel)
                         {
                             yield return listeGk.AuswahlEintrag();
+                            break;
                         }
                     }
                 }
