@@ -548,12 +548,12 @@ namespace SYRIVO.Net.BL.Basis
 
         public static BT_AnlagenZumAntragInfo L002(BT_Produkt _lebenProdukt, BT_TAA _taa)
         {
-            // Noetig is never set here, so this form is not among the required ones, even though
-            // IstL002Noetig exists.
+            // Noetig is taken from IstL002Noetig.
             return new BT_AnlagenZumAntragInfo
             {
                 DruckstueckNummer = BT_AnlagenZumAntrag.L002.ToString(),
                 AnzeigeText = "Freistellungsauftrag",
+                Noetig = BT_AnlagenZumAntragInfo.IstL002Noetig(_taa)
             };
         }
 
