@@ -230,8 +230,6 @@ namespace SYRIVO.Net.BL.Basis
             if (serviceConfig == null)
                 throw new Exception("Fehler: ServiceConfig nicht gefunden.");
 
-            var smtpClient = new SmtpClient(serviceConfig.SMTPHost);
-
             MailAddress fromEmail = null;
             if (string.IsNullOrEmpty(_absenderAdresse))
                 fromEmail = new MailAddress("calnedex@versicherer.example", "calnedex@versicherer.example");
@@ -257,7 +255,16 @@ namespace SYRIVO.Net.BL.Basis
                     // the attachment reads from the stream only when the message is sent. The
                     // streams are collected so that the finally block can close them whether the
                     // send succeeds or fails.
-                    stream = File.Open(dateiname, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                    try
+                    {
+                        stream = File.Open(dateiname, FileMode.Open, FileAccess.Read);
+                    }
+                    catch
+                    {
+                        foreach (var offenerStream in fileStreams)
+                            offenerStream.Close();
+                        throw;
+                    }
                     if (stream != null)
                     {
                         string nameDatei = "Anhang " + i + ".pdf";
@@ -280,7 +287,8 @@ namespace SYRIVO.Net.BL.Basis
             {
                 // Any send failure is rethrown as a plain Exception whose text is "Fehler bei
                 // Email-Versand" followed directly by the original message.
-                smtpClient.Send(email);
+                using (var smtpClient = new SmtpClient(serviceConfig.SMTPHost))
+                    smtpClient.Send(email);
             }
             catch (Exception ex)
             {
@@ -495,9 +503,16 @@ namespace SYRIVO.Net.BL.Basis
                 string[] pdfs = Directory.GetFiles(downloadfolder);
                 foreach (string file in pdfs)
                 {
-                    if (File.GetCreationTime(file) < _maxD)
+                    try
                     {
-                        File.Delete(file);
+                        if (File.GetCreationTime(file) < _maxD)
+                        {
+                            File.Delete(file);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.TraceWarning("Datei konnte nicht gelöscht werden: " + file + " " + ex.Message);
                     }
                 }
             }
