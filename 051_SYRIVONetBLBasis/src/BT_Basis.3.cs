@@ -199,9 +199,10 @@ namespace SYRIVO.Net.BL.Basis
 			// A missing file is ignored silently.
 			if (File.Exists(_sssXmlPfad))
 			{
+				SubmitInsuranceApplicationServiceClient _proxy = null;
 				try
 				{
-					SubmitInsuranceApplicationServiceClient _proxy = new SubmitInsuranceApplicationServiceClient();
+					_proxy = new SubmitInsuranceApplicationServiceClient();
 
 					XmlDocument _doc = new XmlDocument();
 					_doc.XmlResolver = null;
@@ -291,6 +292,20 @@ namespace SYRIVO.Net.BL.Basis
 					// gets the technical prefix too.
 					throw new BT_Exception(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.UNSPEZIFISCHER_FEHLER,
 						"Technischer Fehler beim Antragsversand: " + e.Message), e);
+				}
+				finally
+				{
+					if (_proxy != null)
+					{
+						try
+						{
+							_proxy.Close();
+						}
+						catch
+						{
+							_proxy.Abort();
+						}
+					}
 				}
 			}
 		}
