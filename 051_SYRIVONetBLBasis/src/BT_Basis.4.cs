@@ -558,7 +558,8 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     //Das Dokument nicht gedruckt werden soll, muss er es
                     //aus der Collection dokumentanforderung eliminieren            
-                    Daten.Dokumentanforderung.Remove(eintraege.Single());
+                    foreach (var eintrag in eintraege.ToList())
+                        Daten.Dokumentanforderung.Remove(eintrag);
                 }
                 return true;
             }
