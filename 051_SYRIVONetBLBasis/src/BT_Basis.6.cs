@@ -438,7 +438,7 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 				return null;
 			}
 
-			if ((_anStelle.HasValue) && (_anStelle < this.AnzahlKinder))
+			if ((_anStelle.HasValue) && (_anStelle < Daten.GetKinderZuPerson(_person.PartnerID).Count()))
 			{
 				int index = _anStelle.Value;
 
@@ -533,7 +533,7 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 
 			foreach (SYRIVO.Net.DM.Bipro.Partner.BT_Person persist in this.GetVersichertePersonen())
 			{
-				if (this.TAA.Versicherungsnehmer != null && persist.PartnerID != this.TAA.Versicherungsnehmer.PartnerID)
+				if (this.TAA.Versicherungsnehmer == null || persist.PartnerID != this.TAA.Versicherungsnehmer.PartnerID)
 				{
 					lPersonen.Add(persist);
 				}
@@ -566,9 +566,10 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 									{
 										try
 										{
-											if (lPartner.Where(_e => _e.PartnerID == vers.PartnerID).FirstOrDefault() == null)
+											SYRIVO.Net.DM.Bipro.Partner.BT_Partner versPartner = this.TAA.GetPartner(vers.PartnerID);
+											if (versPartner != null && lPartner.Where(_e => _e.PartnerID == vers.PartnerID).FirstOrDefault() == null)
 											{
-												lPartner.Add(this.TAA.GetPartner(vers.PartnerID));
+												lPartner.Add(versPartner);
 											}
 										}
 										catch { }
@@ -579,7 +580,11 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 									{
 										try
 										{
-											lPartner.Add(this.TAA.GetPartner(mitvers.PartnerID));
+											SYRIVO.Net.DM.Bipro.Partner.BT_Partner mitversPartner = this.TAA.GetPartner(mitvers.PartnerID);
+											if (mitversPartner != null)
+											{
+												lPartner.Add(mitversPartner);
+											}
 										}
 										catch { }
 									}
@@ -649,7 +654,7 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 		{
 			try
 			{
-				if (string.IsNullOrEmpty(_kennung) && AktuellerBenutzer != null)
+				if (string.IsNullOrWhiteSpace(_kennung) && AktuellerBenutzer != null)
 				{
 
 					this.AktuellerBenutzer.Rollen.Clear();
