@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.Basis
                     var person = partner as BT_Person;
                     if (person != null && !String.IsNullOrWhiteSpace(person.Geburtsdatum))
                     {
-                        contentToHash.Append(person.Geburtsdatum_Datum);
+                        contentToHash.Append(person.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture));
                     }
                 }
                 foreach (var vp in _taa.Verkaufsprodukt)
