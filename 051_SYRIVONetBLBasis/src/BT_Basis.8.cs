@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.Basis
                         berGarRente.GarantierteErhoehung.Clear();
                         foreach (var g in origGarRente.GarantierteErhoehung) berGarRente.GarantierteErhoehung.Add(g);
                     }
-                    else //berechnete rente nicht existent noch rein
+                    else if (rmvList.Contains(origGarRente)) //berechnete rente nicht existent noch rein
                     {
                         // The removed original is added back with its value cleared and its kind
                         // forced to GarantierteRente, so only the guaranteed increases survive and
