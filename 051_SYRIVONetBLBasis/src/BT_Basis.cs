@@ -660,12 +660,14 @@ namespace SYRIVO.Net.BL.Basis
         /// </summary>
         public bool XmlSchreiben(string _dateiname)
         {
-            // FileMode.Create overwrites an existing file. If XmlSchreiben throws, Close is never
-            // reached and the file handle stays open until it is finalised.
-            var fs = new FileStream(_dateiname, FileMode.Create);
-            var ergebnis = XmlSchreiben(fs);
-            fs.Close();
-            return ergebnis;
+            // FileMode.Create overwrites an existing file. The file handle is released even if
+            // XmlSchreiben throws.
+            using (var fs = new FileStream(_dateiname, FileMode.Create))
+            {
+                var ergebnis = XmlSchreiben(fs);
+                fs.Close();
+                return ergebnis;
+            }
         }
 
         public bool WebService_JN(string consID)
