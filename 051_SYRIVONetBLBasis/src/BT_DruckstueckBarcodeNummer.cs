@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Threading;
 using SYRIVO.Net.Global.Logging;
 
 namespace SYRIVO.Net.BL.Basis
@@ -14,6 +15,8 @@ namespace SYRIVO.Net.BL.Basis
         private const string CalneDexCloudBarcodeKenner = "8888";
         
         #endregion Konstanten
+
+        private static long letzteBarcodeTicks;
 
         /// <summary>
         /// Liefert die eindeutige Barcode-Nummer eines Druckstücks bezogen auf einen Zeitwert.
@@ -40,8 +43,16 @@ namespace SYRIVO.Net.BL.Basis
         {
             try
             {
-                // Uses local time, so a clock set back can repeat earlier numbers.
-                return CalneDexCloudBarcodeKenner + DateTime.Now.Ticks.ToString();
+                // Uses local time, so a clock set back can repeat numbers from earlier runs.
+                long ticks = DateTime.Now.Ticks;
+                long letzte, neu;
+                do
+                {
+                    letzte = Interlocked.Read(ref letzteBarcodeTicks);
+                    neu = Math.Max(ticks, letzte + 1);
+                }
+                while (Interlocked.CompareExchange(ref letzteBarcodeTicks, neu, letzte) != letzte);
+                return CalneDexCloudBarcodeKenner + neu.ToString();
             }
             catch (Exception ex)
             {
