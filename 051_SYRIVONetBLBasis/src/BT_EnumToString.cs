@@ -1831,10 +1831,10 @@ namespace SYRIVO.Net.BL.Basis
             if (!_monat.HasValue)
                 return null;
 
-            // Returns everything after the first underscore of the member name, which is meant to
+            // Returns everything after the last underscore of the member name, which is meant to
             // carry the month number.
             string s = _monat.ToString();
-            return s.Substring(s.IndexOfAny(new[] { '_' })+1, s.Length -( s.IndexOfAny(new[] { '_' })+1));
+            return s.Substring(s.LastIndexOf('_')+1, s.Length -( s.LastIndexOf('_')+1));
         }
 
 		/// <summary>
