@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.Basis
                         // 74 characters it is longer than most field widths.
                         item.SetValue(Testeddaten, "üöäß1234567890123456789012345678901234567890123456789012345678901234567890", null);
                     }
-                    else if (proptype == typeof(double) && item.CanWrite)
+                    else if (proptype == typeof(double) && item.CanWrite && validstring != null)
                     {
                         if (validstring.MaxLaenge == "9" && validstring.MaxNachkommastellen == "2")
                         {
