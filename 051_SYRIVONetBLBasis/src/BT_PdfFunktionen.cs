@@ -96,9 +96,13 @@ namespace SYRIVO.Net.BL.Basis
                     loeschListe.Add(tmpGenaueDatei);
                 
                     PdfReader reader = new PdfReader(tmpGenaueDatei);
+                    FileStream ausgabe = null;
+                    try
+                    {
                     if (reader != null)
                     {
-                        PdfStamper x = new PdfStamper(reader, new FileStream(pdfDatei, FileMode.Create));
+                        ausgabe = new FileStream(pdfDatei, FileMode.Create);
+                        PdfStamper x = new PdfStamper(reader, ausgabe);
                         if (x != null)
                         {
                             foreach (var item in anhaenge)
@@ -129,6 +133,22 @@ namespace SYRIVO.Net.BL.Basis
                             x.Close();                            
                         }
                         reader.Close();
+                    }
+                    }
+                    catch
+                    {
+                        // pdfDatei may already be truncated, so it is restored from the copy
+                        // before the copy is deleted.
+                        if (ausgabe != null)
+                        {
+                            ausgabe.Dispose();
+                        }
+                        reader.Close();
+                        if (ausgabe != null)
+                        {
+                            File.Copy(tmpGenaueDatei, pdfDatei, true);
+                        }
+                        throw;
                     }
                     return true;
                 }
