@@ -430,12 +430,15 @@ namespace SYRIVO.Net.BL.Basis {
 } 
 } 
  private static void LoescheAlleAntworten(List<BT_Element> _elemente) { 
- // Complex questions are passed on as null because the cast fails, so their inner answers are not
- // cleared here.
+ // Complex questions have the answers of their inner simple questions cleared.
  foreach (var elem in _elemente) { 
  var g = elem as BT_Gliederungspunkt; 
  if (g != null) { 
  LoescheAlleAntworten(g.Element); 
+} else if (elem is BT_KomplexeFrage) { 
+ foreach (BT_EinfacheFrage einfacheFrage in ((BT_KomplexeFrage)elem).EinfacheFrage) { 
+ LoescheAntworten(einfacheFrage); 
+} 
 } else { 
  LoescheAntworten(elem as BT_EinfacheFrage); 
 }} 
