@@ -1562,7 +1562,7 @@ namespace SYRIVO.Net.BL.Basis
 				// commitment form leaves the brackets empty, for example "Vereinbarung X ()".
 				if (_lebenProdukt.BAV.Durchfuehrungsweg.HasValue)
 				{
-					_info.DruckTextFuerInhaltsverzeichnis = "Vereinbarung " + _lebenProdukt.BAV.Durchfuehrungsweg + " (" + _zusageart + ")";
+					_info.DruckTextFuerInhaltsverzeichnis = "Vereinbarung " + BT_EnumToString.Durchfuehrungsweg(_lebenProdukt.BAV.Durchfuehrungsweg) + " (" + _zusageart + ")";
 				}
 			}
 			return _info;
@@ -3246,9 +3246,8 @@ namespace SYRIVO.Net.BL.Basis
 				}
 			}
 
-			// Selecting the leaflet index also adds the individual leaflets allowed for the case.
-			// The inner call always passes true, so deselecting the index does not remove those
-			// leaflets again.
+			// Selecting the leaflet index also adds the individual leaflets allowed for the case,
+			// and deselecting it removes them again.
 			if (this.Schluessel == BT_SeitenAuswahlInfo.AuslagerungMerkblaetterVerzeichnis.Schluessel)
 			{
 				// es reicht nicht aus, nur DMS-Einträge zu machen: für manche fällige Merkblätter ist in älteren Testfällen kein DMS-Abteil da
@@ -3258,7 +3257,7 @@ namespace SYRIVO.Net.BL.Basis
 				{
 					// The inner object has no Schluessel, so it never matches the index key, and
 					// the recursion ends after one level.
-					BT_SeitenAuswahlInfo.AuslagerungMerkblaetter(_taa, _produkt).AktualisiereDokAnforderungen(_produktbaustein, _daten, true); // Achtung Rekursion
+					BT_SeitenAuswahlInfo.AuslagerungMerkblaetter(_taa, _produkt).AktualisiereDokAnforderungen(_produktbaustein, _daten, _drucken); // Achtung Rekursion
 				}
 			}
 		}
