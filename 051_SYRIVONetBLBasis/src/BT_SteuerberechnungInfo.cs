@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.Basis
                 // A pension that starts immediately offers only the flat rate for the payout
                 // phase. Otherwise the splitting table is offered only to married persons or
                 // persons in a registered partnership.
-                if (_hv.IstSofortbeginnend())
+                if (_hv != null && _hv.IstSofortbeginnend())
                 {
                     yield return SteuersatzRentenphase.AuswahlEintrag;
                 }
