@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.Basis
       provider.Key = new intKey().Key;
       var myDecryptor = provider.CreateDecryptor();
       buffer = myDecryptor.TransformFinalBlock(buffer, 0, buffer.Length);
-      return ((CurrentEncoding == null) ? Encoding.Default : CurrentEncoding).GetString(buffer, 100, buffer.Length - 100);
+      return ((CurrentEncoding == null) ? Encoding.Default : CurrentEncoding).GetString(buffer, 100, buffer.Length - 200);
     }
 
     private new int Read()
@@ -92,6 +92,15 @@ namespace SYRIVO.Net.BL.Basis
     public override Stream BaseStream
     {
       get { return _baseStream; }
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && _baseStream != null)
+      {
+        _baseStream.Close();
+      }
+      base.Dispose(disposing);
     }
 
     internal class intKey
