@@ -181,8 +181,8 @@ namespace SYRIVO.Net.BL.Basis.Druck
                         {
                             // The text beyond 124 characters goes 10 points below the first line,
                             // e.g. 130 characters give 124 on top and 6 below. A text of exactly
-                            // 125 characters is not split.
-                            if(_auraba2.Length > 125)
+                            // 124 characters is not split.
+                            if(_auraba2.Length > 124)
                             {
                                 string _auraba3 = _auraba2.Substring(124);
                                 _pdfContentByte.ShowTextAligned(PdfContentByte.ALIGN_LEFT, _auraba3, _y, _height - 10, 0);
