@@ -29,6 +29,8 @@ namespace SYRIVO.Net.BL.Basis.Druck
                 {
 
                     PdfReader pdfReader = erstellePDFReader(_formularPfad);
+                    try
+                    {
                     PdfStamper pdfStamper = new PdfStamper(pdfReader, output);
                     AcroFields pdfFormFelder = pdfStamper.AcroFields;
 
@@ -80,6 +82,10 @@ namespace SYRIVO.Net.BL.Basis.Druck
                                 {
                                     sValue = feld.GetValue(_lebenFormular, null).ToString();
                                 }
+                                else if (feld.PropertyType.ToString().Contains("System.Int") || feld.PropertyType.ToString().Contains("System.Double"))
+                                {
+                                    sValue = feld.GetValue(_lebenFormular, null).ToString();
+                                }
 
                                 // Empty values are never written, so the template's default value
                                 // stays in that field.
@@ -95,8 +101,11 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     // be edited as a form.
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
-
+                    }
+                    finally
+                    {
                     pdfReader.Close();
+                    }
 
                 }
             }
