@@ -207,17 +207,19 @@ namespace SYRIVO.Net.BL.Basis.Druck
             {
                 PdfReader reader = new PdfReader(_quellPdf);
                 // FileMode.Create overwrites an existing target file.
-                FileStream fileStreamOriginal = File.Open(_zielPdf, FileMode.Create);
-                PdfStamper stamper = new PdfStamper(reader, fileStreamOriginal);
-                // The same string is set as both user and owner password; 3900 is passed as the
-                // permission mask.
-                stamper.SetEncryption(true, _passwort, _passwort, 3900);
-                stamper.Close();
+                using (FileStream fileStreamOriginal = File.Open(_zielPdf, FileMode.Create))
+                {
+                    PdfStamper stamper = new PdfStamper(reader, fileStreamOriginal);
+                    // The same string is set as both user and owner password; 3900 is passed as the
+                    // permission mask.
+                    stamper.SetEncryption(true, _passwort, _passwort, 3900);
+                    stamper.Close();
+                }
             }
             catch (BadPasswordException)
             {
                 // Fehler ignorieren wenn bereits ein Passwort gesetzt ist
-                File.Copy(_quellPdf, _zielPdf);
+                File.Copy(_quellPdf, _zielPdf, true);
             }
             catch (Exception ex)
             {
@@ -248,6 +250,8 @@ namespace SYRIVO.Net.BL.Basis.Druck
                 // it has been read.
                 string pfad = _tempverzeichnis + "//" + Guid.NewGuid() + ".pdf";
                 FileStream fileStreamOriginal = File.Create(pfad);
+                try
+                {
                     PdfStamper stamper = new PdfStamper(reader, fileStreamOriginal);
                     stamper.SetEncryption(true, _passwort, _passwort, 3900);
                     // The stream must stay open after the stamper closes so the encrypted bytes
@@ -266,6 +270,15 @@ namespace SYRIVO.Net.BL.Basis.Druck
                         File.Delete(pfad);
                         return buffer;
                     }
+                }
+                finally
+                {
+                    fileStreamOriginal.Close();
+                    if (File.Exists(pfad))
+                    {
+                        File.Delete(pfad);
+                    }
+                }
                 // Reached only if the temporary file vanished; the unencrypted input is then
                 // returned.
                 return _quellPdf;
@@ -335,7 +348,11 @@ namespace SYRIVO.Net.BL.Basis.Druck
             // Opening with the default password and copying without a new one writes an
             // unprotected copy.
             string[] quellDateien = {_geschuetztesPdf};
-            ZusammenführenVonPdfs(_zielPdf, quellDateien);
+            string fehler = ZusammenführenVonPdfs(_zielPdf, quellDateien);
+            if (fehler != null)
+            {
+                throw new Exception(fehler);
+            }
         }
 
         /// <summary>
@@ -400,14 +417,21 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     // http://itext.ugent.be/library/api/com/lowagie/text/pdf/PdfReader.html
                     RandomAccessFileOrArray file = new RandomAccessFileOrArray(quelldatei);
                     // http://www.arcabit.pl/Pdf/PdfReader.html#GetJavaScript()
-                    string sJavaScript = reader.GetJavaScript(file);
-                    // The script is read through a separate file handle, which is closed right
-                    // after reading.
-                    file.Close( );
+                    string sJavaScript;
+                    try
+                    {
+                        sJavaScript = reader.GetJavaScript(file);
+                    }
+                    finally
+                    {
+                        // The script is read through a separate file handle, which is closed right
+                        // after reading.
+                        file.Close( );
+                    }
 
-                    // The target file is only created while handling the first source; if that one
-                    // fails, copy stays null and no later source is written at all.
-                    if (i == 0)
+                    // The target file is created while handling the first source that can be
+                    // read.
+                    if (copy == null)
                     {
                         copy = new PdfCopyFields(new FileStream(_zielDatei, FileMode.Create));
                         if (!string.IsNullOrWhiteSpace(_passwortZumVerschluesseln))
