@@ -78,10 +78,14 @@ namespace SYRIVO.Net.BL.Basis.SendMail
                 req.ContentLength = reqbody.Length;
                 // Writing the body happens outside the try block, so connection errors here throw
                 // instead of returning an error text.
-                req.GetRequestStream().Write(reqbody, 0, reqbody.Length);
+                using (Stream rs = req.GetRequestStream())
+                    rs.Write(reqbody, 0, reqbody.Length);
                 try
                 {
-                    string Inhalt = new StreamReader(req.GetResponse().GetResponseStream()).ReadToEnd();
+                    string Inhalt;
+                    using (WebResponse resp = req.GetResponse())
+                    using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
+                        Inhalt = sr.ReadToEnd();
                     // The reply is read as the last JSON string value: text after the final ":"
                     // quote, minus the closing quote and brace.
                     string retval = Inhalt.Substring(Inhalt.LastIndexOf("\":\"") + 3);
@@ -96,8 +100,8 @@ namespace SYRIVO.Net.BL.Basis.SendMail
             else
             {
                 // Direct SMTP path returns null on success; send failures propagate as exceptions.
-                SmtpClient client = new SmtpClient(((SYRIVO.Service.ServiceConfig)SYRIVO.Net.Global.Konfiguration.BT_Konfiguration.GetKonfiguration("ServiceKonfiguration")).SMTPHost);
-                client.Send(msg);
+                using (SmtpClient client = new SmtpClient(((SYRIVO.Service.ServiceConfig)SYRIVO.Net.Global.Konfiguration.BT_Konfiguration.GetKonfiguration("ServiceKonfiguration")).SMTPHost))
+                    client.Send(msg);
                 return null;
             }
         }
