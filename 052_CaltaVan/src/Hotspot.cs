@@ -291,7 +291,7 @@ namespace CaltaVan
             HotspotInfo info = new HotspotInfo();
             if (featureNotAvailable && retry)
             {
-                info = Init();
+                info = Init() ?? new HotspotInfo();
                 if (featureNotAvailable)
                     return info;
             }
@@ -320,11 +320,11 @@ namespace CaltaVan
 
         private List<Peer> GetJointedPeers()
         {
-            return this.jointedPeers;
+            lock (jointedPeers) return new List<Peer>(this.jointedPeers);
         }
 
         private int GetPeersCount(){
-            return this.jointedPeers.Count;
+            lock (jointedPeers) return this.jointedPeers.Count;
         }
         private void GetStatus(ref HotspotInfo info)
         {
@@ -416,6 +416,7 @@ namespace CaltaVan
 
             var enable = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(bool))); Marshal.StructureToPtr(true, enable, false);
             result = WlanApi.WlanHostedNetworkSetProperty(clientHandle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_enable, (uint)Marshal.SizeOf(typeof(bool)), enable, out failReason, IntPtr.Zero);
+            Marshal.FreeHGlobal(enable);
             if (result != ERROR_SUCCESS || failReason != WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success)
             {
                 info.error = (int)failReason;
@@ -437,6 +438,7 @@ namespace CaltaVan
             Marshal.StructureToPtr(connection_settings, ptr, false);
 
             result = WlanApi.WlanHostedNetworkSetProperty(clientHandle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, con_len, ptr, out failReason, IntPtr.Zero);
+            Marshal.FreeHGlobal(ptr);
             if (result == ERROR_SUCCESS)
             {
                 // The passphrase is sent with its terminator, and the length passed includes it.
@@ -465,7 +467,8 @@ namespace CaltaVan
                 return;
             }
             WLAN_HOSTED_NETWORK_REASON failReason;
-            uint result = WlanApi.WlanHostedNetworkSetSecondaryKey(clientHandle, ((uint)hotspotDefaultPassword.Length), hotspotDefaultPassword, true, true, out failReason, IntPtr.Zero);
+            string passphrase = hotspotDefaultPassword + '\0';
+            uint result = WlanApi.WlanHostedNetworkSetSecondaryKey(clientHandle, (uint)passphrase.Length, passphrase, true, true, out failReason, IntPtr.Zero);
             if (result != ERROR_SUCCESS || failReason != WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success)
             {
                 info.error = (int)failReason;
@@ -498,7 +501,7 @@ namespace CaltaVan
 
         private void ResetHotspotService()
         {
-            jointedPeers.Clear();
+            lock (jointedPeers) jointedPeers.Clear();
         }
 
         private static String GetDefaultSSID()
@@ -655,13 +658,14 @@ namespace CaltaVan
             Peer peer = new Peer();
             peer.macAddress = IPUtils.MacToString(state.PeerMacAddress) ;
             Console.WriteLine(peer.macAddress + " join");
-            jointedPeers.Add(peer);
+            lock (jointedPeers) jointedPeers.Add(peer);
         }
         private void OnPeerLeave(WLAN_HOSTED_NETWORK_PEER_STATE state)
         {
             String mac = IPUtils.MacToString( state.PeerMacAddress) ;
             // Removes the first matching MAC and then breaks, since changing the list inside
             // foreach would throw on the next step.
+            lock (jointedPeers)
             foreach (var p in jointedPeers)
             {
                 if (p.macAddress.Equals(mac))
