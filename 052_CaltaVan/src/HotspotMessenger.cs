@@ -50,7 +50,15 @@ namespace CaltaVan
                 Socket tempSocket =
                     new Socket(ipe.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
-                tempSocket.Connect(ipe);
+                try
+                {
+                    tempSocket.Connect(ipe);
+                }
+                catch (SocketException)
+                {
+                    tempSocket.Close();
+                    continue;
+                }
                 if (tempSocket.Connected)
                 {
                     this.socket = tempSocket;
@@ -58,6 +66,7 @@ namespace CaltaVan
                 }
                 else
                 {
+                    tempSocket.Close();
                     continue;
                 }
 
