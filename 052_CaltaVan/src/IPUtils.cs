@@ -108,7 +108,7 @@ namespace CaltaVan
             }
             finally
             {
-                WlanApi.FreeMibTable(tablePtr);
+                Marshal.FreeCoTaskMem(tablePtr);
             }
         }
 
@@ -142,13 +142,18 @@ namespace CaltaVan
                     if (peer != null)
                         break;
 
+                    var delay = Task.Delay(1000);
                     task.Wait(1000);
+                    if (peer == null)
+                        delay.Wait();
                 }
             }
 
             private void LookupMac()
             {
-                peer = IPUtils.GetPeerFromArpTable(mac);
+                Peer found = IPUtils.GetPeerFromArpTable(mac);
+                if (found != null)
+                    peer = found;
             }
         }
     }
