@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.Leben
             // messages.
             if (lebenProdukt.IstBieneMaja() && TAA.HatUnfallZusatzVersicherung())
             {
-                if (new BT_LebenBasis.BT_EintrittsalterHV(LebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA)).EintrittsalterKind > 15)
+                if (new BT_LebenBasis.BT_EintrittsalterHV(lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA)).EintrittsalterKind > 15)
                 {
                     MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, BT_LebenBasis.Properties.Resources.FehlerMaxEintrittsalterUnfallSchutzBieneMaja));
                 }
