@@ -462,10 +462,10 @@ namespace SYRIVO.Net.BL.Leben
 						{
 							if (month != 12)
 							{
-								// DateTime.Now carries the time of day, so the minimum lies after
-								// today's midnight and even a start date of today counts as below
+								// DateTime.Today carries no time of day, so the minimum is today's
+								// midnight and a start date of today does not count as below
 								// it.
-								_versicherungsBeginnEfi.Min = DateTime.Now;
+								_versicherungsBeginnEfi.Min = DateTime.Today;
 								_versicherungsBeginnEfi.MinFehlerText = "Mit dieser Auswahl ist eine Rückdatierung nicht möglich.";
 							}
 						}
