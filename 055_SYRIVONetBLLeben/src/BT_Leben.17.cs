@@ -596,19 +596,25 @@ namespace SYRIVO.Net.BL.Leben
 
             if (File.Exists(path))
             {
-                //wenn keine Verschlüsselung gewünscht dann kopieren - sonst Passwort hinzufügen
-                if (Antrag.ZusatzFormulareVerschluesseln == true)
+                try
                 {
-                    // The supplementary forms use PdfSchluessel2, while the offer PDF uses
-                    // PdfSchluessel1.
-                    PdfHelfer.SetzePasswort(path, _zielPdfPfad, Antrag.PdfSchluessel2);
+                    //wenn keine Verschlüsselung gewünscht dann kopieren - sonst Passwort hinzufügen
+                    if (Antrag.ZusatzFormulareVerschluesseln == true)
+                    {
+                        // The supplementary forms use PdfSchluessel2, while the offer PDF uses
+                        // PdfSchluessel1.
+                        PdfHelfer.SetzePasswort(path, _zielPdfPfad, Antrag.PdfSchluessel2);
+                    }
+                    else
+                    {
+                        // File.Copy without overwrite throws if the target path already exists.
+                        File.Copy(path, _zielPdfPfad);
+                    }
                 }
-                else
+                finally
                 {
-                    // File.Copy without overwrite throws if the target path already exists.
-                    File.Copy(path, _zielPdfPfad);
+                    File.Delete(path);
                 }
-                File.Delete(path);
             }
 
             return _result.ToArray();
@@ -689,29 +695,38 @@ namespace SYRIVO.Net.BL.Leben
 
                 if (File.Exists(pathZufaelligenDateinamen))
                 {
-                    // Email delivery always encrypts with PdfSchluessel1, whatever
-                    // AngebotVerschluesseln says; the flag only decides for other delivery forms
-                    // or when no delivery form is set.
-                    if (formDerAushaendigung == null || formDerAushaendigung.Schluessel != BT_FormDerAushaendigung.Email.Schluessel)
+                    try
                     {
-                        //wenn keine Verschlüsselung gewünscht dann kopieren - sonst Passwort hinzufügen
-                        if (Antrag.AngebotVerschluesseln == true)
+                        // Email delivery always encrypts with PdfSchluessel1, whatever
+                        // AngebotVerschluesseln says; the flag only decides for other delivery forms
+                        // or when no delivery form is set.
+                        if (formDerAushaendigung == null || formDerAushaendigung.Schluessel != BT_FormDerAushaendigung.Email.Schluessel)
                         {
-                            PdfHelfer.SetzePasswort(pathZufaelligenDateinamen, _zielPdfPfad, passwort);
+                            //wenn keine Verschlüsselung gewünscht dann kopieren - sonst Passwort hinzufügen
+                            if (Antrag.AngebotVerschluesseln == true)
+                            {
+                                PdfHelfer.SetzePasswort(pathZufaelligenDateinamen, _zielPdfPfad, passwort);
+                            }
+                            else
+                            {
+                                File.Copy(pathZufaelligenDateinamen, _zielPdfPfad);
+                            }
                         }
                         else
                         {
-                            File.Copy(pathZufaelligenDateinamen, _zielPdfPfad);
+                            PdfHelfer.SetzePasswort(pathZufaelligenDateinamen, _zielPdfPfad, passwort);
                         }
                     }
-                    else
+                    finally
                     {
-                        PdfHelfer.SetzePasswort(pathZufaelligenDateinamen, _zielPdfPfad, passwort);
+                        //die temp PDF löschen, wenn sie vorhanden ist
+                        if (File.Exists(pathZufaelligenDateinamen)) File.Delete(pathZufaelligenDateinamen);
                     }
-
-                    //die temp PDF löschen, wenn sie vorhanden ist
-                    if (File.Exists(pathZufaelligenDateinamen)) File.Delete(pathZufaelligenDateinamen);
                 }
+            }
+            else
+            {
+                Daten.Dokumentanforderung = bisherigeAnlagen;
             }
             // Meldungen is cleared on the success path only; when the password check returns early
             // above, existing messages stay in place.
