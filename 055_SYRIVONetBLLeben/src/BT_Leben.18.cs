@@ -233,17 +233,16 @@ namespace SYRIVO.Net.BL.Leben
                         }
                     }
 
-                    // This check also filters on prod.ID, not hvProd.ID, so the second
-                    // main-insured product's pages are only reset when the first product carries
-                    // notice pages.
+                    // This check filters on hvProd.ID, so the second main-insured product's
+                    // pages are reset when that product carries notice pages.
                     hvProd = LebenProduktMitZweiterHV;
                     
                     if (IstZweiteHinweisseiteErlaubt(prod, hvProd, Antrag))
                     {
                         var hatHWRur2 = Daten.Dokumentanforderung.Any(_docanf => _docanf.DokumentID.Any(_str =>
-                                _str.StartsWith("hw") && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.Datensatz) && _docanf.ProduktID.Equals(prod.ID));
+                                _str.StartsWith("hw") && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.Datensatz) && _docanf.ProduktID.Equals(hvProd.ID));
                         var hatHwUser = Daten.Dokumentanforderung.Any(_docanf => _docanf.DokumentID.Any(_str =>
-                                Enum.GetNames(typeof(BT_Hinweisseite)).Contains(_str) && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.Datensatz) && _docanf.ProduktID.Equals(prod.ID));
+                                Enum.GetNames(typeof(BT_Hinweisseite)).Contains(_str) && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.Datensatz) && _docanf.ProduktID.Equals(hvProd.ID));
                         
                         if (hatHWRur2 || hatHwUser)
                         {
