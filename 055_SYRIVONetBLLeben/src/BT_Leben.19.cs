@@ -110,15 +110,15 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             // Prüfung, ob der Produktgeber die KEMA zwischenzeitlich wegtziehen ließ!
                             if (this.Daten.Dokumentanforderung.Any(_docanf => _docanf.DokumentID.Any(_str => _str.StartsWith("hw") && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.BiPRO)
-                                                                        && _docanf.ProduktID.Equals(produktLeben.ID)))
+                                                                        && _docanf.ProduktID.Equals(produktMitZweiterHV.ID)))
                             {
-                                // Both tests here still match on produktLeben.ID, not on the
-                                // second product. The pages for produktMitZweiterHV are only added
-                                // when notice pages were requested for the main product.
+                                // Both tests here match on produktMitZweiterHV.ID. The pages for
+                                // produktMitZweiterHV are only added when notice pages were
+                                // requested for that second product.
                                 this.SetzeHinweisseiten(this.Antrag, true, produktMitZweiterHV);
                             }
                             else if (this.Daten.Dokumentanforderung.Any(_docanf => _docanf.DokumentID.Any(_str => Enum.GetNames(typeof(BT_Hinweisseite)).Contains(_str) && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.BiPRO)
-                                                                        && _docanf.ProduktID.Equals(produktLeben.ID)))
+                                                                        && _docanf.ProduktID.Equals(produktMitZweiterHV.ID)))
                             {
                                 this.SetzeHinweisseiten(this.Antrag, true, produktMitZweiterHV);
                             }
@@ -219,14 +219,14 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             // Prüfung, ob der Produktgeber die KEMA zwischenzeitlich wegtziehen ließ!
                             if (this.Daten.Dokumentanforderung.Any(_docanf => _docanf.DokumentID.Any(_str => _str.StartsWith("hw") && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.BiPRO)
-                                                                        && _docanf.ProduktID.Equals(produktLeben.ID)))
+                                                                        && _docanf.ProduktID.Equals(produktMitZweiterHV.ID)))
                             {
-                                // Matches on produktLeben.ID, as in the offer, so the second
-                                // product's pages depend on the main product's existing requests.
+                                // Matches on produktMitZweiterHV.ID, as in the offer, so the second
+                                // product's pages depend on its own existing requests.
                                 this.SetzeHinweisseiten(this.Antrag, true, produktMitZweiterHV);
                             }
                             else if (this.Daten.Dokumentanforderung.Any(_docanf => _docanf.DokumentID.Any(_str => Enum.GetNames(typeof(BT_Hinweisseite)).Contains(_str) && _docanf.Dokumentquelle == BT_ST_Dokumentquelle.BiPRO)
-                                                                        && _docanf.ProduktID.Equals(produktLeben.ID)))
+                                                                        && _docanf.ProduktID.Equals(produktMitZweiterHV.ID)))
                             {
                                 this.SetzeHinweisseiten(this.Antrag, true, produktMitZweiterHV);
                             }
