@@ -658,7 +658,7 @@ namespace SYRIVO.Net.BL.Leben
                     {
                         // versichertePersonHV may be null here, because this step runs outside the
                         // null check above. A risk surcharge condition is matched by partner ID.
-                        BT_Kondition kondition = vsn.Kondition.FirstOrDefault(x => x.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && x.EntsprechendePerson != null && x.EntsprechendePerson.PartnerID == versichertePersonHV.PartnerID);
+                        BT_Kondition kondition = vsn.Kondition.FirstOrDefault(x => x.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && x.EntsprechendePerson != null && versichertePersonHV != null && x.EntsprechendePerson.PartnerID == versichertePersonHV.PartnerID);
                         // The risk surcharge/discount condition is dropped only for a basis
                         // pension without a survivor pension.
                         if (kondition != null && vsn.IstBasisRente() && !vsn.HatHinterbliebenenrente())
