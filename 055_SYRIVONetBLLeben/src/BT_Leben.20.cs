@@ -244,13 +244,16 @@ namespace SYRIVO.Net.BL.Leben {
 
                 File.Copy(_zielPdfPfad, tmpAngebotUnverschluesselt);
 
-                //die Ausgabe-PDF, soll mit einem Kennwort verschlüsselt werden
-                PdfHelfer.SetzePasswort(tmpAngebotUnverschluesselt, _zielPdfPfad, inhaltsverzeichnisJN);
-
-                // The temporary unencrypted copy is deleted once the protected PDF exists; if
-                // SetzePasswort throws, this line is not reached and the copy stays in the temp
-                // folder.
-                File.Delete(tmpAngebotUnverschluesselt);
+                try
+                {
+                    //die Ausgabe-PDF, soll mit einem Kennwort verschlüsselt werden
+                    PdfHelfer.SetzePasswort(tmpAngebotUnverschluesselt, _zielPdfPfad, inhaltsverzeichnisJN);
+                }
+                finally
+                {
+                    // The temporary unencrypted copy is deleted, also when SetzePasswort throws.
+                    File.Delete(tmpAngebotUnverschluesselt);
+                }
             }            
             
             return base.Meldungen;
@@ -308,12 +311,12 @@ namespace SYRIVO.Net.BL.Leben {
                     base.Daten.Dokumentanforderung.RemoveAll(x => x.DokumentID.Contains(BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString()));
                 }
 
+                var weitereTaasAlt = new List<BT_TAA>();
                 try {
                     //Eine zweite Hauptversicherung J/N soll im Druck nicht berücksichtigt werden
-                    var weitereTaasAlt = new List<BT_TAA>();
                     // Further contracts are taken off the data only for the duration of printing
-                    // and added back after a successful run; if printing throws, the catch block
-                    // does not restore them.
+                    // and added back afterwards; if printing throws, the catch block
+                    // restores them.
                     if (!base.Daten.HatDokumentanforderung(BT_Enumerationen.SeitenID.ANStartseite.ToString()) && !prod.IstAuslagerungPensionszusage() && base.Daten.Modulname != Modul.BilanzmodulLFAuslagerung.ToString()) {
                         foreach (var item in base.TAA.WeitereTAAs) {
                             weitereTaasAlt.Add(item);
@@ -370,6 +373,10 @@ namespace SYRIVO.Net.BL.Leben {
 
                     base.FehlerBiproDatenUnvollstaendigOderFehlerhaft(BT_LogBereich.BusinesslogikLeben, ex);
                     base.Meldungen.Add(meldung);
+
+                    foreach (var item in weitereTaasAlt) {
+                        base.TAA.WeitereTAAs.Add(item);
+                    }
                 }
             }
 
