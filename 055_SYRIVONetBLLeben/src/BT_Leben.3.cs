@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.Leben
 
             // The insured person is determined once, before any correction. Later steps that
             // change partners do not update this value for the flexible call-off phase.
-            BT_Person versicherterMensch = hauptVersicherung.GetVersichertePerson(this.PartnerListe);
+            BT_Person versicherterMensch = (hauptVersicherung != null) ? hauptVersicherung.GetVersichertePerson(this.PartnerListe) : null;
 
 
             #region Rentengarantiezeit
@@ -465,7 +465,7 @@ namespace SYRIVO.Net.BL.Leben
             // MaximaleRente, the BUZ pension default corrections below are skipped entirely. One
             // match is enough, and the loop does not stop early.
             Boolean ebener = false;
-            foreach (BT_VorgabeBerechnung vorgabeBerechnung in this.LebenProdukt.VorgabeBerechnung)
+            foreach (BT_VorgabeBerechnung vorgabeBerechnung in produkt.VorgabeBerechnung)
             {
                 if (vorgabeBerechnung.Kontext == BT_EnumVorgabeBerechnungKontextBasis.ArbeitskraftAbsicherung)
                 {
@@ -537,7 +537,7 @@ namespace SYRIVO.Net.BL.Leben
             {
                 meldungen.Add(msg4_21);
             }
-            if (zvs_sh2.KorrigiereSHRVorgabewertBzwProzentwertVP(out msg4_22))
+            if (zvs_sh2.KorrigiereSHRVorgabewertBzwProzentwertMVP(out msg4_22))
             {
                 meldungen.Add(msg4_22);
             }
