@@ -393,12 +393,17 @@ namespace SYRIVO.Net.BL.Leben
             Justification = "Reviewed. Suppression is OK here.")]
         protected void BerechneKvUeberService()
         {
+            string ursprungsmodulname = null;
+            string APPLIKATION = null;
+            BT_List<BT_Dokumentanforderung> dokumentanforderung = null;
+            bool datenGesichert = false;
+            Service_WSKrankenSpezialClient proxy = null;
             try
             {
                 // Module name and logging application are saved here, because loading the returned
                 // data overwrites them. They are put back further down.
-                string ursprungsmodulname = this.Daten.Modulname;
-                string APPLIKATION = Log4BT.Applikation; // hack
+                ursprungsmodulname = this.Daten.Modulname;
+                APPLIKATION = Log4BT.Applikation; // hack
 
                 // A lifted comparison with null is false, so a missing sales product start is
                 // handled by the separate null check. A start earlier than the life product's
@@ -420,8 +425,9 @@ namespace SYRIVO.Net.BL.Leben
                 }
 
                 // Doku löschen zwecks übergabe als XML.
-                BT_List<BT_Dokumentanforderung> dokumentanforderung = this.Daten.Dokumentanforderung;
+                dokumentanforderung = this.Daten.Dokumentanforderung;
                 antrag.Dokumentanforderung = new BT_List<BT_Dokumentanforderung>();
+                datenGesichert = true;
                 foreach (BT_Verkaufsprodukt verkaufsProdukt in antrag.Verkaufsprodukt)
                 {
                     // The first life product of each sales product determines the calculation
@@ -455,7 +461,7 @@ namespace SYRIVO.Net.BL.Leben
 
                 // hier wird aufgerufen
                 // KV-Test-Service DEV
-                Service_WSKrankenSpezialClient proxy = new Service_WSKrankenSpezialClient();
+                proxy = new Service_WSKrankenSpezialClient();
 
                 if ((proxy.Endpoint == null) || (proxy.Endpoint.Address == null) || (proxy.Endpoint.Address.Uri == null))
                 {
@@ -481,6 +487,7 @@ namespace SYRIVO.Net.BL.Leben
                 // The service replaces the element passed by reference with the priced
                 // application, which is then loaded back as the new data.
                 proxy.getOrder(ref xmlKVE);
+                proxy.Close();
 
                 // Hier geht es nach der Aufruf von doAntrag der Proxy weiter.
                 using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(xmlKVE.OuterXml)))
@@ -507,6 +514,18 @@ namespace SYRIVO.Net.BL.Leben
             }
             catch (Exception ex)
             {
+                if (proxy != null)
+                {
+                    proxy.Abort();
+                }
+
+                if (datenGesichert)
+                {
+                    this.Daten.Dokumentanforderung = dokumentanforderung;
+                    this.Daten.Modulname = ursprungsmodulname;
+                    Log4BT.Applikation = APPLIKATION;
+                }
+
                 this.FehlerBiproDatenUnvollstaendigOderFehlerhaft(BT_LogBereich.NetWebService, ex);
                 throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                     BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_Entwicklungsmeldung, "Fehler in KV-Berechnung auf " + Environment.MachineName + ": " + ex.Message));
