@@ -204,13 +204,16 @@ namespace SYRIVO.Net.BL.Leben
 
                 List<IBT_Meldung> korrekturListe = KorrigiereKomplett();
 
-                // Any correction triggers a repeat run; here the check messages are replaced by
-                // the correction list.
+                // Any correction triggers a repeat run below the cap; then the check messages are
+                // replaced by the correction list, otherwise the correction list is added to them.
                 if (korrekturListe != null && korrekturListe.Count > 0)
                 {
                     karenzBuDurchRisikopruefungReagiert = true;
 
-                    Meldungen.Clear();
+                    if (AnzahlAufrufeAktionenVorRechnung < 3)
+                    {
+                        Meldungen.Clear();
+                    }
                     Meldungen.AddRange(korrekturListe);
                 }
             }
