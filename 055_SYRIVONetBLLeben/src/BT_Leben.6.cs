@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.Leben
             {
                 if (IstSteuerlicheBetrachtungGewuenscht && cmdLebenProdukt != null)
                 {
-                    if (cmdHauptVersicherung.IstBasisRente())
+                    if (cmdHauptVersicherung != null && cmdHauptVersicherung.IstBasisRente())
                     {
                         BT_Person NVGPerson = VersichertePerson;
                         if (NVGPerson.Einkommenssteuer != null)
