@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             _zvsAV.Bezeichnung = "Ra";
                         }
-                        else if (_zvsAV.VersicherungssummeOderLeistung.Any(
+                        else if (_zvsAV.VersicherungssummeOderLeistung != null && _zvsAV.VersicherungssummeOderLeistung.Any(
                             _x => _x.GarantierteErhoehung.Any(
                                 _y => _y.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01)))
                         {
