@@ -230,9 +230,9 @@ namespace SYRIVO.Net.BL.Leben
 
 				Log4BT.Debug(BT_LogBereich.BT_Leben, string.Format("Pfad zur BTPlus/Arbeitsverzeichnis: {0}", btPlusPfad));
 
-				// If the configured path contains "bin" in any case, the registry is set to its
+				// If the last folder of the configured path is "bin" in any case, the registry is set to its
 				// parent folder; otherwise it is set to the path itself.
-				if(btPlusPfad.ToLower().Contains("bin"))
+				if(Path.GetFileName(btPlusPfad.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)).ToLower() == "bin")
 				{
 					DirectoryInfo pathBtPlus = Directory.GetParent(btPlusPfad);
 
@@ -254,9 +254,9 @@ namespace SYRIVO.Net.BL.Leben
 				StringBuilder sbError = new StringBuilder();
 
 				// Output and error are read asynchronously, so the child cannot block on a full
-				// pipe. Each line is appended without a line break.
-				p.OutputDataReceived += (sender, args) => { sbOutput.Append(args.Data); };
-				p.ErrorDataReceived += (sender, args) => { sbError.Append(args.Data); };
+				// pipe. Each line is appended with a line break.
+				p.OutputDataReceived += (sender, args) => { sbOutput.AppendLine(args.Data); };
+				p.ErrorDataReceived += (sender, args) => { sbError.AppendLine(args.Data); };
 
 				p.BeginErrorReadLine();
 				p.BeginOutputReadLine();
@@ -270,6 +270,7 @@ namespace SYRIVO.Net.BL.Leben
 				else
 				{
 					p.Kill();
+					p.WaitForExit();
 					ursacheProcessKill = true;
 				}
 
@@ -284,10 +285,10 @@ namespace SYRIVO.Net.BL.Leben
 					}
 					bool success = false;
 					// The run counts as successful when the last non-empty line is "READY".
-					// Because the handlers drop line breaks, the output usually holds no "\r\n",
-					// and the whole output is then a single element. A non-zero exit code is
+					// The handlers end each line with the platform's line break, so the output
+					// splits into its lines. A non-zero exit code is
 					// treated as an error only when that check fails.
-					string[] rtnArr = rtnOut.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+					string[] rtnArr = rtnOut.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 					if (rtnArr.Length > 0 && rtnArr[rtnArr.Length - 1] == "READY")
 					{
 						success = true;
@@ -299,7 +300,7 @@ namespace SYRIVO.Net.BL.Leben
 
 						// Takes the user text from the third-last output line, after "Fehler: ".
 						// If that line is missing or has no such text, the whole output is used.
-						if (rtnArr.Length > 3)
+						if (rtnArr.Length >= 3)
 						{
 							string[] msgSplit = rtnArr[rtnArr.Length - 3].Split(new string[] { "Fehler: " }, StringSplitOptions.RemoveEmptyEntries);
 							if (msgSplit.Length > 1)
