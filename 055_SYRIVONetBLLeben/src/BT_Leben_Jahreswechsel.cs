@@ -165,9 +165,9 @@ namespace SYRIVO.Net.BL.Leben
                     BT_VersicherungssummeOderLeistung _beitragssumme = HV.VersicherungssummeOderLeistung
                                                                             .FirstOrDefault
                                                                                 (_vsl => _vsl.ArtID == (BT_EnumVersicherungssummeOderLeistung)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
-                    // This throws if no contribution-sum entry exists, because FirstOrDefault
-                    // returns null.
-                    if (_beitragssumme.Wert != null)
+                    // When no contribution-sum entry exists, FirstOrDefault returns null and the
+                    // result is null.
+                    if (_beitragssumme != null && _beitragssumme.Wert != null)
                     {
                         // The tariff level is a percentage of the contribution sum. Example: a sum
                         // of 20000 at level 150 gives 30000.
