@@ -403,8 +403,9 @@ namespace SYRIVO.Net.BL.Leben
           jahreVorAblauf++;
         }
 
-        // The day of expiry is kept, so an expiry on 31 March moved to February would throw.
-        _pruefinformation.Termin  = new DateTime(_leHV.Ablauf_DateTime.Value.Year - jahreVorAblauf, monat, _leHV.Ablauf_DateTime.Value.Day);
+        // The day of expiry is kept, limited to the last day of the target month.
+        Int32 jahr = _leHV.Ablauf_DateTime.Value.Year - jahreVorAblauf;
+        _pruefinformation.Termin  = new DateTime(jahr, monat, Math.Min(_leHV.Ablauf_DateTime.Value.Day, DateTime.DaysInMonth(jahr, monat)));
         
         String timeMeldung;
 
