@@ -80,9 +80,8 @@ namespace SYRIVO.Net.BL.Kundendaten
                 if (!string.IsNullOrWhiteSpace(Arbeitgeber.StrasseMitHausnummer()))
                     return true;
             }
-            // Every path returns true, so the dialog is always shown whatever the employer data
-            // holds.
-            return true;
+            // Without employer name or address there is nothing to take over.
+            return false;
         }
         //________________________________________
 
@@ -128,10 +127,9 @@ namespace SYRIVO.Net.BL.Kundendaten
             if (_geschaeftsvorgang is BT_Antrag)
                 uebergebenePerson = GetUebergebenePerson((BT_Antrag)_geschaeftsvorgang);
 
-            // Operator precedence makes this (person given and not yet listed) || BT_Analyse, so
-            // for an analysis the block runs even when uebergebenePerson is null, and the next
-            // line then dereferences it.
-            if (uebergebenePerson != null && !(this.PartnerListe.Any(x => x.PartnerID == uebergebenePerson.PartnerID)) || _geschaeftsvorgang is BT_Analyse) // Kunde kann auch im Bipro auftauchen obwohl keine übergebene Person da ist, z.b arbeitgeberfreigabe
+            // The block needs a handed-over person; it runs when that person is not yet listed or
+            // the business case is an analysis.
+            if (uebergebenePerson != null && (!(this.PartnerListe.Any(x => x.PartnerID == uebergebenePerson.PartnerID)) || _geschaeftsvorgang is BT_Analyse)) // Kunde kann auch im Bipro auftauchen obwohl keine übergebene Person da ist, z.b arbeitgeberfreigabe
             {
                 var person = new BT_Person() { PartnerID = uebergebenePerson.PartnerID };
                 this.Daten.Partnerliste().Add(person);
@@ -175,8 +173,9 @@ namespace SYRIVO.Net.BL.Kundendaten
             get
             {
                 BT_TAA taa = base.TAA;
-                // Throws when there is no employer, because Arbeitgeber.PartnerID is read without
-                // a null check.
+                // Without an employer there is no contact person.
+                if (Arbeitgeber == null)
+                    return null;
                 var ansprechpartnerBeziehung = new BT_Partnerbeziehung()
                 {
                     Art = BT_EnumPartnerbeziehungBasis.Ansprechpartner_15,
