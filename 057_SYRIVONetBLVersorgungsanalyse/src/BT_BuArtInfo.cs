@@ -149,8 +149,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             if (vertrag != null)
             {
-                // Unknown text leaves risikoInfo null; it is dereferenced below once a matching
-                // benefit component exists.
+                // Unknown text leaves risikoInfo null; the benefit component then gets no BuArt.
                 var risikoInfo = Create(auswahleintrag);
                 // The same first-match rule as in Create applies, so reading and writing refer to
                 // the same benefit component.
@@ -159,7 +158,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 // A contract without a Berufsunfaehigkeit component is left unchanged.
                 if (leistungsbaustein != null)
                 {
-                    leistungsbaustein.BuArtID = risikoInfo.BuArt;
+                    leistungsbaustein.BuArtID = risikoInfo != null ? risikoInfo.BuArt : null;
                 }
             }
         }
