@@ -167,6 +167,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var graphenAlle = new List<BT_Graph>();
 			foreach (var saeule in benoetigteSaeulen)
 			{
+				var anzahlGraphenVorher = graphenAlle.Count;
 				switch (saeule)
 				{
 					case BT_BenoetigteSaeulen.Nettoeinkommen:
@@ -200,10 +201,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 				        }
 				        break;
 				}
-				// The legend flag is cleared after the first non-income column, so only the first
-				// such column (and an income bar before it) carries legend entries. This keeps the
-				// legend from listing green/red once per column.
-				if(saeule!=BT_BenoetigteSaeulen.Nettoeinkommen)
+				// The legend flag is cleared after the first non-income column that produced graphs,
+				// so only the first such column (and an income bar before it) carries legend entries.
+				// This keeps the legend from listing green/red once per column.
+				if(saeule!=BT_BenoetigteSaeulen.Nettoeinkommen && graphenAlle.Count > anzahlGraphenVorher)
 				{
 					LegendeGewuenscht = false; 
 				}
