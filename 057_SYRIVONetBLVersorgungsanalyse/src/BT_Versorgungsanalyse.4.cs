@@ -378,10 +378,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             eigeneDaten.ArtID = versorgung.ArtID;
             eigeneDaten.Auszahlungsweise = versorgung.Auszahlungsweise;
             eigeneDaten.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
-            eigeneDaten.Wert = versorgung.Wert;
+            eigeneDaten.Wert = eigeneDaten.Wert == null ? versorgung.Wert : eigeneDaten.Wert + (versorgung.Wert ?? decimal.Zero);
             // The net value equals the gross value because accident benefits receive no deduction
             // here.
-            eigeneDaten.NettoWert = versorgung.Wert;
+            eigeneDaten.NettoWert = eigeneDaten.Wert;
         }
     }
 }
