@@ -37,9 +37,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                 return;
             }
 
-            // && binds tighter than ||, so only the case where both rates are missing counts as
-            // missing. A single known rate is enough to weight.
-            if (inflation == null && grvSteigerung == null || versorgung.Wert == null || terminAlter == null) {
+            // Both rates are needed, so a missing inflation or a missing grvSteigerung counts as
+            // missing.
+            if (inflation == null || grvSteigerung == null || versorgung.Wert == null || terminAlter == null) {
                 // es fehlt eine Information über inflation oder grvSteigerung
                 versorgung.GewichteterWertHeute = null;
                 versorgung.GewichteterWertRentenBeginn = null;
@@ -142,10 +142,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
             KeyValuePair<BT_ST_Versorgungsart, decimal> eintrag = rentenWertListe.FirstOrDefault(e => e.Key == versorgungsArt); // gibt es zu dieser Unterart bereits einen Rentenwert?
 
             // ist für die übergebene Versorgungsart schon ein Schlüssel-Wert-Paar (Rentenwert) vorhanden, ist das Default-Element KeyValuePair gefüllt und kein Default-Element -> für diese Versorgungsart ist schon ein Wert enthalten
-            bool contained = eintrag.Value > 0;
+            bool contained = rentenWertListe.Any(e => e.Key == versorgungsArt);
 
-            // Entries with a value of 0 or below count as absent and are not removed. A zero entry
-            // therefore stays, and a second pair for the same type is added.
+            // An existing entry for this type is removed whatever its value, so only one pair per
+            // type remains.
             if (contained) {
                 rentenWertListe.Remove(eintrag);    // entfernt den Wert der Versorgungsart, da er anschließend mit dem neuen aufsummiert wieder eingefügt wird
             }
