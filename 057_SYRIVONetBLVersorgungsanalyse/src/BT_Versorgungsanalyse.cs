@@ -181,8 +181,12 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             {
                 VersorgungsLueckenBerechnungAnalyse();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                string fehlerText = "Versorgungsanalyse.DatevDruck: " + e.ToString();
+                BT_Exception fehlerEx = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
+                    BT_ST_Meldung.FehlerTextblock, fehlerText));
+                Log4BT.Fehler(BT_LogBereich.Allgemein, fehlerEx, fehlerText);
                 return null;
             }
 
@@ -284,9 +288,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             //XML für Datev generieren
             XElement eleAdresse2 = new XElement("Adresse");
             BT_Partner partnerVerm = null;
-            // Analyse is read without a null check here; LiefereDruckausgabeSteuerung can also
+            // Analyse is checked for null here; LiefereDruckausgabeSteuerung can also
             // succeed through the BT_TAA branch while Analyse is null.
-            if (Analyse.VermittlerAnalyse != null && !String.IsNullOrWhiteSpace(Analyse.VermittlerAnalyse.PartnerID))
+            if (Analyse != null && Analyse.VermittlerAnalyse != null && !String.IsNullOrWhiteSpace(Analyse.VermittlerAnalyse.PartnerID))
             {
                 partnerVerm = GetPartner(Analyse.VermittlerAnalyse.PartnerID);
             }
