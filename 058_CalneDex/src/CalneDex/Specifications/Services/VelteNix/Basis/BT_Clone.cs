@@ -205,9 +205,9 @@ namespace CalneDex.Specifications.Services.VelteNix.Basis
                 {
                     Type zuKopierendesFeldtyp = zkoInfo.FieldType;
                     object kopiertesFeld = zkoInfoValue;
-                    // Only value-type fields are passed to Copy here. Reference fields, including
-                    // lists, keep the same instance in the copy.
-                    if (zuKopierendesFeldtyp.IsValueType && !zuKopierendesFeldtyp.Equals(typeof(string)))
+                    // Reference fields other than strings are deep-copied with Copy. Value types
+                    // and strings are assigned as they are.
+                    if (!zuKopierendesFeldtyp.IsValueType && !zuKopierendesFeldtyp.Equals(typeof(string)))
                     {
                         kopiertesFeld = Copy(zkoInfoValue);
                     }
