@@ -128,10 +128,11 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein
                 if (retVal == null)
                 {
                     retVal = (BT_DokumentanforderungErweiterung)Erweiterung.Clone(typeof(BT_DokumentanforderungErweiterung));
-                    Erweiterung = retVal;
+                    if (retVal != null)
+                        Erweiterung = retVal;
                 }
                 // Reached only when Clone returns null. The message then reports the type of the
-                // extension that was just stored.
+                // extension that could not be converted.
                 if (retVal == null)
                     throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format("Falsche Erweiterung {0}", Erweiterung.GetType().Name)));
                 return retVal;
