@@ -63,9 +63,8 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein
 		#region public void Initialize()
 		public new void Initialize()
 		{
-			// "Test" is first checked by BT_ST_Version; if the validator follows the dotted
-			// pattern in the attribute, initialising with true throws.
-			BiPROVersion = "Test";
+			// Initialising sets the default version, which matches the dotted pattern in the attribute.
+			BiPROVersion = "2.1.0.2.2";
 		} 
 		#endregion
 	}
