@@ -132,7 +132,8 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein
 				if (returnValue == null)
 				{
 					returnValue = (BT_VermittlerErweiterung)this.Erweiterung.Clone(typeof(BT_VermittlerErweiterung));
-					this.Erweiterung = returnValue;
+					if (returnValue != null)
+						this.Erweiterung = returnValue;
 				}
 
 				// Only reached if Clone returns null or something that is not a
