@@ -23,9 +23,8 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen
       // The pattern needs four digits, a month starting with 0 or 1, and a day starting with 0 to
       // 3. For example, 2020-13-39 fails, while 2020-19-39 matches because only the first digit of
       // the month and the day is restricted.
-      Regex _regErg = new Regex(@"\d{4}\-[0-1][0-9]-[0-3][0-9]");
-      // IsMatch searches anywhere in the string, so surrounding text around a matching part still
-      // passes. A null _datum throws.
+      Regex _regErg = new Regex(@"^\d{4}\-[0-1][0-9]-[0-3][0-9]\z");
+      // The pattern is anchored, so the whole string must match. A null _datum throws.
       if (!_regErg.IsMatch(_datum))
       {
         IBT_Meldung _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "FalschesDatumsFormat");
