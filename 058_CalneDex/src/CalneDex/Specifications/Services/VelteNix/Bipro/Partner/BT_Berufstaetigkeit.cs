@@ -27,7 +27,10 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Partner
 				if (bT_BerufstaetigkeitErweiterung == null)
 				{
 					bT_BerufstaetigkeitErweiterung = (CalneDex.Specifications.Services.VelteNix.Nvg.Partner.BT_BerufstaetigkeitErweiterung)Erweiterung.Clone(typeof(CalneDex.Specifications.Services.VelteNix.Nvg.Partner.BT_BerufstaetigkeitErweiterung));
-					Erweiterung = bT_BerufstaetigkeitErweiterung;
+					if (bT_BerufstaetigkeitErweiterung != null)
+					{
+						Erweiterung = bT_BerufstaetigkeitErweiterung;
+					}
 				}
 				// Reached only if the clone could not produce the expected type; the error names
 				// the actual extension type.
