@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
@@ -98,7 +99,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Partner
 					return;
 				}
 				DateTime result = default(DateTime);
-				if (DateTime.TryParse(value, out result))
+				if (DateTime.TryParseExact(value, "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
 				{
 					m_Geburtsdatum_DateTime = result;
 				}
