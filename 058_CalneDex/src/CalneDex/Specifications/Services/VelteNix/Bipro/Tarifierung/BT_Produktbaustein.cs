@@ -301,7 +301,7 @@ public abstract class BT_Produktbaustein
             if(produktbausteinErweiterung == null)
             {
                 produktbausteinErweiterung = (ns8.BT_ProduktbausteinErweiterung)this.Erweiterung.Clone(typeof(ns8.BT_ProduktbausteinErweiterung));
-                this.Erweiterung = produktbausteinErweiterung;
+                if(produktbausteinErweiterung != null) { this.Erweiterung = produktbausteinErweiterung; }
             }			
 			if (produktbausteinErweiterung == null)
 			{
