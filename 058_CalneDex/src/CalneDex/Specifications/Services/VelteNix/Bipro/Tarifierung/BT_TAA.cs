@@ -85,10 +85,9 @@ public abstract class BT_TAA
         if (_taaDM.Versicherungsnehmer != null)
         {
             // A legal entity is added only when it is the policyholder and is not already listed.
-            // If no partner matches the policyholder's PartnerID, vn is null and vn.PartnerID
-            // throws.
+            // If no partner matches the policyholder's PartnerID, nothing is added.
             var vn = _taaDM.Partner.FirstOrDefault(_partner => _partner.PartnerID == _taaDM.Versicherungsnehmer.PartnerID);
-            if (!this.Partner.Any(_partner => _partner.PartnerID == vn.PartnerID) && vn is ns2.BT_JuristischePerson)
+            if (vn is ns2.BT_JuristischePerson && !this.Partner.Any(_partner => _partner.PartnerID == vn.PartnerID))
             {
                 this.Partner.Add(new CalneDex.Specifications.Services.VelteNix.Bipro.Partner.BT_JuristischePerson(vn as ns2.BT_JuristischePerson));
             }
