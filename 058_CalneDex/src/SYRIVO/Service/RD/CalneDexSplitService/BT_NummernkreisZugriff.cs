@@ -265,6 +265,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
 		/// </summary>
 		public string GetNaechsteAntragsnummer(string _schluessel)
 		{
+			lock (lockObject)
 			try
 			{
 				if (!EintragVorhanden(_schluessel))
@@ -294,8 +295,8 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
 		}
 
 		/// <summary>
-		/// Only checks that the range row exists and that the range digits appear anywhere in the
-		/// number; length and position are not checked. Every error, including a null number,
+		/// Only checks that the range row exists, that the number starts with the range digits and
+		/// that it has the full length. Every error, including a null number,
 		/// returns false.
 		/// </summary>
 		public bool AntragsnummerGueltig(string _schluessel, string _antragsnummer)
@@ -309,7 +310,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
 
 				string nummernkreis = GetNummernkreisZuSchluessel(_schluessel);
 
-				if (!_antragsnummer.Contains(nummernkreis))
+				if (_antragsnummer.Length != AnzahlStellen || !_antragsnummer.StartsWith(nummernkreis, StringComparison.Ordinal))
 				{
 					return false;
 				}
