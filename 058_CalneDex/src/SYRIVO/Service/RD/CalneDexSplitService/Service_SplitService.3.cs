@@ -78,7 +78,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                List<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt> lebenProdukte = vkp.Produkt.OfType<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt>().ToList();
                if (!string.IsNullOrEmpty(_antrag.GewuenschtesKompassProdukt))
                   {
-                  lebenProdukte.RemoveAll(_produkt => true);
+                  lebenProdukte.RemoveAll(_produkt => !string.Equals(Convert.ToString(_produkt.ID), _antrag.GewuenschtesKompassProdukt));
                   }
                foreach (SYRIVO.Net.DM.Bipro.Leben.BT_Produkt lebenProdukt in lebenProdukte)
                   {
