@@ -182,10 +182,10 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     verkauf.Produkt.RemoveAll(_produkt => _produkt.Elementarprodukt.Count == 0);
 
                     // Combined life/health applications get a display name. This reads Produkt[0]
-                    // before the Count check at line 162 and assumes at least one product is left.
+                    // only when at least one product is left.
                     // A leading ", " is stripped, so ", Tarif X" becomes "Tarif X (Kombi
                     // Leben/Kranken)".
-                    if (_antrag.HatLeben())
+                    if (_antrag.HatLeben() && verkauf.Produkt.Count > 0)
                     {                
                         if (_antrag.GetKrankenProdukte().Any(_p => _p.HatTG6()))
                             verkauf.Bezeichnung = "TG6 (Kombi Leben/Kranken)";
