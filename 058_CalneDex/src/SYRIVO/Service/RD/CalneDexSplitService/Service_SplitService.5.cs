@@ -321,23 +321,34 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
             // items, each with its own number.
             if (akeproduktListe.Count() > 0)
             {
-                foreach (var produkt in akeproduktListe)
-                {
-                    produkt.Elementarprodukt.OfType<BT_Tarif>().ToList().RemoveAll(_tarif => !_tarif.IstAKE());
-                }
-                SchreibeProdukte(akeproduktListe, ref _resp, _verbundNrListeKranken);
+                SchreibeProdukte(KopiereMitTarifen(akeproduktListe, _tarif => _tarif.IstAKE()), ref _resp, _verbundNrListeKranken);
             }
 
             //b) Nachricht für AKF-Produkt(e)
             var akfproduktListe = _vkp.Produkt.OfType<BT_KrankenProdukt>().Where(_produkt => _produkt.HatAKF());
             if (akfproduktListe.Count() > 0)
             {
-                foreach (var produkt in akfproduktListe)
-                {
-                    produkt.Elementarprodukt.OfType<BT_Tarif>().ToList().RemoveAll(_tarif => !_tarif.IstAKF());
-                }
-                SchreibeProdukte(akfproduktListe, ref _resp, _verbundNrListeKranken);
+                SchreibeProdukte(KopiereMitTarifen(akfproduktListe, _tarif => _tarif.IstAKF()), ref _resp, _verbundNrListeKranken);
             }
+        }
+
+        private static List<BT_KrankenProdukt> KopiereMitTarifen(IEnumerable<BT_KrankenProdukt> _produkte, Func<BT_Tarif, bool> _behalten)
+        {
+            var kopien = new List<BT_KrankenProdukt>();
+            foreach (var produkt in _produkte)
+            {
+                var kopie = produkt.Clone() as BT_KrankenProdukt;
+                kopie.Elementarprodukt = new BT_List<BT_Elementarprodukt>();
+                foreach (var ep in produkt.Elementarprodukt)
+                {
+                    if (!(ep is BT_Tarif) || _behalten(ep as BT_Tarif))
+                    {
+                        kopie.Elementarprodukt.Add(ep);
+                    }
+                }
+                kopien.Add(kopie);
+            }
+            return kopien;
         }
 
         private void SchreibeNPV(BT_KrankenProdukt _produkt, ref SplitResponse _resp, List<KeyValuePair<string, string>> _verbundNrListeKranken)
