@@ -162,13 +162,13 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                 personenIDListe.Add(_antrag.ErfasserVU.PartnerID);
             }
             // A person is removed only if it is a BT_Person, its ID was not collected, it is not
-            // the policyholder, and a payer exists whose ID differs; when Beitragszahler is null,
-            // no person is removed at all.
+            // the policyholder, and it is not the payer; when Beitragszahler is null,
+            // only the payer check is skipped.
             _antrag.Partner.RemoveAll(_person =>
                 _person is BT_Person &&
                 !personenIDListe.Any(_id => _id == _person.PartnerID) &&
                 _antrag.Versicherungsnehmer.PartnerID != _person.PartnerID &&
-                _antrag.Beitragszahler != null && _antrag.Beitragszahler.PartnerID != _person.PartnerID);
+                (_antrag.Beitragszahler == null || _antrag.Beitragszahler.PartnerID != _person.PartnerID));
         }
 
         /// <summary>
