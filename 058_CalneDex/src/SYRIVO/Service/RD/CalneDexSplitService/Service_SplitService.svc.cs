@@ -138,8 +138,19 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
         /// </summary>
         public GetHostFileResponse GetHostFileNeu(BT_Antrag _antrag, bool _hatKranken, bool _hatLeben, bool _hatKomposit)
         {
-            // Uses the shared KennzeichenKombiAntrag without setting it, so the value depends on
-            // the request that ran before. Life wins over Health as in the request overload.
+            // Takes KennzeichenKombiAntrag from the technical data the split stored on the whole
+            // application, as the request overload does; without that entry it is set from this
+            // application. Life wins over Health as in the request overload.
+            var tds = GetTechnischeDaten(_antrag);
+            if (tds.HatEintragMitSchluessel(TechnischeDatenSchluessel.KennzeichenKombiAntrag.ToString()))
+            {
+                KennzeichenKombiAntrag = tds.GetWertZuSchluessel(TechnischeDatenSchluessel.KennzeichenKombiAntrag.ToString());
+            }
+            else
+            {
+                SetzeKennzeichenKombiantrag(_antrag);
+            }
+
             byte[] datFile;
 
             if (_antrag.HatLeben())
@@ -238,10 +249,17 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
         }
 
         /// <summary>
-        /// Static, so the value is shared by every call on every instance; a request reads whatever
-        /// the most recent set left behind.
+        /// Held per thread, so a request reads whatever the most recent set on its own thread left
+        /// behind.
         /// </summary>
-        private static string KennzeichenKombiAntrag { get; set; }
+        [ThreadStatic]
+        private static string _kennzeichenKombiAntrag;
+
+        private static string KennzeichenKombiAntrag
+        {
+            get { return _kennzeichenKombiAntrag; }
+            set { _kennzeichenKombiAntrag = value; }
+        }
         /// <summary>
         /// Sets the combination code from the products of an application, checking "A", "I", "T",
         /// "L", the accident-rider codes "Z", "M", "Y", "F", then "U" and "S", in that order; a
@@ -330,9 +348,9 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                             }
                         }
 
-                        // Only the first sales product is checked for Handwerkerschutz, whatever
-                        // item the loop is on.
-                        if (Unfall.BT_Unfall.enthaeltHandwerkerschutz(_antrag.Verkaufsprodukt.FirstOrDefault()))
+                        // Every sales product of the application is checked for Handwerkerschutz,
+                        // whatever item the loop is on.
+                        if (_antrag.Verkaufsprodukt.Any(_vkp => Unfall.BT_Unfall.enthaeltHandwerkerschutz(_vkp)))
                         {
                             KennzeichenKombiAntrag = "S";
                         }
