@@ -104,6 +104,8 @@ namespace Normrisk
 			try
 			{
 				IntPtr reqPtr;
+				request.Seek(0, SeekOrigin.End);
+				request.WriteByte(0);
 				try
 				{
 					// The whole underlying buffer of the stream is handed over, not a copy.
