@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
 
             BT_DruckInfoErweitert gruppeAnschreibenBlockNld = new BT_DruckInfoErweitert("BlockNLD1") { ZusatzInfo = BT_BausteinZusatzInfo.NLD };
 
-            werteListe.Add(new BT_DruckVarWert("Abteilung", expAgent.Partnername(false) ?? String.Empty));
+            werteListe.Add(new BT_DruckVarWert("Abteilung", expAgent == null ? String.Empty : expAgent.Partnername(false) ?? String.Empty));
             werteListe.Add(new BT_DruckVarWert("MitName", expAgent == null ? String.Empty : expAgent.Namenszusatz1 ?? String.Empty));
 
             // An empty address line, or the fixed fallback address, removes line 1 of BlockNLD1.
