@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // The checkboxes stay unset (null) when the membership status is unknown.
                 int? wert = null;
                 if (VN.Gruppenvertragspartner.Mitgliedsstatus != null)
-                    wert = VN.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.NichtMitglied ? 1 : 0;
+                    wert = VN.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.Mitglied ? 1 : 0;
                 varWert = new BT_DruckVarWert("VNmitarbeiterJN", wert) { Checkbox = true };
                 werteListe.Add(varWert);
 
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 DateTime? datum = Antrag == null
                                      ? DateTime.Today
                                      : (Antrag.Antragsdatum_DateTime ?? DateTime.Today);
-                if (Antrag != null)
+                if (datum.HasValue)
                     foreach (var k in from k in Daten.GetKinderZuPerson(VersicherungsNehmer.PartnerID)
                                       where k != null
                                       select k)
