@@ -185,13 +185,13 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
             var istPflicht = person.GesetzlicheKrankenversicherung?.Pflichtig == true;
 
-            // Income above zero and below the limit ticks one of two boxes, chosen by whether
+            // Income above zero and up to the limit ticks one of two boxes, chosen by whether
             // statutory health insurance is compulsory. A missing GesetzlicheKrankenversicherung
             // counts as not compulsory.
-            this.varWert = new BT_DruckVarWert("einkommenPflichtN", istN > 0 && istN < grenzwert && !istPflicht ? 1 : 0) { Checkbox = true };
+            this.varWert = new BT_DruckVarWert("einkommenPflichtN", istN > 0 && istN <= grenzwert && !istPflicht ? 1 : 0) { Checkbox = true };
             werteListe.Add(varWert);
 
-            varWert = new BT_DruckVarWert("einkommenPflicht", istN > 0 && istN < grenzwert && istPflicht ? 1 : 0) { Checkbox = true };
+            varWert = new BT_DruckVarWert("einkommenPflicht", istN > 0 && istN <= grenzwert && istPflicht ? 1 : 0) { Checkbox = true };
             werteListe.Add(varWert);
 
             // The comparison is strict: only income above the limit ticks this box.
