@@ -60,10 +60,10 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 }
                 else
                 {
-                    if (of.AntwortJaNein != null)
+                    if (of.AntwortJaNein != null && of.AntwortJaNein.Entscheidung != null)
                     {
                         // Without a form only the chosen answer is printed as a checked box. A
-                        // null Entscheidung falls through to "Ja".
+                        // null Entscheidung prints no box.
                         variablenListe.Add(new BT_DruckVarWert(of.AntwortJaNein.Entscheidung == false ? "Nein" : "Ja", 1) { Checkbox = true });
                     }
                     if (gliederungPunktJN)
