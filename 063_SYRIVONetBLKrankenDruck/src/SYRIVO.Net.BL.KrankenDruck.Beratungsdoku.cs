@@ -302,6 +302,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         };
                     personenListe.Add(druckInf);
 
+                    var vpWerteListe = werteListe;
                     List<BT_DruckInfo> grundContraListe = new List<BT_DruckInfo>();
                     if (empfehlung != null)
                     {
@@ -335,7 +336,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     // least one contra reason.
                     if (grundContraListe.Count > 0)
                     {
-                        personenListe.Add(new BT_DruckInfo("BT171B000", werteListe)
+                        personenListe.Add(new BT_DruckInfo("BT171B000", vpWerteListe)
                         {
                             VariantenNrInReport = 1710,
                             Abstand = default(BT_BausteinAbstand),
@@ -345,7 +346,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     }
                     // Added for every printed person whether or not contra reasons exist, so the
                     // group opened above is always closed.
-                    personenListe.Add(new BT_DruckInfo("BT172B000", werteListe)
+                    personenListe.Add(new BT_DruckInfo("BT172B000", vpWerteListe)
                     {
                         VariantenNrInReport = 1720,
                         Abstand = default(BT_BausteinAbstand),
