@@ -14,13 +14,13 @@ namespace SYRIVO.Net.BL.Suche {
  
         public BT_Banksuche() {
             
-            // A failed connection is only logged; the constructor goes on, and reading the table
-            // below then fails on a null provider.
+            // A failed connection is logged and the exception is passed on to the caller.
             try {
                 this.dataProvider = new BT_BlzDataProvider();
                 Log4BT.Info(BT_LogBereich.BL, "Erfolg beim Verbinden mit Datenbank");
             } catch (Exception e) {
                 Log4BT.Fehler(BT_LogBereich.BL, e);
+                throw;
             }
             
             Log4BT.Info(BT_LogBereich.BL, "Lese Datenbank Tabelle BlZ");
