@@ -204,7 +204,7 @@ namespace BiPROModellFabrik.Zugriff
                                 if (Beitraege == null)
                                     this.Beitraege = new EinmaligBeitraege();
 
-                                this.Beitraege.EinmaligBrutto = beitragHelper.Betrag;
+                                this.Beitraege.EinmaligNetto = beitragHelper.Betrag;
 
                             }
                         }
