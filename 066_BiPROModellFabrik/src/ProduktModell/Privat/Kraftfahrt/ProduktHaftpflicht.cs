@@ -88,11 +88,12 @@ namespace ProduktModell.Privat.Kraftfahrt
         /// <returns>Das KFZ-Produkt</returns>
         public BiPROZugriffProduktKFZ ErstelleProduktAlsZugriff(IBiPROZugriffTAA taaZugriff, BiPROZugriffVerkaufsprodukt vpZugriff)
         {
-            // This builds the model without calling FügeWerteZuBiPROModellHinzu, so no cover,
-            // conditions or add-ons from this component are written here.
+            // The cover, the conditions and the add-ons of this component are written into the
+            // model via FügeWerteZuBiPROModellHinzu before it is registered.
             IBiPROZugriffKfzVersicherung zugriff = BiPROModellFabrik.Fabrik.Kraftfahrt.BiPROZugriffKfzVersicherungFabrik.ErstelleKfzVersicherung(taaZugriff, vpZugriff.VerkaufsproduktDaten);
 
             BT_KfzVersicherung bipro = zugriff.KfzVersicherung;
+            FügeWerteZuBiPROModellHinzu(bipro);
 
             // A sales product without a product list gets an empty one first, so that Add does not
             // fail on null.
