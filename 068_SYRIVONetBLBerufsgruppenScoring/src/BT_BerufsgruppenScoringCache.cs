@@ -284,10 +284,11 @@ namespace SYRIVO.Net.BL.BerufsgruppenScoring
                     while ((nextEntry = zipInputStream.GetNextEntry()) != null)
                     {
                         _ = nextEntry.Name;
-                        byte[] array = new byte[zipInputStream.Length];
+                        byte[] array = new byte[4096];
                         using (var fileStreamReader = new MemoryStream())
                         {
                             StreamUtils.Copy(zipInputStream, fileStreamReader, array);
+                            array = fileStreamReader.ToArray();
                         }
                         if (_encoding == null)
                         {
@@ -463,8 +464,12 @@ namespace SYRIVO.Net.BL.BerufsgruppenScoring
                     string[] punktLines = sourceStrings.Where(x => x.Key == "PUNKT").FirstOrDefault().Value.Split('$');
                     string[] antwortLines = sourceStrings.Where(x => x.Key == "ANTWORT").FirstOrDefault().Value.Split('$');
 
-                    // The Fuelle* methods append to the instance lists. A reload on the same
-                    // instance therefore adds to rows already loaded.
+                    // The Fuelle* methods append to the instance lists, so the lists are emptied
+                    // first and a reload on the same instance replaces rows already loaded.
+                    scorings.Clear();
+                    veraenderungen.Clear();
+                    punkten.Clear();
+                    antworten.Clear();
                     FuelleScoringListe(scoringLines);
                     FuelleVeraenderungsliste(veraenderungLines);
                     FuellePunkteListe(punktLines);                    
@@ -521,7 +526,7 @@ namespace SYRIVO.Net.BL.BerufsgruppenScoring
                         }
                         if (valArray[2].Substring(0, 2) == "\"\"")
                         {
-                            antwort.AntwortText = valArray[2].Substring(2, 21).Trim();
+                            antwort.AntwortText = valArray[2].Substring(2, Math.Min(21, valArray[2].Length - 2)).Trim();
                         }
                         else
                         {
