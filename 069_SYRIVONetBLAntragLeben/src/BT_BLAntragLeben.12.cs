@@ -88,11 +88,10 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                             // A single non-matching hit triggers a second search on the first four
                             // characters of the name; Substring throws if that text is shorter
-                            // than four characters, and this second result is not checked for
-                            // null.
+                            // than four characters. A null second result ends in the fallback.
                             can = RufeCompassSuche(ref _socketSearch, "Land-DB", staatsangehoerigkeit.Substring(0, 4));
 
-                            if (can.Where(s => s.text == staatsangehoerigkeit).Count() > 0)
+                            if (can != null && can.Where(s => s.text == staatsangehoerigkeit).Count() > 0)
                             {
                                 setLand(can.Where(s => s.text == staatsangehoerigkeit).FirstOrDefault(), out _dbRefName, out _dbRefId, out _dbRefIdKey);
                             }
