@@ -728,7 +728,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         if ( einfacheFrage != null && einfacheFrage.Text == "Bereits erfasste Versicherungen" && FrageHatAntwort(einfacheFrage))
                                         {
                                             BT_FrageWertelisteMitID bereitsErfast =pflichtfrage as BT_FrageWertelisteMitID;
-                                            if (bereitsErfast != null && bereitsErfast.AntwortWertelisteMitID.WertMitID[0].Wert != "99999")
+                                            if (bereitsErfast != null && bereitsErfast.AntwortWertelisteMitID.WertMitID[0].Wert != "999999")
                                             {
                                                 pflichtant = pflichtfrage;
                                                 break;
