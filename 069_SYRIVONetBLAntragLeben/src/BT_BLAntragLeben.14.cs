@@ -337,10 +337,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         snResponse = SendeFalldaten(iSocket, apcase, rsp, false, false, false);
                                         if (NurEinkommenExpanderNeuErstellen(akteurLebAntr, this.Antrag, snResponse.Item as screen, strBefragter))
                                         {
-                                            // This appends a new list rather than changing the
-                                            // entry at vpIndex, so the list gets longer than vp
-                                            // and the entry of the current person stays as it was.
-                                            _faformtoload.Add(new List<string>() { rsp ? "17927" : "9019" });
+                                            // This adds the income form to the entry at vpIndex;
+                                            // an empty entry already loads every group.
+                                            if (_faformtoload[vpIndex].Count > 0) { _faformtoload[vpIndex].Add(rsp ? "17927" : "9019"); }
                                             fragenkompl.RemoveAll(fragekomplex => fragekomplex.ArtID == BT_EnumFragenkomplexArtErweitert.Einkommen);
                                         }
                                         LoeschtEinkommenFormular(akteurLebAntr, snResponse.Item as screen, strBefragter);
@@ -397,7 +396,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         snResponse = SendeFalldaten(iSocket, apcase, rsp, false, false, false);
                                         if (NurEinkommenExpanderNeuErstellen(akteurLebAntr, this.Antrag, snResponse.Item as screen, strBefragter))
                                         {
-                                            _faformtoload.Add(new List<string>() { rsp ? "17927" : "9019" });
+                                            if (_faformtoload[vpIndex].Count > 0) { _faformtoload[vpIndex].Add(rsp ? "17927" : "9019"); }
                                             fragenkompl.RemoveAll(fragekomplex => fragekomplex.ArtID == BT_EnumFragenkomplexArtErweitert.Einkommen);
                                         }
                                         LoeschtEinkommenFormular(akteurLebAntr, snResponse.Item as screen, strBefragter);
