@@ -140,11 +140,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     if (String.IsNullOrEmpty(screenID) || String.IsNullOrEmpty(compassSessionKey))
                     {
                         actionScreen = GetScreenUndSessionKeyVonCaseData(_sourceCase, _anfrageTyp);
-                        screenID = getScreenID(actionScreen.person, frage);
-                        actionID = screenID;
 
                         if (actionScreen != null)
                         {
+                            screenID = getScreenID(actionScreen.person, frage);
+                            actionID = screenID;
                             BT_Fragenkomplex fragenkomplex = BT_BLAntrag.SucheFragenkomplexMitEinfacherFrage(_risikopruefung, frage.FachlicheID, frage.TechnischeID);
                             VerarbeiteScreenUndErzeugeBiPROFragenWS(actionScreen, _sourceCase, aktualisierteFragen.LastOrDefault(), ref grund, _vpName, fragenkomplex.ArtID, _anfrageTyp);
 
@@ -169,6 +169,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // Frage muss im XML gesucht werden, falls sie noch nicht vorhanden war und eine FrageJaNein ist, um zu bestimmten welchen Id-Item man hernehmen muss (die nach true ist die richtige)
                         if (actionScreen == null)
                             actionScreen = RufeCompassUserAction(compassSessionKey, screenID, actionID, nvgToken);
+
+                        if (actionScreen != null)
+                        {
 
 
                         person person = actionScreen.person.FirstOrDefault();
@@ -207,6 +210,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // the action. If none is stored, they fall back to the screen ID.
                         if (IstRisikoEingabeFeld(frage))
                             actionID = frage.LiefereTechnischeInfoVonId("addCommand") ?? screenID;
+                        }
 
                         actionScreen = RufeCompassUserAction(compassSessionKey, nvgToken, screenID, actionID, GetAnswersAusEinfachefrage(frage));
                         
@@ -254,7 +258,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         /// Moves to the item after _aktuelle in the person's list and replaces both ref arguments
         /// with the persons and items of the returned screen. Returns false on the last item, when
         /// no screen comes back, or when the person is missing there. In those cases the arguments
-        /// are left as they are, unless the person was missing.
+        /// are left as they are.
         /// </summary>
         private bool getNaechstItem(ref person _person, ref item _aktuelle, string _vpname)
         {
@@ -266,9 +270,10 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 if (naechstScreen != null)
                 {
-                    _person = naechstScreen.person.FirstOrDefault(p => p.personName == _vpname);
-                    if (_person != null)
+                    person naechstePerson = naechstScreen.person.FirstOrDefault(p => p.personName == _vpname);
+                    if (naechstePerson != null)
                     {
+                        _person = naechstePerson;
                         _aktuelle = _person.item.FirstOrDefault(i => i.current == "true");
                         return true;
                     }
