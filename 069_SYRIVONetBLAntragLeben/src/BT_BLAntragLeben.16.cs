@@ -295,13 +295,13 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     if (angebot != null)
                     {
-                        // The sort is on the Id string, so it is lexical: "900" sorts after
-                        // "1000". The LastOrDefault therefore picks the largest Id only when all
-                        // Ids have the same number of digits.
+                        // The sort is on the Id length first and then on the Id string, so "900"
+                        // sorts before "1000". The LastOrDefault therefore picks the largest
+                        // numeric Id.
                         CaseObject _co = (from caseobj in (List<Object>)angebot.Items
                                           where caseobj is CaseObject 
                                           where ((CaseObject)caseobj).TypeId == "24"
-                                          orderby ((CaseObject)caseobj).Id
+                                          orderby ((CaseObject)caseobj).Id.Length, ((CaseObject)caseobj).Id
                                           select (CaseObject)caseobj).LastOrDefault();
 
                         // New object ids continue after the highest existing object of type "24".
@@ -429,6 +429,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     {
                                         #region BiPRO-Hilf-Fragen exisitieren
 
+                                        AbbruchGruende _abbruchVorSport = abbruch;
                                         missingMandFields = true;
                                         this.VerarbeiteScreenUndErzeugeBiPROFragen(
                                             compass,
@@ -447,10 +448,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             null);
 
                                         // Any abort reason set while processing the leisure sport
-                                        // screen is reset here, so it does not mark the person as
+                                        // screen is discarded here, so it does not mark the person as
                                         // failed. Abort reasons from the other screens still
                                         // count.
-                                        abbruch = AbbruchGruende.OK;
+                                        abbruch = _abbruchVorSport;
 
                                         #endregion BiPRO-Hilf-Fragen exisitieren
 
