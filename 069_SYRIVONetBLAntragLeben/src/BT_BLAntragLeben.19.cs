@@ -17,9 +17,8 @@ namespace SYRIVO.Net.BL.AntragLeben
    {
       /// <summary>
       /// Returns true if any insured person needs the questionnaire. The two lists are filled in
-      /// step with _versichertePersonen, one entry each, except where the loop ends early via
-      /// break. _mitFormularen is a value parameter, so setting it inside has no effect for the
-      /// caller.
+      /// step with _versichertePersonen, one entry each. _mitFormularen is a value parameter, so
+      /// setting it inside has no effect for the caller.
       /// </summary>
       public bool CompassAufrufErforderlich(List<BT_Person> _versichertePersonen, List<bool> _compassAufrufJeVersichertePerson, List<List<string>> _einstiesMaskenJePerson, bool _mitFormularen)
       {
@@ -53,10 +52,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                // #27769
                if (hauptVersicherung.HatHinterbliebenenrente() && prod.GetMitVersichertePersonHV(PartnerListe).PartnerID == versichertePerson.PartnerID)
                {
-                  // Ending the loop here stops processing of this person and of every later
-                  // person, so none of them gets entries in the output lists.
+                  // Skipping here stops processing of this person only; it gets a false entry
+                  // and an empty mask list, so the lists stay in step with the persons.
                   if (prod.GetZusatzVersicherungen(versichertePerson).Count == 0)
-                     break;
+                  {
+                     _compassAufrufJeVersichertePerson.Add(false);
+                     _einstiesMaskenJePerson.Add(new List<string>());
+                     continue;
+                  }
                }
 
                var erstelleRisikopruefung = false;
@@ -205,9 +208,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                      if (einsteigermaske.Count > 1)
                      {
                         // Screens 9029, 9019 and 17927 only serve as a fallback entry point; once
-                        // another screen is known they are dropped, so a single fallback screen
-                        // stays.
-                        einsteigermaske.RemoveAll(_=>_=="9029"|| _ == "9019" || _=="17927");
+                        // another screen is known they are dropped, otherwise the fallback
+                        // screens stay.
+                        if (einsteigermaske.Any(_ => _ != "9029" && _ != "9019" && _ != "17927"))
+                           einsteigermaske.RemoveAll(_=>_=="9029"|| _ == "9019" || _=="17927");
                      }
                      _einstiesMaskenJePerson.Add(einsteigermaske);
                   }
@@ -223,8 +227,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                }
 
                // Checks the "Anlagen" complex for known form headings. This runs for every person
-               // that was not stopped by the break above, including those handled by the shortcut.
-               if (fragenkomplexe.Any(_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung.Contains("Anlagen") && _r.Element.Any(_e => _e is BT_Gliederungspunkt && (_e as BT_Gliederungspunkt).Text != null &&
+               // that was not skipped by the continue above, including those handled by the shortcut.
+               if (fragenkomplexe.Any(_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung != null && _r.Bezeichnung.Contains("Anlagen") && _r.Element.Any(_e => _e is BT_Gliederungspunkt && (_e as BT_Gliederungspunkt).Text != null &&
                                                                                                                                                ((_e as BT_Gliederungspunkt).Text.Contains("GS004_001") || (_e as BT_Gliederungspunkt).Text.Contains("L095") || (_e as BT_Gliederungspunkt).Text.Contains("LV100_820") || (_e as BT_Gliederungspunkt).Text.Contains("LV110_878"))
                                                                                                                                          )))
                {
