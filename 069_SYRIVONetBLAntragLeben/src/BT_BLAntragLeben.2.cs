@@ -158,6 +158,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                 }
             }
+            else
+            {
+                // Recursive calls use the question group that holds the given target list.
+                _zuVerwendenderFKAlleEinfachenFragen = _risikoPruefungFuerVP.FirstOrDefault(_r => _r.Element != null && (ReferenceEquals(_r.Element, _zuVerwendendeEinfuegeListe) || _r.Element.Any(_e => _e is BT_Gliederungspunkt && ReferenceEquals((_e as BT_Gliederungspunkt).Element, _zuVerwendendeEinfuegeListe))));
+            }
             int _indexEinzufuegendeeinfacheFrage = -1;
             List<BT_Element> _elementListeGruppe = null;
             if (_zuVerwendenderFKAlleEinfachenFragen != null)
@@ -557,6 +562,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 _idNewWert.Wert = _itemZuAufzunehmenderWert.ID;
                                 (_elementListeGruppe[0] as BT_FrageWertelisteMitID).AntwortWertelisteMitID.WertMitID.Add(_idNewWert);
                             }
+                            hakenuebernehmen = _elementListeGruppe[0];
                         }
                         else
                         {
@@ -585,7 +591,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             {
                                 _frageGruppeZuEinfuegen = (_elementListeGruppe[0] as BT_FrageWertelisteMitID).Clone() as BT_FrageWertelisteMitID;
                             }
-                            _frageGruppeZuEinfuegen.FachlicheID = _frageGruppeZuEinfuegen.FachlicheID.Replace(_vBeendung, _newVBeendung);
+                            _frageGruppeZuEinfuegen.FachlicheID = _frageGruppeZuEinfuegen.FachlicheID.Substring(0, _frageGruppeZuEinfuegen.FachlicheID.LastIndexOf("_") + 1) + _newVBeendung;
                             if (_frageGruppeZuEinfuegen is BT_FrageText)
                             {
                                 (_frageGruppeZuEinfuegen as BT_FrageText).AntwortText.Freitext = _namePruef;
@@ -668,7 +674,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             idAenderungen.Add(fachIDAndererRaucher, fachIDRaucherFrage);
                                         }
                                         (item as BT_EinfacheFrage).FachlicheID = (item as BT_EinfacheFrage).FachlicheID.Replace(";24_" + fachIDAndererRaucher, ";24_" + fachIDRaucherFrage);
-                                        (item as BT_EinfacheFrage).TechnischeID = (item as BT_EinfacheFrage).TechnischeID.Replace(fachIDAndererRaucher + ";24_", fachIDErstesElement + "_" + ";24_");
+                                        (item as BT_EinfacheFrage).TechnischeID = (item as BT_EinfacheFrage).TechnischeID.Replace(fachIDAndererRaucher + ";24_", fachIDRaucherFrage + ";24_");
                                     }
                                 }
                             }
@@ -706,7 +712,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     
                     // IDs containing "27_3" are moved to 101 for the whole group. The technical ID
                     // replaces every "_3", which includes "_3" inside longer numbers.
-                    if ((_elementListeGruppe[0] as BT_EinfacheFrage).FachlicheID.Contains("27_3"))
+                    if (_elementListeGruppe.Count > 0 && (_elementListeGruppe[0] as BT_EinfacheFrage).FachlicheID.Contains("27_3"))
                     {
                         foreach (var item in _elementListeGruppe)
                         {
