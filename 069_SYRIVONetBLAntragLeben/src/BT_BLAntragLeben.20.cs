@@ -793,8 +793,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                         {
                             // The income complex's first element must be a BT_Gliederungspunkt and
                             // must not be empty; otherwise the cast or Last throws. If the last
-                            // element is not a simple question, null is added to the list.
-                            geaendertesGriffItem.Add(((BT_Gliederungspunkt)_Fragenkomplex.Element[0]).Element.Last() as BT_EinfacheFrage);
+                            // element is not a simple question, nothing is added to the list.
+                            BT_EinfacheFrage letzteEinkommensFrage = ((BT_Gliederungspunkt)_Fragenkomplex.Element[0]).Element.Last() as BT_EinfacheFrage;
+                            if (letzteEinkommensFrage != null)
+                            {
+                                geaendertesGriffItem.Add(letzteEinkommensFrage);
+                            }
                         }
                     }
 
