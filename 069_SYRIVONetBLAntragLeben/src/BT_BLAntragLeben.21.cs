@@ -25,8 +25,8 @@ namespace SYRIVO.Net.BL.AntragLeben
         /// <param name="_equot">equot</param>
         public void FuelleVorabanfrageWS(bool _formulare, ref bool _programmEinstieg, bool _equot = false, bool _inhaus = false, bool _neuesProdukt = false)
         {
-            // Each insured person gets one underwriting pass; index 0 is read further down, so a
-            // list with no entries fails there before the Count check is ever reached.
+            // Each insured person gets one underwriting pass; index 0 is read further down only
+            // when the list has entries.
             List<SYRIVO.Net.DM.Bipro.Partner.BT_Person> tempListVersichertePersonen = GetVersichertePersonen();
             List<List<String>> _rueckmeldungenVPAntraege = new List<List<string>>();
             bool risikoInSichtnehmen = true;
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // The question blocks for the first insured person are loaded here because the
             // decision on the entry offer below depends on them.
-            List<BT_Fragenkomplex> tempFragenKomplexe = SucheErstelleRisikopruefungFuerVP(tempListVersichertePersonen[0]);
+            List<BT_Fragenkomplex> tempFragenKomplexe = tempListVersichertePersonen.Count > 0 ? SucheErstelleRisikopruefungFuerVP(tempListVersichertePersonen[0]) : null;
 
             // If there is no stored case, or the stored case cannot be deserialized, the data may
             // not be complete enough for underwriting. In that case the entry offer is opened
