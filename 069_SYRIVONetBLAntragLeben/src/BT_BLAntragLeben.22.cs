@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             // For risk input fields under a relation with elements, the ids of the
                             // shared text input are worked out too. An existing answer field may
                             // be filed under them instead of under the question's own ids.
-                            if (_relation.RelationElement.Any() && IstRisikoEingabeFeld(_t1))
+                            if (_relation != null && _relation.RelationElement.Any() && IstRisikoEingabeFeld(_t1))
                             {
                                 textInput _textInput = _relation.textInput;
                                 question q = GetQuestionAusRelation(_relation, _textInput);
@@ -507,7 +507,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             }
 
                             // Zusatzinfos für Frage eintragen
-                            AddZusatzInfoFuerFrage(_ftx, _relation.RelationElement.Any() && IstRisikoEingabeFeld(_t1) ? _relation.textInput.id : _q.id, _t1.value.id, _item.id);
+                            AddZusatzInfoFuerFrage(_ftx, _relation != null && _relation.RelationElement.Any() && IstRisikoEingabeFeld(_t1) ? _relation.textInput.id : _q.id, _t1.value.id, _item.id);
 
                             SondereBehandlungFuerFrageText(_ftx);
                         }
