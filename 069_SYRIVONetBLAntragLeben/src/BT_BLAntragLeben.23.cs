@@ -86,9 +86,9 @@ namespace SYRIVO.Net.BL.AntragLeben
 				{
 					return sc + ";" + col;
 				}
-				// If the person prefix already contains the case-object id, sc is left out so the
+				// If the person prefix already refers to the case object, sc is left out so the
 				// same object is not listed twice.
-				if (zw.Contains(caseobjidTMP))
+				if (zw == "27_" + caseobjidTMP)
 				{
 					return zw + ";" + col; 
 				}
@@ -123,11 +123,14 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             item item = null;
 
-            // Each pass overwrites item, so only the last person's match counts. A hit for an
-            // earlier person is lost if the last person has no such item.
+            // The first person that has a matching item wins.
             foreach (var p in _personen)
             {
                 item = p.item.FirstOrDefault(i => i.id == groupid);
+                if (item != null)
+                {
+                    break;
+                }
             }
 
             if (item == null)
@@ -351,7 +354,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (!fachlicheId.Contains(tmpId) && _erkrankungselection != null)
             {
                 var tmp = _erkrankungselection.id.Replace("_115_A", "");
-                technischeID = technischeID.Replace(tmpId, tmp.Substring(tmp.LastIndexOf("_") + 1));
+                technischeID = tmp.Substring(tmp.LastIndexOf("_") + 1) + technischeID.Substring(tmpId.Length);
             }
 
             return technischeID;
@@ -589,6 +592,11 @@ namespace SYRIVO.Net.BL.AntragLeben
             else if (_technischeId.Contains("_45") && _technischeId.LastIndexOf("_45") == _technischeId.Count() - 3)
             {
                 tmp = "_45";
+            }
+
+            if (string.IsNullOrEmpty(tmp))
+            {
+                return _technischeId.Substring(_technischeId.LastIndexOf("_") + 1);
             }
 
             return _technischeId.Replace(tmp, "")
