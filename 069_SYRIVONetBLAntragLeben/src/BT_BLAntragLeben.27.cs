@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             string lokalerText = _text;
             int frageTextIndex = 0;
 
-            BT_WertMitID wert = _gliederungspunkt.TechnischeInfo.Where(_t => (_t.ID == "OkButton")).FirstOrDefault();
+            BT_WertMitID wert = _gliederungspunkt?.TechnischeInfo.Where(_t => (_t.ID == "OkButton")).FirstOrDefault();
 
 
             int vpStart = 0;
@@ -137,6 +137,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     vpStart = 1600;
                     break;
                 case "Bindewebserkrankung":
+                case "Bindegewebserkrankung":
                     vpStart = 2500;
                     break;
                 case "Berufsrisiko":
@@ -222,8 +223,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                     || _text == "Stoffwechselerkrankung"
                     || _text == "Erkrankung des Gehirns oder des Nervensystems"
                     || _text == "Bindegewebserkrankung"
+                    || _text == "Bindewebserkrankung"
                     || _text == "Tumorerkrankung"
                     || _text == "Infektionkrankheit"
+                    || _text == "Infektionskrankheit"
                     || _text == "Operation - Krankenhausaufenthalt - Unfall"
                     || _text == "Drogen"
                     || _text == "Alkohol"
