@@ -67,7 +67,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // Antrag-ID:
 
                 if (!HoleFalldatenMitId(compassSocketPerson, ref falldatenPerson, Daten.Vorabanfrage, compassKeyPerson))
+                {
+                    compassSocketPerson.schliesseVerbindung();
+                    compassSocketPerson = null;
                     return false;
+                }
 
 
 
@@ -169,7 +173,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                 #endregion
                 #endregion
 
-                // On success the socket is left open; it is closed only in the catch block.
+                // On success the socket is closed before returning.
+                compassSocketPerson.schliesseVerbindung();
+                compassSocketPerson = null;
                 return true;
 
             }
@@ -229,14 +235,17 @@ namespace SYRIVO.Net.BL.AntragLeben
                     {
 
                        // Runs exactly once: after one 5-second wait a single new attempt is made
-                       // for the VP socket only; the VU socket is not retried here.
+                       // for whichever of the VP and VU sockets is not yet open.
                        for( int i = 0; i < 1; i++)
                         {
                             // wait 5 Sec. and retry
                             Thread.Sleep(5000);
                             try
                             {
-                                compassSocketPerson = new BT_BLCompassSocket(API.VP);
+                                if (compassSocketPerson == null)
+                                    compassSocketPerson = new BT_BLCompassSocket(API.VP);
+                                if (compassSocket == null)
+                                    compassSocket = new BT_BLCompassSocket(API.VU);
 
                             }
                             catch (Exception)
@@ -247,7 +256,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                            
 
-                            if(compassSocketPerson!=null)
+                            if(compassSocketPerson!=null && compassSocket!=null)
                             {
                                 break;
                             }
@@ -259,11 +268,15 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 }
 
-                // The original exception is rethrown only when the VP socket still could not be
-                // opened; if the retry succeeded, processing continues even if the VU socket is
-                // null.
-                if (compassSocketPerson == null)
+                // The original exception is rethrown when either socket still could not be
+                // opened; an already open VP socket is closed first.
+                if (compassSocketPerson == null || compassSocket == null)
 				{
+					if (compassSocketPerson != null)
+					{
+						compassSocketPerson.schliesseVerbindung();
+						compassSocketPerson = null;
+					}
 					throw ex;
 
 				}
@@ -293,11 +306,11 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 response resp = SendeFalldaten(compassSocketPerson, falldatenPerson, false, false, true, false);
 
-                CaseObject letzteZepAnfrage = falldatenPerson.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id).LastOrDefault();
+                CaseObject letzteZepAnfrage = falldatenPerson.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id == null ? 0 : caseobj.Id.Length).ThenBy(caseobj => caseobj.Id).LastOrDefault();
 
                 // Continues the step numbering after the highest existing type-24 object; with
-                // none present numbering starts at 802. OrderBy sorts the Id as given, so the
-                // "last" one is the highest by that ordering, not necessarily numerically.
+                // none present numbering starts at 802. Ids are ordered by length first, then
+                // text, so the "last" one is the numerically highest.
                 int globalZepNr = letzteZepAnfrage != null ? Convert.ToInt32(letzteZepAnfrage.Id) + 1 : 802;
 
                 bool wurdeKorrigiert = false;
