@@ -73,7 +73,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                             System.Threading.Thread.Sleep(5000);
                             try
                             {
-                                wsThomasDaten = new BT_BLCompassSocket(API.GET_SESSION);
+                                BT_BLCompassSocket neueSitzung = new BT_BLCompassSocket(API.GET_SESSION);
+                                if (wsThomasDaten != null)
+                                {
+                                    wsThomasDaten.schliesseVerbindung();
+                                }
+                                wsThomasDaten = neueSitzung;
                             }
                             catch (Exception)
                             {
@@ -108,7 +113,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 response response = SendeFalldaten(wsThomasDaten, falldaten, false, false, false, true);
 
                 //Es gibt mehre Tarife (RT20, RT20Premium, RT21) dann immer den mit der höchsten id holen
-                CaseObject produkt = falldaten.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id).LastOrDefault();
+                CaseObject produkt = falldaten.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id == null ? 0 : caseobj.Id.Length).ThenBy(caseobj => caseobj.Id).LastOrDefault();
                 // The product is the case object of type "24" with the highest Id, and the next id
                 // to use is that Id plus one. For example, Id "805" gives 806. With no such object
                 // the value is 801 + 1 = 802. Convert.ToInt32 throws if the Id is not numeric, and
@@ -405,8 +410,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                 SYRIVO.Net.BL.Compass.item item = _items.ElementAt(i);
                 if (item.name.Contains("Navigation") || !_navigation)
                 {
-                    // group must not be null here, because StartsWith would throw on a null group.
-                    foreach (item tcItem in item.item1.Where(x => x.group.StartsWith(_vpname)))
+                    // Items without a group are skipped, because StartsWith would throw on a null group.
+                    foreach (item tcItem in item.item1.Where(x => x.group != null && x.group.StartsWith(_vpname)))
                     {
                         if (tcItem != null)
                         {
@@ -447,7 +452,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     // The recursion continues with only the children that belong to this person at
                     // the top level. At deeper levels all children are searched.
-                    navItem = SucheErstesInkonsistentesNavigationsItem(_navigation ? item.item1.Where(x => x.group.StartsWith(_vpname)).ToList() : item.item1, false, _vpname, _formularMoeglich, ref _istFormular, ref _formularGehoertZu,_geaenderteStellung);
+                    navItem = SucheErstesInkonsistentesNavigationsItem(_navigation ? item.item1.Where(x => x.group != null && x.group.StartsWith(_vpname)).ToList() : item.item1, false, _vpname, _formularMoeglich, ref _istFormular, ref _formularGehoertZu,_geaenderteStellung);
                     if (navItem != null)
                     {
 
@@ -471,7 +476,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 SYRIVO.Net.BL.Compass.item item = _items.ElementAt(i);
                 if (item.name.Contains("Navigation") || !_navigation)
                 {
-                    IEnumerable<item> items = item.item1.Where(x => x.group.StartsWith(_vpname));
+                    IEnumerable<item> items = item.item1.Where(x => x.group != null && x.group.StartsWith(_vpname));
                     if (items.Any())
                     {
                         foreach (item tcItem in items)
@@ -483,7 +488,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             }
                         }
                     }
-                    foreach (item _item in SucheAlleInkonsistentenFormularItems(_navigation ? item.item1.Where(x => x.group.StartsWith(_vpname)).ToList() : item.item1, false, _vpname))
+                    foreach (item _item in SucheAlleInkonsistentenFormularItems(_navigation ? item.item1.Where(x => x.group != null && x.group.StartsWith(_vpname)).ToList() : item.item1, false, _vpname))
                     {
                         if (!navItem.Where(_s => _s.name == _item.name && _s.group == _item.group).Any())
                             navItem.Add(_item);
