@@ -238,6 +238,9 @@ namespace SYRIVO.Net.BL.AntragLeben
             }
 
 
+            if (verweis != null)
+                return true;
+
             if (_element is BT_Gliederungspunkt)
             {
                 // Groups are searched depth first, and the first nested reference ends the search.
