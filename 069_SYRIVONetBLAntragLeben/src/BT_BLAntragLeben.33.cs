@@ -378,6 +378,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                             if (!gesundheitsfragenVollstaendig)
                             {
                                 FehlerAusRisikoprüfung = "Es wurden nicht alle Pflichtfelder ausgefüllt.";
+                                if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
+                                if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
                                 return false;
                             }
                         }
@@ -393,6 +395,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     if (!BT_LebenBasis.SindAlleGesundheitsfrageVollstaendigGeantwortet(pers.GetRisikopruefung().FirstOrDefault()))
                                     {
                                         FehlerAusRisikoprüfung = "Es wurden nicht alle Pflichtfelder ausgefüllt.";
+                                        if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
+                                        if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
                                         return false;
                                     }
                                 }
@@ -484,6 +488,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // alle Fehler müssen protokolliert werden
                 Log4BT.Fehler((BT_LogBereich)BT_LogBereich.Compass, btex, ex.Message);
                 if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
+                if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
                 
                 // A failed response read is recorded on the application as a failed automatic
                 // check before rethrowing, so the stored state reflects the failure.
@@ -661,6 +666,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                     if (fehlerStruktur)
                     {
                         FehlerAusRisikoprüfung = "Das Ergebnis aus dem Risikoprüfungssystem kann nicht ausgewertet werden. (Struktur falsch)";
+                        if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
+                        if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
                         return false;
                     }
                 }
@@ -685,6 +692,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     // A rejected return code is not reported as an error to the caller. The
                     // failure lives only in Pruefergebnis.ArtID, and the method returns true.
+                    if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
+                    if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
                     return true;
                 }
                 if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
@@ -734,11 +743,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                             if (detailListe.Count > 0)
                             {
                                 antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.KlaerenDurchExpertennetz;
-                                // The review flag is set on pruefergebnis. When the financial
-                                // clone above replaced antragspruefung.Pruefergebnis, that is a
-                                // different object from the one stored on the application.
-                                pruefergebnis.PruefungGD = true;
-                                pruefergebnis.BeschreibungPruefungGD = "verbundene Leben: immer normal votieren (Mantis 248792)";
+                                // The review flag is set on the result stored on the application.
+                                antragspruefung.Pruefergebnis.PruefungGD = true;
+                                antragspruefung.Pruefergebnis.BeschreibungPruefungGD = "verbundene Leben: immer normal votieren (Mantis 248792)";
                             }
                         }
                     }
@@ -774,8 +781,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         if (diagnosenAuslandsreise != null)
                         {
-                            fragePruefung = SucheEinfacheFrageMitContains(diagnosenAuslandsreise.Fragenkomplex, "31", "45", false);
-                            partnerIDAuslandsreise = pers.PartnerID;
+                            BT_EinfacheFrage gefundeneFrage = SucheEinfacheFrageMitContains(diagnosenAuslandsreise.Fragenkomplex, "31", "45", false);
+                            if (gefundeneFrage != null && BT_BLAntrag.FrageHatAntwort(gefundeneFrage))
+                            {
+                                fragePruefung = gefundeneFrage;
+                                partnerIDAuslandsreise = pers.PartnerID;
+                            }
                         }
                     }
                 }
@@ -794,17 +805,17 @@ namespace SYRIVO.Net.BL.AntragLeben
                         {
                             BT_Pruefergebnis pruefergebnisAuslandsreise = new BT_Pruefergebnis();
                             pruefergebnisAuslandsreise.ArtID = BT_ST_ArtPruefergebnis.KlaerenDurchExpertennetz;
-                            var formular = pruefergebnis.DetailPruefergebnis.Where(_d => _d.Formular != null);
+                            var formular = antragspruefung.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Formular != null);
                             if (formular.Any())
                             {
                                 pruefergebnisAuslandsreise.DetailPruefergebnis.AddRange(formular);
                             }
-                            var arztbericht = pruefergebnis.DetailPruefergebnis.Where(_d => _d.Arztbericht != null);
+                            var arztbericht = antragspruefung.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Arztbericht != null && _d.Formular == null);
                             if (arztbericht.Any())
                             {
                                 pruefergebnisAuslandsreise.DetailPruefergebnis.AddRange(arztbericht);
                             }
-                            foreach (BT_DetailPruefergebnis weiterleitung in pruefergebnis.DetailPruefergebnis.Where(_d => _d.Weiterleitung != null))
+                            foreach (BT_DetailPruefergebnis weiterleitung in antragspruefung.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Weiterleitung != null))
                             {
                                 if (weiterleitung.TarifergebnisArtID == BT_ST_ArtPruefergebnis.KonditionenMuessenBestaetigtWerden)
                                 {
@@ -859,7 +870,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         dpg.TarifergebnisArtID = BT_ST_ArtPruefergebnis.KlaerenDurchExpertennetz;
                                         allDetails.Add(dpg.Clone() as BT_DetailPruefergebnis);
                                     }
-                                    foreach (BT_DetailPruefergebnis dpg in formular.Where(_d => _d.Arztbericht != null))
+                                    foreach (BT_DetailPruefergebnis dpg in formular.Where(_d => _d.Arztbericht != null && _d.Formular == null))
                                     {
                                         dpg.TarifergebnisArtID = BT_ST_ArtPruefergebnis.KlaerenDurchExpertennetz;
                                         allDetails.Add(dpg.Clone() as BT_DetailPruefergebnis);
@@ -897,11 +908,10 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                     allDetails.Add(detail);
                                 }
-                                // A position of 0 falls through to AddRange, so the rebuilt
-                                // entries are appended at the end instead of being inserted at the
-                                // front. Any position above 0 puts them back where the first
-                                // removed "Dread Disease" entry stood.
-                                if (pos > 0)
+                                // A position of -1 falls through to AddRange, so the rebuilt
+                                // entries are appended at the end. Any other position puts them
+                                // back where the first removed "Dread Disease" entry stood.
+                                if (pos >= 0)
                                 {
                                     pruefergebnisUpdated.DetailPruefergebnis.InsertRange(pos, allDetails);
                                 }
