@@ -94,14 +94,13 @@ namespace SYRIVO.Net.BL.AntragLeben
         /// <returns>True, wenn Unterschrift benötigt wird, ansonsten false.</returns>
         public bool UnterschriftVP2Noetig()
         {
-            // The first product whose co-insured person has both a birth date and a start date
-            // decides the result, even if later products would give a different answer.
+            // Any product whose co-insured person, with both a birth date and a start date, is old
+            // enough requires the signature.
             foreach (BT_Produkt _p in this.Antrag.Verkaufsprodukt.SelectMany(_vp => _vp.Produkt.OfType<BT_Produkt>()))
             {
-                // GetHauptVersicherung is dereferenced without a null check here, unlike in
-                // UnterschriftGVNoetig.
+                // GetHauptVersicherung may return null, as in UnterschriftGVNoetig.
                 BT_Elementarprodukt _ep = _p.GetHauptVersicherung();
-                if (_ep.MitversichertePerson != null)
+                if (_ep != null && _ep.MitversichertePerson != null)
                 {
                     BT_Person _mitpers = this.PartnerListe.OfType<BT_Person>().FirstOrDefault(
                         _o => _o.PartnerID == _ep.MitversichertePerson.PartnerID
@@ -115,7 +114,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 // The second insured person signs from age 14 at the product
                                 // start; for example, born on 1 March 2010 with a start on 1
                                 // February 2024 gives 13, so no signature.
-                                return BT_AllgemeineFunktionen.Lebensalter(_mitpers.Geburtsdatum_DateTime.Value, _p.Beginn_DateTime.Value) >= 14;
+                                if (BT_AllgemeineFunktionen.Lebensalter(_mitpers.Geburtsdatum_DateTime.Value, _p.Beginn_DateTime.Value) >= 14)
+                                {
+                                    return true;
+                                }
                             }
                         }
                     }
@@ -179,10 +181,9 @@ namespace SYRIVO.Net.BL.AntragLeben
 
         public bool UnterschriftGesundheitsBlattNoetig(BT_Person _pers)
         {
-            _pers.ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().Any(
+            return _pers.ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().Any(
                 _rp => _rp.AnzahlGesundheitsfragen() > 0
                 );
-            return false;
         }
 
         // GN-056 - die Frau ist ganz nach hinten zu schieben
