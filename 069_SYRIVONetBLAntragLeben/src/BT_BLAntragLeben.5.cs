@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // the object id worked out above.
                                     var alt = erlaqm.FachlicheID.Substring(erlaqm.FachlicheID.IndexOf(";8_") + 3);
 
-                                    erlaqm.FachlicheID = erlaqm.FachlicheID.Replace(alt, id);
+                                    erlaqm.FachlicheID = erlaqm.FachlicheID.Substring(0, erlaqm.FachlicheID.Length - alt.Length) + id;
 
                                     // The copy goes after the template and after any sections
                                     // already directly behind it, before the first element that is
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // questions reach the case in this same pass.
                                     if (item.Wert == "999999")
                                     {
-                                        erfolgreich = FuegeAntwortenInCompassSchnittstelleEin(GliederungspunktMitErkrankung.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _socketSearch, ref _idPosRequest, _equot);
+                                        erfolgreich &= FuegeAntwortenInCompassSchnittstelleEin(GliederungspunktMitErkrankung.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _socketSearch, ref _idPosRequest, _equot);
                                         GliederungspunktMitErkrankung.AddTechnischeInfo("OKButton", "true");
                                         erlaqm.AddTechnischeInfo("letzteAktualisierung", "true");
                                    }
