@@ -215,11 +215,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                             // real entry is at index 1.
                             int zI3 = tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.LastIndexOf("_");
                             String zahl = tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.Substring(zI3 + 1);
+                            int namensIndex = 0;
                             if (zahl == "999999")
                             {
                                 if (tmpFrage.AntwortWertelisteMitID.WertMitID.Any(w => w.Wert != "999999"))
                                 {
                                     zI3 = tmpFrage.AntwortWertelisteMitID.WertMitID[1].Wert.LastIndexOf("_");
+                                    namensIndex = 1;
                                     zahl = tmpFrage.AntwortWertelisteMitID.WertMitID[1].Wert.Substring(zI3 + 1);
                                 }
                             }
@@ -235,20 +237,19 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 {
                                     tmpFrageText.FachlicheID = tmpFrageText.FachlicheID.Replace("*", zahl);
                                     string name;
-                                    if (tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.Contains("["))
+                                    if (tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Contains("["))
                                     {
-                                        name = tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.Substring(0, tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.IndexOf("[") - 1);
+                                        name = tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Substring(0, tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.IndexOf("[") - 1);
                                     }
-                                    else if (tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.Contains("_"))
+                                    else if (tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Contains("_"))
                                     {
-                                        // Unlike the split-off loop above, this branch also drops
-                                        // the character before '_'. For example "Asthma_12" gives
-                                        // "Asthm". A '_' at position 0 would throw.
-                                        name = tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.Substring(0, tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert.IndexOf("_") - 1);
+                                        // As in the split-off loop above, the name ends before
+                                        // '_'. For example "Asthma_12" gives "Asthma".
+                                        name = tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Substring(0, tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.IndexOf("_"));
                                     }
                                     else
                                     {
-                                        name = tmpFrage.AntwortWertelisteMitID.WertMitID[0].Wert;
+                                        name = tmpFrage.AntwortWertelisteMitID.WertMitID[namensIndex].Wert;
                                     }
                                     tmpFrageText.AntwortText = new BT_AntwortText();
                                     tmpFrageText.AntwortText.Freitext = name;
@@ -333,8 +334,8 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 int index = 0;
                 // When the first two keys both contain "37_", the second is replaced by the third.
-                // This needs at least three keys, otherwise it throws.
-                if (zusatzfachlicheIDs[index].Contains("37_") && zusatzfachlicheIDs[1].Contains("37_"))
+                // This only applies when there are at least three keys.
+                if (zusatzfachlicheIDs.Count > 2 && zusatzfachlicheIDs[index].Contains("37_") && zusatzfachlicheIDs[1].Contains("37_"))
                 {
                     zusatzfachlicheIDs[1] = zusatzfachlicheIDs[2];
                 }
@@ -396,7 +397,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 string abwCaseObj = AbweichendesCaseObject(technischeId);
                 if(abwCaseObj.Length > 0)
                 {
-                    string zusatzfachlich = Linq.FirstOrDefault(Linq.Where(zusatzfachlicheIDs, f => f.Contains(abwCaseObj)));
+                    string zusatzfachlich = Linq.FirstOrDefault(Linq.Where(zusatzfachlicheIDs, f => f.StartsWith(abwCaseObj + "_")));
                     if (zusatzfachlich != null)
                     {
                         length = zusatzfachlich.IndexOf("_");
@@ -1263,19 +1264,19 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         // A chosen existing doctor replaces the placeholder
                                                         // object: the placeholder with TargetId is removed
                                                         // and the relation points to the doctor found by
-                                                        // attribute "44". If no doctor matches, arzt is null
-                                                        // and this throws.
+                                                        // attribute "44". If no doctor matches, the placeholder
+                                                        // is kept.
                                                         string antw = frageWertelisteMitID.AntwortWertelisteMitID.WertMitID.FirstOrDefault().Wert;
                                                         if (antw != "999999")
                                                         {
                                                             CaseObject arzt = _sourceCase.Items.FirstOrDefault(item => item is CaseObject && (item as CaseObject).TypeId == "24"
                                                                 && (item as CaseObject).CaseAttribute.Any(attr => attr.TypeId == "44"
                                                                     && attr.CaseAttributeValue.Any(attrvalue => attrvalue.Item is StringValue && (attrvalue.Item as StringValue).Value == antw))) as CaseObject;
-                                                            if (arzt.Id != TargetId)
+                                                            if (arzt != null && arzt.Id != TargetId)
                                                             {
                                                                 _sourceCase.Items.RemoveAll(x => x is CaseObject && (x as CaseObject).Id == TargetId);
                                                             }
-                                                            TargetId = arzt.Id;
+                                                            TargetId = arzt != null ? arzt.Id : TargetId;
                                                         }
                                                     }
                                                     crel.From = from;
@@ -1296,11 +1297,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         CaseObject arzt = _sourceCase.Items.FirstOrDefault(item => item is CaseObject && (item as CaseObject).TypeId == "24"
                                                             && (item as CaseObject).CaseAttribute.Any(attr => attr.TypeId == "44"
                                                                 && attr.CaseAttributeValue.Any(attrvalue => attrvalue.Item is StringValue && (attrvalue.Item as StringValue).Value == antw))) as CaseObject;
-                                                        if (arzt.Id != TargetId)
+                                                        if (arzt != null && arzt.Id != TargetId)
                                                         {
                                                             _sourceCase.Items.RemoveAll(x => x is CaseObject && (x as CaseObject).Id == TargetId);
                                                         }
-                                                        crel.To = arzt.Id;
+                                                        crel.To = arzt != null ? arzt.Id : TargetId;
                                                     }
                                                 }
                                                 _sourceCase.Items.Add(crel);
@@ -1322,7 +1323,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     }
                                 }
                                 IEnumerable<BT_WertMitID> petitionParameters1 = _einfacheFrage.TechnischeInfo.Where(_t => _t.ID == "PosRequest");
-                                if (petitionParameters1.Any())
+                                if (i == index && petitionParameters1.Any())
                                 {
                                     foreach (BT_WertMitID petiPau in petitionParameters1)
                                     {
@@ -1435,10 +1436,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 {
                                     subrel.From = from;
                                     subrel.To = to;
-                                    // This duplicate check looks for CaseObjectSubRelation items,
-                                    // but the items added are CaseObjectRelation, so the check is
-                                    // separate from the added relations.
-                                    if (_sourceCase.Items.Where(i1 => i1 is CaseObjectSubRelation && (i1 as CaseObjectSubRelation).From == from && (i1 as CaseObjectSubRelation).To == to).Count() == 0)
+                                    // The sub-relation is stored as a plain CaseObjectRelation,
+                                    // checked for duplicates by type, From and To.
+                                    if (_sourceCase.Items.Where(i1 => i1 is CaseObjectRelation && (i1 as CaseObjectRelation).TypeId == subrel.TypeId && (i1 as CaseObjectRelation).From == from && (i1 as CaseObjectRelation).To == to).Count() == 0)
                                     {
                                         CaseObjectRelation csrel = new CaseObjectRelation();
                                         csrel.From = from;
