@@ -263,7 +263,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 // Everything after ";8_" in the text question's key is replaced
                                 // with the object key found above.
                                 string aha2 = toet.FachlicheID.Substring(toet.FachlicheID.IndexOf(";8_") + 3);
-                                toet.FachlicheID = toet.FachlicheID.Replace(aha2, ttk);
+                                toet.FachlicheID = toet.FachlicheID.Substring(0, toet.FachlicheID.Length - aha2.Length) + ttk;
 
 
                                 // The insert position skips the run of sections that directly
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 // walk.
                                 if (_ele.Wert == "999999")
                                 {
-                                    loop = FuegeAntwortenInCompassSchnittstelleEin(wetw.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _idPosRequest, _equot, null);
+                                    loop = FuegeAntwortenInCompassSchnittstelleEin(wetw.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _idPosRequest, _equot, null) && loop;
                                     wetw.AddTechnischeInfo("OKButton", "true");
                                     toet.AddTechnischeInfo("letzteAktualisierung", "true");
                                 }
