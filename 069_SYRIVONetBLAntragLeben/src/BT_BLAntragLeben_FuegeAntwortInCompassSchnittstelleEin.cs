@@ -211,11 +211,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // instead as long as any real entry exists.
                     var call02 = tea.AntwortWertelisteMitID.WertMitID[0].Wert.LastIndexOf("_");
                     var answer04CompartmentB = tea.AntwortWertelisteMitID.WertMitID[0].Wert.Substring(call02 + 1);
+                    var namensIndex = 0;
                     if (answer04CompartmentB == "999999")
                     {
                       if (tea.AntwortWertelisteMitID.WertMitID.Any(w => w.Wert != "999999"))
                       {
                         call02 = tea.AntwortWertelisteMitID.WertMitID[1].Wert.LastIndexOf("_");
+                        namensIndex = 1;
                         answer04CompartmentB = tea.AntwortWertelisteMitID.WertMitID[1].Wert.Substring(call02 + 1);
                       }
                     }
@@ -229,16 +231,16 @@ namespace SYRIVO.Net.BL.AntragLeben
                       if (mitFreitext != null && mitFreitext.AntwortText == null || mitFreitext != null && !tea.AntwortWertelisteMitID.WertMitID.Any(w => w.Wert == "999999") && !String.IsNullOrEmpty(mitFreitext.AntwortText.Freitext))
                       {
                         mitFreitext.FachlicheID = mitFreitext.FachlicheID.Replace("*", answer04CompartmentB);
-                        // Unlike the loop above, the underscore case here also drops the character
-                        // in front of the underscore, so "Asthma_12" gives "Asthm"; the "[" case
+                        // As in the loop above, the underscore case cuts right at the underscore,
+                        // so "Asthma_12" gives "Asthma"; the "[" case
                         // matches the loop.
                         string daene;
-                        if (tea.AntwortWertelisteMitID.WertMitID[0].Wert.Contains("["))
-                          daene = (tea.AntwortWertelisteMitID.WertMitID[0].Wert.Substring(0, tea.AntwortWertelisteMitID.WertMitID[0].Wert.IndexOf("[") - 1));
-                        else if (tea.AntwortWertelisteMitID.WertMitID[0].Wert.Contains("_"))
-                          daene = tea.AntwortWertelisteMitID.WertMitID[0].Wert.Substring(0, tea.AntwortWertelisteMitID.WertMitID[0].Wert.IndexOf("_") - 1);
+                        if (tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Contains("["))
+                          daene = (tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Substring(0, tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.IndexOf("[") - 1));
+                        else if (tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Contains("_"))
+                          daene = tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.Substring(0, tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert.IndexOf("_"));
                         else
-                          daene = tea.AntwortWertelisteMitID.WertMitID[0].Wert;
+                          daene = tea.AntwortWertelisteMitID.WertMitID[namensIndex].Wert;
                         mitFreitext.AntwortText = new BT_AntwortText();
                         mitFreitext.AntwortText.Freitext = daene;
                         stelle = mitFreitext.FachlicheID.IndexOf("caseObj");
@@ -381,7 +383,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
               if (abwCaseObj.Length > 0)
               {
-                var absstr = objekte.Where(oo => oo.Contains(abwCaseObj)).FirstOrDefault();
+                var absstr = objekte.Where(oo => oo.StartsWith(abwCaseObj + "_")).FirstOrDefault();
                 if (absstr != null)
                 {
                   stelle = absstr.IndexOf("_");
@@ -1184,7 +1186,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             // When a disease already has a hospital-stay relation, further doctors
                             // become either the surgery doctor (masks "1334", "1543", "1500") or
                             // "weitere behandelnde Ärzte".
-                            if (_sourceCase.Items.Any(item => item is CaseObjectRelation && (item as CaseObjectRelation).From == "8" && (item as CaseObjectRelation).To == "221"))
+                            if (_sourceCase.Items.Any(item => item is CaseObjectRelation && (item as CaseObjectRelation).TypeIdFrom == "8" && (item as CaseObjectRelation).TypeIdTo == "221"))
                             {
                               var vonLeet = _einfacheFrage.LiefereTechnischeInfo("Maske");
                               if (vonLeet != null)
@@ -1210,12 +1212,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     var arzt200 = _sourceCase.Items.FirstOrDefault(item => (item is CaseObject && (item as CaseObject).TypeId == "24"
                                         && (item as CaseObject).CaseAttribute.Any(attr => attr.TypeId == "44" && attr.CaseAttributeValue.Any(attrvalue => attrvalue.Item is StringValue && (attrvalue.Item as StringValue).Value == antw))));
 
-                                    if(((arzt200 as CaseObject).Id != to))
+                                    if(arzt200 != null && ((arzt200 as CaseObject).Id != to))
                                     {
-                                      _sourceCase.Items.RemoveAll(item => item is CaseObjectRelation && (item as CaseObjectRelation).From == "8" && (item as CaseObjectRelation).To == to);
+                                      _sourceCase.Items.RemoveAll(item => item is CaseObjectRelation && (item as CaseObjectRelation).TypeIdFrom == "8" && (item as CaseObjectRelation).To == to);
                                     }
 
-                                    to = (arzt200 as CaseObject).Id;
+                                    if (arzt200 != null)
+                                      to = (arzt200 as CaseObject).Id;
                                   }
                                 }
                                 caseObjectRelation.From = from;
@@ -1238,11 +1241,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     var arzt200 = _sourceCase.Items.FirstOrDefault(item => (item is CaseObject && (item as CaseObject).TypeId == "24" &&
                                                 (item as CaseObject).CaseAttribute.Any(attr => attr.TypeId == "44" && attr.CaseAttributeValue.Any(attrvalue => attrvalue.Item is StringValue && (attrvalue.Item as StringValue).Value == antw))));
 
-                                    if(((arzt200 as CaseObject).Id != to))
+                                    if(arzt200 != null && ((arzt200 as CaseObject).Id != to))
                                     {
-                                      _sourceCase.Items.RemoveAll(item => item is CaseObjectRelation && (item as CaseObjectRelation).From == "8" && (item as CaseObjectRelation).To == to);
+                                      _sourceCase.Items.RemoveAll(item => item is CaseObjectRelation && (item as CaseObjectRelation).TypeIdFrom == "8" && (item as CaseObjectRelation).To == to);
                                     }
-                                    caseObjectRelation.To = (arzt200 as CaseObject).Id;
+                                    if (arzt200 != null)
+                                      caseObjectRelation.To = (arzt200 as CaseObject).Id;
                                   }
                                 }
                                 _sourceCase.Items.Add(caseObjectRelation);
@@ -1253,7 +1257,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                           {
                             // A benefit is linked to a disease only when some hospital stay is
                             // already linked to a disease.
-                            if (_sourceCase.Items.Any(item => item is CaseObjectRelation && (item as CaseObjectRelation).From == "25" && (item as CaseObjectRelation).To == "8"))
+                            if (_sourceCase.Items.Any(item => item is CaseObjectRelation && (item as CaseObjectRelation).TypeIdFrom == "25" && (item as CaseObjectRelation).TypeIdTo == "8"))
                             {                                                           //Erkrankung hat Krankenhausaufenthalt
                               _sourceCase.Items.Add(caseObjectRelation);
                             }
@@ -1265,7 +1269,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                       }
                       var posreqs = _einfacheFrage.TechnischeInfo.Where(_t => _t.ID == "PosRequest");
-                      if (posreqs.Any())
+                      if (posreqs.Any() && iiii == aktiAlternativ)
                       {
                         foreach (var wenig in posreqs)
                         {
