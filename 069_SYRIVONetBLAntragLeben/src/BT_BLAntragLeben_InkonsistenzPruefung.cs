@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 																		continue;
 																	}
 																}
-																frage.AddTechnischeInfo ("Gliederungspunkt", "true");
+																kopieRisiko.AddTechnischeInfo ("Gliederungspunkt", "true");
 																if (neuerGliederungspunkt != null)
 																{
 																	neuerGliederungspunkt.Element.Add (kopieRisiko);
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 															// The PosRequest info of the diagnosis question is
 															// added to the last element only once per
 															// sub-heading.
-															if (posPruefergebnis != null && gefundenerInteressierenderGliederungspunkt.LiefereTechnischeInfo ("PosRequest") == null)
+															if (posPruefergebnis != null && gefundenerInteressierenderGliederungspunkt.Element.Last().LiefereTechnischeInfo ("PosRequest") == null)
 															{
 																gefundenerInteressierenderGliederungspunkt.Element.Last().TechnischeInfo.AddRange (posPruefergebnis);
 															}
