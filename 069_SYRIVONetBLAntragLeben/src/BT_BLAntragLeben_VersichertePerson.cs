@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.AntragLeben
       int prio_leben = 10 + (_indexVp==2?50:0);
 
       // Pro Lebeninsurance in der TAA den Satz erzeugen
-      foreach (DM.Bipro.Leben.BT_Produkt p in plist)
+      foreach (DM.Bipro.Leben.BT_Produkt p in plist ?? new List<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt>())
       {
         // If a product is requested, only that product is rated. A null value rates every life
         // product.
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.AntragLeben
           }
           // The survivor pension rider is added only for the first insured person, as a separate
           // risk tariff ending at age 65.
-          if (_indexVp == 1 && ((DM.Bipro.Tarifierung.BT_Produkt)p).Elementarprodukt.Where(_e => _e is DM.Bipro.Leben.BT_Elementarprodukt && (_e as DM.Bipro.Leben.BT_Elementarprodukt).HatHinterbliebenenrente()).Any())
+          if (_indexVp == 1 && hv != null && hz != null && ((DM.Bipro.Tarifierung.BT_Produkt)p).Elementarprodukt.Where(_e => _e is DM.Bipro.Leben.BT_Elementarprodukt && (_e as DM.Bipro.Leben.BT_Elementarprodukt).HatHinterbliebenenrente()).Any())
           {
             BT_TodesfallAbsicherung re = new BT_TodesfallAbsicherung
             {
@@ -277,8 +277,8 @@ namespace SYRIVO.Net.BL.AntragLeben
               Auszahlungsweise = BT_ST_Zahlungsweise.Rente,
             };
             // hv and hz are clones of the attributes that the last TarifangabeFactory call
-            // returned through ref. The rider gets them with a changed type and id. This needs at
-            // least one tariff entry to have been written first, otherwise hv is null.
+            // returned through ref. The rider gets them with a changed type and id. The rider is
+            // only built when at least one tariff entry has been written first.
             var vp2 = hv.Clone();
             (vp2.CaseAttributeValue[0].Item as DBRefValue).Name = "Risikoversicherung";
             (vp2.CaseAttributeValue[0].Item as DBRefValue).Id = "8";
