@@ -654,11 +654,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 {
                                     antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.telefonischeNachfrage;
 
-                                    // These flags are set on the local pruefergebnis. They reach
-                                    // the stored result only when that is still the same object
-                                    // and not the copy made above.
-                                    pruefergebnis.PruefungGD = true;
-                                    pruefergebnis.BeschreibungPruefungGD = "verbundene Leben: immer normal votieren (Mantis 248792)";
+                                    // These flags are set on the stored result, which may be the
+                                    // copy made above.
+                                    antragspruefung.Pruefergebnis.PruefungGD = true;
+                                    antragspruefung.Pruefergebnis.BeschreibungPruefungGD = "verbundene Leben: immer normal votieren (Mantis 248792)";
                                 }
                             }
                         }
@@ -695,8 +694,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                             }
                             if (risikopruefungAusland != null)
                             {
-                                frageSzMitAuslaendigReiseja = BT_BLAntrag.SucheEinfacheFrageMitContains(risikopruefungAusland.Fragenkomplex, "31", "45", false);
-                                partnerID = person.PartnerID;
+                                BT_EinfacheFrage frageAusland = BT_BLAntrag.SucheEinfacheFrageMitContains(risikopruefungAusland.Fragenkomplex, "31", "45", false);
+                                if (frageAusland != null && BT_BLAntrag.FrageHatAntwort(frageAusland))
+                                {
+                                    frageSzMitAuslaendigReiseja = frageAusland;
+                                    partnerID = person.PartnerID;
+                                }
                             }
                         }
                     }
@@ -711,19 +714,19 @@ namespace SYRIVO.Net.BL.AntragLeben
                             BT_Pruefergebnis pruefergebnisErgebnis = new BT_Pruefergebnis();
                             pruefergebnisErgebnis.ArtID = BT_ST_ArtPruefergebnis.telefonischeNachfrage;
 
-                            IEnumerable<BT_DetailPruefergebnis> vorerkrankungJa = pruefergebnis.DetailPruefergebnis.Where(_d => _d.Formular != null);
+                            IEnumerable<BT_DetailPruefergebnis> vorerkrankungJa = antragspruefung.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Formular != null);
                             if (vorerkrankungJa.Any())
                             {
                                 pruefergebnisErgebnis.DetailPruefergebnis.AddRange(vorerkrankungJa);
                             }
 
-                            IEnumerable<BT_DetailPruefergebnis> arztberichtJa = pruefergebnis.DetailPruefergebnis.Where(_d => _d.Arztbericht != null);
+                            IEnumerable<BT_DetailPruefergebnis> arztberichtJa = antragspruefung.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Arztbericht != null && _d.Formular == null);
                             if (arztberichtJa.Any())
                             {
                                 pruefergebnisErgebnis.DetailPruefergebnis.AddRange(arztberichtJa);
                             }
 
-                            foreach (BT_DetailPruefergebnis detail in pruefergebnis.DetailPruefergebnis.Where(_d => _d.Weiterleitung != null))
+                            foreach (BT_DetailPruefergebnis detail in antragspruefung.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Weiterleitung != null))
                             {
                                 if (detail.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Ablehnung)
                                 {
@@ -776,7 +779,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     detail.TarifergebnisArtID = BT_ST_ArtPruefergebnis.telefonischeNachfrage;
                                     alleMitDread.Add(detail.Clone() as BT_DetailPruefergebnis);
                                 }
-                                foreach (BT_DetailPruefergebnis detail in alleOhneDread.Where(_d => _d.Arztbericht != null))
+                                foreach (BT_DetailPruefergebnis detail in alleOhneDread.Where(_d => _d.Arztbericht != null && _d.Formular == null))
                                 {
                                     detail.TarifergebnisArtID = BT_ST_ArtPruefergebnis.telefonischeNachfrage;
                                     alleMitDread.Add(detail.Clone() as BT_DetailPruefergebnis);
@@ -810,9 +813,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 alleMitDread.Add(zuPruefenDread);
                             }
 
-                            // An index of 0 is treated like "not found", so entries that were
-                            // first in the list are appended at the end instead.
-                            if (indexDread > 0)
+                            // A negative index means no Dread Disease detail was found, so the
+                            // entries are appended at the end instead.
+                            if (indexDread >= 0)
                             {
                                 pruefergebnisErgebnis.DetailPruefergebnis.InsertRange(indexDread, alleMitDread);
                             }
