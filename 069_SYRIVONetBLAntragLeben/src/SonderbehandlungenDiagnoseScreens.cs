@@ -190,15 +190,15 @@ namespace SYRIVO.Net.BL.AntragLeben
         }
 
         /// <summary>
-        /// True if the given id contains any entry's assignment id as a substring. The match is by
-        /// containment, not equality, so "_650" contains "_65" and also counts. A null argument
+        /// True if the given id ends with any entry's assignment id. The match is by suffix, so
+        /// "_650" does not count for "_65" and "_115_A" does not count for "_115". A null argument
         /// throws NullReferenceException once a non-empty assignment id is checked.
         /// </summary>
         public static bool IdIstZuordnung(string _id)
         {
             // Empty assignment ids must be skipped, because every string contains "", so without
             // this check every id would count as an assignment.
-            var likeScreen = Alle().Where(_a => !string.IsNullOrEmpty(_a.idZuordnungZuFrage) && _id.Contains(_a.idZuordnungZuFrage));
+            var likeScreen = Alle().Where(_a => !string.IsNullOrEmpty(_a.idZuordnungZuFrage) && _id.EndsWith(_a.idZuordnungZuFrage, StringComparison.Ordinal));
             return likeScreen.Any();
         }
         /// <summary>
