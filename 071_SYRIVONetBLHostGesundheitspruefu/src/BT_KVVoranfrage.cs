@@ -85,8 +85,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // including in child infos. RisikoPruefung and ErzeugeBildschirmausgabe only run the
             // insurer's check while this flag is true.
             BT_ErfassungsfeldInfo efi = BT_DMSchnittstelleErweiterungen.SucheEfiMitAktualisiertenKindInfos(efis, "ButtonPruefen");
-            // The flag is recomputed on every SetWert call, including the recursive calls for
-            // group children, so the last list processed decides its value.
+            // The flag is recomputed on every SetWert call. The recursive calls for group children
+            // restore it afterwards, so the outermost list decides its value.
             _pruefenButtonGedrueckt = efi != null;
 
             // The product is looked up once per call and shared by every case below. Tariff
@@ -106,7 +106,9 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 // through the switch, and usually lands in the default case.
                 if (IsGruppenSchluesselEfi(structEfi))
                 {
+                    bool gedrueckt = _pruefenButtonGedrueckt;
                     SetWert(structEfi.KindInfos);
+                    _pruefenButtonGedrueckt = gedrueckt;
                 }
 
                 switch (structEfi.Schluessel)
@@ -133,8 +135,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         if (structEfi.WertText() == "Beihilfe")
                         {
                             // setze is true here. If the tariff is already present,
-                            // SetzeOderLoescheTarif removes it (see there), so choosing "Beihilfe"
-                            // a second time takes both tariffs off again.
+                            // SetzeOderLoescheTarif keeps it (see there), so choosing "Beihilfe"
+                            // a second time leaves both tariffs in place.
                             SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.BAESt8H, true);
                             SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.BAK, true);
 
@@ -322,7 +324,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
 
         /// <summary>
         /// Adds the tariff when setze is true and the tariff is absent. If the tariff is present,
-        /// it is removed whatever setze is, so false, null and a repeated true all take it off.
+        /// it is removed unless setze is true, so false and null take it off.
         /// When setze is true and the tariff is absent, nothing happens unless it is added. tg is
         /// used only for newly added Tagegeld tariffs.
         /// </summary>
@@ -343,7 +345,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     kprodukt.SetzeOderLoescheTagegeld(tg, tar.TarifID);
                 }
             }
-            else if (hat)
+            else if (hat && setze != true)
             {
                 kprodukt.SetzeOderLoescheTarif(tar.TarifID, false);
             }
