@@ -341,8 +341,6 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             yield return Pf.AuswahlEintrag();
             yield return Pk.AuswahlEintrag();
             yield return Uk.AuswahlEintrag();
-            yield return Pzu.AuswahlEintrag();
-            yield return Wertkonto.AuswahlEintrag();
         }
 
         #endregion
