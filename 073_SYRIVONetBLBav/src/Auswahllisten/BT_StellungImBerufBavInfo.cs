@@ -91,9 +91,15 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
       }
       if (_vertrag.StellungImBeruf.HasValue)
       {
-        // Returns the enum member name, which differs from the selection key for some entries
-        // (e.g. TeilzeitGGF versus "Teilzeit"), so it cannot be fed straight back into Create.
-        return _vertrag.StellungImBeruf.Value.ToString();
+        // Returns the selection key of the matching entry, so it can be fed straight back into
+        // Create; values without an entry fall back to the enum member name.
+        var stellung = _vertrag.StellungImBeruf.Value;
+        var info = Alle().FirstOrDefault(_info => _info.Stellung == stellung);
+        if (info != null)
+        {
+          return info.Schluessel;
+        }
+        return stellung.ToString();
       }
       return null;
     }
