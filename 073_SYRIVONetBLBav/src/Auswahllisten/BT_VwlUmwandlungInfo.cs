@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
                 }
                 else if (vwlZusammengesetzt.Schluessel == BruttoInklVwlUmwandlung.Schluessel)
                 {
-                    decimal bavAn = lebenProdukt.GetBavVwlAg();
+                    decimal bavAn = lebenProdukt.GetAvwlBeitrag();
                     // The AVWL amount becomes the person's VWL, with employer and total both set
                     // to the same amount, and it is moved into the VWL share entry.
                     person.SetVwl(bavAn);
