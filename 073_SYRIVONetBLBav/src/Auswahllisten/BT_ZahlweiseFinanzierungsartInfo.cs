@@ -272,6 +272,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             {
                 lebenProdukt.FirmenProdukt.FirmenProduktAttribut.Remove(BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung);
                 lebenProdukt.FirmenProdukt.FirmenProduktAttribut.Remove(BT_ST_FirmenProduktAttribut.Regelfall);
+                lebenProdukt.FirmenProdukt.FirmenProduktAttribut.Remove(BT_ST_FirmenProduktAttribut.Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung);
             }
         }
 
