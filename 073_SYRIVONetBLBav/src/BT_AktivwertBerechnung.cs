@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.BAV
 
                 // Only the stored value is rounded; the unrounded betrag carries into the next
                 // year, so rounding differences do not accumulate.
-                var gerundeterBetrag = Math.Round(betrag, 2);
+                var gerundeterBetrag = Math.Round(betrag, 2, MidpointRounding.AwayFromZero);
 
                 var aktivwertverlaufseintrag = new BT_VerlaufsEintrag
                                                {
@@ -223,8 +223,8 @@ namespace SYRIVO.Net.BL.BAV
                 jahrMitBilanzstichtag = heute.Year; // verwende Bilanzstichtag des aktuellen Jahres.
             }
 
-            // For a 29 February date this throws in a year that is not a leap year.
-            return new DateTime(jahrMitBilanzstichtag, bilanzStichtag.Month, bilanzStichtag.Day);
+            // A 29 February date becomes 28 February in a year that is not a leap year.
+            return new DateTime(jahrMitBilanzstichtag, bilanzStichtag.Month, Math.Min(bilanzStichtag.Day, DateTime.DaysInMonth(jahrMitBilanzstichtag, bilanzStichtag.Month)));
         }
 
         private decimal BerechneDifferenzInJahren(DateTime start, DateTime ende)
