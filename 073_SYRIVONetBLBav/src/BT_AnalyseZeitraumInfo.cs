@@ -43,8 +43,9 @@ namespace SYRIVO.Net.BL.BAV
             if (vonJahr < MinimumFuerLaufendesJahr)
                 vonJahr = MinimumFuerLaufendesJahr;
 
-            // The end year is at least 2017, whatever today's date is.
-            int bisJahr = 2017;
+            // Ends one year after the current one, but never before 2017, so the default of the
+            // first of next month (see Create) is selectable in December too.
+            int bisJahr = Math.Max(2017, DateTime.Today.Year + 1);
             if (zusageDatum != null)
             {
                 // A commitment date outside the default range widens the list so the stored date
