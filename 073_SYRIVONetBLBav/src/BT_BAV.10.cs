@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.BAV
                         meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisTop, null, "Der Beruf ist in der BU nicht versicherbar. Die Invalidenleistung wurde auf 0 EUR gesetzt."));
                     }
                 }
-                if (zusage.TarifOptimierung.Bu.Beitragsbefreiung == true)
+                if (zusage.TarifOptimierung.Bu != null && zusage.TarifOptimierung.Bu.Beitragsbefreiung == true)
                 {
                     zusage.TarifOptimierung.Bu.Beitragsbefreiung = null;
                     meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisTop, null, "Der Beruf ist in der BU nicht versicherbar. Die Beitragsbefreiung bei BU wurde nicht berücksichtigt."));
