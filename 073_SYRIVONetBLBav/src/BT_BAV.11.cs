@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BAV
             int? tarifstufe = hv.Tarifstufe;
             // A duration of 0 or 1 returns 0. This keeps the divisor jahre − 1 from being zero or
             // negative.
-            if (((dauer.GetValueOrDefault() != 0) || !dauer.HasValue) && ((dauer.GetValueOrDefault() >= 2) || !dauer.HasValue) && tarifstufe.HasValue)
+            if (dauer.HasValue && (dauer.GetValueOrDefault() != 0) && (dauer.GetValueOrDefault() >= 2) && tarifstufe.HasValue)
             {
                 int? jahre = dauer;
                 int? stufe = tarifstufe;
