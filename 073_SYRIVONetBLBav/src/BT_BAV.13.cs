@@ -309,6 +309,7 @@ namespace SYRIVO.Net.BL.BAV
                     if (x_value >= monatsrente * (decimal)(0.999)
                         && x_value <= monatsrente * (decimal)(1.001))
                     {
+                        hrObject.VorgabeWert = x;
                         break;
                     }
 
@@ -324,6 +325,7 @@ namespace SYRIVO.Net.BL.BAV
                     if (y_value >= monatsrente * (decimal)(0.999)
                         && y_value <= monatsrente * (decimal)(1.001))
                     {
+                        hrObject.VorgabeWert = y;
                         break;
                     }
 
@@ -348,7 +350,7 @@ namespace SYRIVO.Net.BL.BAV
                 }
             }
 
-            // Stores the percentage left on the object by the last tried bound.
+            // Stores the percentage left on the object, which is the accepted bound when one was found.
             HinterbliebenenStufe = rente.Hinterbliebenenversorgung.VorgabeWert;
             return BlLeben.Meldungen.ToList();
         }
