@@ -102,9 +102,10 @@ namespace SYRIVO.Net.BL.BAV {
                 };
             // Offer messages and the net message are returned together. When neither exists, the
             // net contribution is adjusted and an empty list is returned.
-            if (meldungenAngebot != null && meldungenAngebot.Any() && netto != null) {
+            if (meldungenAngebot != null && meldungenAngebot.Any()) {
                 List<IBT_Meldung> fehler = meldungenAngebot.ToList();
-                fehler.Add(netto);
+                if (netto != null)
+                    fehler.Add(netto);
                 return fehler;
             }
             if (netto != null)
