@@ -114,6 +114,9 @@ namespace SYRIVO.Net.BL.BAV
                     });
                 }
 
+                // alle anderen Bezugsrechte außer Todesfall
+                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall != BT_ST_Leistungsfall.Todesfall));
+
                 // Bruttobeitragsvorgabe machen
                 // (bei Wertkonten wird der BT_Beitrag.Art über die VB-Art gefüllt)
                 if (!IstWertkonto)
@@ -125,7 +128,7 @@ namespace SYRIVO.Net.BL.BAV
             }
 
             // The list is rebuilt and written back in one step: entries not copied into the list
-            // above are dropped, so for a mixed plan every non-death-case right is removed.
+            // above are dropped.
             _bSg.Bezugsrecht.Clear();
             _bSg.Bezugsrecht.AddRange(_bezListe);
         }
