@@ -272,7 +272,11 @@ namespace SYRIVO.Net.BL.BAV
 		public IBT_Meldung PruefeMaxBeitragzahlungsdauer()
 		{
 			BT_Produkt produkt = BavProdukt();
+			if (produkt == null)
+				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_NICHT_DEFINIERT, "Kein bAV-Produkt vorhanden");
 			BT_Elementarprodukt vp = produkt.GetHauptVersicherung();
+			if (vp == null)
+				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_NICHT_DEFINIERT, "Keine Hauptversicherung vorhanden");
 			BT_Dauer maxBzDauer = new BT_Dauer(produkt.Dauer);
 			// Every contribution on the product or main insurance that runs longer than the
 			// product term is shortened in place to that term.
@@ -329,7 +333,7 @@ namespace SYRIVO.Net.BL.BAV
 
 			BT_Beitrag ptBtrgZaZzHo = produkt.GetZuzahlungen().FirstOrDefault();
 			DateTime? zaZzHo = null;
-			if (ptBtrgZaZzHo != null)
+			if (ptBtrgZaZzHo != null && ptBtrgZaZzHo.Erhebung != null)
 				zaZzHo = ptBtrgZaZzHo.Erhebung.Von_DateTime;
 			if (zaZzHo != null)
 			{
@@ -359,9 +363,9 @@ namespace SYRIVO.Net.BL.BAV
 				if (ntotalDvEk > 0 || totalDvPkPfMaries > 0)
 				{
 					// The limit is tested against the new contract's own yearly contribution in
-					// both the pledge year and the following year; the error text, however,
-					// reports the summed existing contributions from the analysis, not the new
-					// contribution.
+					// both the pledge year and the following year; MaxBavBeitrag has already taken
+					// the existing contributions off the maximum. The error text reports the larger
+					// of the two new contributions.
 					decimal neBeitragOhneZuz = BerechneBeitragImJahr(zusageDat.Value.Year);
 					decimal neBeitragOhneZuzFolgejahr = BerechneBeitragImJahr(zusageDat.Value.Year + 1);
 					// Both years must stay at or below the maximum; exceeding it in either year
@@ -374,7 +378,7 @@ namespace SYRIVO.Net.BL.BAV
 					else
 					{
 						string gesBeitragString = string.Format(Resource.FehlerBavBeitragAnno,
-						                                        ntotalDvEk + totalDvPkPfMaries, maxBavBeitrag);
+						                                        Math.Max(neBeitragOhneZuz, neBeitragOhneZuzFolgejahr), maxBavBeitrag);
 						return
 							BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
 							                                                        BT_ST_Meldung.BT_NICHT_DEFINIERT,
