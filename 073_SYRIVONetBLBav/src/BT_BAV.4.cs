@@ -195,7 +195,12 @@ namespace SYRIVO.Net.BL.BAV {
             
             // The first year is tested before the last year, so when start and end fall in the
             // same year, the first-year rule applies.
-            if (jahr == zahlungBeginn.Value.Year)
+            if (jahr < zahlungBeginn.Value.Year)
+            {
+                // Before the payment start nothing is due.
+                jahresBeitrag = 0;
+            }
+            else if (jahr == zahlungBeginn.Value.Year)
             {
                 // erstes Jahr
                 jahresBeitrag = BT_DatenAllgemein.ZahlungImJahr(beitrag.Betrag.Value, zahlungBeginn.Value.Month, zahlungsweise.Value);
