@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.BAV
         private decimal GetTaldazaBetrag<T>() where T : _BahDM.BT_Versorgung, new()
         {
             _BahDM.BT_Zusage zusage = this.GetZusage();
-            _BahDM.BT_Auslagerung auslagerung = zusage.Auslagerung;
+            _BahDM.BT_Auslagerung auslagerung = zusage != null ? zusage.Auslagerung : null;
             _BiproPartnerDM.BT_Person versicherterPartner = VersichertePerson;
             _PartnerDM.BT_ST_Berufsstatus? berufsstatus = versicherterPartner.GetBerufsstatus();
 
@@ -328,7 +328,10 @@ namespace SYRIVO.Net.BL.BAV
             }
             else
             {
-                hauptVersicherung.Hinterbliebenenversorgung = null;
+                if (hauptVersicherung != null)
+                {
+                    hauptVersicherung.Hinterbliebenenversorgung = null;
+                }
             }
         }
 
@@ -484,7 +487,7 @@ namespace SYRIVO.Net.BL.BAV
          private void SetRaldatorInvalidenVorgabe( _BiproLebenDM.BT_Produkt raldatorProdukt)
          {
             _BahDM.BT_Zusage altZusage = this.GetZusage();
-            _BahDM.BT_Auslagerung auslagerung = altZusage.Auslagerung;
+            _BahDM.BT_Auslagerung auslagerung = altZusage != null ? altZusage.Auslagerung : null;
    
             if (raldatorProdukt == null || altZusage == null || auslagerung == null)
             {
