@@ -1802,7 +1802,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       {
         analyseKunde.VorhandeneVersorgung.RemoveAll(_versorgung => _versorgung.ArtID == _artID);
       }
-      else
+      else if (_wert)
       {
         if (analyseKunde.VorhandeneVersorgung == null)
         {
