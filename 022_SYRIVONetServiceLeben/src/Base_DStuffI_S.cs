@@ -341,7 +341,22 @@ namespace SYRIVO.Net.Service.Leben
                                                 elaDto.InsuranceApplicationFiles = new SYRIVO.Net.Service.Leben.ElaService.InsuranceApplicationFileDto[0];
 
                                                 SYRIVO.Net.Service.Leben.ElaService.SubmitInsuranceApplicationServiceClient elaSvc = new SYRIVO.Net.Service.Leben.ElaService.SubmitInsuranceApplicationServiceClient();
-                                                var serviceResult = elaSvc.SubmitData(elaDto);
+                                                SYRIVO.Net.Service.Leben.ElaService.ServiceResultReply serviceResult;
+                                                try
+                                                {
+                                                    serviceResult = elaSvc.SubmitData(elaDto);
+                                                }
+                                                finally
+                                                {
+                                                    try
+                                                    {
+                                                        elaSvc.Close();
+                                                    }
+                                                    catch
+                                                    {
+                                                        elaSvc.Abort();
+                                                    }
+                                                }
 
                                                 if (!serviceResult.WasSuccessful)
                                                 {
