@@ -992,14 +992,14 @@ namespace SYRIVO.Net.Selteno
                     // The encrypted file is opened while outputPdfStream still holds it with
                     // FileShare.None, because that stream is only closed at the end of the method.
                     FileStream attachmentFileStream = File.Open(verschluesselterUnterschriebenerPdfAntrag, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-                    SmtpClient smtpClient = new SmtpClient(serviceConfig.SMTPHost);
                     MailMessage mail = new MailMessage("antragsservice@mail.example", emailAdresse, "Antrag", "Ihre unterschriebene Antragskopie");
                     mail.SubjectEncoding = Encoding.UTF8;
                     mail.BodyEncoding = Encoding.UTF8;
                     mail.Attachments.Add(new Attachment(attachmentFileStream, "Unterschriebener Antrag.pdf"));
                     try
                     {
-                        smtpClient.Send(mail);
+                        using (SmtpClient smtpClient = new SmtpClient(serviceConfig.SMTPHost))
+                            smtpClient.Send(mail);
                     }
                     catch (Exception ex)
                     {
@@ -1090,9 +1090,7 @@ namespace SYRIVO.Net.Selteno
                 {
                     string zentatorClearingPostfach = BT_Konfiguration.GetKonfiguration<BT_SeltenoKonfiguration>("SeltenoAntrag").SeltenoZentatorClearingPostfach;
 
-                    // OpenOrCreate creates an empty file if pdfAntrag is already gone, and the
-                    // mail then carries an empty attachment.
-                    FileStream attachmentFileStream = File.Open(pdfAntrag, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                    FileStream attachmentFileStream = File.Open(pdfAntrag, FileMode.Open, FileAccess.Read);
                     var serviceConfig = BT_Konfiguration.GetKonfiguration("ServiceKonfiguration") as SYRIVO.Service.ServiceConfig;
 
                     if (serviceConfig == null)
@@ -1102,12 +1100,12 @@ namespace SYRIVO.Net.Selteno
                         throw new Exception("Fehler: ServiceKonfiguration nicht gefunden.");
                     }
 
-                    SmtpClient smtpClient = new SmtpClient(serviceConfig.SMTPHost);
                     MailMessage mail = new MailMessage("antragsservice@mail.example", zentatorClearingPostfach, "Antrag", "Unterschriebener Antrag - Fehlerfall: ZentaTor nicht erreichbar");
                     mail.Attachments.Add(new Attachment(attachmentFileStream, "Unterschriebener Antrag.pdf"));
                     try
                     {
-                        smtpClient.Send(mail);
+                        using (SmtpClient smtpClient = new SmtpClient(serviceConfig.SMTPHost))
+                            smtpClient.Send(mail);
                     }
                     catch (Exception mailEx)
                     {

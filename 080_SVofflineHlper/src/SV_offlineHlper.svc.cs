@@ -72,8 +72,8 @@ namespace SV_offlineHlper
 
             try
             {
-                SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["SmtpServer"]);
-                smtp.Send(mail);
+                using (SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["SmtpServer"]))
+                    smtp.Send(mail);
 
                 return "Ihre E-Mail an " + to + " wurde erfolgreich versandt.";
             }

@@ -89,6 +89,7 @@ namespace SYRIVO.MELTENEX
                 // one. If the SendCompleted event cannot run on this thread, the wait never ends.
                 m_eventSent.WaitOne();
                 message.Dispose();
+                smtpClient.Dispose();
             }
         }
 
