@@ -816,7 +816,10 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(System.Configuration.ConfigurationManager.AppSettings["ZebraServerUrl"] + "/zebra_app/zss/RequestTicketServlet?SessionUserID=ZEBRA_USER_PLACEHOLDER&SystemID=CALNEDEX-ADMIN&Password=ZEBRA_PASSWORD_PLACEHOLDER"));
                 request.Credentials = new NetworkCredential("ZEBRA_USER_PLACEHOLDER", "ZEBRA_PASSWORD_PLACEHOLDER");
 
-                string antwort = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()).ReadToEnd();
+                string antwort;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    antwort = reader.ReadToEnd();
                 int anfang = antwort.IndexOf("TICKET");
                 int ende = antwort.LastIndexOf("TICKET");
                 ticket = antwort.Substring(anfang + 7, ende - anfang - 9);
