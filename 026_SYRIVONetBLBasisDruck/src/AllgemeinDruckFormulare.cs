@@ -839,10 +839,9 @@ namespace SYRIVO.Net.BL.BasisDruck
 						}
 
 						lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Text", (_p0 as BT_FrageJaNein).Text));
-						if ((_p0 as BT_FrageJaNein).AntwortJaNein != null)
+						if ((_p0 as BT_FrageJaNein).AntwortJaNein != null && (_p0 as BT_FrageJaNein).AntwortJaNein.Entscheidung != null)
 						{
 							bool? lJN = ((_p0 as BT_FrageJaNein).AntwortJaNein).Entscheidung;
-							// A null decision is printed as "Ja", just like true.
 							if (lJN == false)
 								lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Nein", 1) { Checkbox = true });
 							else
@@ -1575,7 +1574,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 						}
 
 						lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Text", (_p0 as BT_FrageJaNein).Text));
-						if ((_p0 as BT_FrageJaNein).AntwortJaNein != null)
+						if ((_p0 as BT_FrageJaNein).AntwortJaNein != null && (_p0 as BT_FrageJaNein).AntwortJaNein.Entscheidung != null)
 						{
 							bool? lJN = ((_p0 as BT_FrageJaNein).AntwortJaNein).Entscheidung;
 							if (lJN == false)
