@@ -78,16 +78,27 @@ namespace SYRIVO.Net.BL.Kranken
         protected void CalcAgAnteil4Alter(Int32 alter, out Decimal gesamt, out Decimal agAnteil)
         {
             var person = GetDummyPersonFuerAlter(alter);
+            if (person == null)
+            {
+                gesamt = 0.0m;
+                agAnteil = 0.0m;
+                return;
+            }
             // The dummy person is only needed for this calculation and is removed again
             // afterwards.
             PartnerListe.Add(person);
+            try
+            {
+                var produkt = HoleEinKrankenProduktMitVersichertePersonenGruppe(alter);
+                if (produkt != null)
+                    SetVersichertePerson2Produkt(person, produkt);
 
-            var produkt = HoleEinKrankenProduktMitVersichertePersonenGruppe(alter);
-            SetVersichertePerson2Produkt(person, produkt);
-
-            CalcAgAnteil(person, out gesamt, out agAnteil);
-
-            PartnerListe.Remove(person);
+                CalcAgAnteil(person, out gesamt, out agAnteil);
+            }
+            finally
+            {
+                PartnerListe.Remove(person);
+            }
         }
 
         protected void CalcAgAnteil(BT_Person person, out Decimal gesamt, out Decimal agAnteil)
