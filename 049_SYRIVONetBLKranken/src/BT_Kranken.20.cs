@@ -164,17 +164,17 @@ namespace SYRIVO.Net.BL.Kranken
                 }
             }
 
-            // The requests are copied before deletion so they can be restored for printing.
+            // The requests are copied before deletion so they can be restored.
             var lst = new BT_List<BT_Dokumentanforderung>();
             lst.AddRange(this.Antrag.Dokumentanforderung);
             LoescheDateienUndDokAnforderungen(this.Antrag);
+            this.Daten.Dokumentanforderung = lst;
 
             string quellPdfPfad = Druckausgabesteuerung.BT_Druckausgabesteuerung.GetZufaelligenPDFDateinamen(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, "_tmp_quellPdf_");
             // The PDF is produced only for applications or the "SEND" button; otherwise only the
-            // requests and files are cleared.
+            // files are cleared.
             if (isAntrag || button == "SEND")
             {
-                this.Daten.Dokumentanforderung = lst;
                 var lstMeldungenErstellung = this.ErzeugeDruckAusgabeAlsPdf(quellPdfPfad).ToList();
                 if (lstMeldungenErstellung.Any())
                 {
@@ -182,20 +182,26 @@ namespace SYRIVO.Net.BL.Kranken
                 }
                 if (System.IO.File.Exists(quellPdfPfad))
                 {
-                    // Anything other than e-mail delivery with encryption set to true is copied
-                    // unencrypted. File.Copy throws if the target already exists.
-                    if (formDerAushaendigung == null ||
-                        BT_FormDerAushaendigung.Email.Schluessel != formDerAushaendigung.Schluessel ||
-                        this.Daten.AngebotVerschluesseln != true)
+                    try
                     {
-                        System.IO.File.Copy(quellPdfPfad, zielPdfPfad);
+                        // Anything other than e-mail delivery with encryption set to true is copied
+                        // unencrypted. File.Copy throws if the target already exists.
+                        if (formDerAushaendigung == null ||
+                            BT_FormDerAushaendigung.Email.Schluessel != formDerAushaendigung.Schluessel ||
+                            this.Daten.AngebotVerschluesseln != true)
+                        {
+                            System.IO.File.Copy(quellPdfPfad, zielPdfPfad);
+                        }
+                        else
+                        {
+                            SYRIVO.Net.BL.Basis.Druck.PdfHelfer.SetzePasswort(quellPdfPfad, zielPdfPfad, kennwort);
+                        }
                     }
-                    else
+                    finally
                     {
-                        SYRIVO.Net.BL.Basis.Druck.PdfHelfer.SetzePasswort(quellPdfPfad, zielPdfPfad, kennwort);
+                        // The temporary source PDF is always removed after copy or encryption.
+                        System.IO.File.Delete(quellPdfPfad);
                     }
-                    // The temporary source PDF is always removed after copy or encryption.
-                    System.IO.File.Delete(quellPdfPfad);
                 }
             }
             // Instance messages are cleared; the caller gets only the local list.
