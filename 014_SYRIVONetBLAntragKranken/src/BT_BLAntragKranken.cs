@@ -341,9 +341,9 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         break;
                                     }
                                     // An answered "Bereits erfasste Versicherungen" with a first
-                                    // value other than "99999" ends the scan. It becomes the
+                                    // value other than "999999" ends the scan. It becomes the
                                     // element checked against the "_+" marker below.
-                                    if ((element as BT_EinfacheFrage).Text == "Bereits erfasste Versicherungen" && FrageHatAntwort(element as BT_EinfacheFrage) && (element as BT_FrageWertelisteMitID).AntwortWertelisteMitID.WertMitID[0].Wert != "99999")
+                                    if ((element as BT_EinfacheFrage).Text == "Bereits erfasste Versicherungen" && FrageHatAntwort(element as BT_EinfacheFrage) && (element as BT_FrageWertelisteMitID).AntwortWertelisteMitID.WertMitID[0].Wert != "999999")
                                     {
                                         letztesGliederungspunkt = element;
                                         break;
