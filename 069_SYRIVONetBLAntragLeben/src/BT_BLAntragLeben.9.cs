@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // search is repeated with only the first four characters of that name, and
                         // the result is again matched by exact text.
                         StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Land_DB, sStaat.Substring(0, 4));
-                        if (StaatsangehoerigkeitsNamen.Any(s => s.text == sStaat))
+                        if (StaatsangehoerigkeitsNamen != null && StaatsangehoerigkeitsNamen.Any(s => s.text == sStaat))
                         {
                             setLand(StaatsangehoerigkeitsNamen.FirstOrDefault(s => s.text == sStaat), out _dbRefName, out _dbRefId, out _dbRefIdKey);
                         }
