@@ -236,9 +236,9 @@ namespace SYRIVO.Net.DM.Basis
                 {
                     Type typIst = info.FieldType;
                     object feldValueGleich = feldValue;
-                    // Only boxed value types are passed through Copy. Reference fields are shared
-                    // with the source, not copied.
-                    if (typIst.IsValueType && !typIst.Equals(typeof(string)))
+                    // Reference fields other than strings are deep-copied with Copy. Value types
+                    // and strings are assigned as they are.
+                    if (!typIst.IsValueType && !typIst.Equals(typeof(string)))
                     {
                         feldValueGleich = Copy(feldValue);
                     }
