@@ -620,7 +620,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
         #region Methoden
 
         public override void Initialize() {
-            BiPROVersion = "Test";
+            BiPROVersion = "2.1.0.3.0";
             ConsumerID = "Test";
         }
 
@@ -708,7 +708,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
         #region Methoden
 
         public override void Initialize() {
-            BiPROVersion = "Test";
+            BiPROVersion = "2.1.0.3.0";
             ConsumerID = "Test";
             // The status is created initialized, so a fresh response always carries a status
             // object.
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
         #region Methoden
 
         public override void Initialize() {
-            BiPROVersion = "Test";
+            BiPROVersion = "2.1.0.3.0";
             // An initialized error always carries a status object.
             Status = new BT_Status(true);
         }
