@@ -24,7 +24,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         #region Function
         /// <summary>
-        /// The pattern has no anchors, so it only needs a yyyy-MM-dd shape somewhere in the string.
+        /// The pattern is anchored, so the whole string must have the yyyy-MM-dd shape.
         /// Month and day are only loosely range-limited, so "2020-19-39" matches.
         /// </summary>
         public static bool IsValid(string _datum, out Global.Meldung.BT_Exception _e)
@@ -32,7 +32,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             _e = null;
 
               // A null string makes Regex.IsMatch throw ArgumentNullException.
-              if(!Regex.IsMatch(_datum, @"\d{4}\-[0-1][0-9]-[0-3][0-9]"))
+              if(!Regex.IsMatch(_datum, @"^\d{4}\-[0-1][0-9]-[0-3][0-9]\z"))
             {
                 Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
