@@ -229,9 +229,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 // An extension of another type is cloned into the required type and replaces the
                 // stored one, so later reads see the converted instance.
                 objErweiterung = (SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung));
-                this.Erweiterung = objErweiterung;
-                // A failed conversion leaves Erweiterung null after the assignment above, and the
-                // message build on the next line then reads Erweiterung.GetType().
+                if (objErweiterung != null)
+                    this.Erweiterung = objErweiterung;
+                // A failed conversion keeps the stored extension, whose type the message names.
                 if (objErweiterung == null)
                 {
                     string sufix = string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);

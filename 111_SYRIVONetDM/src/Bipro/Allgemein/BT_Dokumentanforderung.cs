@@ -222,7 +222,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 if (result == null)
                 {
                     result = (BT_DokumentanforderungErweiterung)this.Erweiterung.Clone(typeof(BT_DokumentanforderungErweiterung));
-                    Erweiterung = result;
+                    if (result != null)
+                        Erweiterung = result;
                 }
 
                 if (result == null)

@@ -111,7 +111,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                     // Versuchen Explizit zu Klonen.
                     _ret = (BT_FrageErweiterung)base.Erweiterung.Clone(typeof(BT_FrageErweiterung));
                     // Temporäre Erweiterung in die richtige Erweiterung hinzufügen.
-                    base.Erweiterung = _ret;
+                    if (_ret != null)
+                        base.Erweiterung = _ret;
                 }
 
                 // Ok?

@@ -427,7 +427,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				{
 					//versuche zu clonen
 					tmp = (BT_GeschaeftsvorgangErweiterung)Erweiterung.Clone(typeof(BT_GeschaeftsvorgangErweiterung));
-					Erweiterung = tmp;
+					if (tmp != null)
+						Erweiterung = tmp;
 				}
 
 				if (tmp == null)

@@ -144,7 +144,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 				// old one.
 				if (erw == null) {
 					erw = (Zendelio.Allgemein.BT_VersicherungsunternehmenErweiterung) Erweiterung.Clone(typeof(Zendelio.Allgemein.BT_VersicherungsunternehmenErweiterung));
-					Erweiterung = erw;
+					if (erw != null)
+						Erweiterung = erw;
 				}
 
 				// Reached only if the clone does not yield the expected type; the error message

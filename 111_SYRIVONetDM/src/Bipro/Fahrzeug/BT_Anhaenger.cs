@@ -259,7 +259,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                     // Clone ...
                     j = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_AnhaengerErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_AnhaengerErweiterung));
-                    this.Erweiterung = j;
+                    if (j != null)
+                        this.Erweiterung = j;
                 }
                 // Reached only when Clone did not return the trailer type. The error message then
                 // names the type that was found.

@@ -598,7 +598,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				if (thisNvg_XYZ == null)
 				{
 					thisNvg_XYZ = (global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugErweiterung)Erweiterung.Clone(typeof(global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugErweiterung));
-					Erweiterung = thisNvg_XYZ;
+					if (thisNvg_XYZ != null)
+						Erweiterung = thisNvg_XYZ;
 				}
 				// This branch throws with the type name of the current Erweiterung, formatted into
 				// the FalscheErweiterung message.

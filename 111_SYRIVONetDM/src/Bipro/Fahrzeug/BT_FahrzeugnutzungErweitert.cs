@@ -328,7 +328,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				{
 					// Beispiel für Klon-Fall
 					ErweiterungTemp = this.Erweiterung.Clone(typeof(BT_FahrzeugnutzungErweitertErweiterung)) as BT_FahrzeugnutzungErweitertErweiterung;
-					this.Erweiterung = ErweiterungTemp;
+					if (ErweiterungTemp != null)
+						this.Erweiterung = ErweiterungTemp;
 				}
 				// Reached when the clone could not produce this extension type; the message names
 				// the type of the extension still in place, because the slot was overwritten with

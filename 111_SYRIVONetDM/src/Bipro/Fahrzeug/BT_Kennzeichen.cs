@@ -360,7 +360,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				{
 					// Beispiel für Klon-Fall
 					ErweiterungTemp = this.Erweiterung.Clone(typeof(BT_KennzeichenErweiterung)) as BT_KennzeichenErweiterung;
-					this.Erweiterung = ErweiterungTemp;
+					if (ErweiterungTemp != null)
+						this.Erweiterung = ErweiterungTemp;
 				}
 				// The clone failed; the message reports the type now in Erweiterung, which is null
 				// at this point.

@@ -201,7 +201,8 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
         if (tmp == null)
         {
           tmp = (SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung)Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung));
-          Erweiterung = tmp;
+          if (tmp != null)
+            Erweiterung = tmp;
         }
         // If the conversion still yields null, the error names the type that was actually found in
         // Erweiterung.

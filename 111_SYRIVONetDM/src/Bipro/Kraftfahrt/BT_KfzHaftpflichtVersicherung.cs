@@ -259,7 +259,8 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				if (xerw == null)
 				{
 					xerw = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung) this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung));
-					this.Erweiterung = xerw;
+					if (xerw != null)
+						this.Erweiterung = xerw;
 				}
 				// Thrown only when Clone gives no object of the expected extension type. The
 				// message names the type actually stored.

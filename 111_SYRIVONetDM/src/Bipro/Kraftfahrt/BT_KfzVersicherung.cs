@@ -78,7 +78,8 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				if (xerw == null)
 				{
 					xerw = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung) this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung));
-					this.Erweiterung = xerw;
+					if (xerw != null)
+						this.Erweiterung = xerw;
 				}
 				if (xerw == null)
 				{

@@ -93,7 +93,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 if (krankenProduktErweiterung == null)
                 {
                     Erweiterung =
-                        krankenProduktErweiterung = (BT_KrankenProduktErweiterung)Erweiterung.Clone(typeof(BT_KrankenProduktErweiterung));
+                        (krankenProduktErweiterung = (BT_KrankenProduktErweiterung)Erweiterung.Clone(typeof(BT_KrankenProduktErweiterung))) ?? Erweiterung;
                 }
                 // Reached only if Clone gives no usable object; the message names the type of the
                 // extension that is present.

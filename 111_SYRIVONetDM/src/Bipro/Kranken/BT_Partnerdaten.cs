@@ -383,7 +383,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 {
                     _Local1 = ((SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung)(
                                 Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung))));
-                    Erweiterung = _Local1;
+                    if (_Local1 != null)
+                        Erweiterung = _Local1;
                 }
                 // This is reached only when the clone returns null. The message names the type
                 // that could not be converted.

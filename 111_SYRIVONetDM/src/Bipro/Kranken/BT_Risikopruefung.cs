@@ -86,7 +86,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 {
                     _Local1 = ((SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung)(
                                 Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung))));
-                    Erweiterung = _Local1;
+                    if (_Local1 != null)
+                        Erweiterung = _Local1;
                 }
                 if ((_Local1 == null))
                 {

@@ -1776,7 +1776,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                     // BT_TarifErweiterung. Values stored only in the old type may be lost, and the
                     // base's Erweiterung now refers to the new object.
                     unterproduktErweiterung = (BT_TarifErweiterung)Erweiterung.Clone(typeof(BT_TarifErweiterung));
-                    Erweiterung = unterproduktErweiterung;
+                    if (unterproduktErweiterung != null)
+                        Erweiterung = unterproduktErweiterung;
                 }
                 
                 // This is reached only if the clone comes back null. The message then names the

@@ -419,7 +419,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				if (erweiterung == null)
 				{
 					erweiterung = (SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswertKrankenErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswertKrankenErweiterung));
-					this.Erweiterung = erweiterung;
+					if (erweiterung != null)
+						this.Erweiterung = erweiterung;
 				}
 
 				if (erweiterung == null)

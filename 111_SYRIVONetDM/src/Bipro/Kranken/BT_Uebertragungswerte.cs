@@ -161,7 +161,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				if (erweiterung == null)
 				{
 					erweiterung = (SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswerteErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswerteErweiterung));
-					this.Erweiterung = erweiterung;
+					if (erweiterung != null)
+						this.Erweiterung = erweiterung;
 				}
 
 				// Reached only if Clone yields null; the message names the type of the extension

@@ -103,7 +103,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 					// The cloned extension replaces the old one, so later reads see this type
 					// without cloning again.
 					erw = (Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung)this.Erweiterung.Clone(typeof(Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung));
-					this.Erweiterung = erw;
+					if (erw != null)
+						this.Erweiterung = erw;
 				}
 
 				// Throws when the conversion yields no usable extension, naming the type that was

@@ -256,7 +256,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				if (bavErweiterung == null)
 				{
 					bavErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_BAVErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_BAVErweiterung));
-					this.Erweiterung = bavErweiterung;
+					if (bavErweiterung != null)
+						this.Erweiterung = bavErweiterung;
 				}
 				// Reached only when the clone cannot be cast to the wanted type; the message names
 				// the type found in Erweiterung.

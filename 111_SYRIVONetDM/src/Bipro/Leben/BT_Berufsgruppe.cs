@@ -77,7 +77,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				if (berufsgruppeErweiterung == null)
 				{
 					berufsgruppeErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_BerufsgruppeErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_BerufsgruppeErweiterung));
-					this.Erweiterung = berufsgruppeErweiterung;
+					if (berufsgruppeErweiterung != null)
+						this.Erweiterung = berufsgruppeErweiterung;
 				}
 				// Reached only when the converted clone has the wrong type; the message names the
 				// type held in Erweiterung.

@@ -99,7 +99,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // An extension of another type is cloned into the expected type and replaces
                     // the old object; references to the old extension no longer see later changes.
                     localerweiterung = (BT_PflegeAbsicherungErweiterung)(Erweiterung.Clone(typeof(BT_PflegeAbsicherungErweiterung)));
-                    Erweiterung = localerweiterung;
+                    if (localerweiterung != null)
+                        Erweiterung = localerweiterung;
                 }
 
                 // Fehlerbehandlung fuer den Fall, dass die Erweiterung nicht konvertiert werden kann

@@ -270,7 +270,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // The clone replaces Erweiterung, so values already held in the old extension
                     // survive only as far as Clone carries them over.
                     localerweiterung = (BT_RenteErweiterung)(Erweiterung.Clone(typeof(BT_RenteErweiterung)));
-                    Erweiterung = localerweiterung;
+                    if (localerweiterung != null)
+                        Erweiterung = localerweiterung;
                 }
 
                 // Fehlerbehandlung fuer den Fall, dass die Erweiterung nicht konvertiert werden kann

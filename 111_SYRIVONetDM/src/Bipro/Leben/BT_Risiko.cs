@@ -199,7 +199,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     // The converted clone replaces the previous extension object in Erweiterung.
                     localerweiterung = (BT_RisikoErweiterung)(Erweiterung.Clone(typeof(BT_RisikoErweiterung)));
-                    Erweiterung = localerweiterung;
+                    if (localerweiterung != null)
+                        Erweiterung = localerweiterung;
                 }
 
                 // Fehlerbehandlung fuer den Fall, dass die Erweiterung nicht konvertiert werden kann

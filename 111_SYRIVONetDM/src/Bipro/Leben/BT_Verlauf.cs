@@ -215,7 +215,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 					// An extension of a different type is converted into this type by Clone and
 					// stored back, so later reads take the fast path above.
 					tmpErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufErweiterung));
-					this.Erweiterung = tmpErweiterung;
+					if (tmpErweiterung != null)
+						this.Erweiterung = tmpErweiterung;
 				}
 
 				// Only reached when Clone could not yield this extension type; the error names the

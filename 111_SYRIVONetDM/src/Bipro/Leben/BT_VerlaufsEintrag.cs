@@ -236,7 +236,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				if (tmpErweiterung == null)
 				{
 					tmpErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufsEintragErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufsEintragErweiterung));
-					this.Erweiterung = tmpErweiterung;
+					if (tmpErweiterung != null)
+						this.Erweiterung = tmpErweiterung;
 				}
 
 				if (tmpErweiterung == null)

@@ -67,7 +67,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				if (tmpErweiterung == null)
 				{
 					tmpErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_VersichertePersonErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_VersichertePersonErweiterung));
-					this.Erweiterung = tmpErweiterung;
+					if (tmpErweiterung != null)
+						this.Erweiterung = tmpErweiterung;
 				}
 
 				// Reached only if Clone cannot produce this type; the message names the type that

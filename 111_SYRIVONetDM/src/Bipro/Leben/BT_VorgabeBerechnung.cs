@@ -81,7 +81,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // back, so later reads hit the cheap "as" path and all writes go to the same
                     // instance.
                     erweiterung = (Zendelio.Leben.BT_VorgabeBerechnungErweiterung)Erweiterung.Clone(typeof(Zendelio.Leben.BT_VorgabeBerechnungErweiterung));
-                    Erweiterung = erweiterung;
+                    if (erweiterung != null)
+                        Erweiterung = erweiterung;
                 }
                 // The cast throws rather than yielding null if Clone returns an object of another
                 // type, so this branch is reached only when Clone itself returns null; it then

@@ -255,7 +255,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 if (erweiterung == null)
                 {
                     erweiterung = (Zendelio.Leben.BT_ZulagenDatenErweiterung)Erweiterung.Clone(typeof(Zendelio.Leben.BT_ZulagenDatenErweiterung));
-                    Erweiterung = erweiterung;
+                    if (erweiterung != null)
+                        Erweiterung = erweiterung;
                 }
                 // The cast throws rather than yielding null if Clone returns an object of another
                 // type, so this branch is reached only when Clone returns null; the message names

@@ -309,7 +309,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 				if (ext == null)
 				{
 					ext = (BT_BankverbindungErweiterung)Erweiterung.Clone(typeof(BT_BankverbindungErweiterung));
-					Erweiterung = ext;
+					if (ext != null)
+						Erweiterung = ext;
 				}
 				// Guards the case where the clone still yields no object of the required type. The
 				// error message names the type that was found.

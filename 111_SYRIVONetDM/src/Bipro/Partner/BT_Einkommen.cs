@@ -255,7 +255,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 if (_result == null)
                 {
                     _result = (SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenErweiterung));
-                    this.Erweiterung = _result;
+                    if (_result != null)
+                        this.Erweiterung = _result;
                 }
 
                 // Reached only if the conversion yielded no object. In that case a BT_Exception is

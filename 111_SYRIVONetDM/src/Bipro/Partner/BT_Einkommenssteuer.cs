@@ -136,7 +136,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 if (_result == null)
                 {
                     _result = (SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenssteuerErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenssteuerErweiterung));
-                    this.Erweiterung = _result;
+                    if (_result != null)
+                        this.Erweiterung = _result;
                 }
 
                 // Reached only if the conversion yielded nothing. An error message is then raised

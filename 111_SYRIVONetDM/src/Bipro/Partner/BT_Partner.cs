@@ -468,7 +468,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                     // BT_PartnerErweiterung and the clone replaces it. From then on, the extension
                     // values live only in the clone.
                     pndlg = (BT_PartnerErweiterung)Erweiterung.Clone(typeof(BT_PartnerErweiterung));
-                    Erweiterung = pndlg;
+                    if (pndlg != null)
+                        Erweiterung = pndlg;
                 }
 
                 if (pndlg == null)

@@ -84,7 +84,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				if (erweiterung == null)
 				{
 					erweiterung = (SYRIVO.Net.DM.Zendelio.Partner.BT_PartnerbeziehungErweiterung)Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_PartnerbeziehungErweiterung));
-					Erweiterung = erweiterung;
+					if (erweiterung != null)
+						Erweiterung = erweiterung;
 				}
 				
 				// Reached only when Clone returned null or a value the cast could not produce.

@@ -100,7 +100,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 if (erweiterung == null)
                 {
                     erweiterung = (BT_PersonErweiterung)this.Erweiterung.Clone(typeof(BT_PersonErweiterung));
-                    this.Erweiterung = erweiterung;
+                    if (erweiterung != null)
+                        this.Erweiterung = erweiterung;
                 }
 
                 // Reached only if Clone returns something that is not a BT_PersonErweiterung. The

@@ -123,7 +123,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				if (erweiterung == null)
 				{
 					erweiterung = (SYRIVO.Net.DM.Zendelio.Partner.BT_VermoegenswirksameLeistungErweiterung)Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_VermoegenswirksameLeistungErweiterung));
-					Erweiterung = erweiterung;
+					if (erweiterung != null)
+						Erweiterung = erweiterung;
 				}
 				
 				if (erweiterung == null)

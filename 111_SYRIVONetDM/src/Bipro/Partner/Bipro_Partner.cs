@@ -304,7 +304,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     // If another extension type already occupies the slot, it is converted by
                     // Clone and replaces the original, so later reads see the new type.
                     tmp = Erweiterung.Clone(typeof(BT_HaushaltErweiterung)) as BT_HaushaltErweiterung;
-                    Erweiterung = tmp;
+                    if (tmp != null)
+                        Erweiterung = tmp;
                 }
                 // Thrown only if the conversion cannot produce the expected extension type; the
                 // message names the type that was found.
@@ -552,7 +553,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 if (tmp == null )
                 {
                     tmp = Erweiterung.Clone(typeof(BT_JuristischePersonErweiterung)) as BT_JuristischePersonErweiterung;
-                    Erweiterung = tmp;
+                    if (tmp != null)
+                        Erweiterung = tmp;
                 }
                 if (tmp == null ) throw new  BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType ().Name ) ));
                 return tmp;

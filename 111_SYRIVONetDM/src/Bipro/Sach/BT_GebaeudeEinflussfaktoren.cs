@@ -311,7 +311,8 @@ namespace SYRIVO.Net.DM.Bipro.Sach
                     test = (Erweiterung.Clone(typeof(BT_GebaeudeEinflussfaktorenErweiterung)) as BT_GebaeudeEinflussfaktorenErweiterung);
                     // The stored extension is replaced by the converted copy, so later reads skip
                     // the conversion.
-                    Erweiterung = test;
+                    if (test != null)
+                        Erweiterung = test;
                 }
 
                 // Reached only when Clone returns null or a different type; the thrown message

@@ -169,7 +169,8 @@ namespace SYRIVO.Net.DM.Bipro.Sach
 					// object is dropped, so references callers hold to the old Erweiterung no
 					// longer see changes.
 					ret = (Nvg.Sach.BT_HausratEinflussfaktorenErweiterung)Erweiterung.Clone(typeof(Nvg.Sach.BT_HausratEinflussfaktorenErweiterung));
-					Erweiterung = ret;
+					if (ret != null)
+						Erweiterung = ret;
 				}
 				// Reached only when Clone yields null or an object of another type. That case
 				// becomes a BT_Exception of kind Fehler that names the stored extension type.

@@ -552,7 +552,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				if (ret == null)
 				{
 					ret = (BT_AntragErweiterung)this.Erweiterung.Clone(typeof(BT_AntragErweiterung));
-					this.Erweiterung = ret;
+					if (ret != null)
+						this.Erweiterung = ret;
 				}
 
 				// Reached only if Clone returns something that is not a BT_AntragErweiterung.

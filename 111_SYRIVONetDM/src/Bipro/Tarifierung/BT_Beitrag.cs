@@ -208,7 +208,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         if (beitragErweiterung == null)
         {
           beitragErweiterung = (BT_BeitragErweiterung)Erweiterung.Clone(typeof(BT_BeitragErweiterung));
-          Erweiterung = beitragErweiterung;
+          if (beitragErweiterung != null)
+            Erweiterung = beitragErweiterung;
         }
 
         // This throws only if the clone conversion yields null; the error message uses the type

@@ -129,7 +129,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         if (bezugsrechtErweiterung == null)
         {
           bezugsrechtErweiterung = (BT_BezugsrechtErweiterung)Erweiterung.Clone(typeof(BT_BezugsrechtErweiterung));
-          Erweiterung = bezugsrechtErweiterung;
+          if (bezugsrechtErweiterung != null)
+            Erweiterung = bezugsrechtErweiterung;
         }
 
         if (bezugsrechtErweiterung == null)

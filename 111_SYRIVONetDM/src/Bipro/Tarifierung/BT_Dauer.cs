@@ -128,7 +128,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 if (ergbnv == null)
                 {
                     ergbnv = (Nvg.Tarifierung.BT_DauerErweiterung)Erweiterung.Clone(typeof(Nvg.Tarifierung.BT_DauerErweiterung));
-                    Erweiterung = ergbnv;
+                    if (ergbnv != null)
+                        Erweiterung = ergbnv;
                 }
 
                 // Reached only if the converted extension is still not a BT_DauerErweiterung.

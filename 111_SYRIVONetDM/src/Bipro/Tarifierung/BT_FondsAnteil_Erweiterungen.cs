@@ -39,7 +39,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     // the original. Data stored only in the old object's type is kept only as far
                     // as Clone carries it over.
                     _fondsAnteilErweiterung = (BT_FondsAnteilErweiterung)Erweiterung.Clone(typeof(BT_FondsAnteilErweiterung));
-                    Erweiterung = _fondsAnteilErweiterung;
+                    if (_fondsAnteilErweiterung != null)
+                        Erweiterung = _fondsAnteilErweiterung;
                 }
                 if (_fondsAnteilErweiterung == null)
                 {

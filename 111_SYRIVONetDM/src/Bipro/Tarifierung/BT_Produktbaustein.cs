@@ -571,7 +571,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (m_erweit == null)
                     {
                         m_erweit = (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ProduktbausteinErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ProduktbausteinErweiterung));
-                        this.Erweiterung = m_erweit;
+                        if (m_erweit != null)
+                            this.Erweiterung = m_erweit;
                     }
                     if (m_erweit == null)
                     {

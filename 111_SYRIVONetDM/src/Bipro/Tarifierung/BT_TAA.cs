@@ -1418,7 +1418,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     // into a BT_TAAErweiterung and stored back, so every later access reads and
                     // writes the same converted instance.
                     tae = (BT_TAAErweiterung)Erweiterung.Clone(typeof(BT_TAAErweiterung));
-                    Erweiterung = tae;
+                    if (tae != null)
+                        Erweiterung = tae;
                 }
 
                 // This throw can only trigger if Clone returns something that is not a

@@ -37,7 +37,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 if (erw == null)
                 {
                     erw = (BT_VersicherungsnehmerErweiterung)this.Erweiterung.Clone(typeof(BT_VersicherungsnehmerErweiterung));
-                    this.Erweiterung = erw;
+                    if (erw != null)
+                        this.Erweiterung = erw;
                 }
 
                 // Reached only when the clone is not of the required type; the error message names

@@ -210,7 +210,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					// cloned into this class's type and the clone replaces it; later reads then
 					// take the direct cast above.
 					erweiterung = (BT_VersicherungssummeOderLeistungErweiterung)this.Erweiterung.Clone(typeof(BT_VersicherungssummeOderLeistungErweiterung));
-					this.Erweiterung = erweiterung;
+					if (erweiterung != null)
+						this.Erweiterung = erweiterung;
 				}
 				// Reached only when the clone could not produce this type. The error names the
 				// type actually found in the slot.

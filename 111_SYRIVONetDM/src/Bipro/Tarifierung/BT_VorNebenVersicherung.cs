@@ -302,7 +302,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				if(erweiterung == null)
 				{
 					erweiterung = (BT_VorNebenVersicherungErweiterung)this.Erweiterung.Clone(typeof(BT_VorNebenVersicherungErweiterung));
-					this.Erweiterung = erweiterung;
+					if (erweiterung != null)
+						this.Erweiterung = erweiterung;
 				}
 				// Reached only when the clone could not produce this type. The error message names
 				// the type actually found in the slot.

@@ -157,7 +157,8 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					// type. Erweiterung is overwritten, so later reads see the converted object
 					// and not the original instance.
 					erw = (Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_FondsPortfolioErweiterung)) as SYRIVO.Net.DM.Zendelio.Tarifierung.BT_FondsPortfolioErweiterung);
-					Erweiterung = erw;
+					if (erw != null)
+						Erweiterung = erw;
 				}
 				// Reached only when Clone cannot produce the expected type. The type name of the
 				// current extension goes into the error text.

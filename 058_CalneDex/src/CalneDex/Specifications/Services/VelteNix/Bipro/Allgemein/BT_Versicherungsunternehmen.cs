@@ -56,7 +56,8 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein
 				if (returnValue == null)
 				{
 					returnValue = (BT_VersicherungsunternehmenErweiterung)this.Erweiterung.Clone(typeof(BT_VersicherungsunternehmenErweiterung));
-					this.Erweiterung = returnValue;
+					if (returnValue != null)
+						this.Erweiterung = returnValue;
 				}
 
 				// Only true when the clone does not give the expected type; this is reported as a
