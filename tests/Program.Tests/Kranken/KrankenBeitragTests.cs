@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
@@ -75,6 +76,54 @@ namespace Program.Tests.Kranken
                 Assert.True(pflege.BeitragNPV > 0 && pflege.Beitrag > jung, pflege.Beitrag + " / " + jung);
                 jung = pflege.Beitrag;
             }
+        }
+
+        /// <summary>
+        /// Stellt eine Beitragshistorie als Ressource bereit, wie BT_BTRG sie über GetObject als byte[] liest.
+        /// </summary>
+        private class HistorieRessourcen : System.Resources.ResourceManager
+        {
+            public override object GetObject(string name)
+            {
+                return name == "bthist_test" ? System.Text.Encoding.ASCII.GetBytes("XU M REF x x 010120 123.45\n") : null;
+            }
+        }
+
+        /// <summary>
+        /// Die Beiträge der Beitragshistorie stehen mit Dezimalpunkt in der Tabelle; unter deutscher Kultur
+        /// bleibt 123.45 ein Beitrag von 123,45.
+        /// </summary>
+        [Fact]
+        public void BeitragshistorieLiestDezimalpunktUnterDeutscherKultur()
+        {
+            var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var historie = new SYRIVO.Net.BL.Kranken.BT_BTRG(new HistorieRessourcen()).BeitragsHistorieLesen("bthist_test", 0);
+                Assert.Equal(123.45m, historie["XUMEIN"].EntBeitrag.Values.Single());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+            }
+        }
+
+        /// <summary>
+        /// Eine Person über dem Höchsteintrittsalter der Vollversicherung (65) bekommt in der Auswahl der
+        /// Versicherungsart keine Vollversicherung mehr angeboten, nur Zusatzversicherung und die Option.
+        /// </summary>
+        [Fact]
+        public void VersicherungsartOhneVollversicherungUeberDemHoechsteintrittsalter()
+        {
+            var produkt = new SYRIVO.Net.DM.Bipro.Kranken.BT_KrankenProdukt { Beginn_DateTime = DateTime.Today };
+            var person = new SYRIVO.Net.DM.Bipro.Partner.BT_Person { Geburtsdatum_DateTime = DateTime.Today.AddYears(-70) };
+            string hinweis;
+            var liste = SYRIVO.Net.BL.Kranken.Auswahllisten.BT_VersicherungsartInfo.AuswahlListe(person, produkt, null, out hinweis);
+
+            var schluessel = liste.Select(_e => _e.Schluessel).ToList();
+            Assert.DoesNotContain(SYRIVO.Net.BL.Kranken.Auswahllisten.BT_VersicherungsartInfo.Vollversicherung.Schluessel, schluessel);
+            Assert.Contains(SYRIVO.Net.BL.Kranken.Auswahllisten.BT_VersicherungsartInfo.Zusatzversicherung.Schluessel, schluessel);
         }
 
         /// <summary>
