@@ -1,4 +1,9 @@
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using SYRIVO.Net.BL.Basis;
+using SYRIVO.Net.BL.Basis.Auswahllisten;
+using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global.Version;
 using Xunit;
 
@@ -13,6 +18,48 @@ namespace Program.Tests.Basis
             Assert.Equal("SL_Firmendaten", BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Modul.LV_Firmendaten));
             // A module without a CalneDex data type gives an empty name.
             Assert.Equal("", BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Modul.KV_Zentator));
+        }
+
+        [Fact]
+        public void BerufsstandInfo_findet_Sonstiges()
+        {
+            // A stored occupational status "Sonstiges" must resolve, by value and by key.
+            var info = BT_BerufsstandInfo.Create(BT_EnumStellungImBerufBasis.Sonstiges_99, null);
+            Assert.NotNull(info);
+            Assert.Equal("Sonstiges", info.Text);
+            Assert.NotNull(BT_BerufsstandInfo.Create(BT_BerufsstandInfo.Sonstiges.Schluessel));
+        }
+
+        [Fact]
+        public void CryptIO_liefert_den_Klartext_ohne_Fuellbytes()
+        {
+            // An encrypted list as CryptIO writes it: the marker, then 100 zero bytes, the text
+            // and 100 zero bytes, DES-encrypted with the built-in key.
+            string klartext = "10020000AHBank\r\n10070000BBBank";
+            byte[] inhalt = Encoding.UTF8.GetBytes(klartext);
+            byte[] gepolstert = new byte[inhalt.Length + 200];
+            System.Array.Copy(inhalt, 0, gepolstert, 100, inhalt.Length);
+            var des = new DESCryptoServiceProvider { Key = new byte[] { 0x01, 0x23, 0x45, 0x67, 0x89, 0xAB, 0xCD, 0xEF } };
+            byte[] verschluesselt = des.CreateEncryptor().TransformFinalBlock(gepolstert, 0, gepolstert.Length);
+            string datei = Path.GetTempFileName();
+            try
+            {
+                using (var fs = File.Create(datei))
+                {
+                    fs.Write(new byte[] { 0x00, 0xff, 0x00, 0xff, 0x00 }, 0, 5);
+                    fs.Write(verschluesselt, 0, verschluesselt.Length);
+                }
+                string text;
+                using (var crypt = new CryptIO(datei, Encoding.UTF8))
+                {
+                    text = crypt.ReadToEnd();
+                }
+                Assert.Equal(klartext, text);
+            }
+            finally
+            {
+                File.Delete(datei);
+            }
         }
     }
 }
