@@ -35,5 +35,19 @@ namespace Program.Tests.Kundendaten
             Assert.Equal("Erika", ((BT_ErfassungsfeldInfo<string>)neu.First(_f => _f.Schluessel == "Vorname")).Wert);
             Assert.DoesNotContain(neu.First(_f => _f.Schluessel == "ButtonSenden").DatenPaare, _p => _p.Schluessel == "DateiLaden");
         }
+
+        /// <summary>
+        /// Firmendaten (056) ohne Arbeitgeber: der Geschäftsvorgang mit Kunden kommt ohne Fehler zurück, und es gibt
+        /// nichts zu übernehmen, also keinen Übernahmedialog.
+        /// </summary>
+        [Fact]
+        public void Firmendaten_ohne_Arbeitgeber_liefert_Geschaeftsvorgang_ohne_Uebernahmedialog()
+        {
+            var firma = BT_KundendatenFirmendatenFactory.CreateFirmendaten();
+
+            Assert.Null(firma.Ansprechpartner);
+            Assert.Empty(firma.LiefereGeschaeftsvorgangMitKunden().Partnerliste());
+            Assert.False(firma.KundenDatenUebernahmeDialogAnzeigen());
+        }
     }
 }
