@@ -40,5 +40,22 @@ namespace Program.Tests.CalneDex
             var fehler = Assert.ThrowsAny<System.Exception>(() => new Service_SplitService().Validate(new ValidateRequest(antrag)));
             Assert.StartsWith("Fehler beim Einlesen (Deserialisieren) der Daten.", fehler.Message);
         }
+
+        [Fact]
+        public void Geburtsdatum_aus_dem_Datenmodell_bleibt_unter_Monat_zuerst_Kultur_tagesgenau()
+        {
+            // 058 BT_Person(DM) copies the birth date through its dd.MM.yyyy form
+            var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                var person = new global::CalneDex.Specifications.Services.VelteNix.Bipro.Partner.BT_Person { Geburtsdatum_Datum = "07.03.1980" };
+                Assert.Equal("1980-03-07", person.Geburtsdatum);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+            }
+        }
     }
 }
