@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using SYRIVO.Net.BL.BAV;
+using SYRIVO.Net.BL.BAV.Auswahllisten;
 using SYRIVO.Net.BL.BavOF.Rechner;
+using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
 
@@ -24,6 +28,29 @@ namespace Program.Tests.Bav
 
             var vorbelegung = Alle(tab).OfType<BT_ErfassungsfeldInfo<string>>().First(x => x.Schluessel == "KompaktVorbelegung");
             Assert.Contains(vorbelegung.AuswahlListe, x => x.Schluessel == "OptimumGarant");
+        }
+
+        [Fact]
+        public void Betrachtungszeitpunkte_reichen_bis_ins_naechste_Jahr()
+        {
+            // The calculator's Steuer/SV tab offers the viewing month from this list when no commitment
+            // date is set; its preset is the first of next month.
+            var liste = BT_AnalyseZeitraumInfo.Liste(null).ToList();
+
+            var naechsterMonat = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+            Assert.Contains(liste, x => x.Schluessel == BT_AnalyseZeitraumInfo.Create(naechsterMonat).Schluessel);
+        }
+
+        [Fact]
+        public void Teilzeit_bleibt_beim_Zurueckschreiben_erhalten()
+        {
+            // The advice form reads a contract's employment status into its selection and writes the
+            // selection back unchanged.
+            var vertrag = new BT_BestehenderBavVertrag { StellungImBeruf = BT_ST_StellungImBerufBav.TeilzeitGGF };
+
+            BT_StellungImBerufBavInfo.FuelleBipro(BT_StellungImBerufBavInfo.LeseBiproStellungImBeruf(vertrag), vertrag);
+
+            Assert.Equal(BT_ST_StellungImBerufBav.TeilzeitGGF, vertrag.StellungImBeruf);
         }
     }
 }
