@@ -65,7 +65,6 @@ namespace SYRIVO.Service.REST
                 }
             }
             catch { throw; }
-            return new SYRIVO.Logger.Spezi[0];
         }
         public SYRIVO.Logger.Spezi[] getSpezi_BAV()
         {
@@ -113,7 +112,6 @@ namespace SYRIVO.Service.REST
                 }
             }
             catch { throw; }
-            return new SYRIVO.Logger.Spezi[0];
         }
         public object Pflegekosten(int r,string bnd,string geb,int w1,int w2,int w3,int s)
         {
