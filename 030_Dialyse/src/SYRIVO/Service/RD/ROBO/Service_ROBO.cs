@@ -27,12 +27,13 @@ namespace SYRIVO.Service.RD.ROBO
             return new Dialyse.Web.ROBO.RB_Client(Service_Allg.MakeCustomBinding(), new EndpointAddress(ConfigCollection.PrivateServiceBaseUrl + toPath + "/prv_Service_ROBO.svc"));
         }
 
-        public Response<Guid> newSession(CallPara cp, string username, string sessionName)
+        // Calls the private service and closes the client; a failed call aborts it instead.
+        private T Rufe<T>(Func<Dialyse.Web.ROBO.RB_Client, T> _aufruf)
         {
             var ans = getRBClient();
             try
             {
-                var x = ans.newSession(cp, username, sessionName);
+                var x = _aufruf(ans);
                 ans.Close();
                 return x;
             }
@@ -41,51 +42,23 @@ namespace SYRIVO.Service.RD.ROBO
                 ans.Abort();
                 throw;
             }
+        }
+
+        public Response<Guid> newSession(CallPara cp, string username, string sessionName)
+        {
+            return Rufe(ans => ans.newSession(cp, username, sessionName));
         }
         public Response<bool> insertEntryToSession(CallPara cp, Guid sess_id, int orderIDX, string actionName, string controlFindData, string dataBindingPath, string valueToSet)
         {
-            var ans = getRBClient();
-            try
-            {
-                var x = ans.insertEntryToSession(cp, sess_id, orderIDX, actionName, controlFindData, dataBindingPath, valueToSet);
-                ans.Close();
-                return x;
-            }
-            catch
-            {
-                ans.Abort();
-                throw;
-            }
+            return Rufe(ans => ans.insertEntryToSession(cp, sess_id, orderIDX, actionName, controlFindData, dataBindingPath, valueToSet));
         }
         public Response<List<SYRIVO.Logger.ActionEntry>> loadSession(CallPara cp, Guid sess_id)
         {
-            var ans = getRBClient();
-            try
-            {
-                var x = ans.loadSession(cp, sess_id);
-                ans.Close();
-                return x;
-            }
-            catch
-            {
-                ans.Abort();
-                throw;
-            }
+            return Rufe(ans => ans.loadSession(cp, sess_id));
         }
         public Response<List<SYRIVO.Logger.ROBO_Session>> getSessions(CallPara cp)
         {
-            var ans = getRBClient();
-            try
-            {
-                var x = ans.getSessions(cp);
-                ans.Close();
-                return x;
-            }
-            catch
-            {
-                ans.Abort();
-                throw;
-            }
+            return Rufe(ans => ans.getSessions(cp));
         }
     }
 }
