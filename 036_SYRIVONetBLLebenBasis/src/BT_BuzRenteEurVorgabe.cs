@@ -375,15 +375,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             foreach (BT_ArbeitskraftAbsicherung buz in buzListe.Where(_buz => _buz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
             {
-                Boolean neuerEintrag = false;
                 if (buz.VersicherungssummeOderLeistung.Count == 0)
                 {
                     // A new amount entry is created only for a positive value. Setting null or 0
                     // on a rider with no entries leaves it without one.
                     if ((_buzVorgabe ?? 0) > 0)
                     {
-                        buz.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung());
-                        neuerEintrag = true;
+                        buz.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { Werteinheit = BT_ST_Werteinheit.EuroMonatlich, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR });
                     }
                 }
                 // The rider's payment mode is copied from the main insurance even when no amount
@@ -397,9 +395,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     vsol.Wert = _buzVorgabe;
                     vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
-                    // Unit and currency are set only when the value is null or the entry is new. A
-                    // non-null value on an existing entry keeps the unit that was already there.
-                    if (vsol.Wert == null || neuerEintrag)
+                    // A new entry is created with unit and currency already set. A null value
+                    // resets them; a non-null value on an existing entry keeps the unit that was
+                    // already there.
+                    if (vsol.Wert == null)
                     {
                         vsol.Werteinheit = BT_ST_Werteinheit.EuroMonatlich;
                         vsol.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
