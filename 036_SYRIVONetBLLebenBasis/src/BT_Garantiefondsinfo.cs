@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
 			// Only a share flagged true counts here, matching the later steps, so a new portfolio
 			// is added when no such share exists.
-			if (!_elementarProdukt.FondsPortfolio.Any(_fp => _fp.FondsAnteil.Any(_fa => _fa.Garantiefonds == true)))
+			if (_elementarProdukt.GetGarantiefondsPortfolio() == null)
 			{
 				_elementarProdukt.FondsPortfolio.Add(new BT_FondsPortfolio());
 				// The new share gets an empty extension object and is flagged as the guarantee
@@ -280,23 +280,20 @@ namespace SYRIVO.Net.BL.LebenBasis
 			// A share flagged true exists at this point (the one just added if there was none),
 			// so this finds its portfolio.
 			BT_FondsPortfolio fp = _elementarProdukt.GetGarantiefondsPortfolio();
-			if (fp != null)
+			fp.Portfolioart = BT_ST_Portfolioart.Garantiefonds;
+			BT_FondsAnteil fa = fp.FondsAnteil.FirstOrDefault(_anteil => _anteil.Garantiefonds == true);
+			if (fa != null)
 			{
-				fp.Portfolioart = BT_ST_Portfolioart.Garantiefonds;
-				BT_FondsAnteil fa = fp.FondsAnteil.FirstOrDefault(_anteil => _anteil.Garantiefonds == true);
-				if (fa != null)
+				// For a number not in Alle(), Create returns null. The share stays in the
+				// portfolio but keeps its old fund number, ISIN and percentage.
+				BT_GarantiefondsInfo gfInfo = Create(_garantieFonds);
+				if (gfInfo != null)
 				{
-					// For a number not in Alle(), Create returns null. The share stays in the
-					// portfolio but keeps its old fund number, ISIN and percentage.
-					BT_GarantiefondsInfo gfInfo = Create(_garantieFonds);
-					if (gfInfo != null)
-					{
-						fa.Fondsnummer = gfInfo.Fondsnummer;
-						fa.ISIN = gfInfo.ISIN;
-						// The guarantee portfolio holds only this one fund, so it always carries
-						// the full 100 percent.
-						fa.Prozentsatz = 100.0M;
-					}
+					fa.Fondsnummer = gfInfo.Fondsnummer;
+					fa.ISIN = gfInfo.ISIN;
+					// The guarantee portfolio holds only this one fund, so it always carries
+					// the full 100 percent.
+					fa.Prozentsatz = 100.0M;
 				}
 			}
 
