@@ -313,11 +313,6 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             return zellInfos.FirstOrDefault(z => z.PositionX == x && z.PositionY == y);
         }
 
-        private BT_ZellInfo getZellInfo(int x, int y, int tabellenblatt)
-        {
-            return zellInfos.FirstOrDefault(z => z.PositionX == x && z.PositionY == y && z.Tabellenblatt == tabellenblatt);
-        }
-
         /// <summary>
         /// Expands a row setting into one info per column. It uses AnzahlSpalten as set at the time
         /// of the call, so in the multi-sheet case, where the constructor leaves it at 0, no infos
@@ -624,6 +619,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         /// </summary>
         private void SheetErstellen(PackagePart sheetVorlage,int sheetIndex)
         {
+            // With several sheets, only the infos whose Tabellenblatt is this sheet are used for
+            // row heights, cell styles and merges below.
+            List<BT_ZellInfo> blattZellInfos = InhaltMehrereSheets == null ? zellInfos : zellInfos.Where(x => x.Tabellenblatt == sheetIndex - 1).ToList();
             Stream st = null;
             XmlTextReader reader = null;
             XmlTextWriter writer = null;
@@ -707,7 +705,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
                                     // The row height is the largest Hoehe among the infos in this
                                     // row; if none is set, the template default applies.
-                                    List<BT_ZellInfo> zellInfosDerAktuellenZeile = zellInfos.Where(x => x.PositionX == zeile && x.Hoehe != null && (InhaltMehrereSheets == null || x.Tabellenblatt == sheetIndex - 1)).ToList();
+                                    List<BT_ZellInfo> zellInfosDerAktuellenZeile = blattZellInfos.Where(x => x.PositionX == zeile && x.Hoehe != null).ToList();
                                     int hoehe = 0;
                                     for (int j = 0; j < zellInfosDerAktuellenZeile.Count; j ++)
                                     {
@@ -749,7 +747,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                             writer.WriteAttributeString("r", ExcelKoordinate(zeile , spalte));
                                             writer.WriteAttributeString("t", "s");
 
-                                            BT_ZellInfo zellInfo = InhaltMehrereSheets == null ? getZellInfo(zeile, spalte) : getZellInfo(zeile, spalte, sheetIndex - 1);
+                                            BT_ZellInfo zellInfo = blattZellInfos.FirstOrDefault(z => z.PositionX == zeile && z.PositionY == spalte);
                                             if (zellInfo != null)
                                             {
                                                 if (zellInfo.HatInfos)
@@ -780,7 +778,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                 }
                                 writer.WriteEndElement();
 
-                                var verbindungen = zellInfos.Where(x => x.ZellenVerbinden != null && (InhaltMehrereSheets == null || x.Tabellenblatt == sheetIndex - 1)).ToList();
+                                var verbindungen = blattZellInfos.Where(x => x.ZellenVerbinden != null).ToList();
                                 if (verbindungen.Count > 0)
                                 {
                                     // This skips the template node that follows sheetData, so the
