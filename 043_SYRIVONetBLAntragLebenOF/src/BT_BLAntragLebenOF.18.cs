@@ -140,11 +140,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 // of an existing line, so the same question listed under several
                                 // products appears once. The comparison uses the same trimmed
                                 // text that the line is added with.
-                                if (!_ausgabe.Where(_a => _a is BT_Zeile && (_a as BT_Zeile).WortgruppenListe != null && (_a as BT_Zeile).WortgruppenListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe != null && (_a as BT_Zeile).WortgruppenListe[0].WortListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe[0].Text == bezeichnung.TrimStart()).Any())
+                                string zeile = bezeichnung.TrimStart();
+                                if (!_ausgabe.Where(_a => _a is BT_Zeile && (_a as BT_Zeile).WortgruppenListe != null && (_a as BT_Zeile).WortgruppenListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe != null && (_a as BT_Zeile).WortgruppenListe[0].WortListe.Count > 0 && (_a as BT_Zeile).WortgruppenListe[0].WortListe[0].Text == zeile).Any())
                                 {
                                     // Indent 6 lines the question up with the surcharge and clause
                                     // lines; medical report lines use 0.
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung.TrimStart(), BT_Hintergrundfarbe.KeineFarbe, null, 6));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(zeile, BT_Hintergrundfarbe.KeineFarbe, null, 6));
                                 }
                             }
                         }
@@ -282,10 +283,6 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             if (_ae is BT_Zeile)
                             {
                                 text = _ae as BT_Zeile;
-
-                                // Reset for every child line so that only a match on the current
-                                // line can trigger removal.
-                                loeschen = false;
 
                                 if (text.WortgruppenListe.Any(wg => wg.WortListe.Any(w => w.Text.Contains("Zwischenergebnisse"))))
                                 {
