@@ -137,39 +137,13 @@ namespace SYRIVO.Service.RD.XAPLoader
 
         
       /// <summary>
-      /// Builds the same map as AppTopf_Mapping into a local dictionary that is then dropped, so
-      /// calling it has no effect beyond the reads and debug logging.
+      /// Reads AppTopf_Mapping and drops the result, so calling it has no effect beyond the reads
+      /// and debug logging.
       /// </summary>
       public static void init()
       {
-        Dictionary<string, List<string>> ret = new Dictionary<string, List<string>>();
-        try
-        {
-            if (!ConfigCollection.isonline)
-            {
-                String path = System.IO.Path.Combine(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EvradorBT"), "BT.Net") + "\\Settings.txt";
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(path))
-                {
-                    string s = sr.ReadLine();
-                    s = sr.ReadLine();
-                    while (!String.IsNullOrWhiteSpace(s))
-                    {
-                        string[] split = s.Split(';');
-                        string key = split[0].Trim(new char[] { '*', '/' }).Split('/').Last();
-                        string value = split[2];
-                        if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
-                        ret[key].Add(value);
-                        s = sr.ReadLine();
-                        ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
-                    }
-                }
-            }
-            else
-            {
-                fillNavigationMapping(ret);
-            }
-        }
-        catch { }
+        // Only the read and its logging are wanted; the map itself is not kept.
+        Dictionary<string, List<string>> mapping = AppTopf_Mapping;
       }
 
     public XAPFiles GetXAPList()
