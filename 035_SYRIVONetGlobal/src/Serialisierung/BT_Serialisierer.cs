@@ -66,6 +66,10 @@ namespace SYRIVO.Net.Global.Serialisierung
         /// Types found by name and XmlType namespace (key: assembly, XML namespace, name), so each is looked up once.
         /// </summary>
         private static readonly Dictionary<string, Type> s_TypNachXmlTyp = new Dictionary<string, Type>();
+        /// <summary>
+        /// Per type, the properties by the ElementName of their XmlElement attribute, so each type is scanned once.
+        /// </summary>
+        private static readonly Dictionary<Type, Dictionary<string, PropertyInfo>> s_PropertiesNachElementName = new Dictionary<Type, Dictionary<string, PropertyInfo>>();
         private Assembly m_GlobalAssembly;
         private Assembly m_SchnittstellenAssembly;
 
@@ -1412,13 +1416,28 @@ namespace SYRIVO.Net.Global.Serialisierung
         
         private static PropertyInfo liefereProperty(Type _typ, String _elementName)
         {
-            foreach (PropertyInfo prop in _typ.GetProperties(BindingFlags.Instance | BindingFlags.Public))
+            Dictionary<string, PropertyInfo> propertiesNachElementName;
+            lock (s_PropertiesNachElementName)
             {
-                Object[] attribute = prop.GetCustomAttributes(typeof(XmlElementAttribute), false);
-                if (attribute.Length > 0 && _elementName.Equals(((XmlElementAttribute)attribute[0]).ElementName))
+                if (!s_PropertiesNachElementName.TryGetValue(_typ, out propertiesNachElementName))
                 {
-                    return prop;
+                    // The first property whose XmlElement names the element wins.
+                    propertiesNachElementName = new Dictionary<string, PropertyInfo>();
+                    foreach (PropertyInfo prop in _typ.GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                    {
+                        Object[] attribute = prop.GetCustomAttributes(typeof(XmlElementAttribute), false);
+                        if (attribute.Length > 0 && ((XmlElementAttribute)attribute[0]).ElementName != null && !propertiesNachElementName.ContainsKey(((XmlElementAttribute)attribute[0]).ElementName))
+                        {
+                            propertiesNachElementName.Add(((XmlElementAttribute)attribute[0]).ElementName, prop);
+                        }
+                    }
+                    s_PropertiesNachElementName.Add(_typ, propertiesNachElementName);
                 }
+            }
+            PropertyInfo treffer;
+            if (propertiesNachElementName.TryGetValue(_elementName, out treffer))
+            {
+                return treffer;
             }
             return _typ.GetProperty(_elementName);
         }
