@@ -107,19 +107,7 @@ namespace SYRIVO.Net.BL.Kranken {
         rwl_btrgeliste.ReleaseReaderLock();
       }
       if (btrge == null) {
-        rwl_btrgeliste.AcquireWriterLock(3000);
-        try {
-          // Checked again under the writer lock because another thread may have added the entry
-          // between releasing the reader lock and getting the writer lock.
-          btrgeliste.TryGetValue(pfad, out btrge);
-          if (btrge == null) {
-            // Four slots, one for each Rabatt value, indexed by (int)Rabatt.
-            btrge = new Dictionary<string, double[][]>[4];
-            btrgeliste.Add(pfad, btrge);
-          }
-        } finally {
-          rwl_btrgeliste.ReleaseWriterLock();
-        }
+        btrge = CacheHolen(pfad);
       }
     }
     /// <summary>
@@ -133,11 +121,15 @@ namespace SYRIVO.Net.BL.Kranken {
       FileInfo fiverz = new FileInfo(vzStr);
       pfad = Beitragstabellen.ResourceManager;
     }
+    /// <summary>Shared cache array for _rm, created under the writer lock on first use.</summary>
     private static Dictionary<string, double[][]>[] CacheHolen(ResourceManager _rm) {
       Dictionary<string, double[][]>[] erg;
       rwl_btrgeliste.AcquireWriterLock(3000);
       try {
+        // Checked again under the writer lock because another thread may have added the entry
+        // between releasing the reader lock and getting the writer lock.
         if (!btrgeliste.TryGetValue(_rm, out erg)) {
+          // Four slots, one for each Rabatt value, indexed by (int)Rabatt.
           erg = new Dictionary<string, double[][]>[4];
           btrgeliste.Add(_rm, erg);
         }
@@ -330,14 +322,12 @@ namespace SYRIVO.Net.BL.Kranken {
         using (MemoryStream strm = new MemoryStream(erg as byte[]))
         using (TextReader tr = new StreamReader(strm)) {
           string lin = tr.ReadLine();
-          if ((m = zResink.Match(lin)).Success) {
-            liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
-          } else liste.Add(0.0d);
-          lin = tr.ReadLine();
-          if ((m = zResink.Match(lin)).Success) {
-            liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
-          } else liste.Add(0.0d);
-          lin = tr.ReadLine();
+          for (int zeilenNummer = 0; zeilenNummer < 2; zeilenNummer++) {
+            if ((m = zResink.Match(lin)).Success) {
+              liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
+            } else liste.Add(0.0d);
+            lin = tr.ReadLine();
+          }
           while ((lin = tr.ReadLine()) != null) {
             if ((m = zResink.Match(lin)).Success) {
               liste.Add(Convert.ToDouble(m.Groups["btrg"].Value, System.Globalization.NumberFormatInfo.InvariantInfo));
@@ -412,27 +402,23 @@ namespace SYRIVO.Net.BL.Kranken {
           if (btrge[(int)_rabatt] == null) btrge[(int)_rabatt] = new Dictionary<string, double[][]>(BT_Kranken.ANZ_KV_TARIFE);
       }
 
-      lock (btrge[(int)_rabatt]) {
+      lock (btrge[(int)_rabatt]) {  // keine parallele Anlage erlauben
       if (!btrge[(int)_rabatt].ContainsKey(bdat)) { //Beitrag als Dictionary anlegen
-        lock (btrge[(int)_rabatt])                   // keine parallele Anlage erlauben
-          if (!btrge[(int)_rabatt].ContainsKey(bdat)) btrge[(int)_rabatt].Add(bdat, new double[36][]);
+        btrge[(int)_rabatt].Add(bdat, new double[36][]);
       }
 
       // For ordinary tables the array is indexed by age, not sex, so this only tests whether row
       // _geschl exists.
       if (btrge[(int)_rabatt][bdat][_geschl] == null) {  // nur wenn noch nicht vorhanden lesen...
-        lock (btrge[(int)_rabatt][bdat]) // keine parallele Anlage erlauben
-          if (btrge[(int)_rabatt][bdat][_geschl] == null) {
-            // Head-damage data is stored per sex in its own row; other tables replace the whole
-            // array.
-            if (bdat == _tar + "_kx")
-              KopfschadenLesen(bdat, ref btrge[(int)_rabatt][bdat][_geschl]);
-            else {
-              double[][] pfarr = btrge[(int)_rabatt][bdat];
-              BeitragLesen(bdat, ref pfarr);
-              btrge[(int)_rabatt][bdat] = pfarr;
-            }
-          }
+        // Head-damage data is stored per sex in its own row; other tables replace the whole
+        // array.
+        if (bdat == _tar + "_kx")
+          KopfschadenLesen(bdat, ref btrge[(int)_rabatt][bdat][_geschl]);
+        else {
+          double[][] pfarr = btrge[(int)_rabatt][bdat];
+          BeitragLesen(bdat, ref pfarr);
+          btrge[(int)_rabatt][bdat] = pfarr;
+        }
       }
       int iA;
       // Maps age to row, e.g. for the default case age 15 to row 0, 16-20 to row 1, 25 to row 6.
