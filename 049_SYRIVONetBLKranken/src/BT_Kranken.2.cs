@@ -90,8 +90,7 @@ namespace SYRIVO.Net.BL.Kranken
             try
             {
                 var produkt = HoleEinKrankenProduktMitVersichertePersonenGruppe(alter);
-                if (produkt != null)
-                    SetVersichertePerson2Produkt(person, produkt);
+                SetVersichertePerson2Produkt(person, produkt);
 
                 CalcAgAnteil(person, out gesamt, out agAnteil);
             }

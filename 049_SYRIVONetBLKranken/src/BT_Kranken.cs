@@ -335,14 +335,14 @@ namespace SYRIVO.Net.BL.Kranken
         /// <param name="kprodukt"></param>
         private static void SetVersichertePerson2Produkt(BT_Person person, BT_KrankenProdukt kprodukt)
         {
-            // Without a birth date or a product start, the person is not attached, so that product
-            // is rated without an insured person.
+            // Without a birth date, a product or a product start, the person is not attached, so an
+            // existing product is rated without an insured person.
             if (person.Geburtsdatum_DateTime == null)
             {
                 return;
             }
 
-            if (kprodukt.Beginn_DateTime == null)
+            if (kprodukt == null || kprodukt.Beginn_DateTime == null)
             {
                 return;
             }
@@ -502,11 +502,9 @@ namespace SYRIVO.Net.BL.Kranken
                     PartnerListe.Add(person);
 
                     var kprodukt = HoleEinKrankenProduktMitVersichertePersonenGruppe(gruppe.AlterAb.Value);
-                    // kprodukt can be null when the age does not fall into exactly one group.
-                    if (kprodukt != null)
-                    {
-                        SetVersichertePerson2Produkt(person, kprodukt);
-                    }
+                    // kprodukt can be null when the age does not fall into exactly one group; then
+                    // nothing is attached.
+                    SetVersichertePerson2Produkt(person, kprodukt);
                 }
 
                 // The age surcharge must be determined before BerechneBkv, which uses it.
