@@ -228,13 +228,11 @@ namespace SYRIVO.Net.BL.Kranken
                             continue;
 
                         // The person is under 45 if the birth date lies after the date exactly
-                        // 45 years before today, so leap days are taken into account.
-                        TimeSpan? _ageO = DateTime.Today - person.Geburtsdatum_DateTime;
-
-
+                        // 45 years before today, so leap days are taken into account. Without a
+                        // birth date the comparison is false.
                         // Care and dental supplementary tariffs count toward the acquisition sum
                         // only for persons under 45.
-                        if (_ageO.HasValue && person.Geburtsdatum_DateTime > DateTime.Today.AddYears(-45))
+                        if (person.Geburtsdatum_DateTime > DateTime.Today.AddYears(-45))
                         {
                             decimal _apSumme = _beitrag;
                             _apSumme = _apSumme > 0 ? _apSumme : 0;
