@@ -138,8 +138,8 @@ namespace SYRIVO.Net.BL.Kranken {
                 foreach (BT_KrankenProdukt kProdukt in verkaufsprodukt.Produkt.OfType<BT_KrankenProdukt>()) {
                     // Any product with at least one tariff counts as valid, even if later checks
                     // fail; this only controls the "enter a valid product" error below.
-                    if (kProdukt.Elementarprodukt != null && kProdukt.Elementarprodukt.OfType<BT_Tarif>().Any()) gueltigesProduktVorhanden = true;
                     if (kProdukt.Elementarprodukt != null) {
+                        if (kProdukt.Elementarprodukt.OfType<BT_Tarif>().Any()) gueltigesProduktVorhanden = true;
                         //fix: LTG-8143
                         if (kProdukt.ID == null) kProdukt.ID = taa.GetGueltigeProduktID(Verkaufsproduktlist.Last());
 
