@@ -438,13 +438,18 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 				return null;
 			}
 
-			if ((_anStelle.HasValue) && (_anStelle < Daten.GetKinderZuPerson(_person.PartnerID).Count()))
+			if (!_anStelle.HasValue)
+			{
+				return null;
+			}
+
+			SYRIVO.Net.DM.Bipro.Partner.BT_Person[] kinder = Daten.GetKinderZuPerson(_person.PartnerID).ToArray();
+
+			if (_anStelle < kinder.Count())
 			{
 				int index = _anStelle.Value;
 
-				SYRIVO.Net.DM.Bipro.Partner.BT_Person[] kinder = Daten.GetKinderZuPerson(_person.PartnerID).ToArray();
-
-				foreach (SYRIVO.Net.DM.Bipro.Partner.BT_Person kind in Daten.GetKinderZuPerson(_person.PartnerID))
+				foreach (SYRIVO.Net.DM.Bipro.Partner.BT_Person kind in kinder)
 				{
 					if ((index < kinder.Count()) && (kinder[index] != null) &&
 						(kind.PartnerID == kinder[index].PartnerID))
