@@ -664,9 +664,7 @@ namespace SYRIVO.Net.BL.Basis
             // XmlSchreiben throws.
             using (var fs = new FileStream(_dateiname, FileMode.Create))
             {
-                var ergebnis = XmlSchreiben(fs);
-                fs.Close();
-                return ergebnis;
+                return XmlSchreiben(fs);
             }
         }
 
