@@ -266,8 +266,6 @@ namespace SYRIVO.Net.BL.Basis.Druck
                         // A single Read call is relied upon to fill the whole buffer, and the
                         // length is limited to Int32 range.
                         fileStreamOriginal.Read(buffer, 0, Convert.ToInt32(fileStreamOriginal.Length));
-                        fileStreamOriginal.Close();
-                        File.Delete(pfad);
                         return buffer;
                     }
                 }
@@ -440,13 +438,10 @@ namespace SYRIVO.Net.BL.Basis.Druck
                             copy.SetEncryption(true, _passwortZumVerschluesseln, _passwortZumVerschluesseln, 3900);
                         }
                     }
-                    if (copy != null)
+                    copy.AddDocument(reader);
+                    if (!string.IsNullOrWhiteSpace(sJavaScript))
                     {
-                        copy.AddDocument(reader);
-                        if (!string.IsNullOrWhiteSpace(sJavaScript))
-                        {
-                            copy.AddJavaScript(sJavaScript);
-                        }
+                        copy.AddJavaScript(sJavaScript);
                     }
                     
                 }
