@@ -78,11 +78,8 @@ namespace SYRIVO.Net.BL.Basis.Druck
                                     }
                                 }
 
-                                else if (feld.PropertyType.ToString().Contains("System.String"))
-                                {
-                                    sValue = feld.GetValue(_lebenFormular, null).ToString();
-                                }
-                                else if (feld.PropertyType.ToString().Contains("System.Int") || feld.PropertyType.ToString().Contains("System.Double"))
+                                else if (feld.PropertyType.ToString().Contains("System.String")
+                                    || feld.PropertyType.ToString().Contains("System.Int") || feld.PropertyType.ToString().Contains("System.Double"))
                                 {
                                     sValue = feld.GetValue(_lebenFormular, null).ToString();
                                 }
