@@ -228,9 +228,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                     return (SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung)objErweiterung;
                 // An extension of another type is cloned into the required type and replaces the
                 // stored one, so later reads see the converted instance.
-                objErweiterung = (SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung));
-                if (objErweiterung != null)
-                    this.Erweiterung = objErweiterung;
+                objErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung>();
                 // A failed conversion keeps the stored extension, whose type the message names.
                 if (objErweiterung == null)
                 {

@@ -221,9 +221,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 var result = Erweiterung as BT_DokumentanforderungErweiterung;
                 if (result == null)
                 {
-                    result = (BT_DokumentanforderungErweiterung)this.Erweiterung.Clone(typeof(BT_DokumentanforderungErweiterung));
-                    if (result != null)
-                        Erweiterung = result;
+                    result = ErweiterungUmwandeln<BT_DokumentanforderungErweiterung>();
                 }
 
                 if (result == null)

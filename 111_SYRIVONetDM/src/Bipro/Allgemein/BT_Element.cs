@@ -119,11 +119,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 // Ok?
                 if (_ret == null)
                 {
-                    // Versuchen Explizit zu Klonen.
-                    _ret = (BT_ElementErweiterung)base.Erweiterung.Clone(typeof(BT_ElementErweiterung));
-                    // Temporäre Erweiterung in die richtige Erweiterung hinzufügen.
-                    if (_ret != null)
-                        base.Erweiterung = _ret;
+                    // Versuchen Explizit zu Klonen; bei Erfolg ersetzt der Klon die Erweiterung.
+                    _ret = ErweiterungUmwandeln<BT_ElementErweiterung>();
                 }
 
                 // Ok?

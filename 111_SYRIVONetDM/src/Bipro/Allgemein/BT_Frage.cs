@@ -108,11 +108,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 // Ok?
                 if (_ret == null)
                 {
-                    // Versuchen Explizit zu Klonen.
-                    _ret = (BT_FrageErweiterung)base.Erweiterung.Clone(typeof(BT_FrageErweiterung));
-                    // Temporäre Erweiterung in die richtige Erweiterung hinzufügen.
-                    if (_ret != null)
-                        base.Erweiterung = _ret;
+                    // Versuchen Explizit zu Klonen; bei Erfolg ersetzt der Klon die Erweiterung.
+                    _ret = ErweiterungUmwandeln<BT_FrageErweiterung>();
                 }
 
                 // Ok?

@@ -426,9 +426,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				if (tmp == null)
 				{
 					//versuche zu clonen
-					tmp = (BT_GeschaeftsvorgangErweiterung)Erweiterung.Clone(typeof(BT_GeschaeftsvorgangErweiterung));
-					if (tmp != null)
-						Erweiterung = tmp;
+					tmp = ErweiterungUmwandeln<BT_GeschaeftsvorgangErweiterung>();
 				}
 
 				if (tmp == null)

@@ -49,6 +49,18 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 m_Erweiterung = value;
              }
         }
+
+        /// <summary>
+        /// Converts the stored extension to T and stores it; a failed conversion keeps the stored
+        /// one.
+        /// </summary>
+        protected T ErweiterungUmwandeln<T>() where T : BT_Erweiterung
+        {
+            T umgewandelt = (T)Erweiterung.Clone(typeof(T));
+            if (umgewandelt != null)
+                Erweiterung = umgewandelt;
+            return umgewandelt;
+        }
         
         /// <summary>
         /// Hook for placeholder defaults; it does nothing here, and overrides should not depend on

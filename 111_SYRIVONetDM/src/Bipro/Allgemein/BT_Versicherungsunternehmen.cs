@@ -143,9 +143,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 				// An extension of another type is cloned into the expected type and replaces the
 				// old one.
 				if (erw == null) {
-					erw = (Zendelio.Allgemein.BT_VersicherungsunternehmenErweiterung) Erweiterung.Clone(typeof(Zendelio.Allgemein.BT_VersicherungsunternehmenErweiterung));
-					if (erw != null)
-						Erweiterung = erw;
+					erw = ErweiterungUmwandeln<Zendelio.Allgemein.BT_VersicherungsunternehmenErweiterung>();
 				}
 
 				// Reached only if the clone does not yield the expected type; the error message

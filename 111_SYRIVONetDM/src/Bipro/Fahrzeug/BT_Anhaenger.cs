@@ -258,9 +258,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 if(j == null)
                 {
                     // Clone ...
-                    j = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_AnhaengerErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_AnhaengerErweiterung));
-                    if (j != null)
-                        this.Erweiterung = j;
+                    j = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_AnhaengerErweiterung>();
                 }
                 // Reached only when Clone did not return the trailer type. The error message then
                 // names the type that was found.

@@ -597,9 +597,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				// referenced after that.
 				if (thisNvg_XYZ == null)
 				{
-					thisNvg_XYZ = (global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugErweiterung)Erweiterung.Clone(typeof(global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugErweiterung));
-					if (thisNvg_XYZ != null)
-						Erweiterung = thisNvg_XYZ;
+					thisNvg_XYZ = ErweiterungUmwandeln<global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugErweiterung>();
 				}
 				// This branch throws with the type name of the current Erweiterung, formatted into
 				// the FalscheErweiterung message.

@@ -61,9 +61,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				var thisNvg_XYZ = this.Erweiterung as global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugnutzungErweiterung;
 				if (thisNvg_XYZ == null)
 				{
-					thisNvg_XYZ = (global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugnutzungErweiterung)Erweiterung.Clone(typeof(global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugnutzungErweiterung));
-					if (thisNvg_XYZ != null)
-						Erweiterung = thisNvg_XYZ;
+					thisNvg_XYZ = ErweiterungUmwandeln<global::SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugnutzungErweiterung>();
 				}
 				// This branch throws with the type name of the current Erweiterung, formatted into
 				// the FalscheErweiterung message.

@@ -327,13 +327,11 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				if (ErweiterungTemp == null)
 				{
 					// Beispiel für Klon-Fall
-					ErweiterungTemp = this.Erweiterung.Clone(typeof(BT_FahrzeugnutzungErweitertErweiterung)) as BT_FahrzeugnutzungErweitertErweiterung;
-					if (ErweiterungTemp != null)
-						this.Erweiterung = ErweiterungTemp;
+					ErweiterungTemp = ErweiterungUmwandeln<BT_FahrzeugnutzungErweitertErweiterung>();
 				}
 				// Reached when the clone could not produce this extension type; the message names
-				// the type of the extension still in place, because the slot was overwritten with
-				// null just before.
+				// the type of the extension still in place, because a failed conversion leaves the
+				// slot unchanged.
 				if (ErweiterungTemp == null)
 				{
 					BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;

@@ -359,12 +359,10 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				if (ErweiterungTemp == null)
 				{
 					// Beispiel für Klon-Fall
-					ErweiterungTemp = this.Erweiterung.Clone(typeof(BT_KennzeichenErweiterung)) as BT_KennzeichenErweiterung;
-					if (ErweiterungTemp != null)
-						this.Erweiterung = ErweiterungTemp;
+					ErweiterungTemp = ErweiterungUmwandeln<BT_KennzeichenErweiterung>();
 				}
-				// The clone failed; the message reports the type now in Erweiterung, which is null
-				// at this point.
+				// The clone failed; the message reports the type still in Erweiterung, which a failed
+				// conversion leaves unchanged.
 				if (ErweiterungTemp == null)
 				{
 					BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;

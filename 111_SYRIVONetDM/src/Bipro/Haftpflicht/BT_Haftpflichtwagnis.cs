@@ -200,9 +200,7 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
         // stored back, replacing the earlier object.
         if (tmp == null)
         {
-          tmp = (SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung)Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung));
-          if (tmp != null)
-            Erweiterung = tmp;
+          tmp = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung>();
         }
         // If the conversion still yields null, the error names the type that was actually found in
         // Erweiterung.

@@ -139,7 +139,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				}
 				if (!(Erweiterung is BT_FahrzeugteilversicherungErweiterung))
 				{
-					Erweiterung = (BT_FahrzeugteilversicherungErweiterung)Erweiterung.Clone(typeof(BT_FahrzeugteilversicherungErweiterung)) ?? Erweiterung;
+					ErweiterungUmwandeln<BT_FahrzeugteilversicherungErweiterung>();
 				}
 				if (!(Erweiterung is BT_FahrzeugteilversicherungErweiterung))
 				{

@@ -288,9 +288,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				{
 					// An extension of another type is converted by Clone and replaces the stored
 					// one, so later reads get the typed instance directly.
-					xerw = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugvollversicherungErweiterung) this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugvollversicherungErweiterung));
-					if (xerw != null)
-						this.Erweiterung = xerw;
+					xerw = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_FahrzeugvollversicherungErweiterung>();
 				}
 				// This is reached only if Clone gave no object of the expected type, and the error
 				// names the type that was found.

@@ -258,9 +258,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung xerw = this.Erweiterung as SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung;
 				if (xerw == null)
 				{
-					xerw = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung) this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung));
-					if (xerw != null)
-						this.Erweiterung = xerw;
+					xerw = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzHaftpflichtVersicherungErweiterung>();
 				}
 				// Thrown only when Clone gives no object of the expected extension type. The
 				// message names the type actually stored.

@@ -77,9 +77,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung xerw = this.Erweiterung as SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung;
 				if (xerw == null)
 				{
-					xerw = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung) this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung));
-					if (xerw != null)
-						this.Erweiterung = xerw;
+					xerw = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzVersicherungErweiterung>();
 				}
 				if (xerw == null)
 				{

@@ -75,7 +75,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
                 {
                     // The clone replaces the stored extension. Anything that still holds the old
                     // object no longer sees later changes.
-                    Erweiterung = (SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzZusatzVersicherungErweiterung)(Erweiterung).Clone(typeof(SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzZusatzVersicherungErweiterung)) ?? Erweiterung;
+                    ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzZusatzVersicherungErweiterung>();
                 }
                 if (!(Erweiterung is SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_KfzZusatzVersicherungErweiterung))
                     throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(

@@ -92,8 +92,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 var krankenProduktErweiterung = Erweiterung as BT_KrankenProduktErweiterung;
                 if (krankenProduktErweiterung == null)
                 {
-                    Erweiterung =
-                        (krankenProduktErweiterung = (BT_KrankenProduktErweiterung)Erweiterung.Clone(typeof(BT_KrankenProduktErweiterung))) ?? Erweiterung;
+                    krankenProduktErweiterung = ErweiterungUmwandeln<BT_KrankenProduktErweiterung>();
                 }
                 // Reached only if Clone gives no usable object; the message names the type of the
                 // extension that is present.

@@ -381,10 +381,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung _Local1 = (this.Erweiterung as SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung);
                 if ((_Local1 == null))
                 {
-                    _Local1 = ((SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung)(
-                                Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung))));
-                    if (_Local1 != null)
-                        Erweiterung = _Local1;
+                    _Local1 = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kranken.BT_PartnerdatenErweiterung>();
                 }
                 // This is reached only when the clone returns null. The message names the type
                 // that could not be converted.

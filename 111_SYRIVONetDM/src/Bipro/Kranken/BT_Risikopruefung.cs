@@ -84,10 +84,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung _Local1 = (this.Erweiterung as SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung);
                 if ((_Local1 == null))
                 {
-                    _Local1 = ((SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung)(
-                                Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung))));
-                    if (_Local1 != null)
-                        Erweiterung = _Local1;
+                    _Local1 = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kranken.BT_RisikopruefungErweiterung>();
                 }
                 if ((_Local1 == null))
                 {

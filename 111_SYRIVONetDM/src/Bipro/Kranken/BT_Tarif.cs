@@ -1775,9 +1775,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                     // An extension of a different type is replaced by a clone converted to
                     // BT_TarifErweiterung. Values stored only in the old type may be lost, and the
                     // base's Erweiterung now refers to the new object.
-                    unterproduktErweiterung = (BT_TarifErweiterung)Erweiterung.Clone(typeof(BT_TarifErweiterung));
-                    if (unterproduktErweiterung != null)
-                        Erweiterung = unterproduktErweiterung;
+                    unterproduktErweiterung = ErweiterungUmwandeln<BT_TarifErweiterung>();
                 }
                 
                 // This is reached only if the clone comes back null. The message then names the

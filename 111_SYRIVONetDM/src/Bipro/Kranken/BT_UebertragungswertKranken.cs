@@ -418,9 +418,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 
 				if (erweiterung == null)
 				{
-					erweiterung = (SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswertKrankenErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswertKrankenErweiterung));
-					if (erweiterung != null)
-						this.Erweiterung = erweiterung;
+					erweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswertKrankenErweiterung>();
 				}
 
 				if (erweiterung == null)

@@ -361,7 +361,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				}
 				if (!(Erweiterung is BT_UebertragungswertPflegeErweiterung))
 				{
-					Erweiterung = (BT_UebertragungswertPflegeErweiterung)Erweiterung.Clone(typeof(BT_UebertragungswertPflegeErweiterung)) ?? Erweiterung;
+					ErweiterungUmwandeln<BT_UebertragungswertPflegeErweiterung>();
 				}
 				if (!(Erweiterung is BT_UebertragungswertPflegeErweiterung))
 				{

@@ -160,9 +160,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				// stored back, so later reads hit the cast directly.
 				if (erweiterung == null)
 				{
-					erweiterung = (SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswerteErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswerteErweiterung));
-					if (erweiterung != null)
-						this.Erweiterung = erweiterung;
+					erweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Kranken.BT_UebertragungswerteErweiterung>();
 				}
 
 				// Reached only if Clone yields null; the message names the type of the extension

@@ -102,9 +102,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				{
 					// The cloned extension replaces the old one, so later reads see this type
 					// without cloning again.
-					erw = (Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung)this.Erweiterung.Clone(typeof(Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung));
-					if (erw != null)
-						this.Erweiterung = erw;
+					erw = ErweiterungUmwandeln<Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung>();
 				}
 
 				// Throws when the conversion yields no usable extension, naming the type that was

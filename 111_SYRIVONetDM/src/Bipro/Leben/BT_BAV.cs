@@ -255,9 +255,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				bavErweiterung = this.Erweiterung as SYRIVO.Net.DM.Zendelio.Leben.BT_BAVErweiterung;
 				if (bavErweiterung == null)
 				{
-					bavErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_BAVErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_BAVErweiterung));
-					if (bavErweiterung != null)
-						this.Erweiterung = bavErweiterung;
+					bavErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Leben.BT_BAVErweiterung>();
 				}
 				// Reached only when the clone cannot be cast to the wanted type; the message names
 				// the type found in Erweiterung.

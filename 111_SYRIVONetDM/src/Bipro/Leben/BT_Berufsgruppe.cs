@@ -76,9 +76,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				berufsgruppeErweiterung = this.Erweiterung as SYRIVO.Net.DM.Zendelio.Leben.BT_BerufsgruppeErweiterung;
 				if (berufsgruppeErweiterung == null)
 				{
-					berufsgruppeErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_BerufsgruppeErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_BerufsgruppeErweiterung));
-					if (berufsgruppeErweiterung != null)
-						this.Erweiterung = berufsgruppeErweiterung;
+					berufsgruppeErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Leben.BT_BerufsgruppeErweiterung>();
 				}
 				// Reached only when the converted clone has the wrong type; the message names the
 				// type held in Erweiterung.

@@ -240,7 +240,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 // An extension of a different type is converted by Clone and stored back. Later
                 // reads then return the same instance, so writes through the delegating properties
                 // below persist.
-                if (_result == null) { _result = (BT_ElementarproduktErweiterung)this.Erweiterung.Clone(typeof(BT_ElementarproduktErweiterung)); if (_result != null) this.Erweiterung = _result; }
+                if (_result == null) { _result = ErweiterungUmwandeln<BT_ElementarproduktErweiterung>(); }
                 // This throws only if Clone returned null. Every property that delegates to the
                 // extension can therefore throw.
                 if (_result == null)

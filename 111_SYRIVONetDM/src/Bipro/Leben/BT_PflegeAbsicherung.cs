@@ -98,9 +98,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     // An extension of another type is cloned into the expected type and replaces
                     // the old object; references to the old extension no longer see later changes.
-                    localerweiterung = (BT_PflegeAbsicherungErweiterung)(Erweiterung.Clone(typeof(BT_PflegeAbsicherungErweiterung)));
-                    if (localerweiterung != null)
-                        Erweiterung = localerweiterung;
+                    localerweiterung = ErweiterungUmwandeln<BT_PflegeAbsicherungErweiterung>();
                 }
 
                 // Fehlerbehandlung fuer den Fall, dass die Erweiterung nicht konvertiert werden kann

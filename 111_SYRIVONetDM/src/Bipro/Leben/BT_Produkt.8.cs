@@ -31,7 +31,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 if (Erweiterung == null)
                     Erweiterung = new BT_ProduktErweiterung();
                 if (!(Erweiterung is BT_ProduktErweiterung))
-                    Erweiterung = (BT_ProduktErweiterung)Erweiterung.Clone(typeof(BT_ProduktErweiterung)) ?? Erweiterung;
+                    ErweiterungUmwandeln<BT_ProduktErweiterung>();
                 var lRetVal = Erweiterung as BT_ProduktErweiterung;
                 if (lRetVal == null)
                 {

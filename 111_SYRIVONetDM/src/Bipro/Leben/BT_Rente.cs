@@ -269,9 +269,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     // The clone replaces Erweiterung, so values already held in the old extension
                     // survive only as far as Clone carries them over.
-                    localerweiterung = (BT_RenteErweiterung)(Erweiterung.Clone(typeof(BT_RenteErweiterung)));
-                    if (localerweiterung != null)
-                        Erweiterung = localerweiterung;
+                    localerweiterung = ErweiterungUmwandeln<BT_RenteErweiterung>();
                 }
 
                 // Fehlerbehandlung fuer den Fall, dass die Erweiterung nicht konvertiert werden kann

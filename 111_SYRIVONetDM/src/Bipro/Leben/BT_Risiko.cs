@@ -198,9 +198,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 if (localerweiterung == null)
                 {
                     // The converted clone replaces the previous extension object in Erweiterung.
-                    localerweiterung = (BT_RisikoErweiterung)(Erweiterung.Clone(typeof(BT_RisikoErweiterung)));
-                    if (localerweiterung != null)
-                        Erweiterung = localerweiterung;
+                    localerweiterung = ErweiterungUmwandeln<BT_RisikoErweiterung>();
                 }
 
                 // Fehlerbehandlung fuer den Fall, dass die Erweiterung nicht konvertiert werden kann

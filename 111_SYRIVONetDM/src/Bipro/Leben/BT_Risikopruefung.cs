@@ -62,7 +62,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 if (Erweiterung == null)
                     Erweiterung = new BT_RisikopruefungErweiterung();
                 if (!(Erweiterung is BT_RisikopruefungErweiterung))
-                    Erweiterung = (BT_RisikopruefungErweiterung)Erweiterung.Clone(typeof(BT_RisikopruefungErweiterung)) ?? Erweiterung;
+                    ErweiterungUmwandeln<BT_RisikopruefungErweiterung>();
                 var lRetVal = Erweiterung as BT_RisikopruefungErweiterung;
                 if (lRetVal == null)
                 {

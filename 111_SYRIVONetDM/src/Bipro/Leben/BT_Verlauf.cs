@@ -214,9 +214,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				{
 					// An extension of a different type is converted into this type by Clone and
 					// stored back, so later reads take the fast path above.
-					tmpErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufErweiterung));
-					if (tmpErweiterung != null)
-						this.Erweiterung = tmpErweiterung;
+					tmpErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufErweiterung>();
 				}
 
 				// Only reached when Clone could not yield this extension type; the error names the

@@ -235,9 +235,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 
 				if (tmpErweiterung == null)
 				{
-					tmpErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufsEintragErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufsEintragErweiterung));
-					if (tmpErweiterung != null)
-						this.Erweiterung = tmpErweiterung;
+					tmpErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Leben.BT_VerlaufsEintragErweiterung>();
 				}
 
 				if (tmpErweiterung == null)

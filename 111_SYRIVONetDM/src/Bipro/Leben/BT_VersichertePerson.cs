@@ -66,9 +66,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 
 				if (tmpErweiterung == null)
 				{
-					tmpErweiterung = (SYRIVO.Net.DM.Zendelio.Leben.BT_VersichertePersonErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Leben.BT_VersichertePersonErweiterung));
-					if (tmpErweiterung != null)
-						this.Erweiterung = tmpErweiterung;
+					tmpErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Leben.BT_VersichertePersonErweiterung>();
 				}
 
 				// Reached only if Clone cannot produce this type; the message names the type that

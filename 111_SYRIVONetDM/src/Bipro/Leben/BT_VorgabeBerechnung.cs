@@ -80,13 +80,12 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // An extension of another type is cloned into the expected type and stored
                     // back, so later reads hit the cheap "as" path and all writes go to the same
                     // instance.
-                    erweiterung = (Zendelio.Leben.BT_VorgabeBerechnungErweiterung)Erweiterung.Clone(typeof(Zendelio.Leben.BT_VorgabeBerechnungErweiterung));
-                    if (erweiterung != null)
-                        Erweiterung = erweiterung;
+                    erweiterung = ErweiterungUmwandeln<Zendelio.Leben.BT_VorgabeBerechnungErweiterung>();
                 }
-                // The cast throws rather than yielding null if Clone returns an object of another
-                // type, so this branch is reached only when Clone itself returns null; it then
-                // reports the actual extension type through the FalscheErweiterung message.
+                // The cast in ErweiterungUmwandeln throws rather than yielding null if Clone returns
+                // an object of another type, so this branch is reached only when Clone itself
+                // returns null; it then reports the actual extension type through the
+                // FalscheErweiterung message.
                 if (erweiterung == null)
                 {
                     BT_MeldungsFactory factory = BT_Singleton<BT_MeldungsFactory>.Instance;

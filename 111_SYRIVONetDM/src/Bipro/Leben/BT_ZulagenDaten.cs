@@ -254,13 +254,11 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 Zendelio.Leben.BT_ZulagenDatenErweiterung erweiterung = Erweiterung as Zendelio.Leben.BT_ZulagenDatenErweiterung;
                 if (erweiterung == null)
                 {
-                    erweiterung = (Zendelio.Leben.BT_ZulagenDatenErweiterung)Erweiterung.Clone(typeof(Zendelio.Leben.BT_ZulagenDatenErweiterung));
-                    if (erweiterung != null)
-                        Erweiterung = erweiterung;
+                    erweiterung = ErweiterungUmwandeln<Zendelio.Leben.BT_ZulagenDatenErweiterung>();
                 }
-                // The cast throws rather than yielding null if Clone returns an object of another
-                // type, so this branch is reached only when Clone returns null; the message names
-                // the extension type actually found.
+                // The cast in ErweiterungUmwandeln throws rather than yielding null if Clone returns
+                // an object of another type, so this branch is reached only when Clone returns
+                // null; the message names the extension type actually found.
                 if (erweiterung == null)
                 {
                     BT_MeldungsFactory factory = BT_Singleton<BT_MeldungsFactory>.Instance;

@@ -308,9 +308,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 				// stored Erweiterung then changes its runtime type.
 				if (ext == null)
 				{
-					ext = (BT_BankverbindungErweiterung)Erweiterung.Clone(typeof(BT_BankverbindungErweiterung));
-					if (ext != null)
-						Erweiterung = ext;
+					ext = ErweiterungUmwandeln<BT_BankverbindungErweiterung>();
 				}
 				// Guards the case where the clone still yields no object of the required type. The
 				// error message names the type that was found.

@@ -704,9 +704,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 {
                     // Replacing Erweiterung here means later calls find the typed instance
                     // directly and do not clone again.
-                    Retour = (BT_BerufstaetigkeitErweiterung)this.Erweiterung.Clone(typeof(BT_BerufstaetigkeitErweiterung));
-                    if (Retour != null)
-                        this.Erweiterung = Retour;
+                    Retour = ErweiterungUmwandeln<BT_BerufstaetigkeitErweiterung>();
                 }
                 // This only triggers if the clone did not yield the expected type. The message
                 // names the type actually stored.

@@ -254,9 +254,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 // succeed directly.
                 if (_result == null)
                 {
-                    _result = (SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenErweiterung));
-                    if (_result != null)
-                        this.Erweiterung = _result;
+                    _result = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenErweiterung>();
                 }
 
                 // Reached only if the conversion yielded no object. In that case a BT_Exception is

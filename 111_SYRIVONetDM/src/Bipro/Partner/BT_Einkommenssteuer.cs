@@ -135,9 +135,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 // replaced by the copy.
                 if (_result == null)
                 {
-                    _result = (SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenssteuerErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenssteuerErweiterung));
-                    if (_result != null)
-                        this.Erweiterung = _result;
+                    _result = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Partner.BT_EinkommenssteuerErweiterung>();
                 }
 
                 // Reached only if the conversion yielded nothing. An error message is then raised

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				// the stored instance.
 				if ((Erweiterung as BT_GesetzlicheKrankenversicherungErweiterung) == null)
 				{
-					Erweiterung = (BT_GesetzlicheKrankenversicherungErweiterung)Erweiterung.Clone(typeof(BT_GesetzlicheKrankenversicherungErweiterung)) ?? Erweiterung;
+					ErweiterungUmwandeln<BT_GesetzlicheKrankenversicherungErweiterung>();
 				}
 				// Reached only if Clone did not produce the expected type; the error names the
 				// type actually held.

@@ -158,7 +158,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 					this.Erweiterung = new BT_GruppenvertragspartnerErweiterung();
 				if ((Erweiterung as BT_GruppenvertragspartnerErweiterung) == null)
 				{
-					Erweiterung = (BT_GruppenvertragspartnerErweiterung)Erweiterung.Clone(typeof(BT_GruppenvertragspartnerErweiterung)) ?? Erweiterung;
+					ErweiterungUmwandeln<BT_GruppenvertragspartnerErweiterung>();
 				}
 				if ((Erweiterung as BT_GruppenvertragspartnerErweiterung) == null)
 				{

@@ -467,9 +467,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                     // If the extension exists but has another type, it is cloned into a
                     // BT_PartnerErweiterung and the clone replaces it. From then on, the extension
                     // values live only in the clone.
-                    pndlg = (BT_PartnerErweiterung)Erweiterung.Clone(typeof(BT_PartnerErweiterung));
-                    if (pndlg != null)
-                        Erweiterung = pndlg;
+                    pndlg = ErweiterungUmwandeln<BT_PartnerErweiterung>();
                 }
 
                 if (pndlg == null)

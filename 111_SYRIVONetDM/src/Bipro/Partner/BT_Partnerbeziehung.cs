@@ -83,9 +83,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				// so later reads get the converted object.
 				if (erweiterung == null)
 				{
-					erweiterung = (SYRIVO.Net.DM.Zendelio.Partner.BT_PartnerbeziehungErweiterung)Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_PartnerbeziehungErweiterung));
-					if (erweiterung != null)
-						Erweiterung = erweiterung;
+					erweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Partner.BT_PartnerbeziehungErweiterung>();
 				}
 				
 				// Reached only when Clone returned null or a value the cast could not produce.

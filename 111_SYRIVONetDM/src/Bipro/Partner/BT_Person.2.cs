@@ -99,9 +99,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 
                 if (erweiterung == null)
                 {
-                    erweiterung = (BT_PersonErweiterung)this.Erweiterung.Clone(typeof(BT_PersonErweiterung));
-                    if (erweiterung != null)
-                        this.Erweiterung = erweiterung;
+                    erweiterung = ErweiterungUmwandeln<BT_PersonErweiterung>();
                 }
 
                 // Reached only if Clone returns something that is not a BT_PersonErweiterung. The

@@ -122,9 +122,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				// one.
 				if (erweiterung == null)
 				{
-					erweiterung = (SYRIVO.Net.DM.Zendelio.Partner.BT_VermoegenswirksameLeistungErweiterung)Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_VermoegenswirksameLeistungErweiterung));
-					if (erweiterung != null)
-						Erweiterung = erweiterung;
+					erweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Partner.BT_VermoegenswirksameLeistungErweiterung>();
 				}
 				
 				if (erweiterung == null)

@@ -303,9 +303,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 {
                     // If another extension type already occupies the slot, it is converted by
                     // Clone and replaces the original, so later reads see the new type.
-                    tmp = Erweiterung.Clone(typeof(BT_HaushaltErweiterung)) as BT_HaushaltErweiterung;
-                    if (tmp != null)
-                        Erweiterung = tmp;
+                    tmp = ErweiterungUmwandeln<BT_HaushaltErweiterung>();
                 }
                 // Thrown only if the conversion cannot produce the expected extension type; the
                 // message names the type that was found.
@@ -552,9 +550,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 BT_JuristischePersonErweiterung tmp = Erweiterung as BT_JuristischePersonErweiterung;
                 if (tmp == null )
                 {
-                    tmp = Erweiterung.Clone(typeof(BT_JuristischePersonErweiterung)) as BT_JuristischePersonErweiterung;
-                    if (tmp != null)
-                        Erweiterung = tmp;
+                    tmp = ErweiterungUmwandeln<BT_JuristischePersonErweiterung>();
                 }
                 if (tmp == null ) throw new  BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType ().Name ) ));
                 return tmp;

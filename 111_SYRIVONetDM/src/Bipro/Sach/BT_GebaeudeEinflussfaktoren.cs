@@ -308,15 +308,13 @@ namespace SYRIVO.Net.DM.Bipro.Sach
                 var test = Erweiterung as BT_GebaeudeEinflussfaktorenErweiterung;
                 if (test == null)
                 {
-                    test = (Erweiterung.Clone(typeof(BT_GebaeudeEinflussfaktorenErweiterung)) as BT_GebaeudeEinflussfaktorenErweiterung);
                     // The stored extension is replaced by the converted copy, so later reads skip
                     // the conversion.
-                    if (test != null)
-                        Erweiterung = test;
+                    test = ErweiterungUmwandeln<BT_GebaeudeEinflussfaktorenErweiterung>();
                 }
 
-                // Reached only when Clone returns null or a different type; the thrown message
-                // names the original extension type.
+                // Reached only when Clone returns null; the thrown message names the original
+                // extension type, which a failed conversion leaves in place.
                 if (test == null)
                 {
                     BT_MeldungsFactory objBT_MeldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;

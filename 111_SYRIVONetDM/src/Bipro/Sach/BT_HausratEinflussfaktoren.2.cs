@@ -168,9 +168,7 @@ namespace SYRIVO.Net.DM.Bipro.Sach
 					// Clone runs only when the stored object is of another type. The replaced
 					// object is dropped, so references callers hold to the old Erweiterung no
 					// longer see changes.
-					ret = (Nvg.Sach.BT_HausratEinflussfaktorenErweiterung)Erweiterung.Clone(typeof(Nvg.Sach.BT_HausratEinflussfaktorenErweiterung));
-					if (ret != null)
-						Erweiterung = ret;
+					ret = ErweiterungUmwandeln<Nvg.Sach.BT_HausratEinflussfaktorenErweiterung>();
 				}
 				// Reached only when Clone yields null or an object of another type. That case
 				// becomes a BT_Exception of kind Fehler that names the stored extension type.

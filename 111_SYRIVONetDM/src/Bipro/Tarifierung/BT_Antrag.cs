@@ -551,9 +551,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				// so later reads return the same instance.
 				if (ret == null)
 				{
-					ret = (BT_AntragErweiterung)this.Erweiterung.Clone(typeof(BT_AntragErweiterung));
-					if (ret != null)
-						this.Erweiterung = ret;
+					ret = ErweiterungUmwandeln<BT_AntragErweiterung>();
 				}
 
 				// Reached only if Clone returns something that is not a BT_AntragErweiterung.

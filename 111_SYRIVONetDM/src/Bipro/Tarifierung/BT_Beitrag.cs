@@ -207,13 +207,11 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         BT_BeitragErweiterung beitragErweiterung = Erweiterung as BT_BeitragErweiterung;
         if (beitragErweiterung == null)
         {
-          beitragErweiterung = (BT_BeitragErweiterung)Erweiterung.Clone(typeof(BT_BeitragErweiterung));
-          if (beitragErweiterung != null)
-            Erweiterung = beitragErweiterung;
+          beitragErweiterung = ErweiterungUmwandeln<BT_BeitragErweiterung>();
         }
 
         // This throws only if the clone conversion yields null; the error message uses the type
-        // name of the extension after the replacement.
+        // name of the stored extension, which a failed conversion leaves in place.
         if (beitragErweiterung == null)
         {
           BT_MeldungsFactory factory = BT_Singleton<BT_MeldungsFactory>.Instance;

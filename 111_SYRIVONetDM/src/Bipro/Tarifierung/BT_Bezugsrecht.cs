@@ -128,9 +128,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         BT_BezugsrechtErweiterung bezugsrechtErweiterung = Erweiterung as BT_BezugsrechtErweiterung;
         if (bezugsrechtErweiterung == null)
         {
-          bezugsrechtErweiterung = (BT_BezugsrechtErweiterung)Erweiterung.Clone(typeof(BT_BezugsrechtErweiterung));
-          if (bezugsrechtErweiterung != null)
-            Erweiterung = bezugsrechtErweiterung;
+          bezugsrechtErweiterung = ErweiterungUmwandeln<BT_BezugsrechtErweiterung>();
         }
 
         if (bezugsrechtErweiterung == null)

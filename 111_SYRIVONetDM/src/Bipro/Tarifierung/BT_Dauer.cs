@@ -127,9 +127,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 // the slot.
                 if (ergbnv == null)
                 {
-                    ergbnv = (Nvg.Tarifierung.BT_DauerErweiterung)Erweiterung.Clone(typeof(Nvg.Tarifierung.BT_DauerErweiterung));
-                    if (ergbnv != null)
-                        Erweiterung = ergbnv;
+                    ergbnv = ErweiterungUmwandeln<Nvg.Tarifierung.BT_DauerErweiterung>();
                 }
 
                 // Reached only if the converted extension is still not a BT_DauerErweiterung.

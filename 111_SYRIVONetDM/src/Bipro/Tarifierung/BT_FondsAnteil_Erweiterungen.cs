@@ -38,9 +38,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     // An extension of another type is cloned into the expected type and replaces
                     // the original. Data stored only in the old object's type is kept only as far
                     // as Clone carries it over.
-                    _fondsAnteilErweiterung = (BT_FondsAnteilErweiterung)Erweiterung.Clone(typeof(BT_FondsAnteilErweiterung));
-                    if (_fondsAnteilErweiterung != null)
-                        Erweiterung = _fondsAnteilErweiterung;
+                    _fondsAnteilErweiterung = ErweiterungUmwandeln<BT_FondsAnteilErweiterung>();
                 }
                 if (_fondsAnteilErweiterung == null)
                 {

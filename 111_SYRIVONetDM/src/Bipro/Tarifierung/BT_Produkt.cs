@@ -157,7 +157,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         // An extension of another type is converted by cloning into BT_ProduktErweiterung and
         // replaces the original.
         if (Erweiterung as BT_ProduktErweiterung == null)
-          Erweiterung = (BT_ProduktErweiterung)Erweiterung.Clone(typeof(BT_ProduktErweiterung)) ?? Erweiterung;
+          ErweiterungUmwandeln<BT_ProduktErweiterung>();
         // If the clone still does not yield the expected type, a critical message is raised as
         // BT_Exception instead of returning a wrong object.
         if (Erweiterung as BT_ProduktErweiterung == null)

@@ -570,9 +570,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     // BT_ProduktbausteinErweiterung. Only a failed conversion throws.
                     if (m_erweit == null)
                     {
-                        m_erweit = (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ProduktbausteinErweiterung)this.Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ProduktbausteinErweiterung));
-                        if (m_erweit != null)
-                            this.Erweiterung = m_erweit;
+                        m_erweit = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ProduktbausteinErweiterung>();
                     }
                     if (m_erweit == null)
                     {

@@ -1417,9 +1417,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     // When Erweiterung holds some other extension type, it is converted by Clone
                     // into a BT_TAAErweiterung and stored back, so every later access reads and
                     // writes the same converted instance.
-                    tae = (BT_TAAErweiterung)Erweiterung.Clone(typeof(BT_TAAErweiterung));
-                    if (tae != null)
-                        Erweiterung = tae;
+                    tae = ErweiterungUmwandeln<BT_TAAErweiterung>();
                 }
 
                 // This throw can only trigger if Clone returns something that is not a

@@ -36,9 +36,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 BT_VersicherungsnehmerErweiterung erw = this.Erweiterung as BT_VersicherungsnehmerErweiterung;
                 if (erw == null)
                 {
-                    erw = (BT_VersicherungsnehmerErweiterung)this.Erweiterung.Clone(typeof(BT_VersicherungsnehmerErweiterung));
-                    if (erw != null)
-                        this.Erweiterung = erw;
+                    erw = ErweiterungUmwandeln<BT_VersicherungsnehmerErweiterung>();
                 }
 
                 // Reached only when the clone is not of the required type; the error message names

@@ -209,9 +209,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					// The extension slot holds some other extension type, so its contents are
 					// cloned into this class's type and the clone replaces it; later reads then
 					// take the direct cast above.
-					erweiterung = (BT_VersicherungssummeOderLeistungErweiterung)this.Erweiterung.Clone(typeof(BT_VersicherungssummeOderLeistungErweiterung));
-					if (erweiterung != null)
-						this.Erweiterung = erweiterung;
+					erweiterung = ErweiterungUmwandeln<BT_VersicherungssummeOderLeistungErweiterung>();
 				}
 				// Reached only when the clone could not produce this type. The error names the
 				// type actually found in the slot.

@@ -301,9 +301,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				var erweiterung = this.Erweiterung as BT_VorNebenVersicherungErweiterung;
 				if(erweiterung == null)
 				{
-					erweiterung = (BT_VorNebenVersicherungErweiterung)this.Erweiterung.Clone(typeof(BT_VorNebenVersicherungErweiterung));
-					if (erweiterung != null)
-						this.Erweiterung = erweiterung;
+					erweiterung = ErweiterungUmwandeln<BT_VorNebenVersicherungErweiterung>();
 				}
 				// Reached only when the clone could not produce this type. The error message names
 				// the type actually found in the slot.

@@ -156,9 +156,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					// A mismatched extension is replaced by a clone converted to the expected
 					// type. Erweiterung is overwritten, so later reads see the converted object
 					// and not the original instance.
-					erw = (Erweiterung.Clone(typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_FondsPortfolioErweiterung)) as SYRIVO.Net.DM.Zendelio.Tarifierung.BT_FondsPortfolioErweiterung);
-					if (erw != null)
-						Erweiterung = erw;
+					erw = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Tarifierung.BT_FondsPortfolioErweiterung>();
 				}
 				// Reached only when Clone cannot produce the expected type. The type name of the
 				// current extension goes into the error text.
