@@ -494,8 +494,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
                 if (Erweiterung == null) Erweiterung = new BT_VermittlerErweiterung();
                 BT_VermittlerErweiterung ergebnis = Erweiterung as BT_VermittlerErweiterung;
                 if (ergebnis == null) {
-                    ergebnis = (BT_VermittlerErweiterung) Erweiterung.Clone(typeof (BT_VermittlerErweiterung));
-                    Erweiterung = ergebnis;
+                    ergebnis = ErweiterungUmwandeln<BT_VermittlerErweiterung>();
                 }
 
                 // Reached only when Clone cannot produce a BT_VermittlerErweiterung. The message

@@ -248,10 +248,9 @@ namespace SYRIVO.Net.DM.Bipro.Komposit
                 var _deckungErweiterung = Erweiterung as SYRIVO.Net.DM.Bipro.KompositGewerbe.BT_DeckungErweiterung;
                 if (_deckungErweiterung == null)
                 {
-                    _deckungErweiterung = Erweiterung.Clone(typeof (SYRIVO.Net.DM.Bipro.KompositGewerbe.BT_DeckungErweiterung)) as SYRIVO.Net.DM.Bipro.KompositGewerbe.BT_DeckungErweiterung;
                     // The converted object replaces the old extension, so whatever the earlier
                     // object held is now reachable only as far as Clone carried it over.
-                    Erweiterung = _deckungErweiterung;
+                    _deckungErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Bipro.KompositGewerbe.BT_DeckungErweiterung>();
                 }
 
                 if (_deckungErweiterung == null)

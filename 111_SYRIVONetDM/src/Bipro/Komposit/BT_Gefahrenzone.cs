@@ -98,10 +98,9 @@ namespace SYRIVO.Net.DM.Bipro.Komposit
                 var _GefahrenzoneErweiterung = Erweiterung as SYRIVO.Net.DM.Zendelio.Komposit.BT_GefahrenzoneErweiterung;
                 if (_GefahrenzoneErweiterung == null)
                 {
-                    _GefahrenzoneErweiterung = Erweiterung.Clone(typeof (SYRIVO.Net.DM.Zendelio.Komposit.BT_GefahrenzoneErweiterung)) as SYRIVO.Net.DM.Zendelio.Komposit.BT_GefahrenzoneErweiterung;
                     // Storing the clone means the next access finds the right type and skips
                     // conversion.
-                    Erweiterung = _GefahrenzoneErweiterung;
+                    _GefahrenzoneErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Komposit.BT_GefahrenzoneErweiterung>();
                 }
 
                 if (_GefahrenzoneErweiterung == null)
