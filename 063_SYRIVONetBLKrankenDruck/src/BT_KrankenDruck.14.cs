@@ -438,30 +438,29 @@ namespace SYRIVO.Net.BL.KrankenDruck
             {
                 // Ages are measured on the application date, or on today's date when the
                 // application or its date is missing.
-                DateTime? datum = Antrag == null
+                DateTime datum = Antrag == null
                                      ? DateTime.Today
                                      : (Antrag.Antragsdatum_DateTime ?? DateTime.Today);
-                if (datum.HasValue)
-                    foreach (var k in from k in Daten.GetKinderZuPerson(VersicherungsNehmer.PartnerID)
-                                      where k != null
-                                      select k)
+                foreach (var k in from k in Daten.GetKinderZuPerson(VersicherungsNehmer.PartnerID)
+                                  where k != null
+                                  select k)
+                {
+                    // A child with no birth date counts as age 0, so it is treated as a minor.
+                    int lebensalter = k.Geburtsdatum_DateTime == null
+                                          ? 0
+                                          : k.Geburtsdatum_DateTime.Value.Lebensalter(datum);
+                    if (lebensalter < 18)
                     {
-                        // A child with no birth date counts as age 0, so it is treated as a minor.
-                        int lebensalter = k.Geburtsdatum_DateTime == null
-                                              ? 0
-                                              : k.Geburtsdatum_DateTime.Value.Lebensalter(datum.Value);
-                        if (lebensalter < 18)
-                        {
-                            minderjaehriger = 0;
-                            // The loop continues past minors the policyholder does not represent
-                            // and stops at the first one it does, so a single represented minor is
-                            // enough to give 1.
-                            if (!VersicherungsNehmer.IstGesetzlicherVertreterVon(k.PartnerID))
-                                continue;
-                            minderjaehriger = 1;
-                            break;
-                        }
+                        minderjaehriger = 0;
+                        // The loop continues past minors the policyholder does not represent
+                        // and stops at the first one it does, so a single represented minor is
+                        // enough to give 1.
+                        if (!VersicherungsNehmer.IstGesetzlicherVertreterVon(k.PartnerID))
+                            continue;
+                        minderjaehriger = 1;
+                        break;
                     }
+                }
             }
 
             // Each AddDeleteZeile call removes notice lines; the first argument is the start line
