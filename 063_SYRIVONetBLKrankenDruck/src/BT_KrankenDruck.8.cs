@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // Only enters when at least one product has elementary products and its first
                 // insured person with a PartnerID resolves to a BT_Person. A product without such
                 // an insured person is skipped.
-                if (KrankenProdukte.Where(kp => kp != null && kp.Elementarprodukt.Count > 0 && kp.VersichertePerson.Any(vp1 => vp1 != null && !string.IsNullOrWhiteSpace(vp1.PartnerID)) && HolePartner(kp.VersichertePerson.FirstOrDefault(vp1 => vp1 != null && !string.IsNullOrWhiteSpace(vp1.PartnerID)).PartnerID) is BT_Person).Any())
+                if (KrankenProdukte.Where(kp => kp != null && kp.Elementarprodukt.Count > 0 && HolePartner(kp.VersichertePerson.FirstOrDefault(vp1 => vp1 != null && !string.IsNullOrWhiteSpace(vp1.PartnerID))?.PartnerID) is BT_Person).Any())
                 {
                     // Running number of the insured persons actually printed, starting at 1;
                     // products skipped by the filter do not use up a number.
@@ -107,8 +107,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     BT_Person person = null;
                     BT_DruckInfo tabKopfZusatzVp1 = null;
                     foreach (BT_KrankenProdukt kp in KrankenProdukte.Where(kp2 => kp2 != null && kp2.Elementarprodukt.Count > 0 &&
-                                                                                  kp2.VersichertePerson.Any(vp2 => vp2 != null && !string.IsNullOrWhiteSpace(vp2.PartnerID)) &&
-                                                                                  (person = HolePartner(kp2.VersichertePerson.FirstOrDefault(vp2 => vp2 != null && !string.IsNullOrWhiteSpace(vp2.PartnerID)).PartnerID) as BT_Person) != null))
+                                                                                  (person = HolePartner(kp2.VersichertePerson.FirstOrDefault(vp2 => vp2 != null && !string.IsNullOrWhiteSpace(vp2.PartnerID))?.PartnerID) as BT_Person) != null))
                     {
                         vpNr++;
                         string nr = vpNr.ToString();
