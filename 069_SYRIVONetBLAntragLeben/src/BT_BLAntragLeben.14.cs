@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // #26 getting last fa from list base on highest ID
 
                     // naechste ID generieren
-                    CaseObject lastfa = apcase.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id == null ? 0 : caseobj.Id.Length).ThenBy(caseobj => caseobj.Id).LastOrDefault();
+                    CaseObject lastfa = LetztesCaseObjektTyp24(apcase.Items);
                     // The next case-object id is one past the highest existing type "24" id; ids
                     // are ordered by length first, then text, so "1000" ranks above "999".
                     // Example: ids "801" and "1000" give 1001. With no such object the count
@@ -702,6 +702,15 @@ namespace SYRIVO.Net.BL.AntragLeben
             // The connections are closed on every path that does not return early, including when
             // neither branch ran.
             VerbindungenSchliessen(CompassSocketApp2, iSocket);
+        }
+
+        /// <summary>
+        /// Liefert das Case-Objekt vom Typ "24" mit der höchsten Id oder null, falls keines vorhanden
+        /// ist. Die Ids werden erst nach Länge, dann als Text sortiert, so steht "1000" über "999".
+        /// </summary>
+        private static CaseObject LetztesCaseObjektTyp24(IEnumerable<object> _items)
+        {
+            return _items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id == null ? 0 : caseobj.Id.Length).ThenBy(caseobj => caseobj.Id).LastOrDefault();
         }
     }
 }

@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 response resp = SendeFalldaten(compassSocketPerson, falldatenPerson, false, false, true, false);
 
-                CaseObject letzteZepAnfrage = falldatenPerson.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id == null ? 0 : caseobj.Id.Length).ThenBy(caseobj => caseobj.Id).LastOrDefault();
+                CaseObject letzteZepAnfrage = LetztesCaseObjektTyp24(falldatenPerson.Items);
 
                 // Continues the step numbering after the highest existing type-24 object; with
                 // none present numbering starts at 802. Ids are ordered by length first, then

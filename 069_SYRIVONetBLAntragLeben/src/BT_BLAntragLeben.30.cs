@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 response response = SendeFalldaten(wsThomasDaten, falldaten, false, false, false, true);
 
                 //Es gibt mehre Tarife (RT20, RT20Premium, RT21) dann immer den mit der höchsten id holen
-                CaseObject produkt = falldaten.Items.OfType<CaseObject>().Where(caseobj => caseobj.TypeId == "24").OrderBy(caseobj => caseobj.Id == null ? 0 : caseobj.Id.Length).ThenBy(caseobj => caseobj.Id).LastOrDefault();
+                CaseObject produkt = LetztesCaseObjektTyp24(falldaten.Items);
                 // The product is the case object of type "24" with the highest Id, and the next id
                 // to use is that Id plus one. For example, Id "805" gives 806. With no such object
                 // the value is 801 + 1 = 802. Convert.ToInt32 throws if the Id is not numeric, and
