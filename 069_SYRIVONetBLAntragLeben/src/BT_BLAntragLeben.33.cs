@@ -487,8 +487,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (BT_ST_Meldung?)null, ex.Message), null);
                 // alle Fehler müssen protokolliert werden
                 Log4BT.Fehler((BT_LogBereich)BT_LogBereich.Compass, btex, ex.Message);
-                if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
-                if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
+                VerbindungenSchliessen(kommSocket, compassWebservice);
                 
                 // A failed response read is recorded on the application as a failed automatic
                 // check before rethrowing, so the stored state reflects the failure.
@@ -666,8 +665,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     if (fehlerStruktur)
                     {
                         FehlerAusRisikoprüfung = "Das Ergebnis aus dem Risikoprüfungssystem kann nicht ausgewertet werden. (Struktur falsch)";
-                        if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
-                        if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
+                        VerbindungenSchliessen(kommSocket, compassWebservice);
                         return false;
                     }
                 }
@@ -692,8 +690,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     // A rejected return code is not reported as an error to the caller. The
                     // failure lives only in Pruefergebnis.ArtID, and the method returns true.
-                    if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
-                    if (kommSocket != null) { kommSocket.schliesseVerbindung(); kommSocket = null; }
+                    VerbindungenSchliessen(kommSocket, compassWebservice);
                     return true;
                 }
                 if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
