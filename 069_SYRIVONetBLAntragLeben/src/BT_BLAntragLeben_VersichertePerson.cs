@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.AntragLeben
       int prio_leben = 10 + (_indexVp==2?50:0);
 
       // Pro Lebeninsurance in der TAA den Satz erzeugen
-      foreach (DM.Bipro.Leben.BT_Produkt p in plist ?? new List<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt>())
+      foreach (DM.Bipro.Leben.BT_Produkt p in plist)
       {
         // If a product is requested, only that product is rated. A null value rates every life
         // product.
