@@ -278,9 +278,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     erlaqm.RemoveTechnischeInfo("dbKey");
                                     // Everything after ";8_" in the technical id is replaced with
                                     // the object id worked out above.
-                                    var alt = erlaqm.FachlicheID.Substring(erlaqm.FachlicheID.IndexOf(";8_") + 3);
-
-                                    erlaqm.FachlicheID = erlaqm.FachlicheID.Substring(0, erlaqm.FachlicheID.Length - alt.Length) + id;
+                                    erlaqm.FachlicheID = erlaqm.FachlicheID.Substring(0, erlaqm.FachlicheID.IndexOf(";8_") + 3) + id;
 
                                     // The copy goes after the template and after any sections
                                     // already directly behind it, before the first element that is

@@ -262,8 +262,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                 // Everything after ";8_" in the text question's key is replaced
                                 // with the object key found above.
-                                string aha2 = toet.FachlicheID.Substring(toet.FachlicheID.IndexOf(";8_") + 3);
-                                toet.FachlicheID = toet.FachlicheID.Substring(0, toet.FachlicheID.Length - aha2.Length) + ttk;
+                                toet.FachlicheID = toet.FachlicheID.Substring(0, toet.FachlicheID.IndexOf(";8_") + 3) + ttk;
 
 
                                 // The insert position skips the run of sections that directly
