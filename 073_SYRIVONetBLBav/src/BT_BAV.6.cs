@@ -366,8 +366,9 @@ namespace SYRIVO.Net.BL.BAV
             }
             else
             {
-                // In this branch rente may be null, which this assignment does not check.
-                rente.Hinterbliebenenversorgung = null;
+                // In this branch rente may be null, in which case there is nothing to clear.
+                if (rente != null)
+                    rente.Hinterbliebenenversorgung = null;
             }
         }
         /// <summary>
