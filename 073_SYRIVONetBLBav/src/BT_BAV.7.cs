@@ -57,9 +57,9 @@ namespace SYRIVO.Net.BL.BAV
         private void SetBuzUeberschussverwendungTaldaza()
         {
             BT_Produkt produkt = BavProdukt();
-            BT_Auslagerung auslagerung = produkt.GetAuslagerung();
-            // GetAuslagerung is called on produkt before produkt is checked for null, so the null
-            // test only guards the later steps against a missing Auslagerung.
+            BT_Auslagerung auslagerung = produkt == null ? null : produkt.GetAuslagerung();
+            // GetAuslagerung is called only when produkt exists, so the null test guards the
+            // later steps against a missing product or Auslagerung.
             if (produkt == null || auslagerung == null)
                 return;
 
