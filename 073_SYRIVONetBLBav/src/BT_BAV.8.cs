@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.BAV
             // lump sum and a monthly pension cannot be netted against each other.
             if (bisherigeVers != null && bisherigeVers.Auszahlungsweise == versInvalide.Auszahlungsweise)
             {
-                erreichbarerAnspruchAusfinanziert -= bisherigeVers.Betrag;
+                erreichbarerAnspruchAusfinanziert -= bisherigeVers.Betrag ?? 0;
             }
 
             // A null claim yields 0. The result is rounded to cents and can be negative when
