@@ -324,7 +324,11 @@ namespace SYRIVO.Net.BL.BAV
 
             BeitragAusNeuerBavInsProduktSchreiben(person, neueBav, neuesLebenProdukt, maxANBeitag);
 
-            steuerBl.CalcNetto(person, neuesLebenProdukt.ID, null, null, null);
+            meldung = steuerBl.CalcNetto(person, neuesLebenProdukt.ID, null, null, null);
+            if (meldung != null)
+            {
+                return new[] { meldung };
+            }
 
             if (neueBav.AgSvErsparnisErhoehtBeitrag == true)
             {
@@ -463,10 +467,13 @@ namespace SYRIVO.Net.BL.BAV
                 neuesLebenProdukt.SetBeitrag(gewuenschterAvwlBeitrag,
                    BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL);
             }
-            else if (arbeitgeberVwl > 0)
+            else
             {
-                neuesLebenProdukt.SetBeitrag(arbeitgeberVwl,
-                                             BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
+                if (arbeitgeberVwl > 0)
+                {
+                    neuesLebenProdukt.SetBeitrag(arbeitgeberVwl,
+                                                 BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
+                }
                 if (arbeitnehmerVwl > 0)
                 {
                     neuesLebenProdukt.SetBeitrag(arbeitnehmerVwl,
