@@ -334,7 +334,9 @@ namespace SYRIVO.Net.BL.BAV
                 _elProdukt.Kondition.Remove(conditions.FirstOrDefault());
                 return;
             }
-            conditions.FirstOrDefault().Wert = _wert;
+            var vorhanden = conditions.FirstOrDefault();
+            if (vorhanden != null)
+                vorhanden.Wert = _wert;
         }
         #endregion
 
