@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.BAV
 			kuerzungsListe.Add(Dienstzeitabhaengig.AuswahlEintrag());
 			// Service-time reduction is always offered. Duration-based reduction is added only for
 			// a controlling managing shareholder or a user with this right.
-			if (person.IstBeherrschenderGgf() || benutzer.IstRechtVorhanden(BT_Rechtezugriff.Bav_ZeroGrenzen))
+			if (person.IstBeherrschenderGgf() || (benutzer != null && benutzer.IstRechtVorhanden(BT_Rechtezugriff.Bav_ZeroGrenzen)))
 			{
 				kuerzungsListe.Add(Zusagedauerabhaengig.AuswahlEintrag());
 			};
