@@ -945,11 +945,15 @@ namespace SYRIVO.Net.BL.BAV
                 auswahlTarif = auswahlTarif.Union(Liste(prod, benutzer, vp, false)).ToList();
             }
 
-            // The attribute was present at the start and is present again, so it stays. Otherwise
+            // The attribute was present at the start, so it is restored. Otherwise
             // the one added for the second listing is removed.
             if (!hatVervielfaeltigung)
             {
                 elementarprodukt.Produktattribut.RemoveAll(x => x == BT_ST_Produktattribut.HinterbliebenenrenteSofortbeginnend);
+            }
+            else if (!elementarprodukt.Produktattribut.Contains(BT_ST_Produktattribut.HinterbliebenenrenteSofortbeginnend))
+            {
+                elementarprodukt.Produktattribut.Add(BT_ST_Produktattribut.HinterbliebenenrenteSofortbeginnend);
             }
 
             return auswahlTarif;
