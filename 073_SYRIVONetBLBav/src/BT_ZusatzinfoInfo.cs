@@ -782,6 +782,14 @@ namespace SYRIVO.Net.BL.BAV
             {
                 yield return BA665StatusVersorgungsberechtigter;
                 yield return BA762ChecklistePensionsfonds;
+                if (_produkt.IstEntgeltumwandlungBav())
+                {
+                    yield return BA721FachinfoPensionsfondsEntgeltumwandlung;
+                }
+                else if (_produkt.IstArbeitgeberfinanzierteBav())
+                {
+                    yield return BA720FachinfoPensionsfondsArbeitgeberfinanziert;
+                }
             }
 
             // This check runs after and independently of the pension-type chain, so any product
