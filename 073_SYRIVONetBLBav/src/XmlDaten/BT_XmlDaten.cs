@@ -912,7 +912,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
         private HgbParameter GetHgbParameter(bool istBarwert)
         {
             // je nach Stellung im Betrieb die Werte aus BT_BarwertGgf oder BT_Barwert verwenden
-            bool istGgf = Person.Berufstaetigkeit.StellungImBetrieb == BT_StellungImBetriebInfo.BeherrschenderGgf.Stellung;
+            bool istGgf = Person.Berufstaetigkeit != null && Person.Berufstaetigkeit.StellungImBetrieb == BT_StellungImBetriebInfo.BeherrschenderGgf.Stellung;
             BT_BarwertParameter barwertParameter = istGgf ? Zusage.BarwertGgf : Zusage.Barwert;
 
             decimal dynamikAnwartschaft = 0;
