@@ -219,7 +219,7 @@ namespace BT_LebenToHost
                     if (produkt.HatBasisRenteBuz())
                         grunddaten.KennzeichenBUZ = "45";
                     else if (abs.Any(buz => buz.IstBuzBisex()))
-                        grunddaten.KennzeichenBUZ = "45";
+                        grunddaten.KennzeichenBUZ = "47";
                     else if (hauptversicherung.IstSchuelerOderStudentBU(versicherteperson))
                         grunddaten.KennzeichenBUZ = "43";
                     else grunddaten.KennzeichenBUZ = "40";
