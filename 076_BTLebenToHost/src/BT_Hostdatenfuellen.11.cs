@@ -452,8 +452,8 @@ namespace BT_LebenToHost
         /// <param name="xPzusSegment">Segment dem die Variabeln hinzugefügt werden sollen</param>
         private static void SetBooleanWert(PropertyInfo _property, List<BT_EinfacheFrage> _einfachfrageliste, BT_XPzus_Segment xPzusSegment)
         {
-            // The result is "J" if any yes/no question was answered yes, otherwise "N". A missing
-            // answer counts as no.
+            // The result is "J" if any yes/no question was answered yes, or for "Hausarzt" if a
+            // text is filled in, otherwise "N". A missing answer counts as no.
             bool wert = false;
             foreach (BT_EinfacheFrage einfacheFrage in _einfachfrageliste)
             {
@@ -469,9 +469,8 @@ namespace BT_LebenToHost
                 else if (einfacheFrage is BT_FrageText && _property.Name == "Hausarzt")
                 {
                     BT_FrageText fragetext = einfacheFrage as BT_FrageText;
-                    // Whether a "Hausarzt" text is present is written here, but the final SetValue
-                    // below always overwrites it with the yes/no result.
-                    _property.SetValue(xPzusSegment, fragetext.AntwortText != null && !String.IsNullOrEmpty(fragetext.AntwortText.Freitext) ? "J" : "N", null);
+                    // A filled "Hausarzt" text counts the same as a yes answer in the final result.
+                    wert = (fragetext.AntwortText != null && !String.IsNullOrEmpty(fragetext.AntwortText.Freitext)) || wert;
                 }
             }
             _property.SetValue(xPzusSegment, wert ? "J" : "N", null);
@@ -490,17 +489,16 @@ namespace BT_LebenToHost
             // the smallest plain number is used. If neither is present, 0 is written.
             if (_einfachfrageliste.Any(e => e is BT_FrageZahlMitEinheit && (e as BT_FrageZahlMitEinheit).AntwortZahlMitEinheit != null && ((e as BT_FrageZahlMitEinheit).AntwortZahlMitEinheit.Zahl != null)))
             {
-                BT_FrageZahlMitEinheit frageZahlMitEinheit = _einfachfrageliste.OfType<BT_FrageZahlMitEinheit>().OrderByDescending(e => e.AntwortZahlMitEinheit.Zahl).FirstOrDefault();
+                BT_FrageZahlMitEinheit frageZahlMitEinheit = _einfachfrageliste.OfType<BT_FrageZahlMitEinheit>().Where(e => e.AntwortZahlMitEinheit != null).OrderByDescending(e => e.AntwortZahlMitEinheit.Zahl).FirstOrDefault();
                 if (frageZahlMitEinheit.AntwortZahlMitEinheit.Zahl != null)
                     wert = Convert.ToDouble(frageZahlMitEinheit.AntwortZahlMitEinheit.Zahl);
             }
             else if (_einfachfrageliste.Any(e => e is BT_FrageZahl))
             {
-                BT_FrageZahl frageZahl = _einfachfrageliste.OfType<BT_FrageZahl>().OrderBy(e => e.AntwortZahl.Zahl).FirstOrDefault();
-                if (frageZahl.AntwortZahl != null)
+                BT_FrageZahl frageZahl = _einfachfrageliste.OfType<BT_FrageZahl>().Where(e => e.AntwortZahl != null && e.AntwortZahl.Zahl != null).OrderBy(e => e.AntwortZahl.Zahl).FirstOrDefault();
+                if (frageZahl != null)
                 {
-                    if (frageZahl.AntwortZahl.Zahl != null)
-                        wert = Convert.ToDouble(frageZahl.AntwortZahl.Zahl);
+                    wert = Convert.ToDouble(frageZahl.AntwortZahl.Zahl);
                 }    
             }
             _property.SetValue(xPzusSegment, wert, null);
