@@ -373,7 +373,7 @@ namespace BT_LebenToHost
                     if ((lebenlist.Any(_prod => _prod.Elementarprodukt != null && _prod.Elementarprodukt.OfType<BT_Elementarprodukt>().Any(_el => _el.IstRisikoversicherung()))
                             && krankenlist.Any(_prod => _prod.Elementarprodukt != null && _prod.Elementarprodukt.OfType<BT_Tarif>().Any(_el => _el.IstSZU())))
                         || (krankenlist.Any(_prod => _prod.Elementarprodukt != null && _prod.Elementarprodukt.OfType<BT_Tarif>().Any(_el => _el.IstZR()))
-                            && lebenlist.Any(_prod => _prod.Elementarprodukt.OfType<BT_Elementarprodukt>().Any(_el => _el.IstBasisRente()))))
+                            && lebenlist.Any(_prod => _prod.Elementarprodukt != null && _prod.Elementarprodukt.OfType<BT_Elementarprodukt>().Any(_el => _el.IstBasisRente()))))
                     {
                         ergebnis = "L";
                     }
