@@ -56,9 +56,9 @@ namespace BT_LebenToHost
             try
             {
                 int nTarif = 0;
-                // Substring throws when the name is shorter than five characters or is null. The
-                // catch turns that into false rather than an error.
-                return (   (elementarprodukt.Bezeichnung.Substring(0, 1) == "N" && int.TryParse(elementarprodukt.Bezeichnung.Substring(1, 4), out nTarif))
+                // A name that is null or shorter than five characters skips only the first
+                // criterion. The catch turns other errors into false rather than an error.
+                return (   (elementarprodukt.Bezeichnung != null && elementarprodukt.Bezeichnung.Length >= 5 && elementarprodukt.Bezeichnung.Substring(0, 1) == "N" && int.TryParse(elementarprodukt.Bezeichnung.Substring(1, 4), out nTarif))
                         || (produkt.IstNbl() && !elementarprodukt.IstFondsgebunden())
                         || (elementarprodukt.IstKapitallebensTarif() && elementarprodukt.HatGruppenvertragskonditionen())
                         || (elementarprodukt.IstVWL()));
