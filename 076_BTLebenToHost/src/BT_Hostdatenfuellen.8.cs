@@ -82,7 +82,7 @@ namespace BT_LebenToHost
                         if (!_zv.HatGebrochenesVersJahr())
                         {
                             zusatzversicherungen.BR_Dauer = Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
-                            zusatzversicherungen.BA_Dauer_Zahlung = Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
+                            zusatzversicherungen.RA_Dauer_Zahlung = Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
                         }
                         else
                         {
@@ -327,9 +327,12 @@ namespace BT_LebenToHost
                 // current row by ref and must advance it, otherwise this loop never reaches the
                 // end of stream. Rows with fewer than four cells or an empty path are skipped by
                 // reading the next row here.
+                bool _letzterDurchlauf = false;
                 do
                 {
-                    if (_datensatz.Count() > 3)
+                    _letzterDurchlauf = _dateiinhalt.EndOfStream;
+                    // At the end of the stream the current row can be null; it is then skipped.
+                    if (_datensatz != null && _datensatz.Count() > 3)
                     {
                         string _datenObjekt = _datensatz[0];
                         string _datenPfad = _datensatz[1];
@@ -349,7 +352,7 @@ namespace BT_LebenToHost
                         _datensatz = GetZelleAusTabelle(_dateiinhalt);
                     }
 
-                } while (!_dateiinhalt.EndOfStream);
+                } while (!_letzterDurchlauf);
                 // Set after the table is processed, so this value always overrides anything the
                 // table wrote to Koerperlich_Taetig.
                 xpzus.Koerperlich_Taetig = "N";
