@@ -153,8 +153,7 @@ namespace BT_LebenToHost
         private double m_einloesebeitrag_von = 0.0;
 
         /// <summary>
-        /// Positions 91 to 93 with whole numbers only, unlike the matching Bis field, which allows
-        /// two decimals.
+        /// Positions 91 to 93 with whole numbers only, like the matching Bis field.
         /// </summary>
         [SYRIVO.Net.Global.Serialisierung.BT_ValidAttribute(MinWert = "91", MaxWert = "93", MaxLaenge = "5", MaxNachkommastellen = "0")]
         public double Einloesebeitraege_Von
@@ -166,10 +165,10 @@ namespace BT_LebenToHost
         private double m_einloesebeitrag_bis = 0.0;
 
         /// <summary>
-        /// Positions 94 to 96 with MaxLaenge 9 and two decimals, a wider limit than the
+        /// Positions 94 to 96 with MaxLaenge 5 and whole numbers only, matching the
         /// three-position slice.
         /// </summary>
-        [SYRIVO.Net.Global.Serialisierung.BT_ValidAttribute(MinWert = "94", MaxWert = "96", MaxLaenge = "9", MaxNachkommastellen = "2")]
+        [SYRIVO.Net.Global.Serialisierung.BT_ValidAttribute(MinWert = "94", MaxWert = "96", MaxLaenge = "5", MaxNachkommastellen = "0")]
         public double Einloesebeitraege_Bis
         {
             get { return m_einloesebeitrag_bis; }
