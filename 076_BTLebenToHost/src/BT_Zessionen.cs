@@ -166,7 +166,7 @@ namespace BT_LebenToHost
             SchreibeString(GeschaeftskennzeichenDerBank, "GeschaeftskennzeichenDerBank");
         }
 
-        [BT_Valid(MinWert = "29", MaxWert = "500")]
+        [BT_Valid(MinWert = "59", MaxWert = "500")]
         public string Leerbereich
         {
             get { return m_leerbereich; }
