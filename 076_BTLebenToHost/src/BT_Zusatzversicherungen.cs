@@ -518,7 +518,7 @@ namespace BT_LebenToHost
         /// used by data fields. They are declared with start and end only, with no length or
         /// decimal limits.
         /// </summary>
-        [BT_ValidAttribute(MinWert = "152", MaxWert = "200")]
+        [BT_ValidAttribute(MinWert = "154", MaxWert = "200")]
         public string Leerfeld
         {
             get { return m_leerfeld; }
