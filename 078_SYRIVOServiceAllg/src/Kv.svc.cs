@@ -35,8 +35,8 @@ namespace SYRIVO.Service.Allg
         }
 
         /// <summary>
-        /// Searches occupation titles by pattern. Errors are only logged: unlike getKVBerufe,
-        /// Handle_Exception is not called, so the response carries no error information.
+        /// Searches occupation titles by pattern. As in getKVBerufe, errors are logged and
+        /// recorded in the response via Handle_Exception.
         /// </summary>
         public Response<System.Collections.Generic.List<string>> sucheKVBeruf(CallPara cp, string search)
         {
@@ -49,6 +49,7 @@ namespace SYRIVO.Service.Allg
             }
             catch (System.Exception ex)
             {
+                allg_helper.Handle_Exception(cp, System.Guid.Empty, r, ex, ErrorSources.Sonstige, "sucheKVBeruf:");
                 Log4BT.Fehler(BT_LogBereich.DBZugriffe, ex, "Fehler in sucheKVBeruf");
             }
             return r;
