@@ -18,16 +18,21 @@ namespace BusinesslogikDAO.TestdatenZugriff
         /// </summary>
         static CacheZustand zustand = CacheZustand.INITIAL;
 
+        static readonly object ladeSperre = new object();
+
         internal static IFahrzeugdaten CacheZugriff(string hsn, string tsn)
         {
             // The first call loads the whole file before answering.
-            if (zustand == CacheZustand.INITIAL)
+            lock (ladeSperre)
             {
-                Initialisiere();
-            }
-            else if (zustand == CacheZustand.LADEN)
-            {
-                return null;
+                if (zustand == CacheZustand.INITIAL)
+                {
+                    Initialisiere();
+                }
+                else if (zustand == CacheZustand.LADEN)
+                {
+                    return null;
+                }
             }
 
             // The key is not padded here, so callers must pass HSN as 4 and TSN as 3 digits with
