@@ -458,13 +458,10 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 // InfoDatumPflicht already names a mandatory date field. Setting the flag here
                 // makes the field mandatory even if the helper's behaviour changes.
                 info.PflichtFeld = true;
-                // The minimum is the current local time plus one day, including the time of day.
-                // For example, if it is 14:30 on the 3rd, any value earlier than 14:30 on the 4th
-                // is rejected, so "today" is never accepted. If the date field holds only midnight
-                // values, the earliest value that passes this comparison is the day after tomorrow
-                // at 00:00.
-                info.Min = DateTime.Now.AddDays(1);
-                // The error text says "not in the past", but the check above also rejects today.
+                // The minimum is the current local date at 00:00, without the time of day.
+                // Today and any later date are accepted; only days before today are rejected.
+                info.Min = DateTime.Today;
+                // The error text says "not in the past", which matches the check above.
                 // Keep the text and the minimum consistent if either one changes.
                 info.MinFehlerText = "Darf nicht in der Vergangenheit liegen";
                 return info;
