@@ -33,56 +33,54 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             {
                 var produkt = LebenProdukt;
                 var bestandsaktionDaten = AktuelleBestandsaktionDaten;
-                if (produkt != null && produkt.GetHauptVersicherung() != null)
+                if (produkt != null && produkt.GetHauptVersicherung() != null
+                    && produkt.GetHauptVersicherung().IstBieneMaja())
                 {
-                    if (produkt.GetHauptVersicherung().IstBieneMaja())
-                    {
-                        aktuelleRechnerInstanz = new LebenOF.Rechner.BieneMaja.BT_BieneMajaRechner(Daten as DM.Bipro.Tarifierung.BT_TAA);
-                        // This early return skips the restore at the end of the method. The
-                        // calculator is built directly on Daten, which already holds the product.
-                        return;
-                    }
-                    else
-                    {
-                        //ACHTUNG: an dieser Stelle kommen wir nur rein, wenn noch kein Produkt im DM ist. daher müssen wir es leider hinzufügen!
-                        aktuelleRechnerInstanz = BT_LebenFactory.CreateBieneMajaRechnerRente();
-                        // The product of the freshly built calculator is copied into the
-                        // contract's own TAA. The person, the data and the policyholder below are
-                        // then set on TAA, not on the calculator, so that the entries end up in
-                        // Daten.
-                        TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
-
-                        // remember: Daten dürfen nicht von aktuelleRechnerInstanz samt Datamanager zu übernehmen sein sondern
-                        //           müssen von Daten bezogen werden (sonst kommen keine änderungenan)
-                        DM.Bipro.Partner.BT_Person versichertePerson =
-                            TAA.NeuePersonErstellenUndHinzufuegen();
-                        // The person is created in TAA and filled with sample values before it is
-                        // linked to the main cover as the insured person.
-                        BestueckeMusterVersichertePersonBieneMaja(ref versichertePerson);
-                        LebenElementarProduktHV.SetVersichertePerson(versichertePerson);
-
-                        // This replaces any existing data object with one that does not co-insure
-                        // the provider.
-                        LebenProdukt.BieneMajaDaten = new BT_BieneMajaDaten
-                        {
-                            VersorgerMitversichern = false
-                        };
-
-                        // The policyholder is a second, separate person in TAA and is not the
-                        // insured person created above.
-                        DM.Bipro.Partner.BT_Person versicherungnehmer = TAA.
-                            NeuePersonErstellenUndHinzufuegen();
-                        BestueckeMusterVersicherungsnehmerBieneMaja(ref versicherungnehmer);
-                        TAA.SetVersicherungsNehmer(versicherungnehmer);
-                    }
-                    // The Bestandsaktion data is written back from the copy taken before the
-                    // product was replaced. The user's entries thus stay attached to the contract
-                    // data after the swap.
-                    AktuelleBestandsaktionDaten = bestandsaktionDaten;
-                    // The calculator works on the contract's Daten and not on the container the
-                    // factory built it with.
-                    aktuelleRechnerInstanz.Daten = Daten;
+                    aktuelleRechnerInstanz = new LebenOF.Rechner.BieneMaja.BT_BieneMajaRechner(Daten as DM.Bipro.Tarifierung.BT_TAA);
+                    // This early return skips the restore at the end of the method. The
+                    // calculator is built directly on Daten, which already holds the product.
+                    return;
                 }
+                else
+                {
+                    //ACHTUNG: an dieser Stelle kommen wir nur rein, wenn noch kein Produkt im DM ist. daher müssen wir es leider hinzufügen!
+                    aktuelleRechnerInstanz = BT_LebenFactory.CreateBieneMajaRechnerRente();
+                    // The product of the freshly built calculator is copied into the
+                    // contract's own TAA. The person, the data and the policyholder below are
+                    // then set on TAA, not on the calculator, so that the entries end up in
+                    // Daten.
+                    TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
+
+                    // remember: Daten dürfen nicht von aktuelleRechnerInstanz samt Datamanager zu übernehmen sein sondern
+                    //           müssen von Daten bezogen werden (sonst kommen keine änderungenan)
+                    DM.Bipro.Partner.BT_Person versichertePerson =
+                        TAA.NeuePersonErstellenUndHinzufuegen();
+                    // The person is created in TAA and filled with sample values before it is
+                    // linked to the main cover as the insured person.
+                    BestueckeMusterVersichertePersonBieneMaja(ref versichertePerson);
+                    LebenElementarProduktHV.SetVersichertePerson(versichertePerson);
+
+                    // This replaces any existing data object with one that does not co-insure
+                    // the provider.
+                    LebenProdukt.BieneMajaDaten = new BT_BieneMajaDaten
+                    {
+                        VersorgerMitversichern = false
+                    };
+
+                    // The policyholder is a second, separate person in TAA and is not the
+                    // insured person created above.
+                    DM.Bipro.Partner.BT_Person versicherungnehmer = TAA.
+                        NeuePersonErstellenUndHinzufuegen();
+                    BestueckeMusterVersicherungsnehmerBieneMaja(ref versicherungnehmer);
+                    TAA.SetVersicherungsNehmer(versicherungnehmer);
+                }
+                // The Bestandsaktion data is written back from the copy taken before the
+                // product was replaced. The user's entries thus stay attached to the contract
+                // data after the swap.
+                AktuelleBestandsaktionDaten = bestandsaktionDaten;
+                // The calculator works on the contract's Daten and not on the container the
+                // factory built it with.
+                aktuelleRechnerInstanz.Daten = Daten;
             }
             catch (Exception ex)
             {
