@@ -298,10 +298,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                      if (uebernahmeDynamik3Prozent != null)
                         uebernahmeDynamik3Prozent.AddTo(oberpunkt, GetUebernahmeDynamik3Prozent, false, SetUebernahmeDynamik3Prozent, true);
 
-                     // This reads AktuelleBestandsaktionDaten without a null check, unlike the
-                     // guards above, so it requires that property to be set whenever the
-                     // prior-contract section is built.
-                     var erfassungsfeld = AktuelleBestandsaktionDaten.VorvertragsDatenuebernahmeDynamik;
+                     // When AktuelleBestandsaktionDaten is not set yet, the dynamic carry-over
+                     // counts as not set.
+                     var erfassungsfeld = AktuelleBestandsaktionDaten != null ? AktuelleBestandsaktionDaten.VorvertragsDatenuebernahmeDynamik : null;
                      // Unless the dynamic carry-over is explicitly true, the 3 percent field is
                      // hidden and made optional, and its stored rate is cleared so no hidden value
                      // is left in the transaction data.
