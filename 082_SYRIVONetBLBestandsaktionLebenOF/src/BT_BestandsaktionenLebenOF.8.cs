@@ -673,6 +673,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             ef.Wert = dokAnforderungen.Any();
             gruppeAktionsunterlagen.Add(ef);
 
+            if (nurDatenblatt)
+            {
+                return;
+            }
+
              // Beratungsbogen
             BT_ErfassungsfeldInfo<bool?> efBeratungsbogen = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("AktionenBeratungsbogen", "Beratungsbogen", false);
             dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.Aktionsberatungsbogen.ToString(), LebenProdukt.ID).ToList();
@@ -680,8 +685,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             efBeratungsbogen.Wert = dokAnforderungen.Any();
             gruppeAktionsunterlagen.Add(efBeratungsbogen);
 
-            // The sales-aid group is added even when the data-sheet-only parameter is true. That
-            // parameter is not evaluated in this method.
+            // The sales-aid group is added unless only the data sheet is requested.
             BT_ErfassungsfeldInfo gruppeVerkaufsunterlagen = this.GetGruppeVerkaufsunterlagenSeitenauswahl();
             
             if (gruppeVerkaufsunterlagen != null)
