@@ -34,9 +34,10 @@ namespace SYRIVO.Net.CloudAntrag
             Modul modul = GetModul(Daten);
             string moduleCalneDexDateiName = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(modul);
 
-            // Find returns null when no request matches the application key; that null is still
-            // re-added below.
+            // Find returns null when no request matches the application key; then nothing is
+            // printed.
             BT_Dokumentanforderung antrag = Daten.Dokumentanforderung.Find(_d => _d.DokumentID.Contains(BT_SeitenAuswahlInfo.Antrag().Schluessel));
+            if (antrag == null) return;
 
             // Only the application request is kept, so the print run produces just that document.
             Daten.Dokumentanforderung.Clear();
