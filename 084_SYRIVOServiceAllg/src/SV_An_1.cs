@@ -95,11 +95,12 @@ namespace SYRIVO.Service.Allg
                 // into the same file; only the bare name is returned, not the server path.
                 p.data = "Analyse_BP_" + Guid.NewGuid().ToString() + ".xml";
                 download_Path = System.IO.Path.Combine(download_Path, p.data);
-                // File.Create overwrites an existing file; the stream is closed only on success,
-                // so an exception from SpeichernMitErgebnis leaves it open.
-                FileStream sw = System.IO.File.Create(download_Path);
-                ao.SpeichernMitErgebnis(sw);
-                sw.Close();
+                // File.Create overwrites an existing file; the stream is closed even when
+                // SpeichernMitErgebnis throws.
+                using (FileStream sw = System.IO.File.Create(download_Path))
+                {
+                    ao.SpeichernMitErgebnis(sw);
+                }
 
             }
             catch (Exception e)
