@@ -153,7 +153,8 @@ namespace GalteRo
                         // Only the barcode entry is cast to btBarCodeNet. If the stored module is
                         // not a barcode, the cast yields null and the insert receives null.
                         btBarCodeNet barcode = page.GetElmevex(0xffff, _varId) as btBarCodeNet;
-                        VariablenAusgeben(_Info.VariablenListe, barcode);
+                        if (barcode != null)
+                            VariablenAusgeben(_Info.VariablenListe, barcode);
                         page.InsertObj(2, 4149, new btBereichNet(), new zPointNet(60, 500), barcode);
                     }
                     else if(ZweiSpaltenDruck == true)
@@ -190,9 +191,9 @@ namespace GalteRo
                         }
                     }
                 }
-                // Seitenzaehler counts pages closed by Footer. An odd count at this point triggers
-                // one more break, so the closed page count becomes even.
-                if (GeradeSeitenanzahl == true && ((Seitenzaehler % 2) != 0))
+                // Seitenzaehler counts pages closed by Footer; the current page is still open. An
+                // even count at this point triggers one more break, so the total page count becomes even.
+                if (GeradeSeitenanzahl == true && ((Seitenzaehler % 2) == 0))
                 {
                     PageBreak();
                 }
@@ -621,6 +622,7 @@ namespace GalteRo
                     // use their own spacing below the member before them.
                     _gruppe.Options.Set(15u);
                     _AbstandGruppe = 0;
+                    _gruppeAufNeuerSeite = false;
                     Console.WriteLine("Neue Gruppe angelegt");
                     if (_Info.Abstand == BT_BausteinAbstand.ZwanzigStellen)
                         _AbstandGruppe = 2 * 40;
@@ -694,8 +696,8 @@ namespace GalteRo
                 {
                     if (_Info.BausteinAufNeuerSeite == true)
                     {
-                        // The flag is never reset here, so once any group asks for a new page, all
-                        // later groups also start on a new page.
+                        // The flag is reset when a new group is started, so it applies to this
+                        // group only.
                         _gruppeAufNeuerSeite = true;
                     }
                 }
@@ -717,10 +719,9 @@ namespace GalteRo
                                 BT_DruckInfoErweitert infoErweit = (BT_DruckInfoErweitert)_Info;
                                 if (infoErweit.TestDruck == true)
                                 {
-                                    // Unlike StandardBausteinAusgeben, this count starts at the
-                                    // zero-based Seitenzaehler, so the value for the same position
-                                    // is one lower.
-                                    int _seitenzaehler = Seitenzaehler;
+                                    // As in StandardBausteinAusgeben, this count starts at the
+                                    // current page, one-based.
+                                    int _seitenzaehler = Seitenzaehler + 1;
                                     page.TestObj(2, 0, null, new zPointNet(0, _AbstandGruppe), _gruppe);
                                     if (page.Overflow())
                                         _seitenzaehler = _seitenzaehler + 1;
@@ -732,6 +733,7 @@ namespace GalteRo
                             }                            
                             page.InsertObj(2, 0, null, new zPointNet(0, _AbstandGruppe), _gruppe);
                         }
+                        _ersterBaustein = false;
                     }
                 }
             }
@@ -848,10 +850,6 @@ namespace GalteRo
                             grp.ReOrgGrp(page.GetDisplay());
 
                         }
-                        if (_Info.HalberBaustein == false)
-                        {
-                            _appObjekt = _bereich;
-                        }
                         page.TestObj(2, 0, null, new zPointNet(0, _Abstand), _bereich);
                         if (page.Overflow())
                         {
@@ -875,6 +873,10 @@ namespace GalteRo
                         else
                         {
                             page.InsertObj(2, 0, null, new zPointNet(0, _Abstand), _bereich);
+                        }
+                        if (_Info.HalberBaustein == false)
+                        {
+                            _appObjekt = _bereich;
                         }
                     }
                 }
@@ -933,10 +935,9 @@ namespace GalteRo
                         }
                         else if (_variable.SeitenzaehlerAusgeben == true)
                         {
-                            // The pre-increment also advances the page counter the footer uses. A
-                            // variable flagged this way therefore shifts all later page numbers,
-                            // barcode check digits and the even-page test in Body.
-                            _bereich.Var_Int(0, _varId, ++Seitenzaehler, true, null);
+                            // The current page is printed one-based. The page counter the footer
+                            // uses is not changed.
+                            _bereich.Var_Int(0, _varId, Seitenzaehler + 1, true, null);
                         }
                         else if (_variable.Wert.GetType() == typeof(String))
                         {
