@@ -371,7 +371,7 @@ namespace PeldeMex
 			// bits 8-11, the high nibble holds width bits 0-3, and breite holds width bits 4-11.
 			// Example: laenge 0x34, laengebreite 0x52 and breite 0x01 give length 0x234 = 564 and
 			// width 0x15 = 21.
-			rs.laenge = trs.laenge+(((uint)trs.laengebreite & 0x0f) *16);
+			rs.laenge = trs.laenge+(((uint)trs.laengebreite & 0x0f) *256);
 			// The high nibble of laengebreite supplies the low four bits of width, and breite is
 			// shifted up by four bits to sit above them, so width can be at most 0xFFF.
 			rs.breite = (((uint)trs.laengebreite & 0xf0)/16)+(trs.breite*16u);
@@ -682,42 +682,48 @@ namespace PeldeMex
 			int size = Marshal.SizeOf(thistype);
 			IntPtr memArray = Marshal.AllocHGlobal(size);
 
-			for (int i = 0; i < count; i++)
+			try
 			{
-				// A single unmanaged buffer is reused for every entry and freed once after the
-				// loop. If fewer than size bytes remain in the stream, ReadBytes returns a shorter
-				// array and Marshal.Copy throws, and then that buffer is not freed.
-				Marshal.Copy(br.ReadBytes(size), 0, memArray, size);
-				idx = (ElmevexIdx)Marshal.PtrToStructure(memArray, thistype);
-
-				idxs[i].id = idx.id;
-				// The fixed-width name field is ten single bytes. Each byte becomes one char with
-				// no code-page conversion, so only values 0-255 map back unchanged.
-				char[] c_name = new char[10];
-				int c_len = 0;
-				c_name[0] = (char)idx.name1;
-				c_name[1] = (char)idx.name2;
-				c_name[2] = (char)idx.name3;
-				c_name[3] = (char)idx.name4;
-				c_name[4] = (char)idx.name5;
-				c_name[5] = (char)idx.name6;
-				c_name[6] = (char)idx.name7;
-				c_name[7] = (char)idx.name8;
-				c_name[8] = (char)idx.name9;
-				c_name[9] = (char)idx.name10;
-				// Scans for the end of the name, which stops at the first zero byte or after 9
-				// characters. The tenth slot is never counted, so names are at most 9 characters
-				// even when name10 is not zero. The c_len < 9 test comes second, which is fine
-				// here because c_name always has 10 slots.
-				while ((c_name[c_len] != 0) && (c_len < 9))
+				for (int i = 0; i < count; i++)
 				{
-					c_len++;
+					// A single unmanaged buffer is reused for every entry and freed once after the
+					// loop. If fewer than size bytes remain in the stream, ReadBytes returns a shorter
+					// array and Marshal.Copy throws, and the finally block still frees that buffer.
+					Marshal.Copy(br.ReadBytes(size), 0, memArray, size);
+					idx = (ElmevexIdx)Marshal.PtrToStructure(memArray, thistype);
+
+					idxs[i].id = idx.id;
+					// The fixed-width name field is ten single bytes. Each byte becomes one char with
+					// no code-page conversion, so only values 0-255 map back unchanged.
+					char[] c_name = new char[10];
+					int c_len = 0;
+					c_name[0] = (char)idx.name1;
+					c_name[1] = (char)idx.name2;
+					c_name[2] = (char)idx.name3;
+					c_name[3] = (char)idx.name4;
+					c_name[4] = (char)idx.name5;
+					c_name[5] = (char)idx.name6;
+					c_name[6] = (char)idx.name7;
+					c_name[7] = (char)idx.name8;
+					c_name[8] = (char)idx.name9;
+					c_name[9] = (char)idx.name10;
+					// Scans for the end of the name, which stops at the first zero byte or after 9
+					// characters. The tenth slot is never counted, so names are at most 9 characters
+					// even when name10 is not zero. The c_len < 9 test comes second, which is fine
+					// here because c_name always has 10 slots.
+					while ((c_name[c_len] != 0) && (c_len < 9))
+					{
+						c_len++;
+					}
+					idxs[i].name = new string(c_name, 0, c_len);
+					idxs[i].offset = idx.offset;
+					idxs[i].length = idx.length;
 				}
-				idxs[i].name = new string(c_name, 0, c_len);
-				idxs[i].offset = idx.offset;
-				idxs[i].length = idx.length;
 			}
-			Marshal.FreeHGlobal(memArray);
+			finally
+			{
+				Marshal.FreeHGlobal(memArray);
+			}
 			return idxs;
 		}
 
