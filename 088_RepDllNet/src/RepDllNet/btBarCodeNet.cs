@@ -69,6 +69,7 @@ namespace RepDllNet {
 			options = new btToolsNet.btStyleNet();
 			options.Set(0x000005);
 			fitwidth = 0;
+			barcode = new List<BarCodeStripeNet>();
 		}
 
 		public override int Write(System.IO.BinaryWriter bw, int Mode = 0) {
@@ -138,10 +139,8 @@ namespace RepDllNet {
 			}
 
 			fitwidth = 0;
-			if(barcode != null) {
-				foreach(BarCodeStripeNet bc in barcode) {
-					fitwidth += bc.width;
-				}
+			foreach(BarCodeStripeNet bc in barcode) {
+				fitwidth += bc.width;
 			}
 			
 			return erg;
@@ -151,9 +150,6 @@ namespace RepDllNet {
 
 			if(IsValid()) {
 				ClearList();
-				if(barcode == null) {
-					barcode = new List<BarCodeStripeNet>();
-				}
 				barcode.Add(new BarCodeStripeNet(width, false));
 				barcode.Add(new BarCodeStripeNet(width, true));
 				barcode.Add(new BarCodeStripeNet(width, false));
@@ -196,7 +192,7 @@ namespace RepDllNet {
 		}
 
 		private void ClearList() {
-			if(barcode != null) barcode.Clear();
+			barcode.Clear();
 		}
 
 		public override void Draw(System.Drawing.Graphics g) {
@@ -217,7 +213,7 @@ namespace RepDllNet {
 					System.Drawing.Drawing2D.Matrix m = 
 						new System.Drawing.Drawing2D.Matrix(0, 1, -1, 0,
 						(float)(RepGlobNet.LoMMcoToDPx((uint)(srect.lft + srect.tp + srect.height), g)),
-						(float)(RepGlobNet.LoMMcoToDPx((uint)(srect.tp - srect.lft), g)));
+						(float)((srect.tp - srect.lft) < 0 ? -(double)RepGlobNet.LoMMcoToDPx((uint)(srect.lft - srect.tp), g) : (double)RepGlobNet.LoMMcoToDPx((uint)(srect.tp - srect.lft), g)));
 
 					g.Transform = m;
 				}
@@ -241,6 +237,7 @@ namespace RepDllNet {
 						srect.btm = Inhalt.btm;
 					DrawBarText(g, srect, hbrush);
 				}
+				hbrush.Dispose();
 				if(options.Is(TCB_VERTICAL))
 					g.ResetTransform();
 			} 
@@ -254,8 +251,8 @@ namespace RepDllNet {
 			else
 				text = charset;
 
-			sm.Drawing.Font font = new sm.Drawing.Font("Arial", (float)srect.height, sm.Drawing.GraphicsUnit.Pixel);
-			g.DrawString(text, font, hbrush, srect.lft, srect.tp);
+			using(sm.Drawing.Font font = new sm.Drawing.Font("Arial", (float)srect.height, sm.Drawing.GraphicsUnit.Pixel))
+				g.DrawString(text, font, hbrush, srect.lft, srect.tp);
 		}
 
 		private void DrawStripe(sm.Drawing.Graphics g, btRepStdNet.zRectNet stripeRect, sm.Drawing.Brush hbrush) {
@@ -299,6 +296,8 @@ namespace RepDllNet {
 
 		public void Charset(string v, sm.Drawing.Graphics dsp = null) {
 			charset = v;
+			CreateBarCode();
+			Dirty(true, 0);
 			Draw(dsp);
 		}
 
