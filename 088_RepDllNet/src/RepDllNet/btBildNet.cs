@@ -67,8 +67,8 @@ namespace RepDllNet {
 				if(!PeldeMex.RdWrUtil.Write_REP_BILD(bw, ref bild)) {
 					return 0;
 				}
-				bw.Write((uint)(BildDatei.Length + 1));
-				bw.Write(BildDatei.ToCharArray());
+				bw.Write((uint)((BildDatei ?? "").Length + 1));
+				bw.Write((BildDatei ?? "").ToCharArray());
 				bw.Write('\0');
 				if(!options.Is(TBMP_NOT_GUILTY) &&
 					options.Is(TBMP_FROM_ELMEVEX)) {
@@ -100,6 +100,8 @@ namespace RepDllNet {
 						} catch {img = null;}
 						if(img == null)	// could be lead format
 							ms = LeadToPng(ms);
+						else
+							img.Dispose();
 					} else {
 						if(options.Is(TBMP_PATH_IMG) || options.Is(TBMP_PATH_L)) {
 							System.Text.StringBuilder hlp = new System.Text.StringBuilder(200);
@@ -201,11 +203,12 @@ namespace RepDllNet {
 							img = sm.Drawing.Image.FromStream(ms);
 						} catch {img = null;}
 					}
-                    if (img != null) g.DrawImage(img, myRectangle);
+                    if (img != null) { g.DrawImage(img, myRectangle); img.Dispose(); }
                     else {
                         sm.Drawing.Brush br = new System.Drawing.Drawing2D.HatchBrush(sm.Drawing.Drawing2D.HatchStyle.DiagonalCross,
                                                     sm.Drawing.Color.Black, sm.Drawing.Color.White);
                         g.FillRectangle(br, myRectangle.Left, myRectangle.Top, myRectangle.Width, myRectangle.Height);
+                        br.Dispose();
                     }
 					EndClipInhalt(g); 
 				}
@@ -215,6 +218,7 @@ namespace RepDllNet {
 				hbrush = new System.Drawing.Drawing2D.HatchBrush(sm.Drawing.Drawing2D.HatchStyle.DiagonalCross,
 					sm.Drawing.Color.Black, sm.Drawing.Color.White);
 				g.FillRectangle(hbrush, flush.lft, flush.tp, flush.width, flush.height);
+				hbrush.Dispose();
 			}
 			Dirty(false, 1);
 		}
@@ -280,6 +284,7 @@ namespace RepDllNet {
 						SetInhalt(new btRepStdNet.zDimensionNet(width, height), null);
 
 					}
+					img.Dispose();
 					Options().Clear(TBMP_NOT_GUILTY);
 				} else
 					Options().Set(TBMP_NOT_GUILTY);
