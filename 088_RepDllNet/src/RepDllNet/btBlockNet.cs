@@ -444,7 +444,7 @@ namespace RepDllNet
             {
                 return;
             }
-            Pos = (UInt32)((Pos < Count()) ? (Int32)Pos : ((Count() > 0) ? (Count() - 1) : 0));
+            Pos = (UInt32)((Pos <= Count()) ? (Int32)Pos : ((Count() > 0) ? (Count() - 1) : 0));
             // A line with no words gets an empty word, in the font of the neighbouring line's last
             // word or the standard font, so it still has a height.
             if (Obj.Count() == 0)
