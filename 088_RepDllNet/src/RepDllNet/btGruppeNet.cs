@@ -850,7 +850,9 @@ namespace RepDllNet
                     // list.
                     while (elemente.ElementAtOrDefault(0) != null)
                     {
+                        btBereichNet elem = elemente[0];
                         elemente.RemoveAt(0);
+                        elem.DeletebtBereichNet();
                     }
                 }
                 else
