@@ -88,6 +88,8 @@ namespace RepDllNet
                     g.Clip = Reg;
                     DrawGradient(Inhalt, g);
                     EndClipInhalt(g);
+                    Reg.Dispose();
+                    Pfad.Dispose();
                 }
                 else
                 {
@@ -96,6 +98,7 @@ namespace RepDllNet
                           (int)BgColor.r, (int)BgColor.g, (int)BgColor.b));
                     g.FillEllipse(Fill, Point1.x, Point1.y, Point2.x - Point1.x, Point2.y - Point1.y);
                     g.DrawEllipse(MyPen, Point1.x, Point1.y, Point2.x - Point1.x, Point2.y - Point1.y);
+                    Fill.Dispose();
                 }
             }
             // Grafik mit rahmen zeichnen...
@@ -104,6 +107,8 @@ namespace RepDllNet
                 // With TG_LAYOUT_FIX set, only the outline is drawn; there is no fill.
                 g.DrawEllipse(MyPen, Point1.x, Point1.y, Point2.x - Point1.x, Point2.y - Point1.y);
             }
+
+            MyPen.Dispose();
 
             // Marks the circle as not dirty once it has been drawn.
             Dirty(false, 1); //nicht wirklich notwendig aber IsDirty wird toter Code wär sonst nicht bekannt
@@ -123,6 +128,7 @@ namespace RepDllNet
                 // offset edge visible.
                 g.FillEllipse(black, rShadowTemp.lft + iOffsetsDisplay, rShadowTemp.tp + iOffsetsDisplay,
                                rShadowTemp.rgt - rShadowTemp.lft, rShadowTemp.btm - rShadowTemp.tp);
+                black.Dispose();
             }
         }
         /// <summary>
