@@ -64,16 +64,20 @@ namespace RepDllNet
 		{
 			Art = 6U;
 			options = (byte)TL_STANDARD;
+			arrow = new REP_LINE_ARROW[2];
+			for (int i = 0; i < 2; i++)
+				arrow[i] = new REP_LINE_ARROW();
 			// Copies only the settings reachable through accessors; arrow data is copied only if
-			// the copy's own options already carry TL_ARROWS.
+			// the source's options carry TL_ARROWS.
 			Anpassen(Obj.Anpassen());
 			Dicke (Obj.Dicke());
 			// Passing null as Graphics makes the redraw inside the setter return at once, so no
 			// drawing happens during construction.
 			LineType (Obj.LineType(), null);
 			LineStyle (Obj.LineStyle(), null);
-			if ((options & TL_ARROWS) == TL_ARROWS)
+			if ((Obj.Options() & TL_ARROWS) == TL_ARROWS)
 			{
+				options |= (byte)TL_ARROWS;
 				Obj.LineArrowType (ARROW_LEFT, out arrow[(int)0]);
 				Obj.LineArrowType (ARROW_RIGHT, out arrow[(int)1]);
 			}
@@ -224,6 +228,7 @@ namespace RepDllNet
 			hpen.Width = 1;
 			// Pfeile zeichnen
 			DrawArrows (g, hpen);
+			hpen.Dispose();
 		}
 		private void DrawArrows (Graphics g, Pen hpen)
 		{
@@ -242,56 +247,58 @@ namespace RepDllNet
 			zPointNet arrowSize = new zPointNet((int)RepGlobNet.LoMMcoToDPx(arrow[(int)Wo].breite, RepGlobNet.GetFontList().GetCalcDisplay(g)),
 				(int)RepGlobNet.LoMMcoToDPy(arrow[(int)Wo].laenge, RepGlobNet.GetFontList().GetCalcDisplay(g)));
 
-			Brush hBrush = new SolidBrush(Color.FromArgb((int)VgColor.r, (int)VgColor.g, (int)VgColor.b));
-			switch (arrow[(int)Wo].typ)
+			using (Brush hBrush = new SolidBrush(Color.FromArgb((int)VgColor.r, (int)VgColor.g, (int)VgColor.b)))
 			{
-				default:
-					return;
-				case END_ARROW:		// volle Pfeilspitze
-				case END_ARROW2:	// leere Pfeilspitze
-				case END_ARROW1:	// Pfeilspitze
+				switch (arrow[(int)Wo].typ)
 				{
-					// For END_ARROW1 and END_ARROW2 the polygon gets a fifth point between the two
-					// sides: the tip for ARROW1, a notch at 0.75 of the length for ARROW2.
-					bool close = arrow[(int)Wo].typ == END_ARROW2 || arrow[(int)Wo].typ == END_ARROW1;
-					Point[] points = new Point[4 + (close ? 1 : 0)];
-					GetArrowPoints (Wo, arrowSize.y, arrowSize.x, out Start_x, out Start_y, out side1_x, out side1_y, out side2_x, out side2_y);
-					points[0] = new Point((int)Start_x, (int)Start_y);
-					points[1] = new Point((int)side1_x, (int)side1_y);
-					// Without the extra point the sides sit at indices 1 and 2 and the tip closes
-					// at 3; with it, side 2 and the closing tip move up one slot.
-					points[2 + (close ? 1 : 0)] = new Point((int)side2_x, (int)side2_y);
-					points[3 + (close ? 1 : 0)] = new Point((int)Start_x, (int)Start_y);
-
-					if (close)
+					default:
+						return;
+					case END_ARROW:		// volle Pfeilspitze
+					case END_ARROW2:	// leere Pfeilspitze
+					case END_ARROW1:	// Pfeilspitze
 					{
-						if (arrow[(int)Wo].typ == END_ARROW1)
-							points[2] = new Point((int)Start_x, (int)Start_y);
-						if (arrow[(int)Wo].typ == END_ARROW2)
-						{
-							GetPointOnLine (Wo, arrowSize.y * 0.75, out Start_x, out Start_y);
-							points[2] = new Point((int)Start_x, (int)Start_y);
-						}
-					}
+						// For END_ARROW1 and END_ARROW2 the polygon gets a fifth point between the two
+						// sides: the tip for ARROW1, a notch at 0.75 of the length for ARROW2.
+						bool close = arrow[(int)Wo].typ == END_ARROW2 || arrow[(int)Wo].typ == END_ARROW1;
+						Point[] points = new Point[4 + (close ? 1 : 0)];
+						GetArrowPoints (Wo, arrowSize.y, arrowSize.x, out Start_x, out Start_y, out side1_x, out side1_y, out side2_x, out side2_y);
+						points[0] = new Point((int)Start_x, (int)Start_y);
+						points[1] = new Point((int)side1_x, (int)side1_y);
+						// Without the extra point the sides sit at indices 1 and 2 and the tip closes
+						// at 3; with it, side 2 and the closing tip move up one slot.
+						points[2 + (close ? 1 : 0)] = new Point((int)side2_x, (int)side2_y);
+						points[3 + (close ? 1 : 0)] = new Point((int)Start_x, (int)Start_y);
 
-					g.FillPolygon(hBrush, points);
-					g.DrawPolygon(hpen, points);
-					return;
-				}
-				case END_CIRCLE:	// Kreis
-					// The circle centre lies one width back from the line end, so the circle edge
-					// touches the end point; breite is the radius.
-					GetPointOnLine (Wo, arrowSize.x, out Start_x, out Start_y);
-					g.FillEllipse(hBrush, (int)Start_x - arrowSize.x, (int)Start_y - arrowSize.x, 2*arrowSize.x, 2*arrowSize.x);
-					return;
-				case END_LINE:		// Einzellinien als Pfeilspitze
-				{
-					Point[] points = new Point[2];
-					GetArrowPoints (Wo, arrowSize.y, arrowSize.x, out Start_x, out Start_y, out side1_x, out side1_y, out side2_x, out side2_y);
-					points[0] = new Point((int)side1_x, (int)side1_y);
-					points[1] = new Point((int)side2_x, (int)side2_y);
-					g.DrawPolygon(hpen, points);
-					return;
+						if (close)
+						{
+							if (arrow[(int)Wo].typ == END_ARROW1)
+								points[2] = new Point((int)Start_x, (int)Start_y);
+							if (arrow[(int)Wo].typ == END_ARROW2)
+							{
+								GetPointOnLine (Wo, arrowSize.y * 0.75, out Start_x, out Start_y);
+								points[2] = new Point((int)Start_x, (int)Start_y);
+							}
+						}
+
+						g.FillPolygon(hBrush, points);
+						g.DrawPolygon(hpen, points);
+						return;
+					}
+					case END_CIRCLE:	// Kreis
+						// The circle centre lies one width back from the line end, so the circle edge
+						// touches the end point; breite is the radius.
+						GetPointOnLine (Wo, arrowSize.x, out Start_x, out Start_y);
+						g.FillEllipse(hBrush, (int)Start_x - arrowSize.x, (int)Start_y - arrowSize.x, 2*arrowSize.x, 2*arrowSize.x);
+						return;
+					case END_LINE:		// Einzellinien als Pfeilspitze
+					{
+						Point[] points = new Point[2];
+						GetArrowPoints (Wo, arrowSize.y, arrowSize.x, out Start_x, out Start_y, out side1_x, out side1_y, out side2_x, out side2_y);
+						points[0] = new Point((int)side1_x, (int)side1_y);
+						points[1] = new Point((int)side2_x, (int)side2_y);
+						g.DrawPolygon(hpen, points);
+						return;
+					}
 				}
 			}
 		}
