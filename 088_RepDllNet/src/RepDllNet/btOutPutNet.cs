@@ -16,7 +16,7 @@ namespace RepDllNet
 
 	    public btOutPutNet(btRepPageNet Page)
         {
-            this.page = null;
+            this.page = Page;
         }
 
         ~btOutPutNet()
