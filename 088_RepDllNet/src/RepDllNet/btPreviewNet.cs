@@ -108,9 +108,9 @@ namespace RepDllNet
 		    if (pageitems != null)
             {
 			    // Null entries are skipped, but they still advance the index.
-			    if (curItem < pageitems.Count && pageitems[(int)curItem] != null )
+			    if (curItem < pageitems.Count)
                 {
-				    if( pageitems[(int)curItem].Mode().Is( btPageChoiceNet.PI_MOD_SEL ) &&
+				    if( pageitems[(int)curItem] != null && pageitems[(int)curItem].Mode().Is( btPageChoiceNet.PI_MOD_SEL ) &&
 					       pageitems[(int)curItem].istDokument() == 0 ) // Soll Doku. aufgerufen werden ?
                      {
 					    if( pPages != null )
