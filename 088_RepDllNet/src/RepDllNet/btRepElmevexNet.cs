@@ -81,12 +81,13 @@ namespace RepDllNet
         }
 
         /// <summary>
-        /// Finalizer closes an open container, which may save pending changes to disk.
+        /// Finalizer closes an open container without saving pending changes.
         /// </summary>
         ~btRepElmevexNet()
         {	//Falls Datei geöffnet ist schließen
             if (Ok())
             {
+                update = 0;
                 Close();
             }
         }
@@ -143,7 +144,7 @@ namespace RepDllNet
             }
             else if (tbsname == null || ((uint)tbsname.Length) <= 0)
             {
-                return Open(Mode);    //nur bei unbekannt-obsolete
+                return 0;    //nur bei unbekannt-obsolete
             }
 
             ElmevexMode(Mode);
@@ -166,7 +167,7 @@ namespace RepDllNet
             // The cast reuses the flag values as FileMode and FileAccess numbers: ELMEVEX_CREATE (2)
             // is FileMode.Create, ELMEVEX_NEW (3) is FileMode.Open, ELMEVEX_WRITE (1) is FileAccess.Read
             // and ELMEVEX_WRITE|ELMEVEX_CREATE (3) is FileAccess.ReadWrite.
-            if (File.Exists(tbsname) && (fh = File.Open(tbsname, (FileMode)create, (FileAccess)access, FileShare.Read)) != null)
+            if ((create == ELMEVEX_CREATE || File.Exists(tbsname)) && (fh = File.Open(tbsname, (FileMode)create, (FileAccess)access, FileShare.Read)) != null)
             {
                 mode |= (int)ELMEVEX_ISOPEN;
                 // A new or temporary container starts with an empty header whose index offset
@@ -426,7 +427,7 @@ namespace RepDllNet
 
                                 if (objfh.Read(data, 0, skr) != skr)
                                 {
-                                    return 0;
+                                    return AbortSaveAs(fh2, saveas_name);
                                 }
                                 fh2.Write(data, 0, skr);
                             }
@@ -436,7 +437,7 @@ namespace RepDllNet
                         rep_head.offset = (uint)fh2.Position;
                         if (!RdWrUtil.Write_ElmevexIdx(new BinaryWriter(fh2, Encoding.Default), ref ix))
                         {
-                            return 0;
+                            return AbortSaveAs(fh2, saveas_name);
                         }
                     }
                     // Truncates leftovers from a longer previous version before the header is
@@ -446,7 +447,7 @@ namespace RepDllNet
                     fh2.Position = 0;
                     if (!RdWrUtil.Write_REP_HEAD(new BinaryWriter(fh2, Encoding.Default), ref rep_head))
                     {
-                        return 0;
+                        return AbortSaveAs(fh2, saveas_name);
                     }
                     fh2.Flush();
                 }
@@ -465,6 +466,16 @@ namespace RepDllNet
                     tbsname = saveas_name;
                 }
                 return 1;
+            }
+            return 0;
+        }
+
+        private int AbortSaveAs(FileStream fh2, string saveas_name)
+        {
+            if (fh2 != fh)
+            {
+                fh2.Close();
+                File.Delete(saveas_name);
             }
             return 0;
         }
@@ -562,7 +573,7 @@ namespace RepDllNet
 
             // Writable containers read from the working copy, where offsets are relative to it;
             // read-only ones read from the container file itself.
-            BinaryReader binread = new BinaryReader((((mode & ELMEVEX_WRITE) == ELMEVEX_WRITE) ? objfh : fh), Encoding.Default);
+            BinaryReader binread = new BinaryReader((((access & ELMEVEX_CREATE) == ELMEVEX_CREATE) ? objfh : fh), Encoding.Default);
             {
                 binread.BaseStream.Seek(idx.Values[(int)Pos].offset, SeekOrigin.Begin);
 
