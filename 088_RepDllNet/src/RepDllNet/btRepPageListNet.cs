@@ -128,49 +128,62 @@ namespace RepDllNet
 				if ((fs=System.IO.File.OpenRead(Datei))!=null)
 				{           
 					PeldeMex.ElmevexREP_HEAD Head;
-					System.IO.BinaryReader BR=new System.IO.BinaryReader(fs, System.Text.Encoding.Default);        
-					Head=PeldeMex.RdWrUtil.Read_REP_HEAD(BR);
-
-					if ("1.70".Equals(Head.version))
+					try
 					{
-						System.Byte[] Puffer=new Byte[4096];
+						System.IO.BinaryReader BR=new System.IO.BinaryReader(fs, System.Text.Encoding.Default);        
+						Head=PeldeMex.RdWrUtil.Read_REP_HEAD(BR);
 
-						if (Puffer!=null)
+						if ("1.70".Equals(Head.version))
 						{
-							// Len is the page data size, the part of the file between the header
-							// and the index entries that Save writes.
-							UInt32 Len=Head.offset - PeldeMex.RdWrUtil.SizeREP_HEAD();
-							UInt32 max;
+							System.Byte[] Puffer=new Byte[4096];
 
-							// Copies in 4096-byte chunks until a chunk is shorter than 4096. For
-							// example, 10000 bytes are copied as 4096, 4096 and 1808.
-							do 
+							if (Puffer!=null)
 							{
-								max=Math.Min(Len,(UInt32)4096);
-								if (fs.Read(Puffer,0,(int)max)==max)
+								// Len is the page data size, the part of the file between the header
+								// and the index entries that Save writes.
+								UInt32 Len=Head.offset - PeldeMex.RdWrUtil.SizeREP_HEAD();
+								UInt32 max;
+
+								// Copies in 4096-byte chunks until a chunk is shorter than 4096. For
+								// example, 10000 bytes are copied as 4096, 4096 and 1808.
+								do 
 								{
-									Len-=max;
-									plFp.Write(Puffer,0,(int)max);                            
-								}
-							} while (max==4096);
-						}
+									max=Math.Min(Len,(UInt32)4096);
+									if (fs.Read(Puffer,0,(int)max)==max)
+									{
+										Len-=max;
+										plFp.Write(Puffer,0,(int)max);                            
+									}
+									else
+									{throw new Exception("Seitenverwaltung, PG-Verwaltungsdatei " + Datei+"\n\nkonnte nicht gelesen werden." );}
+								} while (max==4096);
+							}
             
-						// The index entries follow the page data, and Head.objects gives their
-						// count. The reader is already past the data because it shares fs with the
-						// copy loop.
-						while (Head.objects>0)
+							// The index entries follow the page data, and Head.objects gives their
+							// count. The reader is already past the data because it shares fs with the
+							// copy loop.
+							while (Head.objects>0)
+							{
+								btRepPageIdxNet   PgIdxEntry=new btRepPageIdxNet();
+								PgIdxEntry.Read(BR);           
+								seiten.Add(PgIdxEntry);
+								Head.objects-=1;
+							}		
+						}
+						else
 						{
-							btRepPageIdxNet   PgIdxEntry=new btRepPageIdxNet();
-							PgIdxEntry.Read(BR);           
-							seiten.Add(PgIdxEntry);
-							Head.objects-=1;
-						}		
+							throw new Exception("Seitenverwaltung, PG-Verwaltungsdatei " + Datei+"\n\nkonnte nicht gelesen werden.\nfalsches Format");
+						}
+						fs.Close();
 					}
-					else
+					catch
 					{
-						throw new Exception("Seitenverwaltung, PG-Verwaltungsdatei " + Datei+"\n\nkonnte nicht gelesen werden.\nfalsches Format");
+						fs.Close();
+						plFp.Close();
+						if (IsMode(TRPL_DELFILE)) 
+						{System.IO.File.Delete(datei);}
+						throw;
 					}
-					fs.Close();
 				}
 				else
 				{throw new Exception("Seitenverwaltung, PG-Verwaltungsdatei " + Datei+"\n\nkonnte nicht gelesen werden." );}
@@ -276,34 +289,40 @@ namespace RepDllNet
 				Head.offset=(UInt32)(PeldeMex.RdWrUtil.SizeREP_HEAD()+plFp.Length);
 				System.IO.BinaryWriter BW=new System.IO.BinaryWriter(FileInfo);
 
-				if (PeldeMex.RdWrUtil.Write_REP_HEAD(BW,ref Head))
+				try
 				{
-					System.Byte[] Puffer= new Byte[4096];
-					plFp.Flush(); 
-					if (Puffer!=null)
+					if (PeldeMex.RdWrUtil.Write_REP_HEAD(BW,ref Head))
 					{
-						Int32 AnzRead;
-						// Offsets stored in the index are positions in plFp, so the data is
-						// written unchanged right after the header.
-						plFp.Seek(0,System.IO.SeekOrigin.Begin);		
-
-						do 
+						System.Byte[] Puffer= new Byte[4096];
+						plFp.Flush(); 
+						if (Puffer!=null)
 						{
-							if ((AnzRead=plFp.Read(Puffer,0,4096))>0) 
-							{FileInfo.Write(Puffer,0,AnzRead);}
-						}while (AnzRead==4096);
-					}
+							Int32 AnzRead;
+							// Offsets stored in the index are positions in plFp, so the data is
+							// written unchanged right after the header.
+							plFp.Seek(0,System.IO.SeekOrigin.Begin);		
 
-					for (int IdxNo=0;IdxNo<seiten.Count; IdxNo++)
-					{
-						seiten[IdxNo].Write(BW);
+							do 
+							{
+								if ((AnzRead=plFp.Read(Puffer,0,4096))>0) 
+								{FileInfo.Write(Puffer,0,AnzRead);}
+							}while (AnzRead==4096);
+						}
+
+						for (int IdxNo=0;IdxNo<seiten.Count; IdxNo++)
+						{
+							seiten[IdxNo].Write(BW);
+						}
+						Result=1; 
 					}
-					Result=1; 
-				}
-				else 
-				{throw new Exception("Seitenverwaltung, PG-Verwaltungsdatei " + AsFile+ "\n\nHead-Information konnte nicht geschrieben werden.");}
+					else 
+					{throw new Exception("Seitenverwaltung, PG-Verwaltungsdatei " + AsFile+ "\n\nHead-Information konnte nicht geschrieben werden.");}
 				
-				FileInfo.Close();
+				}
+				finally
+				{
+					FileInfo.Close();
+				}
 			}
 			else 
 			{
@@ -392,9 +411,9 @@ namespace RepDllNet
 					if (Seite <= AnzPages())
 					{					
 						// im Index einfügen 
-						seiten.Insert((Int32)Seite, Idx);
+						seiten.Insert((Int32)Seite - 1, Idx);
 						// alle dahinterliegenden Indizies hochzählen
-						for (UInt32 i = (UInt32)Seite + 1; i < AnzPages(); i++)
+						for (UInt32 i = (UInt32)Seite; i < AnzPages(); i++)
 						{
 							seiten[(Int32)i].PageNo((UInt32)(seiten[(Int32)i].PageNo() + 1));
 						}
@@ -420,8 +439,8 @@ namespace RepDllNet
 			{
 				// Clamped to 1..count. Every following index entry is then renumbered. For
 				// example, inserting at 2 of 3 turns the old pages 2 and 3 into 3 and 4.
+				if (Seite > AnzPages()) { Seite = AnzPages(); }
 				if (Seite < 1) { Seite = 1; }
-				else if (Seite > AnzPages()) { Seite = AnzPages(); }
  
 				// ans Ende der Datei schreiben				
 				FilePos = plFp.Seek(0,System.IO.SeekOrigin.End);
@@ -455,6 +474,10 @@ namespace RepDllNet
 				// Only the index entry is removed. The page data stays in the file and is still
 				// copied by Save. The method returns 1 whether or not a page was removed.
 				seiten.RemoveAt((Int32)Seite-1);
+				for (Int32 i = (Int32)Seite - 1; i < AnzPages(); i++)
+				{
+					seiten[i].PageNo((UInt32)(seiten[i].PageNo() - 1));
+				}
 			}	
 			return 1;   
 		}
