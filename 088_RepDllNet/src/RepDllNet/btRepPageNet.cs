@@ -210,6 +210,10 @@ namespace RepDllNet
             var p = new zPointNet(
                 pageDef.border.tl._x - notPrintable.lft,
                 pageDef.border.tl._y - notPrintable.tp);
+			if (p.x < 0)
+				p.x = 0;
+			if (p.y < 0)
+				p.y = 0;
 			if ((pageDef.defPage._width == 0 && pageDef.defPage._height == 0) || head == null || foot == null || body == null)
 				return;
 			CalcPreferences();
@@ -582,7 +586,16 @@ namespace RepDllNet
 				Unten = prn.RandUnten();
 			if ((UsrMode & TRP_BDR_MINB) == TRP_BDR_MINB)
 				Unten = prn.MinRandUnten();
-			prn.Pruefe(ref pageDef.border, true);
+			var chk = pageDef.border;
+			chk.tl._x = Links;
+			chk.tl._y = Oben;
+			chk.br._x = Rechts;
+			chk.br._y = Unten;
+			prn.Pruefe(ref chk, true);
+			Links = chk.tl._x;
+			Oben = chk.tl._y;
+			Rechts = chk.br._x;
+			Unten = chk.br._y;
 		}
 		// Re-layout happens only when a value actually changes.
 		if (	pageDef.border.tl._x != Links || pageDef.border.tl._y != Oben ||
