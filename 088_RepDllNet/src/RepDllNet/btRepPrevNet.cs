@@ -1327,6 +1327,7 @@ namespace RepDllNet
                                             {
                                                 string tmppathstrX = pdfvars[0].PDFDatei.Substring(0, pdfvars[0].PDFDatei.LastIndexOf('.'));
                                                 tmppathstrX += ".sss";
+                                                File.Delete(tmppathstrX);
                                                 File.Move(file_sss_sig, tmppathstrX); 
                                             }
                                         }                                       
