@@ -89,7 +89,6 @@ namespace RepDllNet
         {
             Init();
 
-            options = new btToolsNet.btStyleNet();
             options.Value = Obj.Options.Value;
 
             // Zeilen mit Höhe und Optionen übernehmen
@@ -131,6 +130,7 @@ namespace RepDllNet
         {
             this.Art = (uint)REPOBJ_ART.BTREP_OBJ_ART_TAB;
             zellen = new List<btZeileNet>();
+            options = new btToolsNet.btStyleNet();
             z_anz = s_anz = 0;
             z_info = new btTabInfoListNet();
             s_info = new btTabInfoListNet();
@@ -791,8 +791,8 @@ namespace RepDllNet
                 for (int z = 0; z < z_anz; z++)
                 {
                     // Each earlier insert shifts later rows right by one, so row z's slot is moved
-                    // on by z; with 3 columns and Pos 2, row 1 inserts at index 6.
-                    if (z * s_anz + Pos + z < zellen.Count)
+                    // on by z; with 3 columns and Pos 1, row 1 inserts at index 6.
+                    if (z * s_anz + Pos + 1 + z <= zellen.Count)
                     {
                         if ((lzl = new btZeileNet(Start, Breite, (int)Zeilenhoehe((uint)z), 1)) != null)
                         {
@@ -803,7 +803,7 @@ namespace RepDllNet
 
                             // beim Einfügen zwei Leerzeichen als Stringende ergänzen
                             lzl.AppendWort(0, "", RepGlobNet.GetStdFont(), 0, true, dsp);
-                            zellen.Insert((int)(z * s_anz + Pos + z), lzl);	// die empty zeile an der nachfolge einfügen
+                            zellen.Insert((int)(z * s_anz + Pos + 1 + z), lzl);	// die empty zeile an der nachfolge einfügen
                         }
                     }
                 }
