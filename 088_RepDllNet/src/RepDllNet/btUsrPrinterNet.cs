@@ -145,7 +145,7 @@ namespace RepDllNet
                         {
                             flag = true;
                         }
-                        Border.br._y = Math.Max(minru, Border.tl._y);
+                        Border.br._y = Math.Max(minru, Border.br._y);
                     }
 
                     if (flag)
