@@ -144,7 +144,7 @@ namespace RepDllNet
             winkel = Obj.Winkel;
 
             referenz = Obj.Referenz;
-            check = Obj.CheckRect();
+            check = (Obj.CheckRect() == null) ? null : new RepDllNet.btRepStdNet.zRectNet(Obj.CheckRect());
             Schrift(Obj.FontSpec, null);
         }
         public btWortNet(btRepStdNet.zPointNet p, int w, int h,
@@ -262,8 +262,8 @@ namespace RepDllNet
             {
                 sp.lf.lfFaceName = Name;
                 // Face names containing "dings" or "symbol" switch to the symbol charset; the test
-                // is case sensitive.
-                if (Name.Contains("dings") || Name.Contains("symbol"))
+                // ignores case.
+                if (Name.ToLowerInvariant().Contains("dings") || Name.ToLowerInvariant().Contains("symbol"))
                     sp.lf.lfCharSet = (byte)ScriptIDs.SYMBOL_CHARSET;
                 else
                     sp.lf.lfCharSet = (byte)ScriptIDs.ANSI_CHARSET;
@@ -532,13 +532,13 @@ namespace RepDllNet
             if ((!DrawArea(Bereich, ref _visible))
                         || Flags.Is(TW_BREAKAFTER)
                         || ((Flags.Is(TW_BLOCKSPACE))
-                            && (!Regex.IsMatch(text, "[^ \t]"))
+                            && (text == null || !Regex.IsMatch(text, "[^ \t]"))
                             && Style.Is(16384u) ))
                 return;
 
             Font fnt;
             if ((fnt = fontList.Font(fontitem, g)) == null)
-                fnt = new Font(FontFamily.GenericSansSerif, fontitem.FontSpec._pointSize);
+                fnt = new Font(FontFamily.GenericSansSerif, fontitem.FontSpec._pointSize / 10f);
 
 
             DrawBereich(g, _visible);
@@ -583,11 +583,11 @@ namespace RepDllNet
                 }
 
 
-                g.DrawString(text, fnt,
-                                                    new SolidBrush(
+                using (SolidBrush br = new SolidBrush(
                                                                     Color.FromArgb(VgColor.r,
                                                                     VgColor.g,
-                                                                    VgColor.b)),
+                                                                    VgColor.b)))
+                    g.DrawString(text, fnt, br,
                                                                     top_left, StringFormat.GenericTypographic);
                 if (tmp != 0.0)
                     g.ResetTransform();
@@ -628,6 +628,7 @@ namespace RepDllNet
                     g.DrawLine(p, dpCheckbox.lft, dpCheckbox.btm,
                                         dpCheckbox.rgt, dpCheckbox.tp);
                 }
+                p.Dispose();
 
             }
         }
@@ -871,7 +872,7 @@ namespace RepDllNet
                 nfi.NumberDecimalDigits = Nachk;
 
                 Text =
-                    Convert.ToString(Var, nfi);
+                    Var.ToString("F", nfi);
                 Draw(g);
             }
         }
