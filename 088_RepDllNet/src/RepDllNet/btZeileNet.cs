@@ -252,6 +252,8 @@ using PeldeMex;
         btZeilenInfoNet               zInfo;
         int                           sPanz = 0;
         uint                          flags, i = 0;
+        if (zeileninfo == null)
+          return;
         IEnumerator<btZeilenInfoNet> testEnum2 =
                               zeileninfo.AsEnumerable().GetEnumerator();
 
@@ -667,7 +669,7 @@ using PeldeMex;
       }
       public btWortNet FirstObj()
       {
-      	  return woerter.First();
+      	  return woerter.FirstOrDefault();
       }
       /// <summary>
       /// Inserts a new word at index iter that takes colours, font, reference and some flag bits
@@ -820,7 +822,7 @@ using PeldeMex;
 
             if (Wort == Ab) 
             { 
-              akt = woerter[++i]; 
+              akt = (++i < woerter.Count) ? woerter[i] : null;
 
               while (akt != null)
               {
@@ -847,6 +849,7 @@ using PeldeMex;
                     akt = woerter[i];
                   else
                     akt=null;
+                  continue;
                 }
                 else
                 {
@@ -1051,7 +1054,7 @@ using PeldeMex;
                     }
                     else
                     {
-                      woerter.Insert((Int32)i + 1, faktory);
+                      woerter.Insert((Int32)i, faktory);
                       wort.Text = txt.Substring(Math.Min(Pos.hi + 1, (Int32)cbLen));
                     }
                   }
@@ -1078,7 +1081,7 @@ using PeldeMex;
                   faktory = (btWortNet)wort.Clone();
                   
                   wort.Text = txt.Substring((Int32)cbLen);     
-                  woerter.Insert((Int32)i + 1, faktory);      // hi-Teil bearbeiten
+                  woerter.Insert((Int32)i, faktory);      // hi-Teil bearbeiten
 
                   faktory.Text = txt.Substring(0, (Int32)cbLen);
                   faktory.Schrift(Name, SizePT, Bold, Italic, Underline, null);
@@ -1161,14 +1164,18 @@ using PeldeMex;
               {
                 nmb++;              // Anzahl der Anhängsel (wg. Abstandsinfos)
                 
-                // A separator at the start of a piece becomes its own word. A CR or LF becomes a
-                // hard return word, and a run of spaces or tabs becomes one space word with flag
-                // 1024.
+                // A separator at the start of a piece becomes its own word. A CR, LF or CR LF pair
+                // becomes a hard return word, and a run of spaces or tabs becomes one space word with
+                // flag 1024.
                 if (key == i)       // "  blauvogel"
                 {                 
                   i++;
                   if (txt[key] == '\r' || txt[key]=='\n')
+                  {
                     flags = TB_BORDER_B;
+                    if (txt[key] == '\r' && i < txt.Length && txt[i] == '\n')
+                      i++;
+                  }
                   else
                   {
                     flags = 1024u;
