@@ -102,9 +102,7 @@ namespace Dialyse.helper
 
         protected override BindingElement CreateBindingElement()
         {
-            CustomMessageEncodingBindingElement bindingElement = new CustomMessageEncodingBindingElement();
-            CustomMessageEncodingBindingElement.EnableCompression = this.EnableCompression;
-            CustomMessageEncodingBindingElement.CompressionEncoder = this.CompressionEncoder;
+            CustomMessageEncodingBindingElement bindingElement = new CustomMessageEncodingBindingElement(this.EnableCompression, this.CompressionEncoder);
             this.ApplyConfiguration(bindingElement);
             bindingElement.MessageVersion = MessageVersion.Soap11WSAddressingAugust2004;
             return bindingElement;
@@ -116,9 +114,9 @@ namespace Dialyse.helper
     {
         private MessageEncodingBindingElement innerBindingElement;
 
-        public static bool EnableCompression { get; set; }
+        private bool enableCompression;
 
-        public static CompressionEncoder CompressionEncoder { get; set; }
+        private CompressionEncoder compressionEncoder;
 
         public CustomMessageEncodingBindingElement()
             : this(new TextMessageEncodingBindingElement(), false, Dialyse.helper.CompressionEncoder.None)
@@ -149,8 +147,8 @@ namespace Dialyse.helper
             }
 
             this.innerBindingElement = messageEncodingBindingElement;
-            CustomMessageEncodingBindingElement.EnableCompression = enableCompression;
-            CustomMessageEncodingBindingElement.CompressionEncoder = compressionEncoder;
+            this.enableCompression = enableCompression;
+            this.compressionEncoder = compressionEncoder;
         }
 
         public MessageEncodingBindingElement InnerMessageEncodingBindingElement
@@ -162,7 +160,7 @@ namespace Dialyse.helper
         public override MessageEncoderFactory CreateMessageEncoderFactory()
         {
             return new CustomEncoderFactory(
-              this.innerBindingElement.CreateMessageEncoderFactory(), CompressionEncoder, EnableCompression);
+              this.innerBindingElement.CreateMessageEncoderFactory(), this.compressionEncoder, this.enableCompression);
         }
 
         public override MessageVersion MessageVersion
@@ -173,7 +171,10 @@ namespace Dialyse.helper
 
         public override BindingElement Clone()
         {
-            return new CustomMessageEncodingBindingElement(this.innerBindingElement, EnableCompression, CompressionEncoder);
+            CustomMessageEncodingBindingElement clone = new CustomMessageEncodingBindingElement(
+                (MessageEncodingBindingElement)this.innerBindingElement.Clone(), this.enableCompression, this.compressionEncoder);
+            clone.MessageVersion = this.MessageVersion;
+            return clone;
 
         }
 
@@ -256,7 +257,7 @@ namespace Dialyse.helper
     {
         public readonly System.ServiceModel.Channels.MessageEncoder InnerEncoder;
         public readonly CompressionEncoder Compression_Encoder;
-        static bool EnableCompression;
+        bool EnableCompression;
         public const int GZIP_MAGIC = 0x1F8B;
         public const string GZipContentType = "application/x-gzip";
 
@@ -400,6 +401,10 @@ namespace Dialyse.helper
                 using (var srcms = new MemoryStream(buffer.Array, buffer.Offset, buffer.Count))
                 {
                     Stream stream = DecompressionStream(srcms, mode);
+                    if (stream == null)
+                    {
+                        return buffer;
+                    }
                     using (var memory = new MemoryStream())
                     {
                         byte[] tempBuffer = bufferManager.TakeBuffer(8192);
