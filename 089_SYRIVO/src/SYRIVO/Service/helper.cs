@@ -81,40 +81,42 @@ namespace SYRIVO.Service
             pcs.RedirectStandardError = true;
             pcs.RedirectStandardOutput = true;
 
-            var process = Process.Start(pcs);
-            var outputStream = process.StandardOutput.ReadToEnd();
-            var errorStream = process.StandardError.ReadToEnd();
-            process.WaitForExit();
-            switch(process.ExitCode)
+            using (var process = Process.Start(pcs))
             {
-                case 0:
-                    postFach = postFach + @"\todatev" + @"\" + (test ? "test" : "prod") + @"\";
-                    foreach (var f in Files)
-                    {
+                var outputStream = process.StandardOutput.ReadToEnd();
+                var errorStream = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                switch(process.ExitCode)
+                {
+                    case 0:
+                        postFach = postFach + @"\todatev" + @"\" + (test ? "test" : "prod") + @"\";
+                        foreach (var f in Files)
+                        {
+                            try
+                            {
+                                var t = Path.GetFileName(f);
+                                File.Copy(f, postFach + t);
+                            }
+                            catch (Exception ex)
+                            {
+                                ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString());
+                                return false;
+                            }
+                        }
                         try
                         {
-                            var t = Path.GetFileName(f);
-                            File.Copy(f, postFach + t);
+                            var t = Path.GetFileName(xmlFile);
+                            File.Copy(xmlFile, postFach + t);
                         }
                         catch (Exception ex)
                         {
                             ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString());
                             return false;
                         }
-                    }
-                    try
-                    {
-                        var t = Path.GetFileName(xmlFile);
-                        File.Copy(xmlFile, postFach + t);
-                    }
-                    catch (Exception ex)
-                    {
-                        ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString());
+                        return true;
+                    default:
                         return false;
-                    }
-                    return true;
-                default:
-                    return false;
+                }
             }                          
         }
 
