@@ -78,15 +78,17 @@ namespace SYRIVO.Security.Crypto
             try
             {
                 var _encryptedData = Convert.FromBase64String(_verschluesselterString);
-                var _algorithm = GetAlgorithm(_mode);
-                return
-                    ToSecureString(
-                        new StreamReader(new CryptoStream(new MemoryStream(_encryptedData),
-                            _algorithm.CreateDecryptor(_algorithm.Key, _algorithm.IV), CryptoStreamMode.Read)).ReadToEnd());
+                using (var _algorithm = GetAlgorithm(_mode))
+                using (var _decryptor = _algorithm.CreateDecryptor(_algorithm.Key, _algorithm.IV))
+                using (var _reader = new StreamReader(new CryptoStream(new MemoryStream(_encryptedData),
+                            _decryptor, CryptoStreamMode.Read)))
+                {
+                    return ToSecureString(_reader.ReadToEnd());
+                }
             }
             catch (Exception e)
             {
-                return ToSecureString(ExceptionMessage(e));
+                throw new CryptographicException(ExceptionMessage(e), e);
             }
         }
 
