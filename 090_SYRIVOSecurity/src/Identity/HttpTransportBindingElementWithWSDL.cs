@@ -10,9 +10,13 @@ namespace SYRIVO.Security.Identity
 		{
 		}
 
+		private HttpTransportBindingElementWithWSDL(HttpTransportBindingElementWithWSDL elementToBeCloned) : base(elementToBeCloned)
+		{
+		}
+
 		public override BindingElement Clone()
 		{
-			return new HttpTransportBindingElementWithWSDL();
+			return new HttpTransportBindingElementWithWSDL(this);
 		}
 
 		public XmlElement GetTransportTokenAssertion()
