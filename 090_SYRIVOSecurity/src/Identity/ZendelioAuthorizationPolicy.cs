@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IdentityModel.Claims;
 using System.IdentityModel.Policy;
 using System.Linq;
@@ -123,8 +124,9 @@ namespace SYRIVO.Security.Identity
                 InsertClaimsIntoEvaluationProperties(evaluationContext, identity, trustedIdentificationInformation);
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Trace.TraceError(ex.ToString());
                 return false;
             }
         }
