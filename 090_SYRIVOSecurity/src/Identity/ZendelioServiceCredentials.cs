@@ -14,6 +14,13 @@ namespace SYRIVO.Security.Identity
         {
         }
 
+        private ZendelioServiceCredentials(ZendelioServiceCredentials other)
+            : base(other)
+        {
+            tmsAddress = other.tmsAddress;
+            zebraSystemId = other.zebraSystemId;
+        }
+
         public Uri TmsAddress
         {
             get => tmsAddress;
@@ -33,11 +40,7 @@ namespace SYRIVO.Security.Identity
 
         protected override ServiceCredentials CloneCore()
         {
-            return new ZendelioServiceCredentials
-            {
-                TmsAddress = TmsAddress,
-                ZebraSystemId = ZebraSystemId
-            };
+            return new ZendelioServiceCredentials(this);
         }
     }
 }
