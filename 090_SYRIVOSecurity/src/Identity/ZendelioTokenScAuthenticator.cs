@@ -27,6 +27,12 @@ namespace SYRIVO.Security.Identity
 
         protected override ReadOnlyCollection<IAuthorizationPolicy> ValidateTokenCore(SecurityToken token)
         {
+            var sctToken = token as SecurityContextSecurityToken;
+            if (sctToken != null)
+            {
+                return sctToken.AuthorizationPolicies;
+            }
+
             var userNameToken = token as UserNameSecurityToken;
             var readOnlyCS = new DefaultClaimSet(ClaimSet.System, new Claim(ClaimTypes.Name, userNameToken.UserName,
                                                                              Rights.PossessProperty));
