@@ -14,6 +14,10 @@ namespace SYRIVO.Security.TmsService
             }
             if (vTr.UserRights[0].name == Constants.UserRightsRootTag)
             {
+                if (vTr.UserRights[0].Right == null)
+                {
+                    return new string[]{};
+                }
                 IList<string> userRoles = new List<string>(vTr.UserRights[0].Right.Length);
                 foreach (var right in vTr.UserRights[0].Right)
                 {
