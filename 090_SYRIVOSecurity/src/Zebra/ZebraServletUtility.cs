@@ -53,7 +53,7 @@ namespace SYRIVO.Security.Zebra
                 throw new ArgumentNullException("userId");
             }
 
-            var requestUrl = "getticket.jsp?Application={0}&UserID={1}".FormatString(systemId, userId);
+            var requestUrl = "getticket.jsp?Application={0}&UserID={1}".FormatString(systemId, HttpUtility.UrlEncode(userId));
 
             if (!string.IsNullOrEmpty(password))
             {
@@ -133,7 +133,7 @@ namespace SYRIVO.Security.Zebra
             }
 
             return Get(
-                new Uri(ZebraBaseUrl, "getsession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, ticket)),
+                new Uri(ZebraBaseUrl, "getsession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
                 e => new ZebraSession
                 {
                     Source = e.OuterXml,
@@ -346,7 +346,7 @@ namespace SYRIVO.Security.Zebra
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
 
             return Get(
-                new Uri(ZebraBaseUrl, "XML-Template=empty&" + "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
+                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket)) + "&XML-Template=empty"),
                  e => ParseZebraUser(e, userId));
         }
 
@@ -377,7 +377,7 @@ namespace SYRIVO.Security.Zebra
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
 
             return Get(
-                new Uri(ZebraBaseUrl, "XML-Template=getusertype&" + "requestuserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
+                new Uri(ZebraBaseUrl, "requestuserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket)) + "&XML-Template=getusertype"),
                 e =>
                 {
                     List<string> strings = new List<string>();
