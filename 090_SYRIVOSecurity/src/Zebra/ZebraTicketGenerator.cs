@@ -16,6 +16,8 @@ namespace SYRIVO.Security.Zebra
         /// </summary>
         private static long _zebratimestamp = GetTimeMillis();
 
+        private static readonly object _zebratimestampLock = new object();
+
         /// <summary>
         /// <para>
         /// Called -> Generates a ticket for the TMS via Encrypt-3DES-Timestamp.
@@ -34,15 +36,18 @@ namespace SYRIVO.Security.Zebra
             // increment timestamp if necessary
             long t = GetTimeMillis();
 
-            if (t <= _zebratimestamp)
+            lock (_zebratimestampLock)
             {
-                t = _zebratimestamp + 1L;
+                if (t <= _zebratimestamp)
+                {
+                    t = _zebratimestamp + 1L;
+                }
+
+                _zebratimestamp = t;
             }
 
-            _zebratimestamp = t;
-
             // construct string for ticket
-            byte[] ticketBytes = TripleDesEncrypt("#" + _zebratimestamp + "#" + _userID + "#" + _systemID, key);
+            byte[] ticketBytes = TripleDesEncrypt("#" + t + "#" + _userID + "#" + _systemID, key);
 
             return S.GetTertiaryValue() + "@" + S.GetPrimaryValue() + "#" + Convert.ToBase64String(ticketBytes);
         }
@@ -99,6 +104,7 @@ namespace SYRIVO.Security.Zebra
             RandomNumberGenerator R1 = new RNGCryptoServiceProvider();
 
             R1.GetBytes(c1);
+            R1.Dispose();
 
             byte[] c0 = new byte[_bytes.Length + 8];
 
@@ -112,9 +118,11 @@ namespace SYRIVO.Security.Zebra
             des.Key = _key;
             des.IV = double_des_key_iv;
 
-            ICryptoTransform MyICryptoTransform = des.CreateEncryptor();
-
-            return MyICryptoTransform.TransformFinalBlock(paddedBytes, 0, paddedBytes.Length);
+            using (des)
+            using (ICryptoTransform MyICryptoTransform = des.CreateEncryptor())
+            {
+                return MyICryptoTransform.TransformFinalBlock(paddedBytes, 0, paddedBytes.Length);
+            }
         }
 
         /// <summary>
@@ -123,8 +131,8 @@ namespace SYRIVO.Security.Zebra
         /// <returns>Returns the current time.</returns>
         private static long GetTimeMillis()
         {
-            DateTime nowdt = DateTime.Now.ToLocalTime();
-            TimeSpan nowts = nowdt - new DateTime(1970, 01, 01).ToLocalTime();
+            DateTime nowdt = DateTime.UtcNow;
+            TimeSpan nowts = nowdt - new DateTime(1970, 01, 01, 0, 0, 0, DateTimeKind.Utc);
 
             return (long)nowts.TotalMilliseconds;
         }
