@@ -71,12 +71,13 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis {
         /// changed too, because every request placed in a slot is removed from it.
         /// </summary>
         public override BT_List<BT_Dokumentanforderung> SonderbehandlungSpezifischeDokumentsortierung(BT_Antrag antrag, BT_List<BT_Dokumentanforderung> dokumentanforderung) {
+            BT_List<BT_Dokumentanforderung> ergebnis = null;
             try {
                 BT_ArgumentGuard.RequireNotNull(antrag, "antrag");
 
                 if (!string.IsNullOrEmpty(antrag.BestandsaktionDaten().FachlicheNummer)) {
                     if (antrag.BestandsaktionDaten().FachlicheNummer.Equals(BT_Aktion206spezifischeSonderbehandlungen.SpezifischeAktionsnummer)) {
-                        BT_List<BT_Dokumentanforderung> ergebnis = new BT_List<BT_Dokumentanforderung>();
+                        ergebnis = new BT_List<BT_Dokumentanforderung>();
 
                         // Pflegefall an erste Stelle
                         BT_Dokumentanforderung doc7 = dokumentanforderung.Where(item => item.DokumentID.Any(str => str.Equals(BT_Enumerationen.SeitenID.Pflegefall.ToString()))).FirstOrDefault();
@@ -174,8 +175,16 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis {
             }
             catch (Exception e) {
                 Log4BT.Fehler(BT_LogBereich.BT_NET_BL_AKTION, e, "Fehler" + " " + MethodBase.GetCurrentMethod().Name);
-                // Here an exception is only logged, and the unsorted list is returned. This
-                // differs from MitInhaltsverzeichnis, which rethrows.
+                // Here an exception is only logged. Requests already placed come first, followed by
+                // the rest of the input list. This differs from MitInhaltsverzeichnis, which rethrows.
+                if (ergebnis != null) {
+                    foreach (BT_Dokumentanforderung da in dokumentanforderung) {
+                        if (!ergebnis.Contains(da)) {
+                            ergebnis.Add(da);
+                        }
+                    }
+                    return ergebnis;
+                }
                 return dokumentanforderung;
             }
         }
@@ -332,11 +341,14 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis {
         /// <param name="modifiziert"></param>
         /// <param name="meldung"></param>
         public override void SonderbehandlungDokumentenAuswahl(BT_Antrag antrag, out bool modifiziert, out string meldung) {
-            // Action 206 needs no general document selection change. The chain ends here for every
-            // action number, and modifiziert is always false.
+            // Action 206 needs no general document selection change. Other action numbers are
+            // passed on to the next handler.
             BT_ArgumentGuard.RequireNotNull(antrag, "antrag");
             meldung = string.Empty;
             modifiziert = false;
+            if (this.nachfolger != null && !BT_Aktion206spezifischeSonderbehandlungen.SpezifischeAktionsnummer.Equals(antrag.BestandsaktionDaten().FachlicheNummer)) {
+                this.nachfolger.SonderbehandlungDokumentenAuswahl(antrag, out modifiziert, out meldung);
+            }
         }
 
         /// <summary>
