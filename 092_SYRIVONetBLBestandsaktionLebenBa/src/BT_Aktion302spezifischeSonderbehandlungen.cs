@@ -326,10 +326,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
 
                if (nachfolger != null)
                {
-                   // This forwards to the successor's status-dependent method, not to its
-                   // SonderbehandlungDokumentenAuswahl, so successors are reached through that
-                   // entry point.
-                   nachfolger.SonderbehandlungDokumentenAuswahlVorvertragsstatusAbhaengig(antrag, out modifiziert, out meldung);
+                   // This forwards to the successor's SonderbehandlungDokumentenAuswahl.
+                   nachfolger.SonderbehandlungDokumentenAuswahl(antrag, out modifiziert, out meldung);
 
                }
 
