@@ -182,12 +182,12 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                     }
                     else if (istkorrigiert)
                     {
-                        result = result + "_" + "(Korrektur(en enthalten)";
+                        result = result + "_" + "(Korrektur(en) enthalten)";
                     }
                 }
                 else if(istkorrigiert)
                 {
-                    result = result + "_" + "(Korrektur(en enthalten)";
+                    result = result + "_" + "(Korrektur(en) enthalten)";
                 }
 
 
