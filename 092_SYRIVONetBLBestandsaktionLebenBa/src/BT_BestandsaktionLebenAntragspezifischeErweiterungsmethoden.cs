@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
             try
             {
                 // Two lookup rules. If the imported data names a prior policy with a policy
-                // number, the first prior policy whose number contains that text is chosen, and
+                // number, the first prior policy whose number equals that text is chosen, and
                 // null is returned if none matches. Otherwise the prior policy with the latest
                 // extract date is chosen.
                 bool ausgangsVorNebenVersicherungGefunden = false;
@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                                 {
                                     // Suche die entsprechende, für die Aktion gültiege VorNebenversicherung 
                                     // über die Vertragsnummer / der Versicherungsscheinnummer
-                                    if (vorNebenItem.Vertragsnummer.Any(p => p.Versicherungsscheinnummer.Contains(vsnrVorNebenVersicherungAusCSV)))
+                                    if (vorNebenItem.Vertragsnummer.Any(p => p.Versicherungsscheinnummer == vsnrVorNebenVersicherungAusCSV))
                                     {
                                         return vorNebenItem;
                                     }
@@ -272,9 +272,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                 if (leben != null)
                 {
                     var lebenProdukt = leben.LebenProdukt;
-                    var hauptVersicherung = lebenProdukt.GetHauptVersicherung();
+                    var hauptVersicherung = lebenProdukt != null ? lebenProdukt.GetHauptVersicherung() : null;
                     
-                    if (lebenProdukt != null && hauptVersicherung != null )
+                    if (hauptVersicherung != null )
                     {
                         // suchen der zu betrachtenden Person
                         BT_Person betrachtetePerson = null; 
