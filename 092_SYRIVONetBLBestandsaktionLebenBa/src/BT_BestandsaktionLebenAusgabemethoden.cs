@@ -46,8 +46,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                 // The lock is per instance, so it only serializes calls made on the same object.
                 lock (synchronisationLockHatAktionsDokumentanforderungen)
                 {
-                    // This throws if Dokumentanforderung or any DokumentID is null.
-                    hatAktionsDokumentenanforderung = zielAntrag.Dokumentanforderung.Any(item => item.DokumentID.Exists(BT_BestandsaktionLebenBasisPraedikatmethoden.StartedMitAktion));
+                    // A missing Dokumentanforderung list or a missing DokumentID counts as no match.
+                    hatAktionsDokumentenanforderung = zielAntrag.Dokumentanforderung != null && zielAntrag.Dokumentanforderung.Any(item => item.DokumentID != null && item.DokumentID.Exists(BT_BestandsaktionLebenBasisPraedikatmethoden.StartedMitAktion));
                 }
             }
             catch (Exception ex)
@@ -81,10 +81,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                         {
                             if (anforderung.DokumentID != null)
                             {
-                                // An empty DokumentID list yields null from FirstOrDefault, so
-                                // calling Equals on it throws; the exception is logged and thrown
-                                // again.
-                                if (!anforderung.DokumentID.FirstOrDefault().Equals(ausgeschlosseneSeitenId))
+                                // An empty DokumentID list yields null from FirstOrDefault, which
+                                // never matches, so such a request is deleted.
+                                if (!string.Equals(anforderung.DokumentID.FirstOrDefault(), ausgeschlosseneSeitenId))
                                 {
                                     return true;
                                 }
