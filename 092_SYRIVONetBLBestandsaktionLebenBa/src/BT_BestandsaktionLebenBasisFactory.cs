@@ -32,6 +32,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
         /// </summary>
         private static BT_AktionsspezifischeSonderbehandlungen aktionsspezifischeValidierungCofR;
 
+        /// <summary>
+        /// Sperrobjekt für den Aufbau der Kette
+        /// </summary>
+        private static readonly Object kettenSperre = new Object();
+
         #endregion Variablen
 
         #region Methoden
@@ -44,9 +49,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
         {
             try
             {
-                // Each call locks on a freshly created object, so this lock does not exclude other
-                // threads.
-                lock (new Object())
+                // All calls lock on one shared object, so the chain is built only once.
+                lock (kettenSperre)
                 {
                     // noch nicht vorhanden?
                     if (aktionsspezifischeValidierungCofR == null)
