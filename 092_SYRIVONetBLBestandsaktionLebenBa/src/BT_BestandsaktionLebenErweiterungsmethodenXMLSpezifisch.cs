@@ -70,8 +70,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
             }
             else
             {
-                // NuernbergerBestandsaktion is not set, so the new element keeps the default
-                // false.
+                // NuernbergerBestandsaktion is copied together with the other values.
                 return new BT_BestandsaktionLebenAktionKonfigurationElement()
                 {
                     Name = element.Name,
@@ -82,6 +81,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                     CalneDexDateiAnfuegen = element.CalneDexDateiAnfuegen,
                     Beschreibung = element.Beschreibung,
                     Bearbeitungsdatum = element.Bearbeitungsdatum,
+                    NuernbergerBestandsaktion = element.EvradorBestandsaktion,
                 };
             }
         }
