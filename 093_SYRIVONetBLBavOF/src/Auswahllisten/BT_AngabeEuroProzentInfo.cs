@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             if (info.Schluessel == Prozent.Schluessel)
             {
                 // The number is moved, not converted: an amount of 50 becomes 50 percent.
-                beitrag.Prozentsatz = beitrag.Betrag;
+                beitrag.Prozentsatz = beitrag.Betrag ?? beitrag.Prozentsatz;
                 beitrag.Betrag = null;
             }
         }
@@ -160,6 +160,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             var info = Create(auswahl);
             if (zusage == null || info == null) return;
             var iv = zusage.Versorgung.OfType<T>().FirstOrDefault();
+            if (iv == null) return;
             var ivInvaliden = iv as BT_InvalidenVersorgung;
             var ivWitwen = iv as BT_WitwenVersorgung;
             var ivWaisen = iv as BT_WaisenVersorgung;
@@ -188,17 +189,17 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             {
                 if (ivInvaliden != null)
                 {
-                    iv.Betrag = ivInvaliden.Prozentsatz;
+                    iv.Betrag = ivInvaliden.Prozentsatz ?? iv.Betrag;
                     ivInvaliden.Prozentsatz = null;
                 }
                 else if (ivWitwen != null)
                 {
-                    iv.Betrag = ivWitwen.Prozentsatz;
+                    iv.Betrag = ivWitwen.Prozentsatz ?? iv.Betrag;
                     ivWitwen.Prozentsatz = null;
                 }
                 else if (ivWaisen != null)
                 {
-                    iv.Betrag = ivWaisen.Prozentsatz;
+                    iv.Betrag = ivWaisen.Prozentsatz ?? iv.Betrag;
                     ivWaisen.Prozentsatz = null;
                 }
             }
