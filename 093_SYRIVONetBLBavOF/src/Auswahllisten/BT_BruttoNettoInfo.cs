@@ -76,6 +76,8 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
         internal static void FuelleBipro(String auswahl, BT_Beratung beratung)
         {
+            if (String.IsNullOrEmpty(auswahl))
+                return;
             // Create runs before the null check on beratung, so an unknown selection throws even
             // when beratung is null.
             BT_ST_BruttoNetto bruttoNetto = Create(auswahl);
