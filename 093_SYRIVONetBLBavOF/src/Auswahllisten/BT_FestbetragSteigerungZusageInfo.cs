@@ -132,9 +132,9 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
           zusage.Versorgung.Add(versorgung);
         }
 
-        // Always replaces an existing increase with a fresh, empty BT_Steigerung, so a previously
-        // set kind is lost.
-        versorgung.Steigerung = new BT_Steigerung();
+        // Keeps an existing increase and only creates a fresh, empty BT_Steigerung when none is
+        // set.
+        versorgung.Steigerung = versorgung.Steigerung ?? new BT_Steigerung();
       }
     }
   }
