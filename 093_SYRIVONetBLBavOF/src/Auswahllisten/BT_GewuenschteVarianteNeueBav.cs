@@ -83,6 +83,10 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             {
                 throw new System.ArgumentNullException("analysePartnerDaten", "interner Fehler in BT_VorgabeNeueBavInfo.FuelleBipro: BiPRO-Daten notwendig");
             }
+            if (analysePartnerDaten == null)
+            {
+                return;
+            }
 
             // The previously wanted contract is read before the loop changes any flags. This way
             // vp and its level still point at the old choice while the flags are rewritten.
