@@ -51,12 +51,13 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
         static internal void FuelleBipro(string auswahl, BT_Produkt produkt)
         {
-            // When the product has no contract, a new one is created but not attached to the
-            // product, so the choice is not stored there.
+            // When the product has no contract, a new one is created and attached to the
+            // product, so the choice is stored there.
             BT_Zusage zusage = produkt.BAV.Zusage;
             if (zusage == null)
             {
                 zusage = new BT_Zusage();
+                produkt.BAV.Zusage = zusage;
             }
             // Any choice other than tariff optimisation, including null, removes the optimisation
             // object; its presence alone encodes the type.
