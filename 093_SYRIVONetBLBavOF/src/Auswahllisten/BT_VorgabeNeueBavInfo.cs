@@ -139,6 +139,11 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 				throw new ArgumentNullException("analysePartnerDaten", "interner Fehler in BT_VorgabeNeueBavInfo.FuelleBipro: BiPRO-Daten notwendig");
             }
 
+            if (analysePartnerDaten == null)
+            {
+                return;
+            }
+
             // This is a copy, so removing entries from GewuenschterVertrag in the loop below does
             // not disturb the iteration.
             List<BT_GewuenschterBavVertrag> listeGewuenschteVertraege = analysePartnerDaten.GewuenschterVertrag.OfType<BT_GewuenschterBavVertrag>().ToList();
