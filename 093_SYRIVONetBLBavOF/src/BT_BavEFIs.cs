@@ -2430,8 +2430,8 @@ namespace SYRIVO.Net.BL.BavOF
 
       /// <summary>
       /// The field for year offset jahr before the exit year is keyed by that offset. For example,
-      /// an exit in 2024 with jahr = 2 shows "Im Jahr 2022". betriebsaustritt is read before the
-      /// HasValue check, so null fails already when the label is built.
+      /// an exit in 2024 with jahr = 2 shows "Im Jahr 2022". Without an exit date, the label
+      /// shows no year and no maximum is set.
       /// </summary>
       public static BT_ErfassungsfeldInfo<decimal?> GeleisteterBeitragBav(
          BT_Produkt produkt, DateTime? betriebsaustritt, int jahr)
@@ -2439,7 +2439,7 @@ namespace SYRIVO.Net.BL.BavOF
          var efi = new BT_ErfassungsfeldInfo<decimal?>
          {
             Schluessel = "GeleisteterBeitragBav" + jahr,
-            AnzeigeText = "Im Jahr " + (betriebsaustritt.Value.Year - jahr),
+            AnzeigeText = "Im Jahr " + (betriebsaustritt?.Year - jahr),
             UpdateNoetig = true,
             PflichtFeld = true,
             StandardWert = 0
