@@ -130,7 +130,11 @@ namespace SYRIVO.Net.BL.BavOF
                                 // once the row has child fields to write.
                                 BT_LebenVertrag vertrag = AnalysePartnerDatenKunde.AbfrageBestehendeBavVertraege().ElementAtOrDefault(index);
                                 if (enkelInfo.IstDatenLoeschen())
+                                {
                                     AnalysePartnerDatenKunde.BestehenderVertrag.Remove(vertrag);
+                                    // The later contracts move up one position, so the index stays.
+                                    continue;
+                                }
                                 else
                                 {
                                     foreach (BT_ErfassungsfeldInfo urEnkelInfo in enkelInfo.KindInfos)
