@@ -102,8 +102,9 @@ namespace SYRIVO.Net.BL.BavOF
         case "LstFaktor":
           {
           // A BT_Einkommenssteuer is created only for a non-null factor. An empty entry clears the
-          // factor on an existing object and creates nothing when none exists. Unlike the other
-          // cases, this one has no check for a missing person.
+          // factor on an existing object and creates nothing when none exists.
+          if (person == null)
+            break;
           decimal? dezimal = efi.WertDezimal();
           if (dezimal != null)
             {
@@ -313,6 +314,8 @@ namespace SYRIVO.Net.BL.BavOF
           }
         case "VwlZahlung":
           {
+          if (person == null)
+            break;
           int? steuerJahr = person.Einkommenssteuer == null ? null : person.Einkommenssteuer.SteuerJahr;
           int? jahr = steuerJahr;
           BT_VwlZahlungInfo.FuelleBipro(efi.WertText(), person, jahr);
