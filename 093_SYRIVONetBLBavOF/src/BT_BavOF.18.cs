@@ -201,16 +201,15 @@ namespace SYRIVO.Net.BL.BavOF
                             }
                         }
                     }
-                    // First throws when the stored version has no protection group, so the null
-                    // check below never takes effect.
-                    var gruppeVersicherungsschutz = efiVersion.KindInfos.First(x => x.Schluessel == "GruppeVersicherungsSchutz");
+                    // A stored version without a protection group skips this group.
+                    var gruppeVersicherungsschutz = efiVersion.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeVersicherungsSchutz");
                     if (gruppeVersicherungsschutz != null)
                     {
                         foreach (var vef in gruppeVersicherungsschutz.KindInfos)
                         {
-                            // Unlike the current-record branch, this check protects only the
-                            // target value; the VWL share from a stored preset is always written.
-                            if (vef.Schluessel != "VorgabeWert" || KompaktrechnerMussVorbelegtWerden)
+                            // As in the current-record branch, the target value and the VWL share
+                            // survive a rebuild unless a new preset is being applied.
+                            if ((vef.Schluessel != "VorgabeWert" && vef.Schluessel != "VwlAnteil") || KompaktrechnerMussVorbelegtWerden)
                             {
                                 SetWertVersicherungsschutz(vef);
                             }
