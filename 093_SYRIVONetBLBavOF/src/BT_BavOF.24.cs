@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.BavOF
             BT_Elementarprodukt alleinversicherung = produkt.GetHauptVersicherung();
             if (alleinversicherung == null)
             {
-                throw new ArgumentException("produkt", "interner Fehler: BavOf.AddEfiMitarbeiter(..) benötigt BiPRO-Leben-Produkt mit HV");
+                throw new ArgumentException("interner Fehler: BavOf.AddEfiMitarbeiter(..) benötigt BiPRO-Leben-Produkt mit HV", "produkt");
             }
 
             BT_ErfassungsfeldInfo<bool?> mitarbeitertarif = BT_BavEFIs.MitarbeiterTarif(produkt, AktuellerBenutzer);
@@ -303,19 +303,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // Pro EFI wird ein Event-Handler aufgerufen. Welcher ist egal. Hier wird im ersten Delegate nur der Rückgabewert
                 // übernommen. SetWertVorgabeWert wird quasi zufällig aufgerufen und alle Abhängigkeiten darin werden nicht
                 // wahrgenommen (DVG-Ebene!). Der Set-Wert wird bewusst nicht benutzt (nebenläufig von a nach b und von c nach a setzen?)
-                BT_Person p = VersichertePerson;
-                // Only when the insured person's first and last name match these exact literals
-                // does the value field take the variant that writes through SetWertVorgabeWert;
-                // for every other person, or a null person, the plain versicherungsschutz setter
-                // is used.
-                if (p != null && p.Vorname == "Erika" && p.Name == "Beispiel")
-                {
-                    efiVorgabeWert.AddToMitSetMethode(gruppeEfi, GetWertVersicherungsschutz, SetWertVorgabeWert);
-                }
-                else
-                {
-                    efiVorgabeWert.AddTo(gruppeEfi, GetWertVersicherungsschutz, SetWertVersicherungsschutz, false);
-                }
+                efiVorgabeWert.AddToMitSetMethode(gruppeEfi, GetWertVersicherungsschutz, SetWertVorgabeWert);
             }
         }
 
@@ -432,7 +420,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
 
             string vorgabenZahlweise = null;
-            if (produkt.GewuenschteZahlungsweise != null)
+            if (vhp != null && vhp.GewuenschteZahlungsweise != null)
             {
                 vorgabenZahlweise = vhp.GewuenschteZahlungsweise.Value.ToString();
             }
@@ -505,7 +493,8 @@ namespace SYRIVO.Net.BL.BavOF
             // When the preset type is the maximum multiplication amount, the field is fixed at the
             // computed value, locked, and written back at once. Otherwise only the legal maximum
             // limits the input.
-            if (BT_VorgabeArtInfo.Create(produkt).Schluessel
+            BT_VorgabeArtInfo vorgabeArtInfo = BT_VorgabeArtInfo.Create(produkt);
+            if (vorgabeArtInfo != null && vorgabeArtInfo.Schluessel
                 == BT_VorgabeArtInfo.MaxVervielfaeltigunsbetrag.Schluessel)
             {
                 efiVorgabeWert.Max = wert;
