@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 agBeitragProzent.AddTo(expander,
                     GetWertVersicherungsschutz,
-                    agBeitragEur.StandardWert,
+                    agBeitragProzent.StandardWert,
                     SetWertVersicherungsschutz, true);
             }
 
