@@ -138,21 +138,21 @@ namespace SYRIVO.Net.BL.BavOF
                                     {
                                         foreach (BT_ErfassungsfeldInfo item in eFeld.KindInfos)
                                         {
-                                            // BLLebenOF is dereferenced without a check here, so
-                                            // this group expects life screen logic to be present.
-                                            BLLebenOF.SetEfisManuellerRisikozuschlag(item, BavProdukt, VersichertePerson);
+                                            // The null-conditional call skips the surcharge when no
+                                            // life screen logic is present.
+                                            BLLebenOF?.SetEfisManuellerRisikozuschlag(item, BavProdukt, VersichertePerson);
                                         }
                                     }
                                     else if (eFeld.Schluessel == "GruppeMitversichertePerson")
                                     {
                                         foreach (BT_ErfassungsfeldInfo item in eFeld.KindInfos)
                                         {
-                                            BLLebenOF.SetEfisManuellerRisikozuschlag(item, BavProdukt, MitVersichertePerson);
+                                            BLLebenOF?.SetEfisManuellerRisikozuschlag(item, BavProdukt, MitVersichertePerson);
                                         }
                                     }
                                     else
                                     {
-                                        BLLebenOF.SetEfisManuellerRisikozuschlag(eFeld, BavProdukt, VersichertePerson);
+                                        BLLebenOF?.SetEfisManuellerRisikozuschlag(eFeld, BavProdukt, VersichertePerson);
                                     }
                                 }
                                 break;
