@@ -442,8 +442,8 @@ namespace SYRIVO.Net.BL.BavOF
                     return BT_RentensteigerungInfo.Create(hauptversicherung) ?? 0;
                 case "Dynamik":
                     // Dynamik is true if either the main insurance or the product has at least one
-                    // entry. This throws if there is no main insurance.
-                    if (hauptversicherung.Dynamik == null || hauptversicherung.Dynamik.Count == 0)
+                    // entry. Without a main insurance only the product is checked.
+                    if (hauptversicherung == null || hauptversicherung.Dynamik == null || hauptversicherung.Dynamik.Count == 0)
                         if (p.Dynamik == null || p.Dynamik.Count == 0)
                             return false;
 
