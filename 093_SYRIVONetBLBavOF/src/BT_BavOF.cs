@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.BavOF
             // amount is repeated in every value column.
             if (vwlIst > 0)
             {
-                if (analyseGrafikWerte.VwlAgUmwandlung > 0)
+                if (analyseGrafikWerte.VwlAgUmwandlung > 0 && analyseGrafikWerte.Avwl == 0)
                 {
                     if (nettoGehaltPlus != null)
                         tabelle.AddZeile(BT_BildschirmausgabeFabrik.Zeile("VWL-Arbeitgeberanteil", new[] { vwlIst, vwlIst, 0m }));
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
 
             // With AVWL the employer VWL moves into the bAV as well, so the bAV column shows 0.
-            // This block can add a second VWL row when conversion and AVWL both apply.
+            // When conversion and AVWL both apply, only this block adds the VWL row.
             if (analyseGrafikWerte.Avwl > 0)
             {
                 if (nettoGehaltPlus != null)
