@@ -130,9 +130,9 @@ namespace SYRIVO.Net.BL.BavOF
             var stufe = StufeAusSchluessel(efi);
 
             BT_GewuenschterBavVertrag vertrag = GetGewuenschterBavVertrag(stufe);
-            // Unlike the amount and percentage setters, the new contract is created without the
+            // As with the amount and percentage setters, the new contract is created with the
             // level taken from the key.
-            if (vertrag == null && svErsp == true) vertrag = NeuerGewuenschterBavVertrag();
+            if (vertrag == null && svErsp == true) vertrag = NeuerGewuenschterBavVertrag(stufe);
 
             if (vertrag != null)
             {
