@@ -127,6 +127,10 @@ namespace SYRIVO.Net.BL.BavOF
 			}
 			else if (rentenbeginn == BT_ST_VorgabeRentenbeginn.MitErreichenDesRentenbeginns)
 			{
+				if (!efiJahre.Wert.HasValue)
+				{
+					return;
+				}
 				// Example: start 15.03.2020, born 10.07.1960, 5 years gives 15.03.2025, next
 				// birthday 10.07.2025, pension start 01.08.2025.
 				var ablaufDatum = BerechneAblaufBeiVollendetemLebensjahr(beginn, geburtsDatum, efiJahre.Wert.Value);
@@ -138,7 +142,7 @@ namespace SYRIVO.Net.BL.BavOF
 			}
 			else
 			{
-				setDauer(efiJahre.Wert, efiMonate.Wert, produkt);
+				setDauer(efiJahre.Wert, efiMonate == null ? null : efiMonate.Wert, produkt);
 			}
 		}
 
