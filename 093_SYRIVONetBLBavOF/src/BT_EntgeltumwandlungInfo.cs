@@ -205,9 +205,9 @@ namespace SYRIVO.Net.BL.BavOF
 					return "ZuLvBeginn";
 				}
 
-				// Day must match exactly, so a date clamped by AddMonths (31 March to 28 February)
-				// is not recognised and null is returned.
-				if (((bTag == zTag) && ((bMon - 1 == zMon) && (bJahr == zJahr) || (bMon == 1) && (12 == zMon) && (bJahr - 1 == zJahr))))
+				// Compared with AddMonths, so a clamped date (31 March to 28 February)
+				// is recognised as well.
+				if (produkt.Beginn_DateTime.Value.AddMonths(-1).Date == produkt.BAV.Zusagedatum_DateTime.Value.Date)
 				{
 					return "EinMonatVorher";
 				}
