@@ -503,17 +503,19 @@ namespace SYRIVO.Net.BL.BavOF {
 
             // Hier das Renteneintrittsalter
             if (efi == BT_ST_VorgabeRentenbeginn.lautGRV) {
-                BT_SozVers.GesetzlichesRentenAlter(vp.Geburtsdatum_DateTime.Value, out alterJahre, out alterMonate);
+                if (vp.Geburtsdatum_DateTime.HasValue) {
+                    BT_SozVers.GesetzlichesRentenAlter(vp.Geburtsdatum_DateTime.Value, out alterJahre, out alterMonate);
 
-                // Assigns and returns the same BT_Dauer, so an existing duration object is reused
-                // and only its years and months are overwritten.
-                var laufzeit = produkt.BAV.Zusage.AltersleistungsBeginn.Alter = produkt.BAV.Zusage.AltersleistungsBeginn.Alter ?? new BT_Dauer();
-                laufzeit.LaufzeitJahre = alterJahre;
-                laufzeit.LaufzeitMonate = alterMonate;
-                // Years, months and the start date all come from the statutory retirement age,
-                // which keeps the three values consistent. This case therefore requires a birth
-                // date.
-                produkt.BAV.Zusage.AltersleistungsBeginn.Termin_DateTime = BT_SozVers.GesetzlicherRentenBeginn(vp.Geburtsdatum_DateTime.Value);
+                    // Assigns and returns the same BT_Dauer, so an existing duration object is reused
+                    // and only its years and months are overwritten.
+                    var laufzeit = produkt.BAV.Zusage.AltersleistungsBeginn.Alter = produkt.BAV.Zusage.AltersleistungsBeginn.Alter ?? new BT_Dauer();
+                    laufzeit.LaufzeitJahre = alterJahre;
+                    laufzeit.LaufzeitMonate = alterMonate;
+                    // Years, months and the start date all come from the statutory retirement age,
+                    // which keeps the three values consistent. This case therefore requires a birth
+                    // date.
+                    produkt.BAV.Zusage.AltersleistungsBeginn.Termin_DateTime = BT_SozVers.GesetzlicherRentenBeginn(vp.Geburtsdatum_DateTime.Value);
+                }
 
 
                 var zeile = new BT_ErfassungsfeldInfo("ZeileAlter", @"Regelaltersgrenze der GRV in Jahren und Monaten") { Typ = BT_Typ.Querzeile };
@@ -561,19 +563,21 @@ namespace SYRIVO.Net.BL.BavOF {
                 // A limit date that falls inside a month is rounded up to the first of the next
                 // month. For example, a birth date of 15.03.1960 with a minimum age of 62 gives
                 // 01.04.2022.
-                DateTime minTime = vp.Geburtsdatum_DateTime.Value.AddYears(minAlter);
-                if (minTime.Day > 1)
-                    minTime = minTime.NaechsterMonatsErster();
-                efiEndtermin.Min = minTime.Date;
-                efiEndtermin.MinFehlerText = "Der Altersleistungsbeginn darf nicht vor dem " + minTime.ToShortDateString() + " liegen.";
+                if (vp.Geburtsdatum_DateTime.HasValue) {
+                    DateTime minTime = vp.Geburtsdatum_DateTime.Value.AddYears(minAlter);
+                    if (minTime.Day > 1)
+                        minTime = minTime.NaechsterMonatsErster();
+                    efiEndtermin.Min = minTime.Date;
+                    efiEndtermin.MinFehlerText = "Der Altersleistungsbeginn darf nicht vor dem " + minTime.ToShortDateString() + " liegen.";
 
-                // The upper bound uses the same rounding. For example, a birth date of 01.05.1960
-                // with a maximum age of 70 stays at 01.05.2030.
-                DateTime maxTime = vp.Geburtsdatum_DateTime.Value.AddYears(maxAlter);
-                if (maxTime.Day > 1)
-                    maxTime = maxTime.NaechsterMonatsErster();
-                efiEndtermin.Max = maxTime.Date;
-                efiEndtermin.MaxFehlerText = "Der Altersleistungsbeginn darf nicht nach dem " + maxTime.ToShortDateString() + " liegen.";
+                    // The upper bound uses the same rounding. For example, a birth date of 01.05.1960
+                    // with a maximum age of 70 stays at 01.05.2030.
+                    DateTime maxTime = vp.Geburtsdatum_DateTime.Value.AddYears(maxAlter);
+                    if (maxTime.Day > 1)
+                        maxTime = maxTime.NaechsterMonatsErster();
+                    efiEndtermin.Max = maxTime.Date;
+                    efiEndtermin.MaxFehlerText = "Der Altersleistungsbeginn darf nicht nach dem " + maxTime.ToShortDateString() + " liegen.";
+                }
 
                 if (!IstAuslagerung) {
                     AddHinweisAltersgrenze(efiEndtermin, vp.IstBeherrschenderGgf(), false);
