@@ -598,6 +598,7 @@ namespace SYRIVO.Net.BL.BavOF
                 DatenEfis.AddKennzeichen(BT_Kennzeichen.Enabled);
             }
 
+            bool standardAktiviert = false;
             foreach (var vorbelegung in list)
             {
                 // A fresh BL object per variant, because SetProduktattribute and the SBU step
@@ -622,6 +623,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (vorbelegung.Schluessel == GetStandardVoreinstellung())
                 {
                     InitialisiereVoreinstellungsProperties(info);
+                    standardAktiviert = true;
                 }
                 else
                 {
@@ -629,11 +631,11 @@ namespace SYRIVO.Net.BL.BavOF
                 }
             }
 
-            // If the standard variant is not allowed here, the groups are still empty. The first
+            // If the standard variant is not allowed here, no preset has been made active yet. The first
             // listed preset is moved out of DatenEfis and made active, so the invariant holds.
             if (DatenEfis.KindInfos.Count > 0)
             {
-                if (GruppeZusage == null || GruppeVersicherungsschutz == null || GruppeUeberschuss == null)
+                if (!standardAktiviert)
                 {
                     BT_ErfassungsfeldInfo info = DatenEfis.KindInfos.FirstOrDefault();
                     DatenEfis.KindInfos.Remove(info);
