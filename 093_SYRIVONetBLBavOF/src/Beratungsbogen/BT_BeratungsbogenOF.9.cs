@@ -31,6 +31,12 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
         private object GetWertEfiRentenversorgung(BT_ErfassungsfeldInfo efi)
         {
             var ap = this.GetAnalysePartnerDatenBeratungsbogen();
+            // The analysis partner may be missing; every field returns null then instead of
+            // failing.
+            if (ap == null)
+            {
+                return null;
+            }
 
             switch (efi.Schluessel)
             {
@@ -76,16 +82,10 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // The sum starts at 0 rather than null so that a person with no matching
                     // entries reports 0, while a missing analysis partner still reports null.
                     decimal? schichtung2 = 0;
-                    // The analysis partner may be missing; the sum and the gap return null then
-                    // instead of failing.
-                    if (ap == null)
-                    {
-                        return null;
-                    }
                     var versorgungsart2 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
                     var grp2_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
-                    var grp2_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
-                    var grp2_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
+                    var grp2_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && x.ArtID == versorgungsart2);
+                    var grp2_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivatjalveNex && x.ArtID == versorgungsart2);
                     if (grp2_gesetzlich != null)
                     {
                         // A matching entry with no value counts as 0 so that one empty entry does
@@ -106,15 +106,11 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 
                 case "Versorgungsluecke":
                     decimal? schichtung = 0;
-                    if (ap == null)
-                    {
-                        return null;
-                    }
 
                     var versorgungsart1 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
                     var grp1_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
-                    var grp1_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
-                    var grp1_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
+                    var grp1_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && x.ArtID == versorgungsart1);
+                    var grp1_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivatjalveNex && x.ArtID == versorgungsart1);
                     // Only the first desired pension entry of this type is used; any further
                     // desired entries are ignored for the gap.
                     var gef = ap.GewuenschteVersorgung.FirstOrDefault(x => x is BT_GewuenschterVersorgungsbaustein) as BT_GewuenschterVersorgungsbaustein;
