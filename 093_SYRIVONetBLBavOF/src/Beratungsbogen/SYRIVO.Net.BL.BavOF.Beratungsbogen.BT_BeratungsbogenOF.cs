@@ -277,13 +277,15 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // The inner value is negated; a null stays null, since ! on bool? keeps null.
                     return !(bool?)LebenOF.BT_LebenOF.GetWertBeendigungVersicherungObj(efi, beratungag);
                 case "Neuordnung":
-                    // Unlike other cases, beratungag is not checked for null here, so a missing
-                    // employer consultation throws. An empty BestehendeBav is created so the
-                    // setter finds an object to write into; reading therefore changes the data.
+                    // Without an employer consultation null is returned. An empty BestehendeBav is
+                    // created so the setter finds an object to write into; reading therefore
+                    // changes the data.
+                    if (beratungag == null) break;
                     if (beratungag.BestehendeBav == null) // Init für Schreibzugriff
                         beratungag.BestehendeBav = new BT_BestehendeBav();
                     return beratungag.BestehendeBav.Neuordnung;
                 case "Ueberpruefung":
+                    if (beratungag == null) break;
                     if (beratungag.BestehendeBav == null) // Init für Schreibzugriff
                         beratungag.BestehendeBav = new BT_BestehendeBav();
                     return beratungag.BestehendeBav.Ueberpruefung;
