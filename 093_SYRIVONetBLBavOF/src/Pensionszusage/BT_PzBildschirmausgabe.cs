@@ -135,9 +135,9 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 // Evaluated once and cached in istBarwertAusgabe; later changes to the
                 // commitment's TarifOptimierung are not picked up. The result is true only when an
-                // optimisation exists and its type is not TOPBarwertOrientiert.
+                // optimisation exists and its type is TOPBarwertOrientiert.
                 return (this.istBarwertAusgabe ?? (this.istBarwertAusgabe = (Zusage != null && Zusage.TarifOptimierung != null &&
-                                                                             Zusage.TarifOptimierung.ArtID != BT_ST_TopArt.TOPBarwertOrientiert))).Value;
+                                                                             Zusage.TarifOptimierung.ArtID == BT_ST_TopArt.TOPBarwertOrientiert))).Value;
             }
         }
 
