@@ -223,9 +223,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 						endDatum = raldatorProdukt.Ablauf_DateTime.Value;
 			}
 
-			// The age is recalculated from the VP's birth date up to the end date; this assumes
-			// the birth date is set.
-			if (endDatum.HasValue)
+			// The age is recalculated from the VP's birth date up to the end date; the line is
+			// only added when the birth date is set.
+			if (endDatum.HasValue && vp.Geburtsdatum_DateTime.HasValue)
 			{
 				int alter = BT_AllgemeineFunktionen.Lebensalter(vp.Geburtsdatum_DateTime.Value, endDatum.Value);
 				versorgungsvorschlag.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Rentenbeginn der VP im Alter " + alter + " TALDAZA-versicherungsförmig und/oder RALDATOR", endDatum.Value.ToShortDateString()));
@@ -339,7 +339,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 		private static void AddRechnungsgrundlageTaldazaVersicherungsfoermig(BT_ExpanderObjekt rechnungsgrundlagen, BT_FinanzierungTaldaza finanzierungTaldaza)
 		{
 			var anlagestrategie = BT_AnlagestrategieInfo.Create(finanzierungTaldaza);
-			// An unrecognised strategy key leaves the text empty, but the line is still added.
+			if (anlagestrategie == null)
+				return;
+			// A strategy other than these three leaves the text empty, but the line is still added.
 			string na = "";
 			if (anlagestrategie.Schluessel == BT_AnlagestrategieInfo.Sicherheit.Schluessel)
 			{
