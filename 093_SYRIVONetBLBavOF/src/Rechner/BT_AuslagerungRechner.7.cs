@@ -205,9 +205,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         tab.KindInfos = BLLebenOF.GetAbschlussErfassungsfelder(pruefen, VvgEmailPartner);
                         break;
                     default:
-                        // The parameter name and message are passed in swapped order to
-                        // ArgumentException(message, paramName).
-                        throw new ArgumentException("tabSchluessel", string.Format("Der Schlüssel '{0}' wird nicht unterstützt.", tabSchluessel));
+                        throw new ArgumentException(string.Format("Der Schlüssel '{0}' wird nicht unterstützt.", tabSchluessel), "tabSchluessel");
                 }
 
                 return tab;
@@ -325,7 +323,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
 
                 // Prüfung, ob RALDATOR-Teil nicht vorhanden. Dann TAA anlegen.
-                BT_Auslagerung auslagerung = produktOF.GetAuslagerung();
+                BT_Auslagerung auslagerung = produktOF != null ? produktOF.GetAuslagerung() : null;
                 if(auslagerung != null && auslagerung.HatAuslagerungRaldator() == true)
                 {
                     // When the stored outsourcing has a follow-up part but the document holds no
