@@ -69,14 +69,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 };
                 BT_Elementarprodukt elprod = new BT_Rente
                 {
-                    Beginn_DateTime = elementarprodukt.Beginn_DateTime,
-                    Ablauf_DateTime = elementarprodukt.Ablauf_DateTime,
+                    Beginn_DateTime = elementarprodukt != null ? elementarprodukt.Beginn_DateTime : produkt.Beginn_DateTime,
+                    Ablauf_DateTime = elementarprodukt != null ? elementarprodukt.Ablauf_DateTime : produkt.Ablauf_DateTime,
                     ID = Guid.NewGuid().ToString(),
                     IstHauptversicherung = true,
                     Tarifgeneration = BT_LebenBasis.AktuelleTarifgeneration,
                 };
-                // This null check comes after elementarprodukt was already read above, so it only
-                // guards the end age and duration.
+                // The dates above fall back to the product when there is no main insurance; this
+                // null check guards the end age and duration.
                 if (elementarprodukt != null)
                 {
                     elprod.Endalter = elementarprodukt.Endalter;
