@@ -439,7 +439,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     default:
                         // Unknown tab keys are rejected. The exception is logged and rethrown by
                         // the handler below, and breaks into an attached debugger.
-                        throw new ArgumentException("_tabSchluessel", string.Format("Der Schlüssel '{0}' wird nicht unterstützt.", tabSchluessel));
+                        throw new ArgumentException(string.Format("Der Schlüssel '{0}' wird nicht unterstützt.", tabSchluessel), "_tabSchluessel");
                 }
 
                 // Messages produced while the fields were being built are discarded, so the caller
@@ -534,13 +534,19 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         int? depot = to.Ueberschuss.Investmentanlage.Depotnummer;
                         BlLeben.SetInvestmentanlage(depot, ep);
 
-                        IEnumerable<BT_ErfassungsfeldInfo> erg = base.ErzeugeAusgabePDFButton(efi, zielPdf);
-
-                        // The altered instance is removed and the clone added back, so the product
-                        // list again holds the untouched main coverage. If the base call throws,
-                        // this step is skipped and the altered instance stays in the product.
-                        LebenProdukt.Elementarprodukt.Remove(ep);
-                        LebenProdukt.Elementarprodukt.Add(bkup);
+                        IEnumerable<BT_ErfassungsfeldInfo> erg;
+                        try
+                        {
+                            erg = base.ErzeugeAusgabePDFButton(efi, zielPdf);
+                        }
+                        finally
+                        {
+                            // The altered instance is removed and the clone added back, so the product
+                            // list again holds the untouched main coverage. This also happens when
+                            // the base call throws.
+                            LebenProdukt.Elementarprodukt.Remove(ep);
+                            LebenProdukt.Elementarprodukt.Add(bkup);
+                        }
 
                         return erg;
                     }
