@@ -98,12 +98,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // At this point both dates are known to be set, so .Value cannot throw.
                 DateTime firstTime = zusage.BarwertFirma.Bilanzstichtag_DateTime.Value;
                 DateTime bilanzDatum = zusage.IstTarifoptimierung() ? zusage.TarifOptimierung.Beginn_DateTime.Value : versorgung.Beginn_DateTime.Value;
-                string argumentBarwert = string.Format("/c {0} {1} -rb", xmlBarwert, bilanzDatum.ToString("dd.MM.yyyy"));
+                string argumentBarwert = string.Format("/c \"{0}\" {1} -rb", xmlBarwert, bilanzDatum.ToString("dd.MM.yyyy"));
                 DateTime miniTime = firstTime;
 
                 // This overwrites the product's start date, so the year loops below use the
                 // optimisation start.
-                if (zusage.TarifOptimierung != null) versorgung.Beginn_DateTime = zusage.TarifOptimierung.Beginn_DateTime;
+                if (zusage.IstTarifoptimierung()) versorgung.Beginn_DateTime = zusage.TarifOptimierung.Beginn_DateTime;
 
                 // Steps the balance date back whole years until its year is no later than the
                 // start year. Example: balance 31.12.2024, start 2020 gives 31.12.2020.
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     years = versorgung.BAV.Zusage.AltersleistungsBeginn.Termin_DateTime.Value.Year - miniTime.Year + 17;
                 }
 
-                string argumentRueckstellung = string.Format("/c {0} {1} -{2} h", xmlRueckstellung, miniTime.ToString("dd.MM.yyyy"), years);
+                string argumentRueckstellung = string.Format("/c \"{0}\" {1} -{2} h", xmlRueckstellung, miniTime.ToString("dd.MM.yyyy"), years);
 
                 StringBuilder sbOutput = new StringBuilder();
                 StringBuilder sbError = new StringBuilder();
@@ -232,15 +232,17 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // files are still removed below.
                 if (Debugger.IsAttached) Debugger.Break();
             }
-
-            try
+            finally
             {
-                // Deletion errors are ignored so cleanup never hides the result. The early returns
-                // above skip this step and leave the written files behind.
-                File.Delete(xmlBarwert);
-                File.Delete(xmlRueckstellung);
+                try
+                {
+                    // Deletion errors are ignored so cleanup never hides the result. The early
+                    // returns above also pass through this step.
+                    File.Delete(xmlBarwert);
+                    File.Delete(xmlRueckstellung);
+                }
+                catch { }
             }
-            catch { }
 
             return fehlerRueckgabe;
         }
