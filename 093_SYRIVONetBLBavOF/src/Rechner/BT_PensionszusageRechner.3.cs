@@ -364,10 +364,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                       // Prüfung auf Initialisierung der Wertsteigerung...
                       decimal? defaultWert = BT_WertsteigerungInfo.GetStandardvorbelegung(tmpProdukt.GetHauptVersicherung());
-                      // Choosing a fund target always resets the fund growth rate to the product
-                      // default, overwriting any FondsWertsteigerung value set earlier in the same
-                      // pass.
-                      tarifopt.Ueberschuss.FondsHochrechnungszins = defaultWert;
+                      // Choosing a fund target sets the fund growth rate to the product default
+                      // only when no FondsWertsteigerung value has been set yet.
+                      if (tarifopt.Ueberschuss.FondsHochrechnungszins == null)
+                          tarifopt.Ueberschuss.FondsHochrechnungszins = defaultWert;
                     break;
                   }
                 case "TopVerrentungTeildynamischeBonusrente":
