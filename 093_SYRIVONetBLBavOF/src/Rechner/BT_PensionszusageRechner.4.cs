@@ -431,26 +431,29 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             efiPortfolioArt.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             // Brings the main insurance's fund portfolio in line with the settings before the fund
-            // fields are built, so those fields see the current depot. This needs hv and
-            // top.Ueberschuss to be non-null.
-            if (top.Ueberschuss.ProfiAuswahlDepot != null)
+            // fields are built, so those fields see the current depot. This is skipped when hv
+            // or top.Ueberschuss is null.
+            if (hv != null && top.Ueberschuss != null)
                 {
-                hv.FondsPortfolio.Add(top.Ueberschuss.ProfiAuswahlDepot);
-                }
-            else
-                {
-                // With no ProfiAuswahlDepot, entries of that portfolio type are removed. With no
-                // Investmentanlage, all other types are removed.
-                hv.FondsPortfolio.RemoveAll(x => x.Portfolioart == BT_PortfolioartInfo.ProfiAuswahlDepot.Portfolioart);
-                }
+                if (top.Ueberschuss.ProfiAuswahlDepot != null)
+                    {
+                    hv.FondsPortfolio.Add(top.Ueberschuss.ProfiAuswahlDepot);
+                    }
+                else
+                    {
+                    // With no ProfiAuswahlDepot, entries of that portfolio type are removed. With no
+                    // Investmentanlage, all other types are removed.
+                    hv.FondsPortfolio.RemoveAll(x => x.Portfolioart == BT_PortfolioartInfo.ProfiAuswahlDepot.Portfolioart);
+                    }
 
-            if (top.Ueberschuss.Investmentanlage != null)
-                {
-                hv.FondsPortfolio.Add(top.Ueberschuss.Investmentanlage);
-                }
-            else
-                {
-                hv.FondsPortfolio.RemoveAll(x => x.Portfolioart != BT_PortfolioartInfo.ProfiAuswahlDepot.Portfolioart);
+                if (top.Ueberschuss.Investmentanlage != null)
+                    {
+                    hv.FondsPortfolio.Add(top.Ueberschuss.Investmentanlage);
+                    }
+                else
+                    {
+                    hv.FondsPortfolio.RemoveAll(x => x.Portfolioart != BT_PortfolioartInfo.ProfiAuswahlDepot.Portfolioart);
+                    }
                 }
 
             var efi = lebenOf.GetInvestmentanlageEfi(produkt, fondsInfo, null, false);
@@ -471,7 +474,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // preset's Investmentanlage when the current settings use one, and the preset's
                 // ProfiAuswahlDepot otherwise.
                 hvVergleichsprodukt.FondsPortfolio.Clear();
-                var fondsPortfolio = top.Ueberschuss.Investmentanlage != null ? topVoreinstellungen.Ueberschuss.Investmentanlage : topVoreinstellungen.Ueberschuss.ProfiAuswahlDepot;
+                var fondsPortfolio = top.Ueberschuss != null && top.Ueberschuss.Investmentanlage != null ? topVoreinstellungen.Ueberschuss.Investmentanlage : topVoreinstellungen.Ueberschuss.ProfiAuswahlDepot;
                 if (fondsPortfolio != null)
                     {
                     hvVergleichsprodukt.FondsPortfolio.Add(fondsPortfolio);
