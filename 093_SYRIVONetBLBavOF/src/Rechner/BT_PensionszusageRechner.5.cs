@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 				efiGeburtsdatumPartner.UpdateNoetig = false;
 				efiGeburtsdatumPartner.AddTo (info, ehepartner, BLLebenOF.getWertPersonObj);
 
-				if (produkt.IstPensionszusage())
+				if (produkt != null && produkt.IstPensionszusage())
 				{
 					// For pension commitments the spouse must be at least 16 on today's date.
 					efiGeburtsdatumPartner.Max = DateTime.Today.AddYears(-16);
@@ -456,11 +456,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 						{
 							// If no child exists yet, one is created first so ElementAtOrDefault
 							// has something to return for index 0.
-							if (Daten.GetKinder(Kunde.PartnerID).Count == 0)
+							if (Daten.GetKinder(VersichertePerson.PartnerID).Count == 0)
 							{
-								SetKinder(1, Kunde);
+								SetKinder(1, VersichertePerson);
 							}
-							BT_Person kind = Daten.GetKinder(Kunde.PartnerID).ElementAtOrDefault(kindID) as BT_Person;
+							BT_Person kind = Daten.GetKinder(VersichertePerson.PartnerID).ElementAtOrDefault(kindID) as BT_Person;
 							kind.Geburtsdatum_DateTime = efi.WertDatum();
 						}
 					}
