@@ -317,7 +317,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 BT_WitwenVersorgung witwenVersorgung = zusage.GetVersorgung<BT_WitwenVersorgung>(false);
                 // The reinsurance types offered depend on retiree status and on whether old age
                 // and survivor provision exist; the default is the present value variant.
-                BT_ErfassungsfeldFabrik.InfoComboBoxUpdate("ArtderRueckdeckung", "Art der Rückdeckung", BT_ArtDerRueckdeckungInfo.GetAuswahllisteArtDerRueckdeckung(person.HatStatusRentner(), altersVersorgung, witwenVersorgung))
+                BT_ErfassungsfeldFabrik.InfoComboBoxUpdate("ArtderRueckdeckung", "Art der Rückdeckung", BT_ArtDerRueckdeckungInfo.GetAuswahllisteArtDerRueckdeckung(person != null && person.HatStatusRentner(), altersVersorgung, witwenVersorgung))
                     .AddTo(erfassungsfeldInfo, GetWertEfiAusgestaltungOptimierung, BT_ArtDerRueckdeckungInfo.Barwert6a.Schluessel, SetWertEfiAusgestaltungOptimierung, true);
                 // Ende des Finanzierungszeitraums
                 BT_ErfassungsfeldInfo<string> efiEndeRueckdeckung = BT_ErfassungsfeldFabrik.InfoComboBox("EndeRueckdeckung", "Ende des Finanzierungszeitraums", BT_AblaufRueckdeckungInfo.GetListe(person, zusage));
