@@ -273,9 +273,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         private object GetWertEfiAusgestaltungOptimierung(BT_ErfassungsfeldInfo efi)
         {
             BT_Zusage zusage = GetZusage(false);
-            // The commitment is used here without a null check, unlike the other readers in this
-            // class.
-            BT_TarifOptimierung optZusage = zusage.GetTarifOptimierung(false);
+            // The commitment may be null here; the optimisation is then null as well, like in
+            // the other readers in this class.
+            BT_TarifOptimierung optZusage = zusage?.GetTarifOptimierung(false);
             switch (efi.Schluessel)
             {
                 case "AusfinanzierungsArt":
