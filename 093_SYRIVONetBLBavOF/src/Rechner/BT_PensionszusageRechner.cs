@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
     private bool CheckUmwandlungRente(BT_Zusage zusage, List<BT_ErfassungsfeldInfo> fehler)
     {
-      BT_TarifOptimierung to = zusage.GetTarifOptimierung();
+      BT_TarifOptimierung to = zusage?.GetTarifOptimierung();
 
       // No tariff optimisation counts as the annuity case.
       bool hatRente = to == null || to.ArtID == BT_ST_TopArt.Rente;
