@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 //Erste Suche nach Wertpapier oder Beitrag
                 BT_Einzahlung eml = Wertkonto.Ansparbaustein
                     .OfType<BT_Einzahlung>()
-                    .FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) && x.Beitrag.ArtID == Beitragsart || x.Beitrag.ArtID == BT_EnumBeitragErweitert.Zuzahlung);
+                    .FirstOrDefault(x => x.Beitrag != null && istEinmalbeitrag(x.Beitrag) && (x.Beitrag.ArtID == Beitragsart || x.Beitrag.ArtID == BT_EnumBeitragErweitert.Zuzahlung));
                 
                 if (eml != null)  //Wenn gefunden zurückgeben
                 {
