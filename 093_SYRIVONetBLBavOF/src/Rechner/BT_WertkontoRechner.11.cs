@@ -68,6 +68,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 var hauptVS2 = prod2.GetHauptVersicherung();
 
                 var nummern = new List<int>();
+                var nummernVerlaeufe = new List<BT_Verlauf>();
 
                 // Keep the original list objects. The Verlauf properties get new empty lists, so
                 // the saved lists stay intact while the filtered file is written.
@@ -115,6 +116,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     if (int.TryParse(nummernString, out nummer))
                     {
                         nummern.Add(nummer);
+                        nummernVerlaeufe.Add(backupProdVerlaueft[i]);
                     }
                 }
 
@@ -125,7 +127,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // file.
                     if (debugVerlaeufe.Any(x => x == nummern[i]))
                     {
-                        prod.Verlauf.Add(backupProdVerlaueft[i]);
+                        prod.Verlauf.Add(nummernVerlaeufe[i]);
                     }
                 }
 
@@ -142,23 +144,25 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // and the original message.
                     throw (new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_L0249, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message))));
                 }
+                finally
+                {
+                    // Put the full series back after writing, so the product in memory is unchanged by
+                    // the debug filter.
+                    prod.Verlauf.Clear();
+                    prod.Verlauf.AddRange(backupProdVerlaueft);
 
-                // Put the full series back after writing, so the product in memory is unchanged by
-                // the debug filter.
-                prod.Verlauf.Clear();
-                prod.Verlauf.AddRange(backupProdVerlaueft);
-
-                if (hvVerlaeufeAusblenden)
-                {
-                    hauptVS.Verlauf.AddRange(backupHV);
-                }
-                if (prod2VerlaeufeAusblenden)
-                {
-                    prod2.Verlauf.AddRange(backupProd2);
-                }
-                if (hv2VerlaeufeAusblenden)
-                {
-                    hauptVS2.Verlauf.AddRange(backupHV2);
+                    if (hvVerlaeufeAusblenden)
+                    {
+                        hauptVS.Verlauf.AddRange(backupHV);
+                    }
+                    if (prod2VerlaeufeAusblenden)
+                    {
+                        prod2.Verlauf.AddRange(backupProd2);
+                    }
+                    if (hv2VerlaeufeAusblenden)
+                    {
+                        hauptVS2.Verlauf.AddRange(backupHV2);
+                    }
                 }
             }
             else
