@@ -33,10 +33,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             var geplanteEntnahme = this.Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme);
             if (geplanteEntnahme != null)
             {
-                // A missing period takes precedence: when Zeitraum is null, Prozent is not checked
-                // and only Zeitraum is reset afterwards.
+                // A missing period and a missing percentage are recorded separately, and each
+                // is reset afterwards.
                 if (geplanteEntnahme.Zeitraum == null) bEntnahmeEmpty = true;
-                else if (geplanteEntnahme.Prozent == null)
+                if (geplanteEntnahme.Prozent == null)
                     aEntnahmeProzentageEmpty = true;
             }
 
@@ -54,6 +54,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             if (bEntnahmeEmpty)
             {
                 this.Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Zeitraum = null;
+                if (aEntnahmeProzentageEmpty) this.Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Prozent = null;
                 return ergebnis;
             }
 
@@ -79,7 +80,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             if (geplanteEntnahme != null)
             {
                 if (geplanteEntnahme.Zeitraum == null) bEntnahmeEmpty = true;
-                else if (geplanteEntnahme.Prozent == null)
+                if (geplanteEntnahme.Prozent == null)
                     aEntnahmeProzentageEmpty = true;
             }
 
@@ -94,6 +95,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             if (bEntnahmeEmpty)
             {
                 Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Zeitraum = null;
+                if (aEntnahmeProzentageEmpty) Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Prozent = null;
                 return ausgabe;
             }
             if (aEntnahmeProzentageEmpty)
