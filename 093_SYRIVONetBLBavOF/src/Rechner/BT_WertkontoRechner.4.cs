@@ -72,9 +72,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             container.KindInfos.AddRange(HoleAngebotErfassungsfelder(false));
             info = container.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeAngebotsausgabe");
             if (info != null) info.AddKennzeichen(BT_Kennzeichen.Expander);
-            // This dereferences info even when the previous lookup found nothing, so a missing
-            // "GruppeAngebotsausgabe" group throws here.
-            info = info.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeAngebotAntrag");
+            // The nested group is looked up only when the "GruppeAngebotsausgabe" group exists.
+            if (info != null)
+                info = info.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeAngebotAntrag");
             if (info != null) info.AddKennzeichen(BT_Kennzeichen.Expander);
 
             return container;
