@@ -26,6 +26,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
     public partial class BT_WertkontoRechner : BT_BavOF
     {
         /// <summary>
+        /// Die Einträge des Wertkontos, die aus Einmalbeiträgen in Zuzahlungen gewandelt wurden.
+        /// </summary>
+        private List<BT_Ansparbaustein> listeUmgewandelteZuzahlung = new List<BT_Ansparbaustein>();
+
+        /// <summary>
         /// Bei Wandel eines Beitrags von Laufend auf Einmalbeitrag müssen die Einmalbeiträge in Zuzahlungen gewandelt werden.
         /// </summary>
         private void EinmalbeitraegeInZuzahlungenUmwandeln()
@@ -38,6 +43,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // Clones are kept before the entries are changed below, so
             // ZuzahlungenInEinmalbeitraegeUmwandeln can restore the one-off entries as they were.
             listeEinmalbeitragZuzahlung = liste.Select(x => x.Clone() as BT_Ansparbaustein).ToList();
+            listeUmgewandelteZuzahlung = liste;
             //
             foreach (var x in liste.Select(x => x.Beitrag))
             {
@@ -58,12 +64,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // untouched.
             if (listeEinmalbeitragZuzahlung.Any() == false) return;
             //
-            Wertkonto.Ansparbaustein.RemoveAll(x => x.Beitrag.ArtID == BT_EnumBeitragErweitert.Zuzahlung);
-            // The restored clones replace every top-up, including top-ups that were never one-off
+            Wertkonto.Ansparbaustein.RemoveAll(x => listeUmgewandelteZuzahlung.Any(y => ReferenceEquals(x, y)));
+            // The restored clones replace only the top-ups that were converted from one-off
             // premiums.
             Wertkonto.Ansparbaustein.AddRange(listeEinmalbeitragZuzahlung);
             // Clearing keeps a second call from adding the same clones twice.
             listeEinmalbeitragZuzahlung.Clear();
+            listeUmgewandelteZuzahlung.Clear();
         }
 
         /// <summary>
