@@ -289,9 +289,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     if (ae2.Beitrag != null && ae2.Beitrag.Betrag != null && ae1.Beitrag != null)
                     {
-                        // The first payment takes over the amount of the second, and the second is
+                        // The amount of the second payment is added to the first, and the second is
                         // then removed.
-                        ae1.Beitrag.Betrag = ae2.Beitrag.Betrag.Value;
+                        ae1.Beitrag.Betrag = (ae1.Beitrag.Betrag ?? 0) + ae2.Beitrag.Betrag.Value;
                     }
                     sozVersProdukt.BAV.Wertkonto.Ansparbaustein.RemoveAt(idx);
                 }
