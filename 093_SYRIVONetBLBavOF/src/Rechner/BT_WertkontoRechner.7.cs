@@ -395,14 +395,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					case BT_ST_Zahlungsweise.Jaehrlich_1:
 						// The minimum duration matches one payment interval. Any value of one year
 						// or more passes, whatever the months are.
-						if(zahldauerJahre.Wert == 0 && zahldauerMonate.Wert < 3)
+						if(zahldauerJahre.Wert == 0 && zahldauerMonate.Wert < 12)
 						{
 							// Fehlermeldungen anhaengen
 							zahldauerJahre.ElternInfo.AddMeldung(
 								meldungsFactory.GetBT_Meldung(
 									BT_ST_Meldungsart.Warnung,
 									null,
-									"Die Beitragszahldauer darf nicht kleiner als drei Monate sein"));
+									"Die Beitragszahldauer darf nicht kleiner als ein Jahr sein"));
 							// Update auf den Felddokumenten muss ausgeloest werden
 							zahldauerJahre.UpdateNoetig = true;
 							zahldauerMonate.UpdateNoetig = true;
@@ -541,9 +541,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 				}
 				#endregion
 
-				// This clears the messages and the update flags again, including those set by the
-				// frequency check above. RechnenVermeiden, however, stays set.
-				if (!zahldauerZuGross)
+				// This clears the messages and the update flags again when neither the frequency
+				// check nor the term check has failed.
+				if (!zahldauerZuGross && !fehlerhafteWerte)
 				{
 					// Fehlermeldungen wieder entfernen
 					FehlertexteEntfernen(zahldauerJahre.ElternInfo);
