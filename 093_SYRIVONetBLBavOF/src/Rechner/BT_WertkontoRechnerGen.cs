@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                         }
                     }
                     // Sabbaticalende nach Stoerfall
-                    else if (efiStoerfallAlter?.Wert != null && DatumBeiAlter((int)efiStoerfallAlter.Wert) < efiSabbaticalBis.Wert) {
+                    if (efiStoerfallAlter?.Wert != null && DatumBeiAlter((int)efiStoerfallAlter.Wert) < efiSabbaticalBis.Wert) {
                         efiSabbaticalBis.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Die arbeitsfreie Zeit muss vor dem Störfall enden."));
                         RechnenVermeiden = true;
                     }
