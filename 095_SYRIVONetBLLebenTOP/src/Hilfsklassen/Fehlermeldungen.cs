@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
 {
     /// <summary>
-    /// A process-wide message list that is created on the first added message. Only adding is
-    /// locked; reading and clearing are not.
+    /// A process-wide message list that is created on the first added message. Adding
+    /// and clearing are locked; reading is not.
     /// </summary>
     public class Fehlermeldungen
     {
@@ -41,7 +41,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
             {
                 return;
             }
-            _theInstance.Meldungen.Clear();
+            lock (ThisLock)
+            {
+                _theInstance.Meldungen.Clear();
+            }
         }
 
         private Fehlermeldungen()
