@@ -131,10 +131,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
                 ablaufsleistung = GetKapitalwert(vp, gesamt);
             else if (wunsch.AblaufleistungRente)
             {
-                // An annuity main cover supplies the monthly annuity directly. Any other product,
-                // or a missing annuity value, converts the capital into an annuity.
+                // An annuity main cover supplies the monthly annuity, scaled to a yearly amount.
+                // Any other product, or a missing annuity value, converts the capital into an annuity.
                 if (vp.GetLebenProdukte()[0].GetHauptVersicherung() is BT_Rente)
-                    ablaufsleistung = GetRentenwert(vp, gesamt);
+                    ablaufsleistung = GetRentenwert(vp, gesamt) * 12;
                 if (ablaufsleistung == null)
                 {
                     ablaufsleistung = GetKapitalwert(vp, gesamt);
