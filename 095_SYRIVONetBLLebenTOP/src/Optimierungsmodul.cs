@@ -217,16 +217,15 @@ namespace SYRIVO.Net.BL.LebenTOP
                 bav = new BavBasis.BT_BavBasis();
             }
 
-            // Missing containers are created so the code below never meets null. The new BAV
-            // object is attached to the product, but a fresh Zusage or TarifOptimierung is not, so
-            // results added to it are lost.
+            // Missing containers are created so the code below never meets null. The new BAV,
+            // Zusage and TarifOptimierung objects are attached to the product.
             var bavProdukt = bav.BavProdukt() ?? new SYRIVO.Net.DM.Bipro.Leben.BT_Produkt();
             if (bavProdukt.BAV == null)
             {
                 bavProdukt.BAV = new BT_BAV();
             }
-            var zusage = bavProdukt.BAV.Zusage ?? new BT_Zusage();
-            var to = zusage.TarifOptimierung ?? new BT_TarifOptimierung();
+            var zusage = bavProdukt.BAV.Zusage ?? (bavProdukt.BAV.Zusage = new BT_Zusage());
+            var to = zusage.TarifOptimierung ?? (zusage.TarifOptimierung = new BT_TarifOptimierung());
 
             // Ergebnis bestücken
             for (int i = 0; i < System.Math.Min(_ergebnisVerkaufsprodukte.Count,5);i++)
