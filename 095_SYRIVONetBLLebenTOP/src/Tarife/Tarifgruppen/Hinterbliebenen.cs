@@ -183,6 +183,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
         {
             // GetRente returns a monthly amount, and the wish is yearly, hence the factor 12.
             var ist = GetRente(Properties.Leben.LebenProdukt) * 12;
+            if (ist == decimal.Zero) return;
             // Survivor wish as a share of the yearly pension. Example: a wish of 4500 against 500
             // × 12 = 6000 gives 75.00.
             _stufe = _hRenteNachRentenbeginn/ist*100;
@@ -263,7 +264,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
                     Properties.TempVersicherungssumme = _ablaufLeistung;
                 }
             }
-            else if (_alleLeistungen)
+            else
             {
                 if (hRenteIst + garRente < _hRente / 12)
                 {
@@ -344,17 +345,11 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
                     _stufe = 100;
                 }
             }
-            else if (!_gesamt && _alleLeistungen)
+            else if (!_gesamt)
             {
                 _stufe = Math.Max(_stufe, _hRente / (_ablaufLeistung * 2) / 12 * 100);
                 if (_stufe > 100)
                 {
-                    if (_alleLeistungen)
-                    {
-                        _ablaufLeistung = _ablaufLeistung * _stufe / 100;
-                        _ablaufLeistung = Math.Round(_ablaufLeistung, 2);    
-                    }
-                    
                     _stufe = 100;
                 }    
             }
