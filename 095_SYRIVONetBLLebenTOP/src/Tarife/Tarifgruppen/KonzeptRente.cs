@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
                     };
                 vsoL.GarantierteErhoehung.Add(dyn);
             }
-            else if(hv.Produktattribut.Contains(BT_ST_Produktattribut.Ansichtsprodukt))
+            else if(hv != null && hv.Produktattribut.Contains(BT_ST_Produktattribut.Ansichtsprodukt))
             {
                 var dyn = new BT_Dynamik
                 {
