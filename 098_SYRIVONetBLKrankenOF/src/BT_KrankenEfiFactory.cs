@@ -2263,7 +2263,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "PflegeTagegeldPTFWert2",
                     PflichtFeld = true,
                     Max = BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS,
-                    MaxFehlerText = string.Format(Resources.FehlerTagessatzZuGross, KV_TARIFE.PTF1, BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS)
+                    MaxFehlerText = string.Format(Resources.FehlerTagessatzZuGross, KV_TARIFE.PTF2, BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS)
                 };
             }
         }
@@ -2282,7 +2282,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     Uid = "PflegeTagegeldPTFWert3",
                     PflichtFeld = true,
                     Max=BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS, 
-                    MaxFehlerText = string.Format(Resources.FehlerTagessatzZuGross, KV_TARIFE.PTF1,  BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS)
+                    MaxFehlerText = string.Format(Resources.FehlerTagessatzZuGross, KV_TARIFE.PTF3,  BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS)
                 };
             }
         }
