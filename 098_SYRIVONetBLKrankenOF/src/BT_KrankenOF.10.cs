@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (kindindex > 0)
                         {
-                            person = kinder.ToList()[0];
+                            person = kinder.ElementAtOrDefault(kindindex - 1);
                         }
                     }
                 }
