@@ -103,8 +103,8 @@ namespace SYRIVO.Net.BL.KrankenOF
 		private static string GetAnzeigeTextRisikozuschlage(BT_Tarif _tarif)
 		{
 			string tarifID = _tarif.TarifID;
-			// Replacing "PLUS" with "+" happens before every branch, but the final fallback
-			// returns the raw TarifID without it.
+			// Replacing "PLUS" with "+" happens before every branch, so the final fallback
+			// returns the adjusted ID as well.
 			if (tarifID.Contains("PLUS"))
 			{
 				tarifID = tarifID.Replace("PLUS", "+");
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 				return "Stationäre Pflegeabsicherung (" + tarifID + ")";
 			}
 
-			return _tarif.TarifID;
+			return tarifID;
 		}
 
 		/// <summary>
