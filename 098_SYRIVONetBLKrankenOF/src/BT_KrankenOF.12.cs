@@ -100,18 +100,16 @@ namespace SYRIVO.Net.BL.KrankenOF
         }
 
         /// <summary>
-        /// Returns the group of recommended product features; for anything other than full cover it
-        /// stays empty.
+        /// Returns the group of recommended product features; for full cover it stays empty.
         /// </summary>
         protected virtual BT_ErfassungsfeldInfo GetProduktmerkmaleErfassungsfelder(string _persid)
         {
             BT_ErfassungsfeldInfo produktmerkmalErf = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeProduktmerkmale", "Produktmerkmale (unsere Empfehlung)");
 
-            // Versicherungsart is nullable, so a missing value compares unequal and also yields
-            // the empty group.
+            // Versicherungsart is nullable; a missing value also yields the empty group.
             BT_ST_KVVersicherungart? kvart = HoleKrankenProdukt(_persid, null).Versicherungsart;
 
-            if (kvart == BT_ST_KVVersicherungart.Vollversicherung)
+            if (kvart.HasValue && kvart.Value != BT_ST_KVVersicherungart.Vollversicherung)
             {
                 // Fetched again with the same arguments as above; it is expected to be the same
                 // product used for the type check.
