@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 if (beratungPerson != null)
                     SetWertBeratung(erfassungInfo, beratungPerson);
 
-                if (erfassungInfo.Schluessel == "AngabenEinkommen")
+                if (erfassungInfo.Schluessel == "AngabenEinkommen" && beratungPerson != null)
                 {
                     // Demand-based data is asked for only when income details are not given. A
                     // null answer counts as "not given" here, because null != true.
