@@ -288,15 +288,14 @@ namespace SYRIVO.Net.BL.KrankenOF
         BT_Person kind in PersonenListe.Where(person => person.PersonenrolleMitRisiko.HasValue && person.PersonenrolleMitRisiko.Value)
         )
       {
-        // The counter rises only for children who have a product, so child numbers have no gaps,
-        // but kinder[i - 1] indexes the list of all children. The name group can therefore belong
-        // to a different child than the one in the loop when an earlier child has no product.
+        // The counter rises only for children who have a product, so child numbers have no gaps;
+        // the name group belongs to the child in the loop.
         if (kinder.Contains(kind) && KrankenProdukt(kind) != null)
         {
           i++;
           // With one child the label is "Kind " with no number; with two it is "Kind 1" and "Kind
           // 2".
-          var gruppeNameVorname = GetExpanderNameVornameEfis("Kind" + i, kinder[i - 1], "Kind " + (kinder.Count == 1 ? "" : i.ToString()));
+          var gruppeNameVorname = GetExpanderNameVornameEfis("Kind" + i, kind, "Kind " + (kinder.Count == 1 ? "" : i.ToString()));
           gruppe1.Add(gruppeNameVorname);
           // Ties the group to a non-empty last name of this child's name group, looked up by its
           // uid before the suffix loop renames it.
@@ -341,13 +340,9 @@ namespace SYRIVO.Net.BL.KrankenOF
         // "Vorname_Kunde_Kunde".
         foreach (BT_ErfassungsfeldInfo gruppe in gruppeAusgabe.KindInfos)
         {
-          string uidKategorie = "";
-
-          if (gruppe.Uid == "GruppeAnschrift")
-            uidKategorie = "_Kunde";
-
           foreach (BT_ErfassungsfeldInfo efi in gruppe.KindInfos)
           {
+            string uidKategorie = gruppe.Uid == "GruppeAnschrift" ? "_Kunde" : "";
             //Hier Anpassungen für Uids
 
             #region GruppeUids
@@ -384,8 +379,8 @@ namespace SYRIVO.Net.BL.KrankenOF
             if (efi.AnzeigeText.Contains("Partner"))
               uidKategorie = "_Partner";
 
-            // Only the first two children get their own suffix; a third child's entries keep
-            // whatever suffix an earlier check set, often none.
+            // These text checks cover the first two children; a child's name group takes its
+            // suffix from its own uid below.
             if (efi.AnzeigeText.Contains("1. Kind") || efi.AnzeigeText.Contains("Kind 1") || efi.Uid.Contains("Kind1"))
               uidKategorie = "_Kind1";
 
@@ -397,6 +392,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
               // The child number is removed from the group uid here and comes back only through
               // the suffix, so "GruppeNameVornameKind2" becomes "GruppeNameVorname_Kind2".
+              uidKategorie = "_" + efi.Uid.Substring("GruppeNameVorname".Length);
               efi.Uid = "GruppeNameVorname";
             }
 
