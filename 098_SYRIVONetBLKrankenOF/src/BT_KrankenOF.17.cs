@@ -255,14 +255,14 @@ namespace SYRIVO.Net.BL.KrankenOF
             // Both enrolment forms need a known group contract partner; without a customer or
             // partner neither is offered, while the association profile always is.
             if (person != null && person.Gruppenvertragspartner != null
-                && person.Gruppenvertragspartner.Gruppenvertragsnummer != Convert.ToString(138))
+                && person.Gruppenvertragspartner.Gruppenvertragsnummer == Convert.ToString(139))
             {
                 SeitenAuswahlEfiHinzufuegen(
                     efi, "AufnahmeantragUfbUmu",
                     BT_SeitenAuswahlInfo.AufnahmeantragUfbUmu, produkt);
             }
             if (person != null && person.Gruppenvertragspartner != null
-                && person.Gruppenvertragspartner.Gruppenvertragsnummer != Convert.ToString(139))
+                && person.Gruppenvertragspartner.Gruppenvertragsnummer == Convert.ToString(138))
             {
                 SeitenAuswahlEfiHinzufuegen(
                     efi, "AufnahmeantragBaf",
