@@ -70,7 +70,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                                     // Only the first entry of ArtID and DokumentID is compared, so
                                     // a request whose matching values sit in later entries is not
                                     // recognised as the application.
-                                    return vkpAngebot != null && dok.ProduktID == vkpAngebot.ID && dok.ArtID.First() == BT_ST_DokumentartID.seite_01_Antrag &&
+                                    var produktAngebot = vkpAngebot?.Produkt.FirstOrDefault();
+                                    return produktAngebot != null && dok.ProduktID == produktAngebot.ID && dok.ArtID.First() == BT_ST_DokumentartID.seite_01_Antrag &&
                                            dok.DokumentID.First() == BT_Enumerationen.SeitenID.seite_045460000057727_Antrag.ToString();
                                 });
 
@@ -174,11 +175,18 @@ namespace SYRIVO.Net.BL.KrankenOF
                         var anlagenZumAntragsInfos = GetAlleBenoetigtenAnlagenZumAntrag(vkpAntrag.Produkt.FirstOrDefault(), TAA);
                         if (anlagenZumAntragsInfos != null)
                         {
-                            // These attachment notices are always added, even on untick, and
-                            // without a prior search, so every tick of the application appends
-                            // another set. Removal when drucken is false does not happen here.
+                            // These attachment notices are added once on tick and removed again
+                            // on untick.
+                            var produktAnlage = vkpAntrag.Produkt.FirstOrDefault();
                             foreach (var anlageZumAntrag in anlagenZumAntragsInfos)
                             {
+                                var vorhandeneAnf = Daten.Dokumentanforderung.FirstOrDefault(dok => produktAnlage != null && dok.ProduktID == produktAnlage.ID &&
+                                    dok.ArtID.First() == BT_ST_DokumentartID.seite_23_Druckausgabe_ohne_Anrede &&
+                                    dok.DokumentID.First() == anlageZumAntrag.DruckstueckNummer.ToString());
+                                if (vorhandeneAnf != null && !drucken)
+                                    Daten.Dokumentanforderung.Remove(vorhandeneAnf);
+                                if (vorhandeneAnf != null || !drucken)
+                                    continue;
                                 // Hinweis auch wenn nicht individuell ausgewählt
                                 Daten.Dokumentanforderung.Add(
                                     BT_Basis.ErzeugeDokAnfFuerProdukt(BT_ST_DokumentartID.seite_23_Druckausgabe_ohne_Anrede,
