@@ -247,13 +247,12 @@ namespace SYRIVO.Net.BL.KrankenOF
         if (effi.Schluessel == "ExpanderModulUeberschrift")
         {
           var kinder = effi.KindInfos;
-          // The expander can be nested one level deep; kinder[0] assumes the list is not empty
-          // whenever it is not null.
-          if (kinder != null && kinder[0].Schluessel == "ExpanderModulUeberschrift")
+          // The expander can be nested one level deep; an empty or missing list is skipped.
+          if (kinder != null && kinder.Count > 0 && kinder[0].Schluessel == "ExpanderModulUeberschrift")
           {
             kinder = kinder[0].KindInfos;
           }
-          foreach (var efiinexpander in kinder)
+          foreach (var efiinexpander in kinder ?? Enumerable.Empty<BT_ErfassungsfeldInfo>())
           {
             #region Druckausgabe
 
@@ -484,10 +483,10 @@ namespace SYRIVO.Net.BL.KrankenOF
         case "ScanAntraegeVoreinstellung":
           return this.Voreinstellungsdaten == null ? (bool?) null : this.Voreinstellungsdaten.ScanAntrag;
         case "RisikozuschlaegeJN":
-          // Unlike the two cases above, these read Voreinstellungsdaten without a null check.
-          return this.Voreinstellungsdaten.ManuellerRisikozuschlag;
+          // Like the two cases above, these return null when no Voreinstellungsdaten are loaded.
+          return this.Voreinstellungsdaten == null ? null : (object) this.Voreinstellungsdaten.ManuellerRisikozuschlag;
         case "UmfangAusgabe":
-          return this.Voreinstellungsdaten.UmfangAusgabe;
+          return this.Voreinstellungsdaten == null ? null : (object) this.Voreinstellungsdaten.UmfangAusgabe;
         default:
           return null;
       }
