@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 PflegeDaten.TagessaetzeFestJN = BT_DMSchnittstelleErweiterungen.WertBool(_efi_pflege);
                 // The federal state is only reapplied immediately when fixed daily rates are
                 // switched on. The "BedarfBundesland" case below repeats this per field.
-                if (PflegeDaten.TagessaetzeFestJN != null && PflegeDaten.TagessaetzeFestJN == true)
+                if (PflegeDaten.TagessaetzeFestJN != null && PflegeDaten.TagessaetzeFestJN == true && _rechner != null)
                 {
                     BT_Person __person = _rechner.getKunde();
                     SetWertBedarfBundesland(__person, null);
