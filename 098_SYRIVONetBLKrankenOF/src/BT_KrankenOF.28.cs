@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 					// no start date is set. If the age exceeds the candidate-tariff maximum, the
 					// income field is added with its default and the group ends. State, children
 					// and income fields are then not shown.
-					if (partner.IstAnwaerter() || (kunde.IstPolizist() && kunde.IstAzubi() && partner.Geburtsdatum_DateTime.HasValue))
+					if (partner.IstAnwaerter() || (partner.IstPolizist() && partner.IstAzubi() && partner.Geburtsdatum_DateTime.HasValue))
 					{
 						int? lebensalter = partner.Lebensalter(KrankenProdukt(partner).Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
 						int maxEintrittsalterAnwaerter = KrankenEintrittsalter.GetMaxEintrittsalter(base.AktuellerBenutzer, BT_Tarif.KV_TARIFE.c_Anwaertertarif, false, false, false);
