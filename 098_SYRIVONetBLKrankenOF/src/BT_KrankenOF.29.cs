@@ -399,9 +399,10 @@ namespace SYRIVO.Net.BL.KrankenOF
     {
       var efiArbeitgeberseit = BT_ErfassungsfeldFabrik.InfoDatum(_pers.PartnerID + "_arbeitgeberseit",
         "Arbeitgeber bestehend seit", null, null, null, null, true, false);
-      // The employer-since date is checked against the customer's birth date plus 16, not the
-      // given person's, and Value throws when the customer has no birth date.
-      efiArbeitgeberseit.Min = getKunde().Geburtsdatum_DateTime.Value.AddYears(16);
+      // The employer-since date is checked against the given person's birth date plus 16; with
+      // no birth date the lower bound is left unset.
+      if (_pers.Geburtsdatum_DateTime.HasValue)
+        efiArbeitgeberseit.Min = _pers.Geburtsdatum_DateTime.Value.AddYears(16);
       efiArbeitgeberseit.MinFehlerText = SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerDatumNichtPlausibel;
 
       efiArbeitgeberseit.AddTo(_pers.PartnerID + "_Gruppe", _pers, GetWertPersonObj, SetWertPersonObj,
