@@ -275,9 +275,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                     BT_ErfassungsfeldInfo<bool?> _efiPolizistInAusb =
                         BT_KrankenEfiFactory.PolizistInAusbildungJNEfi;
 
-                    // This reads Geburtsdatum_DateTime.Value without checking it, so a police
-                    // officer without a birth date throws here.
-                    var alterImRM = BT_AllgemeineFunktionen.Lebensalter(_person.Geburtsdatum_DateTime.Value, _rechnungsMonat);
+                    // A police officer without a birth date is treated as below the age limit.
+                    var alterImRM = _person.Geburtsdatum_DateTime.HasValue
+                        ? BT_AllgemeineFunktionen.Lebensalter(_person.Geburtsdatum_DateTime.Value, _rechnungsMonat)
+                        : 0;
 
                     // From age 34 on, training is no longer offered: the question is fixed to
                     // "no", hidden, and any trainee status or trainee job position on the person
