@@ -78,10 +78,10 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			BT_Person kunde = this.getKunde();
 			
-			// The bound is AnzahlKinder, which also counts the partner's children, while the
-			// lookup below uses only the customer's children; an index past the customer's list
-			// throws IndexOutOfRangeException. Negative indexes pass this check too.
-			if (_anStelle >= this.AnzahlKinder)
+			// The index is checked against AnzahlKinder and also against the customer's own
+			// children, since the lookup below uses only the customer's children; negative
+			// indexes return null.
+			if (_anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson(kunde.PartnerID).Count())
 				return null;
 			
 			// The children are enumerated twice, once into this array and once in the loop;
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			BT_Person kunde = this.getKunde();
 			
-			if( _anStelle >= this.AnzahlKinder )
+			if( _anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson( kunde.PartnerID ).Count() )
 				return null;
             
 			var array = this.Daten.GetKinderZuPerson(kunde.PartnerID).ToArray();
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			var kunde = this.getKunde();
 			
-			if( _anStelle >= this.AnzahlKinder )
+			if( _anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson( kunde.PartnerID ).Count() )
 				return null;
 			
 			var kinderZumKunden = this.Daten.GetKinderZuPerson( kunde.PartnerID ).ToArray();
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			BT_Person kunde = this.getKunde();
 			
-			if( _anStelle >= this.AnzahlKinder )
+			if( _anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson( kunde.PartnerID ).Count() )
 				return null;
 			
 			var array = this.Daten.GetKinderZuPerson(kunde.PartnerID).ToArray();
