@@ -279,13 +279,11 @@ namespace SYRIVO.Net.BL.KrankenOF
                                             }
                                         }
                                     }
-
-                                    // This test runs for every key that reaches the default
-                                    // branch, including "kind" keys; a "kind" group therefore ends
-                                    // with aktuellePerson set back to the policyholder, so the
-                                    // field write after the switch goes to the policyholder, not
+                                    // This test runs only for keys of the default branch that are
+                                    // not "kind" keys; a "kind" group therefore keeps the child as
+                                    // aktuellePerson, so the field write after the switch goes to
                                     // the child.
-                                    if (eachGruppe.Schluessel.StartsWith("GeburtsdatumKind"))
+                                    else if (eachGruppe.Schluessel.StartsWith("GeburtsdatumKind"))
                                     {
                                         // Unlike the "kind" keys, everything after
                                         // "GeburtsdatumKind" is the index and it is used
