@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 						if (tagegeldWochen2.StandardWert != null && tagegeldWochen2.AuswahlListe.All(eintrag => eintrag.Schluessel != tagegeldWochen2.StandardWert) && tagegeldWochen2.AuswahlListe != null && tagegeldWochen2.AuswahlListe.Count > 0)
 						{
-							tagegeldWochen2.StandardWert = tagegeldWochen.AuswahlListe.FirstOrDefault().Schluessel;
+							tagegeldWochen2.StandardWert = tagegeldWochen2.AuswahlListe.FirstOrDefault().Schluessel;
 						}
 						else if (tagegeldWochen2.StandardWert == null)
 						{
