@@ -60,9 +60,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                         }
                         else
                         {
-                            GetWertPerson(_erfassungInfo, kinderPerson);
+                            return GetWertPerson(_erfassungInfo, kinderPerson);
                         }
-                        break;
                     }
                 case "VersBeginn":
                     {
@@ -413,6 +412,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         // Only the first contribution of kind Wunschbeitrag is used. A missing one
                         // or one without an amount gives null.
+                        if (_produkt == null)
+                        {
+                            return null;
+                        }
                         BT_Beitrag beitrag = _produkt.Beitrag.FirstOrDefault(_beitrag =>
                             _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag);
                         if (beitrag != null && beitrag.Betrag != null)
@@ -423,7 +426,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                 case "PflegeGesamtTagessatzPTF":
                     {
-                        if (_produkt.VersicherungssummeOderLeistung == null
+                        if (_produkt == null || _produkt.VersicherungssummeOderLeistung == null
                             || _produkt.VersicherungssummeOderLeistung.Count == 0)
                         {
                             return null;
@@ -435,7 +438,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                 case "PflegeVorgabe":
                     {
-                        if (_produkt.VorgabeArt == null)
+                        if (_produkt == null || _produkt.VorgabeArt == null)
                         {
                             return null;
                         }
