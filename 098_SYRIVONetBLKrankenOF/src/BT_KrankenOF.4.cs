@@ -285,9 +285,9 @@ namespace SYRIVO.Net.BL.KrankenOF
             List<BT_VersichertePerson> vPersonen = new List<BT_VersichertePerson>();
             foreach (BT_Verkaufsprodukt verkaufsprodukt in this.Verkaufsproduktlist)
             {
-                foreach (BT_KrankenProdukt produkt in verkaufsprodukt.Produkt)
+                foreach (BT_KrankenProdukt produkt in verkaufsprodukt.Produkt.OfType<BT_KrankenProdukt>())
                 {
-                    if (produkt == null || produkt.Elementarprodukt == null || produkt.Elementarprodukt.Count == 0)
+                    if (produkt.Elementarprodukt == null || produkt.Elementarprodukt.Count == 0)
                     {
                         continue;
                     }
@@ -336,9 +336,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // children, foster children or stepchildren of the policyholder (VN_ID), and it is
                 // handed to GetKundenbezeichnung.
                 int iPersonenCounter = 0;
-                foreach (BT_KrankenProdukt produkt in verkaufsprodukt.Produkt)
+                foreach (BT_KrankenProdukt produkt in verkaufsprodukt.Produkt.OfType<BT_KrankenProdukt>())
                 {
-                    if (produkt == null || produkt.Elementarprodukt == null || produkt.Elementarprodukt.Count == 0)
+                    if (produkt.Elementarprodukt == null || produkt.Elementarprodukt.Count == 0)
                     {
                         continue;
                     }
