@@ -190,9 +190,9 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
          }
 
-         // Treats a missing PTF3 daily allowance as 0, so the result is always the running total
-         // of levels 1 to 3; with PTF1 = 25, PTF2 = 10 and no PTF3 this gives 35.
-         return (ptf3.GetValueOrDefault() + ptf1wert + ptf2wert);
+         // When PTF3 is missing and the person was never on the product before, the nullable sum
+         // stays null; otherwise the result is the running total of levels 1 to 3.
+         return (ptf3 + ptf1wert + ptf2wert);
 
       }
 
