@@ -432,7 +432,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                 bztvImKH = tarif.HoleTagegeld();
                                 if (bztvImKH > 0)
                                 {
-                                    int tt2 = bztvImKH ?? 0 + bztvIndex ?? 0;
+                                    int tt2 = (bztvImKH ?? 0) + (bztvIndex ?? 0);
                                     _return.Add(BT_BildschirmausgabeFabrik.Ueberschrift((tt2 * 30).ToString("N0") + " EUR"));
                                 }
                             }
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                 int? tttest3 = tarif.HoleTagegeld();
                                 if (tttest3 > 0)
                                 {
-                                    int tt3 = tttest3 ?? 0 + bztvImKH ?? 0 + bztvIndex ?? 0;
+                                    int tt3 = (tttest3 ?? 0) + (bztvImKH ?? 0) + (bztvIndex ?? 0);
                                     _return.Add(BT_BildschirmausgabeFabrik.Ueberschrift((tt3 * 30).ToString("N0") + " EUR"));
                                 }
                             }
