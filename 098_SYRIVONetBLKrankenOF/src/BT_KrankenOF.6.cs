@@ -186,29 +186,34 @@ namespace SYRIVO.Net.BL.KrankenOF
         public IEnumerable<BT_ErfassungsfeldInfo> DruckePDFDatei(List<string> _dateiNamen, string _zielPDF)
         {
             // The request list is swapped out so only the PDFs requested here are printed; the
-            // saved list is restored after printing, but an exception from the print calls would
-            // leave the temporary list in place.
+            // saved list is restored afterwards, also when printing throws.
             var save_liste = TAA.Dokumentanforderung;
             TAA.Dokumentanforderung = new BT_List<BT_Dokumentanforderung>();
-            var uebergabelisteAnfoderungen = new List<BT_Dokumentanforderung>();
-            foreach (var _dateiName in _dateiNamen)
+            try
             {
-                uebergabelisteAnfoderungen.Add(BT_Basis.ErzeugeKundenInfoDokAnfFuerProdukt(_dateiName, Verkaufsproduktlist.FirstOrDefault()));
+                var uebergabelisteAnfoderungen = new List<BT_Dokumentanforderung>();
+                foreach (var _dateiName in _dateiNamen)
+                {
+                    uebergabelisteAnfoderungen.Add(BT_Basis.ErzeugeKundenInfoDokAnfFuerProdukt(_dateiName, Verkaufsproduktlist.FirstOrDefault()));
+                }
+                DokAnfListeDruckenOderLoeschen(TAA, uebergabelisteAnfoderungen);
+                var verbleibendeMeldungen = DruckeMitMeldungen(_zielPDF, false);
+                // Only errors and warnings are handed back to the screen; when none remain the method
+                // returns null, the same result as a field without a PDF.
+                if (verbleibendeMeldungen.Any(_meldung => _meldung != null && (_meldung.ArtID == BT_ST_Meldungsart.Fehler || _meldung.ArtID == BT_ST_Meldungsart.Warnung)))
+                {
+                    var fehlerefi = BT_BasisOF.MeldungInEfi(verbleibendeMeldungen);
+                    // Meldungen is cleared once the messages have been turned into field infos, so
+                    // they are not reported a second time.
+                    Meldungen.Clear();
+                    return fehlerefi;
+                }
+                return null;
             }
-            DokAnfListeDruckenOderLoeschen(TAA, uebergabelisteAnfoderungen);
-            var verbleibendeMeldungen = DruckeMitMeldungen(_zielPDF, false);
-            TAA.Dokumentanforderung = save_liste;
-            // Only errors and warnings are handed back to the screen; when none remain the method
-            // returns null, the same result as a field without a PDF.
-            if (verbleibendeMeldungen.Any(_meldung => _meldung != null && (_meldung.ArtID == BT_ST_Meldungsart.Fehler || _meldung.ArtID == BT_ST_Meldungsart.Warnung)))
+            finally
             {
-                var fehlerefi = BT_BasisOF.MeldungInEfi(verbleibendeMeldungen);
-                // Meldungen is cleared once the messages have been turned into field infos, so
-                // they are not reported a second time.
-                Meldungen.Clear();
-                return fehlerefi;
+                TAA.Dokumentanforderung = save_liste;
             }
-            return null;
         }
 
 
