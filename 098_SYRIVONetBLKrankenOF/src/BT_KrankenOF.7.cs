@@ -423,7 +423,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 Directory.CreateDirectory(ausgabepfad);
             // The file name is built from the current short date, so every print on the same day
             // writes to the same path and replaces the previous PDF.
-            ausgabepfad = Path.Combine(ausgabepfad, DateTime.Now.ToShortDateString() + "test.pdf");
+            ausgabepfad = Path.Combine(ausgabepfad, string.Join("-", DateTime.Now.ToShortDateString().Split(Path.GetInvalidFileNameChars())) + "test.pdf");
 
             // Any message returned from printing, whatever its kind, ends the method with the text
             // of the first message, and no file is attached to the TAA.
