@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     Daten.Dokumentanforderung.Clear();
                     this.SetzeKundenrechnerSeitenauswahlVVG();
-                    druckMeldungen = Drucke(_vvgPDF).ToList();
+                    druckMeldungen.AddRange(Drucke(_vvgPDF));
                 }
                 
 				var erg = BT_BasisOF.MeldungInEfi(druckMeldungen);
@@ -281,7 +281,9 @@ namespace SYRIVO.Net.BL.KrankenOF
             // Printing goes to a random temporary file first. File.Copy without overwrite throws
             // if the target already exists.
             var quellPdf = BT_Druckausgabesteuerung.GetZufaelligenPDFDateinamen(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, "_erzeugeZusatzformulare_tmp_quellPdf_");
-            DruckeMitMeldungen(quellPdf);
+            var druckMeldungen = DruckeMitMeldungen(quellPdf).ToList();
+            if (druckMeldungen.Any(o => o != null && (o.ArtID == BT_ST_Meldungsart.Fehler || o.ArtID == BT_ST_Meldungsart.Forderung)))
+                ausgabe.AddRange(BT_BasisOF.MeldungInEfi(druckMeldungen));
             // If the print produced no file, the target is not created and no error about it is
             // returned.
             if (File.Exists(quellPdf))
@@ -350,7 +352,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // Full-cover or allowance products get the booklet; any other product gets the
                 // user info instead, except in the customer calculator and telephone sales. Only
                 // the first matching entry of each list is used.
-                if (anlage && x.ArtID[0] == BT_ST_DokumentartID.DokumentErstberatung && TAA.Verkaufsprodukt != null &&
+                if (anlage && x.ArtID != null && x.ArtID[0] == BT_ST_DokumentartID.DokumentErstberatung && TAA.Verkaufsprodukt != null &&
                     TAA.Verkaufsprodukt.Count > 0)
                 {
                     // Every product of the first sales product is cast to BT_KrankenProdukt, so
