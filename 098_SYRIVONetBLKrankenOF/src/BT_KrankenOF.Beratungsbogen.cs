@@ -36,19 +36,19 @@ namespace SYRIVO.Net.BL.KrankenOF
         info.AnzeigeText = GetAnzeigeDruckTextFuerBeratungsbogen(info.Schluessel);
 
         // Checkbox defaults to checked when the product contains NPV. Only in the unchecked case
-        // is the default marked as Standardrueckgabe and passed to the GrundPro recommendation
-        // value.
+        // is the default marked as Standardrueckgabe; in both cases it is passed to the GrundPro
+        // recommendation value.
         if (_kProd.HatNPV())
         {
           info.StandardWert = true;
+          SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.BeratungBegruendungPflegeNpv, info.StandardWert, _person);
         }
         else
         {
           info.StandardWert = false;
           info.AddKennzeichen(BT_Kennzeichen.ExpanderStandard);
             
-          // This recommendation value is pushed only in the false case, unlike block 2 below,
-          // which pushes it in both cases.
+          // This recommendation value is pushed in both cases, like block 2 below.
           SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.BeratungBegruendungPflegeNpv, info.StandardWert, _person);
         }
         // The description text is always updated, whatever the default value is.
