@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         }
 
                         // A Korrektur
-                        if (differenz >= tempMerkWert)
+                        if (tempMerkWert > 0 && differenz >= tempMerkWert)
                         {
                             tempMerkWert = differenz - tempMerkWert;
                         }
