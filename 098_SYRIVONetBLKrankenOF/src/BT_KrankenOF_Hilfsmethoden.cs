@@ -365,9 +365,13 @@ namespace SYRIVO.Net.BL.KrankenOF
             if (_wert != null)
             {
                 // GetGrundContraAusEmpfehlung is called again after the add, so the entry that
-                // gets its Zustimmung and Beschreibung set is the one that lookup finds. This step
-                // assumes EmpfehlungFuerPerson returns a recommendation with a Grund list whenever
-                // _wert is set.
+                // gets its Zustimmung and Beschreibung set is the one that lookup finds. With no
+                // recommendation for the person, nothing is changed; an existing recommendation is
+                // assumed to have a Grund list.
+                if (EmpfehlungFuerPerson(_person) == null)
+                {
+                    return;
+                }
                 if (GetGrundContraAusEmpfehlung(_grundContra, _person) == null)
                 {
                     EmpfehlungFuerPerson(_person).Grund.Add(new BT_GrundContra { ArtID = _grundContra });
