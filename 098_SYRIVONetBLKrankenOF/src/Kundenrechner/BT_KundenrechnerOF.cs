@@ -736,10 +736,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                                 PartnerListe.Remove(partner);
                             }
                             var kundeKrankenProdukt = KrankenProdukt(KundeAlsPerson);
-                            if (kundeKrankenProdukt != null)
+                            if (kundeKrankenProdukt == null)
                             {
                                 {
                                     ErzeugeKrankenProduktFuerPerson(KundeAlsPerson);
+                                    kundeKrankenProdukt = KrankenProdukt(KundeAlsPerson);
                                     TAA.Verkaufsprodukt[0]
                                        .Beginn_DateTime = beginn;
                                     kundeKrankenProdukt.Beginn_DateTime = TAA.Verkaufsprodukt[0].Beginn_DateTime;
@@ -1021,6 +1022,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
         public BT_KundenrechnerOF(BT_TAA taa)
             : base(taa)
         {
+            ueberschrift = GetRahmenKundenrechner().Ueberschrift;
             SetzeInfoVersionKundenrechner(true);
             SetBeratungsbogenJN(false);
         }
