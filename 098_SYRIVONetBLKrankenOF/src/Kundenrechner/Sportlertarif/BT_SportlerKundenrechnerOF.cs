@@ -303,9 +303,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
         public BT_SportlerKundenrechnerOF(BT_TAA taa)
             : base(taa)
         {
-            // This constructor takes an existing TAA and sets only the module name, logging and
-            // entry version. The risk check and the INFORM product are not prepared here.
+            // This constructor takes an existing TAA and sets the module name, logging, entry
+            // version and the risk check found in the TAA. The INFORM product is not prepared here.
             taa.Modulname = Modul.KR_KV_OF.ToString();
+            Risikopruefung = GetVersichertePersonen().Concat(new[] { TAA.GetVersicherungsnehmerAlsPerson() })
+                .Where(p => p != null && p.ZusaetzlichePartnerdaten != null)
+                .SelectMany(p => p.ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>())
+                .FirstOrDefault();
             Log4BT.Applikation = taa.Modulname;
             Erfassungsversion = BT_Version.GetModulVersion(Modul.KR_KV_OF);
         }
