@@ -93,10 +93,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     var ansprechpartnert = ansprechpartner.GetTelefonKommunikationsverbindung();
                     if (ansprechpartnert == null)
                     {
-                        // A new phone connection is added to the company's connection list, not to
-                        // the contact person.
+                        // A new phone connection is added to the contact person's connection list.
                         ansprechpartnert = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.Telefon };
-                        ((BT_Partner)_firma).Kommunikationsverbindung.Add(ansprechpartnert);
+                        ((BT_Partner)ansprechpartner).Kommunikationsverbindung.Add(ansprechpartnert);
                     }
                     // A break here has the same effect as a return, since nothing follows the
                     // switch.
