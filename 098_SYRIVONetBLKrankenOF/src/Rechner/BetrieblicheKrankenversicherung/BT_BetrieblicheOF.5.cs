@@ -66,6 +66,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 {
                     var wert = efi.WertBool();
                     var finanzNum=BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                    if (wert == null)
+                        return;
                     var bDazu = (wert == true);
                     // Stops when the financing list is missing or shorter than the parsed number,
                     // so the Insert and RemoveAt below stay within the list bounds.
