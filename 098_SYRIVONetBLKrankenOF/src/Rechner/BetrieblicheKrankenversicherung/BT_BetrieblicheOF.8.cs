@@ -346,6 +346,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             if (_firma.PartnerID != VersicherungsNehmer.PartnerID && VersicherungsNehmer is BT_JuristischePerson)
             {
                 _firma = (BT_JuristischePerson)VersicherungsNehmer;
+                partner = _firma;
             }
 
             var efiUnternehmensdatenGruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt(gruppeAnschrift, ueberschrift);
