@@ -189,7 +189,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 			expBeitraege.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 			// The note is only shown when tariff SG2A is present and the premium calculation mode
 			// is "EAG".
-			if(HoleEinKrankenProdukt().HatSG2A() && this.Beitragsberechnung == "EAG") {
+			var krankenProdukt = HoleEinKrankenProdukt();
+			if(krankenProdukt != null && krankenProdukt.HatSG2A() && this.Beitragsberechnung == "EAG") {
 				//wegen SG2a und Altersstrukturzuschlag zusätzliche Texte anzeigen
 				expBeitraege.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Bitte beachten Sie: "));
 				expBeitraege.KindAusgabeObjekte.Add(
@@ -259,9 +260,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 			var expLeistungen = new BT_ExpanderObjekt {
 				AnzeigeText = "Leistungen"
 			};
+			var krankenProdukt = HoleEinKrankenProdukt();
+			if(krankenProdukt == null) {
+				expLeistungen.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
+				return expLeistungen;
+			}
 			// An empty line is added before the null check, so a tariff without an ID still leaves
 			// a blank line.
-			foreach(BT_Tarif tarif in HoleEinKrankenProdukt().Elementarprodukt) {
+			foreach(BT_Tarif tarif in krankenProdukt.Elementarprodukt) {
 				expLeistungen.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 				if(tarif.TarifID == null) {
 					continue;
