@@ -290,8 +290,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             else
             {
                 // Any text other than the two fixed values, including an empty or unknown string,
-                // selects mixed financing. Each such call resets the preset share to 50 percent,
-                // even when the share was already mixed.
+                // selects mixed financing. A share that is already mixed keeps its preset; otherwise
+                // the preset share is set to 50 percent.
+                if (HatBereits(fnum, BT_ST_Finanzierungsform.BeteiligtFinanziert)) return;
                 fin.FinanzierungArt = BT_ST_Finanzierungsform.BeteiligtFinanziert;
                 fin.VorgabeMischfinanzierung = new BT_Beitrag()
                 {
