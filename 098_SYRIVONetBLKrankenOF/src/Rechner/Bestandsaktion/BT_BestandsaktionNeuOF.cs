@@ -150,10 +150,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 BestandsAktionAntwort antwort = _aktion.Start(anfrage);
 
                 //Kopiere fertige Zip-Datei
-                System.IO.File.Copy(antwort.ZipDateiPfad, ziel);
-                // The temporary ZIP is deleted only after a successful copy; if Copy throws, for
-                // example because ziel already exists, the file stays behind.
-                System.IO.File.Delete(antwort.ZipDateiPfad);
+                try
+                {
+                    System.IO.File.Copy(antwort.ZipDateiPfad, ziel);
+                }
+                finally
+                {
+                    // The temporary ZIP is deleted whether or not the copy succeeds.
+                    System.IO.File.Delete(antwort.ZipDateiPfad);
+                }
             }
             catch (BT_Exception ex)
             {
