@@ -420,7 +420,11 @@ namespace SYRIVO.Net.BL.BAV
 
                 BeitragAusNeuerBavInsProduktSchreiben(person, neueBav, neuesLebenProdukt, newANBeitrag);
 
-                steuerBl.CalcNetto(person, neuesLebenProdukt.ID, null, null, null);
+                meldung = steuerBl.CalcNetto(person, neuesLebenProdukt.ID, null, null, null);
+                if (meldung != null)
+                {
+                    return new[] { meldung };
+                }
 
                 if (neueBav.AgSvErsparnisErhoehtBeitrag == true)
                 {
