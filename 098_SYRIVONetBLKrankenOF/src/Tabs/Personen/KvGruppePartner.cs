@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                // whether the person was a civil servant before the reference date.
                efiEinkommenBeihilfe.AuswahlListe = BT_EinkommenInfo.Liste(bl,((BT_KrankenBasis)of).GetVerbeamtungVorStichtagFuerBeihilfe(person)).ToList();
                //Entscheidung letzter Meeting: Wenn AP , dann kein Tarif möglich
-               if (person.IstAnwaerter() || (kunde.IstPolizist() && kunde.IstAzubi() && person.Geburtsdatum_DateTime.HasValue))
+               if (person.IstAnwaerter() || (person.IstPolizist() && person.IstAzubi() && person.Geburtsdatum_DateTime.HasValue))
                {
                   // Abfrage ob Person älter 33 Jahre.
                   if (person.Geburtsdatum_DateTime.HasValue && person.Geburtsdatum_DateTime.Value.Lebensalter() > 33)
