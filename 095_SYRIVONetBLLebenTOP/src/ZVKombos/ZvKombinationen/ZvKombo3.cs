@@ -102,8 +102,9 @@ internal class ZvKombo3 : IZvKombination
             tarif.Properties.ProzentZvs.ProzBuz = 0.0M;
         else
         {
-            // If several rows have Mue equal to 2, the last one wins. If none does, ProzBuz keeps
-            // whatever value it already had before rounding.
+            // If several rows have Mue equal to 2, the last one wins. If none does, ProzBuz is
+            // zero.
+            tarif.Properties.ProzentZvs.ProzBuz = 0.0M;
             for (int i = 1; i <= simplexErgebnis.Om; i++)
             {
                 if (simplexErgebnis.Mue[i] == 2)
