@@ -82,6 +82,8 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen
                 tarif.Properties.ProzentZvs.ProzBuz = 0;
             else
             {
+                // A rider variable that is not in the basis is zero.
+                tarif.Properties.ProzentZvs.ProzBuz = 0;
                 for (var j = 1; j <= simplexErgebnis.Om; j++)
                 {
                     if (simplexErgebnis.Mue[j] != 2)
