@@ -58,7 +58,9 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen
         public void TempErgebnisseAusSimplexAlgoInTarifSchreiben(ITarif tarif, SimplexErgebnis simplexErgebnis)
         {
             // Only rows whose Mue entry is 2 carry variable 2 (the monthly disability pension).
-            // Its value is read from Gamma[j + 1, 1]. If several rows match, the last one wins.
+            // Its value is read from Gamma[j + 1, 1]. If several rows match, the last one wins;
+            // if none does, ProzBuz is zero.
+            tarif.Properties.ProzentZvs.ProzBuz = 0;
             for (var j = 1; j <= simplexErgebnis.Om; j++)
             {
                 if (simplexErgebnis.Mue[j] != 2)
@@ -76,8 +78,7 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen
                     tarif.Properties.ProzentZvs.ProzBuz = tarif.Properties.Begrenzungen.RMaxProz*simplexErgebnis.Gamma[j + 1, 1] * 12;
                 }
             }
-            // Rounding and capping always run, even when no row matched and ProzBuz kept its
-            // previous value.
+            // Rounding and capping always run, even when no row matched.
             tarif.Properties.ProzentZvs.RundenUndBegrenzen(tarif.Properties, this, true);
         }
         #endregion
