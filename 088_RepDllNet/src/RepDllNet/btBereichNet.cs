@@ -736,6 +736,7 @@ namespace RepDllNet
                     // Returns early, so the separate side lines below are never drawn for rounded
                     // frames.
                     g.DrawPath(pen, path);
+                    pen.Dispose();
                     return;
                 }
 
@@ -762,6 +763,7 @@ namespace RepDllNet
                     pen.Width = dicker.x;
                     g.DrawLine(pen, scrnR.rgt - pen.Width / 2f, scrnR.tp, scrnR.rgt - pen.Width / 2f, scrnR.btm);
                 }
+                pen.Dispose();
             }
         }
 
@@ -808,10 +810,12 @@ namespace RepDllNet
                     
                     
                     g.FillPath(brush, path);
+                    brush.Dispose();
 
                     return;
                 }
                 g.FillRectangle(brush, rect);
+                brush.Dispose();
             }
             else
             {
@@ -985,10 +989,12 @@ namespace RepDllNet
                     
                     
                         g.FillPath(brush, path);
+                        brush.Dispose();
 
                         return;
                     }
                     g.FillRectangle(brush, rect);
+                    brush.Dispose();
                 }
             }
         } // DrawShadow()
