@@ -50,5 +50,27 @@ namespace Program.Tests.RepDll
                 File.Delete(pdfDatei);
             }
         }
+
+        [Fact]
+        public void AppendPage_innerhalb_der_Seiten_laedt_jede_Seite_unter_ihrer_Nummer()
+        {
+            // Two portrait pages, then a landscape page appended at position 1: it becomes page 1,
+            // and the old pages 1 and 2 become 2 and 3.
+            Graphics g = null;
+            var seiten = new btRepPageListNet(0, g);
+            Assert.Equal(1, seiten.AppendPage(0, new btRepPageNet(new btRepStdNet.zDimensionNet(2100, 2970), g)));
+            Assert.Equal(1, seiten.AppendPage(0, new btRepPageNet(new btRepStdNet.zDimensionNet(2100, 2970), g)));
+            Assert.Equal(1, seiten.AppendPage(1, new btRepPageNet(new btRepStdNet.zDimensionNet(2970, 2100), g)));
+            Assert.Equal(3u, seiten.AnzPages());
+
+            uint[] breiten = { 2970, 2100, 2100 };
+            for (uint nr = 1; nr <= 3; nr++)
+            {
+                var seite = seiten.Page(nr);
+                Assert.Equal(nr, seiten.CurPage());
+                Assert.Equal(breiten[nr - 1], seite.PageWidth());
+            }
+            seiten.Close();
+        }
     }
 }
