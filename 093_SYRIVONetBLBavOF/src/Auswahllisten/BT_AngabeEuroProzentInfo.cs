@@ -152,8 +152,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
         /// <summary>
         /// Moves the value between Betrag and Prozentsatz on the first provision of type T,
-        /// unchanged in size. Choosing percent twice turns an emptied Betrag into a percent of
-        /// zero.
+        /// unchanged in size. Choosing percent twice keeps the stored percent.
         /// </summary>
         public static void FuelleBipro<T>(string auswahl, BT_Zusage zusage) where T : BT_Versorgung
         {
@@ -166,9 +165,9 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             var ivWaisen = iv as BT_WaisenVersorgung;
             if (info.Schluessel == Prozent.Schluessel)
             {
-                // A missing amount becomes zero percent so the provision still reads as percent
-                // afterwards.
-                var wert = iv.Betrag ?? decimal.Zero;
+                // A missing amount keeps the stored percent, or becomes zero percent so the
+                // provision still reads as percent afterwards.
+                var wert = iv.Betrag ?? ivInvaliden?.Prozentsatz ?? ivWitwen?.Prozentsatz ?? ivWaisen?.Prozentsatz ?? decimal.Zero;
                 if (ivInvaliden != null)
                 {
                     ivInvaliden.Prozentsatz = wert;
