@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.BavOF
                             }
                         }
                     }
-                    var gruppeUeberschuss = efiVersion.KindInfos.First(x => x.Schluessel == "GruppeUeberschussbeteiligungInvestmentanlage");
+                    var gruppeUeberschuss = efiVersion.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeUeberschussbeteiligungInvestmentanlage");
                     if (gruppeUeberschuss != null)
                     {
                         gruppeUeberschuss.KindInfos.ForEach(x => BLLebenOF.setWertInUeberschussInvest(x, ref bavProdukt));
