@@ -58,23 +58,23 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 // Betriebliche Rente
                 case "BetrieblicherRentenanspruch":
                     var versorgungsartbav = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grpbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartbav);
+                    var grpbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && x.ArtID == versorgungsartbav);
                     return grpbav == null ? null : grpbav.Wert;
 
                 case "QuelleBetrieblicherRentenanspruch":
                     var versorgungsartqbav = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartqbav);
+                    var grbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && x.ArtID == versorgungsartqbav);
                     return grbav == null ? null : grbav.Beschreibung;
 
                 // Private Rente
                 case "PrivaterRentenanspruch":
                     var versorgungsartp = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grpp = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartp);
+                    var grpp = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivatjalveNex && x.ArtID == versorgungsartp);
                     return grpp == null ? null : grpp.Wert;
 
                 case "QuellePrivaterRentenanspruch":
                     var versorgungsartqp = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp_ = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartqp);
+                    var grp_ = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivatjalveNex && x.ArtID == versorgungsartqp);
                     return grp_ == null ? null : grp_.Beschreibung;
 
                 // Summe Versorgung
