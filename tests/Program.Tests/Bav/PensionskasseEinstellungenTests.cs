@@ -52,5 +52,22 @@ namespace Program.Tests.Bav
 
             Assert.Equal(BT_ST_StellungImBerufBav.TeilzeitGGF, vertrag.StellungImBeruf);
         }
+
+        [Fact]
+        public void Ein_Monat_vorher_bleibt_bei_Beginn_am_Monatsletzten_gewaehlt()
+        {
+            // A contract starting on 31 March with salary conversion one month before stores the
+            // commitment date 28 February; the selection must read back as "EinMonatVorher".
+            var produkt = new SYRIVO.Net.DM.Bipro.Leben.BT_Produkt
+            {
+                Beginn_DateTime = new DateTime(2025, 3, 31),
+                BAV = new SYRIVO.Net.DM.Bipro.Leben.BT_BAV(),
+            };
+
+            SYRIVO.Net.BL.BavOF.BT_EntgeltumwandlungInfo.FuelleBipro("EinMonatVorher", produkt);
+
+            Assert.Equal(new DateTime(2025, 2, 28), produkt.BAV.Zusagedatum_DateTime);
+            Assert.Equal("EinMonatVorher", SYRIVO.Net.BL.BavOF.BT_EntgeltumwandlungInfo.LeseBipro(produkt, false));
+        }
     }
 }
