@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             var writeTimeBarwert = File.GetLastWriteTime(xmlBarwertInserted);
 
             string exe = Path.Combine(this.GutachtenPfadAusConfig, "GutBewertung.exe");
-            string argumentBarwert = String.Format("/c {0} {1}", xmlBarwertInserted, auslagerung.PastService.AnwartschaftPer_Datum);
+            string argumentBarwert = String.Format("/c \"{0}\" {1}", xmlBarwertInserted, auslagerung.PastService.AnwartschaftPer_Datum);
             StringBuilder sbOutput = new StringBuilder();
             StringBuilder sbError = new StringBuilder();
             List<IBT_Meldung> fehlerBeimLesen = new List<IBT_Meldung>();
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     xmlDaten.ErstelleGutachtenXmlTaldaza(xmlBilanzInserted);
 
                     var writeTime = File.GetLastWriteTime(xmlBilanzInserted);
-                    string argumentBilanz = String.Format("/c {0} {1}", xmlBilanzInserted, auslagerung.PastService.AnwartschaftPer_Datum);
+                    string argumentBilanz = String.Format("/c \"{0}\" {1}", xmlBilanzInserted, auslagerung.PastService.AnwartschaftPer_Datum);
                     // Both tasks share sbOutput, sbError, fehlerBeimLesen and zusage, so the output
                     // of the two runs ends up in the same buffers; each reads with its own reader,
                     // which keeps the loaded document while it fills zusage.
