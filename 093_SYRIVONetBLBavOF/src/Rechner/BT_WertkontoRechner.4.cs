@@ -42,14 +42,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 var wertkontoleer = false;
                 var angebotleer = false;
 
-                // Only the first planned withdrawal of type Aufbau is checked; if it has no
-                // Zeitraum, only that is remembered, and Prozent is checked only when Zeitraum is
-                // set.
+                // Only the first planned withdrawal of type Aufbau is checked; a missing Zeitraum
+                // and a missing Prozent are remembered separately.
                 var entnahme = Wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Aufbau);
                 if (entnahme != null)
                 {
                     if (entnahme.Zeitraum == null) wertkontoleer = true;
-                    else if (entnahme.Prozent == null) angebotleer = true;
+                    if (entnahme.Prozent == null) angebotleer = true;
                 }
 
                 RechneAngebot();
@@ -65,7 +64,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // user never entered.
                 if (wertkontoleer)
                     Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.Aufbau).Zeitraum = null;
-                else if (angebotleer)
+                if (angebotleer)
                     Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.Aufbau).Prozent = null;
             }
 
