@@ -69,5 +69,27 @@ namespace Program.Tests.Bav
             Assert.Equal(new DateTime(2025, 2, 28), produkt.BAV.Zusagedatum_DateTime);
             Assert.Equal("EinMonatVorher", SYRIVO.Net.BL.BavOF.BT_EntgeltumwandlungInfo.LeseBipro(produkt, false));
         }
+
+        [Fact]
+        public void Barwertorientierte_Optimierung_zeigt_Alterskapital()
+        {
+            // A pension commitment optimised present-value oriented shows its monthly old-age
+            // benefit as a lump sum on the screen output.
+            var zusage = new SYRIVO.Net.DM.Zendelio.Leben.BT_Zusage
+            {
+                TarifOptimierung = new SYRIVO.Net.DM.Zendelio.Leben.BT_TarifOptimierung { ArtID = SYRIVO.Net.DM.Zendelio.Leben.BT_ST_TopArt.TOPBarwertOrientiert }
+            };
+            zusage.Versorgung.Add(new SYRIVO.Net.DM.Zendelio.Leben.BT_AltersVersorgung
+            {
+                Auszahlungsweise = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8,
+                RuckzudeckendeLeistung = 100m
+            });
+            var expander = new SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_ExpanderObjekt();
+
+            new SYRIVO.Net.BL.BavOF.Pensionszusage.BT_PzBildschirmausgabeAlter(zusage, null, null, null).AddAusgabeLeistung(expander);
+
+            var zeile = Assert.IsType<SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_Zeile>(Assert.Single(expander.KindAusgabeObjekte));
+            Assert.StartsWith("Einmaliges Alterskapital", zeile.WortgruppenListe[0].WortListe[0].Text);
+        }
     }
 }
