@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // 155.50 for the monthly line.
             foreach (BT_Verkaufsprodukt v in Verkaufsproduktlist)
             { 
-                foreach (BT_KrankenProdukt kp in v.Produkt)
+                foreach (BT_KrankenProdukt kp in v.Produkt.OfType<BT_KrankenProdukt>())
                     if (kp != null)
                     {
                         // An empty premium result adds 0 through FirstOrDefault, so products with
