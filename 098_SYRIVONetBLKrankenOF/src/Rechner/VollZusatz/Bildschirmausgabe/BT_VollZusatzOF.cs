@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
             List<BT_VersichertePerson> alleVersichertenEindeutig = new List<BT_VersichertePerson>();
             foreach (var eines_produkt_des_Kunden in Verkaufsproduktlist)
             {
-                foreach (BT_KrankenProdukt v_kv_produkt in eines_produkt_des_Kunden.Produkt)
+                foreach (BT_KrankenProdukt v_kv_produkt in eines_produkt_des_Kunden.Produkt.OfType<BT_KrankenProdukt>())
                 {
                     if (v_kv_produkt != null)
                     {
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
                 int anzkind = 0;
                 // Runs before the person loop so anzkind already counts this person when the label
                 // is built; the first child gets 1, the second 2.
-                foreach (BT_KrankenProdukt w in v.Produkt)
+                foreach (BT_KrankenProdukt w in v.Produkt.OfType<BT_KrankenProdukt>())
                 {
                     if (w != null)
                     {
