@@ -190,10 +190,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 					int? tagegeldWoche = BT_TagegeldSelbststInfo.HoleTagegeldKleineren(produkt);
 
 					// Daily rate from income: annual income / 360, rounded to an int
-					// (Convert.ToInt32 rounds half to even), then raised to the next multiple of 5
-					// above it. An exact multiple also gains 5. For example, 36000 / 360 = 100,
-					// which becomes 105. Likewise, 37000 / 360 = 102.78, which rounds to 103 and
-					// becomes 105.
+					// (Convert.ToInt32 rounds half to even), then raised to the next multiple of 5.
+					// An exact multiple stays. For example, 36000 / 360 = 100, which stays 100.
+					// Likewise, 37000 / 360 = 102.78, which rounds to 103 and becomes 105.
 					if (einkuenfte > (decimal) 0)
 					{
 						einkuenfte /= bhx;
@@ -201,7 +200,8 @@ namespace SYRIVO.Net.BL.KrankenOF
 						decimal? rest = einkuenfte;
 						while (rest >= bhy)
 							rest -= bhy;
-						rest = bhy - rest;
+						if (rest > 0)
+							rest = bhy - rest;
 						einkuenfte += rest;
 						// The default is capped at the occupation maximum. If the income rate is
 						// lower, it becomes the new maximum, with its own error text.
