@@ -1177,8 +1177,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 }
                 BestandsAktionAntwort antwort = bestandsaktion.Start(anfrage);
 
-                File.Copy(antwort.ZipDateiPfad, _zielZIP);
-                File.Delete(antwort.ZipDateiPfad);
+                try
+                {
+                    File.Copy(antwort.ZipDateiPfad, _zielZIP);
+                }
+                finally
+                {
+                    File.Delete(antwort.ZipDateiPfad);
+                }
             }
             catch (BT_Exception e)
             {
