@@ -253,8 +253,14 @@ namespace SYRIVO.Service
 
 				// The result ZIP is moved under a unique name into the download folder, and only
 				// that name is returned to the client.
-				File.Copy(response2.ZipDateiPfad, Path.Combine(verzeichnis, druckDateiname));
-				File.Delete(response2.ZipDateiPfad);
+				try
+				{
+					File.Copy(response2.ZipDateiPfad, Path.Combine(verzeichnis, druckDateiname));
+				}
+				finally
+				{
+					File.Delete(response2.ZipDateiPfad);
+				}
 
 				response.data.Pfad = druckDateiname;
 				#endregion 
