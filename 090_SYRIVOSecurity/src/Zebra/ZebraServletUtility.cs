@@ -133,7 +133,7 @@ namespace SYRIVO.Security.Zebra
             }
 
             return Get(
-                new Uri(ZebraBaseUrl, "getsession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
+                new Uri(ZebraBaseUrl, "getsession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket))),
                 e => new ZebraSession
                 {
                     Source = e.OuterXml,
@@ -168,7 +168,7 @@ namespace SYRIVO.Security.Zebra
             }
 
             return Get(
-                new Uri(ZebraBaseUrl, "checkticket.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
+                new Uri(ZebraBaseUrl, "checkticket.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket))),
                 e =>
                 {
                     XmlNode node = e.SelectSingleNode("/CheckTicketResponse/Result");
@@ -253,7 +253,7 @@ namespace SYRIVO.Security.Zebra
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
 
             return Get(
-                new Uri(ZebraBaseUrl, "invalidatesession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
+                new Uri(ZebraBaseUrl, "invalidatesession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket))),
                 e =>
                 {
                     XmlNode node = e.SelectSingleNode("/InvalidateAuthenticationResponse/Result");
@@ -290,7 +290,7 @@ namespace SYRIVO.Security.Zebra
 
             return Get(
                 new Uri(ZebraBaseUrl,
-                    "invalidatesession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket))),
+                    "invalidatesession.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket))),
                     e =>
                     {
                         XmlNode node = e.SelectSingleNode("/InvalidateAuthenticationResponse/Result");
@@ -346,7 +346,7 @@ namespace SYRIVO.Security.Zebra
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
 
             return Get(
-                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket)) + "&XML-Template=empty"),
+                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket)) + "&XML-Template=empty"),
                  e => ParseZebraUser(e, userId));
         }
 
@@ -377,7 +377,7 @@ namespace SYRIVO.Security.Zebra
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
 
             return Get(
-                new Uri(ZebraBaseUrl, "requestuserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket)) + "&XML-Template=getusertype"),
+                new Uri(ZebraBaseUrl, "requestuserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket)) + "&XML-Template=getusertype"),
                 e =>
                 {
                     List<string> strings = new List<string>();
@@ -421,7 +421,7 @@ namespace SYRIVO.Security.Zebra
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
 
             return Get(
-                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}&XMLTemplate={3}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket), xmlTemplate)),
+                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}&XMLTemplate={3}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket), xmlTemplate)),
                 e => e);
         }
 
@@ -480,7 +480,7 @@ namespace SYRIVO.Security.Zebra
 
             var ticket = ZebraTicketGenerator.GetOneTimeTicket(session.Source, userId, systemId);
             Get(
-                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}&XMLTemplate={3}".FormatString(systemId, userId, HttpUtility.UrlEncode(ticket), "provideaploaduserdata")),
+                new Uri(ZebraBaseUrl, "provideaploaduserdata.jsp?Application={0}&UserID={1}&AuthTicket={2}&XMLTemplate={3}".FormatString(systemId, HttpUtility.UrlEncode(userId), HttpUtility.UrlEncode(ticket), "provideaploaduserdata")),
                 e => FillZebraProfile(e, profile));
 
             return profile;
