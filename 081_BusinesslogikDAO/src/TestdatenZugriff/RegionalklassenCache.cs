@@ -18,18 +18,23 @@ namespace BusinesslogikDAO.TestdatenZugriff
 
         static CacheZustand zustand = CacheZustand.INITIAL;
 
+        static readonly object ladeSperre = new object();
+
         /// <summary>
         /// Returns null whenever either step finds no key or no entry valid yet.
         /// </summary>
         internal static ITypOderRegionalKlassen CacheZugriff(DateTime datum, int wkz, string plz, string ort)
         {
-            if (zustand == CacheZustand.INITIAL)
+            lock (ladeSperre)
             {
-                Initialisiere();
-            }
-            else if (zustand== CacheZustand.LADEN)
-            {
-                return null;
+                if (zustand == CacheZustand.INITIAL)
+                {
+                    Initialisiere();
+                }
+                else if (zustand== CacheZustand.LADEN)
+                {
+                    return null;
+                }
             }
 
             // The place must be given exactly as stored, truncated to 30 characters, or the lookup

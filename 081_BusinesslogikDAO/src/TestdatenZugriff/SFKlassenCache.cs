@@ -16,6 +16,8 @@ namespace BusinesslogikDAO.TestdatenZugriff
         
         static CacheZustand zustand = CacheZustand.INITIAL;
 
+        static readonly object ladeSperre = new object();
+
 
         internal static decimal? CacheZugriff(DateTime datum, string sfk, int sparte)
         {
@@ -23,13 +25,16 @@ namespace BusinesslogikDAO.TestdatenZugriff
             // column must use the same form.
             int jahr = datum.Year * 100 + datum.Month;
 
-            if (zustand == CacheZustand.INITIAL)
+            lock (ladeSperre)
             {
-                Initialisiere();
-            }
-            else if (zustand == CacheZustand.LADEN)
-            {
-                return null;
+                if (zustand == CacheZustand.INITIAL)
+                {
+                    Initialisiere();
+                }
+                else if (zustand == CacheZustand.LADEN)
+                {
+                    return null;
+                }
             }
 
             SFKlassenKey key = new SFKlassenKey { SFKlasse = sfk, Sparte = sparte};

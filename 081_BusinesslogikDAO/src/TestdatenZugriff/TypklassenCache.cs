@@ -15,17 +15,22 @@ namespace BusinesslogikDAO.TestdatenZugriff
         
         static CacheZustand zustand = CacheZustand.INITIAL;
 
+        static readonly object ladeSperre = new object();
+
         internal static ITypOderRegionalKlassen CacheZugriff(DateTime datum, string hsn, string tsn)
         {
             int jahr = datum.Year;
 
-            if (zustand == CacheZustand.INITIAL)
+            lock (ladeSperre)
             {
-                Initialisiere();
-            }
-            else if (zustand == CacheZustand.LADEN)
-            {
-                return null;
+                if (zustand == CacheZustand.INITIAL)
+                {
+                    Initialisiere();
+                }
+                else if (zustand == CacheZustand.LADEN)
+                {
+                    return null;
+                }
             }
 
             TypklassenKey key = new TypklassenKey { Hsn = hsn, Tsn = tsn };
