@@ -30,8 +30,9 @@ namespace SYRIVO.Security.Crypto
         /// <returns>Encrypted String in Base64String</returns>
         private static string EncryptString(SecureString _secureString, CryptoMode _mode)
         {
+            using (var _algorithm = GetAlgorithm(_mode))
             using (var _ms = new MemoryStream())
-            using (var _cs = new CryptoStream(_ms, GetAlgorithm(_mode).CreateEncryptor(), CryptoStreamMode.Write))
+            using (var _cs = new CryptoStream(_ms, _algorithm.CreateEncryptor(), CryptoStreamMode.Write))
             {
                 var _unsecureClear = new UTF8Encoding(false).GetBytes(ToInsecureString(_secureString));
                 _cs.Write(_unsecureClear, 0, _unsecureClear.Length);
