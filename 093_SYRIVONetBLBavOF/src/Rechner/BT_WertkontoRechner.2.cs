@@ -54,8 +54,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             if (bEntnahmeEmpty)
             {
                 this.Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Zeitraum = null;
-                if (aEntnahmeProzentageEmpty) this.Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Prozent = null;
-                return ergebnis;
             }
 
             if (aEntnahmeProzentageEmpty)
@@ -95,8 +93,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             if (bEntnahmeEmpty)
             {
                 Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Zeitraum = null;
-                if (aEntnahmeProzentageEmpty) Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.planentStelleEntnahme).Prozent = null;
-                return ausgabe;
             }
             if (aEntnahmeProzentageEmpty)
             {
