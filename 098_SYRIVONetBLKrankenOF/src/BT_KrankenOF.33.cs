@@ -74,14 +74,20 @@ namespace SYRIVO.Net.BL.KrankenOF
 		
 		#region KINDER
 		
+		/// <summary>
+		/// Whether _anStelle is a zero-based position below AnzahlKinder and below the count of the
+		/// customer's own children, the list the child getters and setters index.
+		/// </summary>
+		private bool IstKindPosition(int _anStelle, BT_Person kunde)
+		{
+			return _anStelle >= 0 && _anStelle < this.AnzahlKinder && _anStelle < this.Daten.GetKinderZuPerson(kunde.PartnerID).Count();
+		}
+		
 		public DateTime? GetKindGebDat( int _anStelle )
 		{
 			BT_Person kunde = this.getKunde();
 			
-			// The index is checked against AnzahlKinder and also against the customer's own
-			// children, since the lookup below uses only the customer's children; negative
-			// indexes return null.
-			if (_anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson(kunde.PartnerID).Count())
+			if (!IstKindPosition(_anStelle, kunde))
 				return null;
 			
 			// The children are enumerated twice, once into this array and once in the loop;
@@ -99,7 +105,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			BT_Person kunde = this.getKunde();
 			
-			if( _anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson( kunde.PartnerID ).Count() )
+			if( !IstKindPosition( _anStelle, kunde ) )
 				return null;
             
 			var array = this.Daten.GetKinderZuPerson(kunde.PartnerID).ToArray();
@@ -114,7 +120,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			var kunde = this.getKunde();
 			
-			if( _anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson( kunde.PartnerID ).Count() )
+			if( !IstKindPosition( _anStelle, kunde ) )
 				return null;
 			
 			var kinderZumKunden = this.Daten.GetKinderZuPerson( kunde.PartnerID ).ToArray();
@@ -128,7 +134,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 		{
 			BT_Person kunde = this.getKunde();
 			
-			if( _anStelle < 0 || _anStelle >= this.AnzahlKinder || _anStelle >= this.Daten.GetKinderZuPerson( kunde.PartnerID ).Count() )
+			if( !IstKindPosition( _anStelle, kunde ) )
 				return null;
 			
 			var array = this.Daten.GetKinderZuPerson(kunde.PartnerID).ToArray();

@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.KrankenOF {
 
             // The position is zero-based and must be below AnzahlKinder and the customer's own
             // child count, since the array further down holds only the customer's children.
-            if (_anStelle < 0 || _anStelle >= AnzahlKinder || _anStelle >= Daten.GetKinderZuPerson(kunde.PartnerID).Count()) {
+            if (!IstKindPosition(_anStelle, kunde)) {
                 return;
             }
 
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.KrankenOF {
                 return;
             }
 
-            if (_anStelle < 0 || _anStelle >= AnzahlKinder || _anStelle >= Daten.GetKinderZuPerson(kunde.PartnerID).Count()) {
+            if (!IstKindPosition(_anStelle, kunde)) {
                 return;
             }
 
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.KrankenOF {
                 vorhanden = true;
             }
 
-            if (vorhanden && _anStelle >= 0 && _anStelle < AnzahlKinder && _anStelle < Daten.GetKinderZuPerson(kunde.PartnerID).Count()) {
+            if (vorhanden && IstKindPosition(_anStelle, kunde)) {
                 BT_Person[] zuBearbeitendesKind = Daten.GetKinderZuPerson(kunde.PartnerID).ToArray();
                 foreach (BT_Person ktkarte in Daten.GetKinderZuPerson(kunde.PartnerID)) {
                     if (ktkarte.PartnerID == zuBearbeitendesKind[_anStelle].PartnerID) {
@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.KrankenOF {
             bool? beruf = _berufParam as bool?;
             BT_Person kunde = getKunde();
 
-            if (_anStelle >= 0 && _anStelle < AnzahlKinder && _anStelle < Daten.GetKinderZuPerson(kunde.PartnerID).Count()) {
+            if (IstKindPosition(_anStelle, kunde)) {
                 BT_Person[] zuBearbeitendesKind = Daten.GetKinderZuPerson(kunde.PartnerID).ToArray();
                 foreach (BT_Person ktkarte in Daten.GetKinderZuPerson(kunde.PartnerID)) {
                     if (ktkarte.PartnerID == zuBearbeitendesKind[_anStelle].PartnerID) {
