@@ -33,9 +33,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             var fdata = (finanzierungList.Count >= aktFinanzNum) ? finanzierungList[aktFinanzNum - 1] : null; // aktuelle Finanzierung
             // A null first product makes the tariff selectable without any check. Otherwise only
             // kvProdukte[0] is checked, both for conflicts and against the current financing form.
-            if (((fdata != null) &&
+            if ((kvProdukte[0] == null) || ((fdata != null) &&
                 (IsTarifErlaubt(kvProdukte[0], tarif) && // die Prüfung auf gesamten Tarif ist notwendig
-                IsFinanzierungErlaubt4Tarif(fdata, tarif))) || (kvProdukte[0] == null)) // Tarifauswahl abhängig von der Finanzform
+                IsFinanzierungErlaubt4Tarif(fdata, tarif)))) // Tarifauswahl abhängig von der Finanzform
             {
                 return cb; // Tarif kann ausgewählt werden
             }
