@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
                                             }
                                         }
                                     }
-                                    else
+                                    else if (wohnortSetzen != true && person.HatKrankenProdukt(TAA))
                                     {
                                         // sonst das KrankenProdukt des Antragstellers löschen und einer neuen Person zuordnen
                                         LoescheKrankenProduktFuerPerson(person);
@@ -390,7 +390,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
                                     }
                                 }
                             }
-                            else
+                            else if (wohnortSetzen != true && person.HatKrankenProdukt(TAA))
                             {
                                 // sonst das KrankenProdukt des Antragstellers löschen und einer neuen Person zuordnen
                                 LoescheKrankenProduktFuerPerson(person);
