@@ -348,6 +348,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             {
                 BT_KrankenProdukt _krankenProdukt = this.KrankenProdukt;
                 BT_Person _versichertePerson = this.VersichertePerson;
+                if (_krankenProdukt == null || _versichertePerson == null)
+                {
+                    return null;
+                }
 
                 decimal? _ptfLuecke_normal = this.BerechnePflegeLuecke(_versichertePerson, 1);
                 decimal? _ptsLuecke_normal = this.BerechnePflegeLuecke(_versichertePerson, 2);
