@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             {
 
                 expanderPflegeaufwendungen.KindAusgabeObjekte.AddRange(BausteinFehlerBerechnung(fehlermeldungen));
-                return expanderPflegeaufwendungen.KindAusgabeObjekte;
+                return objekte;
             }
 
             // FirstOrDefault yields 0 when no premium amount is returned. The payment mode falls
