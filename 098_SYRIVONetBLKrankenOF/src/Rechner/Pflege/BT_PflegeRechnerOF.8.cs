@@ -77,9 +77,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             {
                 if (!TAA.IstAngebotPlus())
                 {
-                    // Here the policyholder's fields go into the passed group, which may be null,
+                    // Here the policyholder's fields go into the returned group,
                     // not into a named subgroup.
-                    AddTarifErfassungsfelder(gruppe, person);
+                    AddTarifErfassungsfelder(gesamtvertragEfis, person);
                 }
                 else
                 {
