@@ -311,10 +311,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 			// This is the preset for level 3 after a birth-date change.
 			PflegestufeIIIEfi.Wert = 18;//18 € pauschal (besonders mind AVBs);
                     SetWertProduktObj(PflegestufeIIIEfi, produkt);                        
-			// The four birth-date flags are cleared only here, after the last of the four preset
-			// blocks. Clearing them earlier would skip the later presets. The flags are shared, so
-			// once this person triggers a reset, later calls see them as false.
-			gebDatK2Geaendert = gebDatK1Geaendert = gebDatPartnerGeaendert = gebDatVNGeaendert = false;
+			// The birth-date flag of this person is cleared only here, after the last of the four
+			// preset blocks. Clearing it earlier would skip the later presets. Flags of other
+			// persons stay set for their own calls.
+			if (gebDatVNGeaendert && person.PartnerID == KundeAlsPerson.PartnerID) gebDatVNGeaendert = false;
+			if (gebDatPartnerGeaendert && person.PartnerID == getPartner().PartnerID) gebDatPartnerGeaendert = false;
+			if (gebDatK1Geaendert && person.PartnerID == GetKind(KundeAlsPerson, 0).PartnerID) gebDatK1Geaendert = false;
+			if (gebDatK2Geaendert && person.PartnerID == GetKind(KundeAlsPerson, 1).PartnerID) gebDatK2Geaendert = false;
 		}
 
                 // Default daily-rate settings are applied only when insurance is wanted.
@@ -325,10 +328,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             {
             // This clears the rate/premium choice so a later opt-in starts with no basis selected.
             produkt.VorgabeArt = null;
-            // Index 0 requires that the collection is a non-empty List. The opt-out path throws
-            // otherwise.
-            var vArtPN=((List<BT_VersicherungssummeOderLeistung>)produkt.VersicherungssummeOderLeistung)[0];
-            vArtPN.Wert = null;
+            // The first sum or benefit entry, if there is one, has its value cleared.
+            var vArtPN = produkt.VersicherungssummeOderLeistung == null ? null : produkt.VersicherungssummeOderLeistung.OfType<BT_VersicherungssummeOderLeistung>().FirstOrDefault();
+            if (vArtPN != null)
+                vArtPN.Wert = null;
             // Each care level gets its daily rate cleared and its tariff removed, so nothing from
             // an earlier opt-in remains priced.
             produkt.SetzeOderLoescheTagegeld(BT_TarifTagegeld.PTF, 0, 1);
