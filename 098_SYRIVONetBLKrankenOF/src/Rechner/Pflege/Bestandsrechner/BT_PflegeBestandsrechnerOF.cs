@@ -297,9 +297,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       expanderPP.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
       expanderPP.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Absicherung im Pflegefall in EUR", null));
-      // This colours the expander just added to the outer list, not the heading line inside the
-      // expander.
-      _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.Gruen_Hell;
+      // This colours the heading line just added inside the expander.
+      expanderPP.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.Gruen_Hell;
 
 
       expanderPP.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
@@ -891,7 +890,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
           pts.MaxFehlerText = String.Format("In einer Kombination aus den Tarifen PTF und PTS darf die Summe der Tagessätze max. {0} EUR betragen.", BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS);
           pts.Wert = null;
           kp.SetzeOderLoescheTagegeld(BT_Tarif.KV_TARIFE.PTS, 0);
-          kp.SetzeOderLoescheTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTF3), false);
+          kp.SetzeOderLoescheTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.PTS), false);
         }
         else
           pts.MaxFehlerText = String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTagessatzZuGross, BT_Tarif.KV_TARIFE.PTS, pts.Max) + "\n" + String.Format("In einer Kombination aus den Tarifen PTF und PTS darf die Summe der Tagessätze max. {0} EUR betragen.", BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS);
