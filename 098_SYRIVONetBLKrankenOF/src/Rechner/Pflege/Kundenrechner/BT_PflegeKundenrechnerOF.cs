@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                 }
             }
 
-            base.AktionenVorRechnung();
+            base.AktionenVorRechnung(_zuschlaegeImmerUebernehmen, _aufrufAusBerechnung);
         }
 
         public override List<BT_ErfassungsfeldInfo> GetAbschlussErfassungsfelder(bool _pruefen)
