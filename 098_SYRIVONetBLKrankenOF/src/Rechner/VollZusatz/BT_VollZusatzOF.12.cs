@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                 // supplementary cover only with the KV_ZuschlagZusatzErlaubt
                                 // right.
                                 if (versicherungsartKunde != BT_VersicherungsartInfo.Zusatzversicherung ||
-                                    this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt))
+                                    (this.AktuellerBenutzer != null && this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt)))
                                 {
                                     // Manuelle Risikozuschläge
                                     AddManuelleRisikozuschlaegeEfis(efiAnzeige, produkt);
@@ -324,13 +324,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                 throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.LD_INTERN_FEHLER, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Geburtsdatum fehlt."));
                             }
 
-                            // produkt is not checked for null before its start date is read.
-                            if (!produkt.Beginn_DateTime.HasValue)
+                            // A missing product is allowed; only an existing product needs a start date.
+                            if (produkt != null && !produkt.Beginn_DateTime.HasValue)
                             {
                                 throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.LD_INTERN_FEHLER, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Beginn im Produkt fehlt."));
                             }
 
-                            var alter = BT_AllgemeineFunktionen.Lebensalter(partner.Geburtsdatum_DateTime.Value, produkt.Beginn_DateTime.Value);
+                            var alter = produkt != null ? BT_AllgemeineFunktionen.Lebensalter(partner.Geburtsdatum_DateTime.Value, produkt.Beginn_DateTime.Value) : 0;
 
                             var efiAnzeige = this.GetGruppePartnerEfi(partner);
 
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
                                 if (this.TAA.IstAngebotPlus())
                                 {
-                                    if (versicherungsartPartner != BT_VersicherungsartInfo.Zusatzversicherung || this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt))
+                                    if (versicherungsartPartner != BT_VersicherungsartInfo.Zusatzversicherung || (this.AktuellerBenutzer != null && this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt)))
                                     {
                                         // Manuelle Risikozuschläge
                                         AddManuelleRisikozuschlaegeEfis(efiAnzeige, produkt);
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         // without other tariff fields.
                         if (this.TAA.IstAngebotPlus())
                         {
-                            if (versicherungsartPartner != BT_VersicherungsartInfo.Zusatzversicherung || this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt))
+                            if (versicherungsartPartner != BT_VersicherungsartInfo.Zusatzversicherung || (this.AktuellerBenutzer != null && this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt)))
                             {
                                 // Manuelle Risikozuschläge
                                 AddManuelleRisikozuschlaegeEfis(gruppe, produkt);
