@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             }
             // For children aged 15 or younger, a default containing E_A is replaced by E_FB. At
             // 16, E_A stays the default.
-            if (vsJahre <= 15 && eambulant.StandardWert.Contains(BT_Tarif.KV_TARIFE.E_A.ToString()))
+            if (vsJahre <= 15 && eambulant.StandardWert != null && eambulant.StandardWert.Contains(BT_Tarif.KV_TARIFE.E_A.ToString()))
                 eambulant.StandardWert =  BT_Tarif.KV_TARIFE.E_FB.ToString();
             // The default is passed explicitly because it may have been changed by the child rule
             // just above.
