@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     "Krankenhaustagegeld für Jugendliche (KHT)";
                 voreinstellungKrankenhaustagegeldZusatz.AddTo(gruppeZusatzversicherung, _produkt,
                     GetWertProduktObj,
-                    voreinstellungKrankenhaustagegeldVater.StandardWert,
+                    voreinstellungKrankenhaustagegeldZusatz.StandardWert,
                     SetWertProduktObj, false);
 
                 if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT)))
