@@ -275,11 +275,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             }
            
 
-            // Reached only for the supplementary module name on first call. The first three
-            // characters are dropped before caching.
+            // Reached only for the supplementary module name on first call. The "Krank_" prefix
+            // is dropped before caching.
             if (string.IsNullOrEmpty(_VollZusatzModulName) && !string.IsNullOrEmpty(this.Daten.Modulname) && this.Daten.Modulname.Length > 3)
             {
-                _VollZusatzModulName = this.Daten.Modulname.Substring(3);
+                _VollZusatzModulName = this.Daten.Modulname.Substring(6);
             }
 
             // On later calls the result depends only on the cached name: a name starting with
