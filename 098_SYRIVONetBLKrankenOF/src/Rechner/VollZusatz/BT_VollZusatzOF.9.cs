@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // An unknown job shows the prompt when a KV job text is present.
                     if (berufkriterien != null && berufkriterien.BerufGefunden == false)
                     {
-                        if (getKunde().Berufstaetigkeit.KVBeruf != null)
+                        if (getKunde().Berufstaetigkeit != null && getKunde().Berufstaetigkeit.KVBeruf != null)
                             pruefenKnopf = true;
                     }
 
@@ -427,10 +427,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                             // flags only when it is that first child.
                             break;
                         }
-                        // Reached only when efiButtonZeileWeitereEingabenBerechnen is set, but
+                        // Reached only when efiButtonZeileWeitereEingabenBerechnen is set;
                         // gesamtvertrag may still be null here if GetGruppeGesamtvertrag returned
-                        // null.
-                        gesamtvertrag.Add(efiButtonZeileWeitereEingabenBerechnen);
+                        // null, and then the row is not added.
+                        if (gesamtvertrag != null)
+                            gesamtvertrag.Add(efiButtonZeileWeitereEingabenBerechnen);
                     }
                     BT_ErfassungsfeldInfo debugButtons = GetDebugButtonsFuerProduktseite();
                     if (debugButtons != null)
