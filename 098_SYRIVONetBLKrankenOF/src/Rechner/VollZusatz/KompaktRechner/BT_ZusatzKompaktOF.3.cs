@@ -305,9 +305,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                         _produkt.VersicherungssummeOderLeistung[0].Wert = Math.Round((_produkt.VersicherungssummeOderLeistung[0].Wert ?? 0) * (stellschraube ?? 0), 0, MidpointRounding.AwayFromZero);
 
                         // The scaled value is checked against the 16..80 bounds used for the entry
-                        // age; outside them the three PTF daily rates are recomputed from the
+                        // age; inside them the three PTF daily rates are recomputed from the
                         // product.
-                        if (_produkt.VersicherungssummeOderLeistung[0].Wert < alterMinGesetzt || _produkt.VersicherungssummeOderLeistung[0].Wert > alterMaxGesetzt)
+                        if (_produkt.VersicherungssummeOderLeistung[0].Wert >= alterMinGesetzt && _produkt.VersicherungssummeOderLeistung[0].Wert <= alterMaxGesetzt)
                         {
                             // Tagessätze neu bestimmen
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
