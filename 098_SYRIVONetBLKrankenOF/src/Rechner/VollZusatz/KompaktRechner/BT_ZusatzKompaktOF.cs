@@ -53,6 +53,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 if (!this.Verkaufsproduktlist.Any()
                     || !this.Verkaufsproduktlist.Any(_vkp => _vkp.HatKrankenProdukt()))
                 {
+                    LoescheProdukteFuerKompaktRechner();
                     return _liste;
                 }
 
