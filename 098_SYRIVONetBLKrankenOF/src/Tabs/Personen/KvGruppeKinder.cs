@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                 // allowance case and in the tariff module.
                 if (istBeihilfe || of.Daten.Modulname == SYRIVO.Net.Global.Version.Modul.TARIF.ToString())
                 {
-                    if (!of.TAA.IstAngebotPlus())
+                    if (!of.TAA.IstAngebotPlus() && erfassungsfeldInfo_ != null)
                         erfassungsfeldInfo_.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 }
                 if (erfassungsfeldInfo_ != null) efi.Add(erfassungsfeldInfo_);
