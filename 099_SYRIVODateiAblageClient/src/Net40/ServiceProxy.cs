@@ -59,9 +59,9 @@ namespace SYRIVO.DateiAblage.Client.Net40
                 // configured write password.
                 client.ClientCredentials.UserName.Password = token;
 
-                // The buffer is sized from Length, so the stream must support Length, and reading
-                // starts at its current position.
-                byte[] inhalt = new byte[fileStream.Length];
+                // The buffer is sized from Length minus the current position, so the stream must
+                // support Length and Position, and reading starts at its current position.
+                byte[] inhalt = new byte[fileStream.Length - fileStream.Position];
                 int gelesen = 0;
                 while (gelesen < inhalt.Length)
                 {
@@ -87,7 +87,14 @@ namespace SYRIVO.DateiAblage.Client.Net40
             }
             finally
             {
-                client.Close();
+                if (client.State == CommunicationState.Faulted)
+                {
+                    client.Abort();
+                }
+                else
+                {
+                    client.Close();
+                }
             }
         }
 
