@@ -350,7 +350,7 @@ namespace OBRENIX_OF
             // The motor request expander appears on the offer tab only when the motor
             // liability/comprehensive/passenger accident option on the selection tab was stored as
             // true.
-            if ((bool)GetWertHaftpflichtKaskoInsassenunfallJaNein(null))
+            if ((bool?)GetWertHaftpflichtKaskoInsassenunfallJaNein(null) ?? false)
             {
                 // A new expander is built on every call. The request value itself survives because
                 // it lives in dummyKfzKundenanliegen, not in the field object.
