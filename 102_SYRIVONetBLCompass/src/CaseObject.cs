@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.Compass
         {
             return new List<CaseObject>() { Erkrankung, Versorgung, Vereinbarte_Aerztliche_Untersuchung, Rauchangabe_in_Vergangenheit,
                 Rauchangabe_aktuell, Trinkangabe_aktuell, Trinkangabe_in_Vergangenheit, Bereich_Sonderwagnis, Arzneimittel,
-                Auslandsreise,
+                Leistungsumfang_DD, Auslandsreise,
                 VN, VP, Sport, Antrag, Arzt, berufliche_Gefahr, besondere_Vereinbarung, akzeptierte_Erschwerung, Vorversicherung_Bestand,
                 Medikamente_Drogen, Beruf, DD_in_Familie, Unterlage};
         }
