@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.Compass
             VP_hat_aktuelle_Rauchangabe, VP_hat_aktuelle_Trinkangabe, Trinkangabe_in_Vergangenheit, Sonderwagnismeldung_hat_Bereich_SW,
             VP_hat_Sonderwagnismeldung, VP_nimmt_Medikament, DD_Leistung_hat_Umfang, VP_hat_Auslandsreise, Sport_wird_ausgeübt_in_Land,
             Land_hat_Präzisierung, Antrag_hat_VN, Antrag_hat_Tarifangabe, Unterlage_hat_Person, beantragte_Versicherungsleistung_hat_VP, 
-            Antrag_hat_VP, Unterlage_hat_Person, VP_hat_Sport_Hobby_Angabe, Sport_hat_Kombinationssport, VP_hat_Hausarzt, Erkrankung_hat_behandelnen_Arzt,
+            Antrag_hat_VP, Tarif_hat_beantragte_Versicherungsleistung, BeantragteVersicherungsleistung_hat_Beitragszahlung, VP_hat_Sport_Hobby_Angabe, Sport_hat_Kombinationssport, VP_hat_Hausarzt, Erkrankung_hat_behandelnen_Arzt,
             Erkrankung_hat_weitere_behandelnde_Ärzte, Beruf_hat_berufliche_Gefahr, Antrag_hat_besondere_Vereinbarung, Beitragszahlung_hat_akzeptierte_Erschwerung,
             VP_hat_Vorversicherungen_Bestand, VP_nimmt_Art_von_Medikamenten, Vertragsperson_hat_Beruf, VP_hat_Beruf, VN_hat_Beruf,
             VP_hat_DD_in_Familie, Antrag_hat_beiliegende_Unterlage, Antrag_hat_Unterlage_im_Bestand, Erkrankung_hat_Begleiterkrankung, Erkrankung_hat_Praezisierung,
