@@ -52,13 +52,15 @@ namespace SYRIVO.Net.BL.Compass
                 // A new serializer is built here instead of using the cached one. The resulting
                 // output is the same.
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream,encoding);
+                XmlWriterSettings settings = new XmlWriterSettings();
+                settings.Encoding = encoding;
+                settings.CheckCharacters = false;
+                XmlWriter xmlTextWriter = XmlWriter.Create(memoryStream, settings);
                 serializer.Serialize(xmlTextWriter, this);
 
 
-                // BaseStream is the same MemoryStream. The writer is not flushed explicitly before
-                // ToArray, so this relies on Serialize leaving no buffered output.
-                memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
+                // The writer targets the same MemoryStream and is flushed before ToArray.
+                xmlTextWriter.Flush();
                 string returnstr = encoding.GetString(memoryStream.ToArray());
                 xmlTextWriter.Close();
                 memoryStream.Close();
