@@ -115,7 +115,11 @@ namespace Unfall
 
             // The accident coverage receives the same Dauer instance, not a copy, so later edits
             // to either show up in both.
-            BT_Unfall.holeDeckungAusDemVerkaufsprodukt(verkaufsprodukt).Dauer = handwerkerschutz.Dauer;
+            BT_Deckung deckung = BT_Unfall.holeDeckungAusDemVerkaufsprodukt(verkaufsprodukt);
+            // Like the sibling fill methods, a missing coverage is created first.
+            if (deckung == null)
+                handwerkerschutz.Elementarprodukt.Add(deckung = new BT_Deckung());
+            deckung.Dauer = handwerkerschutz.Dauer;
         }
 
         /// <summary>
