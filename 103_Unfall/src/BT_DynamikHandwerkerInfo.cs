@@ -65,9 +65,9 @@ namespace Unfall
 
         public static BT_DynamikHandwerkerInfo Create(BT_Verkaufsprodukt verkaufsprodukt)
         {            
-            // Assumes the second product's first elementary product is a BT_Deckung; other shapes
-            // throw an index error or a null reference.
-            List<BT_Dynamik> dynamikListe = (verkaufsprodukt.Produkt[1].Elementarprodukt[0] as BT_Deckung).Dynamik;            
+            // Reads the same coverage that FuelleBipro writes; a missing coverage counts as none.
+            BT_Deckung deckung = holeDeckungAusDemVerkaufsprodukt(verkaufsprodukt);
+            List<BT_Dynamik> dynamikListe = deckung != null ? deckung.Dynamik : new List<BT_Dynamik>();
             // Only the last entry counts: any nonzero value maps to 5%, and an empty list maps to
             // none.
             if (dynamikListe.Count > 0 && dynamikListe[dynamikListe.Count - 1].Wert != 0.00m)
@@ -108,8 +108,8 @@ namespace Unfall
         #endregion
 
         /// <summary>
-        /// Searches SUH insurances in order and returns the first BT_Deckung found, or null; this
-        /// need not be the object Create reads.
+        /// Searches SUH insurances in order and returns the first BT_Deckung found, or null; Create
+        /// reads the same object.
         /// </summary>
         private static BT_Deckung holeDeckungAusDemVerkaufsprodukt(BT_Verkaufsprodukt verkaufsprodukt)
         {
