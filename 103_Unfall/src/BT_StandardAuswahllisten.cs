@@ -41,7 +41,7 @@ namespace Unfall
         }
 
         /// <summary>
-        /// A leading minus sign counts as a digit, so "-100" becomes "-.100".
+        /// A leading minus sign is not counted as a digit, so "-100" stays "-100".
         /// </summary>
         private static string tausenderPunktEinfuegen(string s)
         {
@@ -52,7 +52,7 @@ namespace Unfall
                 // After every three digits taken from the right a dot is inserted; i++ repeats the
                 // current digit so that no digit is skipped. For example "1234567" becomes
                 // "1.234.567".
-                if (cnt == 3)
+                if (cnt == 3 && s[i] != '-')
                 {
                     cnt = 0;
                     zahl = "." + zahl;
