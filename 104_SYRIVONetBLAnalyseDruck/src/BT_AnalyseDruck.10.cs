@@ -291,9 +291,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 					ZusatzInfo = BT_BausteinZusatzInfo.KundeAnzeigen
 				};
 
-				// This checks Kunde, but the body reads KundeAlsPerson. Both must be set for this
+				// The body reads both Kunde and KundeAlsPerson. Both must be set for this
 				// branch to run.
-				if (Kunde != null)
+				if (Kunde != null && KundeAlsPerson != null)
 				{
 					varListe.Add(new BT_DruckVarWert("Vorname1", (KundeAlsPerson.Vorname)));
 					StringBuilder nameKunde = new StringBuilder();
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 					varListe.Add(new BT_DruckVarWert("Telefon1", (""))); 
 					varListe.Add(new BT_DruckVarWert("Fax1", (""))); 
 					varListe.Add(new BT_DruckVarWert("EMail1", (""))); 
-					varListe.Add(new BT_DruckVarWert("Freizeti1", (""))); 
+					varListe.Add(new BT_DruckVarWert("Freizeit1", (""))); 
 					varListe.Add(new BT_DruckVarWert("Beruf1", (""))); 
 					varListe.Add(new BT_DruckVarWert("Stellung1", (""))); 
 					varListe.Add(new BT_DruckVarWert("Famstand1", (""))); 
