@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
       // Needs without a RisikoSparte are treated as accident needs. They are rated together in the
       // accident section, not per line of business.
-      foreach (BT_Handlungsempfehlung item in bedarfeRundumSchutz)
+      foreach (BT_Handlungsempfehlung item in alleBedarfeRundumSchutz)
       {
         if (item.RisikoSparte == null)
         {
