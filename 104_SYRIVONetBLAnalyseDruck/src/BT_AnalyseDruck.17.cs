@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
 
                     // The percentage is always the fixed text "100", whatever the benefits are.
                     _werteListe.Add(new BT_DruckVarWert("UnfProz", "100"));
-                    _werteListe.Add(new BT_DruckVarWert("KTod", alle.ToString()));
+                    _werteListe.Add(new BT_DruckVarWert("KTod", todesfall.ToString()));
 
                     // Null prints empty. true and false print "ja" and "nein".
                     if (_unfallVertrag.AssistanceLeistung.HasValue) {
