@@ -303,7 +303,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             if (_bestVertrag != null)
             {
-                _werteListe.Add(new BT_DruckVarWert("BUText", BT_EnumToString.BUArt(_bestVertrag.Leistung.FirstOrDefault().BuArtID)));
+                var _ersteLeistung = _bestVertrag.Leistung != null ? _bestVertrag.Leistung.FirstOrDefault() : null;
+                _werteListe.Add(_ersteLeistung != null ? new BT_DruckVarWert("BUText", BT_EnumToString.BUArt(_ersteLeistung.BuArtID))
+                                                       : new BT_DruckVarWert("BUText", ""));
 
                 // A premium that is missing, zero or negative prints as empty.
                 _werteListe.Add(_bestVertrag.GetBruttoNettoBeitragWert() == null || _bestVertrag.GetBruttoNettoBeitragWert() <= 0 ?
