@@ -383,10 +383,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             if (listeEDaten != null && listeEDaten.Any())
             {
                 var i = 0;
-                // Shared header for follow-up rows, with variant number 304. Its block name is
-                // "Sp_Z_KTG", while the rows use "Sp_E_KTG".
+                // Shared header for follow-up rows, with variant number 304. It uses the same
+                // block name, "Sp_E_KTG", as the rows.
                 var ueberscript =
-                    new BT_DruckInfoErweitert("Sp_Z_KTG")
+                    new BT_DruckInfoErweitert("Sp_E_KTG")
                     {
                         VariantenNrInReport = 304,
                         Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
