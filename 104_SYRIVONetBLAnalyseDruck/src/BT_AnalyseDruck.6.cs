@@ -62,12 +62,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     if (eineEmpfehlung.KVZusatzProduktattribut != null && eineEmpfehlung.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.Pflegerentenversicherung)
                     {
 
-                        // The PKV contracts are queried once per matching recommendation. Two
-                        // recommendations that both meet the condition add the same contracts
-                        // twice.
+                        // The PKV contracts are added once, at the first matching recommendation.
                         IEnumerable<BT_PkvVertrag> pkvEvntl = analysePartnerDaten.BestehenderVertrag.OfType<BT_PkvVertrag>().Where(p => p.ArtID == BT_ST_KVVersicherungart.Vollversicherung);
 
                         listeGesamtInhalt.AddRange(pkvEvntl.Select(p => p.VertragsSpiegel(partner as BT_Person)));
+                        break;
                     }
                 }
             }
