@@ -379,10 +379,6 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         varListe.Add(new BT_DruckVarWert("Nummer", (nummer1 + "." + nummer2 + "." + (++nummer2Versorgung))));
 
-                        // This assigns the section entry to the banner object di, which was
-                        // already added to the list.
-                        di.Inhaltsverzeichnis = di2.Inhaltsverzeichnis;
-
                         m_variantenListe.Add(new BT_DruckInfoErweitert("KeinAbsic", varListe)
                         {
                             VariantenNrInReport = 91,
