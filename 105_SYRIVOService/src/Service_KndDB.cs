@@ -195,7 +195,7 @@ namespace SYRIVO.Service
 		}
 		public Response<List<calcReturn>> GetMaskeKundeSpeichern(CallPara cp, List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo> dt, bool withCheck, string DatenSchluessel)
 		{
-			var orgDatenschlüssel = Encoding.UTF8.GetString(Convert.FromBase64String(DatenSchluessel));
+			string orgDatenschlüssel = null;
 			string serialize = "";
       if (dt != null && dt.Count > 0 && dt.Count > 0 && dt[0].DatenPaare != null)
       {
@@ -209,6 +209,7 @@ namespace SYRIVO.Service
 			ret.data.Add(new calcReturn());
 			try
 			{
+				orgDatenschlüssel = Encoding.UTF8.GetString(Convert.FromBase64String(DatenSchluessel));
 				BT_Kundendatenbank dbBL = storeHouse.GetStore(cp).BusinessObject as BT_Kundendatenbank;
         if (dbBL != null) // Analyse?
         {
