@@ -48,11 +48,17 @@ namespace OBRENIX.Businesslogik.Plausi.Engine
         }
 
         /// <summary>
-        /// The list is never cleared, so a second call on the same engine returns the earlier
-        /// messages together with the new ones.
+        /// Each call starts with a fresh message list, so a second call on the same engine returns
+        /// only the messages of its own data set.
         /// </summary>
         public BT_List<IBT_Meldung> Validiere(IBiPROZugriffTAA taaZugriff)
         {
+            this.meldungsListe = new BT_List<IBT_Meldung>();
+            HaftpflichtPlausi = new Haftpflicht.HaftpflichtPlausi { meldungsListe = meldungsListe };
+            KraftfahrtPlausi = new Kraftfahrt.KraftfahrtPlausi { meldungsListe = meldungsListe, businesslogikDao = businesslogikDao };
+            RechtsschutzPlausi = new Rechtsschutz.RechtsschutzPlausi { meldungsListe = meldungsListe };
+            SachPlausi = new Sach.SachPlausi { meldungsListe = meldungsListe };
+            UnfallPlausi = new Unfall.UnfallPlausi { meldungsListe = meldungsListe };
             BT_List<IBiPROZugriffProdukt> produkte = new BT_List<IBiPROZugriffProdukt>();
             foreach (IBiPROZugriffVerkaufsprodukt verkaufsProdukt in taaZugriff.GetAlleVerkaufsprodukte())
             {
