@@ -138,8 +138,8 @@ namespace SYRIVO.Service
         }
 
         /// <summary>
-        /// Always answers true, even when the round trip or WeiterOhnePruefung throws, because the
-        /// exception is discarded.
+        /// Answers true when the round trip and WeiterOhnePruefung succeed; if either throws, the
+        /// answer is false and the exception is reported in the response.
         /// </summary>
         public Response<bool> gespruefOhne(CallPara cp, List<BT_ErfassungsfeldInfo> dt)
         {
@@ -157,6 +157,8 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
+                ret.data = false;
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "gespruefOhne:");
             }
             return ret;
         }
