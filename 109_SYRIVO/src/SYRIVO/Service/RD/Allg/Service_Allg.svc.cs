@@ -7,10 +7,10 @@ using Lv = SYRIVO.Service.Allg.OccupationService;
 namespace SYRIVO.Service.RD.Allg
 {
     /// <summary>
-    /// Exception details are returned in faults to the client.
+    /// Exception details are not returned in faults to the client.
     /// </summary>
     [System.ServiceModel.Activation.AspNetCompatibilityRequirements(RequirementsMode = System.ServiceModel.Activation.AspNetCompatibilityRequirementsMode.Allowed)]
-    [System.ServiceModel.ServiceBehavior(IncludeExceptionDetailInFaults = true)]
+    [System.ServiceModel.ServiceBehavior(IncludeExceptionDetailInFaults = false)]
     public class Service_Allg : IService_Allg, ILv, IKv, IAn
     {
         public Response<Dictionary<string, string>> getConf(CallPara cp)
