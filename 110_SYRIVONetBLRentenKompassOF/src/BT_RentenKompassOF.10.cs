@@ -74,9 +74,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             VersorgungNeuBerechnen = false;
             foreach (var efi in _tabInfos.Where(x => x != null))   // Aus irgendeinem der vielen schönen Gründe, kann eine Null in _tabinfos enthalten sein.
             {
-                // A table group without children ends the whole loop, not just this entry, so
-                // groups after it in the list are not written.
-                if (efi.KindInfos.Count() == 0) break;
+                // A table group without children is skipped; groups after it in the list are
+                // still written.
+                if (efi.KindInfos.Count() == 0) continue;
                 efi.SetElternKindBeziehung();
                 // Only the first child is read; it is taken to be the expander that holds the
                 // actual groups.
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             {
                 // Only the four tabs handled here can trigger the clearing; output and other
                 // groups passed on to the life logic never do.
-                foreach (var efi in _tabInfos.Where(x => x.Schluessel == "Allgemein"
+                foreach (var efi in _tabInfos.Where(x => x != null).Where(x => x.Schluessel == "Allgemein"
                     || x.Schluessel == "Personen"
                     || x.Schluessel == "Bedarf"
                     || x.Schluessel == "AngebotAngebotPlus"))
