@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             string _temprente1Mtl = _fehler ? "0" : _rechner.GesamteRenteMtlMitBwr(_produkt, _dauer);
             _tempausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mtl. Rente vor Steuer", _temprente1Mtl));
 
-            decimal? _temprente1Netto = this.GetNettoRente(_produkt);
+            decimal? _temprente1Netto = _fehler ? 0 : this.GetNettoRente(_produkt);
             // The marker is only added for the ZulagenRente calculator, and only when the
             // overpayment flag was set by the caller.
             if (_rechner is BT_ZulagenRenteRechner && istZulagenrenteUeberzahlt) // Wenn die ZulagenRente überzahlt ist
