@@ -514,7 +514,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 					return null;
 				case "VorgabeWert":
 					{
-						BT_VorgabeArtInfo vgInfo = BT_VorgabeArtInfo.Create(GetPrivatProdukt());
+						BT_VorgabeArtInfo vgInfo = GetPrivatProdukt() == null ? null : BT_VorgabeArtInfo.Create(GetPrivatProdukt());
+						if (vgInfo == null)
+							return null;
 						// The default for a total monthly pension is the net pension gap.
 						// Inflationsbetrachtung true selects Umgekehrt weighting; false or null
 						// selects Normal.
