@@ -364,15 +364,22 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 // after printing.
                 BT_List<BT_Dokumentanforderung> originalAnforderung = new BT_List<BT_Dokumentanforderung>();
                 originalAnforderung.AddRange(analyse.Dokumentanforderung);
-                analyse.Dokumentanforderung.Clear();
+                IEnumerable<IBT_Meldung> _meldungsListe;
+                try
+                {
+                    analyse.Dokumentanforderung.Clear();
 
-                BT_SeitenAuswahlInfo.Versorgungsanalyse.AktualisiereDokAnforderungen(analyse, true);
+                    BT_SeitenAuswahlInfo.Versorgungsanalyse.AktualisiereDokAnforderungen(analyse, true);
 
-                Modul modul = GetModul(null);
-                IEnumerable<IBT_Meldung> _meldungsListe = DruckeAnalyse(analyse, _zielPdfPfad, modul);
-                // This restores the original requests after printing. If DruckeAnalyse throws, the
-                // analysis keeps only the needs-analysis requests.
-                analyse.Dokumentanforderung = originalAnforderung;
+                    Modul modul = GetModul(null);
+                    _meldungsListe = DruckeAnalyse(analyse, _zielPdfPfad, modul);
+                }
+                finally
+                {
+                    // This restores the original requests after printing, also when DruckeAnalyse
+                    // throws.
+                    analyse.Dokumentanforderung = originalAnforderung;
+                }
 
                 return BT_BasisOF.MeldungInEfi(_meldungsListe);
             }
