@@ -235,9 +235,16 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Bruttoversorgung", mitInflation ? werte.VersorgungssummeBruttoGewichtetHeute : werte.VersorgungssummeBrutto));
             }
             
-            // The deductions row always carries a footnote marker, whatever the inflation setting.
-            string abgabenText = AddFussnoteMarkierung("./. Abgaben", fussnoteCount);
-            fussnoteCount++;
+            // The deductions row carries a footnote marker only when the statutory pension has tax
+            // or social contributions, whatever the inflation setting.
+            BT_VersorgungsSumme gesetzlicheLeistung = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
+            bool hatAbgabenFussnote = gesetzlicheLeistung.NettoBerechnungsDaten?.Steuer > Decimal.Zero || gesetzlicheLeistung.NettoBerechnungsDaten?.SozialVersicherungAN() > Decimal.Zero;
+            string abgabenText = "./. Abgaben";
+            if (hatAbgabenFussnote)
+            {
+                abgabenText = AddFussnoteMarkierung(abgabenText, fussnoteCount);
+                fussnoteCount++;
+            }
 
             ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(abgabenText, abgaben));
             ausgabe.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());
@@ -434,7 +441,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             // This matches the survivor table, where, with children, the larger widow's pension
             // column includes the orphan's pension.
-            if (kunde.IstOeffentlicherDienst() && AnzahlKinder > 0)
+            if (!kunde.IstBeamter() && kunde.IstOeffentlicherDienst() && AnzahlKinder > 0)
             {
                 ausgabe.Add(BT_BildschirmausgabeFabrik.FussnoteMitUmbruch($"{fussnoteCount++})", "Witwenrente inkl. Waisenrente."));
             }
