@@ -47,8 +47,9 @@ namespace SYRIVO.Net.DM.Basis
                 // sharing them is enough.
                 IEnumerable<FieldInfo> valueTypes = typeFieldList.AsEnumerable().Where(info => (info.FieldType.IsValueType || info.FieldType.Equals(typeof(string))) && objectToCopyIsIList == null && objectToCopyIsIDictionary == null);
 
-                // Other reference fields that are not lists or dictionaries are copied only
-                // through their own ICloneable.Clone. Boxed enums are assigned directly.
+                // Other reference fields that are not lists or dictionaries are copied through
+                // their own ICloneable.Clone. Boxed enums and other objects are assigned directly;
+                // Copy would recurse without end on a field info's parent link.
                 IEnumerable<FieldInfo> valueTypesInHerited = typeFieldList.AsEnumerable().Where(info => (!info.FieldType.IsValueType && !info.FieldType.Equals(typeof(string))) && !(info.GetValue(_objectToCopy) is IList) && !(info.GetValue(_objectToCopy) is IDictionary) && objectToCopyIsIList == null && objectToCopyIsIDictionary == null);
                 // List-valued and dictionary-valued fields go back through Copy, so nested
                 // collections are copied all the way down.
@@ -76,6 +77,10 @@ namespace SYRIVO.Net.DM.Basis
                         if (enumValue != null)
                         {
                             valuP.SetValue(obj, enumValue);
+                        }
+                        else if (feldValue != null)
+                        {
+                            valuP.SetValue(obj, feldValue);
                         }
                     }
                 }
