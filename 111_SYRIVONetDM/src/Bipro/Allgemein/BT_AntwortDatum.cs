@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global;
 using System.Runtime.Serialization;
+using System.Globalization;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 
@@ -125,7 +126,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 {
                 DateTime tmpDatum_DateTime;
                 tmpDatum_DateTime = new DateTime();
-                if (DateTime.TryParse(value, out tmpDatum_DateTime))
+                if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpDatum_DateTime))
                 {
                     m_Datum_DateTime = tmpDatum_DateTime;
                 }
