@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global;
 using System.Runtime.Serialization;
@@ -126,7 +127,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 {
                 DateTime tmpVon_DateTime;
                 tmpVon_DateTime = new DateTime();
-                if (DateTime.TryParse(value, out tmpVon_DateTime))
+                if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpVon_DateTime))
                 {
                     m_Von_DateTime = tmpVon_DateTime;
                 }
@@ -216,7 +217,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 {
                 DateTime tmpBis_DateTime;
                 tmpBis_DateTime = new DateTime();
-                if (DateTime.TryParse(value, out tmpBis_DateTime))
+                if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpBis_DateTime))
                 {
                     m_Bis_DateTime = tmpBis_DateTime;
                 }
