@@ -24,6 +24,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 [assembly:SYRIVO.Net.Global.Serialisierung.BT_NamespaceAlias("bt", "http://www.bipro.net/namespace/allgemein")]
 
@@ -239,7 +240,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				if(ruleExpression.IsMatch(value))
 				{
 					DateTime o = new DateTime();
-					if (DateTime.TryParse(value, out o))
+					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out o))
 					{
 						m_Erstelldatum_DateTime = o;
 					}
@@ -292,7 +293,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
             // same validation applies.
             DateiID = "Test";
             Dateiname = "Test";
-            Erstelldatum = "Test";
+            Erstelldatum_DateTime = DateTime.Now;
             Pruefsumme = new BT_Pruefsumme(true);
         }
 
@@ -309,8 +310,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 			
 			BT_Datei temp = obj as BT_Datei;
 			
-			// This throws NullReferenceException when this object's DateiID is null.
-			if (this.DateiID.Equals(temp.DateiID))
+			// A null DateiID compares equal only to another null DateiID.
+			if (string.Equals(this.DateiID, temp.DateiID))
 			{
 				return 0;
 			}
@@ -339,7 +340,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		{
 			// The hash depends on DateiID, so changing DateiID after the object is stored in a
 			// hash-based collection makes it unfindable.
-			return this.DateiID.GetHashCode();
+			return this.DateiID == null ? 0 : this.DateiID.GetHashCode();
 		}
 
 		#region Operatoren
