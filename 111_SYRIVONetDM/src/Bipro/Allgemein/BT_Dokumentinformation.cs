@@ -228,7 +228,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
             Bezeichnung = "Test";
             Erlaeuterung = "Test";
             // This goes through the timestamp check on the string setter.
-            BereitstellungBis = "Test";
+            BereitstellungBis = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
         }
 
     }
