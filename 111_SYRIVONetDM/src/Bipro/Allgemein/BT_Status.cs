@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
@@ -102,7 +103,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 				// stays unchanged.
 				if (r.IsMatch(value)) {
 					DateTime date = new DateTime();
-					if (DateTime.TryParse(value, out date)) {
+					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out date)) {
 						m_Zeitstempel_DateTime = date;
 					}
 					else {
@@ -179,7 +180,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 				Regex r = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
 				if (r.IsMatch(value)) {
 					DateTime date = new DateTime();
-					if (DateTime.TryParse(value, out date)) {
+					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out date)) {
 						m_Gueltigkeitsende_DateTime = date;
 					}
 					else {
