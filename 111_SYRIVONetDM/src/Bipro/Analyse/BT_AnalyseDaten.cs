@@ -402,7 +402,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
             // Input that matches but does not parse throws the format exception.
             set {
                 System.Text.RegularExpressions.Regex DatumPattern = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if ((DatumPattern.IsMatch(value) == true)) {
+                if ((value != null) && (DatumPattern.IsMatch(value) == true)) {
                     System.DateTime _tmpValue;
                     _tmpValue = new System.DateTime();
                     if ((System.DateTime.TryParse(value, out _tmpValue) == true)) {
@@ -509,7 +509,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
             // not parse throws.
             set {
                 System.Text.RegularExpressions.Regex DatumPattern = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if ((DatumPattern.IsMatch(value) == true)) {
+                if ((value != null) && (DatumPattern.IsMatch(value) == true)) {
                     System.DateTime _tmpValue;
                     _tmpValue = new System.DateTime();
                     if ((System.DateTime.TryParse(value, out _tmpValue) == true)) {
