@@ -256,6 +256,13 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
             set
             {
+                // A null value clears the stored date.
+                if (value == null)
+                {
+                    m_GewuenschterRentenbeginn_DateTime = null;
+                    return;
+                }
+
                 // The dots in the pattern match any character and the match is not anchored, so
                 // the pattern only loosely checks dd.MM.yyyy.
                 var reg = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
