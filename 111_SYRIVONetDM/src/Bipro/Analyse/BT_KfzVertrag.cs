@@ -318,9 +318,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				if (re.IsMatch(value))
 				{				
 				DateTime timevalue;
-				// Parsing depends on the current culture, so "01.03.2005" is read as 1 March only
-				// where the culture uses day-first order.
-				if (DateTime.TryParse(value, out timevalue))
+				// Parsing uses the German culture, so "01.03.2005" is read as 1 March regardless
+				// of the current culture.
+				if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out timevalue))
 					{
 						this.m_ErstzulassungDurchVN_DateTime = timevalue;
 						return;
@@ -427,7 +427,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				if (re.IsMatch(value))
 				{				
 				DateTime timevalue;
-				if (DateTime.TryParse(value, out timevalue))
+				if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out timevalue))
 					{
 						this.m_Erstzulassung_DateTime = timevalue;
 						return;
