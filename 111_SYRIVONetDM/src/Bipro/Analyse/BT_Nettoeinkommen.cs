@@ -604,9 +604,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		{
 			if ( Zulage != null && Zulage.BerufseinsteigerBonus.HasValue )
 			{
-				// Math.Round without a digit count rounds to whole units, using banker's rounding
-				// for .5. Example, with a value of 12: 200 / 12 = 16.67, which returns 17.
-				return Math.Round( Zulage.BerufseinsteigerBonus.Value / BT_DatenAllgemein.IntZahlweise( _zw ) );
+				// Math.Round with two digits rounds to cents, using banker's rounding
+				// for .5. Example, with a value of 12: 200 / 12 = 16.666..., which returns 16.67.
+				return Math.Round( Zulage.BerufseinsteigerBonus.Value / BT_DatenAllgemein.IntZahlweise( _zw ), 2 );
 			}
 			else
 				return 0;
