@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
@@ -109,9 +110,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 				Regex rx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
         		// Input that does not match is ignored without an error, and the stored date stays
         		// as it was.
-        		if (rx.IsMatch((string)value)) {
+        		if (value != null && rx.IsMatch((string)value)) {
 					DateTime nettoBerechnungsTermin_DateTime = new DateTime();
-					if (DateTime.TryParse(value, out nettoBerechnungsTermin_DateTime)) {
+					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out nettoBerechnungsTermin_DateTime)) {
 						m_NettoBerechnungsTermin_DateTime = nettoBerechnungsTermin_DateTime;
 					}
 					else
