@@ -375,7 +375,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
                 erg++;
                 // Monthly from a first-of-month date to the same day three months later gives 3,
                 // because the end date itself is excluded.
-                akt = akt.AddMonths(zweise);
+                akt = _beginn.AddMonths(zweise * erg);
             }
 
             return erg;
