@@ -478,7 +478,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 			// Versicherungsbestätigungsnummer
 			this.Versicherungsbestaetigungsnummer = "Test";
 			// Versicherungsbestätigung abrufbar ab Datum / Zeitpunkt
-			this.VbAbrufbarAb = "Test";
+			this.VbAbrufbarAb_DateTime = new DateTime(2000, 1, 1);
 			// Versicherungsbestätigung abrufbar bis Datum
 			this.VbAbrufbarBis_DateTime = new DateTime(2000, 1, 1);
 			// 
