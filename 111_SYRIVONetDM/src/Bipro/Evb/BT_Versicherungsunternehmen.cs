@@ -256,7 +256,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 			// Unternehmens- / Gesellschaftsnummer der direkten Beteiligung Unternehmenszugehörigkeit
 			// 
 			// 
-			this.Geschaeftsstelle = "Test";
+			this.Geschaeftsstelle = "0000";
 			// 
 			// 
 			// Interne GDV-Partner-ID. 
