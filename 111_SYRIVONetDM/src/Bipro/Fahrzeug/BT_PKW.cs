@@ -193,7 +193,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				
 				// Text that fails the pattern is skipped without an error and the stored date
 				// stays as it was.
-				if (l_Regex.IsMatch(value))
+				if (value != null && l_Regex.IsMatch(value))
 				{
 					DateTime l_Datum;
 					l_Datum = new DateTime();
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				l_Regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
 				
 				// As for the first registration date, a pattern miss is ignored without an error.
-				if (l_Regex.IsMatch(value))
+				if (value != null && l_Regex.IsMatch(value))
 				{
 					DateTime l_Datum;
 					l_Datum = new DateTime();
