@@ -101,7 +101,7 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
       set
       {
         Regex regEx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        if (regEx.IsMatch(value))
+        if (value != null && regEx.IsMatch(value))
         {
           DateTime dateTime = DateTime.MinValue;
           if (DateTime.TryParse(value, out dateTime))
