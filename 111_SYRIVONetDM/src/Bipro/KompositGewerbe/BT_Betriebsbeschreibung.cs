@@ -7,6 +7,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 using System.Xml.Serialization;
 using System.Xml.Schema;
+using System.Globalization;
 using SYRIVO.Net.Global;
 
 namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
@@ -182,12 +183,11 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 				// contains such a run reaches TryParse. Input with no such run is ignored, and the
 				// stored date stays unchanged without an error.
 				System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// Regex.IsMatch throws ArgumentNullException for null, so assigning null here does
-				// not clear the date.
-				if (regex.IsMatch(value))
+				// A null value is ignored, as in Betriebseroeffnung.
+				if (value != null && regex.IsMatch(value))
 				{
 					DateTime parsedDate = new DateTime();
-                    if (DateTime.TryParse(value, out parsedDate))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out parsedDate))
                     {
                         m_Betriebseroeffnung_DateTime = parsedDate;
                     }
