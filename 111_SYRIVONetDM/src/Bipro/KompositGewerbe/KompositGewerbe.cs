@@ -241,6 +241,7 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe {
 	    public override void Initialize()
 
 		{
+			base.Initialize();
 			// The samples pass through the validating setters. "Test" has 4 characters, which fits
 			// the 5-character limit of the three ID fields. If a validator also checks format and
 			// rejects it, Initialize throws.
