@@ -281,11 +281,11 @@ namespace SYRIVO.Net.DM.Bipro.KontextPartner {
                 // Text that does not match the pattern is ignored silently, and the stored date
                 // stays unchanged.
                 System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (pattern.IsMatch(value)) {
+                if (value != null && pattern.IsMatch(value)) {
                     DateTime dateTime = new DateTime();
-                    // DateTime.TryParse uses the current culture, so parsing dd.MM.yyyy depends on
-                    // the thread's culture settings.
-                    if (DateTime.TryParse(value, out dateTime)) {
+                    // The text is parsed with the German culture, independent of the thread's culture
+                    // settings.
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateTime)) {
                         m_Geburtsdatum_DateTime = dateTime;
                     }
                     else {
