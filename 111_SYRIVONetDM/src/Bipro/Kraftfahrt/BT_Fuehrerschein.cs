@@ -169,7 +169,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
                 if (szReal.IsMatch(value))
                 {                    
                     DateTime xtime = new DateTime();
-                    if (DateTime.TryParse(value, out xtime))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out xtime))
                     {
                         this.m_FuehrerscheinAusstellung_DateTime = xtime;                        
                     }
