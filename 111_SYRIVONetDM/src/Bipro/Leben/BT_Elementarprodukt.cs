@@ -553,9 +553,10 @@ namespace SYRIVO.Net.DM.Bipro.Leben
             // checks run.
             if (this.IstSbuS()) { return false; }
             if (this.IstDaxRente()) { return false; }
-            // A conventional product qualifies only with an investment bonus; fund-linked products
-            // always qualify here.
-            return (this.IstKonventionell() && this.HatInvestBonus()) || this.IstFondsgebunden();
+            // Only a main insurance qualifies: a conventional product needs an investment bonus,
+            // fund-linked products always qualify here.
+            return this.IstHauptversicherung == true
+                && ((this.IstKonventionell() && this.HatInvestBonus()) || this.IstFondsgebunden());
         }
 
         /// <summary>
