@@ -94,8 +94,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
         {
             #region Klasse initialisieren
 
-            // Because of this default, SetAbrufphase later finds a non-null period and leaves it
-            // unchanged for any year value it is given.
+            // This default is replaced by SetAbrufphase when it is given a year value.
             FlexibleAuszahlphase = new BT_Zeitraum( true );
 
             #endregion
@@ -107,9 +106,9 @@ namespace SYRIVO.Net.DM.Bipro.Leben
         /// <param name="_abrufphaseJahre">Gilt eine Abrufphase wird diese in Jahren angegeben.</param>
         public void SetAbrufphase( int? _abrufphaseJahre )
         {
-            // A new period is only built when none exists; an existing period is never overwritten
-            // here, even if a different number of years is passed.
-            if( FlexibleAuszahlphase == null && _abrufphaseJahre != null )
+            // A new period is built whenever a number of years is passed; an existing period is
+            // replaced by it.
+            if( _abrufphaseJahre != null )
             {
                 FlexibleAuszahlphase = new BT_Zeitraum();
                 // The expiry date is refreshed first so that the period starts at the current
