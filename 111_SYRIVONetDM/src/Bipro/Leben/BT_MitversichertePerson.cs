@@ -77,7 +77,10 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // Another extension type is cloned into the co-insured extension and swapped
                     // in, so the conversion happens at most once for each object.
                     iMitversichertePersonErweiterung = (BT_MitversichertePersonErweiterung)Erweiterung.Clone( typeof( BT_MitversichertePersonErweiterung ) );
-                    Erweiterung = iMitversichertePersonErweiterung;
+                    if( iMitversichertePersonErweiterung != null )
+                    {
+                        Erweiterung = iMitversichertePersonErweiterung;
+                    }
                 }
 
                 // If the clone gives back no usable extension, a field-check exception reports the
