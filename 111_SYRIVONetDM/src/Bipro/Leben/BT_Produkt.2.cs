@@ -446,12 +446,12 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 return false;
 
             // Every match must have the same Art and an Auspraegung, and that Auspraegung's Wert
-            // must match one list entry by its string form. Unlike the other person checks,
-            // VersichertePerson is not tested for null here. A null _alleAuspraegungen throws
+            // must match one list entry by its string form. As in the other person checks,
+            // VersichertePerson is tested for null here. A null _alleAuspraegungen throws
             // instead of returning false.
             return Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(_buz => _buz.Art == _art && _buz.Auspraegung != null &&
                 _alleAuspraegungen.Any(_auspraegung => _auspraegung.Wert.ToString() == _buz.Auspraegung.Wert.ToString())
-                    && _buz.VersichertePerson.PartnerID.Equals(_person.PartnerID));
+                    && _buz.VersichertePerson != null && _buz.VersichertePerson.PartnerID.Equals(_person.PartnerID));
         }
 
         // ------------------------------------------------------------------
