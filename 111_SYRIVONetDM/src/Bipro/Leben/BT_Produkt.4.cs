@@ -210,8 +210,9 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 // If the target lists no kind, typ becomes the enum default and the lookup runs
                 // with that value.
                 BT_EnumVersicherungssummeOderLeistungBasis typ = vorgabe.GetEnumListeVsoLArt().FirstOrDefault();
-                // Throws a NullReferenceException if there is no main cover, because hv is not
-                // checked for null here.
+                // Without a main cover there is nothing to look up, so null is returned.
+                if (hv == null)
+                    return null;
                 return hv.GetVersicherungssummeOderLeistungObjekte(typ).FirstOrDefault();
             }
             return null;
@@ -332,9 +333,11 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 
         public List<BT_ArbeitskraftAbsicherung> GetZusatzVersicherungenArbeitskraftAbsicherung(Partner.BT_Person _person)
         {
-            // Unlike the other per-person overloads, this one does not guard against a null person
-            // or a rider without an insured person; both throw.
-            return GetZusatzVersicherungenArbeitskraftAbsicherung().Where(_lebenEle => _lebenEle.VersichertePerson.PartnerID == _person.PartnerID).ToList();
+            // Like the other per-person overloads, a null person gives an empty list and riders
+            // without an insured person are skipped.
+            if (_person == null)
+                return new List<BT_ArbeitskraftAbsicherung>();
+            return GetZusatzVersicherungenArbeitskraftAbsicherung().Where(_lebenEle => _lebenEle.VersichertePerson != null && _lebenEle.VersichertePerson.PartnerID == _person.PartnerID).ToList();
         }
 
         public IEnumerable<BT_Beitrag> GetZuzahlungen()
