@@ -433,11 +433,11 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 			// Every assignment goes through its validating setter. The extension is not touched
 			// here, so no SEPA data is created.
 			this.Kontonummer=@"Test";
-			this.Bankleitzahl=@"Test";
+			this.Bankleitzahl=null;
 			this.Institut=@"Test";
 			this.Kontoinhaber=@"Test";
-			this.IBAN=@"Test";
-			this.BIC=@"Test";
+			this.IBAN=null;
+			this.BIC=null;
 			this.Einzugsermaechtigung=false;
 			this.Bankverbindungsnummer=@"Test";
 		}
