@@ -400,8 +400,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 
             // From here on the text has at least one character, so indexing position 0 is safe.
             // The checks run in order and the first match wins. For example, text starting with
-            // "1", "i" or "I" always becomes class I.
-            if (_lohnsteuerklasse[0] == '1' || _lohnsteuerklasse[0] == 'i' || _lohnsteuerklasse[0] == 'I')
+            // "1", or with "i" or "I" not followed by "i", "I", "v" or "V", becomes class I.
+            if (_lohnsteuerklasse[0] == '1' || ((_lohnsteuerklasse[0] == 'i' || _lohnsteuerklasse[0] == 'I') && (_lohnsteuerklasse.Length == 1 || "iIvV".IndexOf(_lohnsteuerklasse[1]) < 0)))
             {
                 this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.I;
                 return;
@@ -409,15 +409,15 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 
             // The later tests look for substrings anywhere in the text, so their order decides
             // which class a string containing several of these letters receives.
-            if (_lohnsteuerklasse[0] == '2' || _lohnsteuerklasse.Contains("ii") || _lohnsteuerklasse.Contains("II"))
-            {
-                this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.II;
-                return;
-            }
-
             if (_lohnsteuerklasse[0] == '3' || _lohnsteuerklasse.Contains("iii") || _lohnsteuerklasse.Contains("III"))
             {
                 this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.III;
+                return;
+            }
+
+            if (_lohnsteuerklasse[0] == '2' || _lohnsteuerklasse.Contains("ii") || _lohnsteuerklasse.Contains("II"))
+            {
+                this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.II;
                 return;
             }
 
@@ -427,15 +427,15 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 return;
             }
 
-            if (_lohnsteuerklasse[0] == '5' || _lohnsteuerklasse.Contains("v") || _lohnsteuerklasse.Contains("V"))
-            {
-                this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.V;
-                return;
-            }
-
             if (_lohnsteuerklasse[0] == '6' || _lohnsteuerklasse.Contains("vi") || _lohnsteuerklasse.Contains("VI"))
             {
                 this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.VI;
+                return;
+            }
+
+            if (_lohnsteuerklasse[0] == '5' || _lohnsteuerklasse.Contains("v") || _lohnsteuerklasse.Contains("V"))
+            {
+                this.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.V;
             }
         }
 
