@@ -199,10 +199,10 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 
 				// Text that does not match is silently ignored and the stored date stays as it
 				// was.
-				if (validExpression.IsMatch(value))
+				if (value != null && validExpression.IsMatch(value))
 				{
 					DateTime loDatum1;
-					if (DateTime.TryParse(value, out loDatum1))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out loDatum1))
 					{
 						m_VoraussichtlicherEntbindungstermin_DateTime = loDatum1;
 					}
