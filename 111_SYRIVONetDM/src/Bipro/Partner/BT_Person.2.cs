@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Meldung;
@@ -331,7 +332,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 if (r.IsMatch(value))
                 {
                     DateTime datum = new DateTime();
-                    if (DateTime.TryParse(value, out datum))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out datum))
                     {
                         m_Geburtsdatum_DateTime = datum;
                         return;
@@ -567,7 +568,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 if (r.IsMatch(value))
                 {
                     DateTime datum = new DateTime();
-                    if (DateTime.TryParse(value, out datum))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out datum))
                     {
                         m_InDeutschlandAnsaessigSeit_DateTime = datum;
                         return;
