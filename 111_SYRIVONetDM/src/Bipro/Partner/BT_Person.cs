@@ -1016,7 +1016,6 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                     || this.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Spanien_E
                     || this.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Tschechien_CZ
                     || this.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Ungarn_H
-                    || this.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.VereinigtesKoenigreich_GB
                     || this.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Zypern_CY))
             {
                 return true;
