@@ -260,12 +260,12 @@ using SYRIVO.Net.DM.Properties;
 				System.Text.RegularExpressions.Regex test = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
 				// A value that does not match is ignored, and the date stays as it was without any
 				// error.
-				if (test.IsMatch(value))
+				if ((value != null) && test.IsMatch(value))
 				{
 					System.DateTime tempDate = new DateTime();
 					// The pattern lets through impossible dates such as "39.19.2000", which then
 					// fail here with the date format message.
-					if (DateTime.TryParse(value, out tempDate))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDate))
 					{
 						this.m_Geburtsdatum_DateTime = tempDate;
 					}
