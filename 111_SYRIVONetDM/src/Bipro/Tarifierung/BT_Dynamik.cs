@@ -1,6 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Xml;
@@ -208,15 +209,15 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
             {
                 // In the pattern, "." matches any character and the match is not anchored. Input
                 // that does not match is ignored without an error, and the date keeps its previous
-                // value.
+                // value. A null value clears the date.
+                if (value == null) { m_Beginn_DateTime = null; return; }
                 Regex rx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 
                 if (rx.IsMatch(value))
                 {
                     System.DateTime pR;
-                    // Parsed with the current culture, so how day and month are read depends on
-                    // the thread culture.
-                    if (System.DateTime.TryParse(value, out pR))
+                    // Parsed with the German culture, so day and month are read in that order.
+                    if (System.DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out pR))
                         m_Beginn_DateTime = pR;
                     else
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
@@ -291,12 +292,13 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 
             set
             {
+                if (value == null) { m_Ablauf_DateTime = null; return; }
                 Regex rx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 
                 if (rx.IsMatch(value))
                 {
                     System.DateTime pR;
-                    if (System.DateTime.TryParse(value, out pR))
+                    if (System.DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out pR))
                         m_Ablauf_DateTime = pR;
                     else
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
