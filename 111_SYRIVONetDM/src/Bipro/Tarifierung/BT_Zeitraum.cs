@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Runtime.Serialization;
 
@@ -128,7 +129,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     // Umwandeln
                     DateTime objDateTime = new DateTime();
-                    if (DateTime.TryParse(value, out objDateTime) == true)
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out objDateTime) == true)
                     {
                         m_Von_DateTime = new Nullable<DateTime>(objDateTime);
                     }
@@ -210,7 +211,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     // Umwandeln
                     DateTime objDateTime = new DateTime();
-                    if (DateTime.TryParse(value, out objDateTime) == true)
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out objDateTime) == true)
                     {
                         m_Bis_DateTime = new Nullable<DateTime>(objDateTime);
                     }
