@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Serialization;
@@ -248,10 +249,9 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
                 if (regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
-                    // TryParse uses the current culture, so "01.02.2020" means 1 February only
-                    // under a culture with day-first order; under another culture it may parse as
-                    // 2 January or fail and throw.
-                    if (DateTime.TryParse(value, out tmpValue))
+                    // Parsed with the German culture whatever the current culture is, so
+                    // "01.02.2020" always means 1 February.
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpValue))
                     {
                         m_Abgangsdatum_DateTime = tmpValue;
                     }
