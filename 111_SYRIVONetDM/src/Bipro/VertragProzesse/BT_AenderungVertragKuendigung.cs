@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Basis;
@@ -95,7 +96,7 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
 	            Regex regex = new System.Text.RegularExpressions.Regex(regexDate);
 	            if(regex.IsMatch(value)){            		
             		DateTime dummyDate = new DateTime();
-            		if(DateTime.TryParse(value, out dummyDate)){
+            		if(DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out dummyDate)){
             			m_EingangsdatumBeiVermittler_DateTime = dummyDate;
             		}else{
 						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
