@@ -7,6 +7,7 @@ using SYRIVO.Net.Global.Meldung;
 using System.ServiceModel;
 using SYRIVO.Net.Global;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 
@@ -106,9 +107,9 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
 	            Regex regex = new System.Text.RegularExpressions.Regex(regexDate);
 	            if(regex.IsMatch(value)){            		
             		DateTime dummyDate = new DateTime();
-            		// TryParse uses the current culture, so whether 01.02.2024 reads as day-first
-            		// depends on the thread culture.
-            		if(DateTime.TryParse(value, out dummyDate)){
+            		// TryParse uses the German culture, so 01.02.2024 always reads as day-first,
+            		// whatever the thread culture is.
+            		if(DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out dummyDate)){
             			m_GueltigAb_DateTime = dummyDate;
             		}else{
 						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
