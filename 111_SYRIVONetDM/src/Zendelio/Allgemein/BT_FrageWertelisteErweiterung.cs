@@ -20,7 +20,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 
         #region Properties
         [DataMember]
-        [System.Xml.Serialization.XmlElementAttribute(ElementName = "MehrfachAntwortErlaubt ", IsNullable=true, Namespace = "http://services.evrador.de/bipro/zendelio-allgemein") ]
+        [System.Xml.Serialization.XmlElementAttribute(ElementName = "MehrfachAntwortErlaubt", IsNullable=true, Namespace = "http://services.evrador.de/bipro/zendelio-allgemein") ]
         public bool? MehrfachAntwortErlaubt
         {
 		    get
