@@ -142,13 +142,10 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 			}
 			set
 			{
-				// The dots in the pattern are unescaped and match any character, and the match is
-				// not anchored, so the pattern only screens the shape; DateTime.TryParse decides
-				// the actual value.
-				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// A string that fails the pattern is dropped without error and the old date stays;
-				// a null value makes IsMatch throw ArgumentNullException.
-				if(r.IsMatch(value)== true)
+				// A null value clears the date; a string that cannot be parsed throws a BT_Exception.
+				if (value == null)
+					m_Ausschlussdatum_DateTime = null;
+				else
 				{
 					DateTime parserdatum = new DateTime();
 					if (DateTime.TryParse(value, out parserdatum) == true)
