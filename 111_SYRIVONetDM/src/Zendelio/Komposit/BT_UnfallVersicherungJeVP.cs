@@ -27,8 +27,9 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 		
 		/// <summary>
 		/// Because the base constructor already calls the virtual Initialize, which resolves to
-		/// this override, passing true runs this class's Initialize twice and the base Initialize
-		/// never.
+		/// this override, passing true runs this class's Initialize, and with it the base
+		/// Initialize, three times: from the BT_Objekt, the BT_UnfallVersicherungJe and this
+		/// constructor.
 		/// </summary>
 		public BT_UnfallVersicherungJeVP(bool _initFlag)
 			: base(_initFlag)
@@ -71,8 +72,8 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 		/// </summary>
 		public override void Initialize()
 		{
-			// Only the person is set; dates, Beitrag and Kondition from the base Initialize are
-			// not filled here, because this override does not call base.Initialize.
+			// Dates, Beitrag and Kondition are filled by the base Initialize; the person is set here.
+			base.Initialize();
 			this.VersichertePerson = new BT_VersichertePerson(true);
 		}
 		#endregion
