@@ -4,6 +4,7 @@ using System.Xml;
 using System.ServiceModel;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
@@ -135,7 +136,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				if(rex.IsMatch(value))
 				{
 					System.DateTime _value;
-				if(System.DateTime.TryParse(value, out _value))
+				if(System.DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out _value))
 				{
 					this.m_GueltigBis_DateTime = _value;
 				}
