@@ -117,16 +117,15 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				{
 					// The pattern is not anchored and its dots match any character, so text merely
 					// containing something like "01.01.2000" passes; input that does not match is
-					// ignored silently, with no exception, and a null value reaches IsMatch
-					// unchecked.
+					// ignored silently, with no exception, and a null value is ignored as well.
 					System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-					if (re.IsMatch(value))
+					if (value != null && re.IsMatch(value))
 					{
 						System.DateTime __value;
 						__value = new System.DateTime();
-						// TryParse uses the current culture, so how dd.MM.yyyy text is read
-						// depends on the thread's culture settings.
-						bool __ret = System.DateTime.TryParse(value, out __value);
+						// TryParse uses the German culture, so the text is read day first regardless
+						// of the thread's culture settings.
+						bool __ret = System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __value);
 						if (__ret)
 						{
 							this.m_AufenthaltBis_DateTime = __value;
