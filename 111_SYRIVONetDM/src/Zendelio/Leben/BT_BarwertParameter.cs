@@ -209,8 +209,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         // The unanchored pattern with unescaped dots also accepts other separators and longer
         // text, and non-matching input is ignored without an error.
         System.Text.RegularExpressions.Regex regexDatum = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        if (regexDatum.IsMatch(value)) {
-          DateTime dtValue = new DateTime(); if (DateTime.TryParse(value, out dtValue)) { m_Bilanzstichtag_DateTime = dtValue; } else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
+        if (value != null && regexDatum.IsMatch(value)) {
+          DateTime dtValue = new DateTime(); if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dtValue)) { m_Bilanzstichtag_DateTime = dtValue; } else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
         }
       }
     }
