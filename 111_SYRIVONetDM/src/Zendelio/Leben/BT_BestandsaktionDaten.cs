@@ -1429,7 +1429,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 						// check
 						System.DateTime _dateValue = new System.DateTime();
 						// Convert
-						if (System.DateTime.TryParse(value, out _dateValue))
+						if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _dateValue))
 						{
 							// Aktion
 							this.m_SpaetesterAutomatischAngepassterVersicherungsbeginn_DateTime = _dateValue;
