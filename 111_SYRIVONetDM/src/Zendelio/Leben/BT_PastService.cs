@@ -192,9 +192,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
                     {
                         DateTime dt = new DateTime();
 
-                        // Parsing uses the current culture, so a day-first string depends on the
-                        // thread culture to be read correctly.
-                        if (DateTime.TryParse(value, out dt))
+                        // Parsing uses a day-first culture, independent of the thread culture.
+                        if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dt))
                         {
                             m_AnwartschaftPer_DateTime = dt;
                         }
