@@ -169,12 +169,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				 
 				// The pattern is unanchored and its dots match any character, so "01-03-2031" or
 				// text around a date also passes; the actual conversion is left to TryParse with
-				// the current culture. Text that does not match is ignored without an error. A
+				// the German culture. Text that does not match is ignored without an error. A
 				// null value makes IsMatch throw ArgumentNullException.
 				if(rex.IsMatch(value))
 				{
 					System.DateTime _value;
-				if(System.DateTime.TryParse(value, out _value))
+				if(System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _value))
 				{
 					this.m_Rentenbeginn_fruehestens_DateTime = _value;
 				}
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				if(rex.IsMatch(value))
 				{
 					System.DateTime _value;
-				if(System.DateTime.TryParse(value, out _value))
+				if(System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _value))
 				{
 					this.m_Rentenbeginn_spaetestens_DateTime = _value;
 				}
