@@ -8,6 +8,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Properties;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace SYRIVO.Net.DM.Zendelio.Leben
 {
@@ -150,9 +151,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
                 if (regDate.IsMatch(value))
                 {
                     DateTime newVal = new DateTime();
-                    // TryParse uses the current culture, so whether "dd.MM.yyyy" parses depends on
+                    // TryParse uses a day-first culture, so "dd.MM.yyyy" parses independently of
                     // the thread culture; a failure throws BT_Exception.
-                    if (DateTime.TryParse(value, out newVal))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out newVal))
                         m_Beginn_DateTime = newVal;
                     else
                     {
