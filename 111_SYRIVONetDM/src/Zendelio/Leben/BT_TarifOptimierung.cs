@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -261,7 +262,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		// A value that does not match the pattern is ignored without an error, and the stored date
 		// stays as it was. Only a value that matches the pattern but does not parse reaches the
 		// exception.
-		if (DateTime.TryParse(value, out tempDateTime))
+		if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tempDateTime))
 		{
 		// Vorm Setzen des Attributes (Prüfungen auf Gültigkeit durchführen)
 		m_Beginn_DateTime = tempDateTime;
