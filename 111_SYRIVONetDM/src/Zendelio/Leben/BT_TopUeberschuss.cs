@@ -700,10 +700,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				if(reg.IsMatch(value))
 				{	
 					DateTime dateValue = new DateTime();
-					// DateTime.TryParse uses the current culture, so a string that matched the
-					// dd.MM.yyyy pattern is read day-first only under a culture that orders dates
-					// that way; under another culture "03.04.2000" may become the fourth of March.
-					if(DateTime.TryParse(value, out dateValue))
+					// DateTime.TryParse reads the text with the de-DE culture, so a string that
+					// matched the dd.MM.yyyy pattern is read day-first whatever the current
+					// culture is.
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateValue))
 					{
 						this.m_Von_DateTime = dateValue;
 					}
@@ -809,7 +809,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				if(reg.IsMatch(value))
 				{	
 					DateTime dateValue = new DateTime();
-					if(DateTime.TryParse(value, out dateValue))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateValue))
 					{
 						this.m_Bis_DateTime = dateValue;
 					}
