@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
             var LA = Verkaufsproduktlist;
 
             //Jetzt prüfen, ob es ein Kv-Produkt ist
-            var kvp = Verkaufsproduktlist.FirstOrDefault(_v => _v.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) != null).Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) as BT_KrankenProdukt;
+            var kvp = Verkaufsproduktlist.FirstOrDefault(_v => _v.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) != null)?.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) as BT_KrankenProdukt;
             if (kvp != null)
             {
                 if (kvp.Versicherungsart != null)
@@ -119,9 +119,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
 
             //Abschußbilanzierung ausgeben
             int i = 0;
+            int anzkind = 0;
             foreach (var v in LA)
             {
-                int anzkind = 0;
                 // Runs before the person loop so anzkind already counts this person when the label
                 // is built; the first child gets 1, the second 2.
                 foreach (BT_KrankenProdukt w in v.Produkt.OfType<BT_KrankenProdukt>())
