@@ -220,7 +220,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
         /// </summary>
         public void Lade(BT_JuristischePerson _agentur) {
             // Registry
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Evrador\\Niederlassungsdaten");
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Evrador\\Niederlassungsdaten")) {
             if (key == null) {
                 throw new Exception("Keine Niederlassungsdaten in Registry gefunden.");
             }
@@ -276,6 +276,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
                                                                                                Kommunikationsadresse = getReqValue(key, "Email")
                                                                                            });
                 }
+            }
             }
         }
 
