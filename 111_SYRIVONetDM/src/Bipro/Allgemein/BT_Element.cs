@@ -285,9 +285,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
         /// <returns>Wert einer technischen Information (bei Mehrfach-Antwort der Erste gefundene Wert).</returns>
         public BT_WertMitID LiefereTechnischeInfo(string _id, string _wert)
         {
-            // Comparison is by ToUpper on both sides, so a stored entry with a null Wert or a null
-            // _wert throws instead of being skipped.
-            return TechnischeInfo.Where(_t => _t.ID == _id && _t.Wert.ToUpper() == _wert.ToUpper()).FirstOrDefault();
+            // Comparison is by ToUpper on both sides; a stored entry with a null Wert is skipped,
+            // while a null _wert throws.
+            return TechnischeInfo.Where(_t => _t.ID == _id && _t.Wert != null && _t.Wert.ToUpper() == _wert.ToUpper()).FirstOrDefault();
         }
  
         // !Bipro-Erweiterung (BT_WertMitID)
