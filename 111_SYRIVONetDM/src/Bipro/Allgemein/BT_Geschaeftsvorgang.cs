@@ -841,7 +841,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		{
 			VorgangsnummerVU = "Test";
 			VorgangsnummerVM = "Test";
-			Erstelldatum = "Test";
+			Erstelldatum_DateTime = DateTime.Now;
 			Freitext = "Test";
 			Datei = new BT_List<Bipro.Allgemein.BT_Datei>();
 			Datei.Add(new Bipro.Allgemein.BT_Datei(true));
@@ -981,7 +981,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				&& _entsprechendePerson.IstVerheiratet())
 			{
 				List<BT_Partner> partnerListe = Partnerliste();
-				if (partnerListe.Count > 0)
+				if (partnerListe != null && partnerListe.Count > 0)
 				{
 					BT_Partner partner = (BT_Partner)partnerListe.FirstOrDefault(_person
 							=> _person is BT_Person && _person.Partnerbeziehung.Any(
@@ -1478,7 +1478,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		{
 			bool bRueckgabe = false;
 
-			for (BT_Partner partner = GetPartner(Partnerliste(), _partnerID); partner != null; partner = GetPartner(Partnerliste(), _partnerID))
+			for (BT_Partner partner = Partnerliste().FirstOrDefault(_p => _p.PartnerID == _partnerID); partner != null; partner = Partnerliste().FirstOrDefault(_p => _p.PartnerID == _partnerID))
 			{
 				bRueckgabe = Partnerliste().Remove(partner);
 			}
