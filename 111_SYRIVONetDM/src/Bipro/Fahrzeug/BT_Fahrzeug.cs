@@ -159,7 +159,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				if(format.IsMatch(value))
 				{
 					DateTime thisDateTime = default(DateTime);
-					if(DateTime.TryParse(value, out thisDateTime ))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out thisDateTime ))
 					{
 						this.m_Erstzulassung_DateTime = thisDateTime;
 						return;
