@@ -141,12 +141,16 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 			{
 				// The dots in the pattern match any character and the pattern is not anchored, so
 				// "31-12-2020" also matches; a non-matching string is silently ignored. A null
-				// value makes IsMatch throw.
+				// value clears the date.
 				var rex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (rex.IsMatch(value) == true)
+				if (value == null)
+				{
+					m_Termin_DateTime = null;
+				}
+				else if (rex.IsMatch(value) == true)
 				{
 					System.DateTime tmpDateTime = new System.DateTime();
-					if (System.DateTime.TryParse(value, out tmpDateTime) == true)
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmpDateTime) == true)
 					{
 						m_Termin_DateTime = tmpDateTime;
 					}
