@@ -278,7 +278,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
       {
         System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
         // Text that does not match the pattern is silently ignored and leaves the date unchanged.
-        if (regex.IsMatch(value))
+        if (value != null && regex.IsMatch(value))
         {
           // --------------------------------------------------------------------
           // Zuweisung
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
       set
       {
         System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        if (regex.IsMatch(value))
+        if (value != null && regex.IsMatch(value))
         {
           // --------------------------------------------------------------------
           // Zuweisung
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
       set
       {
         System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        if (regex.IsMatch(value))
+        if (value != null && regex.IsMatch(value))
         {
           // --------------------------------------------------------------------
           // Zuweisung
