@@ -167,7 +167,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 {
 
                     DateTime tempDateTime = new DateTime();
-                    if (DateTime.TryParse(value, out tempDateTime))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDateTime))
                     {
                         m_GeburtsdatumJuengstesKind_DateTime = tempDateTime;
                     }
