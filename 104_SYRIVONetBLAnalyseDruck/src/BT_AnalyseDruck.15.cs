@@ -234,9 +234,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             #endregion
 
             #region Kunde
-            // Only Kunde is null-checked. KundeAlsPerson is read for title and first name, so it
-            // must be non-null whenever Kunde is.
-            if (Kunde != null)
+            // KundeAlsPerson is read for title and first name, so a client that is not a person
+            // takes the empty branch.
+            if (Kunde != null && KundeAlsPerson != null)
             {
                 // Customer name is "Name, Titel Vorname". The comma follows only a non-blank
                 // surname, and the title with its trailing space appears only when it is set.
@@ -582,12 +582,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             #endregion
 
             #region Kunde
-            if (Kunde != null)
+            if (Kunde != null && KundeAlsPerson != null)
             {
                 string _kundenname = Kunde.Name;
                 if (!string.IsNullOrWhiteSpace(_kundenname))
                     _kundenname += ", ";
-                // KundeAlsPerson must be non-null here as well, because only Kunde is checked.
                 if (!string.IsNullOrEmpty(KundeAlsPerson.Titel))
                 {
                     _kundenname += KundeAlsPerson.Titel;
