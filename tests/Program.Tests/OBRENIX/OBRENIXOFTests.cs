@@ -29,5 +29,15 @@ namespace Program.Tests.OBRENIX
                                  .SelectMany(Alle).First(e => e.Schluessel == "SetWertGeburtsdatumVN");
             Assert.Equal(new DateTime(1980, 5, 17), neu.WertDatum());
         }
+
+        [Fact]
+        public void Angebot_Tab_ohne_gespeicherte_Kfz_Option_zeigt_kein_Kfz_Anliegen()
+        {
+            var oberflaeche = new OBRENIX_OF.OBRENIX_OF();
+
+            var tab = oberflaeche.GetTabErfassungsfeld("Angebot", false);
+
+            Assert.DoesNotContain(Alle(tab), e => e.Schluessel == "SetWertKfzKundenanliegen");
+        }
     }
 }
