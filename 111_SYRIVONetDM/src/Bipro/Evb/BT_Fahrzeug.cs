@@ -164,14 +164,13 @@ namespace SYRIVO.Net.DM.Bipro.Evb
             }
 
             // Input that does not match the pattern is dropped silently with no exception. A null
-            // value makes Regex.IsMatch throw ArgumentNullException, unlike the null check in
-            // Erstzulassung.
+            // value is ignored, as in Erstzulassung.
             set 
             {
                 // The dots are unescaped and the pattern has no anchors, so any character may
                 // separate the parts, and a match anywhere inside a longer string is accepted.
                 System.Text.RegularExpressions.Regex Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (Regex.IsMatch(value))
+                if (value != null && Regex.IsMatch(value))
                 {
                     DateTime DateTimeTemp = new DateTime();
                     if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out DateTimeTemp))

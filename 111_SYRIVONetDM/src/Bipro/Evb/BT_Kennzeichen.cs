@@ -173,12 +173,12 @@ namespace SYRIVO.Net.DM.Bipro.Evb
                 return null;
             }
 
-            // A string that does not match the pattern is ignored without an error. A null value
-            // makes IsMatch throw. The pattern is unanchored and its dots match any character.
+            // A string that does not match the pattern is ignored without an error, and so is a
+            // null value. The pattern is unanchored and its dots match any character.
             set 
             {
                 System.Text.RegularExpressions.Regex Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (Regex.IsMatch(value))
+                if (value != null && Regex.IsMatch(value))
                 {
                     DateTime DateTimeTemp = new DateTime();
 

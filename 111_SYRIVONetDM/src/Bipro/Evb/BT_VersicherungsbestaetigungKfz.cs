@@ -203,9 +203,8 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 				// The dots in the pattern match any character and the pattern is unanchored, so
 				// IsMatch also succeeds on text that merely contains such a sequence.
 				Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// Non-matching input is silently ignored; a null value makes IsMatch throw
-				// ArgumentNullException.
-				if(regex.IsMatch(value))
+				// Non-matching input and a null value are silently ignored.
+				if(value != null && regex.IsMatch(value))
 				{
 					DateTime dateVal = new DateTime();
 					if(DateTime.TryParse(value, out dateVal))
@@ -295,7 +294,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 			set
 			{
 				Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(regex.IsMatch(value))
+				if(value != null && regex.IsMatch(value))
 				{
 					DateTime dateVal = new DateTime();
 					if(DateTime.TryParse(value, out dateVal))
@@ -421,7 +420,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 			set
 			{
 				Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(regex.IsMatch(value))
+				if(value != null && regex.IsMatch(value))
 				{
 					DateTime dateVal = new DateTime();
 					if(DateTime.TryParse(value, out dateVal))
