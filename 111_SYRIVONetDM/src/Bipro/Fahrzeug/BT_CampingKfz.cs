@@ -217,9 +217,9 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 // The dots in the pattern match any character and the pattern is not anchored. For
                 // example, "01-03-2000" also matches.
                 Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                // Input that does not match is ignored without an error and keeps the old date. A
-                // null value throws from IsMatch.
-                if (r.IsMatch(value))
+                // Input that does not match is ignored without an error and keeps the old date, as
+                // does a null value.
+                if (value != null && r.IsMatch(value))
                 {
                     DateTime erg = new DateTime();
                     erg = default(DateTime);
@@ -338,9 +338,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 // This is the same unanchored pattern with wildcard dots as the first-registration
                 // date.
                 Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                // Input that does not match is ignored without an error. A null value throws from
-                // IsMatch.
-                if (r.IsMatch(value))
+                // Input that does not match is ignored without an error, and so is a null value.
+                if (value != null && r.IsMatch(value))
                 {
                     DateTime erg = new DateTime();
                     erg = default(DateTime);

@@ -154,9 +154,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				// string that contains a match. Input that does not match is silently ignored, and
 				// no exception is thrown.
 				System.Text.RegularExpressions.Regex format = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// Regex.IsMatch throws ArgumentNullException when the value is null. This setter
-				// has no null guard, unlike Erstzulassung.
-				if(format.IsMatch(value))
+				// A null value is ignored, as in Erstzulassung.
+				if(value != null && format.IsMatch(value))
 				{
 					DateTime thisDateTime = default(DateTime);
 					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out thisDateTime ))

@@ -204,10 +204,9 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 			{
 				// The dots in the pattern are unescaped, so any separator character matches, and
 				// the match is unanchored, so a longer string containing such a date also passes.
-				// A string that does not match is ignored without error, and a null value throws
-				// from IsMatch.
+				// A string that does not match is ignored without error, and so is a null value.
 				Regex _regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (_regex.IsMatch(value))
+				if (value != null && _regex.IsMatch(value))
 				{
 					DateTime _value = new DateTime();
 					if (DateTime.TryParse(value, out _value))

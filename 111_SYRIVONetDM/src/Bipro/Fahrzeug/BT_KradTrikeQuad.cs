@@ -191,7 +191,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 // The pattern is unanchored, so it matches a date anywhere in the string. A string
                 // that does not match is ignored and the stored date stays as it was.
                 System.Text.RegularExpressions.Regex _regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (_regex.IsMatch(value))
+                if (value != null && _regex.IsMatch(value))
                 {
                     System.DateTime _result;
                     _result = new System.DateTime();
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
             set
             {
                 System.Text.RegularExpressions.Regex _regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (_regex.IsMatch(value))
+                if (value != null && _regex.IsMatch(value))
                 {
                     System.DateTime _result;
                     _result = new System.DateTime();

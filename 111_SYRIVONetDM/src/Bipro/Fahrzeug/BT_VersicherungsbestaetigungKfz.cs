@@ -142,11 +142,11 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
             set
                 {
                 System.Text.RegularExpressions.Regex e = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // Text that does not match is ignored silently and the old value stays. A null
-                // value makes IsMatch throw ArgumentNullException. The unescaped dots match any
+                // Text that does not match is ignored silently and the old value stays, as with a
+                // null value. The unescaped dots match any
                 // character, and the pattern is unanchored, so it only requires a date-like run
                 // somewhere in the text.
-                if (e.IsMatch(value))
+                if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
                     if (DateTime.TryParse(value, out result))
@@ -198,8 +198,8 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                 System.Text.RegularExpressions.Regex e = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
                 // The same loose pattern as the other _Datum setters: a mismatch is ignored, and
-                // null throws.
-                if (e.IsMatch(value))
+                // so is null.
+                if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
                     if (DateTime.TryParse(value, out result))
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
             set
                 {
                 System.Text.RegularExpressions.Regex e = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (e.IsMatch(value))
+                if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
                     if (DateTime.TryParse(value, out result))
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                 System.Text.RegularExpressions.Regex e = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
                 // A mismatch leaves Ablaufdatum unchanged without any error.
-                if (e.IsMatch(value))
+                if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
                     if (DateTime.TryParse(value, out result))
