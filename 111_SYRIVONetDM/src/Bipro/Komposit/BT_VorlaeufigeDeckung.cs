@@ -89,9 +89,9 @@ namespace SYRIVO.Net.DM.Bipro.Komposit {
 					return null;
 				} 
 				// Input not matching the dd.mm.yyyy pattern is ignored without error and the
-				// stored value stays. A null value makes IsMatch throw.
+				// stored value stays. A null value is ignored as well.
 				set { Regex _regex=new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-					if(_regex.IsMatch(value)) {
+					if(value != null && _regex.IsMatch(value)) {
 					  DateTime _var;
 					  if(DateTime.TryParse(value,out _var)) {
 						m_Beginn_DateTime=_var;
@@ -142,9 +142,9 @@ namespace SYRIVO.Net.DM.Bipro.Komposit {
 					} 
 					return null;
 				} 
-				// Non-matching text is ignored; null throws from IsMatch.
+				// Non-matching text and null are ignored.
 				set { Regex _regex=new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-					if(_regex.IsMatch(value)) {
+					if(value != null && _regex.IsMatch(value)) {
 					  DateTime _var;
 					  if(DateTime.TryParse(value,out _var)) {
 						m_Ablauf_DateTime=_var;

@@ -117,10 +117,9 @@ namespace SYRIVO.Net.DM.Bipro.Komposit {
 					} 
 					return null;
 				} 
-				// Text not matching the pattern is silently ignored; a null value throws from
-				// IsMatch.
+				// Text not matching the pattern and a null value are silently ignored.
 				set { Regex _regex=new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-					if(_regex.IsMatch(value)) {
+					if(value != null && _regex.IsMatch(value)) {
 					  DateTime _var;
 					  if(DateTime.TryParse(value,out _var)) {
 						m_Schadendatum_DateTime=_var;
