@@ -193,9 +193,9 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 			set
 			{
 				// The pattern is unanchored and its dots match any character. Strings with no
-				// match are ignored silently, and null makes IsMatch throw ArgumentNullException.
+				// match and null are ignored silently.
 				System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (regex.IsMatch(value))
+				if (value != null && regex.IsMatch(value))
 				{
 					DateTime parsedDate = new DateTime();
                     if (DateTime.TryParse(value, out parsedDate))
