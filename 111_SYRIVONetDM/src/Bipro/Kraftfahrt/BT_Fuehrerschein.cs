@@ -165,8 +165,8 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
                 // The dots in the pattern are unescaped, so they match any character. The pattern
                 // is not anchored, so it only needs to occur somewhere in the text.
                 System.Text.RegularExpressions.Regex szReal = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                // Input that does not match is ignored without an error. IsMatch throws on null.
-                if (szReal.IsMatch(value))
+                // Input that does not match is ignored without an error, and so is null.
+                if (value != null && szReal.IsMatch(value))
                 {                    
                     DateTime xtime = new DateTime();
                     if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out xtime))

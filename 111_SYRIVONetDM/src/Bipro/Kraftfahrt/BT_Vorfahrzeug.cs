@@ -154,14 +154,14 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
                     return m_VerkauftAm_DateTime.Value.ToString("dd.MM.yyyy");
                 return null;
             }
-            // A value that does not match the pattern is ignored and the date stays as it was. A
-            // null value makes Regex.IsMatch throw ArgumentNullException. The regex is not
+            // A value that does not match the pattern is ignored and the date stays as it was, as
+            // with a null value. The regex is not
             // anchored and "." matches any character, so extra text around a match passes through
             // to TryParse.
             set
             {
                 Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (r.IsMatch(value))
+                if (value != null && r.IsMatch(value))
                 {
                     DateTime tmp = new DateTime();
                     if (DateTime.TryParse(value, out tmp))

@@ -152,12 +152,12 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
                 return null;
             }
             // The pattern checks only the date part, without anchors. Text that does not match is
-            // ignored, and null makes IsMatch throw. The getter's format includes "T", which
+            // ignored, and so is null. The getter's format includes "T", which
             // TryParse may reject, so the getter's output does not always set back.
             set
             {
                 Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (r.IsMatch(value))
+                if (value != null && r.IsMatch(value))
                 {
                     DateTime tmp = new DateTime();
                     if (DateTime.TryParse(value, out tmp))
