@@ -161,9 +161,9 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             set
             {
                 System.Text.RegularExpressions.Regex _Regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // Input that does not match the pattern is dropped without an error. Null input
-                // throws from Regex.IsMatch.
-                if (_Regex.IsMatch(value))
+                // Input that does not match the pattern is dropped without an error, and so is
+                // null input.
+                if (value != null && _Regex.IsMatch(value))
                 {
                     DateTime _Local4 = default(DateTime);
                     if (DateTime.TryParse(value, out _Local4))
@@ -259,9 +259,9 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             }
             set
             {
-                // Same handling as Beginn_Datum: a mismatch is ignored and null throws.
+                // Same handling as Beginn_Datum: a mismatch and null are ignored.
                 System.Text.RegularExpressions.Regex _Regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (_Regex.IsMatch(value))
+                if (value != null && _Regex.IsMatch(value))
                 {
                     DateTime _Local4 = default(DateTime);
                     if (DateTime.TryParse(value, out _Local4))

@@ -288,8 +288,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             {
                 System.Text.RegularExpressions.Regex _Regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
                 // Text that does not match the pattern is ignored and the stored date stays as it
-                // was. Regex.IsMatch throws ArgumentNullException on null.
-                if (_Regex.IsMatch(value))
+                // was. A null value is ignored as well.
+                if (value != null && _Regex.IsMatch(value))
                 {
                     DateTime _Local4 = default(DateTime);
                     if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _Local4))

@@ -132,9 +132,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 			    // "01-03-2024" also matches. Input that does not match is silently ignored rather
 			    // than rejected.
 			    System.Text.RegularExpressions.Regex _regEx = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-			    // A null value makes IsMatch throw ArgumentNullException, unlike the Datum setter,
-			    // which ignores null.
-			    if (_regEx.IsMatch(value))
+			    // A null value is ignored, as in the Datum setter.
+			    if (value != null && _regEx.IsMatch(value))
 			    {
 		            DateTime _dateval;
 		            if (DateTime.TryParse(value, out _dateval))
@@ -363,10 +362,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 			}
 			set
 			{
-			    // Same loose, unanchored pattern as Datum_Datum; non-matching input is dropped
-			    // silently and null throws.
+			    // Same loose, unanchored pattern as Datum_Datum; non-matching input and null are
+			    // dropped silently.
 			    System.Text.RegularExpressions.Regex _regEx = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-			    if (_regEx.IsMatch(value))
+			    if (value != null && _regEx.IsMatch(value))
 			    {
 		            DateTime _dateval;
 		            if (DateTime.TryParse(value, out _dateval))

@@ -171,10 +171,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 			set
 			{
 				// The unescaped dots match any character and the pattern is not anchored, so it
-				// checks only the rough shape; a non-matching value is silently ignored and a null
-				// value makes IsMatch throw.
+				// checks only the rough shape; a non-matching value and a null value are silently
+				// ignored.
 				Regex Datum = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (Datum.IsMatch(value))
+				if (value != null && Datum.IsMatch(value))
 				{
 					DateTime tmpDatum = new DateTime();
 					Boolean success = DateTime.TryParse(value, out tmpDatum);
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				// Same loose pattern as Datum_Datum; values that do not match leave Beginn
 				// unchanged without an error.
 				Regex Beginn = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (Beginn.IsMatch(value))
+				if (value != null && Beginn.IsMatch(value))
 				{
 					DateTime tmpBeginn = new DateTime();
 					Boolean success = DateTime.TryParse(value, out tmpBeginn);
