@@ -182,7 +182,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
                 {
                     DateTime DateTimeTemp = new DateTime();
 
-                    if (DateTime.TryParse(value, out DateTimeTemp))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out DateTimeTemp))
                         this.m_DatumKennzeichenGueltigBis_DateTime = DateTimeTemp;
                     else throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }

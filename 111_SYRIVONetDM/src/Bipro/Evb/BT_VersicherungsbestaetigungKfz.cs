@@ -207,7 +207,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 				if(value != null && regex.IsMatch(value))
 				{
 					DateTime dateVal = new DateTime();
-					if(DateTime.TryParse(value, out dateVal))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateVal))
 					{
 						m_VbAbrufbarAb_DateTime = dateVal;
 					}
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 				if(value != null && regex.IsMatch(value))
 				{
 					DateTime dateVal = new DateTime();
-					if(DateTime.TryParse(value, out dateVal))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateVal))
 					{
 						m_VbAbrufbarBis_DateTime = dateVal;
 					}
@@ -423,7 +423,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 				if(value != null && regex.IsMatch(value))
 				{
 					DateTime dateVal = new DateTime();
-					if(DateTime.TryParse(value, out dateVal))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateVal))
 					{
 						m_DatumVersicherungsbeginn_DateTime = dateVal;
 					}
