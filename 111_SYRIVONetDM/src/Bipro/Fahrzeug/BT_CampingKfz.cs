@@ -223,7 +223,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                     DateTime erg = new DateTime();
                     erg = default(DateTime);
-                    if(DateTime.TryParse(value, out erg))
+                    if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out erg))
                     {
                         m_ErsteZulassungAufDenVNOderHalter_DateTime = erg;
                     }
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                     DateTime erg = new DateTime();
                     erg = default(DateTime);
-                    if(DateTime.TryParse(value, out erg))
+                    if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out erg))
                     {
                         m_KilometerstandDatum_DateTime = erg;
                     }

@@ -209,7 +209,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				if (value != null && _regex.IsMatch(value))
 				{
 					DateTime _value = new DateTime();
-					if (DateTime.TryParse(value, out _value))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _value))
 						m_DatumKennzeichenGueltigBis_DateTime = _value;
 					else
 						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));

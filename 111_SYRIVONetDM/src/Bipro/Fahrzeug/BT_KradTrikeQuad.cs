@@ -195,9 +195,9 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                     System.DateTime _result;
                     _result = new System.DateTime();
-                    // Parsing uses the current culture, so how the day and month are read depends
-                    // on the thread's culture settings.
-                    if (System.DateTime.TryParse(value, out _result))
+                    // Parsing uses the German culture, so the day comes first whatever the thread's
+                    // culture settings.
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _result))
                     {
                         this.m_ErsteZulassungAufDenVNOderHalter_DateTime = _result;
                     }
@@ -302,7 +302,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 {
                     System.DateTime _result;
                     _result = new System.DateTime();
-                    if (System.DateTime.TryParse(value, out _result))
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _result))
                     {
                         this.m_KilometerstandDatum_DateTime = _result;
                     }

@@ -198,7 +198,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 					DateTime l_Datum;
 					l_Datum = new DateTime();
 					
-					if (DateTime.TryParse(value, out l_Datum))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out l_Datum))
 						this.m_ErsteZulassungAufDenVNOderHalter_DateTime = l_Datum;
 					
 					else
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 					DateTime l_Datum;
 					l_Datum = new DateTime();
 					
-					if (DateTime.TryParse(value, out l_Datum))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out l_Datum))
 						this.m_KilometerstandDatum_DateTime = l_Datum;
 					
 					else

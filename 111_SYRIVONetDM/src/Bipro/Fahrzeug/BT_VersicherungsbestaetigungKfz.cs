@@ -149,7 +149,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
-                    if (DateTime.TryParse(value, out result))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                         m_VbAbrufbarAb_DateTime = result;
                     else
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
-                    if (DateTime.TryParse(value, out result))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                         m_VbAbrufbarBis_DateTime = result;
                     else
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
@@ -270,7 +270,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
-                    if (DateTime.TryParse(value, out result))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                         m_DatumVersicherungsbeginn_DateTime = result;
                     else
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
@@ -338,7 +338,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                 if (value != null && e.IsMatch(value))
                     {
                     DateTime result = new DateTime();
-                    if (DateTime.TryParse(value, out result))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                         m_Ablaufdatum_DateTime = result;
                     else
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
