@@ -104,7 +104,7 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
         if (value != null && regEx.IsMatch(value))
         {
           DateTime dateTime = DateTime.MinValue;
-          if (DateTime.TryParse(value, out dateTime))
+          if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateTime))
             m_Fertigstellung_DateTime = dateTime;
           else
             throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
