@@ -93,7 +93,7 @@ namespace SYRIVO.Net.DM.Bipro.Komposit {
 				set { Regex _regex=new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 					if(value != null && _regex.IsMatch(value)) {
 					  DateTime _var;
-					  if(DateTime.TryParse(value,out _var)) {
+					  if(DateTime.TryParse(value,System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _var)) {
 						m_Beginn_DateTime=_var;
 						return;
 					  }
@@ -146,7 +146,7 @@ namespace SYRIVO.Net.DM.Bipro.Komposit {
 				set { Regex _regex=new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 					if(value != null && _regex.IsMatch(value)) {
 					  DateTime _var;
-					  if(DateTime.TryParse(value,out _var)) {
+					  if(DateTime.TryParse(value,System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _var)) {
 						m_Ablauf_DateTime=_var;
 						return;
 					  }
