@@ -198,7 +198,7 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 				if (value != null && regex.IsMatch(value))
 				{
 					DateTime parsedDate = new DateTime();
-                    if (DateTime.TryParse(value, out parsedDate))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out parsedDate))
                     {
                         m_LetztePruefung_DateTime = parsedDate;
                     }

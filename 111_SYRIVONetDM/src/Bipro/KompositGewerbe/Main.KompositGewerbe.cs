@@ -1067,9 +1067,9 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 			    	DateTime dateValue;
 
 					dateValue = new DateTime();
-					// Parsing follows the current culture, so how the day and month parts are read
-					// depends on the thread culture, not on the pattern above.
-					if (DateTime.TryParse(value, out dateValue))
+					// Parsing uses the German culture, so the day comes first whatever the thread
+					// culture.
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateValue))
 					{
 						m_Schadendatum_DateTime = dateValue;
 					}
