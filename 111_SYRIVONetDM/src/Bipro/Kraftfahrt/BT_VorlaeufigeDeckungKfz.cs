@@ -160,7 +160,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
                 if (value != null && r.IsMatch(value))
                 {
                     DateTime tmp = new DateTime();
-                    if (DateTime.TryParse(value, out tmp))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmp))
                     {
                         m_Beginn_DateTime = tmp;
                     }
