@@ -166,7 +166,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 if (value != null && _Regex.IsMatch(value))
                 {
                     DateTime _Local4 = default(DateTime);
-                    if (DateTime.TryParse(value, out _Local4))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _Local4))
                     {
                         this.m_Beginn_DateTime = _Local4;
                     }
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 if (value != null && _Regex.IsMatch(value))
                 {
                     DateTime _Local4 = default(DateTime);
-                    if (DateTime.TryParse(value, out _Local4))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _Local4))
                     {
                         this.m_EhegatteVersichertSeit_DateTime = _Local4;
                     }

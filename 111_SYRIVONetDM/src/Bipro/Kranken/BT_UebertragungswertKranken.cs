@@ -136,7 +136,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 			    if (value != null && _regEx.IsMatch(value))
 			    {
 		            DateTime _dateval;
-		            if (DateTime.TryParse(value, out _dateval))
+		            if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _dateval))
 		            {
 		                m_Datum_DateTime = _dateval;
 		            }
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 			    if (value != null && _regEx.IsMatch(value))
 			    {
 		            DateTime _dateval;
-		            if (DateTime.TryParse(value, out _dateval))
+		            if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _dateval))
 		            {
 		                m_BeginndatumSBStufe_DateTime = _dateval;
 		            }

@@ -177,7 +177,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				if (value != null && Datum.IsMatch(value))
 				{
 					DateTime tmpDatum = new DateTime();
-					Boolean success = DateTime.TryParse(value, out tmpDatum);
+					Boolean success = DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmpDatum);
 					if (success)
 					{
 						m_Datum_DateTime = tmpDatum;
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				if (value != null && Beginn.IsMatch(value))
 				{
 					DateTime tmpBeginn = new DateTime();
-					Boolean success = DateTime.TryParse(value, out tmpBeginn);
+					Boolean success = DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmpBeginn);
 					if (success)
 					{
 						m_Beginn_DateTime = tmpBeginn;
