@@ -355,10 +355,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
             {
             Versicherungsbestaetigungsnummer = "Test";
 
-            // This goes through the validating string setter, so it throws unless "Test" passes
-            // BT_ST_Zeitstempel and parses. That makes Initialize, and with it the init-flag
-            // constructor, depend on that check.
-            VbAbrufbarAb = "Test";
+            VbAbrufbarAb_DateTime = new System.DateTime(2000, 1, 1);
 
             VbAbrufbarBis_DateTime = new System.DateTime(2000, 1, 1);
 
