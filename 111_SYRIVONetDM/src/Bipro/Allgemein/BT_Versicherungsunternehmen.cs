@@ -195,7 +195,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 			Name = "Test";
 			Ort = "Test";
 			// The default goes through the four-digit Geschaeftsstelle check.
-			Geschaeftsstelle = "Test";
+			Geschaeftsstelle = "0000";
 			PartnerID = "Test";
 		}
 
