@@ -83,8 +83,9 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 		/// </summary>
 		public override void Initialize()
 		{
+			base.Initialize();
 			// The list is replaced rather than appended to, so the sample always holds exactly one
-			// initialised Teilbetrieb. base.Initialize is not called here.
+			// initialised Teilbetrieb.
 			Teilbetrieb = new BT_List<BT_Teilbetrieb>();
 			Teilbetrieb.Add(new BT_Teilbetrieb(true));
 		}

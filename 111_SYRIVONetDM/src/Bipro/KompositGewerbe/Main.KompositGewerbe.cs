@@ -1331,6 +1331,7 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
         /// </summary>
         public override void Initialize()
         {
+			base.Initialize();
 			// Only Versichert gets a default. Entfernungsangabe stays null.
 			this.Versichert = false;
         }
