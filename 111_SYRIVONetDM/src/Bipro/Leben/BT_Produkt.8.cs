@@ -264,7 +264,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
             foreach (BT_ArbeitskraftAbsicherung art in Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>())
             {
                 if (art.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung
-                    && art.VersichertePerson.PartnerID.Equals(_person.PartnerID))
+                    && art.VersichertePerson != null && art.VersichertePerson.PartnerID.Equals(_person.PartnerID))
                 {
                     foreach (var enumAus in _alleAuspraegungen)
                     {
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
             foreach (BT_ArbeitskraftAbsicherung art in Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>())
             {
                 if (art.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente
-                    && art.VersichertePerson.PartnerID.Equals(_person.PartnerID))
+                    && art.VersichertePerson != null && art.VersichertePerson.PartnerID.Equals(_person.PartnerID))
                 {
                     foreach (var enumAus in _alleAuspraegungen)
                     {
