@@ -49,7 +49,7 @@ namespace SYRIVO.Net.DM.Bipro.PartnerProzesse
 
 		public override void Initialize()
 		{
-
+			base.Initialize();
 		}
 	}
 #endregion // --- Generierter Typ (Strukturtyp): BT_AenderungPartnerBankverbindung ---  
