@@ -48,7 +48,7 @@ namespace SYRIVO.Net.DM.Bipro.PartnerProzesse
 
 		public override void Initialize()
 		{
-
+			base.Initialize();
 		}
 	}
 #endregion // --- Generierter Typ (Strukturtyp): BT_AenderungPartnerAnschrift ---  
