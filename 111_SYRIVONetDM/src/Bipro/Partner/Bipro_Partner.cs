@@ -245,7 +245,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 {
 
                     DateTime tempDateTime = new DateTime();
-                    if (DateTime.TryParse(value, out tempDateTime))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDateTime))
                     {
                         m_GeburtsdatumAeltestesKind_DateTime = tempDateTime;
                     }
@@ -495,7 +495,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 {
 
                     DateTime tempDateTime = new DateTime();
-                    if (DateTime.TryParse(value, out tempDateTime))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDateTime))
                     {
                         m_Gruendungsdatum_DateTime = tempDateTime;
                     }
