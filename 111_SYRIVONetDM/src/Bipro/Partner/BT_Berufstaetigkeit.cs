@@ -284,7 +284,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           // Zuweisung
           // --------------------------------------------------------------------
           DateTime result = new DateTime();
-          if (DateTime.TryParse(value, out result))
+          if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
           {
             m_SelbststaendigSeit_DateTime = result;
           }
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           // Zuweisung
           // --------------------------------------------------------------------
           DateTime result = new DateTime();
-          if (DateTime.TryParse(value, out result))
+          if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
           {
             m_ArbeitsvertragBefristetBis_DateTime = result;
           }
@@ -492,7 +492,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           // Zuweisung
           // --------------------------------------------------------------------
           DateTime result = new DateTime();
-          if (DateTime.TryParse(value, out result))
+          if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
           {
             m_Betriebseintritt_DateTime = result;
           }
