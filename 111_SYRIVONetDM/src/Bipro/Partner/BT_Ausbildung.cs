@@ -181,7 +181,7 @@ using SYRIVO.Net.DM.Properties;
 				if (test.IsMatch(value))
 				{
 					System.DateTime tempDate = new DateTime();
-					if (DateTime.TryParse(value, out tempDate))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDate))
 					{
 						this.m_Abschlussdatum_DateTime = tempDate;
 					}
@@ -279,7 +279,7 @@ using SYRIVO.Net.DM.Properties;
 				if (test.IsMatch(value))
 				{
 					System.DateTime tempDate = new DateTime();
-					if (DateTime.TryParse(value, out tempDate))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDate))
 					{
 						this.m_Firmeneintritt_DateTime = tempDate;
 					}
