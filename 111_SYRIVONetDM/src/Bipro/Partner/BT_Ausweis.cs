@@ -198,9 +198,9 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 			    if(regex_date.IsMatch(value))
 			    {
 			        System.DateTime date_XXX = new System.DateTime ();
-					// Parsing depends on the current culture reading the day.month.year order. A
+					// Parsing reads the day.month.year order with the German culture. A
 					// matching but unparsable value, such as day 39, throws the date-format error.
-					if(System.DateTime.TryParse(value,out date_XXX))
+					if(System.DateTime.TryParse(value,System.Globalization.CultureInfo.GetCultureInfo("de-DE"),System.Globalization.DateTimeStyles.None,out date_XXX))
 					{
 						this.m_Austellungsdatum_DateTime = date_XXX;
 					}
@@ -317,7 +317,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 			    if(regex_date.IsMatch(value))
 			    {
 			        System.DateTime date_XXX = new System.DateTime ();
-					if(System.DateTime.TryParse(value,out date_XXX))
+					if(System.DateTime.TryParse(value,System.Globalization.CultureInfo.GetCultureInfo("de-DE"),System.Globalization.DateTimeStyles.None,out date_XXX))
 					{
 						this.m_GueltigBis_DateTime = date_XXX;
 					}
