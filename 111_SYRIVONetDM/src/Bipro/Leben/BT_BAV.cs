@@ -226,7 +226,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				{
 					DateTime dt;
 					dt = new DateTime();
-					if (DateTime.TryParse(value, out dt))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dt))
 					{
 						m_Zusagedatum_DateTime = dt;
 					}
