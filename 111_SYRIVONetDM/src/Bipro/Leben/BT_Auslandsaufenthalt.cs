@@ -173,7 +173,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				{
 					DateTime dt;
 					dt = new DateTime();
-					if (DateTime.TryParse(value, out dt))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dt))
 					{
 						m_Beginn_DateTime = dt;
 					}
