@@ -141,7 +141,7 @@ namespace SYRIVO.Net.DM.Bipro.PartnerProzesse
 					{
 						//incorrect date format?
 						DateTime _parsed;
-						if(!DateTime.TryParse(value, out _parsed))
+						if(!DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _parsed))
 							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 						
 						m_GueltigAb_DateTime = _parsed;
