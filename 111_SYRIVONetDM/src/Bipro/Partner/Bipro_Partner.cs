@@ -161,9 +161,9 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 // so "01-02-2000" also matches; non-matching input is silently ignored rather than
                 // rejected.
                 System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex ("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // Regex.IsMatch throws on a null value, so this setter cannot be used to clear the
-                // date; assign the _DateTime property instead.
-                if (re.IsMatch(value))
+                // A null value is ignored, so this setter cannot be used to clear the date; assign
+                // the _DateTime property instead.
+                if (value != null && re.IsMatch(value))
                 {
 
                     DateTime tempDateTime = new DateTime();
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
             set
             {
                 System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex ("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (re.IsMatch(value))
+                if (value != null && re.IsMatch(value))
                 {
 
                     DateTime tempDateTime = new DateTime();
@@ -489,9 +489,9 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
             set
             {
                 System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex ("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // Same unanchored pattern as the household dates; a null argument throws from
-                // IsMatch instead of clearing the date.
-                if (re.IsMatch(value))
+                // Same unanchored pattern as the household dates; a null argument is ignored
+                // instead of clearing the date.
+                if (value != null && re.IsMatch(value))
                 {
 
                     DateTime tempDateTime = new DateTime();
