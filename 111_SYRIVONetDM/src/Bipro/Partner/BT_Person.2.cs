@@ -325,11 +325,11 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             set
             {
                 // The pattern is not anchored and its dots match any character, so any value
-                // containing a date-like run passes into DateTime.TryParse. A null value would
-                // make IsMatch throw. A value that does not match is silently ignored and leaves
-                // the stored date unchanged.
+                // containing a date-like run passes into DateTime.TryParse. A null value or a
+                // value that does not match is silently ignored and leaves the stored date
+                // unchanged.
                 Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d\d{3}");
-                if (r.IsMatch(value))
+                if (value != null && r.IsMatch(value))
                 {
                     DateTime datum = new DateTime();
                     if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out datum))
@@ -562,10 +562,10 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             }
             set
             {
-                // Same parsing rule as Geburtsdatum_Datum: the pattern is unanchored, null throws
-                // from IsMatch, and a non-matching value is ignored.
+                // Same parsing rule as Geburtsdatum_Datum: the pattern is unanchored, and null or
+                // a non-matching value is ignored.
                 Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d\d{3}");
-                if (r.IsMatch(value))
+                if (value != null && r.IsMatch(value))
                 {
                     DateTime datum = new DateTime();
                     if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out datum))
