@@ -175,10 +175,10 @@ using SYRIVO.Net.DM.Properties;
 			}
 			set
 			{
-				// The display setter does not check for null before IsMatch, and text that does
-				// not match is dropped with no error.
+				// The display setter ignores null, and text that does not match is dropped with no
+				// error.
 				System.Text.RegularExpressions.Regex test = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				if (test.IsMatch(value))
+				if (value != null && test.IsMatch(value))
 				{
 					System.DateTime tempDate = new DateTime();
 					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDate))
@@ -276,7 +276,7 @@ using SYRIVO.Net.DM.Properties;
 				// A value that does not match leaves the start date unchanged, so a failed entry
 				// gives no error.
 				System.Text.RegularExpressions.Regex test = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				if (test.IsMatch(value))
+				if (value != null && test.IsMatch(value))
 				{
 					System.DateTime tempDate = new DateTime();
 					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempDate))
