@@ -195,7 +195,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 			    
 			    // Only text matching the day.month.year pattern is taken. Non-matching text is
 			    // silently ignored and leaves the stored date unchanged.
-			    if(regex_date.IsMatch(value))
+			    if(value != null && regex_date.IsMatch(value))
 			    {
 			        System.DateTime date_XXX = new System.DateTime ();
 					// Parsing reads the day.month.year order with the German culture. A
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 			    
 			    // Non-matching text is ignored without an error, exactly as for
 			    // Austellungsdatum_Datum.
-			    if(regex_date.IsMatch(value))
+			    if(value != null && regex_date.IsMatch(value))
 			    {
 			        System.DateTime date_XXX = new System.DateTime ();
 					if(System.DateTime.TryParse(value,System.Globalization.CultureInfo.GetCultureInfo("de-DE"),System.Globalization.DateTimeStyles.None,out date_XXX))
