@@ -220,9 +220,8 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 			{
 				System.Text.RegularExpressions.Regex regex;
 				regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// Non-matching text is ignored without an error, and null throws from IsMatch
-				// before any parsing.
-				if (regex.IsMatch(value))
+				// Non-matching text and null are ignored without an error.
+				if (value != null && regex.IsMatch(value))
 				{
 					DateTime dt;
 					dt = new DateTime();
