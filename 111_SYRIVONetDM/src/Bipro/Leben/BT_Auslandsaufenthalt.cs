@@ -167,9 +167,9 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				System.Text.RegularExpressions.Regex regex;
 				// The dots are unescaped and the pattern is unanchored, so any character may
 				// separate the parts and longer text containing such a run also matches; input
-				// that does not match is silently ignored and a null value throws from IsMatch.
+				// that does not match is silently ignored, as is a null value.
 				regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (regex.IsMatch(value))
+				if (value != null && regex.IsMatch(value))
 				{
 					DateTime dt;
 					dt = new DateTime();
