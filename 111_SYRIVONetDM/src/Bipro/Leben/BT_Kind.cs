@@ -130,7 +130,10 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // extension and replaces the old one, so later reads get the same converted
                     // object.
                     iKindErweiterung = (BT_KindErweiterung)Erweiterung.Clone( typeof( BT_KindErweiterung ) );
-                    Erweiterung = iKindErweiterung;
+                    if( iKindErweiterung != null )
+                    {
+                        Erweiterung = iKindErweiterung;
+                    }
                 }
 
                 // If the clone cannot yield a child extension, a field-check exception names the
