@@ -228,10 +228,10 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 			}
 			set
 			{
-				// Unescaped dots match any separator; non-matching text is silently ignored, and
-				// null throws.
-				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(r.IsMatch(value)== true)
+				// A null value clears the date; a string that cannot be parsed throws a BT_Exception.
+				if (value == null)
+					m_Einschlussdatum_DateTime = null;
+				else
 				{
 					DateTime parserdatum = new DateTime();
 					if (DateTime.TryParse(value, out parserdatum) == true)
@@ -313,10 +313,10 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 			}
 			set
 			{
-				// Unescaped dots match any separator; non-matching text is silently ignored, and
-				// null throws.
-				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(r.IsMatch(value)== true)
+				// A null value clears the date; a string that cannot be parsed throws a BT_Exception.
+				if (value == null)
+					m_Aenderungsdatum_DateTime = null;
+				else
 				{
 					DateTime parserdatum = new DateTime();
 					if (DateTime.TryParse(value, out parserdatum) == true)
