@@ -24,7 +24,7 @@ namespace SYRIVO.Service.RD.Allg
     /// services on the same host.
     /// </summary>
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
+    [ServiceBehavior(IncludeExceptionDetailInFaults = false)]
     public class Service_Allg : IService_Allg, IOccupationService, IKv, IAn
     {
         /// <summary>
