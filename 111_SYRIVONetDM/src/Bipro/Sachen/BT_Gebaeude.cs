@@ -489,17 +489,16 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
                 // The regex only decides whether a value is taken at all: a string that does not
                 // match is ignored silently and the stored date stays unchanged, while a matching
                 // string that DateTime.TryParse rejects throws. The "." is unescaped, so any
-                // separator passes, e.g. "01-02-2000". IsMatch on null throws, unlike the
+                // separator passes, e.g. "01-02-2000". Null is ignored, as in the
                 // exchange-format setter.
                 System.Text.RegularExpressions.Regex TmpRegex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (TmpRegex.IsMatch(value))
+                if ((value != null) && TmpRegex.IsMatch(value))
                 {
                     System.DateTime DtValue;
                     DtValue = new System.DateTime();
-                    // TryParse uses the current culture, so "01.02.2000" becomes the first of
-                    // February only where the culture reads day before month; the regex does not
-                    // fix the order.
-                    if (System.DateTime.TryParse(value, out DtValue))
+                    // TryParse uses the German culture, so "01.02.2000" is the first of February
+                    // whatever the current culture is.
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out DtValue))
                     {
                         m_RohbauBeginnDatum_DateTime = DtValue;
                     }
@@ -582,14 +581,13 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
             set
             {
                 // Same rules as the start-date display setter: a non-matching string is ignored
-                // without error, a matching but unparsable one throws, and null throws inside
-                // IsMatch.
+                // without error, a matching but unparsable one throws, and null is ignored.
                 System.Text.RegularExpressions.Regex TmpRegex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (TmpRegex.IsMatch(value))
+                if ((value != null) && TmpRegex.IsMatch(value))
                 {
                     System.DateTime DtValue;
                     DtValue = new System.DateTime();
-                    if (System.DateTime.TryParse(value, out DtValue))
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out DtValue))
                     {
                         m_RohbauEndeDatum_DateTime = DtValue;
                     }
