@@ -201,14 +201,13 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				// separator passes and the pattern may match inside a longer string; parsing below
 				// decides the final value.
 				Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// A non-matching string is silently ignored and keeps the previous date; a null
-				// value throws from IsMatch.
-				if (r.IsMatch(value))
+				// A non-matching string or null is silently ignored and keeps the previous date.
+				if (value != null && r.IsMatch(value))
 				{
 					DateTime tmpValue = new DateTime();
-					// Parsing depends on the current culture, so "01.03.2024" reads as day-month
-					// only under a culture using that order.
-					if (DateTime.TryParse(value, out tmpValue))
+					// Parsed with the German culture, so "01.03.2024" reads as day-month whatever
+					// the current culture is.
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmpValue))
 					{
 						this.m_Hauptfaelligkeit_DateTime = tmpValue;
 					}
@@ -294,13 +293,13 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 			get { return m_Antragsdatum_DateTime.HasValue ? m_Antragsdatum_DateTime.Value.ToString("dd.MM.yyyy") : null; }
 			set
 			{
-				// Same loose pattern as Hauptfaelligkeit_Datum: non-matching input is ignored and
-				// null throws.
+				// Same loose pattern as Hauptfaelligkeit_Datum: non-matching input and null are
+				// ignored.
 				Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (r.IsMatch(value))
+				if (value != null && r.IsMatch(value))
 				{
 					DateTime tmpValue = new DateTime();
-					if (DateTime.TryParse(value, out tmpValue))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmpValue))
 					{
 						this.m_Antragsdatum_DateTime = tmpValue;
 					}
