@@ -214,13 +214,13 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 set
                 {
                     // The dots in the pattern match any character, and the match is not anchored.
-                    // A string that does not match is ignored without an error, and a null value
-                    // throws from the regex.
+                    // A string that does not match, or null, is ignored without an error. The text
+                    // is read with the German culture, so day comes before month.
                     Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                    if (r.IsMatch(value))
+                    if (value != null && r.IsMatch(value))
                     {
                         DateTime dt = new DateTime();
-                        if (DateTime.TryParse(value, out dt))
+                        if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dt))
                         {
                             m_Beginn_DateTime = dt;
                             return;
@@ -312,10 +312,10 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 set
                 {
                     Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                    if (r.IsMatch(value))
+                    if (value != null && r.IsMatch(value))
                     {
                         DateTime dt = new DateTime();
-                        if (DateTime.TryParse(value, out dt))
+                        if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dt))
                         {
                             m_Ablauf_DateTime = dt;
                             return;
