@@ -145,18 +145,18 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 		[XmlIgnoreAttribute()]
 		public String Abgangsdatum_Datum
 		{
-			// Accepts day-first text such as "31.12.2020". Text that does not match the pattern is
-			// ignored and leaves the date unchanged. Text that matches but fails to parse with the
-			// current culture throws.
+			// Accepts day-first text such as "31.12.2020". Text that does not match the pattern, or
+			// null, is ignored and leaves the date unchanged. Text that matches but fails to parse
+			// with the German culture throws.
 			set
 			{
 				Regex dateFormatRegex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 				// IsMatch searches anywhere in the string, so the pattern need not cover the whole
 				// value.
-				if(dateFormatRegex.IsMatch(value))
+				if(value != null && dateFormatRegex.IsMatch(value))
 				{
 					DateTime myDate = new DateTime();
-					if(DateTime.TryParse(value, out myDate))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out myDate))
 						Abgangsdatum_DateTime = myDate;
 					else
 						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
