@@ -222,16 +222,17 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 
 			set {
 				// The dots in the pattern match any character and the pattern is not anchored, so
-				// any text that merely contains a matching part gets through this check.
+				// any text that merely contains a matching part gets through this check. Null is
+				// ignored.
 				var regDateDE = new Regex( @"[0-3][0-9].[0-1][0-9].\d{4}" ) ;
 				// Eingabe des Datum im Format dd.MM.yyyy
-				if ( regDateDE.IsMatch( value ) )
+				if ( value != null && regDateDE.IsMatch( value ) )
 				{
 					// Datum ist wenigstens im Format dd.MM.yyyy
 					var dateTime = new DateTime() ;
-					// Parsing uses the current culture, so "dd.MM.yyyy" is read correctly only
-					// where that culture accepts the format.
-					if ( DateTime.TryParse( value, out dateTime ) )
+					// Parsing uses the German culture, so "dd.MM.yyyy" is read day first whatever
+					// the current culture is.
+					if ( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo( "de-DE" ), System.Globalization.DateTimeStyles.None, out dateTime ) )
 					{
 						m_Endetermin_DateTime = dateTime ;
 					}
