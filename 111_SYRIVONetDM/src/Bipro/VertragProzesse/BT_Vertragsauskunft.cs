@@ -80,14 +80,14 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
             	}	            
                 return ((DateTime)m_GueltigAm_DateTime).ToString("dd.MM.yyyy");		           	
         	}
-        	// Text that does not match dd.MM.yyyy-like input is discarded without notice, and null
-        	// throws in IsMatch. Parsing depends on the current culture.
+        	// Text that does not match dd.MM.yyyy-like input, or null, is discarded without notice.
+        	// Parsing uses the German culture, so day comes before month.
         	set{
         		String regexDate = @"[0-3][0-9].[0-1][0-9].\d{4}";
 	            Regex regex = new System.Text.RegularExpressions.Regex(regexDate);
-	            if(regex.IsMatch(value)){            		
+	            if(value != null && regex.IsMatch(value)){            		
             		DateTime dummyDate = new DateTime();
-            		if(DateTime.TryParse(value, out dummyDate)){
+            		if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dummyDate)){
             			m_GueltigAm_DateTime = dummyDate;
             		}else{
 						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
