@@ -243,10 +243,9 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
                 // checked only roughly, e.g. "39.19.2020" passes the pattern and is then rejected
                 // by the parse below.
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                // A value that does not match is silently ignored and the stored date stays
-                // unchanged; a null value throws from IsMatch instead of clearing the date, unlike
-                // the ISO setter, which skips null.
-                if (regex.IsMatch(value))
+                // A value that does not match, or null, is silently ignored and the stored date
+                // stays unchanged, as in the ISO setter.
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
                     // Parsed with the German culture whatever the current culture is, so
@@ -396,10 +395,10 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
             set
             {
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regex.IsMatch(value))
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
-                    if (DateTime.TryParse(value, out tmpValue))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpValue))
                     {
                         m_Antragsdatum_DateTime = tmpValue;
                     }
@@ -482,10 +481,10 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
             set
             {
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regex.IsMatch(value))
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
-                    if (DateTime.TryParse(value, out tmpValue))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpValue))
                     {
                         m_GueltigAbDatum_DateTime = tmpValue;
                     }
@@ -560,10 +559,10 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
             set
             {
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regex.IsMatch(value))
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
-                    if (DateTime.TryParse(value, out tmpValue))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpValue))
                     {
                         m_GueltigBisDatum_DateTime = tmpValue;
                     }
@@ -638,10 +637,10 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
             set
             {
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regex.IsMatch(value))
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
-                    if (DateTime.TryParse(value, out tmpValue))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpValue))
                     {
                         m_Hauptfaelligkeit_DateTime = tmpValue;
                     }
@@ -736,10 +735,10 @@ namespace SYRIVO.Net.DM.Bipro.Vertrag
             set
             {
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regex.IsMatch(value))
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime tmpValue = new DateTime();
-                    if (DateTime.TryParse(value, out tmpValue))
+                    if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out tmpValue))
                     {
                         m_Vertragsbeginn_DateTime = tmpValue;
                     }
