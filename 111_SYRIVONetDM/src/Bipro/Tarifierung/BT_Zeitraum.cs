@@ -117,15 +117,15 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 }
                 return null;
             }
-            // A value that does not match the pattern is silently ignored and the date stays as it
-            // was; a null value makes Regex.IsMatch throw ArgumentNullException.
+            // A value that does not match the pattern, or null, is silently ignored and the date
+            // stays as it was.
             set
             {
                 // The pattern is unanchored and its dots match any character, so a string that
                 // only contains such a date somewhere still passes to TryParse.
                 Regex DateTimeRegex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
                 // Regex
-                if (DateTimeRegex.IsMatch(value) == true)
+                if (value != null && DateTimeRegex.IsMatch(value) == true)
                 {
                     // Umwandeln
                     DateTime objDateTime = new DateTime();
@@ -201,13 +201,12 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 }
                 return null;
             }
-            // Same rules as Von_Datum: non-matching input is ignored, and null throws from
-            // Regex.IsMatch.
+            // Same rules as Von_Datum: non-matching input and null are ignored.
             set
             {
                 Regex DateTimeRegex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
                 // Regex
-                if (DateTimeRegex.IsMatch(value) == true)
+                if (value != null && DateTimeRegex.IsMatch(value) == true)
                 {
                     // Umwandeln
                     DateTime objDateTime = new DateTime();
