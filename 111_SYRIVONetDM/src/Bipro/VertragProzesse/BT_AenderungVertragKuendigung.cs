@@ -89,12 +89,12 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
             	}	            
                 return ((DateTime)m_EingangsdatumBeiVermittler_DateTime).ToString("dd.MM.yyyy");		           	
         	}
-        	// A value that does not match the pattern is silently ignored, and null throws in
-        	// IsMatch. The separator position accepts any character.
+        	// A value that does not match the pattern, or null, is silently ignored. The separator
+        	// position accepts any character.
         	set{
         		String regexDate = @"[0-3][0-9].[0-1][0-9].\d{4}";
 	            Regex regex = new System.Text.RegularExpressions.Regex(regexDate);
-	            if(regex.IsMatch(value)){            		
+	            if(value != null && regex.IsMatch(value)){            		
             		DateTime dummyDate = new DateTime();
             		if(DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out dummyDate)){
             			m_EingangsdatumBeiVermittler_DateTime = dummyDate;
