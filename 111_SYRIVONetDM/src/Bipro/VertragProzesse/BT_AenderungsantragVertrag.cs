@@ -99,13 +99,12 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
             	}	            
                 return ((DateTime)m_GueltigAb_DateTime).ToString("dd.MM.yyyy");		           	
         	}
-        	// Input that does not match the pattern is ignored without an error. Because the dots
-        	// in the pattern are unescaped, any character is accepted as a separator. A null value
-        	// throws inside Regex.IsMatch.
+        	// Input that does not match the pattern, or null, is ignored without an error. Because
+        	// the dots in the pattern are unescaped, any character is accepted as a separator.
         	set{
         		String regexDate = @"[0-3][0-9].[0-1][0-9].\d{4}";
 	            Regex regex = new System.Text.RegularExpressions.Regex(regexDate);
-	            if(regex.IsMatch(value)){            		
+	            if(value != null && regex.IsMatch(value)){            		
             		DateTime dummyDate = new DateTime();
             		// TryParse uses the German culture, so 01.02.2024 always reads as day-first,
             		// whatever the thread culture is.
