@@ -215,15 +215,15 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         // checks for a rough dd?mm?yyyy shape somewhere in the text, such as 01.01.2000 or
         // 01/01/2000.
         var r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        // Text that does not match is ignored without an error and the stored date stays as it
-        // was; a null value makes IsMatch throw.
-        if (r.IsMatch(value))
+        // Text that does not match, or null, is ignored without an error and the stored date
+        // stays as it was.
+        if ((value != null) && r.IsMatch(value))
         {
           DateTime? _value;
           var parsedValue = new DateTime();
-          // Parsing uses the current culture, so a matching text can still be read with day and
-          // month swapped or rejected, depending on the thread culture.
-          if (DateTime.TryParse(value, out parsedValue))
+          // Parsing uses the German culture, so a matching text is read day first whatever the
+          // thread culture is.
+          if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out parsedValue))
             _value = parsedValue;
           else
             throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
