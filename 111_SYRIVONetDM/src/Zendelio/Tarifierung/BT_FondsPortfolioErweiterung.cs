@@ -250,10 +250,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 
 				// A string that does not match the pattern is ignored without an error, and the
 				// stored date stays as it was.
-				if (rg.IsMatch(value))
+				if ((value != null) && rg.IsMatch(value))
 				{
 					DateTime result;
-					if(DateTime.TryParse(value, out result))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
 					{
 						// Writes the field shared with ErsterKursTermin and
 						// ErsterKursTermin_DateTime, so all three views change together.
@@ -371,10 +371,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 
 				// A non-matching string is ignored without an error, and the previous date is
 				// kept.
-				if (rg.IsMatch(value))
+				if ((value != null) && rg.IsMatch(value))
 				{
 					DateTime result;
-					if(DateTime.TryParse(value, out result))
+					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
 					{
 						// Shared with Stand and Stand_DateTime, so setting any of the three
 						// overwrites the others.
