@@ -159,16 +159,15 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 			{
 				// The dots in this pattern are unescaped, so any character may separate the parts;
 				// IsMatch is unanchored, so the pattern only has to occur somewhere in the input.
-				// A string that does not match is ignored and the stored date is kept, and a null
-				// value throws from Regex.IsMatch instead of clearing the date.
+				// A string that does not match, or null, is ignored and the stored date is kept.
 				String this_Pattern = @"[0-3][0-9].[0-1][0-9].\d{4}";
 				Regex this_Regex = new Regex(this_Pattern);
-				if (this_Regex.IsMatch(value))
+				if ((value != null) && this_Regex.IsMatch(value))
 				{
 					DateTime this_DateTime = new DateTime();
-					// DateTime.TryParse uses the current culture, so "03.04.2021" can become 3
-					// April or 4 March depending on the thread's culture settings.
-					if (DateTime.TryParse(value, out this_DateTime))
+					// DateTime.TryParse uses the German culture, so "03.04.2021" is 3 April
+					// whatever the thread's culture settings are.
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out this_DateTime))
 					{
 						m_GekuendigtZum_DateTime = this_DateTime;
 					}
@@ -253,10 +252,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 			{
 				String this_Pattern = @"[0-3][0-9].[0-1][0-9].\d{4}";
 				Regex this_Regex = new Regex(this_Pattern);
-				if (this_Regex.IsMatch(value))
+				if ((value != null) && this_Regex.IsMatch(value))
 				{
 					DateTime this_DateTime = new DateTime();
-					if (DateTime.TryParse(value, out this_DateTime))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out this_DateTime))
 					{
 						m_Versicherungsablauf_DateTime = this_DateTime;
 					}
@@ -377,10 +376,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 			{
 				String this_Pattern = @"[0-3][0-9].[0-1][0-9].\d{4}";
 				Regex this_Regex = new Regex(this_Pattern);
-				if (this_Regex.IsMatch(value))
+				if ((value != null) && this_Regex.IsMatch(value))
 				{
 					DateTime this_DateTime = new DateTime();
-					if (DateTime.TryParse(value, out this_DateTime))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out this_DateTime))
 					{
 						m_BestandsauszugDatum_DateTime = this_DateTime;
 					}
