@@ -231,7 +231,7 @@ public class BT_BestehendeBav: SYRIVO.Net.DM.Bipro.Allgemein.BT_Objekt
       	if(value != null && checker.IsMatch(value))
       	{
 			DateTime convertedValue = new DateTime();
-			if (DateTime.TryParse(value, out convertedValue))
+			if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out convertedValue))
 			{
 				m_LetzteInformierung_DateTime = convertedValue;
 			}
