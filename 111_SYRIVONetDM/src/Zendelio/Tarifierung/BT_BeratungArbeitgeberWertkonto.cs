@@ -216,17 +216,16 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
          }
         set
             {
-                // Text that does not match the pattern is ignored without an error, and the stored
-                // date stays as it was. A null value makes Regex.IsMatch throw
-                // ArgumentNullException.
+                // Text that does not match the pattern, or null, is ignored without an error, and
+                // the stored date stays as it was.
                 Regex regEx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regEx.IsMatch(value))
+                if ((value != null) && regEx.IsMatch(value))
                 {
                     
                     DateTime outDateTime = new DateTime();
-                    // The matched text is parsed with the current culture, so the same pattern
-                    // match can give a different date, or fail, depending on the thread culture.
-                    if (DateTime.TryParse(value, out outDateTime))
+                    // The matched text is parsed with the German culture, so it gives the same
+                    // date whatever the thread culture is.
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out outDateTime))
                     {
                         m_DatumTreuhandvertrag_DateTime = outDateTime;
                     }
