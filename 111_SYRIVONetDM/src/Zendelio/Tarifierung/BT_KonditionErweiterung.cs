@@ -119,13 +119,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         // The dots match any character and the pattern is not anchored, so only a rough dd?mm?yyyy
         // shape somewhere in the text is checked.
         var r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        // Text that does not match is dropped without an error and the date stays unchanged; a
-        // null value makes IsMatch throw.
-        if (r.IsMatch(value))
+        // Text that does not match, or null, is dropped without an error and the date stays
+        // unchanged.
+        if ((value != null) && r.IsMatch(value))
         {
           DateTime? _value;
           var parsedValue = new DateTime();
-          if (DateTime.TryParse(value, out parsedValue))
+          if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out parsedValue))
             _value = parsedValue;
           else
             throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
