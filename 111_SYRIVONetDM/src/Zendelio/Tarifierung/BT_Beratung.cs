@@ -213,13 +213,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                 // value that does not match is ignored without an error and the stored date stays
                 // as it was.
                 Regex rgxGlobalProperties = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                // Regex.IsMatch throws ArgumentNullException for null, so this setter cannot be
-                // used to clear the date.
-                bool Result = rgxGlobalProperties.IsMatch(value);
+                // Null is ignored as well, so this setter cannot be used to clear the date.
+                bool Result = (value != null) && rgxGlobalProperties.IsMatch(value);
                 if(Result)
                 {
                     DateTime temp = new DateTime( );
-                    if( DateTime.TryParse( value, out temp ) )
+                    if( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out temp ) )
                         m_FolgeTermin_DateTime = temp;
                     else
                         throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
@@ -292,11 +291,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                 // The pattern tests only the date part; whatever follows it is left to
                 // DateTime.TryParse, and a non-matching value is ignored silently.
                 Regex rgxGlobalProperties = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                bool Result = rgxGlobalProperties.IsMatch(value);
+                bool Result = (value != null) && rgxGlobalProperties.IsMatch(value);
                 if(Result)
                 {
                     DateTime temp = new DateTime( );
-                    if( DateTime.TryParse( value, out temp ) )
+                    if( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out temp ) )
                         m_GespraechBeginn_DateTime = temp;
                     else
                         throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat ) );
@@ -363,13 +362,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
             }
             set
             {
-                // A non-matching value is ignored silently, and null throws from Regex.IsMatch.
+                // A non-matching value, or null, is ignored silently.
                 Regex rgxGlobalProperties = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                bool Result = rgxGlobalProperties.IsMatch(value);
+                bool Result = (value != null) && rgxGlobalProperties.IsMatch(value);
                 if(Result)
                 {
                     DateTime temp = new DateTime( );
-                    if( DateTime.TryParse( value, out temp ) )
+                    if( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out temp ) )
                         m_GespraechEnde_DateTime = temp;
                     else
                         throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat ) );
@@ -710,13 +709,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
             }
             set
             {
-                // A non-matching value is ignored silently, and null throws from Regex.IsMatch.
+                // A non-matching value, or null, is ignored silently.
                 Regex rgxGlobalProperties = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                bool Result = rgxGlobalProperties.IsMatch(value);
+                bool Result = (value != null) && rgxGlobalProperties.IsMatch(value);
                 if(Result)
                 {
                     DateTime temp = new DateTime( );
-                    if( DateTime.TryParse( value, out temp ) )
+                    if( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out temp ) )
                         m_DatumDerBeratung_DateTime = temp;
                     else
                         throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
@@ -912,13 +911,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
             }
             set
             {
-                // A non-matching value is ignored silently, and null throws from Regex.IsMatch.
+                // A non-matching value, or null, is ignored silently.
                 Regex rgxGlobalProperties = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                bool Result = rgxGlobalProperties.IsMatch(value);
+                bool Result = (value != null) && rgxGlobalProperties.IsMatch(value);
                 if(Result)
                 {
                     DateTime temp = new DateTime( );
-                    if( DateTime.TryParse( value, out temp ) )
+                    if( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out temp ) )
                         m_DatumUnterschriftKunde_DateTime = temp;
                     else
                         throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
@@ -1009,13 +1008,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
             }
             set
             {
-                // A non-matching value is ignored silently, and null throws from Regex.IsMatch.
+                // A non-matching value, or null, is ignored silently.
                 Regex rgxGlobalProperties = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                bool Result = rgxGlobalProperties.IsMatch(value);
+                bool Result = (value != null) && rgxGlobalProperties.IsMatch(value);
                 if(Result)
                 {
                     DateTime temp = new DateTime( );
-                    if( DateTime.TryParse( value, out temp ) )
+                    if( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out temp ) )
                         m_DatumUnterschriftVermittler_DateTime = temp;
                     else
                         throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
