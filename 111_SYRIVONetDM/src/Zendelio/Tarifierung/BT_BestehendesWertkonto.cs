@@ -203,14 +203,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
          }
         set
             {
-                // Non-matching text is ignored silently, keeping the old date. Null input makes
-                // Regex.IsMatch throw ArgumentNullException.
+                // Non-matching text and null are ignored silently, keeping the old date.
                 Regex regEx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regEx.IsMatch(value))
+                if ((value != null) && regEx.IsMatch(value))
                 {
                     
                     DateTime outDateTime = new DateTime();
-                    if (DateTime.TryParse(value, out outDateTime))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out outDateTime))
                     {
                         m_DatumVereinbarung_DateTime = outDateTime;
                     }
