@@ -288,9 +288,9 @@ public class BT_BeratungVorkenntnisKunde : BT_Objekt {
 		get { if (m_AufgeklaertAm_DateTime.HasValue) { return m_AufgeklaertAm_DateTime.Value.ToString("dd.MM.yyyy"); } else return null; }
 		// The unescaped dots in the pattern match any character, so "01x02x2000" passes the regex
 		// and is left for DateTime.TryParse to reject. The pattern isn't anchored, so a longer
-		// string containing a match also gets through. A value that doesn't match is silently
-		// ignored, and a null value makes IsMatch throw ArgumentNullException.
-		set { Regex datum = new Regex (@"[0-3][0-9].[0-1][0-9].\d{4}"); if (datum.IsMatch(value)) { DateTime date = new DateTime(); if(DateTime.TryParse(value, out date)) m_AufgeklaertAm_DateTime = date; else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }}	}
+		// string containing a match also gets through. A value that doesn't match, or null, is
+		// silently ignored. DateTime.TryParse reads it with the German culture.
+		set { Regex datum = new Regex (@"[0-3][0-9].[0-1][0-9].\d{4}"); if ((value != null) && datum.IsMatch(value)) { DateTime date = new DateTime(); if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out date)) m_AufgeklaertAm_DateTime = date; else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }}	}
 
 	[DataMember]
 	[XmlElement(ElementName = "VerwendeteInformation", Namespace = "http://services.insurer.example/bipro/nvg-tarifierung", IsNullable=false)]
