@@ -161,10 +161,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 
                 // Text that does not fit the day.month.year pattern is dropped without an
                 // exception, and the date is unchanged.
-                if (myRegex.IsMatch(value))
+                if ((value != null) && myRegex.IsMatch(value))
                 {
                     DateTime outDate = new DateTime();
-                    if (DateTime.TryParse(value, out outDate))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out outDate))
                     {
                         m_Anpassungsdatum_DateTime = outDate;
                     }
