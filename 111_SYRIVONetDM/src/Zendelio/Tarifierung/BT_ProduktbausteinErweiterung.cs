@@ -204,10 +204,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 
                 // Text that does not match the pattern is ignored without an exception, and the
                 // stored date stays as it was.
-                if (myRegex.IsMatch(value))
+                if ((value != null) && myRegex.IsMatch(value))
                 {
                     DateTime outDate = new DateTime();
-                    if (DateTime.TryParse(value, out outDate))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out outDate))
                     {
                         m_Tarifdatum_DateTime = outDate;
                     }
