@@ -174,15 +174,14 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 			set
 			{
 				// The dots in the pattern are unescaped and the pattern is not anchored, so any
-				// separator and extra surrounding text still match. A null value makes IsMatch
-				// throw.
+				// separator and extra surrounding text still match.
 				Regex new1 = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				// A string that does not match is ignored without an error, and the old date
-				// stays.
-				if (new1.IsMatch(value))
+				// A string that does not match, or null, is ignored without an error, and the old
+				// date stays.
+				if ((value != null) && new1.IsMatch(value))
 				{
 				DateTime date2 = new DateTime();
-				if (DateTime.TryParse(value, out date2))
+				if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out date2))
 				{
 				m_SEPAMandatGueltigAb_DateTime=date2;
 				}
