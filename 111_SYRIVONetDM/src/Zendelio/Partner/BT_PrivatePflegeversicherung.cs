@@ -171,10 +171,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 				// The pattern is unanchored and its dots match any character. Text without a match
 				// is ignored without an error, and a match that cannot be parsed throws.
 				System.Text.RegularExpressions.Regex __Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (__Regex.IsMatch(value))
+				if ((value != null) && __Regex.IsMatch(value))
 				{
 					System.DateTime __val = new System.DateTime();
-					if (System.DateTime.TryParse(value, out __val))
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __val))
 					{
 						m_VersichertSeit_DateTime = __val;
 					} else {
@@ -260,10 +260,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 			{
 				// Text that does not match the pattern leaves the date unchanged without an error.
 				System.Text.RegularExpressions.Regex __Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (__Regex.IsMatch(value))
+				if ((value != null) && __Regex.IsMatch(value))
 				{
 					System.DateTime __val = new System.DateTime();
-					if (System.DateTime.TryParse(value, out __val))
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __val))
 					{
 						m_VersichertBis_DateTime = __val;
 					} else {
@@ -370,10 +370,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 			{
 				// Text that does not match the pattern leaves the date unchanged without an error.
 				System.Text.RegularExpressions.Regex __Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (__Regex.IsMatch(value))
+				if ((value != null) && __Regex.IsMatch(value))
 				{
 					System.DateTime __val = new System.DateTime();
-					if (System.DateTime.TryParse(value, out __val))
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __val))
 					{
 						m_BeitragsrueckstandSeit_DateTime = __val;
 					} else {
