@@ -189,13 +189,13 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 				// that such a run appears somewhere in the text. Text without a match leaves the
 				// stored date unchanged and throws nothing.
 				System.Text.RegularExpressions.Regex __Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (__Regex.IsMatch(value))
+				if ((value != null) && __Regex.IsMatch(value))
 				{
 					System.DateTime __val = new System.DateTime();
-					// TryParse uses the current culture, so how day and month are read from
-					// "05.03.2021" depends on the thread's culture. A string that matches but
-					// cannot be parsed, such as "39.19.2021", throws.
-					if (System.DateTime.TryParse(value, out __val))
+					// TryParse uses the German culture, so "05.03.2021" is read day first whatever
+					// the thread's culture is. A string that matches but cannot be parsed, such as
+					// "39.19.2021", throws.
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __val))
 					{
 						m_VersichertSeit_DateTime = __val;
 					} else {
@@ -281,10 +281,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 				// Same pattern as for the start date: text that does not match is ignored without
 				// an error.
 				System.Text.RegularExpressions.Regex __Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (__Regex.IsMatch(value))
+				if ((value != null) && __Regex.IsMatch(value))
 				{
 					System.DateTime __val = new System.DateTime();
-					if (System.DateTime.TryParse(value, out __val))
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __val))
 					{
 						m_VersichertBis_DateTime = __val;
 					} else {
@@ -412,10 +412,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 			{
 				// Text that does not match the pattern leaves the date unchanged without an error.
 				System.Text.RegularExpressions.Regex __Regex = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (__Regex.IsMatch(value))
+				if ((value != null) && __Regex.IsMatch(value))
 				{
 					System.DateTime __val = new System.DateTime();
-					if (System.DateTime.TryParse(value, out __val))
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out __val))
 					{
 						m_BeitragsrueckstandSeit_DateTime = __val;
 					} else {
