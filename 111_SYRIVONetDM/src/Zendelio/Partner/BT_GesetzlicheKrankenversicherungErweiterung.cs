@@ -199,15 +199,15 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // requires a substring such as 31/12/2024.
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 
-                // A value that does not match leaves the date unchanged without an error; a null
-                // value throws from Regex.IsMatch.
-                if (regex.IsMatch(value))
+                // A value that does not match, or null, leaves the date unchanged without an
+                // error.
+                if ((value != null) && regex.IsMatch(value))
                 {
                     System.DateTime result = new System.DateTime();
 
-                    // Parsing the whole string with the current culture decides the stored date,
+                    // Parsing the whole string with the German culture decides the stored date,
                     // not the regex match.
-                    if (System.DateTime.TryParse(value, out result))
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                     {
                         m_VersichertSeit_DateTime = result;
                     }
@@ -369,11 +369,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // character and a non-matching value is silently ignored.
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 
-                if (regex.IsMatch(value))
+                if ((value != null) && regex.IsMatch(value))
                 {
                     System.DateTime result = new System.DateTime();
 
-                    if (System.DateTime.TryParse(value, out result))
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                     {
                         m_VersichertBis_DateTime = result;
                     }
@@ -473,15 +473,15 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 
             set
             {
-                // Non-matching input is ignored without an error; matching input is then parsed
-                // with the current culture.
+                // Non-matching input and null are ignored without an error; matching input is then
+                // parsed with the German culture.
                 Regex regex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 
-                if (regex.IsMatch(value))
+                if ((value != null) && regex.IsMatch(value))
                 {
                     System.DateTime result = new System.DateTime();
 
-                    if (System.DateTime.TryParse(value, out result))
+                    if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out result))
                     {
                         m_BeitragsrueckstandSeit_DateTime = result;
                     }
