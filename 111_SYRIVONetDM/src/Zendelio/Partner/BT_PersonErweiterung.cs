@@ -265,9 +265,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 		{
 			// Display form of the same date, for example 01.01.2000.
 			get{ return m_ArbeitsgenehmigungGueltigBis_DateTime.HasValue ? m_ArbeitsgenehmigungGueltigBis_DateTime.Value.ToString("dd.MM.yyyy") : null; }
-			// If the text does not match the pattern, it is silently ignored and the old date is
-			// kept; a null value throws from Regex.IsMatch.
-			set { Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}"); if (r.IsMatch(value)) { DateTime loc_tempDate; if (DateTime.TryParse (value, out loc_tempDate)) { m_ArbeitsgenehmigungGueltigBis_DateTime = loc_tempDate; } else { throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung (BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); } } }
+			// If the text does not match the pattern, or is null, it is silently ignored and the
+			// old date is kept.
+			set { Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}"); if ((value != null) && r.IsMatch(value)) { DateTime loc_tempDate; if (DateTime.TryParse (value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out loc_tempDate)) { m_ArbeitsgenehmigungGueltigBis_DateTime = loc_tempDate; } else { throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung (BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); } } }
 		}
 		
 		[DataMember]
