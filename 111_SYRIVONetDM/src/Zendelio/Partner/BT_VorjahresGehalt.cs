@@ -144,9 +144,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 		public String Von_Datum
 		{
 			get{ return m_Von_DateTime.HasValue ? m_Von_DateTime.Value.ToString("dd.MM.yyyy") : null; }
-			// Text such as 15.03.2010 is accepted, but non-matching text is silently ignored, and
-			// null makes Regex.IsMatch throw.
-			set { Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}"); if (r.IsMatch(value)) { DateTime loc_tempDate; if (DateTime.TryParse (value, out loc_tempDate)) { m_Von_DateTime = loc_tempDate; } else { throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung (BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); } } }
+			// Text such as 15.03.2010 is accepted, but non-matching text and null are silently
+			// ignored.
+			set { Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}"); if ((value != null) && r.IsMatch(value)) { DateTime loc_tempDate; if (DateTime.TryParse (value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out loc_tempDate)) { m_Von_DateTime = loc_tempDate; } else { throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung (BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); } } }
 		}
 		
 		[XmlIgnore]
@@ -187,8 +187,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 		public String Bis_Datum
 		{
 			get{ return m_Bis_DateTime.HasValue ? m_Bis_DateTime.Value.ToString("dd.MM.yyyy") : null; }
-			// Same rules as Von_Datum: non-matching text is ignored and null throws.
-			set { Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}"); if (r.IsMatch(value)) { DateTime loc_tempDate; if (DateTime.TryParse (value, out loc_tempDate)) { m_Bis_DateTime = loc_tempDate; } else { throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung (BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); } } }
+			// Same rules as Von_Datum: non-matching text and null are ignored.
+			set { Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}"); if ((value != null) && r.IsMatch(value)) { DateTime loc_tempDate; if (DateTime.TryParse (value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out loc_tempDate)) { m_Bis_DateTime = loc_tempDate; } else { throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung (BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); } } }
 		}
 		
 		[DataMember]
