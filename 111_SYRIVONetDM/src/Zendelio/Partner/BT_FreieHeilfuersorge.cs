@@ -171,12 +171,12 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // The dots in the pattern match any character and the pattern is unanchored. A
                 // value that does not match is ignored without error.
                 Regex datumsMuster = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // A null value throws ArgumentNullException here instead of clearing the date.
-                if (datumsMuster.IsMatch(value))
+                // A null value is ignored as well; it does not clear the date.
+                if ((value != null) && datumsMuster.IsMatch(value))
                 {
                     DateTime datum;
                     datum = new DateTime();
-                    if (DateTime.TryParse(value, out datum))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out datum))
                     {
                         this.m_VersichertSeit_DateTime = new System.Nullable<System.DateTime>(datum);
                     }
@@ -262,11 +262,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // This uses the same loose, unanchored pattern as the other display setters. A
                 // non-matching value leaves the date unchanged.
                 Regex datumsMuster = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (datumsMuster.IsMatch(value))
+                if ((value != null) && datumsMuster.IsMatch(value))
                 {
                     DateTime datum;
                     datum = new DateTime();
-                    if (DateTime.TryParse(value, out datum))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out datum))
                     {
                         this.m_VersichertBis_DateTime = new System.Nullable<System.DateTime>(datum);
                     }
