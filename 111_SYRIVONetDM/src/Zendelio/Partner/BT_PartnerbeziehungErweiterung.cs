@@ -165,12 +165,12 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // anchored, so a longer string that contains a matching part also passes. A
                 // non-matching value is silently ignored and the date stays unchanged.
                 Regex datumsMuster = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // A null value makes Regex.IsMatch throw ArgumentNullException.
-                if (datumsMuster.IsMatch(value))
+                // A null value is ignored as well.
+                if ((value != null) && datumsMuster.IsMatch(value))
                 {
                     DateTime datum;
                     datum = new DateTime();
-                    if (DateTime.TryParse(value, out datum))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out datum))
                     {
                         this.m_BeziehungBestehtSeit_DateTime = new System.Nullable<System.DateTime>(datum);
                     }
