@@ -355,16 +355,15 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
             }
             set
             {
-                // The pattern must match before parsing is tried; input that does not match is
-                // ignored and the stored date stays as it was, without an exception.
+                // The pattern must match before parsing is tried; input that does not match, or
+                // null, is ignored and the stored date stays as it was, without an exception.
                 Regex regex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (regex.IsMatch(value))
+                if ((value != null) && regex.IsMatch(value))
                 {
                     DateTime date = new DateTime();
-                    // DateTime.TryParse reads the text with the current culture, so a value such
-                    // as "01.12.2008" is taken as day, month, year only where that culture orders
-                    // dates that way.
-                    if (DateTime.TryParse(value, out date))
+                    // DateTime.TryParse reads the text with the German culture, so a value such
+                    // as "01.12.2008" is taken as day, month, year whatever the current culture is.
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out date))
                     {
                         m_BerufSeit_DateTime = date;
                     }
@@ -467,12 +466,12 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // The German form is checked with this pattern first; text that does not match
                 // changes nothing and raises no exception.
                 Regex regex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (regex.IsMatch(value))
+                if ((value != null) && regex.IsMatch(value))
                 {
                     DateTime date = new DateTime();
-                    // Parsing uses the current culture, so a string like "01.12.2008" only becomes
-                    // 1 December 2008 where that culture reads day before month.
-                    if (DateTime.TryParse(value, out date))
+                    // Parsing uses the German culture, so a string like "01.12.2008" becomes
+                    // 1 December 2008 whatever the current culture is.
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out date))
                     {
                         m_StellungImBetriebSeit_DateTime = date;
                     }
@@ -704,10 +703,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
             {
                 // Text that fails this pattern is dropped silently and the previous date is kept.
                 Regex regex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (regex.IsMatch(value))
+                if ((value != null) && regex.IsMatch(value))
                 {
                     DateTime date = new DateTime();
-                    if (DateTime.TryParse(value, out date))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out date))
                     {
                         m_GewerbeanmeldungSeit_DateTime = date;
                     }
@@ -928,10 +927,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
             {
                 // Input that does not match the pattern changes nothing and raises no exception.
                 Regex regex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                if (regex.IsMatch(value))
+                if ((value != null) && regex.IsMatch(value))
                 {
                     DateTime date = new DateTime();
-                    if (DateTime.TryParse(value, out date))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out date))
                     {
                         m_Betriebsaustritt_DateTime = date;
                     }
