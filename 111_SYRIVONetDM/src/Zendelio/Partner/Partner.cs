@@ -271,15 +271,15 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                 // anywhere inside it. For example, "01.01.2000" matches and so does
                 // "x01/01/2000y". The actual date then comes from DateTime.TryParse.
                 System.Text.RegularExpressions.Regex _regex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // If the value does not match the pattern, the setter does nothing: the stored
-                // date stays as it was and no exception is thrown.
-                if ((_regex.IsMatch(value) == true))
+                // If the value does not match the pattern, or is null, the setter does nothing:
+                // the stored date stays as it was and no exception is thrown.
+                if (((value != null) && _regex.IsMatch(value) == true))
                 {
                     System.DateTime tmpDateTime = new System.DateTime();
-                    // DateTime.TryParse follows the current thread culture, so whether
-                    // "01.02.2000" means the 1st of February or the 2nd of January depends on that
-                    // culture, not on the dd.MM.yyyy format shown by the getter.
-                    if ((System.DateTime.TryParse(value, out tmpDateTime) == true))
+                    // DateTime.TryParse uses the German culture, so "01.02.2000" means the 1st of
+                    // February, as in the dd.MM.yyyy format shown by the getter, whatever the
+                    // thread culture is.
+                    if ((System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tmpDateTime) == true))
                     {
                         this.VersichertSeit_DateTime = tmpDateTime;
                     }
