@@ -539,17 +539,17 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
             set
             {
                 // The dots in the pattern match any character, and the pattern is not anchored, so
-                // it can match part of a longer string. A value that does not match is ignored
-                // without any error, and a null value makes IsMatch throw.
+                // it can match part of a longer string. A value that does not match, or null, is
+                // ignored without any error.
                 Regex rxDatum100 = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (rxDatum100.IsMatch(value))
+                if ((value != null) && rxDatum100.IsMatch(value))
                 {
                     DateTime ouVariable;
                     ouVariable = new DateTime();
-                    // Parsing depends on the current culture, so whether 01.02.2000 means the
-                    // first of February or the second of January varies. If it fails to parse,
-                    // FalschesDatumsFormat is thrown.
-                    if (DateTime.TryParse(value, out ouVariable))
+                    // Parsing uses the German culture, so 01.02.2000 means the first of February
+                    // whatever the current culture is. If it fails to parse, FalschesDatumsFormat
+                    // is thrown.
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out ouVariable))
                     {
                         m_DatumBesoldungstabelle_DateTime = new Nullable<DateTime>(ouVariable);
                         return;
