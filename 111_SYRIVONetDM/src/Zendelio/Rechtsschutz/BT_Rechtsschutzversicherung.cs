@@ -181,13 +181,13 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
                 // screens the input. For example "31-12-2000" passes the check, and so does any
                 // longer text that contains such a substring.
                 Regex rx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                // Null input reaches IsMatch and throws. Text that does not match is silently
-                // ignored and leaves the date as it was.
-                if (rx.IsMatch(value))
+                // Null input and text that does not match are silently ignored and leave the date
+                // as it was.
+                if ((value != null) && rx.IsMatch(value))
                 {
                     DateTime dt = new DateTime();
-                    // Parsing follows the current culture; if it fails, error e0015 is raised.
-                    if (DateTime.TryParse(value, out dt)) m_Tarifversion_DateTime = dt;
+                    // Parsing uses the German culture; if it fails, error e0015 is raised.
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dt)) m_Tarifversion_DateTime = dt;
                     else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                 }
             }
