@@ -1307,7 +1307,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			{
 				checkPTarifPTF3.Wert = 18;
 				SetWertKompaktRechnerObj(checkPTarifPTF3, krankenProdukt);
-				gebDatK2Geaendert = gebDatK1Geaendert = gebDatPartnerGeaendert = gebDatVNGeaendert = false;
+				if (gebDatVNGeaendert && person.PartnerID == this.KundeAlsPerson.PartnerID) gebDatVNGeaendert = false;
+				if (this.getPartner() != null && gebDatPartnerGeaendert && person.PartnerID == this.getPartner().PartnerID) gebDatPartnerGeaendert = false;
+				if (this.GetKind(this.KundeAlsPerson, 0) != null && gebDatK1Geaendert && person.PartnerID == this.GetKind(this.KundeAlsPerson, 0).PartnerID) gebDatK1Geaendert = false;
+				if (this.GetKind(this.KundeAlsPerson, 1) != null && gebDatK2Geaendert && person.PartnerID == this.GetKind(this.KundeAlsPerson, 1).PartnerID) gebDatK2Geaendert = false;
 			}
 
 			// With PTF calculation explicitly off, the insured sums are emptied and PTF1 to PTF3
