@@ -677,7 +677,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       // Kunde / VersicherungsnehmerKunde
       var person = HolePartner(VN_ID) as BT_Person;
       if (person != null)
-        AddTarifErfassungsfelder(gruppe, person);
+        AddTarifErfassungsfelder(efi, person);
 
       WarSchonAufProdukt = true;
 
