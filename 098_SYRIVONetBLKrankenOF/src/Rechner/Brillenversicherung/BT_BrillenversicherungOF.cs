@@ -510,7 +510,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
                 }
             }
 
-            base.AktionenVorRechnung();
+            base.AktionenVorRechnung(_zuschlaegeImmerUebernehmen, _aufrufAusBerechnung);
         }
 
         /// <summary>
