@@ -543,7 +543,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
          // Manual risk surcharges become mandatory only for top-up offers, and only when the
          // current user lacks the KV_ZuschlagZusatzErlaubt right. Users with that right, and all
          // full-cover offers, see the section without the mandatory flag.
-         if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" && !AktuellerBenutzer.IstRechtVorhanden( BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt ) )
+         if ( efiPlus3.Wert == "ZALRORIX Zusatzversicherung" && ( AktuellerBenutzer == null || !AktuellerBenutzer.IstRechtVorhanden( BT_Rechtezugriff.KV_ZuschlagZusatzErlaubt ) ) )
          {
             efiPlus20.AddKennzeichen( BT_Kennzeichen.Pflichtfeld );
          }
