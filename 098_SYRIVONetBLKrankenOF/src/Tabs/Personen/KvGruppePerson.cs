@@ -442,11 +442,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             }
 
             BT_ErfassungsfeldInfo gruppeKV = of.GetGruppeBestehendeKV(person, false, istBeihilfe);
-            // gruppeKV is used here before the null check below. It must already be non-null on
-            // this path.
             if (istBeihilfe || of.Daten.Modulname == Modul.Pflegezusatz.ToString())
             {
-                if (!of.TAA.IstAngebotPlus())
+                if (!of.TAA.IstAngebotPlus() && gruppeKV != null)
                 {
                     gruppeKV.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                 }
