@@ -237,10 +237,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 		/// </summary>
 		public override void Initialize() {
 			ProzessID = "Test";
-			// Both timestamp defaults go through the datatype check and culture-dependent parsing,
-			// so Initialize throws unless the text passes both.
-			Zeitstempel = "Test";
-			Gueltigkeitsende = "Test";
+			Zeitstempel_DateTime = DateTime.Now;
+			Gueltigkeitsende_DateTime = DateTime.Now;
 			Schwebe = false;
 		}
 	}
