@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
@@ -6,7 +7,7 @@ using System.Xml.Serialization;
 namespace SYRIVO.Net.DM.Bipro.Datentypen
 {
     /// <summary>
-    /// Marker type for ST_Datum; the check is a regex on the text form.
+    /// Marker type for ST_Datum; the check is on the text form.
     /// </summary>
     [Serializable]
     [DataContract]
@@ -24,15 +25,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         #region Function
         /// <summary>
-        /// The pattern is anchored, so the whole string must have the yyyy-MM-dd shape.
-        /// Month and day are only loosely range-limited, so "2020-19-39" matches.
+        /// The whole string must be an existing calendar date in the form yyyy-MM-dd, so
+        /// "2020-19-39" fails. A null value fails the check as well.
         /// </summary>
         public static bool IsValid(string _datum, out Global.Meldung.BT_Exception _e)
         {
             _e = null;
+            DateTime l_Datum;
 
-              // A null string makes Regex.IsMatch throw ArgumentNullException.
-              if(!Regex.IsMatch(_datum, @"^\d{4}\-[0-1][0-9]-[0-3][0-9]\z"))
+              if(_datum == null || !DateTime.TryParseExact(_datum, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out l_Datum))
             {
                 Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
