@@ -120,9 +120,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 // The dots in the pattern match any character and the pattern is not anchored, so
                 // for example 31-12-2000 or text that merely contains such a run also matches.
                 var ex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // A null value throws from IsMatch, and a string that does not match is silently
-                // ignored, keeping the old date.
-                if (ex.IsMatch(value))
+                // A null value or a string that does not match is silently ignored, keeping the
+                // old date.
+                if (value != null && ex.IsMatch(value))
                 {
                 DateTime tmpDatum_DateTime;
                 tmpDatum_DateTime = new DateTime();

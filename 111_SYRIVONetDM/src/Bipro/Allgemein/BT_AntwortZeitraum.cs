@@ -121,9 +121,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 // The dots match any character and the pattern is unanchored, so for example
                 // 01x02x2000 also matches.
                 var ex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // A null value throws from IsMatch, and a string that does not match is silently
-                // ignored, keeping the old date.
-                if (ex.IsMatch(value))
+                // A null value or a string that does not match is silently ignored, keeping the
+                // old date.
+                if (value != null && ex.IsMatch(value))
                 {
                 DateTime tmpVon_DateTime;
                 tmpVon_DateTime = new DateTime();
@@ -211,9 +211,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
             {
                 // Same loose pattern as for Von: any character between the parts, with no anchors.
                 var ex = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-                // A null value throws from IsMatch, and a string that does not match is silently
-                // ignored, keeping the old date.
-                if (ex.IsMatch(value))
+                // A null value or a string that does not match is silently ignored, keeping the
+                // old date.
+                if (value != null && ex.IsMatch(value))
                 {
                 DateTime tmpBis_DateTime;
                 tmpBis_DateTime = new DateTime();

@@ -236,8 +236,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				// The dots in the pattern are unescaped and match any character, and the match is
 				// unanchored, so the pattern only has to occur somewhere in the string.
 				Regex ruleExpression = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				// A non-matching value is ignored silently and the stored date stays as it was.
-				if(ruleExpression.IsMatch(value))
+				// A null or non-matching value is ignored and the stored date stays as it was.
+				if(value != null && ruleExpression.IsMatch(value))
 				{
 					DateTime o = new DateTime();
 					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out o))

@@ -200,9 +200,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
             set
             {				
 				// The dots match any character, and the unanchored pattern needs only to appear
-				// somewhere in the value; non-matching input is ignored without an error.
+				// somewhere in the value; null or non-matching input is ignored without an error.
 				Regex ruleExpression = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(ruleExpression.IsMatch(value))
+				if(value != null && ruleExpression.IsMatch(value))
 				{
 					DateTime o = new DateTime();
 					if (DateTime.TryParse(value, out o))

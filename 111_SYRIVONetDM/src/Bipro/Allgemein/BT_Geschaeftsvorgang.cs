@@ -255,7 +255,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 			{
 				// Wertesetzung außerhalb der Klasse
 				Regex regExValid = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if (regExValid.IsMatch(value))
+				if (value != null && regExValid.IsMatch(value))
 				{
 					// Wert durch Konvertierung setzen, wenn dieses nicht möglich ist --> Fehler
 					DateTime erstelldatum_DateTime_Tmp = new DateTime();

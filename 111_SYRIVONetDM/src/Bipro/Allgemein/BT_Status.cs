@@ -96,12 +96,11 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 			}
 			set {
 				// The dots in the pattern match any character and nothing is anchored, so the
-				// pattern only needs to occur somewhere in the value. A null value throws from
-				// IsMatch.
+				// pattern only needs to occur somewhere in the value.
 				Regex r = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				// A value that fails the pattern is ignored without an error and the stored date
-				// stays unchanged.
-				if (r.IsMatch(value)) {
+				// A null value or one that fails the pattern is ignored without an error and the
+				// stored date stays unchanged.
+				if (value != null && r.IsMatch(value)) {
 					DateTime date = new DateTime();
 					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out date)) {
 						m_Zeitstempel_DateTime = date;
@@ -178,7 +177,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 				// Same unanchored match as Zeitstempel_Datum; values that do not match are
 				// silently ignored.
 				Regex r = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				if (r.IsMatch(value)) {
+				if (value != null && r.IsMatch(value)) {
 					DateTime date = new DateTime();
 					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out date)) {
 						m_Gueltigkeitsende_DateTime = date;

@@ -201,9 +201,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 // is also unanchored, so it only requires such a run somewhere in the string.
                 Regex regex = new Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
 
-                // A null value throws from IsMatch, unlike the Ablauf setter; a non-matching
-                // string is silently ignored and keeps the old date.
-                if (regex.IsMatch(value))
+                // A null value, as in the Ablauf setter, or a non-matching string is silently
+                // ignored and keeps the old date.
+                if (value != null && regex.IsMatch(value))
                 {
                     DateTime val;
 

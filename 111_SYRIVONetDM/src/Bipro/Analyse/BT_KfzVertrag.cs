@@ -313,9 +313,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				// The dots are unescaped, so any character is accepted as separator, and the
 				// pattern is not anchored, so it matches anywhere inside a longer string.
 				System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				// IsMatch throws on a null value; a non-matching string is ignored silently and
-				// the date stays unchanged.
-				if (re.IsMatch(value))
+				// A null or non-matching string is ignored silently and the date stays
+				// unchanged.
+				if (value != null && re.IsMatch(value))
 				{				
 				DateTime timevalue;
 				// Parsing uses the German culture, so "01.03.2005" is read as 1 March regardless
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				// Same loose, unanchored pattern as ErstzulassungDurchVN_Datum; a non-matching
 				// string changes nothing.
 				System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
-				if (re.IsMatch(value))
+				if (value != null && re.IsMatch(value))
 				{				
 				DateTime timevalue;
 				if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out timevalue))

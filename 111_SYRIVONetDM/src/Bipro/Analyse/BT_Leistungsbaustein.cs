@@ -127,9 +127,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 // pattern is not anchored, so extra text around it still matches.
                 Regex regExDate = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 
-                // Non-matching text is ignored silently and the old date stays; a null value makes
-                // IsMatch throw.
-                if (regExDate.IsMatch(value))
+                // Null or non-matching text is ignored silently and the old date stays.
+                if (value != null && regExDate.IsMatch(value))
                 {
                     DateTime erg = new DateTime();
 

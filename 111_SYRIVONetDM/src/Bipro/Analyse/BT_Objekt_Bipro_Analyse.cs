@@ -655,10 +655,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				// containing something like 12-05-2020 matches, and the later TryParse decides.
 				System.Text.RegularExpressions.Regex regEx_00_00_0000 = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
 				
-				// A value that does not match is silently ignored, and the stored date is kept.
-				// Regex.IsMatch throws ArgumentNullException on null, so null cannot clear this
-				// property.
-				if (regEx_00_00_0000.IsMatch(value))
+				// A null value or one that does not match is silently ignored, and the stored date
+				// is kept.
+				if (value != null && regEx_00_00_0000.IsMatch(value))
 				{
 					System.DateTime tryResult;
 					tryResult = System.DateTime.MinValue;			
@@ -749,9 +748,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				// time part after the date is accepted or rejected by TryParse alone.
 				System.Text.RegularExpressions.Regex regEx_00_00_0000 = new System.Text.RegularExpressions.Regex("[0-3][0-9].[0-1][0-9].\\d{4}");
 				
-				// A non-matching value is ignored without error. A null value throws
-				// ArgumentNullException from Regex.IsMatch.
-				if (regEx_00_00_0000.IsMatch(value))
+				// A null or non-matching value is ignored without error.
+				if (value != null && regEx_00_00_0000.IsMatch(value))
 				{
 					System.DateTime tryResult;
 					tryResult = System.DateTime.MinValue;			

@@ -159,9 +159,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				// anchors, so any string that merely contains such a sequence passes; the real
 				// check is TryParse below.
 				System.Text.RegularExpressions.Regex regexObj = new System.Text.RegularExpressions.Regex( "[0-3][0-9].[0-1][0-9].\\d{4}" );
-				// A string that does not match is ignored without an error and the old date stays.
-				// A null value reaches IsMatch, which throws ArgumentNullException.
-				if ( regexObj.IsMatch( value ) ) {
+				// A null value or a string that does not match is ignored without an error and the
+				// old date stays.
+				if ( value != null && regexObj.IsMatch( value ) ) {
 					System.DateTime tempValue = new DateTime();
 					if ( DateTime.TryParse( value, out tempValue ) ) {
 						m_KindergeldBis_DateTime = tempValue;
@@ -271,9 +271,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 			}
 			set {
 				// This is the same loose pattern as in KindergeldBis_Datum; a value that does not
-				// match leaves the date unchanged, and null throws inside IsMatch.
+				// match, or null, leaves the date unchanged.
 				System.Text.RegularExpressions.Regex regexObj = new System.Text.RegularExpressions.Regex( "[0-3][0-9].[0-1][0-9].\\d{4}" );
-				if ( regexObj.IsMatch( value ) ) {
+				if ( value != null && regexObj.IsMatch( value ) ) {
 					System.DateTime tempValue = new DateTime();
 					if ( DateTime.TryParse( value, out tempValue ) ) {
 						m_KindergeldVon_DateTime = tempValue;
