@@ -205,7 +205,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				if(value != null && ruleExpression.IsMatch(value))
 				{
 					DateTime o = new DateTime();
-					if (DateTime.TryParse(value, out o))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out o))
 					{
 						m_BereitstellungBis_DateTime = o;
 					}

@@ -259,7 +259,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				{
 					// Wert durch Konvertierung setzen, wenn dieses nicht möglich ist --> Fehler
 					DateTime erstelldatum_DateTime_Tmp = new DateTime();
-					if (DateTime.TryParse(value, out erstelldatum_DateTime_Tmp))
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out erstelldatum_DateTime_Tmp))
 					{
 						// Konvertierung möglich
 						Erstelldatum_DateTime = erstelldatum_DateTime_Tmp;

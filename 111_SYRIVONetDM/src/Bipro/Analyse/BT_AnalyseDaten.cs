@@ -405,7 +405,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
                 if ((value != null) && (DatumPattern.IsMatch(value) == true)) {
                     System.DateTime _tmpValue;
                     _tmpValue = new System.DateTime();
-                    if ((System.DateTime.TryParse(value, out _tmpValue) == true)) {
+                    if ((System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _tmpValue) == true)) {
                         this.m_AnalyseVertragDatum_DateTime = _tmpValue;
                     }
                     else {
@@ -512,7 +512,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
                 if ((value != null) && (DatumPattern.IsMatch(value) == true)) {
                     System.DateTime _tmpValue;
                     _tmpValue = new System.DateTime();
-                    if ((System.DateTime.TryParse(value, out _tmpValue) == true)) {
+                    if ((System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _tmpValue) == true)) {
                         this.m_AnalyseFreigegebenAm_DateTime = _tmpValue;
                     }
                     else {

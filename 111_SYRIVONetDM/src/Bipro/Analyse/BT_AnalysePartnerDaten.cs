@@ -271,7 +271,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 {
                     DateTime zwDate;
                     zwDate = new DateTime();
-                    if (DateTime.TryParse(value, out zwDate))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out zwDate))
                     {
                         m_GewuenschterRentenbeginn_DateTime = zwDate;
                         return;

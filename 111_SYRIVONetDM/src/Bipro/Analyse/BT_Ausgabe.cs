@@ -209,7 +209,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
                     // The regex admits impossible dates such as 39.19.2000; those fail TryParse
                     // here and raise the date-format message.
-                    if (DateTime.TryParse(value, out val))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out val))
                     {
                         m_Ablauf_DateTime = val;
                     }

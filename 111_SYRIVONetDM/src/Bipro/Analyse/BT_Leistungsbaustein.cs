@@ -132,9 +132,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 {
                     DateTime erg = new DateTime();
 
-                    // Parsing uses the current culture, so day and month order depends on the
+                    // Parsing uses the German culture, so the day comes first whatever the
                     // thread's culture settings.
-                    if (DateTime.TryParse(value, out erg))
+                    if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out erg))
                     {
                         this.m_Termin_DateTime = erg;
                     }

@@ -662,9 +662,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 					System.DateTime tryResult;
 					tryResult = System.DateTime.MinValue;			
 				
-					// Parsed with the current culture, so whether dd.MM.yyyy is read day-first
-					// depends on the thread culture.
-					if (System.DateTime.TryParse(value, out tryResult))
+					// Parsed with the German culture, so dd.MM.yyyy is read day-first whatever
+					// the thread culture.
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tryResult))
 						@m_Datum_DateTime = tryResult;
 					else
 						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
@@ -756,7 +756,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				
 					// DateTime.TryParse may not read the literal 'T' produced by the getter of
 					// this property. If it fails, FalschesDatumZeitFormat is thrown.
-					if (System.DateTime.TryParse(value, out tryResult))
+					if (System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tryResult))
 						@m_Uhrzeit_DateTime = tryResult;
 					else
 						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));

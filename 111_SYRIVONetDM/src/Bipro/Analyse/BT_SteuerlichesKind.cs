@@ -163,7 +163,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				// old date stays.
 				if ( value != null && regexObj.IsMatch( value ) ) {
 					System.DateTime tempValue = new DateTime();
-					if ( DateTime.TryParse( value, out tempValue ) ) {
+					if ( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempValue ) ) {
 						m_KindergeldBis_DateTime = tempValue;
 					} else {
 						throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,  null, Resources.FalschesDatumsFormat));
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				System.Text.RegularExpressions.Regex regexObj = new System.Text.RegularExpressions.Regex( "[0-3][0-9].[0-1][0-9].\\d{4}" );
 				if ( value != null && regexObj.IsMatch( value ) ) {
 					System.DateTime tempValue = new DateTime();
-					if ( DateTime.TryParse( value, out tempValue ) ) {
+					if ( DateTime.TryParse( value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out tempValue ) ) {
 						m_KindergeldVon_DateTime = tempValue;
 					} else {
 						throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,  null, Resources.FalschesDatumsFormat));
