@@ -132,8 +132,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				Regex rex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 				 
 				// The dots in the pattern match any character and the pattern is not anchored;
-				// text that does not match is skipped without an error, and a null value throws.
-				if(rex.IsMatch(value))
+				// text that does not match, or null, is skipped without an error.
+				if((value != null) && rex.IsMatch(value))
 				{
 					System.DateTime _value;
 				if(System.DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out _value))
