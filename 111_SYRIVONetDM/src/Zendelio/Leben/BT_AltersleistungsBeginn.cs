@@ -118,10 +118,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         // The unescaped dots match any character and the pattern is not anchored, so text such as
         // 01-01-2000 or a date inside a longer string also passes this test.
         System.Text.RegularExpressions.Regex regexDatum = new System.Text.RegularExpressions.Regex(@"[0-3]?[0-9].[0-1]?[0-9].\d{4}");
-        // Text that does not match is raised as a FalschesDatumsFormat error; a null
-        // value makes IsMatch throw.
+        // Text that does not match is raised as a FalschesDatumsFormat error; a null value is
+        // ignored. TryParse reads the text with the German culture.
+        if (value == null) { return; }
         if (regexDatum.IsMatch(value)) {
-          DateTime dtValue = new DateTime(); if (DateTime.TryParse(value, out dtValue)) { m_Termin_DateTime = dtValue; } else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
+          DateTime dtValue = new DateTime(); if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dtValue)) { m_Termin_DateTime = dtValue; } else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
         }
         else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
       }
