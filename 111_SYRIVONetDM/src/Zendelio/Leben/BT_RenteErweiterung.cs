@@ -169,9 +169,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				 
 				// The pattern is unanchored and its dots match any character, so "01-03-2031" or
 				// text around a date also passes; the actual conversion is left to TryParse with
-				// the German culture. Text that does not match is ignored without an error. A
-				// null value makes IsMatch throw ArgumentNullException.
-				if(rex.IsMatch(value))
+				// the German culture. Text that does not match, or null, is ignored without an
+				// error.
+				if((value != null) && rex.IsMatch(value))
 				{
 					System.DateTime _value;
 				if(System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _value))
@@ -255,9 +255,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 			{			
 				Regex rex = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 				 
-				// Same unanchored pattern as the earliest-date setter: text that does not match is
-				// ignored, and null throws.
-				if(rex.IsMatch(value))
+				// Same unanchored pattern as the earliest-date setter: text that does not match,
+				// and null, are ignored.
+				if((value != null) && rex.IsMatch(value))
 				{
 					System.DateTime _value;
 				if(System.DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out _value))
