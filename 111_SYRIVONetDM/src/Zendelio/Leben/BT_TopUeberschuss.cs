@@ -694,10 +694,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				// The pattern's dots are unescaped, so any character may separate the parts, and
 				// IsMatch is unanchored, so a match anywhere in a longer string passes. Text that
 				// does not match is ignored without an exception and the stored date stays
-				// unchanged. A null value throws from IsMatch, unlike the Von setter, which skips
-				// null.
+				// unchanged. A null value is skipped as well, as in the Von setter.
 				System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(reg.IsMatch(value))
+				if((value != null) && reg.IsMatch(value))
 				{	
 					DateTime dateValue = new DateTime();
 					// DateTime.TryParse reads the text with the de-DE culture, so a string that
@@ -804,9 +803,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 			set
 			{
 				// Same rules as Von_Datum: unescaped dots, unanchored match, silent ignore on
-				// mismatch and an exception on null input.
+				// mismatch and on null input.
 				System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-				if(reg.IsMatch(value))
+				if((value != null) && reg.IsMatch(value))
 				{	
 					DateTime dateValue = new DateTime();
 					if(DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dateValue))
