@@ -1412,18 +1412,17 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 				}
 				#endregion
 				#region "T:BT_BestandsaktionDaten:SpaetesterAutomatischAngepassterVersicherungsbeginn_Datum:set"
-				// The setter has no null check, so assigning null throws from Regex.IsMatch. A
-				// value that does not match the pattern is silently ignored and leaves the stored
-				// date unchanged. The dots in the pattern are unescaped and match any character,
-				// and the pattern is unanchored, so "01-02-2020" and a longer string that contains
-				// such a run both pass the pattern check.
+				// A null value, or a value that does not match the pattern, is silently ignored
+				// and leaves the stored date unchanged. The dots in the pattern are unescaped and
+				// match any character, and the pattern is unanchored, so "01-02-2020" and a longer
+				// string that contains such a run both pass the pattern check.
 				set
 				{
 					#region "Check"
 					// check
 					Regex _check = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
 					// check
-					if (_check.IsMatch(value))
+					if ((value != null) && _check.IsMatch(value))
 					{
 						#region "GET DateTime from Value-DateParameter"
 						// check
