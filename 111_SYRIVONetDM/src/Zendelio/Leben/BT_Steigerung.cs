@@ -145,10 +145,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
             set
             {                
                 // The pattern is not anchored and its dots match any character, so it only
-                // requires a date-like substring; input without one is ignored silently and does
-                // not throw.
+                // requires a date-like substring; input without one, or null, is ignored silently
+                // and does not throw.
                 Regex regDate = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-                if (regDate.IsMatch(value))
+                if ((value != null) && regDate.IsMatch(value))
                 {
                     DateTime newVal = new DateTime();
                     // TryParse uses a day-first culture, so "dd.MM.yyyy" parses independently of
