@@ -254,9 +254,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		// stand between the parts, and a match anywhere in the string is enough. "01.03.2024"
 		// matches, and so does "01/03/2024".
 		Regex r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-		// Regex.IsMatch throws ArgumentNullException on null. Unlike Beginn, this setter cannot
-		// take null.
-		if (r.IsMatch(value))
+		// A null value is ignored, as in Beginn.
+		if ((value != null) && r.IsMatch(value))
 		{
 		DateTime tempDateTime;
 		// A value that does not match the pattern is ignored without an error, and the stored date
