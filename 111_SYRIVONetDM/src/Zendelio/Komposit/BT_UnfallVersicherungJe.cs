@@ -142,13 +142,14 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 			}
 			set
 			{
-				// A null value clears the date; a string that cannot be parsed throws a BT_Exception.
+				// A null value clears the date; a string that cannot be parsed with the German culture
+				// throws a BT_Exception.
 				if (value == null)
 					m_Ausschlussdatum_DateTime = null;
 				else
 				{
 					DateTime parserdatum = new DateTime();
-					if (DateTime.TryParse(value, out parserdatum) == true)
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out parserdatum) == true)
 						m_Ausschlussdatum_DateTime= parserdatum;
 					else
 						throw new BT_Exception(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
@@ -228,13 +229,14 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 			}
 			set
 			{
-				// A null value clears the date; a string that cannot be parsed throws a BT_Exception.
+				// A null value clears the date; a string that cannot be parsed with the German culture
+				// throws a BT_Exception.
 				if (value == null)
 					m_Einschlussdatum_DateTime = null;
 				else
 				{
 					DateTime parserdatum = new DateTime();
-					if (DateTime.TryParse(value, out parserdatum) == true)
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out parserdatum) == true)
 						m_Einschlussdatum_DateTime= parserdatum;
 					else
 						throw new BT_Exception(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
@@ -313,13 +315,14 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
 			}
 			set
 			{
-				// A null value clears the date; a string that cannot be parsed throws a BT_Exception.
+				// A null value clears the date; a string that cannot be parsed with the German culture
+				// throws a BT_Exception.
 				if (value == null)
 					m_Aenderungsdatum_DateTime = null;
 				else
 				{
 					DateTime parserdatum = new DateTime();
-					if (DateTime.TryParse(value, out parserdatum) == true)
+					if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out parserdatum) == true)
 						m_Aenderungsdatum_DateTime= parserdatum;
 					else
 						throw new BT_Exception(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
