@@ -129,11 +129,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                     // An extension of another type is converted by cloning into the child
                     // extension and replaces the old one, so later reads get the same converted
                     // object.
-                    iKindErweiterung = (BT_KindErweiterung)Erweiterung.Clone( typeof( BT_KindErweiterung ) );
-                    if( iKindErweiterung != null )
-                    {
-                        Erweiterung = iKindErweiterung;
-                    }
+                    iKindErweiterung = ErweiterungUmwandeln<BT_KindErweiterung>();
                 }
 
                 // If the clone cannot yield a child extension, a field-check exception names the

@@ -76,11 +76,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     // Another extension type is cloned into the co-insured extension and swapped
                     // in, so the conversion happens at most once for each object.
-                    iMitversichertePersonErweiterung = (BT_MitversichertePersonErweiterung)Erweiterung.Clone( typeof( BT_MitversichertePersonErweiterung ) );
-                    if( iMitversichertePersonErweiterung != null )
-                    {
-                        Erweiterung = iMitversichertePersonErweiterung;
-                    }
+                    iMitversichertePersonErweiterung = ErweiterungUmwandeln<BT_MitversichertePersonErweiterung>();
                 }
 
                 // If the clone gives back no usable extension, a field-check exception reports the
