@@ -71,17 +71,9 @@ namespace SYRIVO.Net.DM.Basis
                         object feldValueClone = cloneable.Clone();
                         valuP.SetValue(obj, feldValueClone);
                     }
-                    else
+                    else if (feldValue != null)
                     {
-                        Enum enumValue = feldValue as Enum;
-                        if (enumValue != null)
-                        {
-                            valuP.SetValue(obj, enumValue);
-                        }
-                        else if (feldValue != null)
-                        {
-                            valuP.SetValue(obj, feldValue);
-                        }
+                        valuP.SetValue(obj, feldValue);
                     }
                 }
 
