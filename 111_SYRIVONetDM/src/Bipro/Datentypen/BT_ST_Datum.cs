@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Runtime.Serialization;
-using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 namespace SYRIVO.Net.DM.Bipro.Datentypen
