@@ -39,6 +39,14 @@ namespace OBRENIX.Businesslogik.Plausi.Engine
         public PlausiEngine(bool fürTest)
         {
             this.businesslogikDao = BusinesslogikDaoFabrik.ErzeugeZugriff(fürTest);
+            PlausisMitNeuerMeldungsListeAnlegen();
+        }
+
+        /// <summary>
+        /// Creates a fresh message list and hands it to new rule checkers.
+        /// </summary>
+        private void PlausisMitNeuerMeldungsListeAnlegen()
+        {
             this.meldungsListe = new BT_List<IBT_Meldung>();
             HaftpflichtPlausi = new Haftpflicht.HaftpflichtPlausi { meldungsListe = meldungsListe };
             KraftfahrtPlausi = new Kraftfahrt.KraftfahrtPlausi { meldungsListe = meldungsListe, businesslogikDao = businesslogikDao };
@@ -53,12 +61,7 @@ namespace OBRENIX.Businesslogik.Plausi.Engine
         /// </summary>
         public BT_List<IBT_Meldung> Validiere(IBiPROZugriffTAA taaZugriff)
         {
-            this.meldungsListe = new BT_List<IBT_Meldung>();
-            HaftpflichtPlausi = new Haftpflicht.HaftpflichtPlausi { meldungsListe = meldungsListe };
-            KraftfahrtPlausi = new Kraftfahrt.KraftfahrtPlausi { meldungsListe = meldungsListe, businesslogikDao = businesslogikDao };
-            RechtsschutzPlausi = new Rechtsschutz.RechtsschutzPlausi { meldungsListe = meldungsListe };
-            SachPlausi = new Sach.SachPlausi { meldungsListe = meldungsListe };
-            UnfallPlausi = new Unfall.UnfallPlausi { meldungsListe = meldungsListe };
+            PlausisMitNeuerMeldungsListeAnlegen();
             BT_List<IBiPROZugriffProdukt> produkte = new BT_List<IBiPROZugriffProdukt>();
             foreach (IBiPROZugriffVerkaufsprodukt verkaufsProdukt in taaZugriff.GetAlleVerkaufsprodukte())
             {
