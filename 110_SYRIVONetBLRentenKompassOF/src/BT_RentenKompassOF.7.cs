@@ -514,7 +514,8 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 					return null;
 				case "VorgabeWert":
 					{
-						BT_VorgabeArtInfo vgInfo = GetPrivatProdukt() == null ? null : BT_VorgabeArtInfo.Create(GetPrivatProdukt());
+						BT_Produkt privatProdukt = GetPrivatProdukt();
+						BT_VorgabeArtInfo vgInfo = privatProdukt == null ? null : BT_VorgabeArtInfo.Create(privatProdukt);
 						if (vgInfo == null)
 							return null;
 						// The default for a total monthly pension is the net pension gap.
