@@ -327,12 +327,11 @@ namespace BT_LebenToHost
                 // current row by ref and must advance it, otherwise this loop never reaches the
                 // end of stream. Rows with fewer than four cells or an empty path are skipped by
                 // reading the next row here.
-                bool _letzterDurchlauf = false;
-                do
+                // GetZelleAusTabelle and SetVariableValue leave the row null only at the end of the
+                // stream, so the last row read is still processed before the loop ends.
+                while (_datensatz != null)
                 {
-                    _letzterDurchlauf = _dateiinhalt.EndOfStream;
-                    // At the end of the stream the current row can be null; it is then skipped.
-                    if (_datensatz != null && _datensatz.Count() > 3)
+                    if (_datensatz.Count() > 3)
                     {
                         string _datenObjekt = _datensatz[0];
                         string _datenPfad = _datensatz[1];
@@ -352,7 +351,7 @@ namespace BT_LebenToHost
                         _datensatz = GetZelleAusTabelle(_dateiinhalt);
                     }
 
-                } while (!_letzterDurchlauf);
+                }
                 // Set after the table is processed, so this value always overrides anything the
                 // table wrote to Koerperlich_Taetig.
                 xpzus.Koerperlich_Taetig = "N";
