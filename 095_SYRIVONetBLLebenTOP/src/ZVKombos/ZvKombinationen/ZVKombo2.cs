@@ -77,13 +77,11 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen
 
         public void TempErgebnisseAusSimplexAlgoInTarifSchreiben(ITarif tarif, SimplexErgebnis simplexErgebnis)
         {
-            // Without disability, the disability share is reset to 0 before rounding.
-            if(!Buz)
-                tarif.Properties.ProzentZvs.ProzBuz = 0;
-            else
+            // Without disability, or when the rider variable is not in the basis, the disability
+            // share is 0 before rounding.
+            tarif.Properties.ProzentZvs.ProzBuz = 0;
+            if (Buz)
             {
-                // A rider variable that is not in the basis is zero.
-                tarif.Properties.ProzentZvs.ProzBuz = 0;
                 for (var j = 1; j <= simplexErgebnis.Om; j++)
                 {
                     if (simplexErgebnis.Mue[j] != 2)

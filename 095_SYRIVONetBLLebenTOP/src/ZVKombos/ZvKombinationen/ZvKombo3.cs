@@ -96,15 +96,13 @@ internal class ZvKombo3 : IZvKombination
     /// <param name="simplexErgebnis">Die vorläufigen Ergebnisse im Simplex-Algorithmus</param>
     public void TempErgebnisseAusSimplexAlgoInTarifSchreiben(ITarif tarif, SimplexErgebnis simplexErgebnis)
     {
-        // Without BU the rider percentage is forced to zero, so no value from an earlier run is
-        // carried over.
-        if (!Buz)
-            tarif.Properties.ProzentZvs.ProzBuz = 0.0M;
-        else
+        // The rider percentage starts at zero, so no value from an earlier run is carried over;
+        // without BU it stays zero.
+        tarif.Properties.ProzentZvs.ProzBuz = 0.0M;
+        if (Buz)
         {
-            // If several rows have Mue equal to 2, the last one wins. If none does, ProzBuz is
+            // If several rows have Mue equal to 2, the last one wins. If none does, ProzBuz stays
             // zero.
-            tarif.Properties.ProzentZvs.ProzBuz = 0.0M;
             for (int i = 1; i <= simplexErgebnis.Om; i++)
             {
                 if (simplexErgebnis.Mue[i] == 2)
