@@ -67,8 +67,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 var prod2 = VerkaufsProdukt.Produkt.FirstOrDefault(x => x.ID == SOZIALVERSICHERUNG) as BT_Produkt;
                 var hauptVS2 = prod2.GetHauptVersicherung();
 
-                var nummern = new List<int>();
-                var nummernVerlaeufe = new List<BT_Verlauf>();
+                var gewuenschteVerlaeufe = new List<BT_Verlauf>();
 
                 // Keep the original list objects. The Verlauf properties get new empty lists, so
                 // the saved lists stay intact while the filtered file is written.
@@ -107,29 +106,21 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
 
                 // Take the number after the last '_' of each series ArtID, so "X_12" gives 12. IDs
-                // whose last part is not a number add nothing.
+                // whose last part is not a number add nothing. Only series whose number appears in
+                // the debug key list are written to this file.
                 for (int i = 0; i < backupProdVerlaueft.Count; i++)
                 {
                     int nummer;
                     string nummernString = backupProdVerlaueft[i].ArtID.Wert.ToString().Split('_').LastOrDefault();
 
-                    if (int.TryParse(nummernString, out nummer))
+                    if (int.TryParse(nummernString, out nummer) && debugVerlaeufe.Any(x => x == nummer))
                     {
-                        nummern.Add(nummer);
-                        nummernVerlaeufe.Add(backupProdVerlaueft[i]);
+                        gewuenschteVerlaeufe.Add(backupProdVerlaueft[i]);
                     }
                 }
 
                 // übertragen der gewünschten Verläufe
-                for (int i = 0; i < nummern.Count; i++)
-                {
-                    // Only series whose number appears in the debug key list are written to this
-                    // file.
-                    if (debugVerlaeufe.Any(x => x == nummern[i]))
-                    {
-                        prod.Verlauf.Add(nummernVerlaeufe[i]);
-                    }
-                }
+                prod.Verlauf.AddRange(gewuenschteVerlaeufe);
 
                 // A new Guid in the name keeps each call from overwriting an earlier file in the
                 // shared temp folder.
