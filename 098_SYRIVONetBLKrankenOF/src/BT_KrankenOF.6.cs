@@ -59,13 +59,12 @@ namespace SYRIVO.Net.BL.KrankenOF
             foreach (BT_Verkaufsprodukt v in Verkaufsproduktlist)
             { 
                 foreach (BT_KrankenProdukt kp in v.Produkt.OfType<BT_KrankenProdukt>())
-                    if (kp != null)
-                    {
-                        // An empty premium result adds 0 through FirstOrDefault, so products with
-                        // no premium do not break the sum.
-                        var bt = kp.GetBeitrag(zw, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
-                        beitrag = beitrag + bt;
-                    }
+                {
+                    // An empty premium result adds 0 through FirstOrDefault, so products with
+                    // no premium do not break the sum.
+                    var bt = kp.GetBeitrag(zw, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
+                    beitrag = beitrag + bt;
+                }
             }
             return BT_BildschirmausgabeFabrik.Tabelle1Fett(Basis.BT_EnumToString.Zahlweise(zw) + " zu zahlender Beitrag", beitrag);
         }
