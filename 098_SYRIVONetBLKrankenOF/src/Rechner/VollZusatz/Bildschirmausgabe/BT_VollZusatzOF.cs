@@ -77,16 +77,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
             {
                 foreach (BT_KrankenProdukt v_kv_produkt in eines_produkt_des_Kunden.Produkt.OfType<BT_KrankenProdukt>())
                 {
-                    if (v_kv_produkt != null)
+                    foreach (var vEine_versicherte_of in v_kv_produkt.VersichertePerson)
                     {
-                        foreach (var vEine_versicherte_of in v_kv_produkt.VersichertePerson)
+                        // Contains uses the type's equality, so duplicates are removed only as
+                        // far as Equals recognises them.
+                        if (!alleVersichertenEindeutig.Contains(vEine_versicherte_of))
                         {
-                            // Contains uses the type's equality, so duplicates are removed only as
-                            // far as Equals recognises them.
-                            if (!alleVersichertenEindeutig.Contains(vEine_versicherte_of))
-                            {
-                                alleVersichertenEindeutig.Add(vEine_versicherte_of);
-                            }
+                            alleVersichertenEindeutig.Add(vEine_versicherte_of);
                         }
                     }
                 }
@@ -126,31 +123,28 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
                 // is built; the first child gets 1, the second 2.
                 foreach (BT_KrankenProdukt w in v.Produkt.OfType<BT_KrankenProdukt>())
                 {
-                    if (w != null)
+                    String bezeichnung = "";
+                    foreach (BT_VersichertePerson p in w.VersichertePerson)
                     {
-                        String bezeichnung = "";
-                        foreach (BT_VersichertePerson p in w.VersichertePerson)
+                        BT_Person pers = (BT_Person)HolePartner(p.PartnerID);
+                        // A person counts as a child only if a child, foster-child or
+                        // stepchild relation points to the policyholder (VN_ID).
+                        if (pers.Partnerbeziehung != null && pers.Partnerbeziehung.Any(_bez => ( _bez.Art == BT_EnumPartnerbeziehungBasis.Kind_03 || _bez.Art == BT_EnumPartnerbeziehungBasis.Pflegekind_05 || _bez.Art == BT_EnumPartnerbeziehungBasis.Stiefkind_04) && _bez.PartnerID == this.VN_ID))
                         {
-                            BT_Person pers = (BT_Person)HolePartner(p.PartnerID);
-                            // A person counts as a child only if a child, foster-child or
-                            // stepchild relation points to the policyholder (VN_ID).
-                            if (pers.Partnerbeziehung != null && pers.Partnerbeziehung.Any(_bez => ( _bez.Art == BT_EnumPartnerbeziehungBasis.Kind_03 || _bez.Art == BT_EnumPartnerbeziehungBasis.Pflegekind_05 || _bez.Art == BT_EnumPartnerbeziehungBasis.Stiefkind_04) && _bez.PartnerID == this.VN_ID))
-                            {
-                                anzkind++;
-                            }
-                            // When a product covers several persons, each pass overwrites the
-                            // label, so the expander title uses the last person.
-                            bezeichnung = this.GetKundenbezeichnung(pers, true, anzkind, false);
+                            anzkind++;
                         }
-
-                        //Ausgabe für eine Person
-                        BT_ExpanderObjekt xp = new BT_ExpanderObjekt { AnzeigeText = "Angebot für " + bezeichnung };
-                        // i is the running index over all shown offers across every sales product,
-                        // not the index within one product.
-                        xp.KindAusgabeObjekte.AddRange(ErzeugeAusgabeFuerPerson(w, i));
-                        lo.Add(xp);
-                        i++;
+                        // When a product covers several persons, each pass overwrites the
+                        // label, so the expander title uses the last person.
+                        bezeichnung = this.GetKundenbezeichnung(pers, true, anzkind, false);
                     }
+
+                    //Ausgabe für eine Person
+                    BT_ExpanderObjekt xp = new BT_ExpanderObjekt { AnzeigeText = "Angebot für " + bezeichnung };
+                    // i is the running index over all shown offers across every sales product,
+                    // not the index within one product.
+                    xp.KindAusgabeObjekte.AddRange(ErzeugeAusgabeFuerPerson(w, i));
+                    lo.Add(xp);
+                    i++;
                 }
 
                 // When no health product was found above, one is looked up by insured person so
