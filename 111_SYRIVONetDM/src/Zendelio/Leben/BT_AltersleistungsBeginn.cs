@@ -121,9 +121,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         // Text that does not match is raised as a FalschesDatumsFormat error; a null value is
         // ignored. TryParse reads the text with the German culture.
         if (value == null) { return; }
-        if (regexDatum.IsMatch(value)) {
-          DateTime dtValue = new DateTime(); if (DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dtValue)) { m_Termin_DateTime = dtValue; } else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
-        }
+        DateTime dtValue = new DateTime();
+        if (regexDatum.IsMatch(value) && DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("de-DE"), System.Globalization.DateTimeStyles.None, out dtValue)) { m_Termin_DateTime = dtValue; }
         else { throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }
       }
     }
