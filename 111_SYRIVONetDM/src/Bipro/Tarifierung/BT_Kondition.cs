@@ -254,12 +254,11 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				}
 				var konditionenErweiterung = Erweiterung as SYRIVO.Net.DM.Zendelio.Tarifierung.BT_KonditionErweiterung;
 				// An extension of some other type is converted by cloning it into the ZENDELIO
-				// type, and the clone replaces the original in Erweiterung. Later reads and writes
-				// therefore go to the clone.
+				// type, and a usable clone replaces the original in Erweiterung. Later reads and
+				// writes therefore go to the clone.
 				if ( konditionenErweiterung == null && Erweiterung != null )
 				{
-					konditionenErweiterung = (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_KonditionErweiterung) Erweiterung.Clone( typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_KonditionErweiterung) );
-					Erweiterung = konditionenErweiterung;
+					konditionenErweiterung = ErweiterungUmwandeln<SYRIVO.Net.DM.Zendelio.Tarifierung.BT_KonditionErweiterung>();
 				}
 				// This is reached only if the clone could not be cast, and it throws an
 				// internal-error message naming the type that was found.
