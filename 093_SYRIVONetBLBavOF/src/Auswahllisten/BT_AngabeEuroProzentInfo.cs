@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             {
                 // A missing amount keeps the stored percent, or becomes zero percent so the
                 // provision still reads as percent afterwards.
-                var wert = iv.Betrag ?? ivInvaliden?.Prozentsatz ?? ivWitwen?.Prozentsatz ?? ivWaisen?.Prozentsatz ?? decimal.Zero;
+                var wert = iv.Betrag ?? iv.Prozentsatz ?? decimal.Zero;
                 if (ivInvaliden != null)
                 {
                     ivInvaliden.Prozentsatz = wert;
