@@ -211,19 +211,19 @@ namespace SYRIVO.Net.BL.BavOF
             int anzahlWerte)
         {
             var vwlIst = bavAnalyseHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Ist);
-            // The current employer VWL is shown only when positive. If it is converted into the
-            // bAV, the bAV column shows 0. If there is neither conversion nor AVWL, the same
+            // Without AVWL, the current employer VWL is shown only when positive. If it is converted
+            // into the bAV, the bAV column shows 0. If there is neither conversion nor AVWL, the same
             // amount is repeated in every value column.
-            if (vwlIst > 0)
+            if (vwlIst > 0 && analyseGrafikWerte.Avwl == 0)
             {
-                if (analyseGrafikWerte.VwlAgUmwandlung > 0 && analyseGrafikWerte.Avwl == 0)
+                if (analyseGrafikWerte.VwlAgUmwandlung > 0)
                 {
                     if (nettoGehaltPlus != null)
                         tabelle.AddZeile(BT_BildschirmausgabeFabrik.Zeile("VWL-Arbeitgeberanteil", new[] { vwlIst, vwlIst, 0m }));
                     else
                         tabelle.AddZeile(BT_BildschirmausgabeFabrik.Zeile("VWL-Arbeitgeberanteil", new[] { vwlIst, 0m }));
                 } 
-                else if (analyseGrafikWerte.Avwl == 0)
+                else
                 {
                     tabelle.AddZeile(BT_BildschirmausgabeFabrik.Zeile("VWL-Arbeitgeberanteil", vwlIst, anzahlWerte));
                 }
