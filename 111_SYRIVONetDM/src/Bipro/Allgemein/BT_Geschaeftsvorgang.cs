@@ -1476,14 +1476,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		/// <returns>true, falls der Partner gelöscht wird</returns>
 		public bool LoeschePartner(string _partnerID)
 		{
-			bool bRueckgabe = false;
-
-			for (BT_Partner partner = Partnerliste().FirstOrDefault(_p => _p.PartnerID == _partnerID); partner != null; partner = Partnerliste().FirstOrDefault(_p => _p.PartnerID == _partnerID))
-			{
-				bRueckgabe = Partnerliste().Remove(partner);
-			}
-
-			return bRueckgabe;
+			return Partnerliste().RemoveAll(_p => _p.PartnerID == _partnerID) > 0;
 		}
 
 		/// <summary>
