@@ -129,7 +129,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 // negative value puts the end before the start.
                 FlexibleAuszahlphase.Bis_DateTime = FlexibleAuszahlphase.Von_DateTime.Value.AddYears( _abrufphaseJahre.Value );
             }
-            else if( _abrufphaseJahre == null )
+            else
             {
                 // Passing null always clears the payout period, whatever it held before.
                 FlexibleAuszahlphase = null;
