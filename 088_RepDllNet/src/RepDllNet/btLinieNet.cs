@@ -65,8 +65,6 @@ namespace RepDllNet
 			Art = 6U;
 			options = (byte)TL_STANDARD;
 			arrow = new REP_LINE_ARROW[2];
-			for (int i = 0; i < 2; i++)
-				arrow[i] = new REP_LINE_ARROW();
 			// Copies only the settings reachable through accessors; arrow data is copied only if
 			// the source's options carry TL_ARROWS.
 			Anpassen(Obj.Anpassen());
