@@ -154,13 +154,7 @@ namespace RepDllNet
 		public void InitPage()
 		{
 			CalcPreferences();
-			// The area origin is relative to the printable origin, so the unprintable margin is
-			// subtracted and negative results are clamped to 0.
-			zPointNet p = new zPointNet(pageDef.border.tl._x - notPrintable.lft, pageDef.border.tl._y - notPrintable.tp);
-			if (p.x < 0)
-				p.x = 0;
-			if (p.y < 0)
-				p.y = 0;
+			zPointNet p = BereichsUrsprung();
 			
 			// page header object
 			head = new btGruppeNet(p, new zDimensionNet(realPage.width, HeadHeight()));
@@ -186,6 +180,17 @@ namespace RepDllNet
 			if (head == null || body == null || foot == null || tbslist == null) 
                 throw new Exception("Fehler beim Objekte anlegen !");
 		}
+		// The area origin is relative to the printable origin, so the unprintable margin is
+		// subtracted and negative results are clamped to 0.
+		private zPointNet BereichsUrsprung()
+		{
+			zPointNet p = new zPointNet(pageDef.border.tl._x - notPrintable.lft, pageDef.border.tl._y - notPrintable.tp);
+			if (p.x < 0)
+				p.x = 0;
+			if (p.y < 0)
+				p.y = 0;
+			return p;
+		}
 		public void CalcPreferences()
 		{
 			if (realPage == null)
@@ -207,13 +212,7 @@ namespace RepDllNet
 		/// </summary>
 		public void ReOrgPage()
         {
-            var p = new zPointNet(
-                pageDef.border.tl._x - notPrintable.lft,
-                pageDef.border.tl._y - notPrintable.tp);
-			if (p.x < 0)
-				p.x = 0;
-			if (p.y < 0)
-				p.y = 0;
+            var p = BereichsUrsprung();
 			if ((pageDef.defPage._width == 0 && pageDef.defPage._height == 0) || head == null || foot == null || body == null)
 				return;
 			CalcPreferences();
