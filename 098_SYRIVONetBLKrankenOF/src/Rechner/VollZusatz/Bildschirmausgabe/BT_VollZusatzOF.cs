@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
             var LA = Verkaufsproduktlist;
 
             //Jetzt prüfen, ob es ein Kv-Produkt ist
-            var kvp = Verkaufsproduktlist.FirstOrDefault(_v => _v.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) != null)?.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) as BT_KrankenProdukt;
+            var kvp = KrankenProdukte.FirstOrDefault();
             if (kvp != null)
             {
                 if (kvp.Versicherungsart != null)
