@@ -79,7 +79,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 			// Because this constructor passes the flag to base, which already calls the virtual
 			// Initialize (this override), the override runs twice when the flag is true. It
 			// assigns each field, so running it again gives the same state. Only this class's
-			// fields are set; the base class's test fields are not filled in.
+			// fields are set here; the base class's test fields are filled in by base.Initialize.
 			if ( _initFlag ) Initialize();
 		}
 		#endregion
@@ -288,6 +288,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 		/// </summary>
 		public override void Initialize()
 		{
+			base.Initialize();
 			m_Abteilung = "Test" ;
 			// 1.99M is a test percentage above the minimum of 0.
 			m_Steuersatz = 1.99M ;
