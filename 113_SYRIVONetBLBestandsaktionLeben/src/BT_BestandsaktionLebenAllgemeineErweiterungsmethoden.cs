@@ -181,8 +181,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben {
         /// <param name="meldung">Nachricht</param>
         /// <returns>Die Methode gibt bei Erfolg true im Fehlerfall false zurück.</returns>
         public static bool TryByteArrayToFile(this byte[] content, string fileName, out string meldung) {
-            // Set before the try so the out parameter is assigned on every path; it stays empty
-            // even on failure, and details only go to the log.
+            // Set before the try so the out parameter is assigned on every path; on failure it
+            // receives the error text, which is also logged.
             meldung = string.Empty;
             try {
                 BT_ArgumentGuard.RequireNotNull(content, "content");
@@ -192,6 +192,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben {
                 return true;
             } catch (Exception ex) {
                 Log4BT.Fehler(BT_LogBereich.AlleAnderen, ex, string.Concat("Fehler", " ", MethodBase.GetCurrentMethod().Name));
+                meldung = ex.Message;
                 return false;
             }
         }
