@@ -64,9 +64,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                         if (anforderung.DokumentID != null)
                         {
                             // Only the first document ID is compared; requests whose first ID
-                            // differs are removed. An empty ID list gives null here, and that
-                            // throws.
-                            return !anforderung.DokumentID.FirstOrDefault().Equals(ausgeschlosseneSeitenId);
+                            // differs are removed. An empty ID list gives null here, and such
+                            // requests are removed as well.
+                            return !ausgeschlosseneSeitenId.Equals(anforderung.DokumentID.FirstOrDefault());
                         }
                         else
                         {
