@@ -109,9 +109,10 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 var versichertePerson = antrag.Partner.First() as BT_Person;
                 if (versichertePerson != null)
                 {
-                    // Calls BestandsaktionDaten() without a null check, so an application carrying
-                    // an occupation but no campaign data throws here and is logged and rethrown.
+                    // An application carrying an occupation but no campaign data has nowhere to
+                    // keep the delivered occupation, so nothing is saved in that case.
                     if (versichertePerson.Berufstaetigkeit != null
+                        && antrag.BestandsaktionDaten() != null
                         && antrag.BestandsaktionDaten().BerufstaetigkeitVersichertePersonAusUebergabeschnittstelle == null)
                     {
                         antrag.BestandsaktionDaten().BerufstaetigkeitVersichertePersonAusUebergabeschnittstelle =
