@@ -47,14 +47,16 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben {
                         BT_Vermittler vermittlerQuell = null;
                         BT_Partner partnerQuelle = null;
 
-                        // If the source has no broker list, vermittlerQuell stays null, and the
-                        // partner lookup below throws on vermittlerQuell.PartnerID.
+                        // A source without a broker list ends here like one with an empty list,
+                        // leaving the target untouched.
                         if (quellAntrag.Vermittler != null) {
                             vermittlerQuell = quellAntrag.Vermittler.FirstOrDefault();
                             if (vermittlerQuell == null) {
                                 // Daten existieren nicht, somit kann kein Vermittler gefunden werden.
                                 return;
                             }
+                        } else {
+                            return;
                         }
 
                         if (quellAntrag.Partnerliste() != null) {
