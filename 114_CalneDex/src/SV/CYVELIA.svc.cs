@@ -60,7 +60,7 @@ namespace CalneDex.SV
                             }
                         }
                     }
-                    catch { }
+                    catch { throw; }
                     blKey blInfo = D.blInfo.SingleOrDefault(x => x.hereName.Equals(st.bl, StringComparison.CurrentCultureIgnoreCase));
                     if (blInfo != null)
                     {
@@ -78,7 +78,10 @@ namespace CalneDex.SV
                         if (strFileName == null)
                             strFileName = Guid.NewGuid().ToString();
                         if (strFileName.IndexOf("Werbename_fuer_dieses_Produkt_noch_nicht_umgesetzt", StringComparison.CurrentCultureIgnoreCase) > -1)
+                        {
+                            st.releaseOBL();
                             return new string[] { "#MSG#", "Bitte erfassen Sie zuerst ein Produkt und rechnen dieses.", "" };
+                        }
                         FileMeta fileMeta = new FileMeta();
                         try
                         {
@@ -121,6 +124,7 @@ namespace CalneDex.SV
                             vs
                         };
                     }
+                    st.releaseOBL();
                 }
             }
             catch
