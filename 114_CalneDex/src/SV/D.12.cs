@@ -95,6 +95,10 @@ namespace CalneDex.SV
                     }
                     else
                     {
+                        if (storeID == Guid.Empty)
+                            storeID = Guid.NewGuid();
+                        if (!CalneDex.SV.h.StoreContainer.ContainsKey(storeID))
+                            CalneDex.SV.h.StoreContainer.set(storeID, new CalneDex.SV.h.Store());
                         CalneDex.SV.h.Store store = CalneDex.SV.h.StoreContainer.get(storeID);
                         if (dt.bt == "PO")
                         {
@@ -375,7 +379,7 @@ namespace CalneDex.SV
                 ret.tic = Guid.NewGuid().ToString();  //Ticket Generieren
                 CalneDex.SV.h.StoreContainer.tokenInsert(Guid.Parse(ret.tic));
 
-                ret.ms = ex.ToString();
+                ret.ms = "a: Es ist ein Fehler aufgetreten. Bitte probieren Sie es nochmal.Sollte das Problem weiterhin bestehen, wenden Sie sich an die Hotline der EVRIDEX";
                 ret._j.Add("fatal");
 
                 if (ex is WebException)
@@ -393,9 +397,12 @@ namespace CalneDex.SV
                     if (dt == null || !(dt.j.Contains("PI")))   //keine Speicherung, keine Fehlermeldungen bei Ping == KeepAlive, leichteres Loggen
                     {
                         Store store = CalneDex.SV.h.StoreContainer.get(storeID);
-                        store.releaseOBL();
-                        store.msgs.ForEach(x => ret.cms += hlp.HtmlEncode(x) + "<br/>");
-                        store.msgs.Clear();
+                        if (store != null)
+                        {
+                            store.releaseOBL();
+                            store.msgs.ForEach(x => ret.cms += hlp.HtmlEncode(x) + "<br/>");
+                            store.msgs.Clear();
+                        }
                     }
 
                     if (!string.IsNullOrWhiteSpace(ret.ms))
