@@ -38,7 +38,7 @@ namespace CalneDex.SV
             var w = dt.j.Contains("bAngebErstNurBeitraege");
 
             dt._j.Remove("bAngebErst");
-            dt._j.Remove("bAngebotErstNurBeitraege");
+            dt._j.Remove("bAngebErstNurBeitraege");
 
             var ff = hlp.getFlatListOfShit(ret.Shit);
             var s = new BT_ErfassungsfeldInfo();
