@@ -571,7 +571,7 @@ namespace CalneDex.SV
 					// For a "silent" request, a subtree is marked "tec_same" only if every node in
 					// it is unchanged. Otherwise only the root's check tag is removed. The loop
 					// ends because each pass removes or renames at least that root's check tag.
-					if (dt.j.Contains("silent"))
+					if (dt.j.Contains("silent") && fl != null)
 					{
 						var ds = DateTime.Now;
 						markSameEfis(ret.Shit, st.lastSendData);
