@@ -70,11 +70,10 @@ namespace CalneDex.SV
             }
             if (isSame)
             {
-                // The pairs are joined with no separator, so keys "ab"+"c" and "a"+"bc" both give
-                // "abc" and count as equal. Order matters too.
-                isSame = target.DatenPaare.Aggregate("", (seed, x) => seed += x.Schluessel + x.Wert) 
-                        == 
-                        source.DatenPaare.Aggregate("", (seed, x) => seed += x.Schluessel + x.Wert);
+                // The pairs are compared one by one, key and value each. Order matters too.
+                isSame = target.DatenPaare.Select(x => new { x.Schluessel, x.Wert })
+                        .SequenceEqual(
+                        source.DatenPaare.Select(x => new { x.Schluessel, x.Wert }));
             }
             if (isSame)
             {
