@@ -128,11 +128,11 @@ namespace CalneDex.SV
             // A missing or unparsable GUID still compresses the response, just without a store.
             if (!string.IsNullOrWhiteSpace(st) && Guid.TryParse(st, out g))
             {
-                CompressResponseStream(h.StoreContainer.get(g), null);
+                CompressResponseStream(h.StoreContainer.get(g), context);
             }
             else
             {
-                CompressResponseStream((h.Store)null, null);
+                CompressResponseStream((h.Store)null, context);
             }
         }
 
@@ -151,12 +151,12 @@ namespace CalneDex.SV
                 hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "inNAVM_mode found", Log_severity.debug), dt!=null && dt.sid!= null? dt.sid:"");
             }
 
-            // Unlike the start of this method, dt is dereferenced here without a null check, so
-            // reaching this line requires dt to be non-null; the module switch runs when any tag
+            // As at the start of this method, a null dt is allowed here and has no tags; the
+            // module switch runs when any tag
             // starts with "cn" or "fa_tablet", or when dontsearchCN forces it.
-            if ((dt.j != null && (dt.j.Any(x=>x.StartsWith("cn")) || dt.j.Any(x => x.StartsWith("fa_tablet")))) || dontsearchCN)
+            if ((dt != null && dt.j != null && (dt.j.Any(x=>x.StartsWith("cn")) || dt.j.Any(x => x.StartsWith("fa_tablet")))) || dontsearchCN)
             {
-                string hMod = dt.bt;
+                string hMod = dt != null ? dt.bt : null;
                 if (string.IsNullOrWhiteSpace(hMod)) { hMod = ret.bt; }
                 blKey bl = blInfo.FirstOrDefault(x => x.hereName == hMod);
                 if (bl != null)
