@@ -84,11 +84,11 @@ namespace CalneDex.SV
             StoreContainer.set(sid, s4r);
             #endregion
             dynamic nodes = getNaviNodes(_NaviData.nodes, getRechte(s4r), s4r);
-            if (blInfo.Any(x => x.slName == dt) && !(nodes as List<dynamic>).Any(y => y.title == blInfo.First(x => x.slName == dt).clearName))
+            if (blInfo.Any(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase)) && !(nodes as List<dynamic>).Any(y => y.title == blInfo.First(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase)).clearName))
             {
                 s4r.clearBLandWFdata(false);
                 s4r.bl = null; s4r.data = null;
-                retVal.ms = "Sie sind für das Produkt '" + blInfo.First(x => x.slName == dt).clearName + "' nicht berechtigt.";
+                retVal.ms = "Sie sind für das Produkt '" + blInfo.First(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase)).clearName + "' nicht berechtigt.";
                 retVal.bt = null;
             }
             retVal.tic = Guid.NewGuid().ToString();
@@ -111,18 +111,24 @@ namespace CalneDex.SV
             if (s4r == null)
                 throw new Exception("Fehler in f(string i, string j, Stream s): Store nicht gefunden.");
             s4r.Wait4OBL();
-            string errDat = "";
-            if (!string.IsNullOrWhiteSpace(j))
-            {
-                byte[] data = Convert.FromBase64String(j);
-                errDat = Encoding.Default.GetString(data);
-            }
-            s4r.OBL.DateiHochladen(content, errDat, blID);
             EiM retVal;
-            #region Changed ab 23.1.18 wegen "zeige aktuell" -- s4r.ta ersetzt durch "true"
-            retVal = new EiM(s4r.OBL.GetTabErfassungsfeld(TabFromDandP(s4r.bl, s4r, true, s4r.ta, false), false));
-            #endregion
-            s4r.releaseOBL();
+            try
+            {
+                string errDat = "";
+                if (!string.IsNullOrWhiteSpace(j))
+                {
+                    byte[] data = Convert.FromBase64String(j);
+                    errDat = Encoding.Default.GetString(data);
+                }
+                s4r.OBL.DateiHochladen(content, errDat, blID);
+                #region Changed ab 23.1.18 wegen "zeige aktuell" -- s4r.ta ersetzt durch "true"
+                retVal = new EiM(s4r.OBL.GetTabErfassungsfeld(TabFromDandP(s4r.bl, s4r, true, s4r.ta, false), false));
+                #endregion
+            }
+            finally
+            {
+                s4r.releaseOBL();
+            }
             BT_ErfassungsfeldInfo pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.DatenPaare.Any(y => y.Schluessel == "ID" && y.Wert == blID));
             if (pass == null)
             {
@@ -148,7 +154,6 @@ namespace CalneDex.SV
 
         public EiM pwd(string i, string pwdBase64)
         {
-            byte[] pwd = Convert.FromBase64String(pwdBase64);
             #region Init EiM
             Guid sid = Guid.NewGuid();
             if (!string.IsNullOrWhiteSpace(i))
@@ -169,6 +174,7 @@ namespace CalneDex.SV
                 retVal2.Mldng = "fp"; //fp == Falsches Passwort
                 return retVal2;
             }
+            byte[] pwd = Convert.FromBase64String(pwdBase64);
             #region PdfReader Create
             var c = s4r.ba;
             s4r.ba = null;
@@ -269,7 +275,7 @@ namespace CalneDex.SV
                         #endregion
                         EiM retVal2 = init(retVal);
                         retVal2.Mldng = "pwd";//Der Mechanismus mit 'pwd' wird verwendet um die Pwd-Eingabe anzufordern
-                        retVal2.sid = i;
+                        retVal2.sid = sid.ToString();
                         return retVal2;
                         #endregion
                     }
