@@ -112,12 +112,12 @@ namespace CalneDex.SV
             // user's rights: the product counts as permitted only if a navigation node carries its
             // clear name. On denial the session's module and file data are wiped, so a later call
             // cannot use them.
-            if (blInfo.Any(x => x.slName == dataType) && !((nodes as List<dynamic>).Any(y => (y.title == blInfo.First(x => x.slName == dataType).clearName))) )
+            if (blInfo.Any(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase)) && !((nodes as List<dynamic>).Any(y => (y.title == blInfo.First(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase)).clearName))) )
             {
                 store.clearBLandWFdata(false);
                 store.bl = null;
                 store.data = null;
-                ret.ms = "Sie sind für das Produkt '" + blInfo.First(x => x.slName == dataType).clearName + "' nicht berechtigt.";
+                ret.ms = "Sie sind für das Produkt '" + blInfo.First(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase)).clearName + "' nicht berechtigt.";
                 ret.bt = null;
             }
             else if (ob==null)
