@@ -93,7 +93,7 @@ namespace CalneDex.SV
                 }
                 catch (Exception ex)
                 {
-                    rawData = -1;
+                    return false;
                 }
             }
 
@@ -205,7 +205,7 @@ namespace CalneDex.SV
 
                 //Stream nach dem Virenscan wieder von Anfang an lesen
                 ms.Seek(0, SeekOrigin.Begin);
-                ImportNewUserData(sid, ms);
+                if (!ImportNewUserData(sid, ms)) return "Die Datei konnte nicht importiert werden.";
 
                 return null;
             }
