@@ -74,9 +74,9 @@ namespace CalneDex.SV
                         // unset stage keeps the scheme of the incoming request.
                         if (serverst.Equals("PROD", StringComparison.CurrentCultureIgnoreCase) || serverst.Equals("VPRD", StringComparison.CurrentCultureIgnoreCase) || serverst.Equals("TSP", StringComparison.CurrentCultureIgnoreCase) || serverst.Equals("TEST", StringComparison.CurrentCultureIgnoreCase))
                         {
-                            // Appends "s" to whatever starts with "http", so an incoming "https"
-                            // would become "httpss".
-                            if (serverAdress[0].StartsWith("http", StringComparison.CurrentCultureIgnoreCase))
+                            // Appends "s" only to a plain "http" scheme; an incoming "https"
+                            // stays as it is.
+                            if (serverAdress[0].Equals("http", StringComparison.CurrentCultureIgnoreCase))
                                 serverAdress[0] = serverAdress[0] + "s";
                         }
                     }
