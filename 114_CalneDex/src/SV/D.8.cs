@@ -106,8 +106,8 @@ namespace CalneDex.SV
                     // The store is written under the OBL wait and release, and st.data is read
                     // only after the last serialization has finished, so p4 holds the saved state.
                     st.Wait4OBL();
-                    st.storeBL(st.OBL, st.bl);
-                    st.releaseOBL();
+                    try { st.storeBL(st.OBL, st.bl); }
+                    finally { st.releaseOBL(); }
                     st.Wait4LastSerialize();
                     st.Session_set(false);
 
