@@ -167,9 +167,10 @@ namespace CalneDex.SV
                                     se.paras["KundenDaten"] = Convert.ToBase64String(wstr.GetBuffer(), 0, (int)wstr.Length);
                                 }
                             }
-                            catch
+                            catch (Exception ex)
                             {
-
+                                se.paras.Remove("KundenDaten");
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "KundenDaten:" + ex.Message, SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                             }
                         }
                         else
