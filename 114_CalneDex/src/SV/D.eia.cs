@@ -123,10 +123,9 @@ namespace CalneDex.SV
                      {
                         if (!VAMailDrucken)
                         {
-                           _filename = bl.DownloadFolder() + bl.ZielPdfDateiname;
-                           // The PDF is renamed to its target filename so the mail attachment
-                           // carries that name. A second concurrent call with the same
-                           // ZielPdfDateiname would collide here.
+                           _filename = bl.DownloadFolder() + VvG.ToString() + "_" + bl.ZielPdfDateiname;
+                           // The PDF is renamed to a per-call filename; the mail attachment is
+                           // given the target name ZielPdfDateiname.
                            System.IO.File.Move(bl.DownloadFolder() + VvG.ToString() + ".pdf", _filename);
                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"maila {(empfaengerList != null && empfaengerList.Count > 0 ? empfaengerList.FirstOrDefault() : "<null>")}", Log_severity.info), dt?.sid ?? "");
                         }
@@ -173,7 +172,7 @@ namespace CalneDex.SV
                         // attachments follow it.
                         if (!VAMailDrucken && !string.IsNullOrWhiteSpace(_filename))
                         {
-                           mynAntrag.Attachments.Add(new System.Net.Mail.Attachment(_filename));
+                           mynAntrag.Attachments.Add(new System.Net.Mail.Attachment(_filename) { Name = bl.ZielPdfDateiname });
                         }
                         List<System.Net.Mail.Attachment> attachments = bl.GetMailAttachments(vvg.Typ, senderAddress,
                            TabFromDandP(dt.bt, StoreContainer.get(sid), true, dt.ta, false));
@@ -213,7 +212,7 @@ namespace CalneDex.SV
                               }
                               mynAntrag.Subject = parsedMailSubject;
                               mynAntrag.Body = parsedMailText;
-                              mynAntrag.Attachments.Add(new System.Net.Mail.Attachment(_filename));
+                              mynAntrag.Attachments.Add(new System.Net.Mail.Attachment(_filename) { Name = bl.ZielPdfDateiname });
 
                               string zweiterSenderResult = null;
                               zweiterSenderResult = SendMail(mynAntrag);
@@ -230,6 +229,7 @@ namespace CalneDex.SV
                         // This replaces any earlier message lines, so only the prompt reaches the
                         // user.
                         zSN = "Bitte eine E-Mail Adresse für den Empfänger eingeben.";
+                        System.IO.File.Delete(bl.DownloadFolder() + VvG.ToString() + ".pdf");
                      }
                      // The renamed PDF is deleted after 60 seconds, in the background, so the mail
                      // attachments can release the file first. Errors are swallowed because
@@ -255,6 +255,13 @@ namespace CalneDex.SV
                      // Any failure in the mail branch replaces the whole message with the
                      // exception text. The delayed delete is then never scheduled.
                      zSN = "Fehler beim Senden der VVG-Mail: " + ex.ToString();
+                     try
+                     {
+                        System.IO.File.Delete(bl.DownloadFolder() + VvG.ToString() + ".pdf");
+                     }
+                     catch (Exception)
+                     {
+                     }
                   }
                }
             }
