@@ -58,13 +58,13 @@ namespace CalneDex.SV
                                     zielName, content);
                                 store.printData.waiter.Set();
                             }
-                            else if (hlp.getFlatListOfShit(dt.Shit).Any(sing => sing.DatenPaare.Any(x => x.Schluessel == "tec_print")))
+                            else if (hlp.getFlatListOfShit(dt.Shit).Any(sing => sing.DatenPaare != null && sing.DatenPaare.Any(x => x.Schluessel == "tec_print")))
                             {
                                 Guid liteStoreId = Guid.Empty;
                                 // The first tec_print value is used; if it is not a valid Guid,
                                 // the file is neither stored nor reported back, but is still
                                 // deleted.
-                                if (Guid.TryParse(hlp.getFlatListOfShit(dt.Shit).First(sing => sing.DatenPaare.Any(x => x.Schluessel == "tec_print")).DatenPaare.First(x => x.Schluessel == "tec_print").Wert, out liteStoreId))
+                                if (Guid.TryParse(hlp.getFlatListOfShit(dt.Shit).First(sing => sing.DatenPaare != null && sing.DatenPaare.Any(x => x.Schluessel == "tec_print")).DatenPaare.First(x => x.Schluessel == "tec_print").Wert, out liteStoreId))
                                 {
                                     CalneDex.SV.h.helper.insertFO(liteStoreId, new TimeSpan(0, 30, 0),
                                         zielName, content);
