@@ -68,10 +68,14 @@ namespace CalneDex.SV.h
                                     {
                                         using (var ms = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(d["ch"])))
                                         {
-                                            // This assigns a new dictionary object to ch. Callers
-                                            // that locked the old instance are not locking the one
-                                            // now in use.
-                                            ch = new DataContractJsonSerializer(typeof(Dictionary<int, string>)).ReadObject(ms) as Dictionary<int, string>;
+                                            // The loaded entries are copied into ch, so callers
+                                            // keep locking the same instance that is in use.
+                                            var loaded = new DataContractJsonSerializer(typeof(Dictionary<int, string>)).ReadObject(ms) as Dictionary<int, string>;
+                                            if (loaded != null)
+                                            {
+                                                ch.Clear();
+                                                foreach (var kv in loaded) ch[kv.Key] = kv.Value;
+                                            }
                                         }
                                         hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadObject:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                                     }
@@ -99,7 +103,12 @@ namespace CalneDex.SV.h
                             helper.getFileStorage("Sys_ch", false, (x) =>
                             {
                                 var t0 = DateTime.Now;
-                                ch = new DataContractJsonSerializer(typeof(Dictionary<int, string>)).ReadObject(x) as Dictionary<int, string>;
+                                var loaded = new DataContractJsonSerializer(typeof(Dictionary<int, string>)).ReadObject(x) as Dictionary<int, string>;
+                                if (loaded != null)
+                                {
+                                    ch.Clear();
+                                    foreach (var kv in loaded) ch[kv.Key] = kv.Value;
+                                }
                                 hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadObject:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                             });
                         }
@@ -577,7 +586,8 @@ namespace CalneDex.SV.h
                     ch.Add(ch.Keys.Max() + 1, shit.Schluessel);
                     // Saving is batched: only one save task is pending at a time. It waits one
                     // second so keys added in a burst are written in a single save. Clearing
-                    // actSer_ch at the end lets the next new key schedule another save.
+                    // actSer_ch before the table is serialized lets the next new key schedule
+                    // another save.
                     if (actSer_ch == null)
                     {
                         actSer_ch = () =>
@@ -585,6 +595,8 @@ namespace CalneDex.SV.h
                             try
                             {
                                 System.Threading.Thread.Sleep(1000);
+                                lock (ch)
+                                { actSer_ch = null; }
                                 var jSer = new DataContractJsonSerializer(typeof(Dictionary<int, string>));
                                 if (helper.useDB)
                                 {
@@ -609,10 +621,10 @@ namespace CalneDex.SV.h
                                     });
                                 }
                             }
-                            catch
+                            catch (Exception e)
                             {
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.checkKey", "cacheWriteEX:" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception), "");
                             }
-                            actSer_ch = null;
                         };
                         new TaskFactory().StartNew(actSer_ch);
                     }
@@ -672,7 +684,7 @@ namespace CalneDex.SV.h
             {
                 // Once a type is set, a blank value does not clear it. This way a null T arriving
                 // after _T does not undo the type from the index.
-                if (this.t == null || !string.IsNullOrWhiteSpace(value))
+                if (!string.IsNullOrWhiteSpace(value))
                 {
                     this.t = Type.GetType(value);
                 }
