@@ -20,8 +20,10 @@ namespace CalneDex.SV.h {
         /// </summary>
         /// <param name="key">ContainerKey</param>
         public static void remove(System.Guid key) {
-            if (_store.ContainsKey(key)) {
-                _store.Remove(key);
+            lock(_store) {
+                if (_store.ContainsKey(key)) {
+                    _store.Remove(key);
+                }
             }
         }
 
@@ -43,9 +45,11 @@ namespace CalneDex.SV.h {
                 }
             }
 
-            if (_store.ContainsKey(key)) {
-                _store[key].ts = DateTime.Now; // zeitstempel refreshen
-                return _store[key];
+            lock(_store) {
+                if (_store.ContainsKey(key)) {
+                    _store[key].ts = DateTime.Now; // zeitstempel refreshen
+                    return _store[key];
+                }
             }
 
             return null;
@@ -116,11 +120,13 @@ namespace CalneDex.SV.h {
         /// <param name="token">Neues Token</param>
         /// <returns>implizit</returns>
         public static bool tokenInsert(Guid token) {
-            if (_tokens.Contains(token)) {
-                return false;
-            } else {
-                _tokens.Add(token);
-                return true;
+            lock(_ivalidTokens) {
+                if (_tokens.Contains(token)) {
+                    return false;
+                } else {
+                    _tokens.Add(token);
+                    return true;
+                }
             }
         }
 
