@@ -33,7 +33,7 @@ namespace CalneDex.SV.h {
          if (r != null && aD != null && D.HasTabAllgemein(this)) {
             r.SetWert(new List<BT_ErfassungsfeldInfo>() { aD });
             r.GetTabErfassungsfeld("Allgemein", true);
-         } else if (bl != null && oD.VE.ContainsKey(bl) && D.HasTabAllgemein(this)) {
+         } else if (r != null && bl != null && oD.VE.ContainsKey(bl) && D.HasTabAllgemein(this)) {
             // The stored general-tab value is Base64 of the JSON form of one
             // BT_ErfassungsfeldInfo; it is only used when no live value aD exists.
             using (var o = new MemoryStream(Convert.FromBase64String(oD.VE[bl]))) {
@@ -61,7 +61,7 @@ namespace CalneDex.SV.h {
                var dpl = D.TabFromDandP_i(bl, this, true);
                // The first of "Personen", "Angebot" or "AngebotAngebotPlus" gives the offer tab;
                // with none of them the start tab is used.
-               for (int i = 0; i < dpl.Length; i++) {
+               for (int i = 0; dpl != null && i < dpl.Length; i++) {
                   if (dpl[i] == "Personen" ||
                     dpl[i] == "Angebot" ||
                     dpl[i] == "AngebotAngebotPlus") {
@@ -81,11 +81,11 @@ namespace CalneDex.SV.h {
                w.Item2.Set();
                _oBL_Waits.Remove(w);
             }
-         }
-         // Only the holding thread clears the hold, so a release from another thread wakes waiters
-         // but keeps the hold.
-         if (oBL_cap == Thread.CurrentThread.ManagedThreadId) {
-            oBL_cap = 0;
+            // Only the holding thread clears the hold, so a release from another thread wakes waiters
+            // but keeps the hold.
+            if (oBL_cap == Thread.CurrentThread.ManagedThreadId) {
+               oBL_cap = 0;
+            }
          }
       }
       /// <summary>
@@ -97,6 +97,7 @@ namespace CalneDex.SV.h {
          if (oBL_cap != Thread.CurrentThread.ManagedThreadId) {
             var w = new AutoResetEvent(false);
             lock (_oBL_Waits) {
+               if (oBL_cap == 0) { w.Dispose(); return; }
                // The waiter is keyed by the holder seen now, so releaseOBL of that holder sets it.
                _oBL_Waits.Add(new Tuple<int, AutoResetEvent>(oBL_cap, w));
             }
