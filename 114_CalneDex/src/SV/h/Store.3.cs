@@ -30,7 +30,7 @@ namespace CalneDex.SV.h
 
             // Counts up here, before the task starts. It counts down only at the end of the
             // action, also when an exception is caught.
-            runningTasks++;
+            System.Threading.Interlocked.Increment(ref runningTasks);
             // Marks this check as the newest one. A later call overwrites the marker, and then
             // this task's results are dropped.
             last_Check = scd.g;
@@ -119,7 +119,7 @@ namespace CalneDex.SV.h
                 // Runs after the catch, so OBL is released even when the check fails.
                 if (useOrgBL)
                     releaseOBL();
-                runningTasks--;
+                System.Threading.Interlocked.Decrement(ref runningTasks);
             };
             checkTask = Task.Factory.StartNew(action, scd);
         }
