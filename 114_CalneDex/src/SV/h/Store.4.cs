@@ -68,6 +68,7 @@ namespace CalneDex.SV.h
 						{
 							if (prfd.running)
 							{
+								List<PrefetchData> toStart = new List<PrefetchData>();
 								lock (prfd.Que)
 								{
 									if (prfd.Que.Count > 0)
@@ -79,10 +80,12 @@ namespace CalneDex.SV.h
 											PrefetchData p = ll[0];
 											prfd.Que.Remove(p);
 											ll.Remove(p);
-											doShitPrefetch(p);
+											toStart.Add(p);
 										}
 									}
 								}
+								foreach (PrefetchData p in toStart)
+									doShitPrefetch(p);
 							}
 						}
 
@@ -232,7 +235,11 @@ namespace CalneDex.SV.h
 				tp = $"userData:{this.ZebraUserID}";
 				Working_key = Guid.Empty.ToString();
 			}
-			dbCache[Working_DBid].set(tp, str_data);
+			lock (dbCache)
+			{
+				if (dbCache.ContainsKey(Working_DBid))
+					dbCache[Working_DBid].set(tp, str_data);
+			}
 			if (helper.useDB)
 			{
 				var myTaskFactory = new TaskFactory ();
