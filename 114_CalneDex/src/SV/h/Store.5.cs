@@ -236,14 +236,17 @@ namespace CalneDex.SV.h
                             hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.initUser", "lg.get_Tnet_udat(uid, key):" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.info), "");
 
                             start = DateTime.Now;
-                            dbCache[id] = new DB_store(i);
+                            lock (dbCache)
+                                dbCache[id] = new DB_store(i);
                             hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.initUser", "new DB_store(i):" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.info), "");
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            // Any exception is swallowed; the empty store stands in for missing
+                            // Any exception is logged; the empty store stands in for missing
                             // data.
-                            dbCache[id] = new DB_store(new Dictionary<string, string>());
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store.initUser[EX]", ex.ToString(), Log_severity.info), "");
+                            lock (dbCache)
+                                dbCache[id] = new DB_store(new Dictionary<string, string>());
                         }
                     }
              );
