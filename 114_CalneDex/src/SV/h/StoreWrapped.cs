@@ -22,6 +22,7 @@ namespace CalneDex.SV.h
 {
     public sealed partial class Store : IDisposable
     {
+        private readonly object oBL_lock = new object();
         /// <summary>
         /// Returns the session's business-logic object, reusing the cached one only when it is
         /// unclaimed or was claimed by the calling thread; otherwise a new one is built from the
@@ -33,10 +34,13 @@ namespace CalneDex.SV.h
             {
                 // A cap of 0 means no thread has claimed the cached object yet; the first reader
                 // claims it.
-                if (oBL != null && (oBL_cap == 0 || oBL_cap == System.Threading.Thread.CurrentThread.ManagedThreadId))
+                lock (oBL_lock)
                 {
-                    oBL_cap = System.Threading.Thread.CurrentThread.ManagedThreadId;
-                    return oBL;
+                    if (oBL != null && (oBL_cap == 0 || oBL_cap == System.Threading.Thread.CurrentThread.ManagedThreadId))
+                    {
+                        oBL_cap = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                        return oBL;
+                    }
                 }
 
                 // Waits for any pending serialization so the state read below is complete.
@@ -61,7 +65,7 @@ namespace CalneDex.SV.h
                     d.SetWert(new List<BT_ErfassungsfeldInfo> { erfassung });
                     d.GetTabErfassungsfeld("Allgemein", true);
                 }
-                else if ((bl != null && oD.VE.ContainsKey(bl)) & showSettings)
+                else if (d != null && (bl != null && oD.VE.ContainsKey(bl)) & showSettings)
                 {
                     using (var ms = new System.IO.MemoryStream(Convert.FromBase64String(oD.VE[bl])))
                     {
