@@ -185,7 +185,13 @@ namespace CalneDex.SV.h
                     {
                         lgTup = getIdeal();
                         lg = lgTup.lg;
-                        if (lg._db != null && lg._db.DB_ready)
+                        if (lg._db == null || !lg._db.DB_ready)
+                        {
+                            try { lg.Close(); }
+                            catch (Exception e5) { }
+                            lgTup.free = true;
+                        }
+                        else
                         {
                             fun(lg);
                             // The logger is closed and returned to the pool on a background task,
@@ -231,8 +237,9 @@ namespace CalneDex.SV.h
             }
         }
         /// <summary>
-        /// Opens Name below the storage folder; an open failure or a missing file for reading
-        /// leaves act uncalled, so callers keep their default values.
+        /// Opens Name below the storage folder; an open failure for writing is thrown to the caller,
+        /// while an open failure or a missing file for reading leaves act uncalled, so callers keep
+        /// their default values.
         /// </summary>
         public static void getFileStorage(string Name, bool write, Action<Stream> act)
         {
@@ -244,7 +251,7 @@ namespace CalneDex.SV.h
                 // FileMode.Create truncates an existing file, so every write replaces the whole
                 // content.
                 try { FS = File.Open(Path.Combine(stpath, Name), FileMode.Create); }
-                catch (Exception e) { }
+                catch (Exception e) { throw; }
             }
             else
             {
