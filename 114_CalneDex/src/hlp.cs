@@ -128,7 +128,7 @@ namespace CalneDex
 									{
 										DateTime dtMax = (DateTime)maxVal;
 										DateTime dtWert = (DateTime)wertVal;
-										return dtMax.Date >= dtWert.Date;
+										ret = dtMax.Date >= dtWert.Date;
 									}
 									else if (maxVal is string)
 									{
@@ -152,7 +152,7 @@ namespace CalneDex
 									{
 										DateTime dtMin = (DateTime)minVal;
 										DateTime dtWert = (DateTime)wertVal;
-										return dtMin.Date <= dtWert.Date;
+										ret = dtMin.Date <= dtWert.Date;
 									}
 									else if (minVal is string)
 									{
@@ -461,7 +461,11 @@ namespace CalneDex
 				{
 					if (flw == null)
 					{
-						flw = new StreamWriter(File.Open(Environment.MachineName.Contains("devbox-c") ? @"C:\Temp\CalneDex.log" : @"C:\Users\devuser\Desktop\CALNEDEX.log", FileMode.Append, FileAccess.Write, FileShare.ReadWrite));
+						var nw = new StreamWriter(File.Open(Environment.MachineName.Contains("devbox-c") ? @"C:\Temp\CalneDex.log" : @"C:\Users\devuser\Desktop\CALNEDEX.log", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)) { AutoFlush = true };
+						if (Interlocked.CompareExchange(ref flw, nw, null) != null)
+						{
+							nw.Dispose();
+						}
 					}
 					new TaskFactory().StartNew(() =>
 					{
