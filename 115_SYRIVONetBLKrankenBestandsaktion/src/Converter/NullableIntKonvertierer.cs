@@ -1,3 +1,4 @@
+using System.Globalization;
 using SYRIVO.Net.Global.IO.Csv.Objecter.Converter;
 
 namespace SYRIVO.Net.BL.KrankenBestandsaktion.Converter
@@ -7,7 +8,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Converter
 		public int? TextZuFeld(string von)
 		{
 			int d;
-			if (int.TryParse(von, out d))
+			if (int.TryParse(von, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out d))
 				return d;
 
 			return null;
