@@ -771,14 +771,15 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
             }
             // The list is assigned before the connection string and KundensatzId are checked and
             // before the query runs. An early return therefore caches an empty list and is never
-            // retried. A failure partway through reading keeps whatever rows were already added.
-            _vorverträge = new List<DatenBestandsAktionKrankenVorvertrag>();
+            // retried. A failure while looking up the configuration, querying or reading leaves
+            // the cache unset, so the next call loads again.
 
             // This decryption and configuration lookup run outside the try block, so their
             // exceptions reach the caller unwrapped.
             var connectionstringDecrypted = BT_AllgemeinerDataProvider.EntschluesselePasswortAusConString(
                 BT_Konfiguration.GetKonfiguration<BestandsAktionKonfiguration>("BestandsAktionKonfiguration")
                     .Zugriffsinformation);
+            _vorverträge = new List<DatenBestandsAktionKrankenVorvertrag>();
             // With no connection string or no KundensatzId, no query is made and the person counts
             // as having no prior contracts.
             if (string.IsNullOrWhiteSpace(connectionstringDecrypted)
@@ -833,6 +834,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
             }
             catch (Exception ex)
             {
+                _vorverträge = null;
                 // Every exception raised inside the query block is rethrown as a BT_Exception. The
                 // original is kept as the inner exception, so callers only need to catch
                 // BT_Exception for database errors.
