@@ -277,6 +277,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 _continue = false;
 
                 Worker.Join();
+                Worker = null;
             }
         }
 
