@@ -71,8 +71,9 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.IO.Xlsx.Native {
 			// Versuchen, die benötigten Dokumentteile zu ermitteln
 			var workbookPart = excel.WorkbookPart;
 			var workbook = workbookPart.Workbook;
-			var stylesheet = workbookPart.WorkbookStylesPart.Stylesheet;
-			Cf = stylesheet.CellFormats;
+			var stylesPart = workbookPart.WorkbookStylesPart;
+			var stylesheet = stylesPart != null ? stylesPart.Stylesheet : null;
+			Cf = stylesheet != null ? stylesheet.CellFormats : null;
 
 			// Shared String Table finden und
 			var sharedStringTablePart = workbookPart.SharedStringTablePart;
@@ -106,8 +107,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.IO.Xlsx.Native {
 					for (uint i = (uint) row.RowIndex; i > 1; i--) {
 						result.Add(new Zeile());
 					}
-					praefix = false;
 				}
+				praefix = false;
 				var curZeile = new Spalten();
 				foreach (var cell in row.Elements<Cell>()) {
 					try {
@@ -149,7 +150,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.IO.Xlsx.Native {
 		}
 
 		private string HoleWertAusNummer(string wert, UInt32Value styleIndex) {
-			if (styleIndex == null) {
+			if (styleIndex == null || Cf == null) {
 				return wert;
 			}
 			uint idNumber = 0;
