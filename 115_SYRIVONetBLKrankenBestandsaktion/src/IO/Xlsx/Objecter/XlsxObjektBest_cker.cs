@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.IO.Xlsx.Objecter {
 					try {
 						// Inhalt der Spalte holen
 						if (zeile.Spalten.Count <= c.SpaltenPosition) { //Können bei optionalen Feldern der Fall sein z.B. Rein einbuchungs Datei
-							break;
+							continue;
 						}
 						var wert = zeile.Spalten[c.SpaltenPosition].Wert;
 						var konvertierer = c.Konvertierer;
