@@ -73,10 +73,10 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Native {
 			// Versuchen, die benötigten Dokumentteile zu ermitteln
 			var workbookPart = excel.WorkbookPart;
 			var workbook = workbookPart.Workbook;
-			var stylesheet = workbookPart.WorkbookStylesPart.Stylesheet;
-			// Assumes the workbook has a styles part; a file without one fails here with a
-			// NullReferenceException before any row is read.
-			Cf = stylesheet.CellFormats;
+			var stylesPart = workbookPart.WorkbookStylesPart;
+			// A workbook without a styles part has no cell formats; numeric values are then
+			// returned unformatted.
+			Cf = stylesPart != null && stylesPart.Stylesheet != null ? stylesPart.Stylesheet.CellFormats : null;
 
 			// Shared String Table finden und
 			var sharedStringTablePart = workbookPart.SharedStringTablePart;
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Native {
 		}
 
 		private string HoleWertAusNummer(string wert, UInt32Value styleIndex) {
-			if (styleIndex == null) {
+			if (styleIndex == null || Cf == null) {
 				return wert;
 			}
 			uint idNumber = 0;
