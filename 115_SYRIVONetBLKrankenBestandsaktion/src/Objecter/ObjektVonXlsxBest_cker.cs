@@ -86,6 +86,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Objecter
 			int pos = spaltenMetaDaten.SpaltenPosition;
 			string name = spaltenMetaDaten.SpaltenName;
 
+			PositionDerKopfzeile = -1;
 			int zählerZeilen = 0;
 			foreach (var zeile in zeilen)
 			{
