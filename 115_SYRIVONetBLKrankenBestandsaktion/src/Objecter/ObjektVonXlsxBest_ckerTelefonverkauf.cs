@@ -119,6 +119,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Objecter
 
 			var startdatum = false;
 			var counter = 0;
+			PositionDerKopfzeile = -1;
 
 			foreach (IZeile zeile in zeilen)
 			{
