@@ -119,6 +119,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Objecter
 			var spaltenPositionErstesProperty = spalteMetaDatenVomErstenProperty.SpaltenPosition;
 			var spaltenNameErstesProperty = spalteMetaDatenVomErstenProperty.SpaltenName;
 
+			PositionDerKopfzeile = -1;
 			var startdatum = false;
 			var counter = 0;
 
