@@ -45,7 +45,7 @@ namespace SYRIVO.MELTENEX
                 lock (this.lockObjekt)
                 {
                     if (this.waitEvent == null)
-                        this.waitEvent = new ManualResetEvent(false);
+                        this.waitEvent = new ManualResetEvent(this.abgeschlossen);
                     return this.waitEvent;
                 }
             }
@@ -132,7 +132,11 @@ namespace SYRIVO.MELTENEX
                     startMethode.BeginInvoke(parameter, new AsyncCallback(this.StartMethodeCallback), parameter);
                 }
                 else
+                {
+                    this.CompletedSynchronously = true;
+                    startMethode(parameter);
                     this.InvokeCallback(null);
+                }
                 this.CompletedSynchronously = synchron;
             }
         }
@@ -147,15 +151,15 @@ namespace SYRIVO.MELTENEX
 
         private void InvokeCallback(object state)
         {
-            if (this.callbackMethode != null)
-                this.callbackMethode(this);
-
             lock (this.lockObjekt)
             {
+                this.abgeschlossen = true;
                 if (this.waitEvent != null)
                     this.waitEvent.Set();
             }
-            this.IsCompleted = true;
+
+            if (this.callbackMethode != null)
+                this.callbackMethode(this);
         }
 
 
