@@ -165,14 +165,20 @@ namespace SYRIVO.MELTENEX.Kommunikation
         public static void Stop(string _server, string _pipeName)
         {
             PipeClient pclient = new PipeClient(_server, _pipeName);
-            pclient.VerbindeDich();
-            pclient.Sw.AutoFlush = true;
-            // The stop command needs no end string, since the server recognises every command
-            // constant by itself.
-            pclient.Sw.Write(PipeServer.EN_ANFRAGE_BEFEHLE.Stop);
-            // Blocks until the server answers or closes the pipe.
-            pclient.Sr.Read();
-            pclient.TrenneDich();
+            try
+            {
+                pclient.VerbindeDich();
+                pclient.Sw.AutoFlush = true;
+                // The stop command needs no end string, since the server recognises every command
+                // constant by itself.
+                pclient.Sw.Write(PipeServer.EN_ANFRAGE_BEFEHLE.Stop);
+                // Blocks until the server answers or closes the pipe.
+                pclient.Sr.Read();
+            }
+            finally
+            {
+                pclient.TrenneDich();
+            }
         }
         #endregion Funktions-Methoden
     }
