@@ -35,6 +35,8 @@ namespace SYRIVO.MELTENEX.Kommunikation
                 // Round trip through the system ANSI code page; characters outside it are replaced
                 // before sending, which matches the server's decoding.
                 char[] chars = Encoding.Default.GetChars(Encoding.Default.GetBytes(_xml));
+                try
+                {
                 Sw.AutoFlush = true;
                 Sw.Write(chars);
                 if (_antwortErwartet)
@@ -56,14 +58,18 @@ namespace SYRIVO.MELTENEX.Kommunikation
                             pos = -1;
                         }
                         // The text is cut just before pos; an end marker split across two reads is
-                        // not found, and the full buffer, padding included, is appended.
+                        // not found, and the characters read so far are appended.
                         if (pos > -1) { result += new string(chars).Substring(0, pos); break; }
-                        result += new string(chars);
+                        result += new string(chars, 0, count);
                         chars = new char[BUFFER_SIZE];
                     }
                 }
+                }
+                finally
+                {
                 // Every send ends the connection, so each request needs a new connection.
                 TrenneDich();
+                }
             }
             return result;
         }
