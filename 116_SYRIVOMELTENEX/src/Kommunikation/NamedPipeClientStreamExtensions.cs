@@ -22,7 +22,8 @@ namespace SYRIVO.MELTENEX.Kommunikation
 
         public static void EndConnect(this NamedPipeClientStream pipe, IAsyncResult asyncResult, int timeout)
         {
-            pipe.Connect(timeout);
+            if (!pipe.IsConnected)
+                pipe.Connect(timeout);
         }
 
         private static object ConnectOhneThread(object _daten)
