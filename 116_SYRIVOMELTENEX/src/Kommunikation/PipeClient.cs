@@ -153,6 +153,7 @@ namespace SYRIVO.MELTENEX.Kommunikation
         public void TrenneDich()
         {
             pipeClient.Close();
+            this.IsConnected = false;
         }
 
         private static void ConnectCallback(Object parameter)
