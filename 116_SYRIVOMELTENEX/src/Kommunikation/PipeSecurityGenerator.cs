@@ -21,7 +21,7 @@ namespace SYRIVO.MELTENEX.Kommunikation
 
             m_accessRules = new List<PipeAccessRule>();
             m_accessRules.Add(new PipeAccessRule(worldSir, PipeAccessRights.ReadWrite, AccessControlType.Allow));
-            m_accessRules.Add( new PipeAccessRule(userSir, PipeAccessRights.FullControl, AccessControlType.Allow));
+            m_accessRules.Add( new PipeAccessRule(userSir, PipeAccessRights.ReadWrite | PipeAccessRights.CreateNewInstance, AccessControlType.Allow));
             m_accessRules.Add(new PipeAccessRule(systemSir, PipeAccessRights.FullControl, AccessControlType.Allow));
             m_accessRules.Add(new PipeAccessRule(domainSir, PipeAccessRights.ReadWrite, AccessControlType.Allow)); 
         }
