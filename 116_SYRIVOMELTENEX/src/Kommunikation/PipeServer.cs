@@ -151,25 +151,22 @@ namespace SYRIVO.MELTENEX.Kommunikation
         /// </summary>
         protected void StarteNeuenThread()
         {
-            // Read outside the lock on the thread list, so the slot found may change before the
-            // insert below.
-            int offen = Offene_ThreadNumber;
             Thread thread = new Thread(ServerThread);
             thread.IsBackground = true;
-            if (offen == -1)
+            lock (m_threads)
             {
-                lock (m_threads)
+                // Read under the lock on the thread list, so the slot found stays valid for the
+                // assignment below.
+                int offen = Offene_ThreadNumber;
+                if (offen == -1)
                 {
                     PipeServer.m_threads.Add(thread);
                 }
-            }
-            else
-            {
-                lock (m_threads)
+                else
                 {
                     //an dieser Stelle war bereits ein Thread beendet. Aus Performance-Gründen wird dieser nicht dynamisch entfernt,
                     //sondern erst hier überschrieben
-                    PipeServer.m_threads.Insert(offen, thread);
+                    PipeServer.m_threads[offen] = thread;
                 }
             }
             thread.Start();
@@ -314,6 +311,12 @@ namespace SYRIVO.MELTENEX.Kommunikation
                 catch (IOException e)
                 {
                     LogUtil.Log("Pipe IO Exception  : " + e.Message);
+                    pipeServerStream.Close();
+                }
+                catch (Exception e)
+                {
+                    LogUtil.Log("Pipe Exception  : " + e.Message + e.StackTrace);
+                    pipeServerStream.Close();
                 }
                 finally
                 {
@@ -376,18 +379,17 @@ namespace SYRIVO.MELTENEX.Kommunikation
                     break;
                 }
                 iAnzZeichEingelesen = pipeServerStream.EndRead(result);
-                // Only the current block is searched, so a marker split across two reads is not
-                // found there.
-                if (endeErreicht(puffer) > -1)
+                // The data read so far is searched together with the current block, so a marker
+                // split across two reads is found.
+                if (endeErreicht((sb.ToString() + Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen)).ToCharArray()) > -1)
                 {
-                    // The whole buffer is decoded, not just the bytes read, so its unused zero
-                    // bytes end up as '\0' characters in the result.
-                    str = Encoding.Default.GetString(puffer);
+                    // Only the bytes read are decoded.
+                    str = Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen);
                     sb.Append(str);
                     break;
                 }
                 intLoop += iAnzZeichEingelesen - 1;
-                str = Encoding.Default.GetString(puffer);
+                str = Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen);
                 sb.Append(str);
                 puffer = new byte[BUFFER_SIZE];
             } while (iAnzZeichEingelesen > 0);
