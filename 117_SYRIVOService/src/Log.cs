@@ -201,6 +201,7 @@ namespace SYRIVO.Service
                 if (th_worker == null)
                 {
                     th_worker = new System.Threading.Thread(worker);
+                    th_worker.IsBackground = true;
                     th_worker.Start();
                 }
             }
@@ -227,6 +228,7 @@ namespace SYRIVO.Service
                 if (th_worker == null)
                 {
                     th_worker = new System.Threading.Thread(worker);
+                    th_worker.IsBackground = true;
                     th_worker.Start();
                 }
             }
@@ -399,8 +401,7 @@ namespace SYRIVO.Service
                 return;
             }
             
-            // The record is changed outside the lock, while the worker may be reading sizeInKb_Sen
-            // at the same moment.
+            // The record is changed under the lock, so the worker never sees it half completed.
             Log.Data dt = null;            
             lock (dic)
             {
@@ -408,12 +409,12 @@ namespace SYRIVO.Service
                 {
                     dt = dic[d.ServiceCall_id];
                 }
-            }
-            if (dt != null)
-            {
-                dt.sizeInKb_Sen = d.sizeInKb_Sen;
-                dt.sizeInKb_Sen_Unc = d.sizeInKb_Sen_Unc;
-                dt.durationAtServer = DateTime.Now - dt.rec_Ts;
+                if (dt != null)
+                {
+                    dt.sizeInKb_Sen = d.sizeInKb_Sen;
+                    dt.sizeInKb_Sen_Unc = d.sizeInKb_Sen_Unc;
+                    dt.durationAtServer = DateTime.Now - dt.rec_Ts;
+                }
             }
         }
 
@@ -422,11 +423,14 @@ namespace SYRIVO.Service
             lock (loadData)
             {
                 loadData.Add(dt);
-                // Reads and starts th_worker under the loadData lock, not the lock on dic that rec
-                // and post use.
+            }
+            // Reads and starts th_worker under the lock on dic, like rec and post.
+            lock (dic)
+            {
                 if (th_worker == null)
                 {
                     th_worker = new System.Threading.Thread(worker);
+                    th_worker.IsBackground = true;
                     th_worker.Start();
                 }
             }
