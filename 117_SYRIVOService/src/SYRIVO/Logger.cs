@@ -685,7 +685,7 @@ namespace SYRIVO
                     new SqlCommand(
                         "select dataObject,DataType,description,id from T_DATAs where id=Convert(uniqueidentifier,'" + id.ToString() + "')"
                         , _db.Con);
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 if (reader.Read())
                 {
                     MemoryStream mem = new MemoryStream(Encoding.UTF8.GetBytes(reader.GetSqlXml(0).Value));
@@ -707,7 +707,7 @@ namespace SYRIVO
             lock (_db)
             {
                 SqlCommand cmd = new SqlCommand("select * from T_Historie order by ts", _db.Con);
-                SqlDataReader reader = cmd.ExecuteReader();
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 if (reader != null)
                 {
                     while (reader.Read())
@@ -731,6 +731,7 @@ namespace SYRIVO
             {
                 StringBuilder dummy = new StringBuilder("INSERT INTO T_Historie(");
                 StringBuilder dummy2 = new StringBuilder("VALUES(");
+                List<SqlParameter> prms = new List<SqlParameter>();
                 foreach (KeyValuePair<string, Object> kvp in item)
                 {
                     dummy.Append(kvp.Key).Append(",");
@@ -746,12 +747,19 @@ namespace SYRIVO
                     {
                         dummy2.Append("Convert(datetime,'").Append(((DateTime)kvp.Value).ToString("yyyy-MM-ddTHH:mm:ss")).Append("'),");
                     }
+                    else
+                    {
+                        string pn = "@p" + prms.Count;
+                        dummy2.Append(pn).Append(",");
+                        prms.Add(new SqlParameter(pn, kvp.Value ?? DBNull.Value));
+                    }
                 }
                 dummy.Remove(dummy.Length-1,1);
                 dummy2.Remove(dummy2.Length-1,1);
 
                 dummy.Append(") ").Append(dummy2).Append(")");
                 SqlCommand cmd = new SqlCommand(dummy.ToString(), _db.Con);
+                cmd.Parameters.AddRange(prms.ToArray());
                 cmd.ExecuteScalar();
             }
         }
@@ -821,12 +829,18 @@ namespace SYRIVO
                 if (m.Success)
                     rtt = rtt.Substring(m.Length);
 
-                SqlCommand ins = new SqlCommand(
-                    "insert into T_OPTIONs(ts,userName,sec_key,dataObject ) VALUES (GETDATE ( ),@username,'" +
-                    addIden + "',convert(xml,@data))", _db.Con);
-                ins.Parameters.AddWithValue("@username", username ?? "");
-                ins.Parameters.AddWithValue("@data", rtt);
-                ins.ExecuteScalar();
+                lock (_db)
+                {
+                    SqlCommand ins = new SqlCommand(
+                        "IF EXISTS (select 1 from T_OPTIONs where username=@username AND sec_key = @sec_key) " +
+                        "UPDATE T_OPTIONs SET ts = GETDATE ( ), dataObject = convert(xml,@data) WHERE userName = @username AND sec_key = @sec_key " +
+                        "ELSE insert into T_OPTIONs(ts,userName,sec_key,dataObject ) VALUES (GETDATE ( ),@username,@sec_key,convert(xml,@data))", _db.Con);
+                    ins.Parameters.AddWithValue("@username", username ?? "");
+                    // addIden is escaped for literals; the parameter takes the plain text.
+                    ins.Parameters.AddWithValue("@sec_key", addIden.Replace("''", "'"));
+                    ins.Parameters.AddWithValue("@data", rtt);
+                    ins.ExecuteScalar();
+                }
             }
             return ret;
         }
@@ -865,7 +879,7 @@ namespace SYRIVO
             {
                 SqlCommand cmd = new SqlCommand("select content from T_NldDat where userName='" + userName2 + "' AND sec_key='"+addIden+"'",
                                                 _db.Con);
-                SqlDataReader reader = cmd.ExecuteReader();
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(reader.GetString(0));
@@ -1513,7 +1527,7 @@ INSERT INTO Tnet_sdat VALUES(NEWID(),GetDate(),@sid,@uid,@typ,@StringData,1)
                 {
                     _cmd.Parameters.AddWithValue("@sid", sid ?? "");
                     _cmd.Parameters.AddWithValue("@typ", typ ?? "");
-                    SqlDataReader reader = _cmd.ExecuteReader();
+                    using (SqlDataReader reader = _cmd.ExecuteReader())
                     if (reader.Read())
                     {
                         retval = reader.GetString(0);
@@ -1554,7 +1568,7 @@ INSERT INTO Tnet_sdat VALUES(NEWID(),GetDate(),@sid,@uid,@typ,@StringData,1)
                 {
                     _cmd.Parameters.AddWithValue("@uid", uid ?? "");
                     _cmd.Parameters.AddWithValue("@typ", typ ?? "");
-                    SqlDataReader reader = _cmd.ExecuteReader();
+                    using (SqlDataReader reader = _cmd.ExecuteReader())
                     if (reader.Read())
                     {
                         retval = reader.GetGuid(0).ToString();
@@ -1674,16 +1688,19 @@ INSERT INTO Tnet_sdat VALUES(NEWID(),GetDate(),@sid,@uid,@typ,@StringData,1)
         {
             try
             {
-                String tp2 = tp.Replace("'", "''");
+                String tp2 = tp;
                 if (tp2.Length > 255)
                     tp2 = tp2.Substring(tp2.Length - 255, 255);
-                String mod2 = mod.Replace("'", "''");
+                String mod2 = mod;
                 if (mod2.Length > 255)
                     mod2 = mod2.Substring(mod2.Length - 255, 255);
                 _db = SYRIVO.tech.DB.GetValidDB(_db);
                 lock (_db)
                 {
-                    new SqlCommand("INSERT INTO T_Sta_Events(ts,typ,modul) VALUES(GetDate(),'" + tp2 + "','" + mod2 + "')", _db.Con).ExecuteNonQuery();
+                    SqlCommand cmd = new SqlCommand("INSERT INTO T_Sta_Events(ts,typ,modul) VALUES(GetDate(),@typ,@modul)", _db.Con);
+                    cmd.Parameters.AddWithValue("@typ", tp2);
+                    cmd.Parameters.AddWithValue("@modul", mod2);
+                    cmd.ExecuteNonQuery();
                 }
             }
             catch
