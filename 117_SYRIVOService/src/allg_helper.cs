@@ -103,7 +103,7 @@ namespace SYRIVO.Service
                 if (secondTry)
                 {
                     secDatasource = "SqlServerSpiegel";
-                    failoverPartner = "DataSource";
+                    failoverPartner = config.Datasource;
                 }
                 else
                 {
@@ -477,9 +477,9 @@ namespace SYRIVO.Service
                     throw new ArgumentException(string.Format("Der Parameter xmlString enthält einen leere Zeichenfolge oder nur Leerzeichen. Es wurde jedoch eine XML Zeichenfolge erwartet."), "xmlString");
                 }
 
-                // A utf-16 declaration is put in front of the input, so xmlString must not carry
-                // its own declaration. Two declarations make the reader fail.
-                StringBuilder sbXml = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-16\"?>");
+                // A utf-16 declaration is put in front of the input unless xmlString already starts
+                // with its own declaration. Two declarations make the reader fail.
+                StringBuilder sbXml = new StringBuilder(xmlString.StartsWith("<?xml", StringComparison.Ordinal) ? "" : "<?xml version=\"1.0\" encoding=\"utf-16\"?>");
 
                 sbXml.Append(xmlString);
 
