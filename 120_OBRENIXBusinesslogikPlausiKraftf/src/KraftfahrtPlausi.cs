@@ -50,7 +50,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
                 // Packages without their own branch get the same online car check as OASE.
                 plausiFahrzeug = new PlausiOASEFahrzeugFabrik().createPlausiFahrzeug(produktZugriffKFZ, businesslogikDao, meldungsListe);
             }
-            plausiFahrzeug.ValidiereFahrzeug();
+            plausiFahrzeug?.ValidiereFahrzeug();
         }
     }
 
