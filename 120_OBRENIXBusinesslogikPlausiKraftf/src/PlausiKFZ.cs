@@ -378,10 +378,10 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
             }
             if (KFZProduktZugriff.ElementarproduktKfzKVZugriff != null)
             {
-                // This overwrites the liability result. When both covers are present, only the
-                // full-cover lookup decides the return value, and a liability lookup failure is
-                // still reported through its message but not through the result.
-                bestimmeBeitragssatzKH = BestimmeBeitragssatzKV();
+                // The full-cover lookup always runs and its result is combined with the liability
+                // result, so a liability lookup failure is reported both through its message and
+                // through the result.
+                bestimmeBeitragssatzKH = BestimmeBeitragssatzKV() && bestimmeBeitragssatzKH;
             }
             return bestimmeBeitragssatzKH;
         }
