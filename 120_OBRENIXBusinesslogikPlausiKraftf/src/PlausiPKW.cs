@@ -643,7 +643,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
 			var altersjuengsterNutzer = KFZProduktZugriff.FahrzeugZugriff?.GetAlterJüngsterNutzer();
 			// When the youngest user is under 25, the oldest is set to 0 so the check fails. When
 			// no ages are known, the null falls back to 99 and the check passes.
-			var altersÄltesterNutzer = altersjuengsterNutzer >= 25 ? KFZProduktZugriff.FahrzeugZugriff?.GetAlterÄltesterNutzer() : 0;
+			var altersÄltesterNutzer = (altersjuengsterNutzer ?? 99) >= 25 ? KFZProduktZugriff.FahrzeugZugriff?.GetAlterÄltesterNutzer() : 0;
 			return (altersÄltesterNutzer ?? 99) >= 25;
 		}
 
