@@ -20,6 +20,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
     class PlausiTorraniaKradTrikeQuad : PlausiKFZ, IPlausiFahrzeug
     {
         private IBiPROZugriffKradTrikeQuad fahrzeugZugriff;
+        private DateTime? gefuellterVersicherungsbeginn;
 
         /// <summary>
         /// Without a vehicle accessor every fahrzeugZugriff read yields null, so the checks that
@@ -253,13 +254,15 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
         {
             if (ProduktZugriff?.GetTarifgeneration() == null && ProduktZugriff?.GetVersicherungsBeginnNichtBekannt() == true)
             {
-                ProduktZugriff?.SetTarifgeneration(DateTime.Now);
+                DateTime jetzt = DateTime.Now;
+                ProduktZugriff?.SetTarifgeneration(jetzt);
+                gefuellterVersicherungsbeginn = jetzt;
             }
         }
 
         /// <summary>
-        /// The start must lie between now and now plus 56 days, inclusive. Since "now" includes the
-        /// time of day, an earlier time today fails.
+        /// The start must lie between now and now plus 56 days, inclusive, unless SetVersicherungsbeginn
+        /// filled it. Since "now" includes the time of day, an earlier time today fails.
         /// </summary>
         public override DateTime? ValidiereVersicherungsBeginn()
         {
@@ -275,7 +278,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
                 FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VersicherungsbeginnLiegtNichtInZulässigemBereich);
                 return null;
             }
-            else if (beginn >= DateTime.Now && beginn <= DateTime.Now.AddDays(56))
+            else if (beginn == gefuellterVersicherungsbeginn || (beginn >= DateTime.Now && beginn <= DateTime.Now.AddDays(56)))
             {
                 return beginn;
             }
@@ -292,7 +295,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
         /// </summary>
         internal virtual bool ValidiereAmtlichesKennzeichen()
         {
-            if (fahrzeugZugriff.GetAmtlichesKennzeichenNichtBekannt() == true)
+            if (fahrzeugZugriff?.GetAmtlichesKennzeichenNichtBekannt() == true)
             {
                 return true;
             }
@@ -301,7 +304,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
                 string kennzeichen = fahrzeugZugriff?.GetKennzeichen().AmtlichesKennzeichen;
                 if (kennzeichen == null)
                 {
-                    if (fahrzeugZugriff.GetAmtlichesKennzeichenNichtBekannt() == true)
+                    if (fahrzeugZugriff?.GetAmtlichesKennzeichenNichtBekannt() == true)
                     {
                         return true;
                     }
@@ -357,7 +360,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
 
             if (fin == null)
             {
-                if (fahrzeugZugriff.GetFahrzeugidentifikationsnummerNichtBekannt() == true)
+                if (fahrzeugZugriff?.GetFahrzeugidentifikationsnummerNichtBekannt() == true)
                 {
                     return true;
                 }
