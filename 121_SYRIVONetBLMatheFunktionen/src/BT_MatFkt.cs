@@ -85,16 +85,21 @@ namespace SYRIVO.Net.BL.MatheFunktionen
             // Vermeiden einer Endlosschleife für konvergente aber nicht endlich berechenbare Werte:
             while (Math.Abs(nextx - x) >= tol && Anzahl < MAXITERATION);
 
-            // Both branches return x, so a result that misses the tolerance is still returned;
-            // callers cannot tell convergence from failure by null.
+            // A run that ends on the iteration limit, or stalls on a zero slope away from a root,
+            // yields null, so callers can tell convergence from failure; a run whose last step is
+            // below the tolerance counts as converged.
             if (Math.Abs(EvPolynom(polynom, x)) < tol)
             {
                 Console.WriteLine("Anzahl Iterationen Newtonverfahren: " + Anzahl);
                 return (decimal)x;
             }
-            else
+            else if (Math.Abs(nextx - x) < tol && EvPolynom(Ableitung(polynom), x) != 0.0m)
             {
                 return (decimal)x;
+            }
+            else
+            {
+                return null;
             }
         }
 
@@ -127,11 +132,11 @@ namespace SYRIVO.Net.BL.MatheFunktionen
                 // Secant intersection through (xl, f(xl)) and (xr, f(xr)); equal function values
                 // at both ends divide by zero and throw DivideByZeroException for decimal.
                 x = xr - (xr - xl) / (EvPolynom(polynom, xr) - EvPolynom(polynom, xl)) * EvPolynom(polynom, xr);
-                // A non-positive value closer to zero than f(xl) replaces xl, a positive value
-                // below f(xr) replaces xr; otherwise neither bound moves.
-                if ((EvPolynom(polynom, x) <= 0.0m) && EvPolynom(polynom, x) > EvPolynom(polynom, xl))
+                // A value with the same sign as f(xl) replaces xl, otherwise x replaces xr, so
+                // the bracket shrinks for increasing and decreasing polynomials alike.
+                if (Math.Sign(EvPolynom(polynom, x)) == Math.Sign(EvPolynom(polynom, xl)))
                     xl = x;
-                else if (EvPolynom(polynom, x) > 0.0m && EvPolynom(polynom, x) < EvPolynom(polynom, xr))
+                else
                     xr = x;
             }
             while (Math.Abs(EvPolynom(polynom, x)) >= tol && Anzahl < 10);

@@ -535,7 +535,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
 
                 //Wenn die Berechnung des effektiven Zinssatzes keine Ergebnisse bringt, wird der effektive Zinssatz in den Bereich
                 //unter 3,350 % verlagert
-                if (decEffektivzins < 0 || decEffektivzins > intAuslaufFehler && restnominalRundung != 0)
+                if (decEffektivzins == null || decEffektivzins < 0 || decEffektivzins > intAuslaufFehler && restnominalRundung != 0)
                 {
                     zahlungMonatlich[0] += restnominalRundung;
                     var dec0 = BT_MatFkt.NullstelleNewtonPolynom(
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                     decEffektivzins = BT_MatFkt.RechnevonAlgErgZuAusg(dec0, 12);
                 }
 
-                if (decEffektivzins < 0 ||
+                if (decEffektivzins == null || decEffektivzins < 0 ||
                         decEffektivzins > intAuslaufFehler &&
                     restnominalRundung != 0)
                 {
