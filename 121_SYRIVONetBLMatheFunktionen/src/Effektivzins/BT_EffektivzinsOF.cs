@@ -632,9 +632,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
         /// <param name="efiExpander">Erfassungsfeldinfo des Expanders.</param>
         public void SetWert(BT_ErfassungsfeldInfo efiExpander)
         {
-            // Keys are handled in the order of KindInfos, so a Vorgabe field listed after
-            // ArtDesDarlehens would override the forced value; in GetExpander, Vorgabe comes after
-            // it.
+            // Keys are handled in the order of KindInfos; in GetExpander, Vorgabe comes after
+            // ArtDesDarlehens, so the Vorgabe case keeps the forced value for LV loans.
             foreach (BT_ErfassungsfeldInfo efi in efiExpander.KindInfos)
             {
                 switch (efi.Schluessel)
@@ -660,7 +659,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                         Nominalzins = efi.WertDezimal();
                         break;
                     case "Vorgabe":
-                        Vorgabe = efi.WertText();
+                        Vorgabe = ArtDesDarlehens == "LvDarlehen" ? "LaufzeitEffektivzins" : efi.WertText();
                         break;
                     case "Tilgung":
                         Tilgung = efi.WertDezimal();
@@ -761,6 +760,11 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                     if (ErgebnisRestmonate == 0 || ErgebnisRestmonate == null)
                     {
                         liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Laufzeit", ErgebnisLaufzeit + " Jahre"));
+                        liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
+                    }
+                    else
+                    {
+                        liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Laufzeit", ErgebnisLaufzeit + " Jahre und " + ErgebnisRestmonate + " Monate"));
                         liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                     }
                 }
