@@ -253,6 +253,14 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                                 nominalkredit *
                                 ((decimal)dblNominalzinsPlusOne - 1)) / anzahlZahlweise;
                         }
+                        else
+                        {
+                            ratesumme = werte.Annuitaet ?? 0;
+                            kennt_nicht_die_eulersche_zahl =
+                                (ratesumme * anzahlZahlweise -
+                                nominalkredit * ((decimal)dblNominalzinsPlusOne - 1)) /
+                                anzahlTilgungsverrechnung;
+                        }
 
                         // The first repayment goes into the first settlement month; later ones are
                         // derived from the outstanding balance.
@@ -325,7 +333,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                                         12;
                                     if (z == 12 / anzahlZahlweise * quartalCounter)
                                     {
-                                        if (z < werte.Festschreibung * 12)
+                                        if (z < (werte.Festschreibung ?? psauberj) * 12)
                                         {
                                             quartalCounter++;
                                         }
@@ -348,7 +356,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                                         (nominalkredit - cashflow) * ((decimal)dblNominalzinsPlusOne - 1) / 12;
                                     if (z == 12 / anzahlZahlweise * (quartalCounter + 1))
                                     {
-                                        if (z < werte.Festschreibung * 12)
+                                        if (z < (werte.Festschreibung ?? psauberj) * 12)
                                         {
                                             quartalCounter++;
                                         }
@@ -445,8 +453,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                             }
 
                             // The residual debt is only added when the term runs past the
-                            // fixed-rate period.
-                            if (werte.Laufzeit > werte.Festschreibung)
+                            // fixed-rate period; with a given instalment no term is entered.
+                            if (werte.Laufzeit == null || werte.Laufzeit > werte.Festschreibung)
                             {
                                 zahlungMonatlich[quartalCounter * 12 / (int)anzahlZahlweise] +=
                                     zinsenMonatlich[zinsenMonatlich.Length - 1];
@@ -566,7 +574,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
             catch (Exception exc)
             {
                 // nur Logging bei Trace-Modus ... Exceptions sind bei Effektivzinsrechner ok, dass eben nichts errechnet wurde
-                System.Diagnostics.Trace.WriteLine(exc.InnerException);
+                System.Diagnostics.Trace.WriteLine(exc);
             }
         }
     }
