@@ -630,7 +630,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                         {
                             // Assumes the month Max is set at this point. Lines 537–540 always
                             // assign it inside this branch.
-                            if ((int)AuszahlungsDauerMonat > (int)efiAuszahlungsDauerMonat.Max) AuszahlungsDauerMonat = (int)efiAuszahlungsDauerMonat.Max;
+                            if ((int)AuszahlungsDauerMonat > (int)efiAuszahlungsDauerMonat.Max) AuszahlungsDauerMonat = Math.Max(0, (int)efiAuszahlungsDauerMonat.Max);
                         }
                         if (AuszahlungsDauerMonat != null)
                         {
@@ -963,11 +963,11 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                     {
                         decimal? wert = BT_DMSchnittstelleErweiterungen.WertDezimal(efi);
                         // An amount cleared or set to 0 deletes the payment, so the list holds
-                        // only non-zero amounts. Removal shifts later indexes, and keys built by
-                        // the current form then point one entry further on.
+                        // only non-zero amounts. Removal happens after all fields are taken, so
+                        // keys built by the current form keep pointing to their entries.
                         if (wert == null || wert == (decimal)0.0)
                         {
-                            this.Einzahlungen.RemoveAt(objektIndex);
+                            this.Einzahlungen[objektIndex].ZahlungsBetrag = null;
                             continue;
                         }
                         this.Einzahlungen[objektIndex].ZahlungsBetrag = wert;
@@ -1027,7 +1027,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                             }
 
                         }
-                        else
+                        else if (this.Einzahlungen[objektIndex].ZahlungsDatum != null)
                         {
                             if (efiJahr != null) this.Einzahlungen[objektIndex].ZahlungsDatum = new Tuple<int?, int?>(null, this.Einzahlungen[objektIndex].ZahlungsDatum.Item2);
                             else if (efiMonat != null) this.Einzahlungen[objektIndex].ZahlungsDatum = new Tuple<int?, int?>(this.Einzahlungen[objektIndex].ZahlungsDatum.Item1, null);
@@ -1074,7 +1074,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                         decimal? wert = BT_DMSchnittstelleErweiterungen.WertDezimal(efi);
                         if (wert == null || wert == (decimal)0.0)
                         {
-                            this.Auszahlungen.RemoveAt(objektIndex);
+                            this.Auszahlungen[objektIndex].ZahlungsBetrag = null;
                             continue;
                         }
                         this.Auszahlungen[objektIndex].ZahlungsBetrag = wert;
@@ -1129,7 +1129,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                             }
 
                         }
-                        else
+                        else if (this.Auszahlungen[objektIndex].ZahlungsDatum != null)
                         {
                             if (efiJahr != null) this.Auszahlungen[objektIndex].ZahlungsDatum = new Tuple<int?, int?>(null, this.Auszahlungen[objektIndex].ZahlungsDatum.Item2);
                             else if (efiMonat != null) this.Auszahlungen[objektIndex].ZahlungsDatum = new Tuple<int?, int?>(this.Auszahlungen[objektIndex].ZahlungsDatum.Item1, null);
@@ -1210,14 +1210,14 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                                         case "vierteljaehrlich":
                                             // Quarterly: values that are not 3, 6 or 9 round up to
                                             // the next multiple of 3, so 4 becomes 6. Anything
-                                            // above 9 is set to 12 and does not carry into the
-                                            // year.
+                                            // above 9 becomes one extra year with 0 months.
                                             if (EinzahlungsDauerMonat == 3 || EinzahlungsDauerMonat == 6 || EinzahlungsDauerMonat == 9)
                                             { }
                                             else { EinzahlungsDauerMonat = (((int)EinzahlungsDauerMonat / 3) + 1) * 3; }
                                             if (EinzahlungsDauerMonat > 9)
                                             {
-                                                EinzahlungsDauerMonat = 12;
+                                                EinzahlungsDauerMonat = 0;
+                                                EinzahlungsDauerJahr = (EinzahlungsDauerJahr ?? 0) + 1;
                                             }
                                             break;
 
@@ -1405,6 +1405,10 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
 
                         }
             }
+            for (int k = this.Einzahlungen.Count - 1; k >= 0; k--)
+                if (this.Einzahlungen[k].ZahlungsBetrag == null) this.Einzahlungen.RemoveAt(k);
+            for (int k = this.Auszahlungen.Count - 1; k >= 0; k--)
+                if (this.Auszahlungen[k].ZahlungsBetrag == null) this.Auszahlungen.RemoveAt(k);
         }
 
         #endregion
