@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                 foreach (BT_Zahlung z in werte.Einzahlungen)
                 {
                     int i2 = (z.ZahlungsDatum.Item1 ?? 0)*12 + (z.ZahlungsDatum.Item2 ?? 0);
-                    betragsmonat[i2] += z.ZahlungsBetrag.Value;
+                    betragsmonat[i2] += z.ZahlungsBetrag ?? 0;
                 }
             #endregion
 
@@ -125,8 +125,9 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                betragspol[j2] = Convert.ToDouble(betragsmonat[j2]);
             #endregion
 
-            // With no target year given, the largest month index is passed as the term in years.
-            werte.ErgebnisBarwert = barwert_alternativberechnung((werte.Berechnungsjahr ?? groesterBetrag), 12,(double) ((double) ((decimal) (werte.Zinssatz ?? 0))), betragspol);
+            // With no target year given, the largest month index, rounded up to whole years, is
+            // passed as the term.
+            werte.ErgebnisBarwert = barwert_alternativberechnung((werte.Berechnungsjahr ?? (groesterBetrag + 11) / 12), 12,(double) ((double) ((decimal) (werte.Zinssatz ?? 0))), betragspol);
 
             if ((werte.Berechnungsjahr ?? 0) > 0)
             {
