@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.LvRendite
                         if (this.Depoteinzahlung == null)
                             this.Depotdauer = null;
                         break;
-                    case "Depotdauer": this.Depotdauer = ef.WertZahl(); break;
+                    case "Depotdauer": this.Depotdauer = this.Depoteinzahlung == null ? null : ef.WertZahl(); break;
                     case "Ablaufleistung": this.Ablaufleistung = ef.WertDezimal(); break;
                 }
         }
