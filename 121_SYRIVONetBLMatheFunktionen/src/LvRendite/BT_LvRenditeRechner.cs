@@ -119,9 +119,10 @@ namespace SYRIVO.Net.BL.MatheFunktionen.LvRendite
 			}
 			catch( System.Exception exc )
 			{
-				// Only the inner exception is logged and the result is left unchanged, so the
-				// caller cannot tell a failure from an unchanged value.
-				Trace.WriteLine( exc.InnerException );
+				// The exception is logged and the result is cleared, so the caller sees that no
+				// yield could be computed.
+				Trace.WriteLine( exc );
+				werte.LvRenditeErgebnis = null;
 			}
 		}
 
@@ -225,7 +226,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.LvRendite
 							{
 								// A step too small to change the rate is replaced by a minimal
 								// step, so the search keeps moving.
-								matNg = matNg + Math.Abs( erelp ) * Math.Abs( e );
+								matNg = matNg + Math.Abs( erelp ) * Math.Sign( e );
 							}
 							else
 							{
