@@ -400,6 +400,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
         /// </summary>
         public void SetWert(BT_ErfassungsfeldInfo efiExpander)
         {
+            var entfernteEinzahlungen = new List<BT_Zahlung>();
+            var entfernteAuszahlungen = new List<BT_Zahlung>();
             foreach (var efi in efiExpander.KindInfos)
             {
                 if (efi.Schluessel.StartsWith("EinzahlungsBetrag"))
@@ -408,11 +410,10 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                     if (Einzahlungen.Count > zahlungsIndex)
                     {
                         var Zahlungsbetrag = efi.WertDezimal();
-                        // An empty or zero amount removes the payment. The payments after it move
-                        // down one index, so their field keys no longer match their list
-                        // positions.
+                        // An empty or zero amount removes the payment once all fields have been
+                        // written, so the field keys keep matching their list positions.
                         if (Zahlungsbetrag == null || Zahlungsbetrag == 0.0m)
-                            Einzahlungen.RemoveAt(zahlungsIndex);
+                            entfernteEinzahlungen.Add(Einzahlungen[zahlungsIndex]);
                         else
                             Einzahlungen[zahlungsIndex].ZahlungsBetrag = Zahlungsbetrag;
                     }
@@ -456,7 +457,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                                 jahrAlt = Einzahlungen[zahlungsIndex].ZahlungsDatum.Item1;
                             Einzahlungen[zahlungsIndex].ZahlungsDatum = new Tuple<int?, int?>(jahrAlt, efiMonat.Wert);
                         }
-                        else
+                        else if (Einzahlungen[zahlungsIndex].ZahlungsDatum != null)
                             if (efiJahr != null)
                                 Einzahlungen[zahlungsIndex].ZahlungsDatum = new Tuple<int?, int?>(null, Einzahlungen[zahlungsIndex].ZahlungsDatum.Item2);
                             else if (efiMonat != null)
@@ -490,7 +491,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                     {
                         var Zahlungsbetrag = efi.WertDezimal();
                         if (Zahlungsbetrag == null || Zahlungsbetrag == 0.0m)
-                            Auszahlungen.RemoveAt(zahlungsIndex);
+                            entfernteAuszahlungen.Add(Auszahlungen[zahlungsIndex]);
                         else
                             Auszahlungen[zahlungsIndex].ZahlungsBetrag = Zahlungsbetrag;
                     }
@@ -529,7 +530,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                                 jahrAlt = Auszahlungen[zahlungsIndex].ZahlungsDatum.Item1;
                             Auszahlungen[zahlungsIndex].ZahlungsDatum = new Tuple<int?, int?>(jahrAlt, efiMonat.Wert);
                         }
-                        else
+                        else if (Auszahlungen[zahlungsIndex].ZahlungsDatum != null)
                             if (efiJahr != null)
                                 Auszahlungen[zahlungsIndex].ZahlungsDatum = new Tuple<int?, int?>(null, Auszahlungen[zahlungsIndex].ZahlungsDatum.Item2);
                             else if (efiMonat != null)
@@ -692,6 +693,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                     }
                 }
             }
+            Einzahlungen.RemoveAll(z => entfernteEinzahlungen.Contains(z));
+            Auszahlungen.RemoveAll(z => entfernteAuszahlungen.Contains(z));
         }
 
         /// <summary>
