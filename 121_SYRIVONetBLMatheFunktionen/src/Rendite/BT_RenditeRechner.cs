@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                             // the tolerance.
                             if (Math.Abs(diff) <= part1)
                             {
-                                punktB = punktB + Math.Abs(part1) * Math.Abs(part2);
+                                punktB = punktB + Math.Abs(part1) * Math.Sign(part2);
                             }
                             else
                             {
