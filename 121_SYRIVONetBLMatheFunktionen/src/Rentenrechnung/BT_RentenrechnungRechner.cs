@@ -85,9 +85,11 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rentenrechnung
             }
             catch (Exception ex)
             {
-                // Any failure leaves the results as they were, normally null, which the screen
-                // reports as not computable.
-                Trace.WriteLine(ex.InnerException);
+                // Any failure clears the results to null, which the screen reports as not
+                // computable.
+                werte.ErgebnisEndwertRentenrechnung = null;
+                werte.ErgebnisBarwertRentenrechnung = null;
+                Trace.WriteLine(ex.ToString());
             }
            
           
