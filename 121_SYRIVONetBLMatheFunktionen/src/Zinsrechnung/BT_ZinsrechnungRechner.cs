@@ -45,9 +45,16 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Zinsrechnung
             }
             catch (Exception ex)
             {
-                // Any failure is only traced, and its inner exception may be null; results not yet
-                // assigned stay as they were, so callers must check them for null.
-                System.Diagnostics.Trace.WriteLine((object)ex.InnerException);
+                // Any failure is traced and the requested result is cleared to null, so callers
+                // must check it for null.
+                System.Diagnostics.Trace.WriteLine((object)ex);
+                if (werte != null)
+                {
+                    if (werte.ZielDerBerechnung == "Endwert")
+                    { werte.ErgebnisEndwert = null; }
+                    else
+                    { werte.ErgebnisBarwert = null; }
+                }
             }
 
         }
