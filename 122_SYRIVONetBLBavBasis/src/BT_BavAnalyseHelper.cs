@@ -1417,7 +1417,12 @@ namespace SYRIVO.Net.BL.BavBasis
         //---------------------------------------------------------------------------------
         public decimal GetBavErsparnisAgVorUnternehmenssteuer()
         {
-            // Throws if either net entry is null; GetSozVersSparAg checks for that.
+            // Without both net entries there is nothing to compare, so the saving is 0, as in
+            // GetSozVersSparAg.
+            if (NettoIst == null || NettoNeueBav == null)
+            {
+                return 0;
+            }
             var sozVersSpar = NettoIst.SozialVersicherungAG() - NettoNeueBav.SozialVersicherungAG();
             decimal agFest = GetBavAgNeuFest();
             decimal agProzent = GetBavAgNeuProzentInEur();
