@@ -793,11 +793,12 @@ namespace SYRIVO.Net.BL.BavBasis
                 if (wv != null)
                 {
                     // Takes the survivor pension entry dated on the product start day. Entries
-                    // without a date, or a product without a start, throw at Value, and the zusage
+                    // without a date, or a product without a start, give no match, and the zusage
                     // line above already needs a non-null produkt.
                     BT_VerlaufsEintrag witwenRente =
                         (wv != null ? wv.RenteAusKapital : null).FirstOrDefault(
-                            x => x.Termin_DateTime.Value.Date == produkt.Beginn_DateTime.Value.Date);
+                            x => x.Termin_DateTime.HasValue && produkt.Beginn_DateTime.HasValue
+                                && x.Termin_DateTime.Value.Date == produkt.Beginn_DateTime.Value.Date);
 
                     if (witwenRente != null)
                     {
@@ -914,8 +915,8 @@ namespace SYRIVO.Net.BL.BavBasis
         }
 
         /// <summary>
-        /// wert true attaches the other contract's co-insured person, or a new empty person, as
-        /// co-insured and makes sure survivor provision exists. It returns early when the same
+        /// wert true attaches the other contract's co-insured person, or keeps the existing one, or
+        /// a new empty person, as co-insured and makes sure survivor provision exists. It returns early when the same
         /// person is already attached. Any other value removes the co-insured person and every
         /// survivor provision, including from past service, and clears the pension's dependents'
         /// provision.
@@ -938,10 +939,10 @@ namespace SYRIVO.Net.BL.BavBasis
 
                 if (neueMvp == null)
                 {
-                    neueMvp = new BT_Person { PartnerID = Guid.NewGuid().ToString() };
+                    neueMvp = mvpDiesTaa ?? new BT_Person { PartnerID = Guid.NewGuid().ToString() };
                 }
 
-                if (mvpDiesTaa != null)
+                if (mvpDiesTaa != null && mvpDiesTaa != neueMvp)
                 {
                     // The old co-insured person is removed from the partner list before the new
                     // one is linked, so a replaced person does not stay behind.
@@ -1174,9 +1175,19 @@ namespace SYRIVO.Net.BL.BavBasis
                 process.BeginOutputReadLine();
                 process.BeginErrorReadLine();
 
-                // The wait can run out while the process is still running. Reading ExitCode then
-                // throws InvalidOperationException, which is caught by the caller's catch.
-                process.WaitForExit(wartezeit);
+                // The wait can run out while the process is still running. The process is then
+                // ended and the run counts as failed.
+                if (!process.WaitForExit(wartezeit))
+                {
+                    try
+                    {
+                        process.Kill();
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                    return false;
+                }
 
                 bool isOK = process.ExitCode == 0;
                 return isOK;
