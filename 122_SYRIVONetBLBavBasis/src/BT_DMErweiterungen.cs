@@ -362,6 +362,7 @@ namespace SYRIVO.Net.BL.BavBasis {
                 vwlAGANAbsBetrag = vwlAGANAbsAnteilMixed.Betrag ?? 0;
             }
 
+            var anProzNeu = anProz == null;
             if (anProz == null) {
                 anProz = new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.Arbeitnehmerbeitrag, Waehrung = BT_ST_Waehrungsschluessel.Euro };
                 produkt.Beitrag.Add(anProz);
@@ -381,7 +382,7 @@ namespace SYRIVO.Net.BL.BavBasis {
                                              vwlANAbsBetrag, 2, MidpointRounding.AwayFromZero);
             }
             else if ((vwlAGAbsBetrag > 0 || vwlAGANAbsBetrag > 0)
-                     && agAnBeitrg == (agAbsBetrag + vwlAGAbsBetrag + vwlANAbsBetrag) * factor + vwlAGANAbsBetrag) {
+                     && agAnBeitrg == agAbsBetrag + vwlAGANAbsBetrag + (vwlAGAbsBetrag + vwlANAbsBetrag) * factor) {
                 anProz.Betrag = 0m;
             }
             else {
@@ -395,7 +396,9 @@ namespace SYRIVO.Net.BL.BavBasis {
 
                 // From here on the employer share becomes a fixed amount, so the percentage entry
                 // is dropped before the amounts are split.
-                if (agProz != null) {
+                if (agProz != null
+                    && ((vwlAGAbsBetrag > 0 && vwlAGAbsBetrag + vwlANAbsBetrag < agAnBeitrg)
+                        || (vwlAGANAbsBetrag > 0 && vwlAGANAbsBetrag < agAnBeitrg))) {
                     produkt.Beitrag.Remove(agProz);
                 }
 
@@ -434,6 +437,9 @@ namespace SYRIVO.Net.BL.BavBasis {
                     }
                 }
                 else {
+                    if (anProzNeu) {
+                        produkt.Beitrag.Remove(anProz);
+                    }
                     return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, Resource.FehlerGesamtbeitragKleinerTeilbeitraege);
                 }
 
