@@ -128,8 +128,8 @@ namespace SYRIVO.Net.BL.BavBasis
 
 
         private int aktuellerKunde;
-        private string[] ueberschriften;
-        private string[][] werte;
+        private string[] ueberschriften = new string[0];
+        private string[][] werte = new string[0][];
 
         public BT_HilfsklasseSerienangebot(BT_TAA taa)
         {
@@ -446,13 +446,13 @@ namespace SYRIVO.Net.BL.BavBasis
         /// <summary>
         /// For a main insurance with survivor's pension, the guaranteed monthly survivor's pension
         /// is shown instead of the first-year death benefit. GetHauptversicherung may return null,
-        /// and nothing here guards against that.
+        /// in which case the first-year death benefit is shown.
         /// </summary>
         public string GarantierteTodesfallleistung
         {
             get
             {
-                if (GetHauptversicherung().HatHinterbliebenenrente())
+                if (GetHauptversicherung() != null && GetHauptversicherung().HatHinterbliebenenrente())
                 {
                     return WertZuSchluessel(KeyHibliMonatlichGarantiert);
                 }
@@ -547,9 +547,8 @@ namespace SYRIVO.Net.BL.BavBasis
                 }
                 for (int i = 0; i < this.AnzahlKunden; i++)
                 {
-                    // The row is indexed directly here, without a length check. A row shorter than
-                    // the header list throws IndexOutOfRangeException instead of being skipped.
-                    if (decimal.TryParse(this.werte[i][index], out money))
+                    // A row shorter than the header list is skipped, as in the single-value lookup.
+                    if (index < this.werte[i].Length && decimal.TryParse(this.werte[i][index], out money))
                     {
                         totalSum += money;
                     }
