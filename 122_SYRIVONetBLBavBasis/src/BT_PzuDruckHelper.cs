@@ -95,8 +95,8 @@ namespace SYRIVO.Net.BL.BavBasis
         }
 
         /// <summary>
-        /// Returns null when there is no commitment, or for Pan when the company present value is
-        /// missing. For Pan the base is copied, so the fluctuation values taken over from the
+        /// Returns null when there is no commitment, or for Pan when the company present value, or
+        /// for the commercial balance the present value, is missing. For Pan the base is copied, so the fluctuation values taken over from the
         /// controlling-shareholder or normal parameters do not change the stored commitment.
         /// </summary>
         public BT_BarwertParameter GetBarwertParameter(bool istHandelsbilanz)
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.BavBasis
             var istGgf = IstBeherrschenderGgf();
             if (ArtDerRueckdeckung == BT_ST_TopArt.Barwert6a)
             {
-                if (Zusage.BarwertFirma == null)
+                if (Zusage.BarwertFirma == null || (istHandelsbilanz && Zusage.Barwert == null))
                     return null;
                 // Commercial balance starts from Barwert, tax balance from BarwertFirma; both are
                 // clones.
@@ -1431,7 +1431,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 }
             }
 
-            if (vergleichsdatum.HasValue)
+            if (vergleichsdatum.HasValue && Zusage.BarwertFirma?.Bilanzstichtag_DateTime != null)
             {
                 // The day after the balance date is the start of the next accounting year; if the
                 // comparison date is not on that calendar day it moves one year later, so the year
