@@ -77,9 +77,9 @@ namespace SYRIVO.Net.BL.BavBasis
 
 			decimal? zusage = GetZusagebetragNachSteigerung(versorgung, anzahlJahreSeitStart);
 
-			// A null result from an overflow is returned as 0 here, so callers of this method
-			// never see the overflow message.
-			return (zusage.HasValue ? zusage.Value : 0);
+			// A null result from an overflow is passed on as null, so callers do not take it
+			// for a valid amount.
+			return zusage;
 		}
 
 		public decimal? GetZusagebetragNachSteigerung(BT_Versorgung versorgung, int anzahlSteigerungen)
