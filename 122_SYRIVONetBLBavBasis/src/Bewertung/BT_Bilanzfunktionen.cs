@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
             if (steuerbilanzwerte.PsvGrundlage.Count > 0)
             {
                 var psvBeitragBilanztermin = steuerbilanzwerte.PsvGrundlage.FirstOrDefault(x => GehoertZuBilanztermin(x.Termin_DateTime, this.Bilanztermin));
-                if(psvBeitragBilanztermin != null)
+                if(psvBeitragBilanztermin != null && psvBeitragBilanztermin.Betrag.HasValue)
                     psvBeitrag = Math.Round(psvBeitragBilanztermin.Betrag.Value * 0.1M) * 10;
                 else
                     psvBeitrag = new Nullable<decimal>(decimal.Zero);
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
             DateTime bilanzTermin = new DateTime(2000, this.Bilanztermin.Month, this.Bilanztermin.Day);
             DateTime versicherungsstichtag = new DateTime(2000, this.Hv.Beginn_DateTime.Value.Month, this.Hv.Beginn_DateTime.Value.Day);
 
-            return IstExaktBilanztermin(versicherungsstichtag, bilanzTermin);
+            return IstExaktBilanztermin(versicherungsstichtag, bilanzTermin) || IstExaktBilanztermin(versicherungsstichtag.AddYears(1), bilanzTermin);
         }
 
         private decimal? GetRueckstellungBolzKonzeptKapitalLetzteZeile()
