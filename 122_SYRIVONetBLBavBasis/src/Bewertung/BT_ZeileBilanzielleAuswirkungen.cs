@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
 		private decimal ZinsanteilVeraenderungErfuellungsbeitrag()
 		{
 			const Int32 prozentTeiler = 100;
-			decimal? zins = 0.0m;
+			decimal? zins = null;
 			if (Zusage.Barwert != null)
 			{
 				zins = Zusage.Barwert.Zins;
