@@ -26,7 +26,7 @@ namespace SYRIVO.Service.Host.Endpoints
             ////netsh http add urlacl url=http://+:8080/v11/calnedex/ user=Jeder
             foreach (var endpoint in endpoints)
             {
-                var url = baseAddress + endpoint;
+                var url = baseAddress + endpoint.TrimEnd('/') + "/";
                 // The URL is joined unquoted into the netsh argument string, so whitespace, quotes
                 // or control characters would split or change the command.
                 if (!IsSafeArgument(url))
@@ -48,6 +48,7 @@ namespace SYRIVO.Service.Host.Endpoints
                 // Output is read to the end before waiting so netsh cannot block on a full pipe.
                 var output = proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
+                proc.Dispose();
                 Console.WriteLine(output);
 
                 arguments = "http add urlacl url=" + url + " user=Jeder";
@@ -60,6 +61,7 @@ namespace SYRIVO.Service.Host.Endpoints
                 proc = Process.Start(psi);
                 output = proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
+                proc.Dispose();
                 Console.WriteLine(output);
             }
         }
