@@ -14,8 +14,8 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
     public static class BT_BenutzerverwaltungErweiterungsmethoden
     {
         /// <summary>
-        /// Every converter in this class logs any exception and returns an empty list instead.
-        /// Callers cannot tell a failed load from a role with no entries.
+        /// Every converter in this class logs any exception; the role, rights and depot converters
+        /// then rethrow it, the others return an empty list instead.
         /// </summary>
         public static List<IBT_Rolle> DbRollenToBTRollen(this EntityCollection<Rollen> rollen)
         {
@@ -26,8 +26,8 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
                 foreach (Rollen _rolle in rollen)
                 {
                     // Rights, depots and tariffs are converted here as well, each through its own
-                    // converter, so a failure in one of them empties only that sub-list and does
-                    // not drop the role.
+                    // converter; a failure in the rights or depots is passed on, a failure in the
+                    // tariffs empties only that sub-list and does not drop the role.
                     _rollen.Add(new BT_Rolle(_rolle.PK_Rolle, _rolle.Name, _rolle.Bezeichnung, _rolle.Ersteller, _rolle.RollenZuRechte.DbRollenZuRechteToBTRechte(), _rolle.RollenZuDepots.DbRollenZuDepotsToBTDepots(), _rolle.Tarife.DbTarifzuBTTarif(), _rolle.GueltigAb, _rolle.GueltigBis, _rolle.Status, _rolle.Versionsnummer));
                 }
 
@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             catch (Exception _ex)
             {
                 Log4BT.Fehler(BT_LogBereich.DatenBankFehler, _ex, "Fehler" + " " + MethodBase.GetCurrentMethod().Name);
-                return new List<IBT_Rolle>();
+                throw;
             }
         }
 
@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             catch (Exception _ex)
             {
                 Log4BT.Fehler(BT_LogBereich.DatenBankFehler, _ex, "Fehler" + " " + MethodBase.GetCurrentMethod().Name);
-                return new List<IBT_Recht>();
+                throw;
             }
         }
 
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
                 List<IBT_Recht> _extent = new List<IBT_Recht>();
 
                 // Each row reads its linked right and its approvers; a row with no right throws,
-                // and the whole list comes back empty.
+                // and the error is passed to the caller.
                 _extent.AddRange(rollenZuRechte.Select(rzu => new BT_Recht(rzu.Rechte.PK_Recht, rzu.Rechte.Name, rzu.Rechte.Beschreibung, rzu.Rechte.StandardRecht, rzu.Rechte.BTplusName, rzu.Rechte.BTplusId, rzu.Rechte.WergibtFrei.DbWergibtFreiToBTWergibtFrei())));
 
                 return _extent;
@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             catch (Exception _ex)
             {
                 Log4BT.Fehler(BT_LogBereich.DatenBankFehler, _ex, "Fehler" + " " + MethodBase.GetCurrentMethod().Name);
-                return new List<IBT_Recht>();
+                throw;
             }
         }
 
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             {
                 List<IBT_Depot> _werte = new List<IBT_Depot>();
 
-                // If any depot row fails, the whole list comes back empty.
+                // If any depot row fails, the error is passed to the caller.
                 _werte.AddRange(rollenZuDepots.Select(rzd => new BT_Depot(rzd.Depots.PK_Depot, rzd.Depots.Depotnummer, rzd.Depots.Beschreibung, rzd.Depots.Depottext)));
 
                 return _werte;
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
             catch (Exception _ex)
             {
                 Log4BT.Fehler(BT_LogBereich.DatenBankFehler, _ex, "Fehler" + " " + MethodBase.GetCurrentMethod().Name);
-                return new List<IBT_Depot>();
+                throw;
             }
         }
 
