@@ -241,12 +241,12 @@ namespace SYRIVO.Net.BL.BasisOF
 
             WertInstitut.PflichtFeld = (WertKtoPflicht.WertBool() != true) && !TAA.IstKundenrechner();
 
-            DatenpaareFuerFeldlaenge5Hinzufuegen(WertBLZ);
+            DatenpaareFuerFeldlaenge5Hinzufuegen(WertInstitut);
 
             WertInstitut.AddTo(WertZeileBLZ, _bankverbindung, GetWertBankverbindungObj);
 
             // bankverbindungserweiterung
-            BT_BankverbindungErweiterung ext = _bankverbindung.Erweiterung as BT_BankverbindungErweiterung;
+            BT_BankverbindungErweiterung ext = _bankverbindung != null ? _bankverbindung.Erweiterung as BT_BankverbindungErweiterung : null;
 
             if (!istbav &&
                 !TAA.IstBrilleVersicherung() &&
@@ -352,9 +352,8 @@ namespace SYRIVO.Net.BL.BasisOF
 
             DatenpaareFuerFeldlaenge3Hinzufuegen(WertBIC);
 
-            // _bankverbindung.BIC is read unconditionally, so this step, like the Erweiterung
-            // access above, requires a non-null _bankverbindung.
-            string msg = BT_Bankverbindungsmethoden.pruefeBIC(_bankverbindung.BIC);
+            // _bankverbindung.BIC is checked only when a bank connection is present.
+            string msg = _bankverbindung != null ? BT_Bankverbindungsmethoden.pruefeBIC(_bankverbindung.BIC) : null;
             if (!string.IsNullOrEmpty(msg))
             {
                 WertBIC.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
