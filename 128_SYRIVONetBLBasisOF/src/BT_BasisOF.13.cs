@@ -724,7 +724,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             return null;
                         }
 
-                        return kvBeruf;
+                        return person.GetBeruf();
                     }
 
                     break;
@@ -1479,7 +1479,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 #region WeitererStaatderSteueransaessigkeit3
                 case "WeitererStaatderSteueransaessigkeit3":
-                    if (_partner.Besteuerung != null && _partner.Besteuerung.SteuerdatenImAusland.Count == 3)
+                    if (_partner.Besteuerung != null && _partner.Besteuerung.SteuerdatenImAusland.Count > 2)
                     {
                         return _partner.Besteuerung.SteuerdatenImAusland[2].WeiteresLandVorhanden;
                     }
