@@ -157,10 +157,9 @@ namespace SYRIVO.Net.BL.BasisOF
 
 					if (buttonEmailVVGVerschluesseltSenden != null) { buttonEmailVVGVerschluesseltSenden.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(); }
 					if (buttonDruckenVVGVerschluesselt != null) { buttonDruckenVVGVerschluesselt.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(); }
-					// A null form keeps the run button for the other form visible here, because
-					// this inner check only hides it when a form is set and it is not the other
-					// form.
-					if (formDerAushaendigung != null && formDerAushaendigung.Schluessel != BT_FormDerAushaendigung.Sonstige.Schluessel)
+					// The run button for the other form is hidden here unless the other form is
+					// set, including when no form is set.
+					if (formDerAushaendigung == null || formDerAushaendigung.Schluessel != BT_FormDerAushaendigung.Sonstige.Schluessel)
 					{
 						if (buttonVVGSonstigesAusfuehren != null) { buttonVVGSonstigesAusfuehren.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld(); }
 					}
@@ -376,7 +375,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
 				#region FormDerAushaendigung = Sonstige
 				BT_ErfassungsfeldInfo<string> efiSonstigeFormDerAushaendigung = BT_ErfassungsfeldFabrik.InfoStringPflicht("SonstigeFormDerAushaendigung", "Sonstige Form");
-				efiSonstigeFormDerAushaendigung.AddTo(expander, _antrag, GetWertAntragObj);
+				efiSonstigeFormDerAushaendigung.AddTo(expander, _antrag, GetWertAntragObj, SetWertAntragObj);
 				// The free text for the other form is a required field, so it is hidden without a
 				// setter whenever another form is chosen, and the condition below also drops the
 				// required mark on change.
