@@ -120,9 +120,9 @@ namespace SYRIVO.Net.BL.BasisOF
             // Einkommen löschen falls es vorhanden ist
             if (_person != null)
             {
-                // The three years are cleared only if the person has income records. Clearing
-                // still uses the building block's start date to pick the years.
-                if (_person.Einkommen.Count > 0)
+                // The three years are cleared only if the person has income records and a building
+                // block is given. Clearing still uses the building block's start date to pick the years.
+                if (_person.Einkommen.Count > 0 && _produktBaustein != null)
                 {
                     _person.SetAktuellesEinkommenNettoJahr(_produktBaustein.Beginn_DateTime, null);
                     _person.SetVorjahresEinkommenNettoJahr(_produktBaustein.Beginn_DateTime, null);
@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 List<BT_Risikopruefung> liste = _person.GetRisikopruefung();
                 // Only the first risk check in the list is searched for an income question set,
                 // and only its first matching entry is removed.
-                if (liste != null && liste.Count > 0)
+                if (liste != null && liste.Count > 0 && liste[0].Fragenkomplex != null)
                 {
                     // Einkommensfragen löschen falls es vorhanden ist
                     BT_Fragenkomplex einkommenFragenkomplex = liste[0].Fragenkomplex.FirstOrDefault(_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Einkommen);
