@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.BasisOF
         public object GetWertNamedesMitgliedsObj(BT_ErfassungsfeldInfo _erfassungsfeldinfo, object _person)
         {
             BT_Person _p = _person as BT_Person;
-            if (_person == null)
+            if ((_person != null) && (_p == null))
             {
                 BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertNamedesMitgliedsObj benötigt BT_Person"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_LogBasisOF, ex, "GetWertNamedesMitgliedsObj benötigt BT_Person");
