@@ -161,7 +161,11 @@ namespace SYRIVO.Net.BL.BasisOF
                 if (bera.WeitereGespraechsTeilnehmer.Count >= _teilnehmerCounter && bera.WeitereGespraechsTeilnehmer.ElementAt(_indexTeilnehmerliste) != null)
                 {
                     BT_GespraechsPartner partner = bera.WeitereGespraechsTeilnehmer.ElementAt(_indexTeilnehmerliste);
-                    _gevo.GetPartner(partner.PartnerID).Name = text;
+                    BT_Partner partnerPerson = _gevo.GetPartner(partner.PartnerID);
+                    if (partnerPerson != null)
+                    {
+                        partnerPerson.Name = text;
+                    }
                 }
                 else
                 {
