@@ -254,10 +254,9 @@ namespace SYRIVO.Net.BL.BasisOF
                     personKonstante.Staatsangehoerigkeit = BT_LandInfo.LaenderKuerzelToEnum(hilfsStaatsangehoerigkeit);
                     break;
                 default:
-                    // Unknown keys fall through to the general person setter; for a field that is
-                    // not string-typed the cast above yields null, and that null is what gets
-                    // passed on.
-                    SetWertPerson(efi, _partner, null);
+                    // Unknown keys fall through to the general person setter with the original
+                    // field, whatever its value type.
+                    SetWertPerson(_erfassungInfo, _partner, null);
                     break;
             }
         }
@@ -454,8 +453,8 @@ namespace SYRIVO.Net.BL.BasisOF
 
         public void SetWertIstErziehungsberechtigtObj(BT_ErfassungsfeldInfo _erfassungsfeldinfo, object _erwachsen)
         {
-            // The argument is only type-checked and then not used; the legal guardian set for
-            // every insured child is always the policyholder of the application.
+            // The argument must be a person; it is set as legal guardian for every insured
+            // child of the application.
             if (!(_erwachsen is BT_Person))
             {
                 BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "SetWertIstErziehungsberechtigtObj benötigt BT_Person"));
@@ -464,7 +463,7 @@ namespace SYRIVO.Net.BL.BasisOF
             }
             foreach (var kind in GetVersichertePersonen().Where(vp => vp.IstKind(Antrag)))
             {
-                SetWertIstErziehungsberechtigt(_erfassungsfeldinfo, ((BT_TAA)Antrag).GetVersicherungsnehmerAlsPerson(), kind);
+                SetWertIstErziehungsberechtigt(_erfassungsfeldinfo, (BT_Person)_erwachsen, kind);
             }
         }
 
