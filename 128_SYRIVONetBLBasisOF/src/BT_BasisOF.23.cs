@@ -93,16 +93,16 @@ namespace SYRIVO.Net.BL.BasisOF
                                 //  Bankverbindungen aus aktuellem Beitragszahler entfernen
                                 //  Der Beitragszahler und der Kontoinhaber ist der VN
                                 
+                                // The bank details are always detached here and re-added below.
+                                if (qbBankverbindung_Bankverbindung != null) 
+                                    _taa.GetBeitragszahler().Bankverbindung.Remove(qbBankverbindung_Bankverbindung);
+                                if (qbBankverbindung_Kontoinhaber != null) 
+                                    _taa.GetBeitragszahler().Bankverbindung.Remove(qbBankverbindung_Kontoinhaber);
+
                                 if (_taa.IstVersicherungsnehmerBeitragszahler() == false)
                                 {
-                                    // Clean-up of the old payer happens only when the policyholder
-                                    // was not already the payer. If the policyholder already pays,
-                                    // the bank details are detached and re-added to the same
-                                    // partner.
-                                    if (qbBankverbindung_Bankverbindung != null) 
-                                        _taa.GetBeitragszahler().Bankverbindung.Remove(qbBankverbindung_Bankverbindung);
-                                    if (qbBankverbindung_Kontoinhaber != null) 
-                                        _taa.GetBeitragszahler().Bankverbindung.Remove(qbBankverbindung_Kontoinhaber);
+                                    // Clean-up of the old payer's record happens only when the
+                                    // policyholder was not already the payer.
 
                                     // The old payer's personal record is dropped only when it is
                                     // not also an insured person, so that an insured person is
@@ -240,8 +240,9 @@ namespace SYRIVO.Net.BL.BasisOF
                             if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag).Beitragszahler.PartnerID = newUnterschriftsBer.PartnerID;
                             else if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot).Beitragszahler.PartnerID = newUnterschriftsBer.PartnerID;
                             // The carried-over payment detail may be null when the payer had none,
-                            // and null is then added to the list.
-                            newUnterschriftsBer.Bankverbindung.Add(qbUnterschriftsberrLoeschung);
+                            // and nothing is then added to the list.
+                            if (qbUnterschriftsberrLoeschung != null)
+                                newUnterschriftsBer.Bankverbindung.Add(qbUnterschriftsberrLoeschung);
                         }
                         else if (!(beitragszahler is BT_Person))
                         {
@@ -266,7 +267,8 @@ namespace SYRIVO.Net.BL.BasisOF
                             _taa.Partner.Add(newUnterschriftsBer);
                             if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag).Beitragszahler.PartnerID = newUnterschriftsBer.PartnerID;
                             else if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot).Beitragszahler.PartnerID = newUnterschriftsBer.PartnerID;
-                            newUnterschriftsBer.Bankverbindung.Add(qbUnterschriftsberrLoeschung);
+                            if (qbUnterschriftsberrLoeschung != null)
+                                newUnterschriftsBer.Bankverbindung.Add(qbUnterschriftsberrLoeschung);
                             // Any salutation other than "Herr" sets the gender to female.
                             newUnterschriftsBer.Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                         }
@@ -491,9 +493,11 @@ namespace SYRIVO.Net.BL.BasisOF
                     {
                         var wertVNistKontoinhaberAuszahlung = _erfassungsfeldInfo.WertText();
                         // Null means the policyholder holds the payout account. An empty string
-                        // marks a different account holder whose name is entered separately. The
-                        // account-connection detail must exist, or this line throws.
+                        // marks a different account holder whose name is entered separately. If the
+                        // account-connection detail is missing, nothing is set.
                         var bankverbindung = _taa.GetVersicherungsnehmer().GetBankverbindung(BT_ST_TypDerBankverbindung.Kontoverbindung);
+                        if (bankverbindung == null)
+                            break;
                         if (wertVNistKontoinhaberAuszahlung == "Versicherungsnehmer")
                             bankverbindung.Kontoinhaber = null;
                         else
