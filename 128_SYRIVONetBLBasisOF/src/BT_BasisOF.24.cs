@@ -20,9 +20,9 @@ namespace SYRIVO.Net.BL.BasisOF
     public partial class BT_BasisOF : BT_Basis, IBT_Oberflaechensteuerung
     {
         /// <summary>
-        /// A true value adds a GesetzlicherVertreter_13 relation from the adult to the child. A
-        /// false value removes every relation of that kind from the adult, including those pointing
-        /// to other children. Adding twice produces a duplicate entry.
+        /// A true value adds a GesetzlicherVertreter_13 relation from the adult to the child unless
+        /// one already exists. A false value removes every relation of that kind from the adult,
+        /// including those pointing to other children.
         /// </summary>
         public void SetWertIstErziehungsberechtigt( BT_ErfassungsfeldInfo _erfassungsfeldinfo, BT_Person _erwachsen, BT_Person _kind )
         {
@@ -31,6 +31,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 if ( resultAbgeschlossen == true )
                 {
+                    if ( !( (BT_Partner)_erwachsen ).Partnerbeziehung.Any( pb => pb.Art == BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13 && pb.PartnerID == ( (BT_Partner)_kind ).PartnerID ) )
                     ( (BT_Partner)_erwachsen ).Partnerbeziehung.Add( new BT_Partnerbeziehung( ) 
                     {
                         Art = BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13,
@@ -156,12 +157,11 @@ namespace SYRIVO.Net.BL.BasisOF
                     decimal? resultKontonummer = _erfassungsfeldInfo.WertDezimal( );
                     if ( resultKontonummer != null )
                     {
-                        // Accepts the value only if it lies in [10^min, 10^max), min and max being
-                        // the field lengths for Kontonummer on BT_Bankverbindung. With min 1 and
-                        // max 10, for example, 10 through 9999999999 pass, so a one-digit number
-                        // is rejected. Out-of-range input is dropped silently and the old value
-                        // stays.
-                        if ( resultKontonummer < Convert.ToDecimal( Math.Pow( 10.0, Convert.ToDouble( GetMaxFeldlaenge( "Kontonummer" , typeof( BT_Bankverbindung ) ) ) ) ) && resultKontonummer >= Convert.ToDecimal( Math.Pow( 10.0 , Convert.ToDouble( GetMinFeldlaenge( "Kontonummer" , typeof( BT_Bankverbindung ) ) ) ) ) )
+                        // Accepts the value only if it lies in [10^(min-1), 10^max), min and max
+                        // being the field lengths for Kontonummer on BT_Bankverbindung. With min 1
+                        // and max 10, for example, 1 through 9999999999 pass. Out-of-range input
+                        // is dropped silently and the old value stays.
+                        if ( resultKontonummer < Convert.ToDecimal( Math.Pow( 10.0, Convert.ToDouble( GetMaxFeldlaenge( "Kontonummer" , typeof( BT_Bankverbindung ) ) ) ) ) && resultKontonummer >= Convert.ToDecimal( Math.Pow( 10.0 , Convert.ToDouble( GetMinFeldlaenge( "Kontonummer" , typeof( BT_Bankverbindung ) ) ) - 1 ) ) )
                         {
                             _bankverbindung.Kontonummer = resultKontonummer.ToString();
                         }
@@ -466,10 +466,8 @@ namespace SYRIVO.Net.BL.BasisOF
                         }
                         else if ( BT_Bankverbindungsmethoden.HatLandKennzeichen( _bankverbindung.IBAN ) )
                         {
-                            // String.Replace swaps every occurrence of the first two characters,
-                            // not only the prefix. For example, "DE12DE34" with land "AT" becomes
-                            // "AT12AT34".
-                            _bankverbindung.IBAN = _bankverbindung.IBAN.Replace( _bankverbindung.IBAN.Substring( 0, 2 ), _land );
+                            // Only the two-letter prefix is replaced by the new country code.
+                            _bankverbindung.IBAN = _land + _bankverbindung.IBAN.Substring( 2 );
                         }
                         else
                         {
@@ -494,7 +492,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         }
                         else if ( BT_Bankverbindungsmethoden.HatLandKennzeichen( bankverbindungErweiterung.InternationaleIBAN ) )
                         {
-                            bankverbindungErweiterung.InternationaleIBAN = bankverbindungErweiterung.InternationaleIBAN.Replace( bankverbindungErweiterung.InternationaleIBAN.Substring( 0, 2 ), _land );
+                            bankverbindungErweiterung.InternationaleIBAN = _land + bankverbindungErweiterung.InternationaleIBAN.Substring( 2 );
                         }
                         else
                         {
