@@ -336,7 +336,7 @@ public BT_ErfassungsfeldInfo GetExpanderZusatzformulareAushaendigen(BT_Partner _
         efiZusatzFormulareVerschluseln2.PflichtFeld = true;
         efiZusatzFormulareVerschluseln2.Min = "6";
         efiZusatzFormulareVerschluseln2.Max = "30";
-        efiZusatzFormulareVerschluseln2.AddTo(expanderZusatzformulareAushaendigung, TAA, GetWertAntragObj, SetWertAntragObj);
+        efiZusatzFormulareVerschluseln2.AddTo(expanderZusatzformulareAushaendigung, _antrag, GetWertAntragObj, SetWertAntragObj);
 
         // While encryption is not switched on, the password field is only checked rather than
         // required, so an empty password does not block the form before the condition below first
