@@ -820,8 +820,8 @@ namespace SYRIVO.Net.BL.BasisOF
                         }
 
                         // The free text is required and visible only for status Sonstiges_99;
-                        // otherwise it is optional and locked. The rule keys on "Berufsstand", so
-                        // it has no effect while the selection uses "StellungBeruf".
+                        // otherwise it is optional and locked. The rule keys on the same
+                        // Schluessel as the selection above.
                         var hatFreitext = BT_BasisEfiFactory.BerufsstandSonstigesFreitextEfi;
 
                         if (person.Berufstaetigkeit == null ||
@@ -833,7 +833,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         hatFreitext.AddTo(_elternInfo, person, this.GetWertPersonObj);
 
-                        _elternInfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Berufsstand",
+                        _elternInfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(istleben && !istbav ? "Berufsstand" : "StellungBeruf",
                                 BT_Vergleich.Gleich, BT_EnumStellungImBerufBasis.Sonstiges_99.Wert.ToString(),
                                 new[] { BT_BasisEfiFactory.BerufsstandSonstigesFreitextEfi.Schluessel }));
 
@@ -877,27 +877,28 @@ namespace SYRIVO.Net.BL.BasisOF
 
                             // Without long-term care insurance, the date is shown and made
                             // optional for the self-employed kinds 04, 53, 54, 05 and 12, and is
-                            // mandatory otherwise.
+                            // mandatory otherwise. The rule keys on the same Schluessel as the
+                            // selection above.
                             if (!hatPflegeversicherung)
                             {
                                 var bedingungSelbststaendigseit =
-                                    BT_BedingungFabrik.DelUnsichtbar("Berufsstand", BT_Vergleich.Gleich,
+                                    BT_BedingungFabrik.DelUnsichtbar(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufBasis.Selbststaendiger_04.Wert.ToString(),
                                         "SelbststaendigSeit");
 
                                 bedingungSelbststaendigseit.AddBedingungen(BT_Verknuepfung.Oder,
-                                    new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufErweitert.SelbststaendigGRVPflichtig_53.Wert.
                                             ToString()),
-                                    new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufErweitert.SelbststaendigVersorgungswerk_54.Wert.
                                             ToString()),
-                                    new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufBasis.Freiberufler_05.Wert.ToString()),
-                                    new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufBasis.FreierMitarbeiter_12.Wert.ToString())
                                 );
@@ -924,7 +925,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         {
                             if (hatzusaetzlicheBe)
                             {
-                                bedingungsliste.Add(new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert,
+                                bedingungsliste.Add(new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
                                                                         BT_Vergleich.Gleich,
                                                                         BT_EnumStellungImBerufBasis.UnbeschaeftigerNicht_14
                                                                             .Wert.ToString()));
@@ -1311,7 +1312,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         wirtschaftlichBerechtigterInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.KON_06, "Wirtschaftlich berechtigt ist derjenige, in dessen Eigentum oder unter dessen Kontrolle der Vertragspartner letztlich steht."));
 
-                        wirtschaftlichBerechtigterInfo.AddTo(_elternInfo, TAA, this.GetWertTAAObj, "VN", this.SetWertTAAObj);
+                        wirtschaftlichBerechtigterInfo.AddTo(_elternInfo, TAA, this.GetWertTAAObj, berechtigteListe.Any(e => e.Schluessel == "VN") ? "VN" : null, this.SetWertTAAObj);
                     }
 
                     #endregion
@@ -1435,9 +1436,9 @@ namespace SYRIVO.Net.BL.BasisOF
 
             if (istleben)
             {
-                // person is dereferenced here without a null check, so this block needs a person
-                // partner whenever a health product carries one of these tariffs.
-                if (TAA.GetKrankenProdukte().Any(kp => (kp.HatTA6() || kp.HatTS6() || kp.HatTG6() || kp.HatPEG() || kp.HatSG1()) && kp.VersichertePerson.Any(vp => vp.PartnerID == person.PartnerID)))
+                // This block applies only to a person partner insured under a health product
+                // carrying one of these tariffs.
+                if (person != null && TAA.GetKrankenProdukte().Any(kp => (kp.HatTA6() || kp.HatTS6() || kp.HatTG6() || kp.HatPEG() || kp.HatSG1()) && kp.VersichertePerson.Any(vp => vp.PartnerID == person.PartnerID)))
                 {
 
                     var expanderTG6nfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("ExpanderTG6", "Zusätzliche Angaben zu Tarif TG6");
