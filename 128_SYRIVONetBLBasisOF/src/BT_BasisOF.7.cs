@@ -146,8 +146,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     }
                 }
             }
-            // The address fields are appended after the name fields, whether or not a person was
-            // given.
+            // The address fields are appended after the name fields when a person was given.
             AddPersonAdresseErfassungsfeldInfo(_person, _elternInfo, _pflichtfeld, _hauptwohnsitz, _pruefen);
         }
        
@@ -195,12 +194,12 @@ namespace SYRIVO.Net.BL.BasisOF
                 }
                 funktion.AddTo(_elternInfo, ansprechpartner, GetWertPersonObj);
             }
-            // The address fields are appended after the employer fields, whether or not a company
-            // was given.
+            // The address fields are appended after the employer fields when a company was given.
             AddPersonAdresseErfassungsfeldInfo(_jp, _elternInfo, _pflichtfeld, _hauptwohnsitz, _pruefen);
         }
         private void AddPersonAdresseErfassungsfeldInfo(BT_Partner _partner, BT_ErfassungsfeldInfo _elternInfo, bool _pflichtfeld, bool _hauptwohnsitz, bool _pruefen)
         {
+            if (_partner == null) return;
             bool istMitversicherteAdresse = false;
             // In the customer calculator, every partner other than the policyholder counts as
             // co-insured. Their address fields are still built, but they are marked as not shown.
@@ -271,7 +270,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 AnzeigeText = "Hausnummer",
                 Uid = "kundeHausnummer",
                 Max = GetMaxFeldlaenge("Hausnummer", typeof(BT_Partneranschrift)),
-                PflichtFeld = true
+                PflichtFeld = _pflichtfeld
             };
             DatenpaareFuerFeldlaenge2Hinzufuegen(kundeHaus_Input);
 
@@ -311,14 +310,14 @@ namespace SYRIVO.Net.BL.BasisOF
                     // the postcode and city fields are built. That way the fields built below
                     // already show the copied values.
                     var bt_Person = TAA.GetVersicherungsnehmerAlsPerson();
-                    var anschrift_VN = bt_Person.Anschrift.FirstOrDefault();
+                    var anschrift_VN = bt_Person?.Anschrift.FirstOrDefault();
                     if (anschrift == null)
                     {
                         // If the co-insured person has no address at all, the policyholder's
                         // address list is taken over as a whole. Otherwise only the empty postcode
                         // and city are filled in below, and street and house number are left
                         // alone.
-                        _partner.Anschrift = bt_Person.Anschrift;
+                        if (bt_Person != null) { _partner.Anschrift = bt_Person.Anschrift; }
                     }
                     else
                     {
