@@ -168,7 +168,13 @@ namespace SYRIVO.Net.BL.BasisOF {
                     // The letter is expanded into two digits from its alphabet position, e.g. 'C'
                     // gives 0,3 and 'M' gives 1,3. Eleven characters therefore yield twelve
                     // values, one for each weight below.
-                    zahlreihe.AddRange(ConvertZeichenAufZiffern(Convert.ToChar(_svnr.Substring(i, 1).ToUpper())));
+                    char zeichen = Convert.ToChar(_svnr.Substring(i, 1).ToUpper());
+                    if (zeichen < 'A' || zeichen > 'Z')
+                    {
+                        return "Sozialversicherungsnummer ist möglicherweise falsch.";
+                    }
+
+                    zahlreihe.AddRange(ConvertZeichenAufZiffern(zeichen));
                 }
             }
 
