@@ -228,11 +228,11 @@ namespace SYRIVO.Net.BL.BasisOF
                         BT_Verknuepfung.Und, new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_EnumStellungImBerufErweitert.Lehramtsstudent_55.Wert.ToString())));
                     bedingungBerufsstand.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(
                         BT_Verknuepfung.Und, new BT_EfiBedingung("SelbststaendigSeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, null)));
-                    // Groesser excludes the cutoff date itself, while the visibility test treats
-                    // that date as a recent start. This keeps the rule in line with the other
-                    // field only for dates strictly after the cutoff.
+                    // Groesser against the moment just before the cutoff includes the cutoff date
+                    // itself, as the visibility test treats that date as a recent start. This keeps
+                    // the rule in line with the visibility of expected income.
                     bedingungBerufsstand.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(
-                        BT_Verknuepfung.Und, new BT_EfiBedingung("SelbststaendigSeit", BT_Zugriff.Wert, BT_Vergleich.Groesser, beginnTAA.Value.AddDays(-365))));
+                        BT_Verknuepfung.Und, new BT_EfiBedingung("SelbststaendigSeit", BT_Zugriff.Wert, BT_Vergleich.Groesser, beginnTAA.Value.AddDays(-365).AddTicks(-1))));
                     AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo,
                         bedingungBerufsstand,
                         "ErwartetesEinkommen");
