@@ -66,13 +66,13 @@ namespace SYRIVO.Net.BL.BasisOF
             else if (this.Wert is string) { _sb.Append("\"").Append(this.Wert).Append("\""); }
             else if (this.Wert is List<BT_Anweisung>)
             { // Liste von Anweisungen => gültig für Array-Aufruf, wird dann für Mehrfachauswahl benutzt
-                // Instructions are joined with "+", with no "+" before the first; comparing
-                // against First() means a repeated reference to the first instruction gets no "+"
-                // either.
+                // Instructions are joined with "+", with no "+" before the one at the first position.
                 List<BT_Anweisung> l = this.Wert as List<BT_Anweisung>;
+                bool erste = true;
                 foreach (var a in l)
                 {
-                    if (a != l.First()) { _sb.Append("+"); }
+                    if (!erste) { _sb.Append("+"); }
+                    erste = false;
                     _sb.Append(a.ToString());
                 } 
             }
