@@ -124,12 +124,12 @@ namespace SYRIVO.Net.BL.BasisOF
             if (_anweisungen.Count == 1) { return _anweisungen[0].ToString(); }
 
             StringBuilder sb = new StringBuilder();
+            int index = 0;
             foreach (BT_Anweisung anw in _anweisungen)
             {
                 sb.Append(anw.ToString());
-                // The reference comparison against the last item means a repeated last instance
-                // gets no separator after any of its occurrences.
-                if ((object)anw != (object)_anweisungen.Last()) { sb.Append("; "); }
+                // Every entry except the one in the last position is followed by a separator.
+                if (++index < _anweisungen.Count) { sb.Append("; "); }
             }
             return sb.ToString();
         }
