@@ -189,7 +189,8 @@ namespace SYRIVO.Net.BL.BasisOF
             z_methode = _methode.ToCharArray();
             w_kontonr_neu = 0;
             prfzifi();
-            _meldung = l_meldung;
+            if ( _meldung != null )
+                Array.Copy(l_meldung, _meldung, Math.Min(l_meldung.Length, _meldung.Length));
             return l_retcode;
         }
 
@@ -1385,6 +1386,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 l_retcode = K_RETCODE_BLZ;
                 return;
             }
+            w_zwi = new int[14];
             for ( i = 5; i <= 10 && l_kontonr[i] == 0; i++ );
             for ( j = 10; j >= i; j--)
                 w_zwi[j+2] = l_kontonr[j];
@@ -2584,9 +2586,9 @@ namespace SYRIVO.Net.BL.BasisOF
                 w_quersum = w_summe;
                 z01_divide_11();
             }
-            // From here on, w_quersum comes from line 2125. In generation mode that line is
-            // skipped, so the value left over from earlier routines is used.
-            if ( w_prfzif != w_prfzif_eingabe )
+            // From here on, w_quersum comes from the modulus 11 attempt above, so these
+            // attempts run only in check mode.
+            if ( w_prfzif != w_prfzif_eingabe  &&  w_kontonr_neu == 0 )
             {
                 w_rest = w_quersum % 7;
                 if ( w_rest == 0 )
@@ -2597,7 +2599,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     w_prfzif = w_summe % 10;
                 }
             }
-            if ( w_prfzif != w_prfzif_eingabe )
+            if ( w_prfzif != w_prfzif_eingabe  &&  w_kontonr_neu == 0 )
             {
                 w_rest = w_quersum % 9;
                 if ( w_rest == 0 )
@@ -2608,7 +2610,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     w_prfzif = w_summe % 10;
                 }
             }
-            if ( w_prfzif != w_prfzif_eingabe )
+            if ( w_prfzif != w_prfzif_eingabe  &&  w_kontonr_neu == 0 )
             {
                 w_summe =   l_kontonr[9] * 2
                         +   l_kontonr[8]
