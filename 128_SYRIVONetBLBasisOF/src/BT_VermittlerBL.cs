@@ -105,10 +105,9 @@ namespace SYRIVO.Net.BL.BasisOF
                 var vermittler = _allg.Daten.Vermittler.FirstOrDefault(_verittler => _verittler.PartnerID == aktVermittler.PartnerID);
                 if (vermittler == null)
                 {
-                    _allg.Daten.Vermittler.Add(new BT_Vermittler { PartnerID = aktVermittler.PartnerID });
-                    // After adding the new record this takes the first element of the list, which
-                    // is the new record only when the list was empty before.
-                    vermittler = _allg.Daten.Vermittler.FirstOrDefault();
+                    vermittler = new BT_Vermittler { PartnerID = aktVermittler.PartnerID };
+                    // The newly added record is returned.
+                    _allg.Daten.Vermittler.Add(vermittler);
                 }
 
                 return vermittler;
@@ -1995,8 +1994,12 @@ namespace SYRIVO.Net.BL.BasisOF
         {
             if (VermittlerdatenÜbernehmenJn(_allg))
             {
-                // The branch data and its certificate list are dereferenced without a null check,
-                // unlike on the read side.
+                // Missing branch data is created so that the certificate data can be stored.
+                if (_allg.AktuellerVermittler.Niederlassungsdaten == null)
+                {
+                    _allg.AktuellerVermittler.Niederlassungsdaten = new BT_Niederlassungsdaten();
+                }
+
                 var nvgVermittler = _allg.AktuellerVermittler.Niederlassungsdaten;
 
                 var abScheinDirektion = nvgVermittler.Antragsbegleitschein
