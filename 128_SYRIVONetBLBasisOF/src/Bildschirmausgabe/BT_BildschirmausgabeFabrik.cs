@@ -1138,9 +1138,13 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 
         public static BT_AusgabeObjekt Tabelle1FettUnterstrichen( string _text, decimal? _wert, bool _mitEur = true )
         {
-            // The fourth argument of the called overload is _umbruch, so _mitEur arrives there as
-            // the wrap flag. The string overload it reaches always appends " EUR".
-            return Tabelle1FettUnterstrichen( _text, _wert, 2, _mitEur );
+            // With _mitEur the string overload is reached, which always appends " EUR". Without
+            // it, the bold row without currency is built and underlined.
+            if ( _mitEur )
+                return Tabelle1FettUnterstrichen( _text, _wert, 2 );
+            var zeile = Tabelle1Fett( _text, _wert, 2, false ) as BT_Zeile;
+            zeile?.AddFormatierung( Formatierung.Unterstrichen );
+            return zeile;
         }
 
         public static BT_AusgabeObjekt Tabelle1( string _text, decimal? _wert, int _nk, bool _mitEur = true )
@@ -1158,7 +1162,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
         {
             // Only the formatted number is passed on. The string overload always appends " EUR"
             // and makes the whole row bold and underlined.
-            return Tabelle1FettUnterstrichen( _text, _wert.KonvertToString( _nk ) );
+            return Tabelle1FettUnterstrichen( _text, _wert.KonvertToString( _nk ), _umbruch );
         }
 
         public static BT_AusgabeObjekt Tabelle1Normal( string _text, string _wert, bool _mitEUR = true,
