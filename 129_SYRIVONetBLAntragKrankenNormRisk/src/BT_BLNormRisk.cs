@@ -742,7 +742,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
                     found = true;
                     var rItem = item as Data;
 
-                    for (var i = 0; i < _contextObject.Count() - 1; i++)
+                    for (var i = 0; i < _contextObject.Count(); i++)
                     {
                         var r = new D();
                         r.N = _contextObject[i].N;
