@@ -426,9 +426,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
                 foreach (BT_ZusaetzlichePartnerdaten beliebigesPartnerdatenObjekt in halterID
                     .ZusaetzlichePartnerdaten)
                 {
-                    // This is a direct cast, so the null check that follows only catches null
-                    // entries.
-                    BT_PartnerdatenKfz partnerKfzdatenObject = (BT_PartnerdatenKfz) beliebigesPartnerdatenObjekt;
+                    // Entries that are not vehicle partner data give null and are skipped by the
+                    // check that follows.
+                    BT_PartnerdatenKfz partnerKfzdatenObject = beliebigesPartnerdatenObjekt as BT_PartnerdatenKfz;
                     if ((partnerKfzdatenObject != null) && partnerKfzdatenObject.BezugZuVN != null)
                     {
                         // True only for SonstigerAbweichenderHalter. Any other set relation means
@@ -764,9 +764,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
             foreach (BT_ZusaetzlichePartnerdaten beliebigesPartnerdatenObjekt in Angebotsdaten.Angebotsdaten
                 .GetVersicherungsnehmer().ZusaetzlichePartnerdaten)
             {
-                // The first non-null additional partner data entry supplies the tariff group.
+                // The first vehicle partner data entry supplies the tariff group.
                 // Later entries are not read.
-                BT_PartnerdatenKfz partnerKfzdatenObject = (BT_PartnerdatenKfz) beliebigesPartnerdatenObjekt;
+                BT_PartnerdatenKfz partnerKfzdatenObject = beliebigesPartnerdatenObjekt as BT_PartnerdatenKfz;
                 if (partnerKfzdatenObject != null)
                 {
                     return (BT_EnumTarifgruppeBasis) partnerKfzdatenObject.Tarifgruppe;
