@@ -16,13 +16,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
             leistungsart = leistungsArt;
 
             // Because the base constructor receives the same argument first, a null value may
-            // already fail there; if it gets here, the error text reads Bezeichnung from the null
-            // argument.
+            // already fail there; if it gets here, the error text has no Bezeichnung to show.
             if (leistungsart == null)
             {
                 throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(
                     RechtsSchutzSpezifischeMeldungsTexte.ElementarProduktIstKeineLeistungsart,
-                    leistungsArt.Bezeichnung);
+                    leistungsArt?.Bezeichnung);
             }
         }
 
