@@ -420,12 +420,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 
 		/// <summary>
 		/// A missing cover gives null, and so does a cover without a zone of the requested kind.
-		/// Only the first matching zone is used if several are sent. The Gefahrenzone list itself
-		/// is not null-checked, so a cover without that list fails here instead of returning null.
+		/// Only the first matching zone is used if several are sent. A cover without a Gefahrenzone
+		/// list also gives null.
 		/// </summary>
 		private static int? GetGefahrenzone(BT_Deckung deckung, BT_ST_WeitereGefahrenzone gesuchteZone) {
 			return deckung?.Gefahrenzone
-				.Where(zone => zone.WeitereArtID == gesuchteZone)
+				?.Where(zone => zone.WeitereArtID == gesuchteZone)
 				.FirstOrDefault()
 				?.Wert;
 		}
