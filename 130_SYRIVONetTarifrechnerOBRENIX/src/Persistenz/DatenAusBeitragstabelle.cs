@@ -66,9 +66,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Persistenz
         public override string ToString()
         {
             // The arguments are placed by index, not in order of appearance: {2} is the maximum
-            // and {3} the minimum, but the text prints them as Min and Max.
+            // and {3} the minimum, so the text prints {3} as Min and {2} as Max.
             string zuRückzugebenderString = string.Format(AllgemeinesPrüfungsModul.Kultur,
-                "{5} - {1} Prom., {0}, Min {2}, Max {3}, Faktor {4}",
+                "{5} - {1} Prom., {0}, Min {3}, Max {2}, Faktor {4}",
                 this.BeitragssatzEuro.ToString("C", AllgemeinesPrüfungsModul.Kultur),
                 this.BeitragssatzPromille,
                 this.Maximalbeitrag.ToString("C", AllgemeinesPrüfungsModul.Kultur),
