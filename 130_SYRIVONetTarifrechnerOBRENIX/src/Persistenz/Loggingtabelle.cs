@@ -95,17 +95,24 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Persistenz
         {
             // Any failure while building or saving the entry is rethrown as a message that carries
             // all log data, so the content is not lost when the log table cannot be written.
+            EXCEPTION_LOG hinzugefügterLogbuchEintrag = null;
             try
             {
                 var neuerLogbuchEintrag = ErstelleNeuenLogbuchEintrag(datenFürLoggingTabelle);
 
                 this.tarifrechnerDB.EXCEPTION_LOG.Add(neuerLogbuchEintrag);
+                hinzugefügterLogbuchEintrag = neuerLogbuchEintrag;
                 // Save right away so each log entry is stored on its own and does not wait for a
                 // later call.
                 this.tarifrechnerDB.SaveChanges();
             }
             catch (Exception schreibenFehlgeschlagenException)
             {
+                if (hinzugefügterLogbuchEintrag != null)
+                {
+                    this.tarifrechnerDB.EXCEPTION_LOG.Remove(hinzugefügterLogbuchEintrag);
+                }
+
                 throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.FehlerBeimSchreibenInLoggingtabelle,
                     datenFürLoggingTabelle.Nutzerkennung,
                     datenFürLoggingTabelle.Serverkennung,
