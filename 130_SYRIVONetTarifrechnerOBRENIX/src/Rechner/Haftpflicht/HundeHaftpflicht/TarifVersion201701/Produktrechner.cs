@@ -74,7 +74,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.HundeHaftpflicht.Ta
 
             // The existing intermediate result object is changed in place rather than replaced,
             // and is then recorded as a factor multiplication.
-            letztesZwischenErgebnis.BasisAddition = grundbeitragNachDeckungserweiterung;
+            letztesZwischenErgebnis.BasisAddition = grundbeitragNachSelbstbehalt;
 
             letztesZwischenErgebnis.Ergebnis = ergebnisGesamtGrundbeitrag;
             letztesZwischenErgebnis.Typ = EZwischenergebnistyp.Faktormultiplikation;
