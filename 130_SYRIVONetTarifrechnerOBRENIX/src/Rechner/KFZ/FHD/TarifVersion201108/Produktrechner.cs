@@ -98,7 +98,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FHD.TarifVersion201108
 
       if (produktDatenKfz.GetTypklasse() > 20)
       {
-        beitragsTabellenDaten.ElementId += 1002;
+        beitragsTabellenDaten.ElementId += 2001;
       }
     }
 
