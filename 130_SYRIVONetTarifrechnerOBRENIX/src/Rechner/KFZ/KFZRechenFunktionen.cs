@@ -96,6 +96,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ
             if (Math.Abs(übergabe.ÄnderungInEuro) > höchstNachlass)
             {
                 übergabe.Promillewert = 0;
+                übergabe.Prozentwert = 0;
                 // When the percentage discount exceeds the cap, the step is rewritten as a fixed
                 // euro discount of exactly the cap; the percentage is dropped so the step is no
                 // longer shown as a percentage change. Example: sum 800, 10 % gives 80, cap 50, so
