@@ -693,9 +693,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             {
                 // Die Beiträge für die Beitragsklassen 201, 204, 211, 216, 220, 221, 222, 223, 227 werden aus der Tabelle entnommen und unter Berücksichtigung der Tarifgruppe,
                 // Typklasse und Regionalklasse ermittelt.
-                if (this.produktDatenKFZ.GetFahrzeugart() != BT_ST_WeitereFahrzeugart.Reisemobil_gemischte_Benutzung
-                    || this.produktDatenKFZ.GetFahrzeugverwendung() != BT_ST_Fahrzeugverwendung.PrivatPKW
-                    || this.produktDatenKFZ.GetSparte() != BT_ST_Sparte.GewerbeKfz)
+                if (this.produktDatenKFZ.GetFahrzeugart() == BT_ST_WeitereFahrzeugart.Reisemobil_gemischte_Benutzung
+                    && this.produktDatenKFZ.GetFahrzeugverwendung() == BT_ST_Fahrzeugverwendung.PrivatPKW
+                    && this.produktDatenKFZ.GetSparte() == BT_ST_Sparte.GewerbeKfz)
                 {
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(KFZSpezifischeMeldungsTexte.KeinGAPÜberBeitragsTabelle, this.produktDatenKFZ.GetFahrzeugart(), this.produktDatenKFZ.GetFahrzeugverwendung(), this.produktDatenKFZ.GetSparte());
                 }
