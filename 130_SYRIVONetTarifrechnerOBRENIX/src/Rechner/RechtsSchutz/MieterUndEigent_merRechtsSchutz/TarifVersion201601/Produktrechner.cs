@@ -142,9 +142,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.MieterUndEigentüm
             this.letztesZwischenErgebnis = this.rechenFunktionen.BerechneBeitragMieterUndEigentümer(
                 this.beitragsTabellenDaten, leistungsartZugriff.IstBeitragsfrei(), this.aktuelleZwischenSumme);
             this.rechenweg.FügeRechenschrittHinzu(this.letztesZwischenErgebnis);
-            // The step result is added to the subtotal here, while the other two object types
-            // replace it; changing either way changes the totals of all following objects.
-            this.aktuelleZwischenSumme = this.aktuelleZwischenSumme + this.letztesZwischenErgebnis.Ergebnis;
+            // Only the step's change is added: a priced result already carries the subtotal, and a
+            // premium-free residence gives 0 and keeps it.
+            this.aktuelleZwischenSumme = this.aktuelleZwischenSumme + this.letztesZwischenErgebnis.ÄnderungInEuro;
 
             // Beitrag zum Leistungsart-Objekt zuweisen
             leistungsartZugriff.SetLeistungsArtBeitrag(this.letztesZwischenErgebnis.ÄnderungInEuro);
