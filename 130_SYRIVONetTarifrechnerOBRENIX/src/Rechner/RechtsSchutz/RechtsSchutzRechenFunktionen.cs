@@ -389,7 +389,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 // once as a euro amount.
                 var zw1 = standardRechenModul.BerechneBeitragAufEurobasis(
                     datenFürBeitragsTabellenZugriff,
-                    zwischensumme,
+                    0,
                     ERundungsart.DIN1319);
                 zw1.Ergebnis += zwischensumme;
                 zw1.BasisAddition = zwischensumme;
