@@ -62,6 +62,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Torrania.TarifVers
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenTorrania.GetWeitereSparte(), AllgemeineMeldungstexte.ProduktSparte);
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenTorrania.GetTarifvariante(), AllgemeineMeldungstexte.Tarifvariante);
 
+            beitragsTabellenDaten = new DatenFürBeitragstabellenzugriff();
             IKonzerngesellschaftFabrik konzerngesellschaftsFabrik = new KonzerngesellschaftFabrik(produktDatenTorrania);
             beitragsTabellenDaten.Konzerngesellschaft = konzerngesellschaftsFabrik.BestimmeKonzerngesellschaft();
             beitragsTabellenDaten.Tarifgeneration = produktDatenTorrania.GetTarifgeneration().Value;
