@@ -444,10 +444,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
                 this.BerechneStandardGrundbeitrag(new ElementarElementIdsFabrik(this.hausratZugriff));
             }
 
-            // Reading the Grundbeitrag total here relies on at least one peril having run, because
-            // letztesZwischenErgebnis is only assigned inside BerechneStandardGrundbeitrag. The
+            // The Grundbeitrag total is placed in a fresh intermediate result, so the steps already
+            // recorded keep their own values. The
             // chain continues from the gross sum before deductibles at this point.
-            this.letztesZwischenErgebnis.Ergebnis = this.beiträge[EBeitragsarten.GrundbeitragOhneAbzüge];
+            this.letztesZwischenErgebnis = new Zwischenergebnis
+                                               {
+                                                   Ergebnis = this.beiträge[EBeitragsarten.GrundbeitragOhneAbzüge]
+                                               };
         }
 
         private void BerechneStandardGrundbeitrag(IElementIdsProGefahrFabrik elementIdFabrik)
