@@ -166,11 +166,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude
         }
 
         /// <summary>
-        /// Only the element id is set; group and subgroup keep whatever the caller or an earlier
-        /// call left in the access object.
+        /// Fixed element id 5003000 in group 0 and subgroup 0, so values left in the access object
+        /// by an earlier call do not leak in.
         /// </summary>
         internal Zwischenergebnis BerechneZusatzSchutzSolar(DatenFürBeitragstabellenzugriff datenFürBeitragstabellenZugriff, ERundungsart rundungsart = ERundungsart.KaufmännischAufZweiStellenRunden)
         {
+            datenFürBeitragstabellenZugriff.Gruppe = 0;
+            datenFürBeitragstabellenZugriff.Untergruppe = 0;
             datenFürBeitragstabellenZugriff.ElementId = 5003000;
             return standardRechenModul.BerechneBeitragAufEurobasis(datenFürBeitragstabellenZugriff, decimal.Zero, rundungsart);
         }
