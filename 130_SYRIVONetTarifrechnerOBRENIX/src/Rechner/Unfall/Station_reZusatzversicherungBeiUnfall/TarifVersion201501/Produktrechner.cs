@@ -89,7 +89,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.StationäreZusatzversich
         private void BerechneStationäreZusatzversicherungBeiUnfall(BiPROZugriffDeckungUnfall deckungszugriff)
         {
             IGruppeFabrik altersklassenFabrik = new AltersklassenFabrik(zugriffUnfallProdukt.GetAlterEinerVersichertenPerson(deckungszugriff.GetIdDerVersichertenPerson()));
-            letztesZwischenergebnis = rechenfunktionen.BerechneStationäreZusatzversicherungBeiUnfall(datenFürBeitragstabellenzugriff, altersklassenFabrik, ERundungsart.KaufmännischAufZweiStellenRunden);
+            letztesZwischenergebnis = rechenfunktionen.BerechneStationäreZusatzversicherungBeiUnfall(datenFürBeitragstabellenzugriff, altersklassenFabrik, ERundungsart.NichtRunden);
             deckungszugriff.SetBruttoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenergebnis.Ergebnis, ERundungsart.KaufmännischAufZweiStellenRunden), BT_ST_Zahlungsweise.Jaehrlich_1);
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
             rechenweg.FügeRechenschrittHinzu(letztesZwischenergebnis);
