@@ -56,8 +56,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Haftpflicht.Hund.TarifVersion
             }
             else
             {
-                // The error object is created but not thrown, so the calculation continues.
-                AllgemeinesPrüfungsModul.ErstelleFehlermeldung(HaftpflichtSpezifischeMeldungsTexte.FAAnzahlHundeNichtZulässig, this.haftpflichtZugriff.GetAnzahlHaftpflichtDeckungen());
+                // The error object is created and thrown, so the calculation stops.
+                throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(HaftpflichtSpezifischeMeldungsTexte.FAAnzahlHundeNichtZulässig, this.haftpflichtZugriff.GetAnzahlHaftpflichtDeckungen());
             }
         }
     }
