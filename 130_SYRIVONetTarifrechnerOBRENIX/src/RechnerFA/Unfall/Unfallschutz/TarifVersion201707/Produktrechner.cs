@@ -273,7 +273,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
         private void BerechneDauernachlass()
         {
-            if (unfallspezifischerZugriff.GetDauernachlass()) { return; }
+            if (unfallspezifischerZugriff.GetDauernachlass() == false) { return; }
 
             this.letztesZwischenergebnis = this.rechenfunktionen.BerechneDauernachlass(this.aktuelleZwischensumme,
             this.datenFürBeitragstabellenZugriff, ERundungsart.KaufmännischAufZweiStellenRunden);
