@@ -319,6 +319,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             HatGesucht = true;
 
             GewaehlterKunde = null;
+            GewaehlterArbeitgeber = null;
             GewaehltesAngebot = null;
 
             KundenCache = null;
@@ -509,6 +510,10 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 using (KundenDBClient svcClient = new KundenDBClient(ConnectionString))
                 {
                     kundendokument = svcClient.LadeDokument(out angIdT, out kuIdT, CreateZugangsdaten(), docId);
+                }
+                if (kundendokument == null)
+                {
+                    return response;
                 }
 
                 string calnedexXml;
@@ -909,7 +914,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             {
                 SetIds(knotenTechnischeDaten, nvgallg, angebotId, kuId);
 
-                XDeclaration declaration = biproXml.Declaration ?? new XDeclaration("1.0", encoding.ToString(), string.Empty);
+                XDeclaration declaration = biproXml.Declaration ?? new XDeclaration("1.0", encoding.WebName, string.Empty);
                 dataObject.Value = declaration.ToString() + biproXml.ToString();
                 return true;
             }
@@ -1248,7 +1253,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         /// <summary>
         /// Speichert ein BAV-Angebot mit Kunde und Arbeitgeber.
         /// </summary>
-        private void AngebotSpeichernBav(SYRIVO.Net.BL.Kundendatenbank.KudbSvc.Angebot angebot, SYRIVO.Net.BL.Kundendatenbank.KudbSvc.Kunde kunde, SYRIVO.Net.BL.Kundendatenbank.KudbSvc.Arbeitgeber ag)
+        private void AngebotSpeichernBav(ref SYRIVO.Net.BL.Kundendatenbank.KudbSvc.Angebot angebot, ref SYRIVO.Net.BL.Kundendatenbank.KudbSvc.Kunde kunde, SYRIVO.Net.BL.Kundendatenbank.KudbSvc.Arbeitgeber ag)
         {
             DateTime stamp = DateTime.Now;
             if (angebot != null)
@@ -1272,7 +1277,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 Ort = ag.Ort
             };
             Arbeitgeber[] holAgs = HoleArbeitgeberAusDb(suchAg);
-            if (holAgs.Length == 1)
+            if (holAgs != null && holAgs.Length == 1)
             {
                 ag = holAgs[0];
             }
@@ -1395,7 +1400,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                     if (arb != null && !string.IsNullOrWhiteSpace(arb.Name))
                     {
                         Arbeitgeber speichAg = arb.ToArbeitgeber();
-                        AngebotSpeichernBav(angebot, kunde, speichAg);
+                        AngebotSpeichernBav(ref angebot, ref kunde, speichAg);
                     }
                     else
                     {
@@ -1794,11 +1799,11 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             Console.WriteLine(DebugString + (t0).ToString("HH:mm:ss.ffff"));
             if (KundenCache == null || KundenCache.Length == 0)
             {
-                KundenCache = HoleKundenAusDB().OrderBy(x => x.Name).ToArray();
+                KundenCache = (HoleKundenAusDB() ?? new Kunde[0]).OrderBy(x => x.Name).ToArray();
             }
             if (ArbeitgeberCache == null || ArbeitgeberCache.Length == 0)
             {
-                ArbeitgeberCache = HoleArbeitgeberAusDb().OrderBy(x => x.Name).ToArray();
+                ArbeitgeberCache = (HoleArbeitgeberAusDb() ?? new Arbeitgeber[0]).OrderBy(x => x.Name).ToArray();
             }
 
             bool keineTreffer = (KundenCache == null || KundenCache.Length == 0) && (ArbeitgeberCache == null || ArbeitgeberCache.Length == 0);
