@@ -136,8 +136,12 @@ namespace SYRIVO.Net.BL.Kundendatenbank.KudbSvc
             string sparte = string.Empty;
             string produktName = null;
             // Only the first sales product is read, and within it the first product that has an
-            // elementary product; if none has one, produkt is null and the next lines throw.
+            // elementary product; if none has one, no offer is returned.
             var produkt = taa.Verkaufsprodukt.FirstOrDefault().Produkt.FirstOrDefault(p => p.Elementarprodukt != null);
+            if (produkt == null)
+            {
+                return null;
+            }
             produktName = ErstelleProduktname(produkt, taa.Modulname);
 
             // Divisions other than Leben and Kranken are sent as an empty string, not null.
@@ -432,13 +436,14 @@ namespace SYRIVO.Net.BL.Kundendatenbank.KudbSvc
         /// </summary>
         internal static bool IstBav(this Angebot angebot)
         {
-            // A module name that happens to start with one of these letters, in any case, also
-            // counts as a pension offer; a null Produkt throws.
-            if (angebot.Produkt.StartsWith("DV", StringComparison.CurrentCultureIgnoreCase)
-                || angebot.Produkt.StartsWith("PK", StringComparison.CurrentCultureIgnoreCase)
-                || angebot.Produkt.StartsWith("PF", StringComparison.CurrentCultureIgnoreCase)
-                || angebot.Produkt.StartsWith("UK", StringComparison.CurrentCultureIgnoreCase)
-                || angebot.Produkt.StartsWith("PZ", StringComparison.CurrentCultureIgnoreCase))
+            // Only the exact prefixes written by ErstelleProduktname count as a pension offer; a
+            // null Produkt does not.
+            if (angebot.Produkt != null
+                && (angebot.Produkt.StartsWith("DV: ", StringComparison.Ordinal)
+                || angebot.Produkt.StartsWith("PK: ", StringComparison.Ordinal)
+                || angebot.Produkt.StartsWith("PF: ", StringComparison.Ordinal)
+                || angebot.Produkt.StartsWith("UK: ", StringComparison.Ordinal)
+                || angebot.Produkt.StartsWith("PZ: ", StringComparison.Ordinal)))
             {
 
                 return true;
