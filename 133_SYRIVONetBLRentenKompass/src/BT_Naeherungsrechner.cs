@@ -83,8 +83,9 @@ namespace SYRIVO.Net.BL.RentenKompass
                 // Secant step through the two bracketing points; the zero of the line through
                 // (Brutto, Differenz). Example: target 100, Brutto 100 gives Netto 80 (Differenz
                 // 20), Brutto 200 gives Netto 160 (Differenz -60); then (20*200 -
-                // (-60)*100)/(160-80) = 125. Equal Nettobeitrag on both sides divides by zero and
-                // throws.
+                // (-60)*100)/(160-80) = 125. Equal Nettobeitrag on both sides gives no line, so
+                // walter's Bruttobeitrag is returned as it stands.
+                if (egon.Nettobeitrag == walter.Nettobeitrag) return walter.Bruttobeitrag;
                 berta.Bruttobeitrag = Math.Round(((walter.Differenz * egon.Bruttobeitrag) - (egon.Differenz * walter.Bruttobeitrag)) / (egon.Nettobeitrag - walter.Nettobeitrag), 2);
                 _berechneBruttoBeitrag(berta);
 
