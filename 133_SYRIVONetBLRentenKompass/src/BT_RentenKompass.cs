@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			decimal? VORHER_startrente = GetNettoRente(_rechner.LebenProdukt);
 			// A zero net pension from the start premium would make the ratio below divide by zero,
 			// so a premium of 0 is reported as not computed.
-			if (VORHER_startrente == 0) {
+			if (VORHER_startrente == null || VORHER_startrente == 0) {
 				_bruttobeitrag = 0;
 				return false;
 			}
@@ -932,7 +932,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			} else if (_produkt.IstPrivateRente()) {
 				ret = BT_ST_RechtlicheGestaltung.PrivateVersicherung;
 			} else {
-				throw new ArgumentException("_produkt", "GetRechtlicheGestaltung benötigt Privat-, Basis- oder Zulagenrente");
+				throw new ArgumentException("GetRechtlicheGestaltung benötigt Privat-, Basis- oder Zulagenrente", "_produkt");
 			}
 			return ret;
 		}
