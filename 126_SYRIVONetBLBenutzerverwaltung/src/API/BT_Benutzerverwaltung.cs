@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
         }
 
         /// <summary>
-        /// Holt den über seine Kennung ausgewählten Benutzer. Erlaubt die aktuell gültige Rolle keinen Offline-Betrieb, wird null geliefert.
+        /// Holt den über seine Kennung ausgewählten Benutzer. In der Offline-Version wird null geliefert, wenn die aktuell gültige Rolle keinen Offline-Betrieb erlaubt.
         /// </summary>
         /// <param name="_kennung">Benutzerkennug</param>
         /// <param name="onlineVersion">Gibt an, ob die Online-Version verwendet wird</param>
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
                     }
                 }
 
-                if (_benutzer != null && _benutzer.Rollen != null)
+                if (!onlineVersion && _benutzer != null && _benutzer.Rollen != null)
                 {
                     var rollen = _benutzer.Rollen.Where(item => item.Status.Equals("Freigabe") && (item.GueltigAb == null || item.GueltigAb < DateTime.Now)
                             && (item.GueltigBis == null || item.GueltigBis > DateTime.Now)).OrderByDescending(x => x.Id);
