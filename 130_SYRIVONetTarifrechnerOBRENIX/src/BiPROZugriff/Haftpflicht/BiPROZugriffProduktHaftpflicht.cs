@@ -223,7 +223,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
             // empty list counts as present and gives null.
             if (this.GetMitVersicherungsArten() == null)
             {
-                return this.GetDeckungMitArtId(BT_EnumDeckungBasis.Diensthaftpflicht_0403).VersichertePerson.Gefahrengruppe;
+                return this.GetDeckungMitArtId(BT_EnumDeckungBasis.Diensthaftpflicht_0403)?.VersichertePerson.Gefahrengruppe;
             }
 
             return null;
