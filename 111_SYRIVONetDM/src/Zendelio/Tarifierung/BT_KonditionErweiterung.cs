@@ -119,9 +119,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         // The dots match any character and the pattern is not anchored, so only a rough dd?mm?yyyy
         // shape somewhere in the text is checked.
         var r = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
-        // Text that does not match, or null, is dropped without an error and the date stays
-        // unchanged.
-        if ((value != null) && r.IsMatch(value))
+        // Text that does not match is dropped without an error and the date stays unchanged;
+        // null clears the date.
+        if (value == null)
+          m_AbspracheDatum_DateTime = null;
+        else if (r.IsMatch(value))
         {
           DateTime? _value;
           var parsedValue = new DateTime();
