@@ -303,6 +303,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 		/// </summary>
 		public override void Initialize()
 		{
+			base.Initialize();
 			//Basisfelder
 			this.SonstigeStaatsangehoerigkeit = "Test";
 			this.Sozialversicherungsnummer = "Test";
