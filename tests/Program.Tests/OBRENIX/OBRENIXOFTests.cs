@@ -39,5 +39,23 @@ namespace Program.Tests.OBRENIX
 
             Assert.DoesNotContain(Alle(tab), e => e.Schluessel == "SetWertKfzKundenanliegen");
         }
+
+        /// <summary>
+        /// Die Plausibilisierung (107/120) prüft ein Torrania-Kfz-Produkt nur im Antrag; ein Angebot wird ohne
+        /// Fahrzeugprüfung durchgelassen statt mit einer NullReferenceException abzubrechen.
+        /// </summary>
+        [Fact]
+        public void Torrania_Kfz_im_Angebot_wird_ohne_Fahrzeugpruefung_plausibilisiert()
+        {
+            var verkaufsprodukt = new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Verkaufsprodukt();
+            verkaufsprodukt.Produkt.Add(new SYRIVO.Net.DM.Bipro.Kraftfahrt.BT_KfzVersicherung { Paket = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_EnumPaketErweitert.Torrania });
+            var angebot = new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot();
+            angebot.Verkaufsprodukt.Add(verkaufsprodukt);
+
+            var meldungen = new global::OBRENIX.Businesslogik.Plausi.Engine.PlausiEngine(true)
+                .Validiere(new global::OBRENIX.Businesslogik.BiPROZugriff.Allgemein.BiPROZugriffAngebot(angebot));
+
+            Assert.Empty(meldungen);
+        }
     }
 }
