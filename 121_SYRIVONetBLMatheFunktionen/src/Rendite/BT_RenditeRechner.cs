@@ -11,8 +11,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
     public class BT_RenditeRechner
     {
         /// <summary>
-        /// Any exception is caught and only traced, so on failure ErgebnisRendite keeps whatever
-        /// value it had before the call.
+        /// Any exception is caught and traced, and ErgebnisRendite is cleared to null, so a
+        /// failure reads as no result.
         /// </summary>
         static public void RechneRendite(BT_RenditeDaten werte)
         {
@@ -145,7 +145,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(ex.InnerException);
+                Trace.WriteLine(ex);
+                werte.ErgebnisRendite = null;
             }
         }
 
