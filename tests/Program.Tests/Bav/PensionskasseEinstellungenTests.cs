@@ -91,5 +91,26 @@ namespace Program.Tests.Bav
             var zeile = Assert.IsType<SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_Zeile>(Assert.Single(expander.KindAusgabeObjekte));
             Assert.StartsWith("Einmaliges Alterskapital", zeile.WortgruppenListe[0].WortListe[0].Text);
         }
+
+        [Fact]
+        public void Mischfinanzierung_mit_Gesamtbeitrag_gleich_Teilen_behaelt_die_Anteile()
+        {
+            // Mixed financing: fixed employer 50, employer 10 % and savings part 20 make a total of
+            // 50 + 20 * 1.1 = 72; the employee share is then 0 and the employer parts stay as given.
+            var produkt = new SYRIVO.Net.DM.Bipro.Leben.BT_Produkt
+            {
+                BAV = new SYRIVO.Net.DM.Bipro.Leben.BT_BAV { Finanzierungsform = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Finanzierungsform.Mischfinanziert },
+            };
+            produkt.Beitrag.Add(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag { ArtID = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = 72m });
+            produkt.Beitrag.Add(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag { ArtID = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag, Betrag = 50m });
+            produkt.Beitrag.Add(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag { ArtID = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag, Prozentsatz = 10m });
+            produkt.Beitrag.Add(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag { ArtID = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL, Betrag = 20m });
+
+            Assert.Null(SYRIVO.Net.BL.BavBasis.BT_DMErweiterungen.KorrigiereAnBeitrag(produkt));
+
+            Assert.Equal(0m, produkt.Beitrag.Single(x => x.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitnehmerbeitrag).Betrag);
+            Assert.Equal(50m, produkt.Beitrag.Single(x => x.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag && x.Betrag.HasValue).Betrag);
+            Assert.Contains(produkt.Beitrag, x => x.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag && x.Prozentsatz == 10m);
+        }
     }
 }
