@@ -425,10 +425,10 @@ namespace SYRIVO.Net.BL.BasisOF
                 
                 if ( result != null && _person.Besteuerung != null )
                 {
-                    if ( _person.Besteuerung.SteuerdatenImAusland.Count == 3 )
+                    if ( _person.Besteuerung.SteuerdatenImAusland.Count > 2 )
                     {
-                        // The third flag is stored only when exactly three rows exist. No fourth
-                        // row is ever added.
+                        // The third flag is stored whenever a third row exists. No fourth row is
+                        // ever added.
                         _person.Besteuerung.SteuerdatenImAusland[2].WeiteresLandVorhanden = result;
                     }
                 }
