@@ -164,8 +164,8 @@ namespace SYRIVO.Net.BL.BasisOF
                                           "Sind Sie in weiteren Staaten steueransässig bzw. steuerpflichtig, teilen Sie uns bitte den jeweiligen Staat und Ihre jeweilige dortige Steuernummer mit. Nutzen Sie hierfür bitte die \"Sonstigen Vereinbarungen\" oder das Formular L300_003."
                                   };
                 // The hint is mandatory unless a third stored entry reports a further country.
-                // With anything other than exactly three stored entries it is always mandatory.
-                if (_partner.Besteuerung != null && _partner.Besteuerung.SteuerdatenImAusland.Count == 3)
+                // With fewer than three stored entries it is always mandatory.
+                if (_partner.Besteuerung != null && _partner.Besteuerung.SteuerdatenImAusland.Count > 2)
                 {
                     if (_partner.Besteuerung.SteuerdatenImAusland[2].WeiteresLandVorhanden != true)
                     {
