@@ -3,7 +3,10 @@ using System.Security.Cryptography;
 using System.Text;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
+using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Partner;
+using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.Global.Version;
 using Xunit;
 
@@ -60,6 +63,19 @@ namespace Program.Tests.Basis
             {
                 File.Delete(datei);
             }
+        }
+
+        [Fact]
+        public void SetInternationaleIBAN_tauscht_nur_das_Laenderkennzeichen()
+        {
+            // A foreign IBAN whose account part also holds the old country code keeps that part
+            // when the country is changed.
+            var bankverbindung = new BT_Bankverbindung
+            {
+                Erweiterung = new BT_BankverbindungErweiterung { InternationaleIBAN = "MT84MALT011000012345MTLCAST001S" }
+            };
+            new BT_BasisOF().SetInternationaleIBAN(bankverbindung, "CY", null);
+            Assert.Equal("CY84MALT011000012345MTLCAST001S", ((BT_BankverbindungErweiterung)bankverbindung.Erweiterung).InternationaleIBAN);
         }
     }
 }
