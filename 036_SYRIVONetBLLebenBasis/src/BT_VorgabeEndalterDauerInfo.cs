@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Unlike the Optimierung class, a null product throws here instead of returning null.
             // IstVorgabeEndalter and IstVorgabeDauer therefore also throw for null.
             if (_lebenProdukt == null)
-                throw new ArgumentException("_lebenProdukt", "BT_VorgabeEndalterDauerInfo.Create benötigt gültiges BiPRO-Leben-Produkt");
+                throw new ArgumentException("BT_VorgabeEndalterDauerInfo.Create benötigt gültiges BiPRO-Leben-Produkt", "_lebenProdukt");
 
             BT_Elementarprodukt _elementarProdukt = _lebenProdukt.GetHauptVersicherung();
 
