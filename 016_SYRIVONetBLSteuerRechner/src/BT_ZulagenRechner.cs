@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             if (_personen == null || _personen.FirstOrDefault() == null )
             {
-                throw new ArgumentException("_personen", "interner Fehler: VorbelegungFürSteuer benötigt gültige erste BiPRO-Person");
+                throw new ArgumentException("interner Fehler: VorbelegungFürSteuer benötigt gültige erste BiPRO-Person", "_personen");
             }
 
             foreach (BT_Person person in _personen)
