@@ -561,12 +561,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 // mutually exclusive, so exactly one GAP add-on is recorded.
                 if (!produktDatenKFZ.GetManuellerZuschlagGAPDeckungInProzent().HasValue)
                 {
-                    // Table-based GAP pricing is allowed only for a trailer with PKW use in the
-                    // Auto line. Any other combination throws, and the error lists all three
+                    // Table-based GAP pricing is refused only for a trailer with PKW use in the
+                    // Auto line. That combination throws, and the error lists all three
                     // values.
-                    if (produktDatenKFZ.GetFahrzeugart() != BT_ST_WeitereFahrzeugart.AnhaengerAuflieger_ANH
-                        || produktDatenKFZ.GetFahrzeugverwendung() != BT_ST_Fahrzeugverwendung.PKW
-                        || produktDatenKFZ.GetSparte() != BT_ST_Sparte.Auto)
+                    if (produktDatenKFZ.GetFahrzeugart() == BT_ST_WeitereFahrzeugart.AnhaengerAuflieger_ANH
+                        && produktDatenKFZ.GetFahrzeugverwendung() == BT_ST_Fahrzeugverwendung.PKW
+                        && produktDatenKFZ.GetSparte() == BT_ST_Sparte.Auto)
                     {
                         throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(KFZSpezifischeMeldungsTexte.KeinGAPÜberBeitragsTabelle, produktDatenKFZ.GetFahrzeugart(), produktDatenKFZ.GetFahrzeugverwendung(), produktDatenKFZ.GetSparte());
                     }
