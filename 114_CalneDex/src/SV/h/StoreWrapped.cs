@@ -22,7 +22,6 @@ namespace CalneDex.SV.h
 {
     public sealed partial class Store : IDisposable
     {
-        private readonly object oBL_lock = new object();
         /// <summary>
         /// Returns the session's business-logic object, reusing the cached one only when it is
         /// unclaimed or was claimed by the calling thread; otherwise a new one is built from the
@@ -34,7 +33,7 @@ namespace CalneDex.SV.h
             {
                 // A cap of 0 means no thread has claimed the cached object yet; the first reader
                 // claims it.
-                lock (oBL_lock)
+                lock (_oBL_Waits)
                 {
                     if (oBL != null && (oBL_cap == 0 || oBL_cap == System.Threading.Thread.CurrentThread.ManagedThreadId))
                     {

@@ -250,8 +250,7 @@ namespace CalneDex.SV.h
             {
                 // FileMode.Create truncates an existing file, so every write replaces the whole
                 // content.
-                try { FS = File.Open(Path.Combine(stpath, Name), FileMode.Create); }
-                catch (Exception e) { throw; }
+                FS = File.Open(Path.Combine(stpath, Name), FileMode.Create);
             }
             else
             {
