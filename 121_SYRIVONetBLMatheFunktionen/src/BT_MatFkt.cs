@@ -69,6 +69,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
             const int MAXITERATION = 60;
             int Anzahl = 0;
             decimal nextx, x = startwert;
+            decimal[] ableitung = Ableitung(polynom);
             do
             {
                 Anzahl += 1;
@@ -76,7 +77,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
                 // size.
                 nextx = x;
                decimal fx = EvPolynom(polynom, nextx);
-               decimal dfx = EvPolynom(Ableitung(polynom), nextx);
+               decimal dfx = EvPolynom(ableitung, nextx);
                                 // With a zero slope x stays unchanged, nextx equals x and the loop
                                 // ends on the step test, leaving the current estimate.
                                 if (dfx != 0.0m)
@@ -93,7 +94,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
                 Console.WriteLine("Anzahl Iterationen Newtonverfahren: " + Anzahl);
                 return (decimal)x;
             }
-            else if (Math.Abs(nextx - x) < tol && EvPolynom(Ableitung(polynom), x) != 0.0m)
+            else if (Math.Abs(nextx - x) < tol && EvPolynom(ableitung, x) != 0.0m)
             {
                 return (decimal)x;
             }
