@@ -1423,7 +1423,7 @@ namespace SYRIVO.Net.BL.BavBasis
             {
                 return 0;
             }
-            var sozVersSpar = NettoIst.SozialVersicherungAG() - NettoNeueBav.SozialVersicherungAG();
+            var sozVersSpar = GetSozVersSparAg();
             decimal agFest = GetBavAgNeuFest();
             decimal agProzent = GetBavAgNeuProzentInEur();
             decimal agMehrbeitrag = GetBavAgMehrbeitrag();

@@ -372,23 +372,24 @@ namespace SYRIVO.Net.BL.BavBasis {
             // gives factor 1.2. A missing percentage gives factor 1, and the divisions below never
             // divide by zero because of that.
             var factor = 1.0m + ((agProz == null ? 0m : agProz.Prozentsatz) ?? 0m) / 100.0m;
+            var summeTeile = agAbsBetrag + vwlAGANAbsBetrag + (vwlAGAbsBetrag + vwlANAbsBetrag) * factor;
 
             // Three cases: split the total into the employee share, accept a total that equals its
             // parts with a zero employee share, or re-split the employer side. Example: total 200,
             // percentage 10 (factor 1.1), fixed employer 50, no savings parts gives employee
             // (200-50)/1.1 = 136.36.
-            if (agAnBeitrg > agAbsBetrag + vwlAGANAbsBetrag + (vwlAGAbsBetrag + vwlANAbsBetrag) * factor) {
+            if (agAnBeitrg > summeTeile) {
                 anProz.Betrag = Math.Round((agAnBeitrg - agAbsBetrag - vwlAGANAbsBetrag) / factor - vwlAGAbsBetrag -
                                              vwlANAbsBetrag, 2, MidpointRounding.AwayFromZero);
             }
             else if ((vwlAGAbsBetrag > 0 || vwlAGANAbsBetrag > 0)
-                     && agAnBeitrg == agAbsBetrag + vwlAGANAbsBetrag + (vwlAGAbsBetrag + vwlANAbsBetrag) * factor) {
+                     && agAnBeitrg == summeTeile) {
                 anProz.Betrag = 0m;
             }
             else {
                 // A total below the sum of its parts is reported as an error before anything is
                 // removed, so the product keeps its contributions.
-                if (agAnBeitrg < agAbsBetrag + vwlAGANAbsBetrag + (vwlAGAbsBetrag + vwlANAbsBetrag) * factor) {
+                if (agAnBeitrg < summeTeile) {
                     return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, Resource.FehlerGesamtbeitragKleinerTeilbeitraege);
                 }
 

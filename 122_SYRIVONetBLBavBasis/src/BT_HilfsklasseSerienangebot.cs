@@ -452,7 +452,8 @@ namespace SYRIVO.Net.BL.BavBasis
         {
             get
             {
-                if (GetHauptversicherung() != null && GetHauptversicherung().HatHinterbliebenenrente())
+                BT_Elementarprodukt hv = GetHauptversicherung();
+                if (hv != null && hv.HatHinterbliebenenrente())
                 {
                     return WertZuSchluessel(KeyHibliMonatlichGarantiert);
                 }
