@@ -1405,10 +1405,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
 
                         }
             }
-            for (int k = this.Einzahlungen.Count - 1; k >= 0; k--)
-                if (this.Einzahlungen[k].ZahlungsBetrag == null) this.Einzahlungen.RemoveAt(k);
-            for (int k = this.Auszahlungen.Count - 1; k >= 0; k--)
-                if (this.Auszahlungen[k].ZahlungsBetrag == null) this.Auszahlungen.RemoveAt(k);
+            this.Einzahlungen.RemoveAll(z => z.ZahlungsBetrag == null);
+            this.Auszahlungen.RemoveAll(z => z.ZahlungsBetrag == null);
         }
 
         #endregion
