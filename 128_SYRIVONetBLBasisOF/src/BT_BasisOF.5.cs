@@ -748,6 +748,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     {
                         var hatzusaetzlicheBe = false;
                         var hatPflegeversicherung = TAA.GetKrankenProdukte().Any(kp => kp.IstPflegeversicherung());
+                        var berufsstandSchluessel = istleben && !istbav ? "Berufsstand" : "StellungBeruf";
                         // With a support fund or direct insurance, the selection is left out
                         // entirely. In that case hatzusaetzlicheBe stays false, and the "ohne
                         // Beruf" rule below is built with no condition.
@@ -755,7 +756,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         {
                             var einheitlichekundenArt = new BT_ErfassungsfeldInfo<string>()
                             {
-                                Schluessel = istleben && !istbav ? "Berufsstand" : "StellungBeruf",
+                                Schluessel = berufsstandSchluessel,
                                 PflichtFeld = true,
                                 AuswahlListe = istleben && !istbav ? BT_BerufsstandInfo.EinheitlicheListeLeben().ToList() : istbav ? BT_BerufsstandInfo.Stellungen : hatPflegeversicherung ? BT_BerufsstandInfo.StellungenKVPflege : BT_BerufsstandInfo.StellungenKV,
                                 AnzeigeText = istleben && !istbav ? "Berufsstand" : "Berufliche Stellung",
@@ -833,7 +834,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         hatFreitext.AddTo(_elternInfo, person, this.GetWertPersonObj);
 
-                        _elternInfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(istleben && !istbav ? "Berufsstand" : "StellungBeruf",
+                        _elternInfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(berufsstandSchluessel,
                                 BT_Vergleich.Gleich, BT_EnumStellungImBerufBasis.Sonstiges_99.Wert.ToString(),
                                 new[] { BT_BasisEfiFactory.BerufsstandSonstigesFreitextEfi.Schluessel }));
 
@@ -882,23 +883,23 @@ namespace SYRIVO.Net.BL.BasisOF
                             if (!hatPflegeversicherung)
                             {
                                 var bedingungSelbststaendigseit =
-                                    BT_BedingungFabrik.DelUnsichtbar(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Vergleich.Gleich,
+                                    BT_BedingungFabrik.DelUnsichtbar(berufsstandSchluessel, BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufBasis.Selbststaendiger_04.Wert.ToString(),
                                         "SelbststaendigSeit");
 
                                 bedingungSelbststaendigseit.AddBedingungen(BT_Verknuepfung.Oder,
-                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(berufsstandSchluessel, BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufErweitert.SelbststaendigGRVPflichtig_53.Wert.
                                             ToString()),
-                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(berufsstandSchluessel, BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufErweitert.SelbststaendigVersorgungswerk_54.Wert.
                                             ToString()),
-                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(berufsstandSchluessel, BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufBasis.Freiberufler_05.Wert.ToString()),
-                                    new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
+                                    new BT_EfiBedingung(berufsstandSchluessel, BT_Zugriff.Wert,
                                         BT_Vergleich.Gleich,
                                         BT_EnumStellungImBerufBasis.FreierMitarbeiter_12.Wert.ToString())
                                 );
@@ -925,7 +926,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         {
                             if (hatzusaetzlicheBe)
                             {
-                                bedingungsliste.Add(new BT_EfiBedingung(istleben && !istbav ? "Berufsstand" : "StellungBeruf", BT_Zugriff.Wert,
+                                bedingungsliste.Add(new BT_EfiBedingung(berufsstandSchluessel, BT_Zugriff.Wert,
                                                                         BT_Vergleich.Gleich,
                                                                         BT_EnumStellungImBerufBasis.UnbeschaeftigerNicht_14
                                                                             .Wert.ToString()));
