@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 if ( resultAbgeschlossen == true )
                 {
-                    if ( !( (BT_Partner)_erwachsen ).Partnerbeziehung.Any( pb => pb.Art == BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13 && pb.PartnerID == ( (BT_Partner)_kind ).PartnerID ) )
+                    if ( !_erwachsen.IstGesetzlicherVertreterVon( _kind.PartnerID ) )
                     ( (BT_Partner)_erwachsen ).Partnerbeziehung.Add( new BT_Partnerbeziehung( ) 
                     {
                         Art = BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13,
