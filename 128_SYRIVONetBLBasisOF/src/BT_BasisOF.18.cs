@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 List<BT_Risikopruefung> liste = _person.GetRisikopruefung();
                 // Only the first risk check in the list is searched for an income question set,
                 // and only its first matching entry is removed.
-                if (liste != null && liste.Count > 0 && liste[0].Fragenkomplex != null)
+                if (liste != null && liste.Count > 0)
                 {
                     // Einkommensfragen löschen falls es vorhanden ist
                     BT_Fragenkomplex einkommenFragenkomplex = liste[0].Fragenkomplex.FirstOrDefault(_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Einkommen);
