@@ -379,18 +379,15 @@ namespace SYRIVO.MELTENEX.Kommunikation
                     break;
                 }
                 iAnzZeichEingelesen = pipeServerStream.EndRead(result);
-                // The data read so far is searched together with the current block, so a marker
-                // split across two reads is found.
-                if (endeErreicht((sb.ToString() + Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen)).ToCharArray()) > -1)
+                // Only the bytes read are decoded. The data read so far is searched together with
+                // the current block, so a marker split across two reads is found.
+                str = Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen);
+                sb.Append(str);
+                if (endeErreicht(sb.ToString().ToCharArray()) > -1)
                 {
-                    // Only the bytes read are decoded.
-                    str = Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen);
-                    sb.Append(str);
                     break;
                 }
                 intLoop += iAnzZeichEingelesen - 1;
-                str = Encoding.Default.GetString(puffer, 0, iAnzZeichEingelesen);
-                sb.Append(str);
                 puffer = new byte[BUFFER_SIZE];
             } while (iAnzZeichEingelesen > 0);
 
