@@ -90,9 +90,7 @@ namespace SYRIVO.MELTENEX
                     // Blocks until SendCompleted; this turns the asynchronous send into a synchronous
                     // one. If the SendCompleted event cannot run on this thread, the wait never ends.
                     m_eventSent.WaitOne();
-                    message.Dispose();
                 }
-                smtpClient.Dispose();
             }
         }
 
