@@ -51,11 +51,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben {
                         // leaving the target untouched.
                         if (quellAntrag.Vermittler != null) {
                             vermittlerQuell = quellAntrag.Vermittler.FirstOrDefault();
-                            if (vermittlerQuell == null) {
-                                // Daten existieren nicht, somit kann kein Vermittler gefunden werden.
-                                return;
-                            }
-                        } else {
+                        }
+                        if (vermittlerQuell == null) {
+                            // Daten existieren nicht, somit kann kein Vermittler gefunden werden.
                             return;
                         }
 
