@@ -16,12 +16,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
             leistungsart = leistungsArt;
 
             // Because the base constructor receives the same argument first, a null value may
-            // already fail there; if it gets here, the error text has no Bezeichnung to show.
+            // already fail there; if it gets here, the error text reads Bezeichnung from the null
+            // argument.
             if (leistungsart == null)
             {
                 throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(
                     RechtsSchutzSpezifischeMeldungsTexte.ElementarProduktIstKeineLeistungsart,
-                    leistungsArt?.Bezeichnung);
+                    leistungsArt.Bezeichnung);
             }
         }
 
