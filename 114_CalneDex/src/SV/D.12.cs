@@ -87,6 +87,15 @@ namespace CalneDex.SV
                         }
                     }
 
+                    if (storeID == Guid.Empty)  //WEB#AccertSignOn
+                        storeID = Guid.NewGuid();
+
+
+                    if (!CalneDex.SV.h.StoreContainer.ContainsKey(storeID))   //eingabeTab wird im neuen BL gesetzt, Aktionstab wird gerufen, BL wird übergeben
+                    {
+                        CalneDex.SV.h.StoreContainer.set(storeID, new CalneDex.SV.h.Store());
+                    }
+
                     if (dt.S > -1)
                     {
                         shit = a_WerteUpdate(dt, tsStart, ref o, ref storeID);
@@ -95,10 +104,6 @@ namespace CalneDex.SV
                     }
                     else
                     {
-                        if (storeID == Guid.Empty)
-                            storeID = Guid.NewGuid();
-                        if (!CalneDex.SV.h.StoreContainer.ContainsKey(storeID))
-                            CalneDex.SV.h.StoreContainer.set(storeID, new CalneDex.SV.h.Store());
                         CalneDex.SV.h.Store store = CalneDex.SV.h.StoreContainer.get(storeID);
                         if (dt.bt == "PO")
                         {
@@ -135,15 +140,6 @@ namespace CalneDex.SV
                         }
                         store.ta = store.StartTab;
                         dt.ta = store.ta;
-                    }
-
-                    if (storeID == Guid.Empty)  //WEB#AccertSignOn
-                        storeID = Guid.NewGuid();
-
-
-                    if (!CalneDex.SV.h.StoreContainer.ContainsKey(storeID))   //eingabeTab wird im neuen BL gesetzt, Aktionstab wird gerufen, BL wird übergeben
-                    {
-                        CalneDex.SV.h.StoreContainer.set(storeID, new CalneDex.SV.h.Store());
                     }
 
                     if (dt.sid == null) //neue session, neuer store
