@@ -89,18 +89,11 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
             get { return m_zielPdfDateiname; }
             set
             {
-                // The first block stores any non-blank value before it is validated, so an invalid
-                // name stays in the field even though the setter throws.
                 if (!string.IsNullOrWhiteSpace(value))
                 {
-                    m_zielPdfDateiname = value;
-                }
-
-                if (!string.IsNullOrWhiteSpace(value))
-                {
-                    // The extension check is case-sensitive, so ".PDF" is rejected. Null or blank
+                    // The extension check ignores case, so ".PDF" is accepted. Null or blank
                     // values leave the previous name unchanged.
-                    if (IstPfadGueltig(value) && (Path.GetExtension(value) == ".pdf"))
+                    if (IstPfadGueltig(value) && String.Equals(Path.GetExtension(value), ".pdf", StringComparison.OrdinalIgnoreCase))
                         m_zielPdfDateiname = value;
                     else
                         throw new Exception(String.Format("Druckausgabesteuerung: ZielPdfDateiname {0} {1}",
@@ -2379,8 +2372,8 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
             {
                 string strAktuellerDateiname = _gevo.GetDateiPfad(dokanf);
 
-                // Waits up to two minutes per file. The first missing file stops the collection,
-                // so later documents are left out of the merge.
+                // Waits up to two minutes per file. A missing file is reported and skipped, so
+                // later documents are still merged.
                 if (String.IsNullOrEmpty(strAktuellerDateiname) || !SpinWait.SpinUntil(() => File.Exists(strAktuellerDateiname), 120000))
                 {
                     string strText = null;
@@ -2408,7 +2401,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     }
                     var exc = new Exception(strText);
                     Meldungen.Add(Warnung(exc, BT_ST_Meldung.F163Alert));
-                    return dateiNamen;
+                    continue;
                 }
                 else if (!String.IsNullOrEmpty(strAktuellerDateiname))
                 {
@@ -2585,7 +2578,8 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
             foreach (BT_Dokumentanforderung dokumentAnforderung in Daten.Dokumentanforderung)
             {
                 if (dokumentAnforderung.Dokumentquelle != null &&
-                    dokumentAnforderung.Dokumentquelle != BT_ST_Dokumentquelle.Dokumentenpool)
+                    dokumentAnforderung.Dokumentquelle != BT_ST_Dokumentquelle.Dokumentenpool &&
+                    dokumentAnforderung.Dokumentquelle != BT_ST_Dokumentquelle.Passivschreibenpool)
                 {
                     string dateiname = Daten.GetDateiPfad(dokumentAnforderung);
                     if (dateiname != null)

@@ -6,9 +6,11 @@ using iTextSharp.text.pdf;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using SYRIVO.Net.DM.Zendelio.Allgemein;
 using Xunit;
 
 namespace Program.Tests.Druck
@@ -57,6 +59,42 @@ namespace Program.Tests.Druck
             finally
             {
                 File.Delete(pdfDatei);
+            }
+        }
+
+        /// <summary>
+        /// Ein Dokument aus dem Passivschreibenpool wird ohne Dateikopie direkt aus dem Pool gemischt;
+        /// das Löschen der eigenen Temp-Dateien nach dem Druck lässt die Pooldatei stehen.
+        /// </summary>
+        [Fact]
+        public void Drucke_mit_Passivschreiben_laesst_die_Pooldatei_stehen()
+        {
+            var taa = BT_LebenFactory.CreatePrivateRente().TAA;
+            taa.Dokumentanforderung.Add(new BT_Dokumentanforderung
+            {
+                DokumentID = { "PS_Kuendigung" },
+                ArtID = { BT_ST_DokumentartID.PDF },
+                Dokumentquelle = BT_ST_Dokumentquelle.Passivschreibenpool
+            });
+            string pool = Path.Combine(Path.GetTempPath(), "pool_" + Guid.NewGuid().ToString("N"));
+            string poolDatei = Path.Combine(pool, "PS", "PS_Kuendigung.pdf");
+            string pdfDatei = Path.Combine(pool, "druck.pdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(poolDatei));
+            var dokument = new iTextSharp.text.Document();
+            PdfWriter.GetInstance(dokument, new FileStream(poolDatei, FileMode.Create));
+            dokument.Open();
+            dokument.Add(new iTextSharp.text.Paragraph("Kuendigung"));
+            dokument.Close();
+            try
+            {
+                var steuerung = new BT_Druckausgabesteuerung(taa) { DokStammVerzeichnis = pool };
+                var meldungen = steuerung.Drucke(pdfDatei, true, null, "").ToList();
+                Assert.True(File.Exists(pdfDatei), string.Join(Environment.NewLine, meldungen.Select(_m => _m.Text)));
+                Assert.True(File.Exists(poolDatei));
+            }
+            finally
+            {
+                Directory.Delete(pool, true);
             }
         }
     }
