@@ -164,7 +164,7 @@ namespace SYRIVO.Net.DB
             // The concrete connection type follows m_verbindungsart, so it must be set before this
             // call.
             var conn = BT_DbConnectionFactory.CreateConnection(m_verbindungsart);
-            var errormessage = _connectionString;
+            var errormessage = m_verbindungsart.ToString();
             try
             {
                 conn.ConnectionString = _connectionString;
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.DB
             catch (ArgumentException)
             {
                 // ArgumentException from an unparseable connection string is turned into the
-                // provider's own exception, with the string in the message.
+                // provider's own exception, with the connection kind in the message.
                 throw new BT_DataProviderException(
                     string.Format(Strings.FEHLER_CONNECTIONSTRING_FALSCH, errormessage));
             }
