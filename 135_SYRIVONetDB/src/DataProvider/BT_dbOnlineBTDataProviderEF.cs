@@ -53,6 +53,7 @@ namespace SYRIVO.Net.DB.DataProvider
                 _onlineBTDataProvider.Dispose();
             }
             _onlineBTDataProvider = new BT_dbOnlineBTDataProvider();
+            _isDisposing = false;
             // Wraps the provider's store connection, so the EntityConnection is only valid until
             // that provider is disposed.
             m_connection = new EntityConnection(m_workSpace, _onlineBTDataProvider.Connection);
