@@ -70,10 +70,9 @@ namespace SYRIVO.Net.DB
                 // change.
                 OnBeschreibungChanging(value);
                 ReportPropertyChanging("Beschreibung");
-                // SetValidValue is called with true here although the column is marked
-                // IsNullable=false, so null passes this setter and surfaces only when the store
-                // rejects it.
-                _Beschreibung = StructuralObject.SetValidValue(value, true);
+                // SetValidValue is called with false here because the column is marked
+                // IsNullable=false, so null is rejected immediately on assignment.
+                _Beschreibung = StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("Beschreibung");
                 OnBeschreibungChanged();
             }
