@@ -84,11 +84,12 @@ namespace CalneDex.SV
             StoreContainer.set(sid, s4r);
             #endregion
             dynamic nodes = getNaviNodes(_NaviData.nodes, getRechte(s4r), s4r);
-            if (blInfo.Any(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase)) && !(nodes as List<dynamic>).Any(y => y.title == blInfo.First(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase)).clearName))
+            blKey produktModul = blInfo.FirstOrDefault(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase));
+            if (produktModul != null && !(nodes as List<dynamic>).Any(y => y.title == produktModul.clearName))
             {
                 s4r.clearBLandWFdata(false);
                 s4r.bl = null; s4r.data = null;
-                retVal.ms = "Sie sind für das Produkt '" + blInfo.First(x => x.slName.Equals(dt, StringComparison.CurrentCultureIgnoreCase)).clearName + "' nicht berechtigt.";
+                retVal.ms = "Sie sind für das Produkt '" + produktModul.clearName + "' nicht berechtigt.";
                 retVal.bt = null;
             }
             retVal.tic = Guid.NewGuid().ToString();

@@ -112,12 +112,13 @@ namespace CalneDex.SV
             // user's rights: the product counts as permitted only if a navigation node carries its
             // clear name. On denial the session's module and file data are wiped, so a later call
             // cannot use them.
-            if (blInfo.Any(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase)) && !((nodes as List<dynamic>).Any(y => (y.title == blInfo.First(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase)).clearName))) )
+            blKey produktModul = blInfo.FirstOrDefault(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase));
+            if (produktModul != null && !((nodes as List<dynamic>).Any(y => (y.title == produktModul.clearName))) )
             {
                 store.clearBLandWFdata(false);
                 store.bl = null;
                 store.data = null;
-                ret.ms = "Sie sind für das Produkt '" + blInfo.First(x => x.slName.Equals(dataType, StringComparison.CurrentCultureIgnoreCase)).clearName + "' nicht berechtigt.";
+                ret.ms = "Sie sind für das Produkt '" + produktModul.clearName + "' nicht berechtigt.";
                 ret.bt = null;
             }
             else if (ob==null)
