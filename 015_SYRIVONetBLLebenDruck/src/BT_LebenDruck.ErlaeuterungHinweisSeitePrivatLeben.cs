@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // The "== true" comparison sends a null result down the else branch. So an
                     // unknown minimum-cover result, or no Ergebnis from the engine (optional, as
-                    // BT_LebenDruck.30.cs reads it), prints the D6.2 variant, just as a failed one
+                    // BT_LebenDruck.BausteineD7bisD11.cs reads it), prints the D6.2 variant, just as a failed one
                     // does.
                     if (_hvProd.Ergebnis?.MinTodesfallschutzErfuellt == true)
                     {
