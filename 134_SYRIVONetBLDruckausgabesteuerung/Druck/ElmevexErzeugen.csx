@@ -115,7 +115,7 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "BT000D001:", "BT000D002:", "BT000D2.1:", "BT000D4.1:", "BT004D3.1:", "BT004D6.2:", "BT007D5.1:", "D.BUZ1.2a:BT005_Z5",
         "D.BUZ1.2b:" } },
     { "BT_Leben_F.elmevex", new[] {
-        // Aufwands- und Leistungsrechnung der Basisrente (015 BT_LebenDruck.8.cs): Name, Steuerdaten (ledig, Ehegatte), Steuerersparnis
+        // Aufwands- und Leistungsrechnung der Basisrente (015 BT_LebenDruck.AufwandsUndLeistungsrechnungBasisRente.cs): Name, Steuerdaten (ledig, Ehegatte), Steuerersparnis
         // je Jahr und gesamt (1: nicht steuerfinanziert, 2: steuerfinanziert), Versorgung im Alter je Berufsstand (B002F2.1-10),
         // Steuersatz, Break-Even-Point (2_F4.1) und Hinweis (161 B001F1d.1).
         "BT000F001:VN", "2_F1.1:BT002_F.Z5,Einkommen,BT002_F.Z8,SteuerwirksameBtrg,BT001_Z14,BT002_Z1,BT002_F.Z6",
@@ -203,7 +203,7 @@ var dateien = new System.Collections.Generic.Dictionary<string, string[]> {
         "AmpelnUeb:VersArt",
         "AmpelnZei:Versicherung,TextG,Text2,TextR,VertragVorhanden,Text3",
         "AmpelnZ2:Versicherung,VertragVorhanden,TextG,Text2,TextR,Text3",
-        // Kapitel 4 RundumSchutz mobil (104 BT_AnalyseDruck.16.cs): Spartenkopf, Vertrag (Kfz, Rechtsschutz, Unfall) oder keiner,
+        // Kapitel 4 RundumSchutz mobil (104 BT_AnalyseDruck.RundumSchutz.cs): Spartenkopf, Vertrag (Kfz, Rechtsschutz, Unfall) oder keiner,
         // Statusampel; Vertrag, KeinAbsic und AmpelText auch in den Kapiteln 5-7.
         "KFZ-Auto:Nummer,Nummer2", "KFZ-Oldie:Nummer,Nummer2", "KFZ-Moped:Nummer,Nummer2", "KFZ-MRad:Nummer,Nummer2", "Rechtssch:Nummer,Nummer2",
         "AbsichKFZ:arttext,KBeitrag,KZahlweise,KBeginn,KEnde,KGesellschaft,KVSNR,KKennzeichen,KVSArt,KNotiz,KGAP,KSelbstTK,KSelbstVK,KEZ,KZVN,KKMJahr,KSFRVK,KSFRKH,KHSN,KTSN,Nummer",

@@ -1,5 +1,5 @@
 // Stand-in for btLVS210.exe, the insurer's life calculation engine that
-// SYRIVO.Net.BL.Leben.BT_Leben.AufrufRechnung (055 BT_Leben.9.cs) starts from the folder named by
+// SYRIVO.Net.BL.Leben.BT_Leben.AufrufRechnung (055 BT_Leben.AufrufRechnung.cs) starts from the folder named by
 // LebenKonfiguration/BtPlusPfad. The real program cannot be had; this one takes the same call
 //     btLVS210.exe "<LvWandlerIn_….xml>" "<LvWandlerOut_….xml>" ["-P <ids>"]
 // reads the BiPRO getOrder (or getOffer) document, computes a premium for every tariff of every
@@ -35,7 +35,7 @@
 //   BT_VorgabeArtInfo.FuelleBipro), while an entered value also gets Waehrung EUR (036 BT_Vorgabewert): a monthly
 //   GarantierteRente target without a Waehrung is read as that yearly pension, and gets its monthly R written; after it its
 //   total monthly pension as GesamteRente (EUR, Auszahlungsweise 8, that of course 134 at the end of deferral), which the
-//   basis pension's print reads (015 BT_LebenDruck.8.cs), unless the request names one with a value (a target; BURente's empty one is filled);
+//   basis pension's print reads (015 BT_LebenDruck.AufwandsUndLeistungsrechnungBasisRente.cs), unless the request names one with a value (a target; BURente's empty one is filled);
 // - a product with a care tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3) and 4 (GesamteMonatlicheRente_4), the monthly
 //   care pension R (no surplus) in each year k = 0..n of its term from Beginn, which the screen reads at its example ages;
 // - each tariff with a premium: tarif:VersicherungssummeOderLeistung Beitragssumme (the gross premiums over the payment
@@ -390,7 +390,7 @@ namespace BtLvs210
                     // A main tariff whose surpluses accumulate with interest (00): its guaranteed surrender value, the reserve.
                     if (haupt && (string)ep.Element(Lv + "UeberschussverwendungVorLeistung") == "00")
                         ansammlung = Verlauf("7", beginn, tarif.Dauer + 1, k => Math.Round((decimal)(leistung * tarif.Deckungskapital(k)), 2));
-                    // Its total monthly pension (no surplus: the guaranteed one), which BU's print reads (015 BT_LebenDruck.71.cs).
+                    // Its total monthly pension (no surplus: the guaranteed one), which BU's print reads (015 BT_LebenDruck.BausteineBT005_A3.cs).
                     if (haupt)
                         GesamteRente(ep, leistung);
                 }
@@ -794,7 +794,7 @@ namespace BtLvs210
 
         /// <summary>
         /// Die gesamte Monatsrente eines Haupttarifs als GesamteRente in EUR (Werteinheit 20, Auszahlungsweise 8), die die Drucke
-        /// lesen (015 BT_LebenDruck.8.cs, .71.cs); nicht, wenn die Anfrage eine mit Wert nennt (eine Vorgabe); eine leere (die von BURente) füllt sie.
+        /// lesen (015 BT_LebenDruck.AufwandsUndLeistungsrechnungBasisRente.cs, .BausteineBT005_A3.cs); nicht, wenn die Anfrage eine mit Wert nennt (eine Vorgabe); eine leere (die von BURente) füllt sie.
         /// </summary>
         static void GesamteRente(XElement ep, double monatsrente)
         {
