@@ -2,7 +2,7 @@ namespace SYRIVO.Net.DM.Bipro.SQL.Laden
 {
     /// <summary>
     /// Erweiterungsmethoden zur NULL-Prüfung geladener Datenobjekte
-    /// (z.B. r.VersichertePerson.ISNotNULL() in BT_Produkt.6.cs).
+    /// (z.B. r.VersichertePerson.ISNotNULL() in BT_Produkt.GetArbeitskraftAbsicherungen.cs).
     /// </summary>
     public static class BT_NullPruefung
     {
