@@ -1,7 +1,7 @@
 -- Database of the portfolio actions (SQL Server), read and written by BT_BestandsaktionMelleNortenbankDatenService (092)
 -- and DatenBestandsAktionLebenHelper (115): prior-contract data, processing states, calculator mapping.
 -- LebenBestandsaktionRechnerMapping holds sample rows only: the assignments the multi-offer program lists
--- (074 IstInAusschlussliste), NavigationsPunkt the navigation key of D's calculator (114 D.2.cs). spINSERT_VORVERTRAG is the INSERT it performs.
+-- (074 IstInAusschlussliste), NavigationsPunkt the navigation key of D's calculator (114 D.BlInfo.cs). spINSERT_VORVERTRAG is the INSERT it performs.
 CREATE TABLE [LebenbestandsaktionenVorvertragsdaten] ([Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [KundensatzId] varchar(50),
     [Vorvertragsnummer] varchar(50), [Betreuungsnummer] varchar(50), [Aktionsnummer] varchar(50), [Tarifstring] varchar(255),
     [Bruttobeitrag] varchar(50), [Nettobeitrag] varchar(50), [Zahlweise] varchar(50), [Teilbetrag_BUZ] varchar(50), [Vorvertragsstatus] varchar(50),
