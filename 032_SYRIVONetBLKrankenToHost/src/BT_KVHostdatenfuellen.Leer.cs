@@ -1,8 +1,0 @@
-using SYRIVO.Net.BL.Basis;
-
-namespace SYRIVO.Net.BL.KrankenToHost
-{
-    public partial class BT_KVHostdatenfuellen : BT_Basis
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace CalneDex.SV
-{
-    public partial class D : ID
-    {
-    }
-}
