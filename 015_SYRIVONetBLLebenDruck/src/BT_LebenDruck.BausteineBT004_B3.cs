@@ -22,25 +22,25 @@ namespace SYRIVO.Net.BL.LebenDruck
             base.ResetUeberschuesse(_prod);
             base.ResetUeberschuesseZuzahlung(_prod);
             BT_Elementarprodukt hauptVersicherung = _prod.GetHauptVersicherung();
-            int? nullable = base.TarifEndung(hauptVersicherung, 2);
+            int? tarifEndung = base.TarifEndung(hauptVersicherung, 2);
             base.TarifEndung(hauptVersicherung, 2);
-            StringBuilder builder = new StringBuilder();
+            StringBuilder ansammlungszinsText = new StringBuilder();
             if (base.Ansammlungszins(false).HasValue && base.Ansammlungszins(false).HasValue)
             {
-                builder.Append(base.Ansammlungszins(false).Value.ToString("N2"));
+                ansammlungszinsText.Append(base.Ansammlungszins(false).Value.ToString("N2"));
             }
             else
             {
-                builder.Append("<nicht gegeben>");
+                ansammlungszinsText.Append("<nicht gegeben>");
             }
-            StringBuilder builder2 = new StringBuilder();
+            StringBuilder ansammlungszinsTeildynText = new StringBuilder();
             if (base.AnsammlungszinsTeildyn(false).HasValue && base.AnsammlungszinsTeildyn(false).HasValue)
             {
-                builder2.Append(base.AnsammlungszinsTeildyn(false).Value.ToString("N2"));
+                ansammlungszinsTeildynText.Append(base.AnsammlungszinsTeildyn(false).Value.ToString("N2"));
             }
             else
             {
-                builder2.Append("<nicht gegeben>");
+                ansammlungszinsTeildynText.Append("<nicht gegeben>");
             }
             // The section is printed for every main insurance that is not a risk insurance. A risk
             // insurance gets it only when it is both lifelong and conventional.
@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The order of these checks decides the variant. A fund-linked main insurance with
                 // tariff ending 11 gets 4_B3a.5 even when a BAV is set. Only after that does BAV
                 // select 4_B3a.6.
-                if (hauptVersicherung.IstFondsgebunden() && nullable == 11)
+                if (hauptVersicherung.IstFondsgebunden() && tarifEndung == 11)
                 {
                     item = new BT_DruckInfo("4_B3a.5") {
                         VariantenNrInReport = 0x319,
@@ -99,12 +99,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // supplementary insurance.
                 if ((_prod.GetZusatzVersicherungen().Count > 0) && _prod.IstKapitalLebensversicherung())
                 {
-                    BT_DruckInfo info2 = new BT_DruckInfo("4_B3c.1") {
+                    BT_DruckInfo bausteinB3c = new BT_DruckInfo("4_B3c.1") {
                         VariantenNrInReport = 0x32f,
                         Abstand = BT_BausteinAbstand.Abstand_1
                     };
-                    this.m_inhaltsverzeichnis.Add(info2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
-                    this.m_variantenListe.Add(info2);
+                    this.m_inhaltsverzeichnis.Add(bausteinB3c.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                    this.m_variantenListe.Add(bausteinB3c);
                 }
             }
         }
@@ -121,23 +121,23 @@ namespace SYRIVO.Net.BL.LebenDruck
             base.ResetUeberschuesse(_prod);
             base.ResetUeberschuesseZuzahlung(_prod);
             BT_Elementarprodukt hauptVersicherung = _prod.GetHauptVersicherung();
-            StringBuilder builder = new StringBuilder();
-            decimal? nullable2 = base.Ansammlungszins(false);
+            StringBuilder ansammlungszinsText = new StringBuilder();
+            decimal? zinssatz = base.Ansammlungszins(false);
             // A missing accumulation rate becomes 0 and prints as "0.00" here. In
             // AnhaengenBaustein_BT004_B3 the same case prints "<nicht gegeben>".
-            decimal num = nullable2.HasValue ? nullable2.GetValueOrDefault() : 0M;
-            builder.Append(num.ToString("N2"));
-            StringBuilder builder2 = new StringBuilder();
-            nullable2 = base.AnsammlungszinsTeildyn(false);
-            num = nullable2.HasValue ? nullable2.GetValueOrDefault() : 0M;
-            builder2.Append(num.ToString("N2"));
-            int? nullable3 = ((BT_Produktbaustein) hauptVersicherung).DauerInJahren();
-            int num2 = nullable3.HasValue ? nullable3.GetValueOrDefault() : 0;
-            nullable3 = hauptVersicherung.GetAbrufphaseJahre();
+            decimal zinssatzWert = zinssatz.HasValue ? zinssatz.GetValueOrDefault() : 0M;
+            ansammlungszinsText.Append(zinssatzWert.ToString("N2"));
+            StringBuilder ansammlungszinsTeildynText = new StringBuilder();
+            zinssatz = base.AnsammlungszinsTeildyn(false);
+            zinssatzWert = zinssatz.HasValue ? zinssatz.GetValueOrDefault() : 0M;
+            ansammlungszinsTeildynText.Append(zinssatzWert.ToString("N2"));
+            int? jahre = ((BT_Produktbaustein) hauptVersicherung).DauerInJahren();
+            int laufzeitJahre = jahre.HasValue ? jahre.GetValueOrDefault() : 0;
+            jahre = hauptVersicherung.GetAbrufphaseJahre();
             // Number of table rows: the term in years minus the call-off phase, with a missing
             // value counted as 0. For example, 30 years with a 5-year call-off phase gives 25
             // rows. A result of 0 or less produces a table with no rows.
-            int num3 = num2 - (nullable3.HasValue ? nullable3.GetValueOrDefault() : 0);
+            int anzahlZeilen = laufzeitJahre - (jahre.HasValue ? jahre.GetValueOrDefault() : 0);
             if (hauptVersicherung.IstFondsgebunden())
             {
                 BT_DruckInfo item = new BT_DruckInfo("4_B3b.2a") {
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // One row per contract year i, keyed "Zeile1" to "ZeileN". The year index i is
                 // passed to every value lookup so that all columns of a row refer to the same
                 // year. The date column is always looked up in the pessimistic scenario.
-                for (int i = 1; i <= num3; i++)
+                for (int i = 1; i <= anzahlZeilen; i++)
                 {
                     List<BT_DruckVarWert> list2 = new List<BT_DruckVarWert>();
                     list2.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
@@ -176,32 +176,32 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // values and the rows stay together as one table.
                 item.TabellenKopf = tabellenKopf;
                 List<BT_Inhaltsverzeichnis> list4 = this.m_inhaltsverzeichnis;
-                BT_DruckInfo info2 = item;
+                BT_DruckInfo tabellenZeilen = item;
                 BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
                     EintragAnzeigen = false
                 };
-                list4.Add(info2.Inhaltsverzeichnis = inhaltsverzeichnis);
+                list4.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
                 this.m_variantenListe.Add(item);
             }
             else if (hauptVersicherung.HatInvestBonus())
             {
-                BT_DruckInfo info3 = new BT_DruckInfo("4_B3b.3a") {
+                BT_DruckInfo baustein = new BT_DruckInfo("4_B3b.3a") {
                     VariantenNrInReport = 0x324
                 };
                 // The investment bonus header carries both the total interest rates and the fund
                 // share rates, for three scenarios each.
                 List<BT_DruckVarWert> list5 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("FondsZins_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)) };
-                info3.VariablenListe = list5;
-                this.m_inhaltsverzeichnis.Add(info3.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
-                this.m_variantenListe.Add(info3);
-                BT_DruckInfo info4 = info3;
-                info3 = new BT_DruckInfo("4_B3b.3b") {
+                baustein.VariablenListe = list5;
+                this.m_inhaltsverzeichnis.Add(baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                this.m_variantenListe.Add(baustein);
+                BT_DruckInfo tabellenKopf = baustein;
+                baustein = new BT_DruckInfo("4_B3b.3b") {
                     VariantenNrInReport = 0x325,
                     Abstand = BT_BausteinAbstand.Abstand_5,
                     ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
-                for (int j = 1; j <= num3; j++)
+                for (int j = 1; j <= anzahlZeilen; j++)
                 {
                     list5 = new List<BT_DruckVarWert>();
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
@@ -216,39 +216,39 @@ namespace SYRIVO.Net.BL.LebenDruck
                         list7.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, j)));
                         list5 = list7;
                     }
-                    info3.VariablenListe.Add(new BT_DruckVarWert("Zeile" + j.ToString(), list5));
+                    baustein.VariablenListe.Add(new BT_DruckVarWert("Zeile" + j.ToString(), list5));
                 }
-                info3.TabellenKopf = info4;
+                baustein.TabellenKopf = tabellenKopf;
                 List<BT_Inhaltsverzeichnis> list8 = this.m_inhaltsverzeichnis;
-                BT_DruckInfo info5 = info3;
+                BT_DruckInfo tabellenZeilen = baustein;
                 BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
                     EintragAnzeigen = false
                 };
-                list8.Add(info5.Inhaltsverzeichnis = inhaltsverzeichnis);
-                this.m_variantenListe.Add(info3);
+                list8.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
+                this.m_variantenListe.Add(baustein);
                 // B3b passes the field _hvProd to Y2 rather than the _prod parameter, as does the
                 // conventional branch.
                 this.AnhaengenBausteinBT000_Y2(this._hvProd, ref this.m_inhaltsverzeichnis);
             }
             else
             {
-                BT_DruckInfo info6 = new BT_DruckInfo("4_B3b.4a") {
+                BT_DruckInfo baustein = new BT_DruckInfo("4_B3b.4a") {
                     VariantenNrInReport = 0x326
                 };
                 // The conventional header carries only the total interest rates for three
                 // scenarios.
                 List<BT_DruckVarWert> list9 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)) };
-                info6.VariablenListe = list9;
-                this.m_inhaltsverzeichnis.Add(info6.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
-                this.m_variantenListe.Add(info6);
-                BT_DruckInfo info7 = info6;
-                info6 = new BT_DruckInfo("4_B3b.4b") {
+                baustein.VariablenListe = list9;
+                this.m_inhaltsverzeichnis.Add(baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                this.m_variantenListe.Add(baustein);
+                BT_DruckInfo tabellenKopf = baustein;
+                baustein = new BT_DruckInfo("4_B3b.4b") {
                     VariantenNrInReport = 0x327,
                     Abstand = BT_BausteinAbstand.Abstand_5,
                     ZusatzInfo = BT_BausteinZusatzInfo.Tabelle,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
-                for (int k = 1; k <= num3; k++)
+                for (int k = 1; k <= anzahlZeilen; k++)
                 {
                     list9 = new List<BT_DruckVarWert>();
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
@@ -261,16 +261,16 @@ namespace SYRIVO.Net.BL.LebenDruck
                         list11.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, k)));
                         list9 = list11;
                     }
-                    info6.VariablenListe.Add(new BT_DruckVarWert("Zeile" + k.ToString(), list9));
+                    baustein.VariablenListe.Add(new BT_DruckVarWert("Zeile" + k.ToString(), list9));
                 }
-                info6.TabellenKopf = info7;
+                baustein.TabellenKopf = tabellenKopf;
                 List<BT_Inhaltsverzeichnis> list12 = this.m_inhaltsverzeichnis;
-                BT_DruckInfo info8 = info6;
+                BT_DruckInfo tabellenZeilen = baustein;
                 BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
                     EintragAnzeigen = false
                 };
-                list12.Add(info8.Inhaltsverzeichnis = inhaltsverzeichnis);
-                this.m_variantenListe.Add(info6);
+                list12.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
+                this.m_variantenListe.Add(baustein);
                 this.AnhaengenBausteinBT000_Y2(this._hvProd, ref this.m_inhaltsverzeichnis);
             }
         }
