@@ -420,11 +420,11 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
             {
                 if ((item as Data).N == "berufe")
                 {
-                    foreach (var item2 in (item as Data).Object.DataCollection)
+                    foreach (var berufFeld in (item as Data).Object.DataCollection)
                     {
-                        if ((item2 as Data).N == "anzahl_mitarbeiter")
+                        if ((berufFeld as Data).N == "anzahl_mitarbeiter")
                         {
-                            (item2 as Data).Number = "0";
+                            (berufFeld as Data).Number = "0";
                         }
                     }
                 }
@@ -440,11 +440,11 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
             {
                 if ((item as Data).N == "berufe")
                 {
-                    foreach (var item2 in (item as Data).Object.DataCollection)
+                    foreach (var berufFeld in (item as Data).Object.DataCollection)
                     {
-                        if ((item2 as Data).N == "taetigkeitsbeginn")
+                        if ((berufFeld as Data).N == "taetigkeitsbeginn")
                         {
-                            (item2 as Data).Number = "2013";
+                            (berufFeld as Data).Number = "2013";
                         }
                     }
                 }
@@ -600,12 +600,12 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
                         {
                             break;
                         }
-                        foreach (var item2 in item.InitialEntries.Eintraege)
+                        foreach (var eintrag in item.InitialEntries.Eintraege)
                         {
                             var erg = new AuswahlDiagnoseUntersuchung();
-                            erg.Bezeichnung = item2.Texte[
+                            erg.Bezeichnung = eintrag.Texte[
                                 indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.Bezeichnung)];
-                            erg.Index = item2.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.Index)];
+                            erg.Index = eintrag.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.Index)];
                             if (_art == AnfrageArt.Diagnose)
                             {
                                 erg.Art = "diagnosen";
@@ -616,20 +616,20 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
                             }
                             else
                             {
-                                erg.Art = item2.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.Objekt)];
+                                erg.Art = eintrag.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.Objekt)];
                             }
 
                             // The long layout reads ICD10 and ICD9 at positions 5 and 6. A short
                             // layout of three or four texts carries them at positions 1 and 2.
-                            if (item2.Texte.Count > 4)
+                            if (eintrag.Texte.Count > 4)
                             {
-                                erg.ICD10 = item2.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.ICD10)];
-                                erg.ICD9 = item2.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.ICD9)];
+                                erg.ICD10 = eintrag.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.ICD10)];
+                                erg.ICD9 = eintrag.Texte[indexing.IndexOf(ErgebnisIndexAuswahlDiagnoseUntersuchung.ICD9)];
                             }
-                            else if (item2.Texte.Count > 2)
+                            else if (eintrag.Texte.Count > 2)
                             {
-                                erg.ICD10 = item2.Texte[1];
-                                erg.ICD9 = item2.Texte[2];
+                                erg.ICD10 = eintrag.Texte[1];
+                                erg.ICD9 = eintrag.Texte[2];
                             }
 
                             ergebnisse.Add(erg);
@@ -660,10 +660,10 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
                     Enum.GetValues(typeof(ErgebnisIndexSucheDiagnoseUntersuchung))
                         .Cast<ErgebnisIndexSucheDiagnoseUntersuchung>()
                         .ToList();
-                foreach (var item2 in res.SearchResult.Eintraege)
+                foreach (var eintrag in res.SearchResult.Eintraege)
                 {
                     var erg = new DiagnoseUntersuchung();
-                    erg.Bezeichnung = item2.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.Bezeichnung)];
+                    erg.Bezeichnung = eintrag.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.Bezeichnung)];
                     if (_art == AnfrageArt.Diagnose)
                     {
                         erg.Art = "diagnosen";
@@ -678,18 +678,18 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
                     }
                     else
                     {
-                        erg.Art = item2.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.Objekt)];
+                        erg.Art = eintrag.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.Objekt)];
                     }
 
-                    if (item2.Texte.Count > 4)
+                    if (eintrag.Texte.Count > 4)
                     {
-                        erg.ICD10 = item2.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.ICD10)];
-                        erg.ICD9 = item2.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.ICD9)];
+                        erg.ICD10 = eintrag.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.ICD10)];
+                        erg.ICD9 = eintrag.Texte[indexing.IndexOf(ErgebnisIndexSucheDiagnoseUntersuchung.ICD9)];
                     }
-                    else if (item2.Texte.Count > 2)
+                    else if (eintrag.Texte.Count > 2)
                     {
-                        erg.ICD10 = item2.Texte[1];
-                        erg.ICD9 = item2.Texte[2];
+                        erg.ICD10 = eintrag.Texte[1];
+                        erg.ICD9 = eintrag.Texte[2];
                     }
 
                     ergebnisse.Add(erg);
