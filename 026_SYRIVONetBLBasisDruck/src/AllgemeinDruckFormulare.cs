@@ -550,9 +550,9 @@ namespace SYRIVO.Net.BL.BasisDruck
 							_komplexMitJaNeinFragen.Element.Add(item);
 						else
 						{
-							foreach (BT_Element item2 in (item as BT_Gliederungspunkt).Element)
+							foreach (BT_Element unterElement in (item as BT_Gliederungspunkt).Element)
 							{
-								if (item2 is BT_Gliederungspunkt)
+								if (unterElement is BT_Gliederungspunkt)
 								{
 									if (tmpGliederungspunkt == null)
 									{
@@ -560,16 +560,16 @@ namespace SYRIVO.Net.BL.BasisDruck
 										tmpGliederungspunkt.Element = new BT_List<BT_Element>();
 										_komplexMitDetailsAngaben.Element.Add(tmpGliederungspunkt);
 									}
-									tmpGliederungspunkt.Element.Add(item2);
+									tmpGliederungspunkt.Element.Add(unterElement);
 								}
 								else
-									if (item2 is BT_EinfacheFrage)
+									if (unterElement is BT_EinfacheFrage)
 								{
-									_komplexMitJaNeinFragen.Element.AddRange(ZerlegeFragetext(item2 as BT_EinfacheFrage));
+									_komplexMitJaNeinFragen.Element.AddRange(ZerlegeFragetext(unterElement as BT_EinfacheFrage));
 								}
 								else
 								{
-									_komplexMitJaNeinFragen.Element.Add(item2);
+									_komplexMitJaNeinFragen.Element.Add(unterElement);
 								}
 							}
 						}
@@ -1243,11 +1243,11 @@ namespace SYRIVO.Net.BL.BasisDruck
 						_mVariantenListe.Add(lDruckinfo);
 
 						int lCounter = 0;
-						foreach (var item1 in lFrage.WertMitID)
+						foreach (var lOption in lFrage.WertMitID)
 						{
 							// Options with ID 999999 are not printed, but still advance the
 							// counter.
-							if (item1.ID != "999999")
+							if (lOption.ID != "999999")
 							{
 								if (_p0.TechnischeInfo.Where(_t => _t.ID == "schmal").FirstOrDefault() != null)
 								{
@@ -1277,14 +1277,14 @@ namespace SYRIVO.Net.BL.BasisDruck
 									lDruckinfo.FussBaustein = _fuss;
 								}
 
-								lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Text", item1.Wert));
+								lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Text", lOption.Wert));
 
 								int lCounter1 = 0;
 								if (lFrage.AntwortWertelisteMitID != null)
 								{
-									foreach (var item2 in lFrage.AntwortWertelisteMitID.WertMitID)
+									foreach (var lAntwort in lFrage.AntwortWertelisteMitID.WertMitID)
 									{
-										if (item1.ID == item2.Wert)
+										if (lOption.ID == lAntwort.Wert)
 											lCounter1 = 1;
 									}
 								}
@@ -1494,9 +1494,9 @@ namespace SYRIVO.Net.BL.BasisDruck
 					bool lAngruppeAnhaengen = false;
 					// Each form starts with a closed group, so the first question opens nothing
 					// and gets the header 0_PosUU3.
-					foreach (BT_Element item1 in lGliederungspunkt.Element)
+					foreach (BT_Element lElement in lGliederungspunkt.Element)
 					{
-						AusgabeGesundheitsfragenAntworten(item1 as BT_EinfacheFrage, ref lAngruppeAnhaengen, null, lDruckinfoKopf, ref _mVariantenListe, false, false);
+						AusgabeGesundheitsfragenAntworten(lElement as BT_EinfacheFrage, ref lAngruppeAnhaengen, null, lDruckinfoKopf, ref _mVariantenListe, false, false);
 					}
 
 					// Text
@@ -1850,9 +1850,9 @@ namespace SYRIVO.Net.BL.BasisDruck
 						_mVariantenListe.Add(lDruckinfo);
 
 						int lCounter = 0;
-						foreach (var item1 in lFrage.WertMitID)
+						foreach (var lOption in lFrage.WertMitID)
 						{
-							if (item1.ID != "999999")
+							if (lOption.ID != "999999")
 							{
 								if (_p0.TechnischeInfo.Where(_t => _t.ID == "schmal").FirstOrDefault() != null)
 								{
@@ -1874,14 +1874,14 @@ namespace SYRIVO.Net.BL.BasisDruck
 									};
 								}
 
-								lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Text", item1.Wert));
+								lDruckinfo.VariablenListe.Add(new BT_DruckVarWert("Text", lOption.Wert));
 
 								int lCounter1 = 0;
 								if (lFrage.AntwortWertelisteMitID != null)
 								{
-									foreach (var item2 in lFrage.AntwortWertelisteMitID.WertMitID)
+									foreach (var lAntwort in lFrage.AntwortWertelisteMitID.WertMitID)
 									{
-										if (item1.ID == item2.Wert)
+										if (lOption.ID == lAntwort.Wert)
 											lCounter1 = 1;
 									}
 								}
