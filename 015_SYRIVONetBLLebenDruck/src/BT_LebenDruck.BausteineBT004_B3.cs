@@ -71,16 +71,16 @@ namespace SYRIVO.Net.BL.LebenDruck
                         BausteinAufNeuerSeite = true
                     };
                 }
-                List<BT_DruckVarWert> list = new List<BT_DruckVarWert> { new BT_DruckVarWert("BT000_Z7", this.PlusText(hauptVersicherung)) };
+                List<BT_DruckVarWert> variablen = new List<BT_DruckVarWert> { new BT_DruckVarWert("BT000_Z7", this.PlusText(hauptVersicherung)) };
                 // "Versorger" is always set, as an empty string when MajaJN is false, so the block
                 // always receives this variable.
                 if (MajaJN)
                 {
-                    list.Add(new BT_DruckVarWert("Versorger", "der Risiko-Lebensversicherung für Versorger"));
+                    variablen.Add(new BT_DruckVarWert("Versorger", "der Risiko-Lebensversicherung für Versorger"));
                 }
                 else
                 {
-                    list.Add(new BT_DruckVarWert("Versorger", string.Empty));
+                    variablen.Add(new BT_DruckVarWert("Versorger", string.Empty));
                 }
                 // The same table of contents object is added to the list and kept on the block.
                 // This is the only entry in the section with a visible title.
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     EintragAnzeigen = true
                 };
                 this.m_inhaltsverzeichnis.Add(item.Inhaltsverzeichnis);
-                item.VariablenListe = list;
+                item.VariablenListe = variablen;
                 this.m_variantenListe.Add(item);
                 // The order of appending sets the print order: the B3a intro block, then B5, then
                 // the B3b tables, then the optional B3c block.
@@ -145,8 +145,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // Fund-linked products show four scenarios, including Extrem. The other two
                 // variants show only three scenarios.
-                List<BT_DruckVarWert> list = new List<BT_DruckVarWert> { new BT_DruckVarWert("Proz_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("Proz_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("Proz_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("Proz_Z4", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)) };
-                item.VariablenListe = list;
+                List<BT_DruckVarWert> variablen = new List<BT_DruckVarWert> { new BT_DruckVarWert("Proz_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("Proz_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("Proz_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("Proz_Z4", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)) };
+                item.VariablenListe = variablen;
                 // Header and row blocks get hidden table of contents entries, so they are tracked
                 // without showing a title.
                 this.m_inhaltsverzeichnis.Add(item.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -163,24 +163,24 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // year. The date column is always looked up in the pessimistic scenario.
                 for (int i = 1; i <= anzahlZeilen; i++)
                 {
-                    List<BT_DruckVarWert> list2 = new List<BT_DruckVarWert>();
-                    list2.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, i)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)));
-                    list2.Add(new BT_DruckVarWert("WertGes_Z4", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i)));
-                    List<BT_DruckVarWert> list3 = list2;
-                    item.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i.ToString(), list3));
+                    List<BT_DruckVarWert> zeilenVariablen = new List<BT_DruckVarWert>();
+                    zeilenVariablen.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
+                    zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, i)));
+                    zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, i)));
+                    zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, i)));
+                    zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z4", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario4_4, i)));
+                    List<BT_DruckVarWert> zeilenWerte = zeilenVariablen;
+                    item.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i.ToString(), zeilenWerte));
                 }
                 // Links the row block to the header block added just before it, so that the header
                 // values and the rows stay together as one table.
                 item.TabellenKopf = tabellenKopf;
-                List<BT_Inhaltsverzeichnis> list4 = this.m_inhaltsverzeichnis;
+                List<BT_Inhaltsverzeichnis> inhaltsverzeichnisListe = this.m_inhaltsverzeichnis;
                 BT_DruckInfo tabellenZeilen = item;
                 BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
                     EintragAnzeigen = false
                 };
-                list4.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
+                inhaltsverzeichnisListe.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
                 this.m_variantenListe.Add(item);
             }
             else if (hauptVersicherung.HatInvestBonus())
@@ -190,8 +190,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // The investment bonus header carries both the total interest rates and the fund
                 // share rates, for three scenarios each.
-                List<BT_DruckVarWert> list5 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("FondsZins_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)) };
-                baustein.VariablenListe = list5;
+                List<BT_DruckVarWert> variablen = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)), new BT_DruckVarWert("FondsZins_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)) };
+                baustein.VariablenListe = variablen;
                 this.m_inhaltsverzeichnis.Add(baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
                 this.m_variantenListe.Add(baustein);
                 BT_DruckInfo tabellenKopf = baustein;
@@ -203,28 +203,28 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 for (int j = 1; j <= anzahlZeilen; j++)
                 {
-                    list5 = new List<BT_DruckVarWert>();
+                    variablen = new List<BT_DruckVarWert>();
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
                     {
-                        List<BT_DruckVarWert> list7 = new List<BT_DruckVarWert>();
-                        list7.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, j, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
+                        List<BT_DruckVarWert> zeilenVariablen = new List<BT_DruckVarWert>();
+                        zeilenVariablen.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, j, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
                         // Unlike the fund-linked table, these rows also include the guaranteed
                         // surrender value for the year.
-                        list7.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, j)));
-                        list7.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, j)));
-                        list7.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, j)));
-                        list7.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, j)));
-                        list5 = list7;
+                        zeilenVariablen.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, j)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, j)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, j)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, j)));
+                        variablen = zeilenVariablen;
                     }
-                    baustein.VariablenListe.Add(new BT_DruckVarWert("Zeile" + j.ToString(), list5));
+                    baustein.VariablenListe.Add(new BT_DruckVarWert("Zeile" + j.ToString(), variablen));
                 }
                 baustein.TabellenKopf = tabellenKopf;
-                List<BT_Inhaltsverzeichnis> list8 = this.m_inhaltsverzeichnis;
+                List<BT_Inhaltsverzeichnis> inhaltsverzeichnisListe = this.m_inhaltsverzeichnis;
                 BT_DruckInfo tabellenZeilen = baustein;
                 BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
                     EintragAnzeigen = false
                 };
-                list8.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
+                inhaltsverzeichnisListe.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
                 this.m_variantenListe.Add(baustein);
                 // B3b passes the field _hvProd to Y2 rather than the _prod parameter, as does the
                 // conventional branch.
@@ -237,8 +237,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 // The conventional header carries only the total interest rates for three
                 // scenarios.
-                List<BT_DruckVarWert> list9 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)) };
-                baustein.VariablenListe = list9;
+                List<BT_DruckVarWert> variablen = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)) };
+                baustein.VariablenListe = variablen;
                 this.m_inhaltsverzeichnis.Add(baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
                 this.m_variantenListe.Add(baustein);
                 BT_DruckInfo tabellenKopf = baustein;
@@ -250,26 +250,26 @@ namespace SYRIVO.Net.BL.LebenDruck
                 };
                 for (int k = 1; k <= anzahlZeilen; k++)
                 {
-                    list9 = new List<BT_DruckVarWert>();
+                    variablen = new List<BT_DruckVarWert>();
                     if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
                     {
-                        List<BT_DruckVarWert> list11 = new List<BT_DruckVarWert>();
-                        list11.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, k, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
-                        list11.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, k)));
-                        list11.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, k)));
-                        list11.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, k)));
-                        list11.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, k)));
-                        list9 = list11;
+                        List<BT_DruckVarWert> zeilenVariablen = new List<BT_DruckVarWert>();
+                        zeilenVariablen.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, k, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, k)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario1_1, k)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, k)));
+                        zeilenVariablen.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Szenario3_3, k)));
+                        variablen = zeilenVariablen;
                     }
-                    baustein.VariablenListe.Add(new BT_DruckVarWert("Zeile" + k.ToString(), list9));
+                    baustein.VariablenListe.Add(new BT_DruckVarWert("Zeile" + k.ToString(), variablen));
                 }
                 baustein.TabellenKopf = tabellenKopf;
-                List<BT_Inhaltsverzeichnis> list12 = this.m_inhaltsverzeichnis;
+                List<BT_Inhaltsverzeichnis> inhaltsverzeichnisListe = this.m_inhaltsverzeichnis;
                 BT_DruckInfo tabellenZeilen = baustein;
                 BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
                     EintragAnzeigen = false
                 };
-                list12.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
+                inhaltsverzeichnisListe.Add(tabellenZeilen.Inhaltsverzeichnis = inhaltsverzeichnis);
                 this.m_variantenListe.Add(baustein);
                 this.AnhaengenBausteinBT000_Y2(this._hvProd, ref this.m_inhaltsverzeichnis);
             }
