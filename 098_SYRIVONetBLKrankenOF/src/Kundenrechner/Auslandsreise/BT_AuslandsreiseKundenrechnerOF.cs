@@ -426,14 +426,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
           
             var infoGruppeChanger = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
             infoGruppeChanger.Typ = BT_Typ.ButtonZeile;
-            var info3 = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EingabenAendern", "Eingaben ändern");
-            info3.AddDatenPaar("RufeTab", "Angebot");
-            info3.AddDatenPaar("ButtonAlsLink", "true");
-            info3.PflichtFeld=false;
-            info3.Typ = BT_Typ.Button;
-            info3.Kennzeichen = BT_Kennzeichen.RechnenBeiWeiter;
-            info3.Wert = false;
-            infoGruppeChanger.Add(info3);
+            var buttonEingabenAendern = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EingabenAendern", "Eingaben ändern");
+            buttonEingabenAendern.AddDatenPaar("RufeTab", "Angebot");
+            buttonEingabenAendern.AddDatenPaar("ButtonAlsLink", "true");
+            buttonEingabenAendern.PflichtFeld=false;
+            buttonEingabenAendern.Typ = BT_Typ.Button;
+            buttonEingabenAendern.Kennzeichen = BT_Kennzeichen.RechnenBeiWeiter;
+            buttonEingabenAendern.Wert = false;
+            infoGruppeChanger.Add(buttonEingabenAendern);
             infoGruppe.Add(infoGruppeChanger);
             return infoGruppe;
         }
