@@ -19,12 +19,12 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             for (int i = 0; i < _items.Count(); i++)
             {
-                var item1 = _items.ElementAt(i);
-                if (item1.name.Contains("Navigation") || !_navigation)
+                var elternItem = _items.ElementAt(i);
+                if (elternItem.name.Contains("Navigation") || !_navigation)
                 {
                     // Items with a null or empty fixedID are not collected, but their children are
                     // still searched by the recursive call below.
-                    var hitem = item1.item1.Where(_i => _i.fixedID != null && _i.fixedID != "");
+                    var hitem = elternItem.item1.Where(_i => _i.fixedID != null && _i.fixedID != "");
                     if (hitem.Any())
                     {
                         foreach (var item in hitem)
@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     // At the top level the recursion is restricted to children named "Navigation";
                     // below that _navigation is false, so all children are descended into.
-                    SucheAlleInkonsistentenNavigationsItems(_navigation ? item1.item1.Where(_s => _s.name.Contains("Navigation")).ToList() : item1.item1, false, _vpname, ref _screen);
+                    SucheAlleInkonsistentenNavigationsItems(_navigation ? elternItem.item1.Where(_s => _s.name.Contains("Navigation")).ToList() : elternItem.item1, false, _vpname, ref _screen);
                 }
             }
         }
@@ -51,12 +51,12 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             for (int i = 0; i < _items.Count(); i++)
             {
-                var item1 = _items.ElementAt(i);
-                if (item1.name.Contains("Navigation") || !_navigation)
+                var elternItem = _items.ElementAt(i);
+                if (elternItem.name.Contains("Navigation") || !_navigation)
                 {
                     // && binds tighter than ||, so this reads (name matches) or (objekt matches).
                     // Each side checks its own field for null.
-                    var hitem = item1.item1.Where(_i => _i.name != null && _i.name.Contains(_name) || _i.objekt != null && _i.objekt.Contains(_objekt));
+                    var hitem = elternItem.item1.Where(_i => _i.name != null && _i.name.Contains(_name) || _i.objekt != null && _i.objekt.Contains(_objekt));
                     if (hitem.Any())
                     {
                         foreach (var item in hitem)
@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     // Unlike the sibling search, recursion always passes all children and only the
                     // top level is filtered.
-                    SucheAlleNavigationsItemsZuName(item1.item1, false, _name, _objekt, ref _screen);
+                    SucheAlleNavigationsItemsZuName(elternItem.item1, false, _name, _objekt, ref _screen);
                 }
             }
         }
