@@ -148,8 +148,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_zeile[10])
             {
-                string str = GetGesamteRenteText(hv);
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(str, _werte[10], true));
+                string zeilentextRente = GetGesamteRenteText(hv);
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(zeilentextRente, _werte[10], true));
             }
 
             if (_zeile[11])
@@ -161,8 +161,8 @@ namespace SYRIVO.Net.BL.LebenOF
             if (_zeile[12])
             {
                 // Wrapped in brackets so that it reads as a note to the total pension above it.
-                string str = string.Format("({0})", GetErhoehungJeweilsGueltigenUeberschusssatzText(hv));
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift(str));
+                string erhoehungsText = string.Format("({0})", GetErhoehungJeweilsGueltigenUeberschusssatzText(hv));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift(erhoehungsText));
             }
 
             if (_zeile[13])
@@ -314,19 +314,19 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_zeile[10])
             {
-                string str1 = "mögliche gesamte Rente monatlich";
+                string zeilentextRente = "mögliche gesamte Rente monatlich";
 
                 // Only with an invest bonus is the total tied to the projection rate and footnote;
                 // otherwise the label carries no rate.
                 if (hv.HatInvestBonus())
                 {
-                    str1 = str1 + " bei ";
-                    str1 = str1 + BT_AllgemeineFunktionen.KonvertToString(
+                    zeilentextRente = zeilentextRente + " bei ";
+                    zeilentextRente = zeilentextRente + BT_AllgemeineFunktionen.KonvertToString(
                         hv.Hochrechnungszins.HasValue ? hv.Hochrechnungszins.Value : 0m) + " % " +
                            BT_AllgemeineFunktionen.KonvertToHochgestelltString(1) + ")";
                 }
 
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(str1, _werte[10], true));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(zeilentextRente, _werte[10], true));
             }
 
             if (_zeile[9])
@@ -339,8 +339,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_zeile[12])
             {
-                string str = string.Format("({0})", GetErhoehungJeweilsGueltigenUeberschusssatzText(hv));
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift(str));
+                string erhoehungsText = string.Format("({0})", GetErhoehungJeweilsGueltigenUeberschusssatzText(hv));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift(erhoehungsText));
             }
 
             if (_zeile[13])
@@ -368,17 +368,17 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_zeile[20])
             {
-                string str2 = "gesamte Kapitalabfindung";
+                string zeilentextKapital = "gesamte Kapitalabfindung";
 
                 if (hv.HatInvestBonus())
                 {
-                    str2 = str2 + " bei ";
-                    str2 = str2 + BT_AllgemeineFunktionen.KonvertToString(
+                    zeilentextKapital = zeilentextKapital + " bei ";
+                    zeilentextKapital = zeilentextKapital + BT_AllgemeineFunktionen.KonvertToString(
                         hv.Hochrechnungszins.HasValue ? hv.Hochrechnungszins.Value : 0m) + " % " +
                            BT_AllgemeineFunktionen.KonvertToHochgestelltString(1) + ")";
                 }
 
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(str2, _werte[20], true));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(zeilentextKapital, _werte[20], true));
             }
 
             if (_zeile[19])
