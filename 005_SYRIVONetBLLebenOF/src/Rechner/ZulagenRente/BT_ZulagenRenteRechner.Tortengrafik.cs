@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
         public string TextFuerFußTortenGrafik()
         {
             string bonusText = "Der Berufseinsteigerbonus (200 EUR) wird nur einmalig gewährt.";
-            string text1 = null;
+            string fussText = null;
             string textSpeziell = null;
 
             // LebenProdukt is dereferenced without a null check here.
@@ -164,11 +164,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             {
                 if (textSpeziell != null)
                 {
-                    text1 = textSpeziell + Environment.NewLine + "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet." + Environment.NewLine + "2) Evtl. steuerliche Vorteile aus dem „noch nicht ausgeschöpften Eigenbeitrag“ und „Eigenbeitrag“ sind in dieser Grafik nicht berücksichtigt.";
+                    fussText = textSpeziell + Environment.NewLine + "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet." + Environment.NewLine + "2) Evtl. steuerliche Vorteile aus dem „noch nicht ausgeschöpften Eigenbeitrag“ und „Eigenbeitrag“ sind in dieser Grafik nicht berücksichtigt.";
                 }
                 else
                 {
-                    text1 = "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet." + Environment.NewLine + "2) Evtl. steuerliche Vorteile aus dem „noch nicht ausgeschöpften Eigenbeitrag“ und „Eigenbeitrag“ sind in dieser Grafik nicht berücksichtigt.";
+                    fussText = "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet." + Environment.NewLine + "2) Evtl. steuerliche Vorteile aus dem „noch nicht ausgeschöpften Eigenbeitrag“ und „Eigenbeitrag“ sind in dieser Grafik nicht berücksichtigt.";
                 }
                 bonusText = string.Format("3) {0}", bonusText);
             }
@@ -176,11 +176,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             {
                 if (textSpeziell != null)
                 {
-                    text1 = "Annahme einer vollen Zulagenförderung." + Environment.NewLine + textSpeziell + Environment.NewLine + "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet.";
+                    fussText = "Annahme einer vollen Zulagenförderung." + Environment.NewLine + textSpeziell + Environment.NewLine + "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet.";
                 }
                 else
                 {
-                    text1 = "Annahme einer vollen Zulagenförderung." + Environment.NewLine + "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet.";
+                    fussText = "Annahme einer vollen Zulagenförderung." + Environment.NewLine + "1) Eigenbeitrag nach Zahlweise wird auf ein Jahr hochgerechnet.";
                 }
                 bonusText = string.Format("2) {0}", bonusText);
             }
@@ -188,9 +188,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             {
                 // The bonus line is added only when a bonus segment exists, so the numbering stays
                 // in step with the captions.
-                text1 += (Environment.NewLine + bonusText);
+                fussText += (Environment.NewLine + bonusText);
             }
-            return text1;
+            return fussText;
         }
 
         /// <summary>
