@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (ra != null && ra.BUUmstellungsoption == true)
                 if (TarifEndung(_prod.GetHauptVersicherung(), 4) < 2900)
                 {
-                    var info2 = new BT_DruckInfo("A.BU1a.1")
+                    var infoUmstellungsoption = new BT_DruckInfo("A.BU1a.1")
                     {
                         VariantenNrInReport = 510,
                         Abstand = BT_BausteinAbstand.NichtDefiniert,
@@ -479,22 +479,22 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 new BT_DruckVarWert("KUmstellungsOption", 1) {Checkbox = true}
                             };
-                    info2.VariablenListe = varListe;
-                    m_variantenListe.Add(info2);
+                    infoUmstellungsoption.VariablenListe = varListe;
+                    m_variantenListe.Add(infoUmstellungsoption);
                 }
 
 
             if (ra != null && ra.Hat2575ProzentKlausel())
             {
-                var info3 = new BT_DruckInfo("A.BU1b.1")
+                var infoKlausel2575 = new BT_DruckInfo("A.BU1b.1")
                 {
                     VariantenNrInReport = 515,
                     Abstand = BT_BausteinAbstand.VorInfoanlage,
                     AnGruppeAnhaengen = true
                 };
 
-                info3.VariablenListe.Add(new BT_DruckVarWert("K2575Klausel", 1) {Checkbox = true});
-                m_variantenListe.Add(info3);
+                infoKlausel2575.VariablenListe.Add(new BT_DruckVarWert("K2575Klausel", 1) {Checkbox = true});
+                m_variantenListe.Add(infoKlausel2575);
             }
 
             //*** A.BU1.5b
