@@ -513,7 +513,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             };
             m_variantenListe.Add(info);
 
-            BT_DruckInfoErweitert info1 = null;
+            BT_DruckInfoErweitert infoVertrag = null;
 
             // Count() enumerates the sequence before the foreach enumerates it again. With no
             // policies, only the banner and the introductory block are printed.
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 foreach (var sonstVertrag in sonstVersVertraege)
                 {
-                    info1 = new BT_DruckInfoErweitert("SonstVer2")
+                    infoVertrag = new BT_DruckInfoErweitert("SonstVer2")
                     {
                         VariantenNrInReport = 209,
                         Abstand = BT_BausteinAbstand.Schmal,
@@ -538,8 +538,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             Inhalt = sonstVertrag.Bezeichnung
                         }
                     };
-                    m_inhaltsverzeichnis.Add(info1.Inhaltsverzeichnis);
-                    m_variantenListe.Add(info1);
+                    m_inhaltsverzeichnis.Add(infoVertrag.Inhaltsverzeichnis);
+                    m_variantenListe.Add(infoVertrag);
 
                     List<BT_DruckVarWert> variablenListe;
                     // The out parameter replaces info with the detail block for this policy. The
@@ -553,7 +553,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // The detail block shares the heading's table-of-contents entry, and only the
                     // heading adds that entry to m_inhaltsverzeichnis. This keeps each policy to a
                     // single table-of-contents line.
-                    info.Inhaltsverzeichnis = info1.Inhaltsverzeichnis;
+                    info.Inhaltsverzeichnis = infoVertrag.Inhaltsverzeichnis;
                     m_variantenListe.Add(info);
                 }
             }
