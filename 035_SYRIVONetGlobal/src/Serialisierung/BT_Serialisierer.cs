@@ -738,12 +738,12 @@ namespace SYRIVO.Net.Global.Serialisierung
                             // except for enum classes, which write their own.
                             if (_propType.Name.Equals("BT_List`1") || _propType.Name.Equals("List`1"))
                             {
-                                var enumerator = (_wertDesProperties as IList).GetEnumerator();
-                                while (enumerator.MoveNext())
+                                var listenEnumerator = (_wertDesProperties as IList).GetEnumerator();
+                                while (listenEnumerator.MoveNext())
                                 {
-                                    if (null != enumerator.Current)
+                                    if (null != listenEnumerator.Current)
                                     {
-                                        Type lv_type = enumerator.Current.GetType();
+                                        Type lv_type = listenEnumerator.Current.GetType();
                                         _xmlWriter.WriteStartElement(prefix, _elementName, _namensraum);
                                         String typeOfValueName = getAttributFeldVonXmlRootOderXmlType(lv_type, XmlRootOderTypeEnum.Namespace);
                                         String propTypeOfValueName = holePropertyTypFallsGenerisch(lv_type);
@@ -755,7 +755,7 @@ namespace SYRIVO.Net.Global.Serialisierung
                                                 this.erzeugeXmlAttribut(_xmlWriter, propTypeOfValueName, typeOfValueName, true);
                                             }
                                         }
-                                        this.schreibeXmlinXmlDokument(_xmlWriter, enumerator.Current, lv_type);
+                                        this.schreibeXmlinXmlDokument(_xmlWriter, listenEnumerator.Current, lv_type);
                                         _xmlWriter.WriteFullEndElement();
                                     }
                                 }
