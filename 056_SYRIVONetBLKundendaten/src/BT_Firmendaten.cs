@@ -390,13 +390,13 @@ namespace SYRIVO.Net.BL.Kundendaten
 
                                 if (item.Schluessel == "ZeileBLZInstitut")
                                 {
-                                    foreach (var item2 in item.KindInfos)
-                                        SetWertBankverbindungObj(item2, Arbeitgeber.GetBankverbindung(BT_ST_TypDerBankverbindung.IBAN_0));
+                                    foreach (var zeilenFeld in item.KindInfos)
+                                        SetWertBankverbindungObj(zeilenFeld, Arbeitgeber.GetBankverbindung(BT_ST_TypDerBankverbindung.IBAN_0));
                                 }
                                 if (item.Schluessel == "ZeileIBAN")
                                 {
-                                    foreach (var item2 in item.KindInfos)
-                                        SetWertBankverbindungObj(item2, Arbeitgeber.GetBankverbindung(BT_ST_TypDerBankverbindung.IBAN_0));
+                                    foreach (var zeilenFeld in item.KindInfos)
+                                        SetWertBankverbindungObj(zeilenFeld, Arbeitgeber.GetBankverbindung(BT_ST_TypDerBankverbindung.IBAN_0));
                                 }
                             }
                         }
