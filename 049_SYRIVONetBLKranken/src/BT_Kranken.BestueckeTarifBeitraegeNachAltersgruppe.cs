@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.Kranken
 
             // Beitragsrabatt ermitteln
             var rabatt = ErmittleRabatt(btTarif);
-            bool flag = false;
+            bool istBeendet = false;
             var von = 0;
             // Starts one below von so the first increment probes age 0, which then opens the first
             // group with its own premium as fallbeitrag.
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.Kranken
                         // Reaching maxAlter ends the loop without closing the open group here; the
                         // final Add after the loop records it, so the oldest age is never written
                         // twice.
-                        flag = true;
+                        istBeendet = true;
                         continue;
                     }
 
@@ -149,10 +149,10 @@ namespace SYRIVO.Net.BL.Kranken
                     // A failing premium lookup ends the scan; alter is stepped back so the last
                     // group closes at the last age that still returned a premium.
                     alter--;
-                    flag = true;
+                    istBeendet = true;
                 }
             }
-            while (flag == false);
+            while (istBeendet == false);
 
             // Closes the group still open when the loop ends, which always exists because at least
             // age 0 has been probed.
