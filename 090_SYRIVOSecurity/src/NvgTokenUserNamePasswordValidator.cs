@@ -163,18 +163,18 @@ sealed class ClaimSetPolicy : IAuthorizationComponent, IAuthorizationPolicy, IDi
         if (GetIdentity() != null)
         {
             IList<IIdentity> idents;
-            object obj2;
+            object vorhandeneIdents;
 
             // The identities list is shared by all policies evaluated in the same context, so the
             // first policy creates it and later ones append to it.
-            if (!evaluationContext.Properties.TryGetValue(AuthorizationPolicy.Identities, out obj2))
+            if (!evaluationContext.Properties.TryGetValue(AuthorizationPolicy.Identities, out vorhandeneIdents))
             {
                 idents = new List<IIdentity>(1);
                 evaluationContext.Properties.Add(AuthorizationPolicy.Identities, idents);
             }
             else
             {
-                idents = obj2 as IList<IIdentity>;
+                idents = vorhandeneIdents as IList<IIdentity>;
             }
 
             // A value of another type already stored under the Identities key is left as is, and
