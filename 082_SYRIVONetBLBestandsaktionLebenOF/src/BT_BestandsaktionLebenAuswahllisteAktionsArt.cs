@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 {
                     // Only the first BT_BestandsaktionDaten entry is read; further entries of that
                     // type are ignored.
-                    BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item0 => item0 is BT_BestandsaktionDaten).FirstOrDefault();
+                    BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(eintrag => eintrag is BT_BestandsaktionDaten).FirstOrDefault();
                     if (item != null)
                     {
                         // The Where filter guarantees that item is a BT_BestandsaktionDaten, so
@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 			{
 				if (daten != null)
 				{
-					BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item0 => item0 is BT_BestandsaktionDaten).FirstOrDefault();
+					BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(eintrag => eintrag is BT_BestandsaktionDaten).FirstOrDefault();
 					if (item != null)
 					{
 						BT_BestandsaktionDaten bestandsaktion = item as BT_BestandsaktionDaten;
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
 					// The same first BT_BestandsaktionDaten entry that Create reads is updated, so
 					// a value written here reads back the same way.
-					BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item0 => item0 is BT_BestandsaktionDaten).FirstOrDefault();
+					BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(eintrag => eintrag is BT_BestandsaktionDaten).FirstOrDefault();
 					if (item == null)
 					{
                         // If no entry exists yet, one is created with only this flag set and added
