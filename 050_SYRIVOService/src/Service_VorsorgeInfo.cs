@@ -69,11 +69,11 @@ namespace SYRIVO.Service
                 }
                 // A fresh GUID per call keeps concurrent prints from overwriting each other's
                 // files.
-                string str2 = "tmp_" + Guid.NewGuid() + ".pdf";
-                response.data.AusgabeWert.AddRange(bt_vorsorgeinfoof.ErzeugeDruckausgabe(tempPath + str2, null));
+                string tempDateiname = "tmp_" + Guid.NewGuid() + ".pdf";
+                response.data.AusgabeWert.AddRange(bt_vorsorgeinfoof.ErzeugeDruckausgabe(tempPath + tempDateiname, null));
                 // Only the file name is returned, not the full path, so the client resolves it
                 // against the download location.
-                response.data.Pfad = str2;
+                response.data.Pfad = tempDateiname;
             }
             catch (Exception exception)
             {
