@@ -39,10 +39,10 @@ namespace SYRIVO.Net.BL.KrankenBasis
             // BT_ZusatzKompaktOF gets the alternative display order.
             if (_produkt.Elementarprodukt.OfType<BT_Tarif>().Any<BT_Tarif>(_tarif => (_tarif.TarifID != BT_Tarif.KV_TARIFE.UNBZ.ToString()) && !AnzeigereihenfolgeTarife(base.GetType().Name.Equals("BT_ZusatzKompaktOF")).Any<BT_Tarif.KV_TARIFE>(_eintrag => _eintrag.ToString().Equals(_tarif.TarifID))))
             {
-                BT_Tarif local1 = _produkt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault<BT_Tarif>(_tarif => (_tarif.TarifID != BT_Tarif.KV_TARIFE.UNBZ.ToString()) && !AnzeigereihenfolgeTarife(base.GetType().Name.Equals("BT_ZusatzKompaktOF")).Any<BT_Tarif.KV_TARIFE>(_eintrag => _eintrag.ToString().Equals(_tarif.TarifID)));
-                if (local1 != null)
+                BT_Tarif fehlenderTarif = _produkt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault<BT_Tarif>(_tarif => (_tarif.TarifID != BT_Tarif.KV_TARIFE.UNBZ.ToString()) && !AnzeigereihenfolgeTarife(base.GetType().Name.Equals("BT_ZusatzKompaktOF")).Any<BT_Tarif.KV_TARIFE>(_eintrag => _eintrag.ToString().Equals(_tarif.TarifID)));
+                if (fehlenderTarif != null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerBearbeitbar, 0, "Fehler in SortiereTarife(): Der Tarif " + local1.TarifID + " ist nicht in AnzeigereihenfolgeTarife enthalten."));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerBearbeitbar, 0, "Fehler in SortiereTarife(): Der Tarif " + fehlenderTarif.TarifID + " ist nicht in AnzeigereihenfolgeTarife enthalten."));
                 }
             }
             // The new list holds only the tariffs that HoleTarif returns for entries in the
