@@ -77,8 +77,8 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // A null value means the field has no answer yet; then the reason is neither added
                 // nor changed, so an existing entry keeps its old consent.
-                bool? flag = _erfassungInfo.WertBool();
-                if (flag != null)
+                bool? zustimmung = _erfassungInfo.WertBool();
+                if (zustimmung != null)
                 {
                     if (GetGrundContraAusEmpfehlung(_grundContra) == null)
                     {
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // Looked up again after the possible Add so that the new and an existing entry
                     // are handled by the same update path.
                     BT_Grund grund = GetGrundContraAusEmpfehlung(_grundContra);                        
-                    grund.Zustimmung = flag;                    
+                    grund.Zustimmung = zustimmung;                    
                     grund.Beschreibung = GetAnzeigeDruckTextFuerBeratungsbogen(_erfassungInfo.Schluessel, _lebenProdukt, VersichertePerson);
                     
                 }
