@@ -171,13 +171,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 		{
 			SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo startModulGruppe = BT_BasisOF.GetStartModulGruppe();
 			List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo> list = new List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo>();
-			List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo> list2 = new List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo>();
+			List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo> kindGruppen = new List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo>();
 			KvGruppeProgSettings kvGruppeProgSettings = new KvGruppeProgSettings(this);
-			list2.Add(kvGruppeProgSettings.GetGruppeEfis());
+			kindGruppen.Add(kvGruppeProgSettings.GetGruppeEfis());
 			// The output settings and the optional reset button are nested under this
 			// "Voreinstellungen" group, not added beside it.
 			SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo bT_ErfassungsfeldInfo = SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeVoreinstellungen", "Voreinstellungen");
-			list2.Add(bT_ErfassungsfeldInfo);
+			kindGruppen.Add(bT_ErfassungsfeldInfo);
 			KvGruppeAngebotsAusgabeSettings kvGruppeAngebotsAusgabeSettings = new KvGruppeAngebotsAusgabeSettings(this);
 			bT_ErfassungsfeldInfo.Add(kvGruppeAngebotsAusgabeSettings.GetGruppeEfis());
 			SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo buttonZeileZuruecksetzen = GetButtonZeileZuruecksetzen();
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 			}
 			// The start module group is the only top-level entry returned; all settings groups are
 			// its children.
-			startModulGruppe.KindInfos.AddRange(list2);
+			startModulGruppe.KindInfos.AddRange(kindGruppen);
 			list.Add(startModulGruppe);
 			return list;
 		}
@@ -198,8 +198,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 			SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo gruppeKunde = GetGruppeKunde(true, true, true, null, true, false, false, false);
 			list.Add(gruppeKunde);
 			// The partner group appears only when a health product is set for the partner.
-			bool flag = base.KrankenProdukt(getPartner()) != null;
-			if (flag)
+			bool hatPartnerProdukt = base.KrankenProdukt(getPartner()) != null;
+			if (hatPartnerProdukt)
 			{
 				list.Add(GetGruppePartner(true, null, true, true, false));
 			}
