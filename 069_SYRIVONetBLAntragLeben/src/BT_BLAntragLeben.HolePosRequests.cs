@@ -158,12 +158,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             {
                                                                 foreach (BT_EinfacheFrage frage in einfacheNachfragen)
                                                                 {
-                                                                    CaseObject item2 = null;
+                                                                    CaseObject hinzugefuegtesObjekt = null;
                                                                     Exception _e = null;
-                                                                    // Short-circuit order matters: item2 is only read
+                                                                    // Short-circuit order matters: hinzugefuegtesObjekt is only read
                                                                     // when Deserialize reported success; a failed
                                                                     // deserialize just skips that question.
-                                                                    if (EntityBase<CaseObject>.Deserialize(frage.LiefereTechnischeInfo("AddedByPosRequest").Wert, out item2, out _e) && item2.Id == _posRequest.RelatedCaseObject)
+                                                                    if (EntityBase<CaseObject>.Deserialize(frage.LiefereTechnischeInfo("AddedByPosRequest").Wert, out hinzugefuegtesObjekt, out _e) && hinzugefuegtesObjekt.Id == _posRequest.RelatedCaseObject)
                                                                     {
                                                                         _antwortFrage = frage;
                                                                         break;
