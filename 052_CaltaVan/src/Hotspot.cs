@@ -484,8 +484,8 @@ namespace CaltaVan
             uint keyLength;
             string passphrase;
             bool isPermanent;
-            bool flag;
-            uint result = WlanApi.WlanHostedNetworkQuerySecondaryKey(clientHandle, out keyLength, out passphrase, out isPermanent, out flag, out failReason, IntPtr.Zero);
+            bool isPersistent;
+            uint result = WlanApi.WlanHostedNetworkQuerySecondaryKey(clientHandle, out keyLength, out passphrase, out isPermanent, out isPersistent, out failReason, IntPtr.Zero);
 
             if (result != ERROR_SUCCESS)
             {
