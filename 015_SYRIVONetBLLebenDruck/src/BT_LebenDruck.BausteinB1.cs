@@ -490,7 +490,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 #region B1.2e
 
                 // The data rows use the B1.2b block as their table head.
-                BT_DruckInfoGruppen info7 = teil1a;
+                BT_DruckInfoGruppen tabellenKopf = teil1a;
 
                 // This is the first due date, at year 0, passed to the rider pension lookups
                 // below.
@@ -503,25 +503,25 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Each year gets its own block with the same column widths and font as the
                     // head, so the columns line up.
-                    BT_DruckInfoErweitert info8 = new BT_DruckInfoErweitert("0_B1.2e")
+                    BT_DruckInfoErweitert jahresZeile = new BT_DruckInfoErweitert("0_B1.2e")
                     {
                         VariantenNrInReport = 24,
                         Abstand = BT_BausteinAbstand.KlA_1,
                         ZusatzInfo = BT_BausteinZusatzInfo.TabelleErsterBausteinAnGruppeNurKopf_3
                     };
-                    info8.AddListSpaltenBreite(0, summe1);
-                    info8.AddListSpaltenBreite(1, test1);
-                    info8.AddListSpaltenBreite(2, test2);
-                    info8.AddListSpaltenBreite(3, test3);
-                    info8.AddListSpaltenBreite(4, test4);
-                    info8.AddListSpaltenBreite(5, test5);
-                    info8.AddListSpaltenBreite(6, test6);
-                    info8.AddListSpaltenBreite(7, test7);
-                    info8.AddListSpaltenBreite(8, test8);
-                    info8.AddListSpaltenBreite(9, test9);
-                    info8.SpaltenSetzen = true;
-                    info8.SchriftsetzenJa = true;
-                    info8.Schriftgroesse = schriftgroesse;
+                    jahresZeile.AddListSpaltenBreite(0, summe1);
+                    jahresZeile.AddListSpaltenBreite(1, test1);
+                    jahresZeile.AddListSpaltenBreite(2, test2);
+                    jahresZeile.AddListSpaltenBreite(3, test3);
+                    jahresZeile.AddListSpaltenBreite(4, test4);
+                    jahresZeile.AddListSpaltenBreite(5, test5);
+                    jahresZeile.AddListSpaltenBreite(6, test6);
+                    jahresZeile.AddListSpaltenBreite(7, test7);
+                    jahresZeile.AddListSpaltenBreite(8, test8);
+                    jahresZeile.AddListSpaltenBreite(9, test9);
+                    jahresZeile.SpaltenSetzen = true;
+                    jahresZeile.SchriftsetzenJa = true;
+                    jahresZeile.Schriftgroesse = schriftgroesse;
 
                     spalten = new List<BT_DruckVarWert>();
 
@@ -586,13 +586,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     spalten.Add(new BT_DruckVarWert("RZKapital", ""));
                     spalten.Add(new BT_DruckVarWert("RZRente", ""));
                     spalten.Add(new BT_DruckVarWert("UZ", ""));
-                    info8.VariablenListe = spalten;
-                    info8.TabellenKopf = info7;
+                    jahresZeile.VariablenListe = spalten;
+                    jahresZeile.TabellenKopf = tabellenKopf;
 
                     // The last year closes the data group.
-                    if (i == endjahr) { info8.AnGruppeAnhaengen = true; info8.ErsterBausteinInGruppe = true; }
-                    m_inhaltsverzeichnis.Add(info8.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
-                    m_variantenListe.Add(info8);
+                    if (i == endjahr) { jahresZeile.AnGruppeAnhaengen = true; jahresZeile.ErsterBausteinInGruppe = true; }
+                    m_inhaltsverzeichnis.Add(jahresZeile.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                    m_variantenListe.Add(jahresZeile);
                 }
                 #endregion
                 // The closing sections are chained to the table group. The last block added is
