@@ -282,12 +282,12 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
 
             // Text block and report number must change together: 360 for BT003A060, 362 for
             // BT003A062.
-            BT_DruckInfoErweitert info2 = new BT_DruckInfoErweitert(datenZeigen ? BT_DruckInfo.Bausteine.BT003A060.ToString() : BT_DruckInfo.Bausteine.BT003A062.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = datenZeigen ? 360 : 362, Abstand = BT_BausteinAbstand.Klein };
+            BT_DruckInfoErweitert infoErweitert = new BT_DruckInfoErweitert(datenZeigen ? BT_DruckInfo.Bausteine.BT003A060.ToString() : BT_DruckInfo.Bausteine.BT003A062.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = datenZeigen ? 360 : 362, Abstand = BT_BausteinAbstand.Klein };
             // Without a partner, the HV rows of the table are removed from the template.
             if (!istPartnerImHaushalt)
-                info2.AddDeleteZeile(9, 2);
+                infoErweitert.AddDeleteZeile(9, 2);
 
-            info2.AddDeleteZeile(7, 2);
+            infoErweitert.AddDeleteZeile(7, 2);
 
             variablen.Add(new BT_DruckVarWert("BT003A060_Z01", gesetzlichBruttoMonatKV.ToString("N0", m_nfi)));
             variablen.Add(new BT_DruckVarWert("BT003A060_Z02", gesetzlichBruttoMonatBU.ToString("N0", m_nfi)));
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                     variablen.Add(new BT_DruckVarWert("BT003A060_Z05b", bruttoSummeHV.ToString("N0", m_nfi)));
                 }
             }
-            infos.Add(info2);
+            infos.Add(infoErweitert);
 
 
             //BT004
@@ -332,10 +332,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             //BT005
             variablen = new List<BT_DruckVarWert>();
             // Without a partner, row 4 is removed; row 3 is always removed.
-            info2 = new BT_DruckInfoErweitert(BT_DruckInfo.Bausteine.BT005A000.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = 500, Abstand = BT_BausteinAbstand.Klein };
+            infoErweitert = new BT_DruckInfoErweitert(BT_DruckInfo.Bausteine.BT005A000.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = 500, Abstand = BT_BausteinAbstand.Klein };
             if (!istPartnerImHaushalt)
-                info2.AddDeleteZeile(4, 1);
-            info2.AddDeleteZeile(3, 1);
+                infoErweitert.AddDeleteZeile(4, 1);
+            infoErweitert.AddDeleteZeile(3, 1);
 
             if (kunde != null && kundeStatus != null && einkommen != null)
             {
@@ -363,13 +363,13 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 }
             }
 
-            infos.Add(info2);
+            infos.Add(infoErweitert);
 
             //BT006
             variablen = new List<BT_DruckVarWert>();
             // A partner household uses the layout with the fifth (HV) column, otherwise the
             // four-column one. This must agree with the report number 600/601 set further down.
-            info2 = new BT_DruckInfoErweitert(istPartnerImHaushalt ? BT_DruckInfo.Bausteine.BT006AoP0.ToString() : BT_DruckInfo.Bausteine.BT006AoP1.ToString(), variablen);
+            infoErweitert = new BT_DruckInfoErweitert(istPartnerImHaushalt ? BT_DruckInfo.Bausteine.BT006AoP0.ToString() : BT_DruckInfo.Bausteine.BT006AoP1.ToString(), variablen);
 
             // Bars need an income to scale against. Without it, all labels are sent empty and no
             // heights are set.
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 int hoeheEinkomen = (int)(500 * Math.Min(einkommen.Value, max) / max);
                 string eurEinkommen = einkommen.Value.ToString("N0", m_nfi) + " EUR";
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z01", eurEinkommen));
-                info2.AddGruppenObjektHoehe("BT006A000_H01", hoeheEinkomen);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H01", hoeheEinkomen);
 
                 // For KV 1,000 and max 4,500 this gives 111, which lies between 37 and 333 - 37 =
                 // 296, so it is kept and the gap bar is 333 - 111 = 222.
@@ -408,10 +408,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 // high with a 296 gap, but the label still reads the full income.
                 string eurLueckeKV = hoeheLueckeKV <= 0 ? string.Empty : (einkommen - nettoSummeKV)?.ToString("N0", m_nfi) + " EUR";
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z02", eurLueckeKV));
-                info2.AddGruppenObjektHoehe("BT006A000_H02", hoeheLueckeKV);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H02", hoeheLueckeKV);
 
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z03", nettoSummeKV.ToString("N0", m_nfi) + " EUR*"));
-                info2.AddGruppenObjektHoehe("BT006A000_H03", hoeheKV);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H03", hoeheKV);
 
                 // Same scaling and clamping as for KV. For RV 5,000 with max 4,500, Math.Min gives
                 // 4,500, so the bar is 500 and the gap is 0.
@@ -423,10 +423,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 int hoeheLueckeBU = hoeheBU > hoeheEinkomen ? 0 : hoeheEinkomen - hoeheBU;
                 string eurLueckeBU = hoeheLueckeBU <= 0 ? string.Empty : (einkommen - nettoSummeBU)?.ToString("N0", m_nfi) + " EUR";
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z04", eurLueckeBU));
-                info2.AddGruppenObjektHoehe("BT006A000_H04", hoeheLueckeBU);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H04", hoeheLueckeBU);
 
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z05", nettoSummeBU.ToString("N0", m_nfi) + " EUR*"));
-                info2.AddGruppenObjektHoehe("BT006A000_H05", hoeheBU);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H05", hoeheBU);
 
                 // Same scaling and clamping as for KV.
                 int hoeheRV = (int)(500 * Math.Min(nettoSummeRV, max) / max);
@@ -437,10 +437,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 int hoeheLueckeRV = hoeheRV > hoeheEinkomen ? 0 : hoeheEinkomen - hoeheRV;
                 string eurLueckeRV = hoeheLueckeRV <= 0 ? string.Empty : (einkommen - nettoSummeRV)?.ToString("N0", m_nfi) + " EUR";
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z06", eurLueckeRV));
-                info2.AddGruppenObjektHoehe("BT006A000_H06", hoeheLueckeRV);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H06", hoeheLueckeRV);
 
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z07", nettoSummeRV.ToString("N0", m_nfi) + " EUR*"));
-                info2.AddGruppenObjektHoehe("BT006A000_H07", hoeheRV);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H07", hoeheRV);
 
                 // Same scaling and clamping as for KV. The amount label below carries no asterisk,
                 // unlike KV, BU and RV.
@@ -452,10 +452,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 int hoeheLueckePV = hoehePV > hoeheEinkomen ? 0 : hoeheEinkomen - hoehePV;
                 string eurLueckePV = hoeheLueckePV <= 0 ? string.Empty : (einkommen - nettoSummePV)?.ToString("N0", m_nfi) + " EUR";
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z08", eurLueckePV));
-                info2.AddGruppenObjektHoehe("BT006A000_H08", hoeheLueckePV);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H08", hoeheLueckePV);
 
                 variablen.Add(new BT_DruckVarWert("BT006A000_Z09", nettoSummePV.ToString("N0", m_nfi) + " EUR"));
-                info2.AddGruppenObjektHoehe("BT006A000_H09", hoehePV);
+                infoErweitert.AddGruppenObjektHoehe("BT006A000_H09", hoehePV);
 
                 if (istPartnerImHaushalt)
                 {
@@ -469,10 +469,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                     int hoeheLueckeHV = hoeheHV > hoeheEinkomen ? 0 : hoeheEinkomen - hoeheHV;
                     string eurLueckeHV = hoeheLueckeHV <= 0 ? string.Empty : (einkommen - nettoSummeHV)?.ToString("N0", m_nfi) + " EUR";
                     variablen.Add(new BT_DruckVarWert("BT006A000_Z10", eurLueckeHV));
-                    info2.AddGruppenObjektHoehe("BT006A000_H10", hoeheLueckeHV);
+                    infoErweitert.AddGruppenObjektHoehe("BT006A000_H10", hoeheLueckeHV);
 
                     variablen.Add(new BT_DruckVarWert("BT006A000_Z11", nettoSummeHV.ToString("N0", m_nfi) + " EUR"));
-                    info2.AddGruppenObjektHoehe("BT006A000_H11", hoeheHV);
+                    infoErweitert.AddGruppenObjektHoehe("BT006A000_H11", hoeheHV);
                 }
             }
             else
@@ -495,11 +495,11 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             }
 
             // Must match the text block chosen above: 600 with the partner column, 601 without.
-            info2.VariantenNrInReport = istPartnerImHaushalt ? 600 : 601;
+            infoErweitert.VariantenNrInReport = istPartnerImHaushalt ? 600 : 601;
             // Set after the heights are added. This marks the block so the bar objects are not
             // shown in print.
-            info2.ZusatzInfo = BT_BausteinZusatzInfo.BalkenNichtInDruckAnzeigen;
-            infos.Add(info2);
+            infoErweitert.ZusatzInfo = BT_BausteinZusatzInfo.BalkenNichtInDruckAnzeigen;
+            infos.Add(infoErweitert);
 
             //BT007
             infos.Add(new BT_DruckInfo(BT_DruckInfo.Bausteine.BT007A000.ToString()) { VariantenNrInReport = 700 });
