@@ -69,8 +69,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                     {
                         // This asks whether another financing block follows the current one, so it
                         // uses the next number (current plus one).
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel) + 1;
-                        return HatWeitereFinanzierung(num);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel) + 1;
+                        return HatWeitereFinanzierung(finanzierungsNum);
                     }
                 case "VersBeginn":
                     // The begin date of the first sales product wins over the product's own begin
@@ -94,23 +94,23 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                     return produkt.GewuenschteZahlungsweise.ToString();
                 case "Finanzierung":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
-                        return GetFinanzierungArtAsString(num);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        return GetFinanzierungArtAsString(finanzierungsNum);
                     }
                 case "AgAnteil":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
-                        return GetAgAnteil(num);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        return GetAgAnteil(finanzierungsNum);
                     }
                 case "AnAnteil":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
-                        return GetAnAnteil(num);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        return GetAnAnteil(finanzierungsNum);
                     }
                 case "AgAnteilArt":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
-                        return GetFinanzierungEinheit(num);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        return GetFinanzierungEinheit(finanzierungsNum);
                     }
                 case "KOMPCheckBox ":
                 case "KOMPZCheckBox":
@@ -135,24 +135,24 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                     {
                         // A tariff checkbox is ticked only inside the financing block to which
                         // that tariff is assigned. In any other block it reads false.
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
                         var tarif = BetrieblicheTarifCheckbox.Tarif4CheckboxSchluessel(efi.Schluessel);
-                        return GetFinanzierungNum4Tarif(tarif.ToString()) == num;
+                        return GetFinanzierungNum4Tarif(tarif.ToString()) == finanzierungsNum;
                     }
 
                 case "BestehenderTagegeldWoche":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
                         // The daily benefit is shown only in the financing block that holds SP.
                         // Every other block shows 0.
-                        return GetFinanzierungNum4Tarif(BT_Tarif.KV_TARIFE.SP.ToString()) == num
+                        return GetFinanzierungNum4Tarif(BT_Tarif.KV_TARIFE.SP.ToString()) == finanzierungsNum
                                    ? produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.SP)
                              : 0;
                     }
                 case "KrankenhausTagesatz":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
-                        return GetFinanzierungNum4Tarif(BT_Tarif.KV_TARIFE.KHT.ToString()) == num
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        return GetFinanzierungNum4Tarif(BT_Tarif.KV_TARIFE.KHT.ToString()) == finanzierungsNum
                                    ? produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.KHT)
                              : 0;
                     }
@@ -169,8 +169,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
                     }
                 case "PflegeTagegeldPTSWert":
                     {
-                        int num = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
-                        return GetFinanzierungNum4Tarif(BT_Tarif.KV_TARIFE.PTS.ToString()) == num
+                        int finanzierungsNum = BetrieblicheEfiHelper.GetFinanzierungsNum(efi.ElternInfo.Schluessel);
+                        return GetFinanzierungNum4Tarif(BT_Tarif.KV_TARIFE.PTS.ToString()) == finanzierungsNum
                                    ? produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS)
                              : 0;
                     }
