@@ -150,9 +150,9 @@ namespace SYRIVO.Net.BL.BasisOF
 
 		public static List<BT_ErfassungsfeldInfoApp> MeldungInEfiApp(IEnumerable<IBT_Meldung> _meldungsListe)
 		{
-			List<BT_ErfassungsfeldInfoApp> list = new List<BT_ErfassungsfeldInfoApp>();
-            list.AddRange(Meldungen2EfiApp(_meldungsListe));
-			return list;
+			List<BT_ErfassungsfeldInfoApp> efiAppListe = new List<BT_ErfassungsfeldInfoApp>();
+            efiAppListe.AddRange(Meldungen2EfiApp(_meldungsListe));
+			return efiAppListe;
 		}
 
 
@@ -455,13 +455,13 @@ namespace SYRIVO.Net.BL.BasisOF
 					// The card is set to true only when every bool child is true. Mixed or
 					// all-false children both leave it false, and a card with no bool children
 					// counts as all true because All on an empty sequence returns true.
-					bool flag = bT_ErfassungsfeldInfo.KindInfos.Where((BT_ErfassungsfeldInfo _efi) => _efi is BT_ErfassungsfeldInfo<bool?>).All((BT_ErfassungsfeldInfo _efi) => ((BT_ErfassungsfeldInfo<bool?>)(object)_efi).Wert == true);
-					bool flag2 = bT_ErfassungsfeldInfo.KindInfos.Where((BT_ErfassungsfeldInfo _efi) => _efi is BT_ErfassungsfeldInfo<bool?>).All((BT_ErfassungsfeldInfo _efi) => ((BT_ErfassungsfeldInfo<bool?>)(object)_efi).Wert == false);
-					if (flag)
+					bool alleWahr = bT_ErfassungsfeldInfo.KindInfos.Where((BT_ErfassungsfeldInfo _efi) => _efi is BT_ErfassungsfeldInfo<bool?>).All((BT_ErfassungsfeldInfo _efi) => ((BT_ErfassungsfeldInfo<bool?>)(object)_efi).Wert == true);
+					bool alleFalsch = bT_ErfassungsfeldInfo.KindInfos.Where((BT_ErfassungsfeldInfo _efi) => _efi is BT_ErfassungsfeldInfo<bool?>).All((BT_ErfassungsfeldInfo _efi) => ((BT_ErfassungsfeldInfo<bool?>)(object)_efi).Wert == false);
+					if (alleWahr)
 					{
 						bT_ErfassungsfeldInfo.SetWert(true);
 					}
-					else if (flag2)
+					else if (alleFalsch)
 					{
 						bT_ErfassungsfeldInfo.SetWert(false);
 					}
@@ -539,21 +539,21 @@ namespace SYRIVO.Net.BL.BasisOF
 			}
 			// The timestamp plus a new GUID makes each call's file names distinct, and the Data
 			// and EFI files of one call share the same stem so they can be matched up.
-			string text = DateTime.Now.ToString("o") + Guid.NewGuid();
+			string dateiStamm = DateTime.Now.ToString("o") + Guid.NewGuid();
 			// Colons from the round-trip time format are not allowed in Windows file names, so
 			// they are replaced before the name is used.
-			text = text.Replace(':', '_');
-			string text2 = ((_fileName == null) ? $"{text}_Daten.xml" : $"{_fileName}_{text}_Daten.xml");
+			dateiStamm = dateiStamm.Replace(':', '_');
+			string dateiname = ((_fileName == null) ? $"{dateiStamm}_Daten.xml" : $"{_fileName}_{dateiStamm}_Daten.xml");
 			// Case data is written only when a business case is passed, while the field XML is
 			// always written.
 			if (_geschaeftsvorgang != null)
 			{
-				string fileName = Path.Combine(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, text2);
+				string fileName = Path.Combine(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, dateiname);
 				_geschaeftsvorgang.Speichern(fileName);
 			}
-			text2 = ((_fileName == null) ? $"{text}_EFI.xml" : $"{_fileName}_{text}_EFI.xml");
-			string text3 = Path.Combine(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, text2);
-			bT_ErfassungsfeldInfo.ToXml().Save(text3);
+			dateiname = ((_fileName == null) ? $"{dateiStamm}_EFI.xml" : $"{_fileName}_{dateiStamm}_EFI.xml");
+			string efiDateiPfad = Path.Combine(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, dateiname);
+			bT_ErfassungsfeldInfo.ToXml().Save(efiDateiPfad);
 		}
 	}
 }
