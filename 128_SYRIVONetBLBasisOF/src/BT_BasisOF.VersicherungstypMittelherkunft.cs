@@ -36,20 +36,20 @@ namespace SYRIVO.Net.BL.BasisOF
       // For every key the true branch makes the field mandatory and removes the Unsichtbar and
       // Sack flags, and the false branch reverses all three. A field is therefore shown and
       // required only while the condition holds.
-      List<BT_Anweisung> list = new List<BT_Anweisung>();
+      List<BT_Anweisung> anweisungenTrue = new List<BT_Anweisung>();
       List<BT_Anweisung> anweisungenFalse = new List<BT_Anweisung>();
       foreach (string schluessel in _schluesseln)
       {
-        list.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.PflichtFeld), new BT_Methode?(BT_Methode.Zuweisen), true));
-        list.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.Kennzeichen), new BT_Methode?(BT_Methode.Subtrahieren), BT_Kennzeichen.Unsichtbar));
-        list.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.Kennzeichen), new BT_Methode?(BT_Methode.Subtrahieren), BT_Kennzeichen.Sack));
+        anweisungenTrue.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.PflichtFeld), new BT_Methode?(BT_Methode.Zuweisen), true));
+        anweisungenTrue.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.Kennzeichen), new BT_Methode?(BT_Methode.Subtrahieren), BT_Kennzeichen.Unsichtbar));
+        anweisungenTrue.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.Kennzeichen), new BT_Methode?(BT_Methode.Subtrahieren), BT_Kennzeichen.Sack));
         anweisungenFalse.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.PflichtFeld), new BT_Methode?(BT_Methode.Zuweisen), false));
         anweisungenFalse.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.Kennzeichen), new BT_Methode?(BT_Methode.Addieren), BT_Kennzeichen.Unsichtbar));
         anweisungenFalse.Add(new BT_Anweisung(schluessel, new BT_Zugriff?(BT_Zugriff.Kennzeichen), new BT_Methode?(BT_Methode.Addieren), BT_Kennzeichen.Sack));
       }
       // Both instruction arrays keep the order of the keys in _schluesseln. A key that appears
       // twice produces duplicate instructions.
-      BT_BedingungGenerator bedingung = new BT_BedingungGenerator(_bedingung, list.ToArray(), anweisungenFalse.ToArray());
+      BT_BedingungGenerator bedingung = new BT_BedingungGenerator(_bedingung, anweisungenTrue.ToArray(), anweisungenFalse.ToArray());
       _elternInfo.AddBedingung(bedingung);
     }
     public void getVersicherungstype(BT_ST_Sparte? _spart)
@@ -159,13 +159,13 @@ namespace SYRIVO.Net.BL.BasisOF
         BT_ErfassungsfeldInfo erfassungsfeldInfo2 = BT_ErfassungsfeldFabrik.InfoOberpunkt("TabellenUeberschrift", "Tabellenüberschrift");
         erfassungsfeldInfo2.Typ = new BT_Typ?(BT_Typ.TabelleUeberschrift);
         erfassungsfeldInfo1.Add(erfassungsfeldInfo2);
-        int num = -1;
+        int spaltenIndex = -1;
         foreach (string spaltenueberschrift in spaltenueberschriften)
         {
           // Column keys are numbered from 0 in array order, so UeberschriftSpalte0 belongs to the
           // first heading. Empty headings still take a number so that the columns stay aligned.
-          ++num;
-          BT_ErfassungsfeldInfo<string> erfassungsfeldInfo3 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + (object) num, spaltenueberschrift);
+          ++spaltenIndex;
+          BT_ErfassungsfeldInfo<string> erfassungsfeldInfo3 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + (object) spaltenIndex, spaltenueberschrift);
           erfassungsfeldInfo3.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
           erfassungsfeldInfo3.Typ = new BT_Typ?(BT_Typ.LabelLinks);
           erfassungsfeldInfo2.Add(erfassungsfeldInfo3);
@@ -278,8 +278,8 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_ErfassungsfeldInfo<DateTime?> erfassungsfeldInfo3 = erfassungsfeldInfo2;
             DateTime? geburtsdatumDateTime = bt_person.Geburtsdatum_DateTime;
             DateTime minimumValue = geburtsdatumDateTime.Value;
-            DateTime? nullable = new DateTime?(minimumValue.AddYears(14));
-            erfassungsfeldInfo3.Min = nullable;
+            DateTime? fruehestesDatum = new DateTime?(minimumValue.AddYears(14));
+            erfassungsfeldInfo3.Min = fruehestesDatum;
           }
           erfassungsfeldInfo2.AddTo(_elternInfo, (object) Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertTAAObj));
           BT_ErfassungsfeldInfo<string> erfassungsfeldInfo4 = BT_ErfassungsfeldFabrik.InfoString("MittelherkuftAngabenZumUnternehmen", "Bei Selbstständigen: Bitte machen Sie nähere Angeben zum Unternehmen (z. B. Rechtsform, Unternehmensstruktur, Branche)");
