@@ -344,14 +344,14 @@ namespace RepDllNet
             if ((stil.Value & btBereichNet.TB_BORDER_ALL) != 0)
             {
                 // Border bits are consecutive (L=0x100, R=0x200, T=0x400, B=0x800), so shifting
-                // the flag left walks the sides in the same order as the side array indexes 0..3.
-                uint flag = btBereichNet.TB_BORDER_L;
+                // the randBit left walks the sides in the same order as the side array indexes 0..3.
+                uint randBit = btBereichNet.TB_BORDER_L;
 
                 for (int i = 0; i < 4; i++)
                 {
-                    if (stil.Is(flag))
-                        RhmAdd(flag, Obj.RhmDicke(flag));
-                    flag <<= 1;
+                    if (stil.Is(randBit))
+                        RhmAdd(randBit, Obj.RhmDicke(randBit));
+                    randBit <<= 1;
                 }
                 // Only reached when a border side bit is set on the source, which the copied style
                 // guarantees here.
@@ -1654,21 +1654,21 @@ namespace RepDllNet
 
             if (border != null)
             {
-                uint flag = TB_BORDER_L;
+                uint randBit = TB_BORDER_L;
                 int i = 0;
 
                 while (i < 4)
                 {
-                    if ((Mode & flag) != 0)
+                    if ((Mode & randBit) != 0)
                     {
                         // Each side given in Mode gets the same thickness and its option reset to
                         // 0.
                         border.Value.side[i].dicke = (uint)Dicke;
                         border.Value.side[i].option = 0;
-                        stil.Set(flag);
+                        stil.Set(randBit);
                     }
                     i++;
-                    flag <<= 1;
+                    randBit <<= 1;
                 }
                 CalcIRect();
                 Dirty(true, 0);
