@@ -126,7 +126,7 @@ namespace RepDllNet
                 Border.br._x = Math.Max(minrr, Border.br._x);
                 if (d1 > 0 || d2 > 0)
                 {
-                    bool flag = false;		//Umbruch rechts erzwingen rx muss min minru sein
+                    bool umbruchErzwingen = false;		//Umbruch rechts erzwingen rx muss min minru sein
                     // A bottom shortfall moves the top up by the same amount, but never closer
                     // than minro + 1.
                     if (d2 > 0)
@@ -134,7 +134,7 @@ namespace RepDllNet
                         Border.br._y = Math.Max(minru, Border.br._y);
                         if ((Border.tl._y -= d2) < minro)
                         {
-                            flag = true;
+                            umbruchErzwingen = true;
                         }
                         Border.tl._y = Math.Max(minro + 1, Border.tl._y);
                     }
@@ -143,14 +143,14 @@ namespace RepDllNet
                         Border.tl._y = Math.Max(minro, Border.tl._y);
                         if ((Border.br._y -= d1) < minru)
                         {
-                            flag = true;
+                            umbruchErzwingen = true;
                         }
                         Border.br._y = Math.Max(minru, Border.br._y);
                     }
 
-                    if (flag)
+                    if (umbruchErzwingen)
                     {
-                        flag = false;	//nur um zu sehen welche Fälle auftreten können
+                        umbruchErzwingen = false;	//nur um zu sehen welche Fälle auftreten können
                     }
                 }
             }
