@@ -68,11 +68,11 @@ namespace SYRIVO.Net.BL.Kranken
             // The product's tariff order decides which tariff becomes the base, not the order of
             // the list. The first element tariff whose ID is in the list is taken and both loops
             // stop.
-            using (IEnumerator<BT_Tarif> enumerator = product.Elementarprodukt.OfType<BT_Tarif>().GetEnumerator())
+            using (IEnumerator<BT_Tarif> elementTarife = product.Elementarprodukt.OfType<BT_Tarif>().GetEnumerator())
             {
-                while (enumerator.MoveNext())
+                while (elementTarife.MoveNext())
                 {
-                    BT_Tarif elementTarif = enumerator.Current;
+                    BT_Tarif elementTarif = elementTarife.Current;
                     foreach (string tarifID in tolerierteTarife)
                     {
                         if (elementTarif.TarifID == tarifID)
@@ -149,11 +149,11 @@ namespace SYRIVO.Net.BL.Kranken
                 decimal summeZahn = 0m;
                 // This sums each benefit area's premium over every tariff in the product. The sums
                 // are the denominators for the target tariff's share.
-                using (IEnumerator<BT_Tarif> enumerator2 = product.Elementarprodukt.OfType<BT_Tarif>().GetEnumerator())
+                using (IEnumerator<BT_Tarif> produktTarife = product.Elementarprodukt.OfType<BT_Tarif>().GetEnumerator())
                 {
-                    while (enumerator2.MoveNext())
+                    while (produktTarife.MoveNext())
                     {
-                        BT_Tarif produktTarif = enumerator2.Current;
+                        BT_Tarif produktTarif = produktTarife.Current;
                         summeAmbulant += Convert.ToDecimal(_beitraege.Beitrag(produktTarif.TarifID, _geschlecht, alter, _rabatt, true, null, "AmbulantBeitrag"));
                         summeStationaer += Convert.ToDecimal(_beitraege.Beitrag(produktTarif.TarifID, _geschlecht, alter, _rabatt, true, null, "StationaerBeitrag"));
                         summeZahn += Convert.ToDecimal(_beitraege.Beitrag(produktTarif.TarifID, _geschlecht, alter, _rabatt, true, null, "ZahnBeitrag"));
