@@ -108,22 +108,22 @@ namespace SYRIVO.Net.BL.Kranken
                 BT_Person b = person;
                 // Age is taken at the product start, or at the next first of the month when no
                 // start is set; with no birth date both limit checks are skipped.
-                int? intNullable1 = b.Lebensalter((DateTime?)produkt.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
+                int? lebensalter = b.Lebensalter((DateTime?)produkt.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
                 maxAlter = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, tarif, produkt.IstVollversicherung(), produkt.IstZusatzversicherung(), IstBetrieblicheKV());
                 minAlter = KrankenEintrittsalter.GetMinEintrittsalter(tarif);
-                int? nullable5 = intNullable1;
+                int? alter = lebensalter;
                 // weil bei extremem Alter (z.B. 10) auch mindestens 35 angedruckt wird
-                if (nullable5.GetValueOrDefault() < minAlter && nullable5.HasValue)
+                if (alter.GetValueOrDefault() < minAlter && alter.HasValue)
                 {
                     message = string.Format(KrankenBasisResources.HinweisEintrittsalterZuKlein,
                         tarif == BT_Tarif.KV_TARIFE.INFORM ? "inForm" : tarif.ToString(),
                         minAlter);
                 }
-                nullable5 = intNullable1;
+                alter = lebensalter;
                 int maximal = maxAlter;
                 // The check against the maximum runs after the minimum check and overwrites its
                 // message, so an age that fails both shows only the maximum text.
-                if (nullable5.GetValueOrDefault() >= maximal && nullable5.HasValue)
+                if (alter.GetValueOrDefault() >= maximal && alter.HasValue)
                 {
                     message = string.IsNullOrEmpty(maxMsg) ? KrankenBasisResources.HinweisAnfrageErforderlich : maxMsg;
                     // Counts the opening braces to decide whether the text takes only the age or
