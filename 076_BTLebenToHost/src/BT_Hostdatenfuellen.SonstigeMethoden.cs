@@ -134,7 +134,7 @@ namespace BT_LebenToHost
         /// </summary>
         private bool HatNurZiffern(string _wert)
         {
-            bool storage = true;
+            bool nurZiffern = true;
             if (!string.IsNullOrEmpty(_wert))
             {
                 for (int i = 0; i < _wert.Count(); i++)
@@ -142,12 +142,12 @@ namespace BT_LebenToHost
                     char ch = _wert[i];
                     if (ch < '0' || ch > '9')
                     {
-                        storage = false;
-                        return storage;
+                        nurZiffern = false;
+                        return nurZiffern;
                     }
                 }
             }
-            return storage;
+            return nurZiffern;
         }
 
         /// <summary>
