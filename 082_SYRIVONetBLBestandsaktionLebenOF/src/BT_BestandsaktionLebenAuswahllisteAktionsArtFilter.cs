@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             {
                 if (daten != null)
                 {
-                    BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item0 => item0 is BT_BestandsaktionDaten).FirstOrDefault();
+                    BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(zusatzDaten => zusatzDaten is BT_BestandsaktionDaten).FirstOrDefault();
                     if (item != null)
                     {
                         BT_BestandsaktionDaten bestandsaktion = item as BT_BestandsaktionDaten;
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 			{
 				if (daten != null)
 				{
-					BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item0 => item0 is BT_BestandsaktionDaten).FirstOrDefault();
+					BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(zusatzDaten => zusatzDaten is BT_BestandsaktionDaten).FirstOrDefault();
 					if (item != null)
 					{
 						BT_BestandsaktionDaten bestandsaktion = item as BT_BestandsaktionDaten;
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                     // If an AktionsArt entry already exists, it is reused, so both flags end up on
                     // one shared object.
-                    BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item0 => item0 is BT_BestandsaktionDaten).FirstOrDefault();
+                    BT_ZusaetzlicheGeschaeftsvorgangDaten item = daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(zusatzDaten => zusatzDaten is BT_BestandsaktionDaten).FirstOrDefault();
                     if (item == null)
                     {
                         // A new entry has only the filter flag set; its EvradorBestandsaktion
