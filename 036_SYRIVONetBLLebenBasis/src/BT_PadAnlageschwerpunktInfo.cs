@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
         public static void Set(BT_PadAnlageschwerpunktInfo _info, BT_FondsPortfolio _fondsPortfolio, int _index)
         {
-            int num = 20;
+            int maxProzentsatz = 20;
             if (_fondsPortfolio == null)
             {
                 return;
@@ -143,14 +143,14 @@ namespace SYRIVO.Net.BL.LebenBasis
                     BT_ST_Anlageschwerpunkt? anlageschwerpunkt = _info.Anlageschwerpunkt;
                     // The share is capped only for the focus values AA, AW and AS, and only when
                     // it is above 20; a null share is left as it is.
-                    if ((!((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AA) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AW) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AS) & anlageschwerpunkt.HasValue)) || !(anteil.Prozentsatz > (decimal)num))
+                    if ((!((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AA) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AW) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AS) & anlageschwerpunkt.HasValue)) || !(anteil.Prozentsatz > (decimal)maxProzentsatz))
                     {
                         return;
                     }
 
                     // Choosing one of these focus values lowers an existing 35 percent to 20, and
                     // the lowered value is not reported back to the caller.
-                    anteil.Prozentsatz = num;
+                    anteil.Prozentsatz = maxProzentsatz;
                 }
             }
         }
