@@ -86,10 +86,10 @@ namespace SYRIVO.Net.BL.LebenBasis
 			// undecided.
 			if (rente.BasisRenteDaten == null)
 				return IndividuelleVorgabe;
-			BT_ST_Steuerfinanziert? flag = rente.BasisRenteDaten.Beitragsart;
+			BT_ST_Steuerfinanziert? beitragsart = rente.BasisRenteDaten.Beitragsart;
 			// The nullable's ToString gives the enum name, so Ja maps to SteuerfinanzierteVorgabe
 			// and Nein to IndividuelleVorgabe.
-			return !flag.HasValue ? null : Create(flag.ToString());
+			return !beitragsart.HasValue ? null : Create(beitragsart.ToString());
 			}
 
 		public static bool IstSteuerfinanziert(BT_Elementarprodukt _hv)
