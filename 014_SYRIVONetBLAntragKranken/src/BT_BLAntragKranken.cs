@@ -189,21 +189,21 @@ namespace SYRIVO.Net.BL.AntragKranken
 
                                             if (fragenlisteMitIDKopie.Text.Contains("zu 2"))
                                             {
-                                                string text = fragenlisteMitIDKopie.Text.Substring(Math.Min(fragenlisteMitIDKopie.Text.IndexOf("zu 2") + 6, fragenlisteMitIDKopie.Text.Length));
-                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + text;
+                                                string bezeichnung = fragenlisteMitIDKopie.Text.Substring(Math.Min(fragenlisteMitIDKopie.Text.IndexOf("zu 2") + 6, fragenlisteMitIDKopie.Text.Length));
+                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + bezeichnung;
                                             }
                                             if (newFragenlisteMitID.Text.Contains("zu 2"))
                                             {
-                                                string text = gpName.Substring(gpName.IndexOf("zu 2") + 6);
-                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + text;
+                                                string bezeichnung = gpName.Substring(gpName.IndexOf("zu 2") + 6);
+                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + bezeichnung;
                                             }
                                             if (newFragenlisteMitID.Text.Contains("zu "))
                                             {
                                                 // For texts containing "zu ", the part of the group
                                                 // name after ") " becomes the wording of the new
                                                 // prompt.
-                                                string text = gpName.Substring(gpName.IndexOf(") ") + ") ".Length);
-                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + text;
+                                                string bezeichnung = gpName.Substring(gpName.IndexOf(") ") + ") ".Length);
+                                                newFragenlisteMitID.Text = "Bitte erfassen Sie ein weiteres " + bezeichnung;
                                             }
                                             if (fragenlisteMitIDKopie.FachlicheID.LastIndexOf("_") > 0)
                                             {
@@ -476,11 +476,11 @@ namespace SYRIVO.Net.BL.AntragKranken
                         // least one tariff whose KV_TarifID is not -1.
                         if (krankenProdukt.Elementarprodukt.Any(x => x is BT_Tarif && (int)BT_KrankenBasis.KV_TarifID(((BT_Tarif)x).TarifID) != -1))
                         {
-                            foreach (BT_VersichertePerson item2 in krankenProdukt.VersichertePerson)
+                            foreach (BT_VersichertePerson versichertePerson in krankenProdukt.VersichertePerson)
                             {
-                                if (!vpersindex.ContainsKey(item2.PartnerID))
+                                if (!vpersindex.ContainsKey(versichertePerson.PartnerID))
                                 {
-                                    vpersindex.Add(item2.PartnerID, (index++).ToString());
+                                    vpersindex.Add(versichertePerson.PartnerID, (index++).ToString());
                                 }
                             }
                         }
