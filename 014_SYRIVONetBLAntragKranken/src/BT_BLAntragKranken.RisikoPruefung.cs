@@ -947,9 +947,9 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                 {
                                                     if (resultSetDokument.Documents != null)
                                                     {
-                                                        foreach (object item1 in resultSetDokument.Documents)
+                                                        foreach (object dokument in resultSetDokument.Documents)
                                                         {
-                                                            ItemsResultDocument itemDokument = item1 as ItemsResultDocument;
+                                                            ItemsResultDocument itemDokument = dokument as ItemsResultDocument;
                                                             if (itemDokument.Product != null)
                                                             {
                                                                 foreach (ItemsResultTextProduct itemProduct in itemDokument.Product)
