@@ -41,12 +41,12 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 foreach (var gruppe in subGruppen)
                 {
-                    var text = ErzeugeFehlerText(gruppe as group);
+                    var fehlerText = ErzeugeFehlerText(gruppe as group);
                     // An empty result means the subgroup had no flagged question, so the search
                     // goes on with the next one.
-                    if (text.Length > 0)
+                    if (fehlerText.Length > 0)
                     {
-                        return text;
+                        return fehlerText;
                     }
                 }
             }
