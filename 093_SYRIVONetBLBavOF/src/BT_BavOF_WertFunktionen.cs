@@ -361,8 +361,8 @@ namespace SYRIVO.Net.BL.BavOF
                     case "Status":
                         // The position text depends on whether the case is outsourcing or a
                         // pension promise.
-                        BT_StellungImBetriebInfo item1 = BT_StellungImBetriebInfo.Create(person, (IstAuslagerung || IstPensionszusage));
-                        if (item1 != null) return item1.Text;
+                        BT_StellungImBetriebInfo stellung = BT_StellungImBetriebInfo.Create(person, (IstAuslagerung || IstPensionszusage));
+                        if (stellung != null) return stellung.Text;
                         break;
 
                     case "StatusSeit":
