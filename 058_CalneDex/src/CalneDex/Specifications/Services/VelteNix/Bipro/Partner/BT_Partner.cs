@@ -175,9 +175,9 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Partner
 				{
 					Kommunikationsverbindung = new Basis.BT_List<BT_Kommunikationsverbindung>();
 				}
-				foreach (SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung item2 in _partner.Kommunikationsverbindung)
+				foreach (SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung verbindung in _partner.Kommunikationsverbindung)
 				{
-					Kommunikationsverbindung.Add(new BT_Kommunikationsverbindung(item2));
+					Kommunikationsverbindung.Add(new BT_Kommunikationsverbindung(verbindung));
 				}
 			}
 		}
