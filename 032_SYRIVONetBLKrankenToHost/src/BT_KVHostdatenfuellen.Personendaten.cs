@@ -1174,7 +1174,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
 
             // Ordinal-style string order puts "0" first and the letter IDs after the digits. The
             // copies R, K and L are appended after the sort and stay at the end.
-            _personendatenListe.Sort((item1, item2) => item1.PersonID.CompareTo(item2.PersonID));
+            _personendatenListe.Sort((erste, zweite) => erste.PersonID.CompareTo(zweite.PersonID));
 
             /// Pers ID 'B' muss eine bestimmte Reihenfolge kommen, anders wird das HOST nicht versorgen.
             if (pers_konto != null)
