@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             get
             {
                 var analyseDaten = AnalyseDaten;
-                return analyseDaten == null || analyseDaten.Eigentum == null ? (bool?)null : analyseDaten.Eigentum.KfzVorhanden;
+                return analyseDaten == null || analyseDaten.Eigentum == null ? null : analyseDaten.Eigentum.KfzVorhanden;
             }
         }
 

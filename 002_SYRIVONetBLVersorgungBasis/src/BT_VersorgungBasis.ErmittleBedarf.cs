@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     // 400 gives 1000 for the year.
                     if (beitrag40b == 0)
                     {
-                        beitrag40b = lebenVertrag.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) + lebenVertrag.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                        beitrag40b = lebenVertrag.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) + lebenVertrag.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                     }
                     beitrag40bAnno += beitrag40b;
                 }
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     decimal beitragDvPkPf = lebenVertrag.GetBeitragAnno(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                     if (beitragDvPkPf == 0)
                     {
-                        beitragDvPkPf = lebenVertrag.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) + lebenVertrag.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                        beitragDvPkPf = lebenVertrag.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) + lebenVertrag.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                     }
                     beitragDvPkPfAnno += beitragDvPkPf;
                 }
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     // With total 0, employee 600 and employer 400, the sum added is 600.
                     if (beitragUkPz == 0)
                     {
-                        beitragUkPz = lebenVertrag.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                        beitragUkPz = lebenVertrag.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                     }
                     beitragUkPzAnno += beitragUkPz;
                 }

@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             IEnumerable<BT_SonstigerVertrag> zsList = apd.BestehenderVertrag.OfType<BT_SonstigerVertrag>().Where(sv => sv.Verwendung == BT_ST_Verwendung.Vermögensbildung);
             if (zsList.Any())
-                zvList.AddRange(zsList.Select(kv => kv.VertragsSpiegel((BT_Person)null)));
+                zvList.AddRange(zsList.Select(kv => kv.VertragsSpiegel(null)));
 
             return zvList;
 
@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 return zvList;
 
             IEnumerable<BT_PkvVertrag> zeileList = apd.BestehenderVertrag.OfType<BT_PkvVertrag>();
-            zvList.AddRange(zeileList.Select(kv => kv.VertragsSpiegel((BT_Person)null)));
+            zvList.AddRange(zeileList.Select(kv => kv.VertragsSpiegel(null)));
 
             return zvList;
         }

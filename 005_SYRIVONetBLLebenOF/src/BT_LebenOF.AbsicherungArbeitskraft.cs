@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // Without disability cover the cover choice is written back as empty and any sick
                 // pay for this person is deleted.
-                BT_BUVersicherungsSchutzInfo.FuelleBipro((string)null, _lebenProdukt, _person, base.AlleBuzAuspraegungen);
+                BT_BUVersicherungsSchutzInfo.FuelleBipro(null, _lebenProdukt, _person, base.AlleBuzAuspraegungen);
                 BT_ZVS_TG6.LoescheKrankenTagegeld(TAA, _person);
             }
 
@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 int? _maxBeitrBefreiungEndalter = hauptVersicherung.Endalter;
                 if (hauptVersicherung.IstJuniorSchutzBriefEinVersorger())
                 {
-                    _maxBeitrBefreiungEndalter = (int?)_lebenProdukt.GetEndalterMitversicherterVersorger(PartnerListe);
+                    _maxBeitrBefreiungEndalter = _lebenProdukt.GetEndalterMitversicherterVersorger(PartnerListe);
                 }
 
                 // Takes the smaller of the field's maximum and the main policy's end age. For

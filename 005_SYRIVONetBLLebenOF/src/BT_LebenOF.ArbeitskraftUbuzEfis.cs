@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     BT_ArbeitskraftAbsicherung ubu = _lebenProdukt.GetArbeitskraftAbsicherungen(_person).FirstOrDefault(absi =>
                         absi.Auspraegung != BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU &&
                         absi.Auspraegung != BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.DreadDisease_DD &&
-                        ((BT_Elementarprodukt)absi).UeberschussverwendungVorLeistung != null);
+                        absi.UeberschussverwendungVorLeistung != null);
 
                     // The accident pension takes over the profit use of the first other
                     // work-capacity cover that has one. Disability and dread-disease variants are
@@ -57,7 +57,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // read the updated value.
                     if (ubez != null && ubu != null)
                     {
-                        ((BT_Elementarprodukt)ubez).UeberschussverwendungVorLeistung = ((BT_Elementarprodukt)ubu).UeberschussverwendungVorLeistung;
+                        ubez.UeberschussverwendungVorLeistung = ubu.UeberschussverwendungVorLeistung;
                     }
 
                     // Zusatzvereinbarungen zu Unfallrente / -baustein
@@ -113,13 +113,13 @@ namespace SYRIVO.Net.BL.LebenOF
 
                         // Maximum nachjustieren auf 999% der SBU Fallbasis wenn SBU/SGU
                         if ((_lebenProdukt.IstSbu() || _lebenProdukt.IstSgu()) &&
-                            ((BT_Elementarprodukt)hprod).VersicherungssummeOderLeistung != null &&
-                            ((BT_Elementarprodukt)hprod).VersicherungssummeOderLeistung.Count > 0)
+                            hprod.VersicherungssummeOderLeistung != null &&
+                            hprod.VersicherungssummeOderLeistung.Count > 0)
                         {
                             // Only a guaranteed pension in EUR that a default calculation refers
                             // to by ObjektID counts as the base. If no entry matches, the further
                             // caps are skipped and the earlier maximum stays in force.
-                            BT_VersicherungssummeOderLeistung hvsol = ((BT_Elementarprodukt)hprod).VersicherungssummeOderLeistung.FirstOrDefault(_vsol =>
+                            BT_VersicherungssummeOderLeistung hvsol = hprod.VersicherungssummeOderLeistung.FirstOrDefault(_vsol =>
                                 _lebenProdukt.VorgabeBerechnung.Any(_vorgabe => _vorgabe.ReferenzAufObjektID == _vsol.ObjektID &&
                                     _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR));
 

@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
 			foreach (BT_Produkt produkt in _taa.GetLebenProdukte())
 			{
-				if (produkt.Variante == (BT_EnumItem)BT_EnumVarianteErweitert.Honorartarife_H)
+				if (produkt.Variante == BT_EnumVarianteErweitert.Honorartarife_H)
 				{
 					return false;
 				}

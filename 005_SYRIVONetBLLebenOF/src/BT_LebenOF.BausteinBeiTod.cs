@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // The age is taken at contract start, not today. A missing start date skips the "bis"
             // line instead of failing, even though the two Tabelle1 rows above already read
             // Beginn_DateTime.Value and throw when it is null.
-            int? lebensalterHauptVersPerson = hauptVersicherung.Beginn_DateTime.HasValue ? hauptVersichertePerson.Lebensalter(hauptVersicherung.Beginn_DateTime.Value) : (int?)null;
+            int? lebensalterHauptVersPerson = hauptVersicherung.Beginn_DateTime.HasValue ? hauptVersichertePerson.Lebensalter(hauptVersicherung.Beginn_DateTime.Value) : null;
             if (lebensalterHauptVersPerson != null)
             {
                 if (lebensalterHauptVersPerson < 7)

@@ -64,8 +64,8 @@ namespace SYRIVO.Net.BL.LebenOF
 			// Both flags use the same SchnellHilfe cover and differ only in the payout kind its
 			// Leistung reports: a lump sum for SH, a guaranteed pension for SHR. At most one of
 			// them can be true for a given cover.
-			bool hatZvsSH = _lebenProdukt.HatZvsSchnellHilfe(_person) && schnellHilfeSHOderSHR != null && BT_ZVS_SH.GetLeistung(schnellHilfeSHOderSHR) == ((BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.Sofortleistung).Wert.ToString();
-			bool hatZvsSHR = _lebenProdukt.HatZvsSchnellHilfe(_person) && schnellHilfeSHOderSHR != null && BT_ZVS_SH.GetLeistung(schnellHilfeSHOderSHR) == ((BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente).Wert.ToString();
+			bool hatZvsSH = _lebenProdukt.HatZvsSchnellHilfe(_person) && schnellHilfeSHOderSHR != null && BT_ZVS_SH.GetLeistung(schnellHilfeSHOderSHR) == BT_EnumVersicherungssummeOderLeistungBasis.Sofortleistung.Wert.ToString();
+			bool hatZvsSHR = _lebenProdukt.HatZvsSchnellHilfe(_person) && schnellHilfeSHOderSHR != null && BT_ZVS_SH.GetLeistung(schnellHilfeSHOderSHR) == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente.Wert.ToString();
 
 			// Everything up to the SchnellHilfe blocks applies only when the disability cover is
 			// not sold as a standalone product. SchnellHilfe, accident and daily-allowance output

@@ -38,11 +38,11 @@ namespace SYRIVO.Net.BL.LebenOF
                 // The row order is fixed: yearly profit pension first, then yearly and monthly
                 // initial pension. The cast to the Tarifierung type is needed because the lookup
                 // by benefit enum is called on that type.
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gewinnrente jährlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Gewinnrente)));
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente jährlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente)));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gewinnrente jährlich", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Gewinnrente)));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente jährlich", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente)));
                 // Same benefit as the row above, requested with monthly payment mode instead of
                 // the default.
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente monatlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8)));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente monatlich", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8)));
             }
         }
 

@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 sText = $"- Arbeitnehmer-Anteil {BT_EnumToString.Zahlweise(_zahlungsweise)}";
                 // The employee share is always shown, even when it is 0.
-                decimal decAnteilArbeitnehmer = _produkt.GetBeitragWert((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                decimal decAnteilArbeitnehmer = _produkt.GetBeitragWert(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(sText, BT_AllgemeineFunktionen.KonvertToString(decAnteilArbeitnehmer, 2)));
             }
         }
@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.LebenOF
         public void BausteinBeitragssumme(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _elementarProdukt)
         {
             // No null check here, so _elementarProdukt must not be null.
-            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitragssumme", _elementarProdukt.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme), 0, true));
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitragssumme", _elementarProdukt.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme), 0, true));
         }
 
         public void BausteinGarantierteErlebensfallleistungInProzent(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _elementarProdukt)
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.LebenOF
             string text = null;
             // No null check here, so _elementarProdukt must not be null; the percentage is shown
             // only for basic pensions and InvestGarant, and any other product adds nothing.
-            decimal gePi = _elementarProdukt.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.ProzentBeitragssumme);
+            decimal gePi = _elementarProdukt.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.ProzentBeitragssumme);
 
             if (_elementarProdukt.IstBasisRente())
             {
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("garantierter Rentenfaktor:"));
                 // The factor is shown with 6 decimal places.
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("jährliche Rente pro 1.000 EUR Guthaben", _hv.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor), 6, true));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("jährliche Rente pro 1.000 EUR Guthaben", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor), 6, true));
             }
         }
 
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // A missing entry for that year shows 0 rather than leaving the row out, so the
                 // block always ends in a value row once its heading is written.
                 var rentenfaktor = SucheBetragMit6NK(_lebenProdukt, j,
-                    (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierterRentenfaktor_139)
+                    BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierterRentenfaktor_139)
                     ?? 0;
 
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("jährliche Rente pro 1.000 EUR Guthaben", rentenfaktor, 6, true));
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 var j = hv.DauerInJahren() ?? 0;
 
                 var rentenfaktor = SucheBetragMit6NK(_lebenProdukt, j,
-                    (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierterRentenfaktor_139)
+                    BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierterRentenfaktor_139)
                     ?? 0;
 
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("jährliche Rente pro 1.000 EUR Guthaben", rentenfaktor, 6, true));

@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftFettNormal("", "steigen, gleich bleiben oder jährlich"));
                 // The empty string in front forces string concatenation; the value is formatted
                 // with two decimals using the current culture.
-                var maxMinderung = "" + LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.MaxMinderungAnfangsrente).ToString("N2");
+                var maxMinderung = "" + LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.MaxMinderungAnfangsrente).ToString("N2");
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextMitVariable("um maximal ", maxMinderung, " EUR fallen."));
             }
         }

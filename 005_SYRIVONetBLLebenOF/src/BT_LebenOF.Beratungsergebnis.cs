@@ -55,12 +55,12 @@ namespace SYRIVO.Net.BL.LebenOF
                         // The spouse branch works on the first additional application rather than
                         // on Daten; if there is none, the spouse group and its advice form are
                         // ignored without a message.
-                        var blAntrag = new BT_BLAntragLebenOF((BT_Geschaeftsvorgang)Antrag.WeitereTAAs.FirstOrDefault(), AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
+                        var blAntrag = new BT_BLAntragLebenOF(Antrag.WeitereTAAs.FirstOrDefault(), AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
                         blAntrag.SetWert(infos);
                         // The spouse application is taken from the front of WeitereTAAs and its
                         // updated copy put back at the same position.
                         Antrag.WeitereTAAs.RemoveAt(0);
-                        Antrag.WeitereTAAs.Insert(0, (BT_TAA)blAntrag.Antrag);
+                        Antrag.WeitereTAAs.Insert(0, blAntrag.Antrag);
 
                         BT_ErfassungsfeldInfo beratungsbogen = f.KindInfos.Count > 0 ? f.KindInfos.Where(e => e.Schluessel == "GruppeBeratungsbogen").FirstOrDefault() : null;
                         if (beratungsbogen != null)
@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                         // Reads the spouse application again from the first
                                         // position, which after the replacement above is the
                                         // updated one.
-                                        var blLeben = new BT_LebenOF(Antrag.WeitereTAAs.FirstOrDefault() as BT_TAA);
+                                        var blLeben = new BT_LebenOF(Antrag.WeitereTAAs.FirstOrDefault());
                                         blLeben.SetWertBeratung(z, blLeben.KundeAlsPerson);
                                     }
                             }
@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         // Values are written through a temporary business object whose application
                         // is not stored back, so the effect depends on it editing the list entry
                         // in place.
-                        var blAntrag = new BT_BLAntragLebenOF((BT_Geschaeftsvorgang)Antrag.WeitereTAAs.FirstOrDefault(), AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
+                        var blAntrag = new BT_BLAntragLebenOF(Antrag.WeitereTAAs.FirstOrDefault(), AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
                         blAntrag.SetWert(f.KindInfos);
                     }
                 }

@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (!new BT_BeitragszahlungsdauerHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA)).IstErlaubt())
             {
                 var zwischenWert = hauptversicherung.Dauer != null
-                                       ? (int?)(hauptversicherung.Dauer.LaufzeitJahre - (hauptversicherung.GetAbrufphaseJahre() ?? 0))
+                                       ? hauptversicherung.Dauer.LaufzeitJahre - (hauptversicherung.GetAbrufphaseJahre() ?? 0)
                                        : null;
 
                 BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt, zwischenWert,

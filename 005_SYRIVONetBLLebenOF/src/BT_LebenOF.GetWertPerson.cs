@@ -432,11 +432,11 @@ namespace SYRIVO.Net.BL.LebenOF
 					case "BeitragsSatzZalrorixMonat":
 						return _person.GesetzlicheKrankenversicherung != null
 							? _person.GesetzlicheKrankenversicherung.Beitragssatz
-							: (decimal?) null;
+							: null;
 					case "ZusatzBeitragZalrorixMonat":
 						return _person.GesetzlicheKrankenversicherung != null
 							? _person.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag
-							: (decimal?) null;
+							: null;
 					case "BeitragPkvPflegeMonat":
 						return GetBeitragPkvPflegeMonat(_person);
 					case "BeitragPkvPflegeMonatBeguenstigt":
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.LebenOF
 						// The gross monthly income including VWL depends on the tax year; with no
 						// income tax data the year is passed as null.
 						int? jahr = _person.Einkommenssteuer == null
-							? (int?) null
+							? null
 							: _person.Einkommenssteuer.SteuerJahr;
 
 						return _person.GetBruttoMtlMitVwl(jahr);

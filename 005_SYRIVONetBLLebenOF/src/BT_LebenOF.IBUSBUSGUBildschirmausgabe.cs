@@ -326,17 +326,17 @@ namespace SYRIVO.Net.BL.LebenOF
             string überschriftÜberschuss = "+ " + "Überschuss";
 
             BT_Elementarprodukt hvElementarprodukt = this.LebenElementarProduktHV;
-            ausgabeListeK.Add((BT_AusgabeObjekt)BT_BildschirmausgabeFabrik.Ueberschrift(getVertragsDauerAusgabe(hvElementarprodukt)));
+            ausgabeListeK.Add(BT_BildschirmausgabeFabrik.Ueberschrift(getVertragsDauerAusgabe(hvElementarprodukt)));
 
 
             // Only the first course with the guaranteed capital payment type is used, and its last
             // entry is read as the value at maturity.
             BT_Verlauf result = this.LebenProdukt.Verlauf.Where(
-                         v => (BT_EnumItem)v.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5).FirstOrDefault();
+                         v => v.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5).FirstOrDefault();
 
             // When the course or its last entry is missing, the end value shows null here, while
             // the guaranteed row below falls back to "0".
-            BT_VerlaufsEintrag sumAssVerlaufeinträge = result != null ? (BT_VerlaufsEintrag)result.Verlaufseintrag.LastOrDefault() : null;
+            BT_VerlaufsEintrag sumAssVerlaufeinträge = result != null ? result.Verlaufseintrag.LastOrDefault() : null;
             //Kapitalendwert
 
             ausgabeListeK.Add(BT_BildschirmausgabeFabrik.Tabelle1("Kapitalendwert", (sumAssVerlaufeinträge != null && sumAssVerlaufeinträge.Betrag.HasValue) ? BT_AllgemeineFunktionen.KonvertToString(sumAssVerlaufeinträge.Betrag, 2) : null));
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.LebenOF
             BausteinBruttobeitragMonat(ausgabeListeK, hvElementarprodukt.GewuenschteZahlungsweise, this.LebenProdukt);
 
 
-            ausgabeListeK.Add((BT_AusgabeObjekt)BT_BildschirmausgabeFabrik.LeerZeile());
+            ausgabeListeK.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             string ablaufGarantiert = sumAssVerlaufeinträge != null && sumAssVerlaufeinträge.Betrag.HasValue ? BT_AllgemeineFunktionen.KonvertToString(sumAssVerlaufeinträge.Betrag, 2) : "0";
 
             #region Ablaufleistung
@@ -359,36 +359,36 @@ namespace SYRIVO.Net.BL.LebenOF
             // scenario. The guaranteed value does not depend on the scenario.
             BT_Verlauf result2 = this.LebenProdukt.Verlauf.Where(v => (
                                                                 (
-                                                                    (BT_EnumItem)v.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136 &&
+                                                                    v.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136 &&
                                                                     v.UeberschussSatzTyp== GetSzenario() 
                                                                 ))).FirstOrDefault();
-            BT_VerlaufsEintrag überschuss = result2 != null ? (BT_VerlaufsEintrag)result2.Verlaufseintrag.LastOrDefault() : null;
+            BT_VerlaufsEintrag überschuss = result2 != null ? result2.Verlaufseintrag.LastOrDefault() : null;
             ausgabeListeK.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(überschriftÜberschuss, (überschuss != null && überschuss.Betrag.HasValue) ? BT_AllgemeineFunktionen.KonvertToString(überschuss.Betrag, 2) : null));
 
             #region Bewertungsreserve (inkl. Marktwertanpassung)
             BT_Verlauf result4 = this.LebenProdukt.Verlauf.Where(v => (
                                                                 (
-                                                                    (BT_EnumItem) v.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120 &&
+                                                                    v.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120 &&
                                                                     v.UeberschussSatzTyp == GetSzenario()
                                                                 ))).FirstOrDefault();
-            BT_VerlaufsEintrag bewertungsreserven = result4 != null ? (BT_VerlaufsEintrag) result4.Verlaufseintrag.LastOrDefault() : null;
+            BT_VerlaufsEintrag bewertungsreserven = result4 != null ? result4.Verlaufseintrag.LastOrDefault() : null;
             ausgabeListeK.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bewertungsreserven", (bewertungsreserven != null && bewertungsreserven.Betrag.HasValue) ? BT_AllgemeineFunktionen.KonvertToString(bewertungsreserven.Betrag, 2) : null));
             #endregion
 
             //Erlebensfall-Gesamtleistung
             BT_Verlauf result3 = this.LebenProdukt.Verlauf.Where(v => (
                                                                 (
-                                                                    (BT_EnumItem)
+                                                                    
                                                                         v.ArtID ==
-                                                                    (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137 &&
+                                                                    BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137 &&
                                                                     v.UeberschussSatzTyp == GetSzenario()
                                                                 ))).FirstOrDefault();
             // The possible maturity benefit is read from its own course and is not computed from
             // the rows above, so it need not equal their sum.
-            BT_VerlaufsEintrag maxgesamtLeist = result3 != null ? (BT_VerlaufsEintrag)result3.Verlaufseintrag.LastOrDefault() : null;
+            BT_VerlaufsEintrag maxgesamtLeist = result3 != null ? result3.Verlaufseintrag.LastOrDefault() : null;
             ausgabeListeK.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Ablaufleistung", (maxgesamtLeist != null && maxgesamtLeist.Betrag.HasValue) ? BT_AllgemeineFunktionen.KonvertToString(maxgesamtLeist.Betrag, 2) : null));
             //Leerzeile
-            ausgabeListeK.Add((BT_AusgabeObjekt)BT_BildschirmausgabeFabrik.LeerZeile());
+            ausgabeListeK.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
             #endregion
 

@@ -39,14 +39,14 @@ namespace SYRIVO.Net.BL.LebenOF
             // A benefit deposit is shown in whole years only, taken from DauerInJahren.
             if (_hv.IstLeistungsdepot())
             {
-                if (((BT_Produktbaustein)_hv).DauerInJahren() == 1)
+                if (_hv.DauerInJahren() == 1)
                     jahre = "Jahr";
 
-                dauerAusgabe += ((BT_Produktbaustein)_hv).DauerInJahren() + " " + jahre;
+                dauerAusgabe += _hv.DauerInJahren() + " " + jahre;
             }
             else
             {
-                BT_Dauer _dauer = ((BT_Produktbaustein)_hv).Dauer;
+                BT_Dauer _dauer = _hv.Dauer;
                 {
                     if (_dauer != null)
                     {
@@ -96,13 +96,13 @@ namespace SYRIVO.Net.BL.LebenOF
                 // null product gets no gross line at all.
                 if (!_produkt.IstMischfinanzierteBav())
                 {
-                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(string.Format(@"Beitrag {0}", ((BT_EnumToString.Zahlweise(((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise)))), BeitragBruttoGemaessZahlweise(_produkt, 0)));
+                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(string.Format(@"Beitrag {0}", ((BT_EnumToString.Zahlweise(_elementarprodukt.GewuenschteZahlungsweise)))), BeitragBruttoGemaessZahlweise(_produkt, 0)));
                 }
             }
 
             BausteinBeitragNettoGemaessZahlweise(IO_BT_AusgebenListe, _produkt);
 
-            BausteinBeitragBavMisch(IO_BT_AusgebenListe, ((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise, _produkt);
+            BausteinBeitragBavMisch(IO_BT_AusgebenListe, _elementarprodukt.GewuenschteZahlungsweise, _produkt);
 
             BausteinZVSBeitrag(IO_BT_AusgebenListe);
 
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // For a single premium the minimum is the single premium. For regular premiums it
                 // is the premiums paid into the main insurance.
-                if (((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                if (_elementarprodukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                     IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett(@"bei Tod"));

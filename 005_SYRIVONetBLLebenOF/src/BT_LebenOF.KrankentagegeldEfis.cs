@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenOF
             bool vt6TagVonVPNoetig = (_lebenProdukt.IstBUMitRisikoLV() && !istZusatzdeckung) || _lebenProdukt.IstBUSelbstaendig() || _lebenProdukt.IstSgu() || _lebenProdukt.IstBasisRente() || (hv != null && hv.IstKapitallebensTarif());
 
             IBT_Meldung meldung;
-            bool ktErlaubt = KrankentagegeldErlaubt(_person, ((BT_LebenBasis)this).AlleBuzAuspraegungen, out meldung);
+            bool ktErlaubt = KrankentagegeldErlaubt(_person, this.AlleBuzAuspraegungen, out meldung);
             if (!ktErlaubt)
             {
                 // When sick pay is not allowed, any stored sick-pay add-on is removed before
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // terms.
                 if (versichertePerson != null && _person.PartnerID != versichertePerson.PartnerID)
                 {
-                    var aka = _lebenProdukt.GetArbeitskraftAbsicherungen(((BT_LebenBasis)this).AlleBuzAuspraegungen, versichertePerson).FirstOrDefault();
+                    var aka = _lebenProdukt.GetArbeitskraftAbsicherungen(this.AlleBuzAuspraegungen, versichertePerson).FirstOrDefault();
                     if (aka != null)
                     {
                         info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
@@ -556,7 +556,7 @@ namespace SYRIVO.Net.BL.LebenOF
             List<IBT_Meldung> meldungenSh = new List<IBT_Meldung>();
             // Worked out once and shared by the work-capacity fields and the quick-help fields, so
             // both use the same starting value and messages.
-            bool? schnellHilfeInitWert = BT_ZVS_SH.SHErlaubt(_lebenProdukt, _person, zvsErlaubt, ((BT_LebenBasis)this).AlleBuzAuspraegungen, meldungenSh, IstBUkompass, IstRechtVorhanden(BT_Rechtezugriff.FA_SchulunfaehigkeitTaetigkeitslisteEingeschraenkt, AktuellerBenutzer));
+            bool? schnellHilfeInitWert = BT_ZVS_SH.SHErlaubt(_lebenProdukt, _person, zvsErlaubt, this.AlleBuzAuspraegungen, meldungenSh, IstBUkompass, IstRechtVorhanden(BT_Rechtezugriff.FA_SchulunfaehigkeitTaetigkeitslisteEingeschraenkt, AktuellerBenutzer));
 
             if (!istGrundfaehigkeit)
             {

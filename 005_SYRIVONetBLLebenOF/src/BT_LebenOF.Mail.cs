@@ -715,7 +715,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             // The XML path comes from the PDF name. For example, "x.pdf" becomes "x.sss.xml". The
             // XML has to exist before it is sent.
-            var zielPdfPfad = DownloadFolder() + new BT_Leben(Antrag).GeneriereZielPdfDateiname(((BT_TAA)Antrag).GetErstesLebenProdultVonTAA());
+            var zielPdfPfad = DownloadFolder() + new BT_Leben(Antrag).GeneriereZielPdfDateiname(Antrag.GetErstesLebenProdultVonTAA());
             var zielPdfDateinameXml = zielPdfPfad.Replace(@".pdf", @".sss.xml");
             new BT_Druckausgabesteuerung(Daten).
                 SpeichertHochgeladenePdfDatei(Convert.FromBase64String(_base64), _name, TAA, zielPdfPfad, false);

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // percentage.
                 if (prod.IstBerufsunfaehigkeit() || prod.IstPflegeRente() || prod.IstNES())
                 {
-                    ((BT_ErfassungsfeldInfo)efiHV).Einheit = "%";
+                    efiHV.Einheit = "%";
                 }
 
                 bool risikozuschlagNoetig = false;
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         Portfolioart = BT_ST_Portfolioart.Investmentanlage,
                         Depotnummer = 951,
                         Hoechststandsicherung = 0m,
-                        Portfoliomanagement = (BT_EnumPortfoliomanagementBasis)BT_EnumPortfoliomanagementErweitert.LifeCycle
+                        Portfoliomanagement = BT_EnumPortfoliomanagementErweitert.LifeCycle
                     });
                 }
             }
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 portfolioInvestmentanlage.Hoechststandsicherung =
                     (_wertsicherung == null)
                         ? (decimal?) null
-                        : (decimal) (_wertsicherung ?? 0);
+                        : _wertsicherung ?? 0;
             }
         }
 

@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         // The format 0,0 groups thousands by the current culture and always shows
                         // at least two digits, so 5000 becomes "5.000" under de-DE and 5 becomes
                         // "05".
-                        liste.Add(BT_BildschirmausgabeFabrik.UeberschriftFett(String.Format("Bestattungsvorsorge {0} in Höhe von {1:0,0} EUR", (infoBestattungsvorsorge as BT_InfoBasis).Schluessel, bestatterleistung)));
+                        liste.Add(BT_BildschirmausgabeFabrik.UeberschriftFett(String.Format("Bestattungsvorsorge {0} in Höhe von {1:0,0} EUR", infoBestattungsvorsorge.Schluessel, bestatterleistung)));
 
                         liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                         // The variants are compared against the Variante of each predefined model

@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // The extended entry type is cast to the base enum because SucheBetragDecimal takes
             // the base type.
-            var betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_145);
+            var betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_145);
             // Each amount row is followed by a horizontal separator, so the list keeps alternating
             // between row and separator.
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(TextPflegerenteRenteAusSchlussUeberschuss, betrag));
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // {0} is the projection rate, with 0 used when it is not set. {1} is a superscript
                 // 1 that serves as the footnote marker in the label.
                 var text = string.Format(TextPflegerenteEinmaligeKaptialleistungAusUeberschuessenBeiProzentualerWertsteigerung, (elementarProdukt.Hochrechnungszins ?? 0), BT_AllgemeineFunktionen.KonvertToHochgestelltString(1));
-                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136);
+                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136);
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(text, betrag));
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());
                 hinzugefuegt = true;
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if(ueberschussInfo.UeberschussVerwd == BT_EnumUeberschussverwendungBasis.Ansammlung_00)
             {
                 decimal? betrag = new decimal?(0);
-                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136);
+                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136);
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(TextPflegerenteEinmaligeKaptialleistungAusUeberschuessen, betrag));
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());
                 hinzugefuegt = true;
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 decimal? betrag = new decimal?(0);
                 var text = string.Format(TextPflegerenteEinmaligeKaptialleistungAusBewertungsreservenBeiProzentualerWertsteigerung, (elementarProdukt.Hochrechnungszins ?? 0), BT_AllgemeineFunktionen.KonvertToHochgestelltString(1));
-                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120);
+                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120);
                 
 
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(text, betrag));
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 || ueberschussInfo.UeberschussVerwd == BT_EnumUeberschussverwendungErweitert.Pflegebonus_101)
             {
                 decimal? betrag = new decimal?(0);
-                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120);
+                betrag = this.SucheBetragDecimal(lebenProdukt, zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120);
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(TextPflegerenteEinmaligeKaptialleistungAusBewertungsreserven, betrag));
                 hinzugefuegt = false;
                 ausgabeListe.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());

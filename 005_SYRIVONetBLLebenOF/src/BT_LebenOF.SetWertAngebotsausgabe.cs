@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // an object of another type is treated as an error and thrown after logging.
             if (_taa != null && ltaa == null)
             {
-                BT_Exception le = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.KeinFehler, null, "setWertAngebotObj benötigt BT_TAA"), (BT_Exception)null);
+                BT_Exception le = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.KeinFehler, null, "setWertAngebotObj benötigt BT_TAA"), null);
                 Log4BT.Fehler(BT_LogBereich.Presentation, le, "setWertAngebotObj benötigt BT_TAA");
                 throw le;
             }

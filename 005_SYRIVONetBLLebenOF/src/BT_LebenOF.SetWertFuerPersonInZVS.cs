@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.LebenOF
 						// The two work shares always add up to 100: 30 percent physical gives 70
 						// percent non-physical. A null clears both.
 						_person.SetKoerperlichTaetig(wohnsitz.HasValue ? (decimal)wohnsitz : (decimal?)null);
-						_person.SetNichtKoerperlichTaetig(wohnsitz.HasValue ? (decimal)(100 - wohnsitz.Value) : (decimal?)null);
+						_person.SetNichtKoerperlichTaetig(wohnsitz.HasValue ? 100 - wohnsitz.Value : (decimal?)null);
 					}
 					break;
 					
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenOF
 						// This mirrors "AnteilKoerperlichTaetig": 40 percent commercial gives 60
 						// percent physical.
 						_person.SetNichtKoerperlichTaetig(wohnsitz.HasValue ? (decimal)wohnsitz : (decimal?)null); 
-						_person.SetKoerperlichTaetig(wohnsitz.HasValue ? (decimal)(100 - wohnsitz.Value) : (decimal?)null); 
+						_person.SetKoerperlichTaetig(wohnsitz.HasValue ? 100 - wohnsitz.Value : (decimal?)null); 
 					}
 					break;
 

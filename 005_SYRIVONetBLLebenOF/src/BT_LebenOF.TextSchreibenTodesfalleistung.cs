@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(
                     BT_BildschirmausgabeFabrik.Tabelle1("Rente monatlich garantiert",
                                                         HinterbliebenenrenteMonatlichGarantiert(_lebenProdukt,
-                                                                                                (int) (rentenjahr - 1)),
+                                                                                                rentenjahr - 1),
                                                         true, false));
             }
 
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // This is the number of decimal places the surplus pension is formatted with.
                 const int ColumnWidth = 2;
 
-                decimal ueberschussRente = BerechneHinterbliebenenrenteAusUeberschuss((int) (rentenjahr - 1));
+                decimal ueberschussRente = BerechneHinterbliebenenrenteAusUeberschuss(rentenjahr - 1);
 
                 // The surplus row is skipped when the surplus pension is zero or negative. With
                 // flag 3 set, that leaves the guaranteed amount followed directly by the total.
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(text,
                                                                             HinterbliebenenrenteMonatlichGesamt(
                                                                                 _lebenProdukt, null,
-                                                                                (int) (rentenjahr - 1)), true, false));
+                                                                                rentenjahr - 1), true, false));
             }
 
             if (_zeile[5])

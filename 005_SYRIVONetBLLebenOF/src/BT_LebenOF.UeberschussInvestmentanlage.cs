@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if(IstRentenkompass)
                 {
                     ueberschussverwendungEfi.AuswahlListe =
-                        BT_UeberschussInfo.AuswahllisteLV(_lebenProdukt, AktuellerBenutzer, AnalysePartnerDatenKunde.Risikoprofil, (BT_Person)null, false);
+                        BT_UeberschussInfo.AuswahllisteLV(_lebenProdukt, AktuellerBenutzer, AnalysePartnerDatenKunde.Risikoprofil, null, false);
                 } 
                 else
                 {

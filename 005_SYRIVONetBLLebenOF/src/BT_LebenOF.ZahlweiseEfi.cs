@@ -287,11 +287,11 @@ namespace SYRIVO.Net.BL.LebenOF
                     };
                 }
 
-                ((BT_Produktbaustein)vpHaupt).SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
-                ((BT_Produktbaustein)vpHaupt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
+                vpHaupt.SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
+                vpHaupt.SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
 
-                ((BT_Produktbaustein)_lebenProdukt).SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_lebenProdukt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
+                _lebenProdukt.SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
+                _lebenProdukt.SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
 
                 zahlweiseEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
 

@@ -119,7 +119,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
 		{
 			set 
 			{ 
-				if ((object)m_anzeigeFormat == (object)value)
+				if (m_anzeigeFormat == (object)value)
 					return;
 				m_anzeigeFormat = value;
 				RaisePropertyChanged("AnzeigeFormat");
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
 		{
 			set 
 			{ 
-				if ((object)m_minFehlerText == (object)value)
+				if (m_minFehlerText == (object)value)
 					return;
 				m_minFehlerText = value;
 				RaisePropertyChanged("MinFehlerText");
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
 		{
 			set 
 			{ 
-				if ((object)m_maxFehlerText == (object)value)
+				if (m_maxFehlerText == (object)value)
 					return;
 				m_maxFehlerText = value;
 				RaisePropertyChanged("MaxFehlerText");

@@ -272,7 +272,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 throw e;
             }
             allgAntragOF.Daten = Daten;
-            object tmp = allgAntragOF.GetWertPersonObj(_erfassungsfeldInfo, (BT_Person)antragLauf);
+            object tmp = allgAntragOF.GetWertPersonObj(_erfassungsfeldInfo, antragLauf);
             Daten = allgAntragOF.Daten;
             return tmp;
         }

@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // The start date comes from the first sales product; the given product is used
                     // only when the sales product list is null.
                     if (TAA.Verkaufsprodukt != null)
-                        return ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Beginn_DateTime;
+                        return TAA.Verkaufsprodukt.FirstOrDefault().Beginn_DateTime;
                     else
                         return _produkt?.Beginn_DateTime;
             }

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 vpGroup = GetErfassungsfelderPersonenDaten(_pruefen);
                 // An empty row separates the person data from the fields that follow in the
                 // compact supplement module.
-                BT_ErfassungsfeldInfo leerzeile = new BT_ErfassungsfeldInfo((String)null) { Schluessel = "leerzeile" };
+                BT_ErfassungsfeldInfo leerzeile = new BT_ErfassungsfeldInfo(null) { Schluessel = "leerzeile" };
                 vpGroup.Add(leerzeile);
                 retVal.Add(vpGroup);
             }

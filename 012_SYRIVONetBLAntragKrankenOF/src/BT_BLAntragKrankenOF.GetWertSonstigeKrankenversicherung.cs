@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // True when the application holds a full health cover product without OPT, or
                     // a Beihilfe product, for this person. Only then does "not statutorily
                     // insured" get an explicit "nein"; otherwise the field stays empty.
-                    bool currentProduktVorhanden = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_TAA)antrag).GetKrankenProdukte().Any(
+                    bool currentProduktVorhanden = antrag.GetKrankenProdukte().Any(
                         p => ((p.IstVollversicherung() && !p.HatOPT()) || p.IstBeihilfe())
                             && p.VersichertePerson.Any(vp => vp.PartnerID == person.PartnerID)
                         );
@@ -270,7 +270,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                 // health cover. The check is limited to products covering this
                                 // person, and the message is added while "nein" is still returned.
                                 if (
-                                    ((BT_TAA)antrag).GetKrankenProdukte().Any(
+                                    antrag.GetKrankenProdukte().Any(
                                         kp => kp.VersichertePerson.Any(vp => vp.PartnerID == person.PartnerID) && kp.HatOPT() && person.IstSelbststaendig()
                                     )
                                 )
@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             // Unlike the HatZalrorix check, this one counts full cover products with
                             // OPT as well, so any full cover or Beihilfe product for this person
                             // counts.
-                            bool vollKvAntrag = ((BT_TAA)antrag).GetKrankenProdukte().Any(
+                            bool vollKvAntrag = antrag.GetKrankenProdukte().Any(
                                p => (p.IstVollversicherung() || p.IstBeihilfe()) && p.VersichertePerson.Any(vp => vp.PartnerID == person.PartnerID)
                                );
                             #endregion
@@ -635,7 +635,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         /// </summary>
         public object GetWertAbgelehteUndBeantragteVersicherung(BT_ErfassungsfeldInfo erfassungsfeldInfo, BT_Person person, BT_Antrag antrag)
         {
-            BT_VorNebenVersicherung vNV = ((BT_TAA)antrag).GetVorNebenVersicherung(person.PartnerID);
+            BT_VorNebenVersicherung vNV = antrag.GetVorNebenVersicherung(person.PartnerID);
 
             switch (erfassungsfeldInfo.Schluessel)
             {

@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 				// In vv the Pflegepflichtversicherung start date is taken from the beginning of
 				// the first sales product. This needs Antrag to be a BT_TAA and Verkaufsprodukt to
 				// hold at least one entry; otherwise the cast or the index throws.
-				var beginn = ((BT_TAA)Antrag).Verkaufsprodukt[0].Beginn_DateTime;
+				var beginn = Antrag.Verkaufsprodukt[0].Beginn_DateTime;
 				efkSeit.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkSeit.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj, beginn, SetWertSonstigeKrankenversicherungObj, false);
 			}

@@ -39,9 +39,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         /// <returns></returns>
         public new List<BT_ErfassungsfeldInfo> GetAbschlussKundendatenErfassungsfeldInfo(bool pruefen)
         {
-            ((BT_Basis)allgAntragOF).Daten = Daten;
+            allgAntragOF.Daten = Daten;
             var _erfassungsfeldInfos = allgAntragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Krankenversicherung_020, pruefen);
-            Daten = ((BT_Basis)allgAntragOF).Daten;
+            Daten = allgAntragOF.Daten;
             return _erfassungsfeldInfos;
         }
 

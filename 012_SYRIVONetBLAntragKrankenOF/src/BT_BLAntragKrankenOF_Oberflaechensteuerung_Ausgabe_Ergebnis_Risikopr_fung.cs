@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                 // The per-person text uses that person's own ArtID, not the capped
                                 // overall result. It can therefore differ from the overall text
                                 // above.
-                                ausgabePruefDetails.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(ErgebnisText((_pgbTmp.PruefergebnisJeVP[indexPruefProVP] as BT_PruefergebnisBasis).ArtID),
+                                ausgabePruefDetails.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(ErgebnisText(_pgbTmp.PruefergebnisJeVP[indexPruefProVP].ArtID),
                                 BT_Hintergrundfarbe.Rahmen));
                                 ausgabePruefDetails.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(" ",
                                     BT_Hintergrundfarbe.Rahmen));

@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                 }
                                 else
                                 {
-                                    ((e as BT_FrageText).AntwortText as BT_Antwort).Freitext = next.AntwortWerteliste.Listeneintrag[0];
+                                    (e as BT_FrageText).AntwortText.Freitext = next.AntwortWerteliste.Listeneintrag[0];
                                 }
                                 // Only the last search question found is remembered, so only that
                                 // one is removed at the end.

@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                 // Unlike the first call, this stores the name of the first health
                                 // product, not Tarifstring. The next comparison with Tarifstring
                                 // can therefore differ again and trigger another call.
-                                hilfsSicherer.SetzeWertZuSchluessel("Tarife VP" + vpersindex[vp.PartnerID].ToString(), ((BT_TAA)(this.TAA as BT_Antrag)).GetErstesKrankenProdukt(vp.PartnerID).Bezeichnung);
+                                hilfsSicherer.SetzeWertZuSchluessel("Tarife VP" + vpersindex[vp.PartnerID].ToString(), (this.TAA as BT_Antrag).GetErstesKrankenProdukt(vp.PartnerID).Bezeichnung);
                                 NormRiskResult = NormRiskAufruf(NormRiskRequest);
                             }
                         }
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                         // Only the results of this call are parsed. risikoGesundheit must exist
                         // here, otherwise the removal of outdated questions below fails on null.
                         this.VerarbeiteEingabeFelder(NormRiskResult.DialogForm.Fields.Items, ref letzteFrageDerVorherigenAntwort, ref risikoGesundheit, ref txtpos,
-                            NormRiskRequest, true, ref optionLabels, ref ignoreNormRiskWarning, ((BT_TAA)(this.TAA as BT_Antrag)).ScanAntrag.HasValue ? ((BT_TAA)(this.TAA as BT_Antrag)).ScanAntrag.Value : false,
+                            NormRiskRequest, true, ref optionLabels, ref ignoreNormRiskWarning, (this.TAA as BT_Antrag).ScanAntrag.HasValue ? (this.TAA as BT_Antrag).ScanAntrag.Value : false,
                             _gesundheitspruefungHost, _gesundheitspruefungHost);
                         // Outdated questions are only removed when the dialog title contains
                         // "Gesundheitsangaben", that is for the health details form and not for

@@ -197,12 +197,12 @@ namespace SYRIVO.Net.BL.AntragKranken
         private string Tarifstring(string _partnerID)
         {
             string erg = "";
-            foreach (BT_Elementarprodukt ep in ((TAA as BT_Antrag).GetErstesKrankenProdukt(_partnerID) as BT_Produkt).Elementarprodukt)
+            foreach (BT_Elementarprodukt ep in (TAA as BT_Antrag).GetErstesKrankenProdukt(_partnerID).Elementarprodukt)
             {
                 erg += BT_KrankenBasis.TarifIdFuerAusgabe(BT_KrankenBasis.KV_TarifID((ep as BT_Tarif).TarifID));
                 // The comma separator is left out after the last tariff, e.g. "A, B, C"; an
                 // elementary product equal to the last one also gets no comma.
-                if (ep != ((TAA as BT_Antrag).GetErstesKrankenProdukt(_partnerID) as BT_Produkt).Elementarprodukt.Last())
+                if (ep != (TAA as BT_Antrag).GetErstesKrankenProdukt(_partnerID).Elementarprodukt.Last())
                 {
                     erg += ", ";
                 }

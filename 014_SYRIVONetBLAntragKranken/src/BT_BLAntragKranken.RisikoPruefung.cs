@@ -766,7 +766,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                         _a => _a.N == "tarife"
                                                         ).FirstOrDefault().Name;
                                     //Entferne "KVVersicherungart"
-                                    BT_KrankenProdukt krankenprodukt = new BT_KrankenBasis(this.Daten).HoleKrankenProdukt(pruefergebnisGesundheit.BetroffenePerson.PartnerID, (string)null);
+                                    BT_KrankenProdukt krankenprodukt = new BT_KrankenBasis(this.Daten).HoleKrankenProdukt(pruefergebnisGesundheit.BetroffenePerson.PartnerID, null);
                                     // The product is read anew per tariff item with a null second
                                     // argument.
                                     if (krankenprodukt.Versicherungsart != null)
@@ -893,7 +893,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             if (pruefergebnisProdukt.Kondition == null)
                                                 pruefergebnisProdukt.Kondition = new BT_List<BT_Kondition>();
                                             BT_Kondition konditionKlausel = new BT_Kondition();
-                                            konditionKlausel.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Klausel;
+                                            konditionKlausel.ArtID = BT_EnumKonditionErweitert.Klausel;
                                             konditionKlausel.ArtIDGrund = BT_EnumFragenkomplexArtBasis.Gesundheit;
                                             pruefergebnisProdukt.Kondition.Add(konditionKlausel);
                                         }
@@ -1366,7 +1366,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             if (pruefergebnisKostenart.Kondition == null)
                                                 pruefergebnisKostenart.Kondition = new BT_List<BT_Kondition>();
                                             BT_Kondition konditionKlausel = new BT_Kondition();
-                                            konditionKlausel.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Klausel;
+                                            konditionKlausel.ArtID = BT_EnumKonditionErweitert.Klausel;
                                             ItemsResultTextDueTo itemNormRiskGrund = klausel.DueTo[0];
                                             if (itemNormRiskGrund.Name.Length > 0)
                                                 konditionKlausel.Grund = itemNormRiskGrund.Name;

@@ -69,17 +69,17 @@ namespace SYRIVO.Net.BL.AntragKranken
                             if(_zuletztBehandelt is BT_FrageText && FrageHatAntwort(_zuletztBehandelt))
                             {
                                 // den jetzt gefüllten Eintrag suchen und Liste und index des Elementbereichs darin merken
-                                SucheElementListeMitEinfacherFrageMitAntwort(_gesundheitsfragen.Element, _zuletztBehandelt.FachlicheID, _zuletztBehandelt.TechnischeID, ref _elementListe, ref _stelligkeit, ref _elementListenIndex, ((_zuletztBehandelt as BT_FrageText).AntwortText as BT_Antwort).Freitext);
+                                SucheElementListeMitEinfacherFrageMitAntwort(_gesundheitsfragen.Element, _zuletztBehandelt.FachlicheID, _zuletztBehandelt.TechnischeID, ref _elementListe, ref _stelligkeit, ref _elementListenIndex, (_zuletztBehandelt as BT_FrageText).AntwortText.Freitext);
 
                                 var _gegliederterPunkt = SucheGliederungspunktMitEinfacherFrageUndAntwort(_gesundheitsfragen,
                                     _zuletztBehandelt.FachlicheID, _zuletztBehandelt.TechnischeID,
-                                    ((_zuletztBehandelt as BT_FrageText).AntwortText as BT_Antwort).Freitext);
+                                    (_zuletztBehandelt as BT_FrageText).AntwortText.Freitext);
                                 // A "(" already in the outline text means the point has been
                                 // labelled on an earlier pass. Skipping it here stops a second "
                                 // (...)" from being appended.
                                 if (_gegliederterPunkt != null && !_gegliederterPunkt.Text.Contains("("))
                                 {
-                                    var _medikament = ((_zuletztBehandelt as BT_FrageText).AntwortText as BT_Antwort).Freitext;
+                                    var _medikament = (_zuletztBehandelt as BT_FrageText).AntwortText.Freitext;
                                     if (_medikament.Contains("(") == true)
                                     {
                                         // The answer may carry a reference such as "Aspirin (siehe
@@ -112,11 +112,11 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         _gegliederterPunkt.AddTechnischeInfo("Erkrankung", _medikament);
                                     }
 
-                                    if (((_zuletztBehandelt as BT_FrageText).AntwortText as BT_Antwort).Freitext.Contains("(") == true)
+                                    if ((_zuletztBehandelt as BT_FrageText).AntwortText.Freitext.Contains("(") == true)
                                     {
                                         // Keeps the reference part including the parenthesis:
                                         // "Aspirin (siehe Frage 3)" gives "(siehe Frage 3)".
-                                        var _siehe = ((_zuletztBehandelt as BT_FrageText).AntwortText as BT_Antwort).Freitext;
+                                        var _siehe = (_zuletztBehandelt as BT_FrageText).AntwortText.Freitext;
                                         _siehe = _siehe.Substring(_siehe.IndexOf("("));
                                         _gegliederterPunkt.AddTechnischeInfo("siehe", _siehe);
                                     }
@@ -744,7 +744,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             if (_textfrage.LiefereTechnischeInfo("Erkrankung") != null)
                                                 break;
 
-                                            var _medikament = (_textfrage.AntwortText as BT_Antwort).Freitext;
+                                            var _medikament = _textfrage.AntwortText.Freitext;
                                             if (_medikament.Contains("("))
                                             {
                                                 // Same cut as above: "Aspirin (siehe Frage 3)" gives
@@ -754,9 +754,9 @@ namespace SYRIVO.Net.BL.AntragKranken
 
                                             _textfrage.AddTechnischeInfo("Erkrankung", _medikament);
 
-                                            if ((_textfrage.AntwortText as BT_Antwort).Freitext.Contains("(") == true)
+                                            if (_textfrage.AntwortText.Freitext.Contains("(") == true)
                                             {
-                                                var _siehe = (_textfrage.AntwortText as BT_Antwort).Freitext;
+                                                var _siehe = _textfrage.AntwortText.Freitext;
                                                 _siehe = _siehe.Substring(_siehe.IndexOf("("));
                                                 _textfrage.AddTechnischeInfo("siehe", _siehe);
                                             }
@@ -1248,12 +1248,12 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                     // wenn bei Medikamente die Diagnose angegeben ist, in Frage narbeiten und Auswahl da schon eintragen
                                                     if (_keyfrage.Contains("medikamente") && _elementListe[0] != null && _elementListe[0] is BT_FrageText &&
                                                         (_elementListe[0] as BT_FrageText).AntwortText != null &&
-                                                        ((_elementListe[0] as BT_FrageText).AntwortText as BT_Antwort).Freitext != null)
+                                                        (_elementListe[0] as BT_FrageText).AntwortText.Freitext != null)
                                                     {
-                                                        _listAuswahl.AddTechnischeInfo("Relation", _technischeID + "/" + ((_elementListe[0] as BT_FrageText).AntwortText as BT_Antwort).Freitext);
+                                                        _listAuswahl.AddTechnischeInfo("Relation", _technischeID + "/" + (_elementListe[0] as BT_FrageText).AntwortText.Freitext);
 
                                                         _neuerBehandler.RemoveTechnischeInfo("Relation");
-                                                        _neuerBehandler.AddTechnischeInfo("Relation", _technischeID + "/" + ((_elementListe[0] as BT_FrageText).AntwortText as BT_Antwort).Freitext);
+                                                        _neuerBehandler.AddTechnischeInfo("Relation", _technischeID + "/" + (_elementListe[0] as BT_FrageText).AntwortText.Freitext);
                                                     }
                                                     else
                                                     {
@@ -1308,10 +1308,10 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                     // in Frage narbeiten und Auswahl da schon eintragen
                                                     if (_keyfrage.Contains("medikamente") && _elementListe[0] != null && _elementListe[0] is BT_FrageText &&
                                                         (_elementListe[0] as BT_FrageText).AntwortText != null &&
-                                                        ((_elementListe[0] as BT_FrageText).AntwortText as BT_Antwort).Freitext != null)
+                                                        (_elementListe[0] as BT_FrageText).AntwortText.Freitext != null)
                                                     {
                                                         _neuerBehandler.RemoveTechnischeInfo("Relation");
-                                                        _neuerBehandler.AddTechnischeInfo("Relation", _technischeID + "/" + ((_elementListe[0] as BT_FrageText).AntwortText as BT_Antwort).Freitext);
+                                                        _neuerBehandler.AddTechnischeInfo("Relation", _technischeID + "/" + (_elementListe[0] as BT_FrageText).AntwortText.Freitext);
                                                     }
                                                 }
                                             }

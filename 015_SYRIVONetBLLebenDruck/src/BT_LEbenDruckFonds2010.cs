@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 int einzelruecken = 0;
 
                 // One AV_Mix2 element is produced per fund share, in portfolio order.
-                foreach (var fondsAnteil in fondsPortfolio != null ? fondsPortfolio.FondsAnteil as List<BT_FondsAnteil> : new List<BT_FondsAnteil>())
+                foreach (var fondsAnteil in fondsPortfolio != null ? fondsPortfolio.FondsAnteil : new List<BT_FondsAnteil>())
                 {
                     d1 = new BT_DruckInfoErweitert("AV_Mix2")
                     {

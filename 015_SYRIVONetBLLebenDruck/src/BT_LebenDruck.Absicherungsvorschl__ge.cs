@@ -168,8 +168,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Only elementary products of type BT_Tarif with the exact tariff id are
                 // considered; if there is no match, the result is null.
-                krankenTarifPEG = (from p in ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>() where p.TarifID == "PEG" select p).FirstOrDefault();
-                krankenTarifSG1 = (from p in ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>() where p.TarifID == "SG1" select p).FirstOrDefault();
+                krankenTarifPEG = (from p in TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>() where p.TarifID == "PEG" select p).FirstOrDefault();
+                krankenTarifSG1 = (from p in TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>() where p.TarifID == "SG1" select p).FirstOrDefault();
             }
             SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt uhvElProd = null;
             if (TAA.GetUnfallZusatzProdukt() != null)
@@ -341,7 +341,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vari.VariablenListe.Add(new BT_DruckVarWert("GesRente", GesamteRenteMtlMitBwr(_prod, nochJahre, GetSzenario(), 2) + " EUR"));
                 vari.VariablenListe.Add(new BT_DruckVarWert("GesKapital", GesamteKapitalabfindungMitBwr(_prod, GetSzenario(), nochJahre) + " EUR"));
                 // The pension guarantee factor is printed with six decimals, for example 0.034512.
-                vari.VariablenListe.Add(new BT_DruckVarWert("RenFaktor", (hvElProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor)).ToString("N6")));
+                vari.VariablenListe.Add(new BT_DruckVarWert("RenFaktor", (hvElProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor)).ToString("N6")));
             }
             m_variantenListe.Add(vari);
 

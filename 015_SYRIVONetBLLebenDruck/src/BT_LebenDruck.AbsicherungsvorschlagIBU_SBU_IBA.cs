@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       {
         // Only the first elementary product of type BT_Tarif with TarifID "TG6" is used; null when
         // none exists.
-        krankenProdukt = (from p in ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>()
+        krankenProdukt = (from p in TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>()
                           where p.TarifID == "TG6"
                           select p).FirstOrDefault();
       }
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
           // Non-legal persons are treated as BT_Person; anything else gives null here and
           // NamensString would throw.
-          targetPerson = ((BT_Partner)(_person as BT_Person)).NamensString(true);
+          targetPerson = (_person as BT_Person).NamensString(true);
         }
       }
 
@@ -577,7 +577,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       // template gets no BonRente key.
       if (UeberschussVerwendungVorLeistung(hvProd) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
       {
-        druckinfo.VariablenListe.Add(new BT_DruckVarWert("BonRente", hvProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N2") + " EUR"));
+        druckinfo.VariablenListe.Add(new BT_DruckVarWert("BonRente", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N2") + " EUR"));
       }
 
       m_variantenListe.Add(druckinfo);
@@ -629,7 +629,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       // Brutto and netto come from the first premium entry for the product's payment frequency
       // with the matching type; a missing entry or amount counts as zero.
       BT_Beitrag beitrag = (from _beitr in _prod.Beitrag
-                            where _beitr.Zahlungsweise == _prod.GetZahlweise() && (BT_EnumItem)_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
+                            where _beitr.Zahlungsweise == _prod.GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                             select _beitr).FirstOrDefault();
       if (beitrag != null)
       {
@@ -641,7 +641,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
       decimal hauptversichterungsBeitragNetto = 0;
       beitrag = (from _beitr in _prod.Beitrag
-                 where _beitr.Zahlungsweise == _prod.GetZahlweise() && (BT_EnumItem)_beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02
+                 where _beitr.Zahlungsweise == _prod.GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02
                  select _beitr).FirstOrDefault();
       if (beitrag != null)
       {

@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // All tariff checks use the main elementary product, while amounts are read from the
             // whole product _prod.
             BT_Elementarprodukt prod = _prod.GetHauptVersicherung();
-            BT_Person _p = (BT_Person)_prod.GetVersichertePersonHV(PartnerListe);
+            BT_Person _p = _prod.GetVersichertePersonHV(PartnerListe);
             // The payout date is the 85th birthday, or the 86th when the birth month falls after
             // the contract's start month. Only months are compared, not days. Example: born
             // 10.03.1960 with contract start in January gives 10.03.2046; with start in May it
@@ -372,7 +372,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // prints an error marker into the document instead of failing.
                 if (izvWert == 6)
                 {
-                    var _hinterbliebenenRenteJährlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return (BT_EnumVersicherungssummeOderLeistungBasis)_vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
+                    var _hinterbliebenenRenteJährlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return _vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
                                                                                                                  && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1; }).FirstOrDefault();
 
                     if (_hinterbliebenenRenteJährlich != null)
@@ -380,7 +380,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     else
                         listeVar.Add(new BT_DruckVarWert("JRenH", "<Fehler: Hinterbliebenenrente>"));
 
-                    var _hinterbliebenenRenteMonatlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return (BT_EnumVersicherungssummeOderLeistungBasis)_vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
+                    var _hinterbliebenenRenteMonatlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return _vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
                                                                                                                  && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8; }).FirstOrDefault();
 
                     if (_hinterbliebenenRenteMonatlich != null)

@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
                 m_variantenListe.Add(_druckInfo);
 
-                BT_Verlauf _verlauf = _prod.Verlauf.FirstOrDefault(ver => (BT_EnumItem)ver.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.JaehrlicheBURentenanwartschaft_232);
+                BT_Verlauf _verlauf = _prod.Verlauf.FirstOrDefault(ver => ver.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.JaehrlicheBURentenanwartschaft_232);
 
                 // Six rows: one for the first five years, four for single years, and one for the
                 // rest of the term.

@@ -124,15 +124,15 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             cVarWerteListe = new List<BT_DruckVarWert>
             {
-               new BT_DruckVarWert("Tarifbezeichnung", ((BT_Produktbaustein) _elProdHv).Bezeichnung),
+               new BT_DruckVarWert("Tarifbezeichnung",  _elProdHv.Bezeichnung),
                new BT_DruckVarWert("Berufsgruppe", _elProdHv.GetBerufsgruppe()),
                new BT_DruckVarWert("Eintrittsalter", BT_EintrittsalterHV.Eintrittsalter(_hvProd, insuredPerson).ToString()),
-               ((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null
+               _elProdHv.Beginn_DateTime == null
                   ? new BT_DruckVarWert("VBeginn", "<nicht vorhanden>")
-                  : new BT_DruckVarWert("VBeginn", ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.ToString("dd.MM.yyyy")),
-               ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime == null
+                  : new BT_DruckVarWert("VBeginn",  _elProdHv.Beginn_DateTime.Value.ToString("dd.MM.yyyy")),
+               _elProdHv.Ablauf_DateTime == null
                   ? new BT_DruckVarWert("VEnde", "<nicht vorhanden>")
-                  : new BT_DruckVarWert("VEnde", ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
+                  : new BT_DruckVarWert("VEnde",  _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
                new BT_DruckVarWert("VDauer", "bis Endalter " + _elProdHv.Endalter),
                new BT_DruckVarWert("MonatlicheRente", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                BT_ST_Zahlungsweise.monatlichErgaenzend_05).ToString("N2") + " EUR"),
@@ -142,12 +142,12 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // With no premium entries the three premium variables are still filled with
             // placeholder texts, because the report block expects every variable to be present.
-            if (((BT_Produktbaustein) _elProdHv).Beitrag.Count > 0)
+            if (_elProdHv.Beitrag.Count > 0)
             {
                // Only the total premium including all parts, in the main product's payment mode,
                // is used. FirstOrDefault yields null when no entry matches.
                BT_Beitrag beitrag =
-                  ((BT_Produktbaustein) _elProdHv).Beitrag.FirstOrDefault(
+                  _elProdHv.Beitrag.FirstOrDefault(
                      beitr =>
                      beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
@@ -158,17 +158,17 @@ namespace SYRIVO.Net.BL.LebenDruck
                // years and 6 months later, and the end age is the insured person's age on that
                // date.
                cVarWerteListe.Add(beitrag == null ? new BT_DruckVarWert("BDauer", "Keine BZD") :
-                  ((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null ? new BT_DruckVarWert("BDauer", "<nicht vorhanden>") : new BT_DruckVarWert("BDauer",
-                  "bis " + ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(beitrag.Dauer.LaufzeitJahre == null ? 0 : (int) beitrag.Dauer.LaufzeitJahre)
+                  _elProdHv.Beginn_DateTime == null ? new BT_DruckVarWert("BDauer", "<nicht vorhanden>") : new BT_DruckVarWert("BDauer",
+                  "bis " + _elProdHv.Beginn_DateTime.Value.AddYears(beitrag.Dauer.LaufzeitJahre == null ? 0 : (int) beitrag.Dauer.LaufzeitJahre)
                   .AddMonths(beitrag.Dauer.LaufzeitMonate == null ? 0 : (int) beitrag.Dauer.LaufzeitMonate)
-                  .ToString("dd.MM.yyyy") + "/\nEndalter " + insuredPerson.Lebensalter(((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(
+                  .ToString("dd.MM.yyyy") + "/\nEndalter " + insuredPerson.Lebensalter(_elProdHv.Beginn_DateTime.Value.AddYears(
                      beitrag.Dauer.LaufzeitJahre == null ? 0 : (int) beitrag.Dauer.LaufzeitJahre)
                      .AddMonths(beitrag.Dauer.LaufzeitMonate == null ? 0 : (int) beitrag.Dauer.LaufzeitMonate)
                   )));
 
-               cVarWerteListe.Add((((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == null)
+               cVarWerteListe.Add((_elProdHv.GewuenschteZahlungsweise == null)
                ? new BT_DruckVarWert("BT000_Z8", " Zahlungsweise nicht erfasst!")
-               : new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(((BT_Produktbaustein) _elProdHv).GetZahlweise())));
+               : new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(_elProdHv.GetZahlweise())));
 
                // A missing premium entry or a missing amount prints "<kein Beitrag>" instead of an
                // amount.
@@ -224,15 +224,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                new BT_DruckVarWert("Tarifbezeichnung", HVTarifBez(_hvProd)), //hier ohne Baustein
                new BT_DruckVarWert("Berufsgruppe", _elProdHv.GetBerufsgruppe()),
                new BT_DruckVarWert("Eintrittsalter", BT_EintrittsalterHV.Eintrittsalter(_hvProd, insuredPerson).ToString()),
-               ((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null
+               _elProdHv.Beginn_DateTime == null
                   ? new BT_DruckVarWert("VBeginn", "<nicht vorhanden>")
-                  : new BT_DruckVarWert("VBeginn", ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.ToString("dd.MM.yyyy")),
-               ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime == null
+                  : new BT_DruckVarWert("VBeginn",  _elProdHv.Beginn_DateTime.Value.ToString("dd.MM.yyyy")),
+               _elProdHv.Ablauf_DateTime == null
                   ? new BT_DruckVarWert("VEnde", "<nicht vorhanden>")
-                  : new BT_DruckVarWert("VEnde", ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
-               ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime == null
+                  : new BT_DruckVarWert("VEnde",  _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
+               _elProdHv.Ablauf_DateTime == null
                   ? new BT_DruckVarWert("RBeginn", "<nicht vorhanden>")
-                  : new BT_DruckVarWert("RBeginn", ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
+                  : new BT_DruckVarWert("RBeginn",  _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
                new BT_DruckVarWert("BT000_Z2", SummentextBt000Z2(_hvProd)),
             };
 
@@ -287,16 +287,16 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // This line checks Beginn_DateTime for null in the same way as VBeginn above.
-            cVarWerteListe.Add(((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null
+            cVarWerteListe.Add(_elProdHv.Beginn_DateTime == null
                               ? new BT_DruckVarWert("EndeVersorgungsphase", "<nicht vorhanden>")
                               : new BT_DruckVarWert("EndeVersorgungsphase",
-                              ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value.AddYears(
+                              _elProdHv.Beginn_DateTime.Value.AddYears(
                                  differenzAlterUebergang).ToString("dd.MM.yyyy")));
 
-            cVarWerteListe.Add(((BT_Produktbaustein) _elProdHv).Ablauf_DateTime == null
+            cVarWerteListe.Add(_elProdHv.Ablauf_DateTime == null
                     ? new BT_DruckVarWert("VDauer", "bis Endalter " + _elProdHv.Endalter)
                     : new BT_DruckVarWert("VDauer",
-                    "bis " + ((BT_Produktbaustein) _elProdHv).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")
+                    "bis " + _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")
                    + "/\n Endalter " + _elProdHv.Endalter));
 
 
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_elProdHv.IstFondsgebunden() || _elProdHv.IstDaxRente())
             {
                decimal beitragssumme = _elProdHv.GetVersicherungssummeOderLeistungWert(
-                      (BT_EnumVersicherungssummeOderLeistungBasis) BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                      BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
 
                cVarWerteListe.Add(beitragssumme > 0
                       ? new BT_DruckVarWert("BT000A15_Z8", Math.Round(beitragssumme, 2).ToString("N0", m_nfi) + " EUR")
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if (_elProdHv.Beitrag.Count > 0)
             {
-               BT_Beitrag beitrag = ((BT_Produktbaustein) _elProdHv).Beitrag.FirstOrDefault(
+               BT_Beitrag beitrag = _elProdHv.Beitrag.FirstOrDefault(
                       beitr =>
                       beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
                       beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
@@ -394,9 +394,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                // The premium payment end is the start plus the payment term in years and months,
                // with a missing part counted as 0. Example: 25 years and 0 months after the start,
                // and the end age is taken on that date.
-               DateTime? beitragszahlungsEnde = ((BT_Produktbaustein) _elProdHv).Beginn_DateTime == null
-               ? (DateTime?) null
-               : ((BT_Produktbaustein) _elProdHv).Beginn_DateTime.Value
+               DateTime? beitragszahlungsEnde = _elProdHv.Beginn_DateTime == null
+               ? null
+               : _elProdHv.Beginn_DateTime.Value
                .AddYears(_elProdHv.GetBeitragszahlungsdauerInJahren() ?? 0)
                .AddMonths(_elProdHv.GetBeitragszahlungsdauerLaufzeitMonate() == null ? 0 : (int) _elProdHv.GetBeitragszahlungsdauerLaufzeitMonate());
 
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                   if (TarifEndung(_elProdHv, 1) == 6)
                   {
                      cVarWerteListe.Add(new BT_DruckVarWert("BDauer",
-                        ((BT_Produktbaustein) _elProdHv).GetBeitragszahlungsdauerInJahren() + " Jahre"));
+                        _elProdHv.GetBeitragszahlungsdauerInJahren() + " Jahre"));
                   }
                   else
                   {
@@ -426,9 +426,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                   cVarWerteListe.Add(new BT_DruckVarWert("BDauer", ""));
                }
 
-               cVarWerteListe.Add((((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == null)
+               cVarWerteListe.Add((_elProdHv.GewuenschteZahlungsweise == null)
                ? new BT_DruckVarWert("BT000_Z8", " Zahlungsweise nicht erfasst!")
-               : new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(((BT_Produktbaustein) _elProdHv).GetZahlweise())));
+               : new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(_elProdHv.GetZahlweise())));
 
                cVarWerteListe.Add(beitrag == null || beitrag.Betrag == null
                   ? new BT_DruckVarWert("Beitrag", "<kein Beitrag>")
@@ -545,7 +545,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             cVarWerteListe.Add(new BT_DruckVarWert("Dauer", "2"));
 
             cVarWerteListe.Add(new BT_DruckVarWert("Beginn",
-               ((BT_Produktbaustein) TAA.GetKrankenProdukt()).Beginn_DateTime.Value.ToString("dd.MM.yyyy")));
+               TAA.GetKrankenProdukt().Beginn_DateTime.Value.ToString("dd.MM.yyyy")));
 
 
             // The payment mode is taken from the premium of the Kranken65 tariff in its own requested
@@ -599,10 +599,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                                    ? new BT_DruckVarWert("VP", mitversicherterPerson.NamensString(true))
                                    : new BT_DruckVarWert("VP", insuredPerson.NamensString(true)));
 
-            cVarWerteListe.Add(((BT_Produktbaustein) TAA.GetUnfallZusatzProdukt()).Beginn_DateTime == null
+            cVarWerteListe.Add(TAA.GetUnfallZusatzProdukt().Beginn_DateTime == null
                                    ? new BT_DruckVarWert("Beginn", "kein Beginn!!!")
                                    : new BT_DruckVarWert("Beginn",
-                                                         ((BT_Produktbaustein) TAA.GetUnfallZusatzProdukt()).Beginn_DateTime.Value
+                                                         TAA.GetUnfallZusatzProdukt().Beginn_DateTime.Value
                                                             .ToString("dd.MM.yyyy")));
 
             // The premium is inserted as the plain text of KinderUnfallZusatzBeitrag, with no N2
@@ -612,17 +612,17 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Without an expiry date the end is one year after the start. Without a start date as
             // well, a placeholder text is printed.
-            if (((BT_Produktbaustein) TAA.GetUnfallZusatzProdukt()).Ablauf_DateTime != null)
+            if (TAA.GetUnfallZusatzProdukt().Ablauf_DateTime != null)
             {
                cVarWerteListe.Add(new BT_DruckVarWert("Ende",
-                      ((BT_Produktbaustein) TAA.GetUnfallZusatzProdukt()).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                      TAA.GetUnfallZusatzProdukt().Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
             }
             else
             {
-               if (((BT_Produktbaustein) TAA.GetUnfallZusatzProdukt()).Beginn_DateTime != null)
+               if (TAA.GetUnfallZusatzProdukt().Beginn_DateTime != null)
                {
                   cVarWerteListe.Add(new BT_DruckVarWert("Ende",
-                                                     ((BT_Produktbaustein) TAA.GetUnfallZusatzProdukt()).Beginn_DateTime.Value.AddYears(
+                                                     TAA.GetUnfallZusatzProdukt().Beginn_DateTime.Value.AddYears(
                                                         1).ToString("dd.MM.yyyy")));
                }
                else
@@ -690,7 +690,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                _elProdTod.Beginn_DateTime == null
                   ? new BT_DruckVarWert("BT000A15_Z3", "<nicht vorhanden>")
-                  : new BT_DruckVarWert("BT000A15_Z3", ((BT_Produktbaustein) _elProdTod).Beginn_DateTime.Value.ToString("dd.MM.yyyy")),
+                  : new BT_DruckVarWert("BT000A15_Z3",  _elProdTod.Beginn_DateTime.Value.ToString("dd.MM.yyyy")),
                _elProdTod.Ablauf_DateTime == null
                   ? new BT_DruckVarWert("BT000A15_Z4", "<nicht vorhanden>")
                   : new BT_DruckVarWert("BT000A15_Z4", _elProdTod.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
@@ -705,9 +705,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The premium term is read from the first premium entry, whatever its type or payment
             // mode.
-            if (((BT_Produktbaustein) _todProd).Beitrag.Count > 0)
+            if (_todProd.Beitrag.Count > 0)
             {
-               BT_Beitrag beitrag = ((BT_Produktbaustein) _todProd).Beitrag[0];
+               BT_Beitrag beitrag = _todProd.Beitrag[0];
 
 
                // A missing duration or missing year count leaves BT000A15_Z7 empty instead of
@@ -721,9 +721,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                   cVarWerteListe.Add(new BT_DruckVarWert("BT000A15_Z7", ""));
                }
 
-               cVarWerteListe.Add((((BT_Produktbaustein) _elProdTod).GewuenschteZahlungsweise == null)
+               cVarWerteListe.Add((_elProdTod.GewuenschteZahlungsweise == null)
                     ? new BT_DruckVarWert("BT000_Z8", " Zahlungsweise nicht erfasst!")
-                    : new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(((BT_Produktbaustein) _elProdTod).GewuenschteZahlungsweise)));
+                    : new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise(_elProdTod.GewuenschteZahlungsweise)));
 
                beitrag = _elProdTod.Beitrag.FirstOrDefault(
                       beitr =>

@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Takes the first premium whose payment frequency equals the requested one and
                 // whose type is the inclusive total premium. If none matches, bh is null and
                 // "<kein Beitrag>" is printed.
-                BT_Beitrag bh = _elProdHv.Beitrag.FirstOrDefault(beitr => beitr.Zahlungsweise == _elProdHv.GewuenschteZahlungsweise && ((BT_EnumItem)beitr.ArtID == (BT_EnumItem) BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01));
+                BT_Beitrag bh = _elProdHv.Beitrag.FirstOrDefault(beitr => beitr.Zahlungsweise == _elProdHv.GewuenschteZahlungsweise && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01));
 
                 // The frequency text only comes from GetZahlweise when a requested frequency is
                 // set. Otherwise a notice text is printed in its place.

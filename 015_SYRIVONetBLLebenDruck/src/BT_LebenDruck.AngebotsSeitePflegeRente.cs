@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		BT_Beitrag vergangenenBeitrag = _elProdHv.Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Folgebeitrag).FirstOrDefault();
 		// FirstOrDefault on a decimal sequence gives 0 when no initial premium exists, which
 		// prints as "0,00 EUR" instead of a placeholder.
-		Decimal AnfangsBeitrag = ((BT_Produktbaustein)_elProdHv).GetBeitrag(BT_EnumBeitragErweitert.Anfangsbeitrag).FirstOrDefault();
+		Decimal AnfangsBeitrag = _elProdHv.GetBeitrag(BT_EnumBeitragErweitert.Anfangsbeitrag).FirstOrDefault();
 		// The tariff ending is evaluated again in the switch. Only the two values checked here
 		// reach it, so .Value cannot be null there.
 		if (TarifEndung(_elProdHv, 2) == 11 || TarifEndung(_elProdHv, 2) == 12) 
@@ -120,13 +120,13 @@ namespace SYRIVO.Net.BL.LebenDruck
 						// the page prints "fehlerhaft" instead of amounts.
 						if (vergangenenBeitrag != null && vergangenenBeitrag.Erhebung != null && vergangenenBeitrag.Erhebung.Von_DateTime != null && vergangenenBeitrag.Betrag != null)
 						{
-							if (((BT_Produktbaustein)_elProdHv).Beginn_DateTime != null)
+							if (_elProdHv.Beginn_DateTime != null)
 							{
 								// Only calendar years are subtracted, so months and days are
 								// ignored. A start in year Y and a follow-up premium from year
 								// Y+10 give 10, and with entry age 40 the initial premium runs to
 								// age 50.
-								var beginndifffolgebeitrag = vergangenenBeitrag.Erhebung.Von_DateTime.Value.Year - (((BT_Produktbaustein)_elProdHv).Beginn_DateTime).Value.Year;
+								var beginndifffolgebeitrag = vergangenenBeitrag.Erhebung.Von_DateTime.Value.Year - (_elProdHv.Beginn_DateTime).Value.Year;
 								iLebensversicherungsdauer = BT_EintrittsalterHV.Eintrittsalter(_hvProd, insuredPerson) + beginndifffolgebeitrag;
 							}
 							
@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		// Decides whether premiums are still running at the first example age. The payment
 		// duration counts as 0 when it is missing. For example, 40 + 25 = 65 > 60 prints the
 		// premium-waiver wording, while 40 + 15 = 55 prints only the guaranteed pension.
-		if (EintrittsalterVp(_hvProd) + (((BT_Produktbaustein)_hvProd).GetBeitragszahlungsdauerInJahren() ?? 0) > PflegeBeispielJahr1(_hvProd, insuredPerson))
+		if (EintrittsalterVp(_hvProd) + (_hvProd.GetBeitragszahlungsdauerInJahren() ?? 0) > PflegeBeispielJahr1(_hvProd, insuredPerson))
 			{
 				liVars2.Add(new BT_DruckVarWert("BT006_Z5", "Beitragsfreiheit und garantierte Monatsrente"));
 			}

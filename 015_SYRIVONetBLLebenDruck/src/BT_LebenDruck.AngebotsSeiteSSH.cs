@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // -----------------
             // 2. IF-Bedingungen
             // -----------------
-            var variante = ((BT_Elementarprodukt)_elProdHv).UeberschussverwendungVorLeistung ==
+            var variante = _elProdHv.UeberschussverwendungVorLeistung ==
                            BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08
                 ? new BT_DruckInfo("304_A3.2") { VariantenNrInReport = 17011 }
             : new BT_DruckInfo("304_A3.1") { VariantenNrInReport = 17010 };

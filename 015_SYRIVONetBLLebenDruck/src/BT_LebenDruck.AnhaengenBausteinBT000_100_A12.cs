@@ -134,11 +134,11 @@ public partial class BT_LebenDruck :BT_LebenBasis
                 BT_Tarif _krankenTarifPEG = null;
                 BT_Tarif _krankenTarifSG1 = null;
 
-                _krankenTarifTA6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TA6").FirstOrDefault();
-                _krankenTarifTS6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TS6").FirstOrDefault();
-                _krankenTarifTG6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
-                _krankenTarifPEG = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
-                _krankenTarifSG1 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
+                _krankenTarifTA6 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TA6").FirstOrDefault();
+                _krankenTarifTS6 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TS6").FirstOrDefault();
+                _krankenTarifTG6 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
+                _krankenTarifPEG = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
+                _krankenTarifSG1 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
 
                 if (_krankenTarifTA6 != null)
                 {
@@ -146,8 +146,8 @@ public partial class BT_LebenDruck :BT_LebenBasis
                     // Only a condition of type RisikoZuAbschlag in category Zuschlag counts as a
                     // surcharge. Only the first match is printed, as "TA6=12 %" for a value of 12.
                     IEnumerable<BT_Kondition> _kond = _krankenTarifTA6.Kondition.Where(_p =>
-                    (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                    (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag);
+                    _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                    _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag);
                     if (_kond.Count() > 0)
                     {
                         if (_kond.First().Wert != null)
@@ -164,8 +164,8 @@ public partial class BT_LebenDruck :BT_LebenBasis
                 if (_krankenTarifTS6 != null)
                 {
                     IEnumerable<BT_Kondition> _kond = _krankenTarifTS6.Kondition.Where(_p =>
-                        (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                        (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag);
+                        _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                        _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag);
                     if (_kond.Count() > 0)
                     {
                         if (_kond.First().Wert != null)
@@ -179,8 +179,8 @@ public partial class BT_LebenDruck :BT_LebenBasis
                 if (_krankenTarifTG6 != null)
                 {
                     IEnumerable<BT_Kondition> _kond = _krankenTarifTG6.Kondition.Where(_p =>
-                        (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                        (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag);
+                        _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                        _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag);
                     if (_kond.Count() > 0)
                     {
                         if (_kond.First().Wert != null)
@@ -194,8 +194,8 @@ public partial class BT_LebenDruck :BT_LebenBasis
                 if (_krankenTarifPEG != null)
                 {
                     IEnumerable<BT_Kondition> _kond = _krankenTarifPEG.Kondition.Where(_p =>
-                        (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                        (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag);
+                        _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                        _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag);
                     if (_kond.Count() > 0)
                     {
                         if (_kond.First().Wert != null)
@@ -209,8 +209,8 @@ public partial class BT_LebenDruck :BT_LebenBasis
                 if (_krankenTarifSG1 != null)
                 {
                     IEnumerable<BT_Kondition> _kond = _krankenTarifSG1.Kondition.Where(_p =>
-                        (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                        (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag);
+                        _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                        _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag);
                     if (_kond.Count() > 0)
                     {
                         if (_kond.First().Wert != null)

@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (elprod.HatGebrochenesVersJahr())
                     {
                         zeile.Add(new BT_DruckVarWert("Btrg", SummeDerEinzahlungen(_prod, i)));
-                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
+                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
                     }
                     else
                     {
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (elprod.HatGebrochenesVersJahr())
                     {
                         zeile.Add(new BT_DruckVarWert("Btrg", SummeDerEinzahlungen(_prod, i)));
-                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
+                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
                     }
                     else
                     {
@@ -224,7 +224,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // length 4.
                 string ttmm = elprod.Beginn_DateTime != null ? elprod.Beginn_DateTime.Value.ToString("dd.MM.yyyy") : "";
                 if (elprod.HatGebrochenesVersJahr())
-                { ttmm = SucheTerminZuBetrag(_prod, 0, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, null, null); }
+                { ttmm = SucheTerminZuBetrag(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, null, null); }
                 int ttjjjj = 0;
                 if (ttmm.Length > 9)
                     int.TryParse(ttmm.Substring(6, 4), out ttjjjj);
@@ -496,7 +496,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // below.
                 DateTime? ttmm_ = null;
                 if (elprod.HatGebrochenesVersJahr())
-                { ttmm_ = SucheTerminZuBetragDateTime(_prod, 0, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null); }
+                { ttmm_ = SucheTerminZuBetragDateTime(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null); }
                 else
                 { ttmm_ = SucheTerminZuBetragDateTime(_prod, 0, BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1, null, null); }
                 for (int i = 0; i <= endjahr; i++)
@@ -528,8 +528,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (elprod.HatGebrochenesVersJahr())
                     {
                         spalten.Add(new BT_DruckVarWert("Btrg", SummeDerEinzahlungen(_prod, i)));
-                        spalten.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
-                        SucheTerminZuBetragDateTime(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null);
+                        spalten.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
+                        SucheTerminZuBetragDateTime(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null);
                     }
                     else
                     {

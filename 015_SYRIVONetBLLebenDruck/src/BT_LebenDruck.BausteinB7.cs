@@ -49,8 +49,8 @@ namespace SYRIVO.Net.BL.LebenDruck
          // or it has no amount, an empty value is still added so the layout always finds the
          // variable.
          var mBeitr = _prod.Beitrag.FirstOrDefault(beitr => beitr.Zahlungsweise == _prod.GetZahlweise() &&
-                                                            (BT_EnumItem)beitr.ArtID ==
-                                                            (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                                                            beitr.ArtID ==
+                                                            BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
          if (mBeitr != null  && mBeitr.Betrag.HasValue)
          {
             mKopf.VariablenListe.Add(new BT_DruckVarWert("Depotbeitrag", mBeitr.Betrag.Value.ToString("N2") + " EUR"));

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             StringBuilder stbuilderSonstigeVereinbarung = new StringBuilder();
             bool kommaEtc = false;
             var prod = _prod.GetHauptVersicherung();
-            BT_Person vp = (BT_Person)_prod.GetVersichertePersonHV(PartnerListe);
+            BT_Person vp = _prod.GetVersichertePersonHV(PartnerListe);
             string s = "";
             #region Sonstige Vereinbarung
             s = BT_BLAllgemein_Druckfunktion.LiefertSonstigeVereinbarung(_taa as BT_Antrag);
@@ -438,8 +438,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 return;
             }
 
-            BT_Person vp = (BT_Person)_prod.GetVersichertePersonHV(PartnerListe);
-            BT_Person vp2 = (BT_Person)_prod.GetMitVersichertePersonHV(PartnerListe);
+            BT_Person vp = _prod.GetVersichertePersonHV(PartnerListe);
+            BT_Person vp2 = _prod.GetMitVersichertePersonHV(PartnerListe);
 
             bool bSeparatorSchreiben = false;
             // The main insured person always comes before the co-insured person, and each gets

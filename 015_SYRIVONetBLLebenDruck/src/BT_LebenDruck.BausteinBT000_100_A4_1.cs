@@ -536,7 +536,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // Each contract number is followed by ", ". The final separator is removed
                         // before printing.
-                        foreach (string _scheinnr in ((BT_Person)_person).Vertragsnummer)
+                        foreach (string _scheinnr in _person.Vertragsnummer)
                         {
                             _scheinnrnummern += _scheinnr.ToString();
                             _scheinnrnummern += ", ";

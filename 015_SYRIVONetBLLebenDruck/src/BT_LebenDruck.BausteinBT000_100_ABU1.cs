@@ -320,9 +320,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // guaranteed-pension entry, printed with one decimal, e.g. 3.0 %; no entry or no
                 // value prints "keine".
                 BT_VersicherungssummeOderLeistung z_vs = ra.VersicherungssummeOderLeistung
-                    .Where(_vs => _vs.ArtID == (BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente)
+                    .Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente)
                     .FirstOrDefault();
-                if (z_vs != null && z_vs.ArtID == (BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && z_vs.GarantierteErhoehung.Count > 0
+                if (z_vs != null && z_vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && z_vs.GarantierteErhoehung.Count > 0
                     && z_vs.GarantierteErhoehung[0].Wert.HasValue)
                 {
                     varListe.Add(new BT_DruckVarWert("BU.Z4", z_vs.GarantierteErhoehung[0].Wert.Value.ToString("N1") + " %"));
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         var btrg = ra.Beitrag
                             .Where(btrg_ =>
                             {
-                                if (btrg_.ArtID == (BT_EnumItem)(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01))
+                                if (btrg_.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)
                                 {
                                     return btrg_.Betrag != null && (btrg_.Zahlungsweise == ra.GewuenschteZahlungsweise);
                                 }

@@ -538,7 +538,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // insurance supplies the tariff text.
                         BT_Antrag x = new BT_Antrag();
                         x.Verkaufsprodukt = _vorNebenVersicherung.Verkaufsprodukt;
-                        BT_Produkt _prod2 = (x as BT_TAA).GetLebenProdukte().Where(prod => prod.GetHauptVersicherung() != null).FirstOrDefault();
+                        BT_Produkt _prod2 = x.GetLebenProdukte().Where(prod => prod.GetHauptVersicherung() != null).FirstOrDefault();
                         _varWertListe.Add(new BT_DruckVarWert("Tarif", TarifStringBB(_prod2, null)));
                     }
                     else

@@ -142,9 +142,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                             }
                     }
                 }
-                else if (((SYRIVO.Net.DM.Bipro.Partner.BT_Partner) _person).Anrede.HasValue)
+                else if (_person.Anrede.HasValue)
                 {
-                    switch ((((SYRIVO.Net.DM.Bipro.Partner.BT_Partner) _person).Anrede ?? default))
+                    switch ((_person.Anrede ?? default))
                     {
                         case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Herr_1:
                             {

@@ -39,9 +39,9 @@ int? _schriftgroesse = null)
             {
                 // Each health tariff is looked up by its tariff ID. A tariff that is absent stays
                 // null, and a null here keeps its block out of the offer.
-                _tg6 = ((BT_Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
-                _peg = ((BT_Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
-                _sg1 = ((BT_Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
+                _tg6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
+                _peg = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
+                _sg1 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
 
             }
             BT_Tarifierung.BT_Elementarprodukt _tgb = null;
@@ -53,7 +53,7 @@ int? _schriftgroesse = null)
                 {
                     // Only the first elementary product of the accident add-on is used. An add-on
                     // without elementary products counts as not booked.
-                    _tgb = ((BT_Tarifierung.BT_Produkt)_suh).Elementarprodukt.FirstOrDefault();
+                    _tgb = _suh.Elementarprodukt.FirstOrDefault();
                 }
             }
 
@@ -274,10 +274,10 @@ int? _schriftgroesse = null)
                 {
                     // Health tariffs use their own requested payment frequency, not the main
                     // product's frequency. Their amount is taken as stored.
-                    _beitrag = ((BT_Tarifierung.BT_Produktbaustein)_tg6).Beitrag.Where(
+                    _beitrag = _tg6.Beitrag.Where(
                         p =>
                             p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                             p.Zahlungsweise == ((BT_Tarifierung.BT_Produktbaustein)_tg6).GewuenschteZahlungsweise).FirstOrDefault();
+                             p.Zahlungsweise == _tg6.GewuenschteZahlungsweise).FirstOrDefault();
                 }
                 if (_beitrag != null && _beitrag.Betrag != null)
                 {
@@ -320,10 +320,10 @@ int? _schriftgroesse = null)
 
                 decimal _sum = 0;
 
-                _beitrag = ((BT_Tarifierung.BT_Produktbaustein)_sg1).Beitrag.Where(
+                _beitrag = _sg1.Beitrag.Where(
                         p =>
                             p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                            p.Zahlungsweise == ((BT_Tarifierung.BT_Produktbaustein)_sg1).GewuenschteZahlungsweise).FirstOrDefault();
+                            p.Zahlungsweise == _sg1.GewuenschteZahlungsweise).FirstOrDefault();
                 if (_beitrag != null && _beitrag.Betrag != null)
                 {
                     // A missing premium for either tariff adds zero, so the combined line still
@@ -331,10 +331,10 @@ int? _schriftgroesse = null)
                     _sum = _sum + (_beitrag.Betrag ?? 0);
                 }
 
-                _beitrag = ((BT_Tarifierung.BT_Produktbaustein)_peg).Beitrag.Where(
+                _beitrag = _peg.Beitrag.Where(
                         p =>
                             p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                            p.Zahlungsweise == ((BT_Tarifierung.BT_Produktbaustein)_peg).GewuenschteZahlungsweise).FirstOrDefault();
+                            p.Zahlungsweise == _peg.GewuenschteZahlungsweise).FirstOrDefault();
                 if (_beitrag != null && _beitrag.Betrag != null)
                 {
                     _sum = _sum + (_beitrag.Betrag ?? 0);
@@ -397,13 +397,13 @@ int? _schriftgroesse = null)
             {
                 // The unfiltered first element is looked up again here. It is the same element as
                 // _tgb, since both come from the same product.
-                var _elementSUH = ((BT_Tarifierung.BT_Produkt)TAA.GetUnfallZusatzProdukt()).Elementarprodukt.FirstOrDefault();
+                var _elementSUH = TAA.GetUnfallZusatzProdukt().Elementarprodukt.FirstOrDefault();
 
                 if (_elementSUH != null)
                 {
                     // The amount is selected by the add-on product's own payment frequency and
                     // then scaled to the main product's frequency below.
-                    var _beitragSUH = ((BT_Tarifierung.BT_Produktbaustein)_elementSUH).Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
+                    var _beitragSUH = _elementSUH.Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                         p.Zahlungsweise == TAA.GetUnfallZusatzProdukt().GetZahlweise()).FirstOrDefault();
 
                     if (_beitragSUH != null && _beitragSUH.Betrag != null)

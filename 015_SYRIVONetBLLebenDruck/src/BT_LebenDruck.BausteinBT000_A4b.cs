@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Years until the pension starts: contract duration minus the drawdown phase, each
             // treated as 0 when null, and clamped at 0. Example: 30 years with 5 drawdown years
             // gives 25; 3 years with 5 gives 0, not -2.
-            int rentenZeitPunkt = Math.Max((((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produktbaustein)p).DauerInJahren() ?? 0) - (p.GetAbrufphaseJahre() ?? 0), 0);
+            int rentenZeitPunkt = Math.Max((p.DauerInJahren() ?? 0) - (p.GetAbrufphaseJahre() ?? 0), 0);
 
             // SRR and SRR_BWR are read for the current scenario only and decide which wording
             // variant is used; the printed values are computed again below for all four scenarios.

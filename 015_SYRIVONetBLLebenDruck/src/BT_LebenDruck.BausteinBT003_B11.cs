@@ -85,11 +85,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 return;
 
             var gesamteRBbeiAufgeschobenen =
-                (_prod.Verlauf.FirstOrDefault(
+                _prod.Verlauf.FirstOrDefault(
                     p =>
-                    (BT_EnumItem) p.ArtID ==
-                    (BT_EnumItem) BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241) as
-                 BT_Verlauf);
+                     p.ArtID ==
+                     BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241);
             // The number of entries in the deferred total pension course sets how many rows each
             // pension and capital table gets. A missing course counts as zero, and the section is
             // then left out.
@@ -127,15 +126,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             // years. Ablauf_DateTime must be set, or .Value throws.
             varListe.Add(
                 new BT_DruckVarWert("Termin",
-                                    ((BT_Produktbaustein) echterektuelle).Ablauf_DateTime.Value.AddYears(
+                                    echterektuelle.Ablauf_DateTime.Value.AddYears(
                                         75 - (echterektuelle.Endalter ?? 0)).ToString("dd.MM.yyyy")));
 
             // Uses the total premium including everything, for the product's payment frequency. If
             // no premium entry matches, beitrag is null and the next line throws.
-            var beitrag = (((BT_Produktbaustein) echterektuelle).Beitrag.FirstOrDefault(
+            var beitrag = (echterektuelle.Beitrag.FirstOrDefault(
                 beitr =>
                     beitr.Zahlungsweise == _prod.GetZahlweise() &&
-                    (BT_EnumItem) beitr.ArtID == (BT_EnumItem) BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01));
+                    beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01));
             varListe.Add(new BT_DruckVarWert("Brutto", (beitrag.Betrag ?? 0).ToString("N2")));
             // The words about the main insurance are only printed when riders exist. Otherwise the
             // text stays empty so the sentence reads without them.
@@ -187,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var terminZuAnzahl = (int) laufzeit_in_monaten + 1;
             var terminDateTimeMax =
                 SucheTerminZuBetragDateTime(_prod, terminZuAnzahl,
-                                            (BT_EnumLeistungsArtVerlaufEintragBasis) BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241);
+                                            BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241);
             // If no date is found, DateTime.MinValue is passed on as the upper bound.
             DateTime terminMax = terminDateTimeMax ?? new DateTime();
 

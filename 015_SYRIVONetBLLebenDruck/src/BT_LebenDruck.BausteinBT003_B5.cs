@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 erg.VariablenListe.Add(new BT_DruckVarWert("BT000_Z7", PlusText(ep)));
                 // The premium sum is formatted with two decimals in the current culture, e.g.
                 // 12345.6 becomes "12,345.60" under an English culture.
-                erg.VariablenListe.Add(new BT_DruckVarWert("Wert", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)ep).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme).ToString("N2")));
+                erg.VariablenListe.Add(new BT_DruckVarWert("Wert", ep.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme).ToString("N2")));
                 // Without a tariff level the percentage is printed as 100.
                 erg.VariablenListe.Add(ep.Tarifstufe.HasValue
                     ? new BT_DruckVarWert("Proz", ep.Tarifstufe.ToString())

@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The index info is cast to BT_InfoBasis to reach AuswahlEintrag. Its Wert
                         // becomes the printed index name.
                         var iindex = BT_IndexInfo.Create(elem);
-                        daten.Add(new BT_DruckVarWert("Index", ((BT_InfoBasis)iindex).AuswahlEintrag().Wert));
+                        daten.Add(new BT_DruckVarWert("Index", iindex.AuswahlEintrag().Wert));
                     }
                     
                     druckInfo.VariablenListe = daten;

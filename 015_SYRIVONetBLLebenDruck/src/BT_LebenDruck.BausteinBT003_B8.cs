@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // them.
             if ((_prod.IstBav() || _elProdHv.IstSofortbeginnendeRente()) ||
                 (_elProdHv.IstRententarif() &&
-                 ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise ==
+                 _elProdHv.GewuenschteZahlungsweise ==
                  BT_ST_Zahlungsweise.Einmalig_6))
             {
                 return;

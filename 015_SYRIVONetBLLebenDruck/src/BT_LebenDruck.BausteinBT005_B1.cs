@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // gets only GarRente.
                     if (UeberschussVerwendungVorLeistung(prod) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                     {
-                        varlist_bt005_1.Add(new BT_DruckVarWert("BonRente", prod.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
+                        varlist_bt005_1.Add(new BT_DruckVarWert("BonRente", prod.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
                         IEnumerable<BT_VersicherungssummeOderLeistung> listeBonusRente;
                         // Only bonus pension entries that have a value and are stated as a pro
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // use, while its amount is read from the accident pension product.
                     if (UeberschussVerwendungVorLeistung(prod) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                     {
-                        varlist_bt005_15.Add(new BT_DruckVarWert("BonRente", uProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
+                        varlist_bt005_15.Add(new BT_DruckVarWert("BonRente", uProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                     }
                 }
                 else

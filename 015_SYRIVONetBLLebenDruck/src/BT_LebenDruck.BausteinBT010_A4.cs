@@ -48,21 +48,21 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // For this tariff ending, the value comes from DauerInJahren() instead of the
                 // year/month split, and null becomes 0.
-                l_ablaufAlterInMonate = ((BT_Produktbaustein)(l_Hhp)).DauerInJahren() ?? 0;
+                l_ablaufAlterInMonate = l_Hhp.DauerInJahren() ?? 0;
             }
             else
             {
                 // Total term in months is years * 12 plus the remaining months. For example, 25
                 // years and 6 months gives 306. A missing part counts as 0.
-                l_ablaufAlterInMonate = (((BT_Produktbaustein)(l_Hhp)).Dauer.LaufzeitJahre ?? 0) * 12;
-                l_ablaufAlterInMonate += ((BT_Produktbaustein)(l_Hhp)).Dauer.LaufzeitMonate ?? 0;
+                l_ablaufAlterInMonate = (l_Hhp.Dauer.LaufzeitJahre ?? 0) * 12;
+                l_ablaufAlterInMonate += l_Hhp.Dauer.LaufzeitMonate ?? 0;
             }
 
             // Without an expiry date, l_GarantierterRestwert stays an empty string, so field Z0
             // prints blank.
-            if (((BT_Produktbaustein)(l_Hhp)).Ablauf_DateTime != null)
+            if (l_Hhp.Ablauf_DateTime != null)
             {
-                l_GarantierterRestwert = ((BT_Produktbaustein)l_Hhp).Ablauf_DateTime.Value.ToString("dd.MM.yyyy");
+                l_GarantierterRestwert = l_Hhp.Ablauf_DateTime.Value.ToString("dd.MM.yyyy");
             }
 
 
@@ -88,12 +88,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("BT002A3.1_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung)),
                     new BT_DruckVarWert("BT002A3.1_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.hohe_Kapitalmarktverzinsung)),
                     new BT_DruckVarWert("BT002A3.1_Z4", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5, null, null), 0)),
-                    new BT_DruckVarWert("ueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("ueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("ueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("Sueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("Sueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("Sueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
+                    new BT_DruckVarWert("ueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("ueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("ueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("Sueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("Sueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("Sueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
                 };
 
                 l_di.VariablenListe = l_varVariablenListe;
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // from GetSzenario() is a value above zero. A null result fails the pattern, so
                 // the section is left out. Once added, it prints all three scenarios, not just the
                 // one that was checked.
-                if (base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, base.GetSzenario(), null) is decimal x && x > 0)
+                if (base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, base.GetSzenario(), null) is decimal x && x > 0)
                 {
                     l_di = new BT_DruckInfo("010A4.2b");
                     l_di.VariantenNrInReport = 3021;
@@ -111,9 +111,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     l_varVariablenListe = new List<BT_DruckVarWert>
                     {
-                        new BT_DruckVarWert("ablauf1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
-                        new BT_DruckVarWert("ablauf2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
-                        new BT_DruckVarWert("ablauf3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
+                        new BT_DruckVarWert("ablauf1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
+                        new BT_DruckVarWert("ablauf2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
+                        new BT_DruckVarWert("ablauf3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
                     };
 
                     l_di.VariablenListe = l_varVariablenListe;
@@ -127,9 +127,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 
                 l_varVariablenListe = new List<BT_DruckVarWert>
                 {
-                    new BT_DruckVarWert("ablauf1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("ablauf2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("ablauf3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
+                    new BT_DruckVarWert("ablauf1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("ablauf2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("ablauf3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimalMonatsweise(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
                 };
                 
                 l_di.VariablenListe = l_varVariablenListe;
@@ -163,12 +163,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("BT002A3.1_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung)),
                     new BT_DruckVarWert("BT002A3.1_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.hohe_Kapitalmarktverzinsung)),
                     new BT_DruckVarWert("BT002A3.1_Z4", base.GarantierteKapitalabfindung(_prod, l_ablaufAlterInMonate) + " EUR"),
-                    new BT_DruckVarWert("ueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("ueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("ueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("Sueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("Sueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
-                    new BT_DruckVarWert("Sueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
+                    new BT_DruckVarWert("ueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("ueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("ueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("Sueb1", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.geringe_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("Sueb2", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.mittlere_Kapitalmarktverzinsung, null), 0)),
+                    new BT_DruckVarWert("Sueb3", BT_AllgemeineFunktionen.KonvertToString(base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, BT_ST_Szenario.hohe_Kapitalmarktverzinsung, null), 0))
                 };
 
                 
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The same rule as the quarterly branch applies here: no section b unless the
                 // payout from valuation reserves at GetSzenario() is above zero. When it is added,
                 // all three scenarios are printed.
-                if (base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, base.GetSzenario(), null) is decimal x && x > 0)
+                if (base.SucheBetragDecimal(_prod, l_ablaufAlterInMonate, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, base.GetSzenario(), null) is decimal x && x > 0)
                 {
 
                     l_di = new BT_DruckInfo("010A4.1b");

@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             DateTime? datumermbetrag;
             if (hv.HatGebrochenesVersJahr())
             {
-                datumermbetrag = SucheTerminZuBetragDateTime(_prod, 0, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
+                datumermbetrag = SucheTerminZuBetragDateTime(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
                     BT_ST_Szenario.Max_Szenario, null);
             }
             else
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         DateTime? dtExTelefon;
                         if (hv.HatGebrochenesVersJahr())
                         {
-                            dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
+                            dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
                                 BT_ST_Szenario.Max_Szenario, null);
                         }
                         else
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         DateTime? dtExTelefon;
                         if (hv.HatGebrochenesVersJahr())
                         {
-                            dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
+                            dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
                                 BT_ST_Szenario.Max_Szenario, null);
                         }
                         else
@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     DateTime? dtExTelefon;
                     if (hv.HatGebrochenesVersJahr())
                     {
-                        dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
+                        dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
                             BT_ST_Szenario.Max_Szenario, null);
                     }
                     else
@@ -506,7 +506,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     DateTime? dtExTelefon;
                     if (hv.HatGebrochenesVersJahr())
                     {
-                        dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
+                        dtExTelefon = SucheTerminZuBetragDateTime(_prod, j, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
                             BT_ST_Szenario.Max_Szenario, null);
                     }
                     else

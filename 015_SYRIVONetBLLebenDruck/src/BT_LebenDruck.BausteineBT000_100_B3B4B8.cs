@@ -43,10 +43,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 zahlendePerson = antrag.Beitragszahler;
                 if ((zahlendePerson != null) && (VersicherungsNehmer != null))
                 {
-                    if (((BT_Partnerrolle)zahlendePerson).PartnerID != VersicherungsNehmer.PartnerID)
+                    if (zahlendePerson.PartnerID != VersicherungsNehmer.PartnerID)
                     {
                         //Finden wir mal den Partner.
-                        foreach (BT_Partner _person in PartnerListe.Where(_person => ((BT_Partnerrolle)zahlendePerson).PartnerID == _person.PartnerID))
+                        foreach (BT_Partner _person in PartnerListe.Where(_person => zahlendePerson.PartnerID == _person.PartnerID))
                         {
                         }
                     }

@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_Person VSNehmerPerson = null;
                     BT_Ausweis Ausweis = null;
                     if (VersicherungsNehmerAlsPerson != null)
-                        VSNehmerPerson = (BT_Person)VersicherungsNehmerAlsPerson;
+                        VSNehmerPerson = VersicherungsNehmerAlsPerson;
                     if (VSNehmerPerson !=null)
                         Ausweis = VSNehmerPerson.Ausweis.FirstOrDefault();
                     if (Ausweis !=null)

@@ -234,8 +234,8 @@ namespace SYRIVO.Net.BL.LebenDruck
       }
 
       //Anhang soll bei der Bestandsaktion 301 nicht gedruckt werden
-      BT_BestandsaktionDaten bestandsAktion = 
-        ((System.Collections.IEnumerable)Daten.ZusaetzlicheGeschaeftsvorgangDaten).OfType<BT_BestandsaktionDaten>().LastOrDefault();
+      BT_BestandsaktionDaten bestandsAktion =
+        Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_BestandsaktionDaten>().LastOrDefault();
       if (bestandsAktion != null && 
         bestandsAktion.FachlicheNummer == "301")
       {

@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
                 // The child-tariff note applies only while the entry age is below 7, the same age
                 // used for the key date below.
-                if (((List<BT_ST_Produktattribut>)elProduktHV.Produktattribut).Contains(BT_ST_Produktattribut.Kinderversorgung_06) && eintrKind < 7)
+                if (elProduktHV.Produktattribut.Contains(BT_ST_Produktattribut.Kinderversorgung_06) && eintrKind < 7)
                 {
                     // This tariff variant gets no child-tariff note at all.
                     if (elProduktHV.IstBieneMaja() && TarifEndung(elProduktHV, 2) == 6)

@@ -61,9 +61,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Only the first tariff with each ID is used; if the ID is missing, the variable
                 // stays null and the related block is skipped.
-                _tg6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
-                _peg = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
-                _sg1 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
+                _tg6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
+                _peg = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
+                _sg1 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
             }
             
             // The two notes are independent, so both can be added together in the order 260, 261.
@@ -297,9 +297,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             
             if (TAA.GetKrankenProdukt() != null)
             {
-                _tg6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
-                _sg1 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
-                _peg = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
+                _tg6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
+                _sg1 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
+                _peg = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
             }
             #endregion
             

@@ -263,7 +263,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 && _prod.IstBasisRente() == false
                 && _prod.IstZulagenRente() == false
                 && _prod.IstDaxRente() == false
-                && ((DM.Bipro.Tarifierung.BT_Produkt)_prod).GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1)
+                && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 // The two flags only add a leading and/or trailing space so the sentence can sit
                 // between other text in the report; the wording is identical in all four branches.

@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 Abstand = BT_BausteinAbstand.mit_Linie,
             }; 
 
-            List<BT_VersicherungssummeOderLeistung> vsol = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistungObjekte(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
+            List<BT_VersicherungssummeOderLeistung> vsol = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistungObjekte(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
             // Only the first guaranteed-pension entry and its first increase are read; an empty
             // list still yields a visible error text rather than no value.
             if (vsol != null && vsol.Count > 0 && vsol[0].GarantierteErhoehung.Count >0)

@@ -184,14 +184,14 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // EndeRGZDatum is always sent, as an empty string when there is no expiry date or
                 // no guarantee period, so the template variable never goes missing.
-                if (((BT_Produktbaustein) ep_hauptversicherung).Ablauf_DateTime != null)
+                if (ep_hauptversicherung.Ablauf_DateTime != null)
                 {
                     if (ep_hauptversicherung.GetRentengarantiezeitInJahren() > 0)
                     {
                         // The end of the guarantee period is the expiry date shifted by the
                         // guarantee years, e.g. expiry 2040-01-01 with a 10-year period gives
                         // 2050-01-01 if BerechneDatum adds years.
-                        varwList.Add(new BT_DruckVarWert("EndeRGZDatum", BerechneDatum(((BT_Produktbaustein) ep_hauptversicherung).Ablauf_DateTime.Value, ep_hauptversicherung.GetRentengarantiezeitInJahren().GetValueOrDefault())));
+                        varwList.Add(new BT_DruckVarWert("EndeRGZDatum", BerechneDatum(ep_hauptversicherung.Ablauf_DateTime.Value, ep_hauptversicherung.GetRentengarantiezeitInJahren().GetValueOrDefault())));
                     }
                     else
                     {

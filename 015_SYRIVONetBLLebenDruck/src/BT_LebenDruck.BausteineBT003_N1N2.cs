@@ -44,9 +44,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // The three lookups read the same health product and keep the first tariff with
                 // the given TarifID. Additional tariffs with the same ID are ignored.
-                tarifEbene1_TG6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => (p.TarifID == "TG6")).FirstOrDefault();
-                tarifEbene1_PEG = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => (p.TarifID == "PEG")).FirstOrDefault();
-                tarifEbene1_SG1 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => (p.TarifID == "SG1")).FirstOrDefault();
+                tarifEbene1_TG6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => (p.TarifID == "TG6")).FirstOrDefault();
+                tarifEbene1_PEG = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => (p.TarifID == "PEG")).FirstOrDefault();
+                tarifEbene1_SG1 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => (p.TarifID == "SG1")).FirstOrDefault();
             }
 
             // TG6 has priority: if it exists, SG1 and PEG are not looked at. The combined path
@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Brutto and Netto get the same amount here.
                     druckInfo_0_N_Z1_x.VariablenListe.Add(new BT_DruckVarWert("Brutto", beitragZahlung.Betrag.Value.ToString("N2") + " EUR"));
                     druckInfo_0_N_Z1_x.VariablenListe.Add(new BT_DruckVarWert("Netto", beitragZahlung.Betrag.Value.ToString("N2") + " EUR"));
-                    _beitrag = (Decimal)beitragZahlung.Betrag.Value;
+                    _beitrag = beitragZahlung.Betrag.Value;
                 }
                 else
                 {
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (beitragZahlung.Betrag != null)
                     {
                         // The null check above already makes the ?? 0 fallback unreachable.
-                        beitrag += (Decimal)(beitragZahlung.Betrag ?? 0);
+                        beitrag += beitragZahlung.Betrag ?? 0;
                     }
                 }
 
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (beitragZahlung.Betrag != null)
                     {
-                        beitrag += (Decimal)(beitragZahlung.Betrag ?? 0);
+                        beitrag += beitragZahlung.Betrag ?? 0;
                     }
                 }
                 druckInfo_0_N_Z1_x.VariablenListe.Add(new BT_DruckVarWert("Brutto", beitrag.ToString("N2") + " EUR"));

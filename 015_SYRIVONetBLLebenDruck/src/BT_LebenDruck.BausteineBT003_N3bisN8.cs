@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public void LiefereBaustein_BT003_N3(BT_Produkt _prod, BT_DruckInfo _druckFuss = null)
         {
 
-            BT_Elementarprodukt prodElem = (BT_Elementarprodukt)_prod.GetHauptVersicherung();
+            BT_Elementarprodukt prodElem = _prod.GetHauptVersicherung();
 
             // Variablen
             BT_DruckInfoGruppen druckInfoGrp = null;
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public void LiefereBaustein_BT003_N4(BT_Produkt _prod, BT_DruckInfo _druckFuss = null)
         {
 
-            BT_Elementarprodukt prodElem = (BT_Elementarprodukt)_prod.GetHauptVersicherung();
+            BT_Elementarprodukt prodElem = _prod.GetHauptVersicherung();
 
 
             // bAV products print block A2.9 instead of N4, with 12 passed as a parameter. Nothing
@@ -443,7 +443,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public void LiefereBaustein_BT003_N5(BT_Produkt _prod, BT_DruckInfo _druckFuss = null)
         {
             BT_DruckInfoGruppen druckInfoGrp = null;
-            BT_Elementarprodukt prodElem = (BT_Elementarprodukt)_prod.GetHauptVersicherung();
+            BT_Elementarprodukt prodElem = _prod.GetHauptVersicherung();
 
             // Immediate annuities get no N5 block at all.
             if (!(prodElem.IstSofortbeginnendeRente())) 
@@ -549,7 +549,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 return;
             }
 
-            BT_Elementarprodukt prodElem = (BT_Elementarprodukt)_prod.GetHauptVersicherung();
+            BT_Elementarprodukt prodElem = _prod.GetHauptVersicherung();
             BT_DruckInfoGruppen druckInfoGrp = null;
 
             // Dax rent is checked first. InvestGarant and the security concept count only for
@@ -662,7 +662,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <param name="_druckFuss"></param>
         public void LiefereBaustein_BT003_N_Z2(BT_Produkt _prod, bool _anhaengen, BT_DruckInfo _druckFuss = null)
         {
-            BT_Elementarprodukt prodElem = (BT_Elementarprodukt)_prod.GetHauptVersicherung();
+            BT_Elementarprodukt prodElem = _prod.GetHauptVersicherung();
             BT_Person person = _prod.GetVersichertePersonHV(PartnerListe);
 
             BT_DruckInfo druckInfoGrp;
@@ -673,7 +673,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Only the first premium entry decides the premium-payment end, whatever its type.
             if (_prod.Beitrag.Count > 0)
             {
-                BT_Beitrag prodBeitrag = (BT_Beitrag)_prod.Beitrag[0];
+                BT_Beitrag prodBeitrag = _prod.Beitrag[0];
 
                 if (prodBeitrag.Dauer != null)
                 {

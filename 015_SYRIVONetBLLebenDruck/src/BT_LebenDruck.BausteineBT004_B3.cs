@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             zinssatz = base.AnsammlungszinsTeildyn(false);
             zinssatzWert = zinssatz.HasValue ? zinssatz.GetValueOrDefault() : 0M;
             ansammlungszinsTeildynText.Append(zinssatzWert.ToString("N2"));
-            int? jahre = ((BT_Produktbaustein) hauptVersicherung).DauerInJahren();
+            int? jahre = hauptVersicherung.DauerInJahren();
             int laufzeitJahre = jahre.HasValue ? jahre.GetValueOrDefault() : 0;
             jahre = hauptVersicherung.GetAbrufphaseJahre();
             // Number of table rows: the term in years minus the call-off phase, with a missing
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 for (int j = 1; j <= anzahlZeilen; j++)
                 {
                     variablen = new List<BT_DruckVarWert>();
-                    if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
+                    if (hauptVersicherung.Beginn_DateTime.HasValue)
                     {
                         List<BT_DruckVarWert> zeilenVariablen = new List<BT_DruckVarWert>();
                         zeilenVariablen.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, j, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 for (int k = 1; k <= anzahlZeilen; k++)
                 {
                     variablen = new List<BT_DruckVarWert>();
-                    if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
+                    if (hauptVersicherung.Beginn_DateTime.HasValue)
                     {
                         List<BT_DruckVarWert> zeilenVariablen = new List<BT_DruckVarWert>();
                         zeilenVariablen.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, k, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Szenario1_1, null)));

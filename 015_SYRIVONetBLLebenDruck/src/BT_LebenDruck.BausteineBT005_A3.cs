@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         // BonRente is added only when the surplus use is a bonus pension. The extended enum value
         // is cast to the base enum type for the lookup.
         if (UeberschussVerwendungVorLeistung(hauptVersicherung) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
-          variablen.Add(new BT_DruckVarWert("BonRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
+          variablen.Add(new BT_DruckVarWert("BonRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
         // Only bonus pension entries given as a percentage with a value are included. If there are
         // several, the first one is used.

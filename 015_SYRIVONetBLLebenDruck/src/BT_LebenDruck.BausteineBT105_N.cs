@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       //Bonusrente
       if (UeberschussVerwendungVorLeistung(_hv) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
       {
-        elmevex.VariablenListe.Add(new BT_DruckVarWert("BonRente", _hv.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
+        elmevex.VariablenListe.Add(new BT_DruckVarWert("BonRente", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
       }
       m_variantenListe.Add(elmevex);
     }

@@ -495,8 +495,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 varInfo.VariablenListe.Add(
                     new BT_DruckVarWert(
                         "SumBtrg",
-                        ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_prod).GetVersicherungssummeOderLeistungWert(
-                            (BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.SummeDerBruttobeitraege).ToString(
+                        _prod.GetVersicherungssummeOderLeistungWert(
+                            BT_EnumVersicherungssummeOderLeistungErweitert.SummeDerBruttobeitraege).ToString(
                                 "N2")));
                 _mInhaltsverzeichnis.Add((varInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis()
                 {

@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // With no percentage, the placeholder text is printed. Otherwise the value is
                 // formatted with the current culture, so 3.5 prints as "3,5" under a German
                 // culture and "3.5" under an invariant one.
-                varListeD1.Add(new BT_DruckVarWert("D1.3_Z1", (!_hv.DynamikProzentWert().HasValue) ? (object)"kein Wert vorhanden" : (object)_hv.DynamikProzentWert().Value.ToString()));
+                varListeD1.Add(new BT_DruckVarWert("D1.3_Z1", (!_hv.DynamikProzentWert().HasValue) ? "kein Wert vorhanden" : _hv.DynamikProzentWert().Value.ToString()));
                 _mD1.VariablenListe = varListeD1;
 
                 m_variantenListe.Add(_mD1);

@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 			// The first follow-up premium of the main insurance, or null. It is reused further
 			// down for the second "PIB_Pkt3b" block and replaced in the allowance-pension branch.
-			var beitr = elProd.Beitrag.Where(_btrg => _btrg.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Folgebeitrag).FirstOrDefault();
+			var beitr = elProd.Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Folgebeitrag).FirstOrDefault();
 
 			// This stays DateTime's default value unless the care branch finds a follow-up premium
 			// with a start date and an amount. In that case any later use prints "01.01.0001".
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					varWerteListe.Add(new BT_DruckVarWert("TarifbbeitragText", "laufender Beitrag"));
 				}
 
-				var anfBeitr = elProd.Beitrag.Where(_btrg => _btrg.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Anfangsbeitrag).FirstOrDefault();
+				var anfBeitr = elProd.Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Anfangsbeitrag).FirstOrDefault();
 				if (anfBeitr != null)
 				{
 					if (anfBeitr.Betrag != null)
@@ -482,7 +482,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				var paymentMode = _prod.GetZahlweise();
 				// beitr is replaced here by the total premium that matches the product's payment
 				// mode.
-				beitr = _prod.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == paymentMode && _beitr.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+				beitr = _prod.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == paymentMode && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 
 				var JahresBeitrag = new decimal();
 				if (beitr != null)
@@ -590,7 +590,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				varWerteListe.Add(new BT_DruckVarWert("ZahldatumBisTarif", ZahldatumBis.ToString("dd.MM.yyyy")));
 				varWerteListe.Add(new BT_DruckVarWert("ZahldatumBisAL", ZahldatumBis.ToString("dd.MM.yyyy")));
 
-				var verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragOhneAssistance_247);
+				var verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragOhneAssistance_247);
 				if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 				{
 					varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
@@ -599,7 +599,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				{
 					varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", "<Fehler: TarifBeitrag>"));
 				}
-				verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragAssistance_245);
+				verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.BruttobeitragAssistance_245);
 				if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 				{
 					varWerteListe.Add(new BT_DruckVarWert("BruttoAL", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
@@ -636,7 +636,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// prints 0,00 and "ZahldatumBisBUZ" is not added.
 					if (elBUZProd.Beitrag.Count > 0)
 					{
-						var bbeitrag = elBUZProd.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == elBUZProd.GetZahlweise() && _beitr.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+						var bbeitrag = elBUZProd.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == elBUZProd.GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 						if (bbeitrag != null)
 						{
 							BUZBeitr = bbeitrag.Betrag.GetValueOrDefault(0);
@@ -695,7 +695,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 					// Net amounts are taken for the current surplus scenario only, unlike the
 					// gross entries above.
-					verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragOhneAssistance_248 && p.UeberschussSatzTyp == this.GetSzenario());
+					verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragOhneAssistance_248 && p.UeberschussSatzTyp == this.GetSzenario());
 					if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 					{
 						varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
@@ -704,7 +704,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					{
 						varWerteListe.Add(new BT_DruckVarWert("BruttoTarif", "<Fehler: TarifBeitrag>"));
 					}
-					verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragAssistance_246 && p.UeberschussSatzTyp == this.GetSzenario());
+					verlauf = elProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.NettobeitragAssistance_246 && p.UeberschussSatzTyp == this.GetSzenario());
 					if (verlauf != null && verlauf.Verlaufseintrag.Any() && verlauf.Verlaufseintrag[0] != null)
 					{
 						varWerteListe.Add(new BT_DruckVarWert("BruttoAL", verlauf.Verlaufseintrag[0].Betrag.GetValueOrDefault(0).ToString("N2")));
@@ -719,7 +719,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 						varWerteListe.Add(new BT_DruckVarWert("BUZ", BUZtext));
 						if (elBUZProd.Beitrag.Count > 0)
 						{
-							var bbeitrag = elBUZProd.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == elBUZProd.GetZahlweise() && _beitr.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
+							var bbeitrag = elBUZProd.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == elBUZProd.GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
 							if (bbeitrag != null)
 							{
 								BUZBeitr = bbeitrag.Betrag.GetValueOrDefault(0);

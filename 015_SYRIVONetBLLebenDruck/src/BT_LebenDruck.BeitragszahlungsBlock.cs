@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // "<Fehler>".
                 if (_prod.IstPflegeRente() && (TarifEndung(hv, 2) == 11 || TarifEndung(hv, 2) == 12))
                 {
-                    BT_Beitrag beitrag = ((BT_Elementarprodukt)hv).Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Anfangsbeitrag).FirstOrDefault();
+                    BT_Beitrag beitrag = hv.Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Anfangsbeitrag).FirstOrDefault();
                     if (beitrag != null && beitrag.Betrag.HasValue)
                     {
                         varListe.Add(new BT_DruckVarWert("btrg", beitrag.Betrag.Value.ToString("N2") + " EUR"));
@@ -465,9 +465,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else
                     {
-                        if (((BT_Produktbaustein)_prod).GetBruttoNettoBeitragWert() != null)
+                        if (_prod.GetBruttoNettoBeitragWert() != null)
                         {
-                            varListe.Add(new BT_DruckVarWert("btrg", (((BT_Produktbaustein)_prod).GetBruttoNettoBeitragWert() ?? decimal.Zero).ToString("N2") + " EUR"));
+                            varListe.Add(new BT_DruckVarWert("btrg", (_prod.GetBruttoNettoBeitragWert() ?? decimal.Zero).ToString("N2") + " EUR"));
                         }
                         else
                         {
@@ -482,7 +482,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // Einmalbeitraege
-            BT_Beitrag einmalbeitrag = ((BT_Produktbaustein)hv).Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Folgebeitrag).FirstOrDefault();
+            BT_Beitrag einmalbeitrag = hv.Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Folgebeitrag).FirstOrDefault();
 
             // Prüfung auf Gr. 4 wegen Sonderregelung
             if (_prod.IstPflegeRente() && (TarifEndung(hv, 2) == 11 || TarifEndung(hv, 2) == 12))
@@ -502,7 +502,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (TarifEndung(hv, 2) == 11)
                     {
                         varListe.Add(new BT_DruckVarWert("Vertrag", "Folgebeitrag ab " + einmalbeitrag.Erhebung.Von_DateTime.Value.ToString("dd.MM.yyyy")));
-                        varListe.Add(new BT_DruckVarWert("zw", BT_EnumToString.Zahlweise(((BT_Produktbaustein)hv).GewuenschteZahlungsweise)));
+                        varListe.Add(new BT_DruckVarWert("zw", BT_EnumToString.Zahlweise(hv.GewuenschteZahlungsweise)));
                     }
                     else
                     {
@@ -577,9 +577,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    if (((BT_Produktbaustein)_todProd).GetBruttoNettoBeitragWert() != null)
+                    if (_todProd.GetBruttoNettoBeitragWert() != null)
                     {
-                        varListe.Add(new BT_DruckVarWert("btrg", (((BT_Produktbaustein)_todProd).GetBruttoNettoBeitragWert() ?? decimal.Zero).ToString("N2") + " EUR"));
+                        varListe.Add(new BT_DruckVarWert("btrg", (_todProd.GetBruttoNettoBeitragWert() ?? decimal.Zero).ToString("N2") + " EUR"));
                     }
                     else
                     {
@@ -603,7 +603,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (_fuss != null)
                     trennerVariante.FussBaustein = _fuss;
 
-                BT_Tarif tariff = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)base.TAA.GetKrankenProdukt()).Elementarprodukt
+                BT_Tarif tariff = base.TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>().Where(p => (p.TarifID == "TG6" || p.TarifID == "TA6" || p.TarifID == "TS6")).FirstOrDefault();
 
                 varListe = new List<BT_DruckVarWert> { new BT_DruckVarWert("Vertrag", "Krankentagegeld-Versicherung") };
@@ -693,9 +693,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Biene Maja adds two health tariffs, SG1 and PEG; the printed premium is their
                 // sum, e.g. 12,50 + 7,30 = 19,80 EUR. A tariff without a matching premium adds
                 // nothing.
-                BT_Tarif secondTariff = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)base.TAA.GetKrankenProdukt()).Elementarprodukt
+                BT_Tarif secondTariff = base.TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>().Where(p => (p.TarifID == "SG1")).FirstOrDefault();
-                BT_Tarif thirdTariff = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)base.TAA.GetKrankenProdukt()).Elementarprodukt
+                BT_Tarif thirdTariff = base.TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>().Where(p => (p.TarifID == "PEG")).FirstOrDefault();
 
                 varListe = new List<BT_DruckVarWert> { new BT_DruckVarWert("Vertrag", "Krankenzusatzversicherung") };
@@ -757,7 +757,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // The accident add-on prints the payment frequency of the add-on product itself
                 // and the total premium of its first elementary product for that frequency.
-                varListe = new List<BT_DruckVarWert> { new BT_DruckVarWert("zw", BT_EnumToString.Zahlweise(((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)base.TAA.GetUnfallZusatzProdukt()).GetZahlweise())) };
+                varListe = new List<BT_DruckVarWert> { new BT_DruckVarWert("zw", BT_EnumToString.Zahlweise(base.TAA.GetUnfallZusatzProdukt().GetZahlweise())) };
 
                 if (hv.IstSgu())
                 {
@@ -777,9 +777,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Zusatzversicherungsbeitrag bestimmen
                 BT_Beitrag beitrgWertSummeItem =
                     (from BT_Beitrag _btrg
-                           in ((BT_Produktbaustein)((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)base.TAA.GetUnfallZusatzProdukt()).Elementarprodukt.FirstOrDefault()).Beitrag
+                           in base.TAA.GetUnfallZusatzProdukt().Elementarprodukt.FirstOrDefault().Beitrag
                      where _btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
-                     && _btrg.Zahlungsweise == ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)base.TAA.GetUnfallZusatzProdukt()).GetZahlweise()
+                     && _btrg.Zahlungsweise == base.TAA.GetUnfallZusatzProdukt().GetZahlweise()
                      select _btrg).FirstOrDefault();
                 if (beitrgWertSummeItem != null && beitrgWertSummeItem.Betrag != null)
                 {
@@ -846,7 +846,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varListe.Add(new BT_DruckVarWert("BT000_100_Z77", "Arbeitnehmerbeitrag "));
 
                 beitragSumme = (from BT_Beitrag _btrg
-                                         in ((BT_Produktbaustein)_prod).Beitrag
+                                         in _prod.Beitrag
                                 where _btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                                 select _btrg).FirstOrDefault();
                 varListe.Add(new BT_DruckVarWert("zw", BT_EnumToString.Zahlweise(_prod.GetZahlweise())));
@@ -1086,7 +1086,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // The first contract number of the first such policy is printed; an empty
                     // number leaves a wide fillable field unless the application comes from the
                     // cloud.
-                    BT_Vertragsnummer vorVertragsnummer = (BT_Vertragsnummer)nebenVerlaengern.First().Vertragsnummer.First();
+                    BT_Vertragsnummer vorVertragsnummer = nebenVerlaengern.First().Vertragsnummer.First();
 
                     if (String.IsNullOrEmpty(vorVertragsnummer.Versicherungsscheinnummer))
                     {

@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Kind 0 is the default value of the enum type. An entry whose ArtID was never
                 // assigned therefore also matches this filter.
-                if (_p.ArtID == (BT_ST_Kostenart)0)
+                if (_p.ArtID == 0)
                 {
                     return true;
                 }
@@ -547,7 +547,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Payout mode 0 is compared as a raw value cast to BT_ST_Zahlungsweise. A cast
                     // to an enum never fails, so a value with no named member still compiles and
                     // simply never matches.
-                    if (_p.Auszahlungsweise == (BT_ST_Zahlungsweise)0)
+                    if (_p.Auszahlungsweise == 0)
                     {
                         return true;
                     }
@@ -597,7 +597,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Auszahlungsweise must equal 0.
                 if (_p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente)
                 {
-                    if (_p.Auszahlungsweise == (BT_ST_Zahlungsweise)0)
+                    if (_p.Auszahlungsweise == 0)
                     {
                         return true;
                     }

@@ -175,9 +175,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 			{
 				// Only premiums whose basis is Nettobeitrag_ZuZahlender_02 pass. The cast to
 				// BT_EnumItem means equality follows that type. x must not be null.
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) x.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02;
+				return x.ArtID
+				       ==
+				       BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02;
 			}
 			internal bool IsTariffTG6Alt4(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif p)
 			{
@@ -228,14 +228,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// Both sides are cast to the nullable enum, so an ArtID that is null compares
 				// unequal and the result is false instead of an exception. Only
 				// BT_ST_Versorgungsart.rente matches.
-				return (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?)
 				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Rente;
 			}
 
 			internal bool IsVersorgungsbausteinArtTwoAlt(SYRIVO.Net.DM.Bipro.Analyse.BT_Versorgungsbaustein p)
 			{
-				return (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?)
 				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Rente;
 			}
@@ -505,41 +505,41 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool HasReductionArtZero(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ReductionInYield p)
 			{
-				return (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?)
 				       SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt.Fehlbetrag_062;
 			}
 			internal bool HasReductionArtOne(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ReductionInYield p)
 			{
-				return (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?)
 				       SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt.Nachtrag;
 			}
 
 			internal bool HasReductionArtTwo(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ReductionInYield p)
 			{
-				return (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?)
 				       SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt.Diverses;
 			}
 
 			internal bool HasReductionArtThree(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ReductionInYield p)
 			{
-				return (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?)
 				       SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt.Ablehnung;
 			}
 
 			internal bool HasReductionArtFive(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ReductionInYield p)
 			{
-				return (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?)
 				       SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt.Verschiebung_008;
 			}
 
 			internal bool HasReductionArtFour(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ReductionInYield p)
 			{
-				return (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?) p.ArtID
+				return p.ArtID
 				       == (SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt?)
 				       SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ReductionInYieldArt.Stundung;
 			}
@@ -634,16 +634,16 @@ namespace SYRIVO.Net.BL.LebenDruck
 			{
 				// ArtID is cast to BT_EnumItem on both sides, so the comparison uses whatever
 				// equality BT_EnumItem defines, not plain enum equality. p must not be null.
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.MonatlicheRenteImRentenbezug_197;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.MonatlicheRenteImRentenbezug_197;
 			}
 
 			internal bool IsDeathBenefitFor(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.TodesfallleistungFuer_191;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.TodesfallleistungFuer_191;
 			}
 
 			/// <summary>
@@ -652,23 +652,23 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsGuaranteedPensionAtStart(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220;
 			}
 
 			internal bool IsGuaranteedPensionAtStartAlt(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220;
 			}
 
 			internal bool IsGuaranteedPensionAtStartSecond(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGarantiertZumBeginn_220;
 			}
 
 			/// <summary>
@@ -678,9 +678,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsTotalPensionAtStartScenarioZero(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.BelowZero;
 			}
 
@@ -691,9 +691,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsTotalPensionAtStartScenarioOne(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Actual;
 			}
 
@@ -702,9 +702,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsTotalPensionAtStartScenarioTwo(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteGesamtZumBeginnDer_224
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Max;
 			}
 
@@ -714,25 +714,25 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsTerminalBonusPensionScenarioZero(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.BelowZero;
 			}
 
 			internal bool IsTerminalBonusPensionScenarioOne(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Actual;
 			}
 
 			internal bool IsTerminalBonusPensionScenarioTwo(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_222
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Max;
 			}
 
@@ -742,25 +742,25 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsPartialDynamicPensionScenarioZero(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.BelowZero;
 			}
 
 			internal bool IsPartialDynamicPensionScenarioOne(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Actual;
 			}
 
 			internal bool IsPartialDynamicPensionScenarioTwo(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusTeildynamischer_223
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Max;
 			}
 
@@ -770,23 +770,23 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsGuaranteedSurrenderValue(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212;
 			}
 
 			internal bool IsGuaranteedSurrenderValueAlt(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212;
 			}
 
 			internal bool IsGuaranteedSurrenderValueSecond(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212;
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGarantiert_212;
 			}
 
 			/// <summary>
@@ -795,9 +795,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 			/// </summary>
 			internal bool IsTotalSurrenderValueScenarioZero(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
 			{
-				return (SYRIVO.Net.DM.Basis.BT_EnumItem) p.ArtID
-				       == (SYRIVO.Net.DM.Basis.BT_EnumItem)
-				       SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGesamtZum_215
+				return p.ArtID
+				       ==
+				       BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertGesamtZum_215
 				       && p.UeberschussSatzTyp == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.BelowZero;
 			}
 		}

@@ -52,11 +52,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 #region TAA Krankenprodukt
 
                 //Setzen der Tarif-Variablen.
-                _tarifTa6 = ((BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TA6").FirstOrDefault();
-                _tarifTs6 = ((BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TS6").FirstOrDefault();
-                _tarifTg6 = ((BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
-                _tarifPeg = ((BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
-                _tarifSG1 = ((BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
+                _tarifTa6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TA6").FirstOrDefault();
+                _tarifTs6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TS6").FirstOrDefault();
+                _tarifTg6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault();
+                _tarifPeg = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
+                _tarifSG1 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault();
                 #endregion TAA Krankenprodukt
             }
 
@@ -3486,7 +3486,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only the total premium that matches the product's own payment mode is taken. The
                 // switch below puts it into the bucket of that rhythm. Amounts in other rhythms
                 // are never converted.
-                BT_Beitrag _tmpHvBeitrag = ((BT_Produktbaustein)_hvProd).Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                BT_Beitrag _tmpHvBeitrag = _hvProd.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == _hvProd.GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                 if (_tmpHvBeitrag != null && _tmpHvBeitrag.Betrag != null && _tmpHvBeitrag.Zahlungsweise != null)
                 {
                     switch (_tmpHvBeitrag.Zahlungsweise)
@@ -3514,7 +3514,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // monthly total of 60.
                 if (_todProd != null)
                 {
-                    BT_Beitrag _tmpTodBeitrag = ((BT_Produktbaustein)_todProd).Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == ((BT_Produkt)_todProd).GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                    BT_Beitrag _tmpTodBeitrag = _todProd.Beitrag.FirstOrDefault(_beitr => _beitr.Zahlungsweise == _todProd.GetZahlweise() && _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                     if (_tmpTodBeitrag != null && _tmpTodBeitrag.Betrag != null && _tmpTodBeitrag.Zahlungsweise != null)
                     {
                         switch (_tmpTodBeitrag.Zahlungsweise)
@@ -3558,7 +3558,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // For health tariffs the rhythm is taken from the desired payment mode of the
                     // tariff itself, not from the product's payment mode.
-                    BT_Beitrag _tmpKVBeitrag = ((BT_Produktbaustein)_kv).Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && p.Zahlungsweise == ((BT_Produktbaustein)_kv).GewuenschteZahlungsweise).FirstOrDefault();
+                    BT_Beitrag _tmpKVBeitrag = _kv.Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && p.Zahlungsweise == _kv.GewuenschteZahlungsweise).FirstOrDefault();
                     if (_tmpKVBeitrag != null)
                     {
                         if (_tmpKVBeitrag.Betrag != null)
@@ -3589,7 +3589,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // PEG and SG1 are added on their own, on top of the health tariff chosen above.
                 if (_tarifPeg != null)
                 {
-                    BT_Beitrag _tmpPegBeitrag = ((BT_Produktbaustein)_tarifPeg).Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && p.Zahlungsweise == ((BT_Produktbaustein)_tarifPeg).GewuenschteZahlungsweise).FirstOrDefault();
+                    BT_Beitrag _tmpPegBeitrag = _tarifPeg.Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && p.Zahlungsweise == _tarifPeg.GewuenschteZahlungsweise).FirstOrDefault();
 
                     if (_tmpPegBeitrag != null)
                     {
@@ -3619,7 +3619,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (_tarifSG1 != null)
                 {
-                    BT_Beitrag _tmpSG1Beitrag = ((BT_Produktbaustein)_tarifSG1).Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && p.Zahlungsweise == ((BT_Produktbaustein)_tarifSG1).GewuenschteZahlungsweise).FirstOrDefault();
+                    BT_Beitrag _tmpSG1Beitrag = _tarifSG1.Beitrag.Where(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && p.Zahlungsweise == _tarifSG1.GewuenschteZahlungsweise).FirstOrDefault();
 
                     if (_tmpSG1Beitrag != null)
                     {
@@ -3651,9 +3651,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // match the add-on product's payment mode to be counted.
                 if (TAA.GetUnfallZusatzProdukt() != null)
                 {
-                    BT_Beitrag _tmpUZVBeitrag = ((BT_Produktbaustein)((BT_Produkt)TAA.GetUnfallZusatzProdukt()).Elementarprodukt.FirstOrDefault())
+                    BT_Beitrag _tmpUZVBeitrag = TAA.GetUnfallZusatzProdukt().Elementarprodukt.FirstOrDefault()
                                             .Beitrag.FirstOrDefault(p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
-                                                                            && p.Zahlungsweise == ((BT_Produkt)TAA.GetUnfallZusatzProdukt()).GetZahlweise());
+                                                                            && p.Zahlungsweise == TAA.GetUnfallZusatzProdukt().GetZahlweise());
 
                     if (_tmpUZVBeitrag != null)
                     {

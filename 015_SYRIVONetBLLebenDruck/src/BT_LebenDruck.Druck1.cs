@@ -66,20 +66,20 @@ namespace SYRIVO.Net.BL.LebenDruck
         // locals stay "" and the address fields below become empty editable fields.
         if (_versicherungsNehmer.Anschrift.Count > 0 && _versicherungsNehmer.Anschrift[0] != null)
         {
-          if (!string.IsNullOrEmpty(((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Strasse))
-            anschriftStrasse = ((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Strasse;
+          if (!string.IsNullOrEmpty(_versicherungsNehmer.Anschrift[0].Strasse))
+            anschriftStrasse = _versicherungsNehmer.Anschrift[0].Strasse;
 
-          if (!string.IsNullOrEmpty(((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Hausnummer))
-            anschriftHausnummer = ((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Hausnummer;
+          if (!string.IsNullOrEmpty(_versicherungsNehmer.Anschrift[0].Hausnummer))
+            anschriftHausnummer = _versicherungsNehmer.Anschrift[0].Hausnummer;
 
-          if (!string.IsNullOrEmpty(BT_EnumToString.Land(((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Land)))
-            anschriftLand = BT_EnumToString.Land(((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Land);
+          if (!string.IsNullOrEmpty(BT_EnumToString.Land(_versicherungsNehmer.Anschrift[0].Land)))
+            anschriftLand = BT_EnumToString.Land(_versicherungsNehmer.Anschrift[0].Land);
 
-          if (!string.IsNullOrEmpty(((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Postleitzahl))
-            anschriftPLZ = ((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Postleitzahl;
+          if (!string.IsNullOrEmpty(_versicherungsNehmer.Anschrift[0].Postleitzahl))
+            anschriftPLZ = _versicherungsNehmer.Anschrift[0].Postleitzahl;
 
-          if (!string.IsNullOrEmpty(((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Ort))
-            anschriftOrt = ((BT_Adresse)_versicherungsNehmer.Anschrift[0]).Ort;
+          if (!string.IsNullOrEmpty(_versicherungsNehmer.Anschrift[0].Ort))
+            anschriftOrt = _versicherungsNehmer.Anschrift[0].Ort;
         }
 
 
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           if (string.IsNullOrWhiteSpace(ansprechpartner.FirstOrDefault().NamensString(true)))
             variablenListe.Add(new BT_DruckVarWert("Ansprechpartner", "") { FeldBreite = 1330, FormularfeldBleiben = true });
           else
-            variablenListe.Add(new BT_DruckVarWert("Ansprechpartner", ((BT_Partner)ansprechpartner.FirstOrDefault()).NamensString(true)) { FeldBreite = 1330, FormularfeldBleiben = _antragCloud });
+            variablenListe.Add(new BT_DruckVarWert("Ansprechpartner", ansprechpartner.FirstOrDefault().NamensString(true)) { FeldBreite = 1330, FormularfeldBleiben = _antragCloud });
 
           // Founding date and department exist only for a legal person; for a natural person both
           // fields stay empty and editable.
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
           // Function is taken from the same first contact person as the Ansprechpartner field, so
           // name and role on the form always belong to one person.
-          BT_PersonErweiterung personErweiterung = (ansprechpartner.FirstOrDefault() as BT_Person).Erweiterung as BT_PersonErweiterung;
+          BT_PersonErweiterung personErweiterung = ansprechpartner.FirstOrDefault().Erweiterung as BT_PersonErweiterung;
 
           if (personErweiterung == null || String.IsNullOrWhiteSpace(personErweiterung.Funktion))
             variablenListe.Add(new BT_DruckVarWert("Funktion", "") { FeldBreite = 1330, FormularfeldBleiben = true });
@@ -210,9 +210,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Vertragsnummer list is ignored.
             if (Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_BestandsaktionDaten>().LastOrDefault() != null)
             {
-              if (((BT_Antrag)TAA as BT_Antrag).VorNebenVersicherung != null && ((BT_Antrag)TAA as BT_Antrag).VorNebenVersicherung.FirstOrDefault() != null)
+              if (((BT_Antrag)TAA).VorNebenVersicherung != null && ((BT_Antrag)TAA).VorNebenVersicherung.FirstOrDefault() != null)
               {
-                BT_VorNebenVersicherung nebenVersicherung = ((BT_Antrag)TAA as BT_Antrag).VorNebenVersicherung.FirstOrDefault();
+                BT_VorNebenVersicherung nebenVersicherung = ((BT_Antrag)TAA).VorNebenVersicherung.FirstOrDefault();
 
                 if (nebenVersicherung != null && nebenVersicherung.Vertragsnummer != null)
                 {

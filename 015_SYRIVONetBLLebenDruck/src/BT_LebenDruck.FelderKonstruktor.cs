@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // Analyse is cast to BT_Geschaeftsvorgang. If it holds another type, an
                     // InvalidCastException follows.
-                    insuredPerson = ( (BT_Geschaeftsvorgang)Analyse ).GetKunde( );
+                    insuredPerson = Analyse.GetKunde( );
 
                     _hvProd = new BT_Produkt
                                   {

@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Only the first history entry of the kind KumulierteWertentwicklung_199 is used.
             // Without it, or if it has no entries, the whole performance section with chart 1250/6
             // is skipped.
-            DM.Bipro.Leben.BT_Verlauf verlauf = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.KumulierteWertentwicklung_199);
+            DM.Bipro.Leben.BT_Verlauf verlauf = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.KumulierteWertentwicklung_199);
             if (verlauf != null && verlauf.Verlaufseintrag.Count > 0)
             {
                 //Entwicklung der Wertentwicklung seit Fondsaufnahme
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The gains/losses chart is skipped on the same terms when no
             // GewinneVerlusteInDerVon_200 history with entries exists. It has no axis bounds set,
             // unlike ChartL.
-            verlauf = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.GewinneVerlusteInDerVon_200);
+            verlauf = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GewinneVerlusteInDerVon_200);
             if (verlauf != null && verlauf.Verlaufseintrag.Count > 0)
             {
                 gru = new BT_DruckInfoGruppen("1250/7");

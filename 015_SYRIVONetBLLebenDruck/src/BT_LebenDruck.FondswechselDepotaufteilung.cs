@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				druckInfo.VariablenListe.Add(new BT_DruckVarWert("Depot",anteil.Bezeichnung));
 				// A missing AnlageRegion is cast from 0. Without a category the text holds only
 				// the region; with one, it reads "category region" separated by a space.
-				druckInfo.VariablenListe.Add(new BT_DruckVarWert("Fondsart",anteil.AnlageKategorie==null ? BT_EnumToString.AnlageRegion((BT_ST_AnlageRegion)(anteil.AnlageRegion ?? 0)) : anteil.AnlageKategorie+" "+BT_EnumToString.AnlageRegion((BT_ST_AnlageRegion)(anteil.AnlageRegion ?? 0))));
+				druckInfo.VariablenListe.Add(new BT_DruckVarWert("Fondsart",anteil.AnlageKategorie==null ? BT_EnumToString.AnlageRegion(anteil.AnlageRegion ?? 0) : anteil.AnlageKategorie+" "+BT_EnumToString.AnlageRegion(anteil.AnlageRegion ?? 0)));
                 // Every row gets its own hidden contents entry, so the contents list stays
                 // parallel to the block list, one entry per block.
                 _inhaltsverzeichnis.Add(druckInfo.Inhaltsverzeichnis=new BT_Inhaltsverzeichnis { EintragAnzeigen = false });

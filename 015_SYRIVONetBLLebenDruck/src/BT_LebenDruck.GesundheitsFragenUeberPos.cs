@@ -37,28 +37,28 @@ namespace SYRIVO.Net.BL.LebenDruck
             SYRIVO.Net.DM.Bipro.Leben.BT_Produkt produkt = null;
             if (_antrag.HatLeben())
             {
-                produkt = ((BT_TAA)_antrag).GetLebenProdukte().FirstOrDefault();
+                produkt = _antrag.GetLebenProdukte().FirstOrDefault();
                 if (produkt != null)
                 {
                     formularVersion = true;
                 }
             }
 
-            BT_Risikopruefung _mRisikopruefung = ((BT_Partner)_vp).ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().FirstOrDefault();
+            BT_Risikopruefung _mRisikopruefung = _vp.ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().FirstOrDefault();
             BT_Tarif krankenTarif = null;
             if (_kvProd != null)
             {
                 // Only the first tariff with ID TG6, PEG or SG1 is used. This reads the TAA health
                 // product rather than _kvProd, which only decides whether the lookup runs at all.
-                krankenTarif = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6" || p.TarifID == "PEG" || p.TarifID == "SG1").FirstOrDefault();
+                krankenTarif = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6" || p.TarifID == "PEG" || p.TarifID == "SG1").FirstOrDefault();
             }
             
             // With no name, only the birth date is shown. The date is read through .Value in both
             // branches, so a missing birth date throws.
             string vpName = "";
-            if (!String.IsNullOrWhiteSpace(((BT_Partner)_vp).NamensString()))
+            if (!String.IsNullOrWhiteSpace(_vp.NamensString()))
             {
-                vpName = ((BT_Partner)_vp).NamensString();
+                vpName = _vp.NamensString();
                 vpName += ", geb. ";
                 vpName += _vp.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy");
             }
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The health-insurer block is printed only when a TG6, PEG or SG1 tariff was found
                 // and the person insured under the health product is this same person, matched by
                 // PartnerID.
-                if (krankenTarif != null && ((BT_Partner)_kvProd.GetVersichertePerson(PartnerListe)).PartnerID == ((BT_Partner)_vp).PartnerID)
+                if (krankenTarif != null && _kvProd.GetVersichertePerson(PartnerListe).PartnerID == _vp.PartnerID)
                 {
                     vari_Pos = new BT_DruckInfo("_100C2a.2") { VariantenNrInReport = 10300, Abstand = default(BT_BausteinAbstand), ElmevexName = "Gesundheitsfragen.elmevex" };
                     var breite = 830;

@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The insured person's date of birth must be set, since its value is read without a
             // check.
             werte.Add(new BT_DruckVarWert("Gebdat", insuredPerson.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
-            ((BT_DruckInfo)gruppe).VariablenListe = werte;
+            gruppe.VariablenListe = werte;
             m_variantenListe.Add(gruppe);
 
             BT_Tarif krankenProd = null;

@@ -483,7 +483,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			{
 				// buz is cast without a null check; this assumes that when RraRdRrJn is true, one
 				// of the GetBuzRente lookups above has found a rider.
-				if ((buz as BT_Elementarprodukt).IstSchuelerOderStudentBU(vp))
+				if (buz.IstSchuelerOderStudentBU(vp))
 				{
 					// Here a tariff ending of 2900 or above drops the row even when the insured is
 					// a pupil or student; row 16 handles those tariffs instead.

@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Takes the first dynamic entry. The "as" cast yields null when the list is empty or
             // the entry is of another type.
-            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dynamik _elProdHvDynamik = _elProdHv.Dynamik.FirstOrDefault() as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dynamik;
+            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dynamik _elProdHvDynamik = _elProdHv.Dynamik.FirstOrDefault();
             BT_Person _person = _prod.GetVersichertePersonHV(PartnerListe);
             BT_Person _person2 = _prod.GetMitVersichertePersonHV(PartnerListe);
 
@@ -445,8 +445,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _planErhoehungLebenListe.Add(new BT_DruckVarWert("Dat6", _zehnJahre.Value.ToString("dd.MM.yyyy")));
 
                     // Looks up the history of the yearly BU pension entitlement.
-                    BT_Verlauf _arbeitAbisicherungVerlauf = _prod.Verlauf.Where(ver => (BT_EnumItem)ver.ArtID ==
-                                                               (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.JaehrlicheBURentenanwartschaft_232).FirstOrDefault();
+                    BT_Verlauf _arbeitAbisicherungVerlauf = _prod.Verlauf.Where(ver => ver.ArtID ==
+                                                               BT_EnumLeistungsArtVerlaufEintragErweitert.JaehrlicheBURentenanwartschaft_232).FirstOrDefault();
 
                     // At least eight entries are needed here, or ElementAt throws. The printed
                     // increase is entry 7 minus entry 8 (zero-based 6 and 7). For example, 12000 -

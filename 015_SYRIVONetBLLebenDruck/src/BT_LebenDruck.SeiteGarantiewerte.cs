@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			}
 			
 			// Tabellendauer
-			int idauerRW = ((BT_Produktbaustein) _elProdHv).DauerInJahren() ?? 0;
+			int idauerRW = _elProdHv.DauerInJahren() ?? 0;
 			if (bolStaUn) {
 				// The table runs to age 85. For an entry age of 40 this gives 45 rows.
 				idauerRW = Math.Max(0, (85 - EintrittsalterVp(_hvProd)));
@@ -154,11 +154,11 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// Same as above but one year shorter. For an entry age of 40 this gives 44.
 				idauerRW = Math.Max(0, (85 - EintrittsalterVp(_hvProd) - 1));
 			} else {
-				int ilaufzeit = ((BT_Produktbaustein) _elProdHv).DauerInJahren() ?? 0;
+				int ilaufzeit = _elProdHv.DauerInJahren() ?? 0;
 				// Years up to the start of the call phase, minus one. For example, a 30-year term
 				// with a 5-year call phase gives 24, and 25 if the term also has extra months.
 				idauerRW = Math.Max((ilaufzeit - (_elProdHv.GetAbrufphaseJahre() ?? 0) - 1), 0);
-				if (((BT_Produktbaustein) _elProdHv).Dauer != null && (((BT_Produktbaustein) _elProdHv).Dauer.LaufzeitMonate ?? 0) > 0) {
+				if (_elProdHv.Dauer != null && (_elProdHv.Dauer.LaufzeitMonate ?? 0) > 0) {
 					idauerRW++;
 				}
 			}
@@ -935,7 +935,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 						if (_hvProd.RraRdRrJn(insuredPerson)) {
 							// The BU paid-up value is shown only for years before the rider's last
 							// year. In the rider's final year the cell stays empty.
-							if (i < (((BT_Produktbaustein) spnzeileBuzJahrRestWert).DauerInJahren() ?? 0) - 1 && spnzeileBetrag9 != null) {
+							if (i < (spnzeileBuzJahrRestWert.DauerInJahren() ?? 0) - 1 && spnzeileBetrag9 != null) {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag9.Betrag, 2)));
 							} else {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", ""));
@@ -955,7 +955,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", ""));
 						}
 					} else if (bolRDE) {
-						if (_hvProd.IstKapitalisierungsTarif() && ((BT_Produkt) _hvProd).IstNbl()) {
+						if (_hvProd.IstKapitalisierungsTarif() && _hvProd.IstNbl()) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang", spnzeileBetrag != null ? BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2) : ""));
 							if (spnzeileBetrag3 != null) {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag3.Betrag, 2)));
@@ -1009,7 +1009,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 						if (bolFRVariante8 || bolBuz) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("AltRenBUZ2", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag3.Betrag, 2)));
 							if (_hvProd.RraRdRrJn(insuredPerson)) {
-								if (i + iAnzahlZeilenMax < (((BT_Produktbaustein) spnzeileBuzJahrRestWert).DauerInJahren() ?? 0) - 1 && spnzeileBetrag9 != null) {
+								if (i + iAnzahlZeilenMax < (spnzeileBuzJahrRestWert.DauerInJahren() ?? 0) - 1 && spnzeileBetrag9 != null) {
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang2", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag9.Betrag, 2)));
 								} else {
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang2", ""));
@@ -1025,7 +1025,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende2", ""));
 							}
 						} else if (bolRDE) {
-							if (_hvProd.IstKapitalisierungsTarif() && ((BT_Produkt) _hvProd).IstNbl()) {
+							if (_hvProd.IstKapitalisierungsTarif() && _hvProd.IstNbl()) {
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang2", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag.Betrag, 2)));
 								bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ende2", BT_AllgemeineFunktionen.KonvertToString(spnzeileBetrag3.Betrag, 2)));
 							} else {
@@ -1072,7 +1072,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				|| (bolLwKapitalisierung && _hvProd.IstVTarif())
 				|| ((ibiTarifendungPS == 50 || ibiTarifendungPS == 52 || (ibiTarifendungPS == 70 && _elProdHv.HatVerteilteKosten())) && (_elProdHv.IstGTarif() || _elProdHv.HatSicherungskonzept()));
 			if (bolZahlweiseZeile) {
-				if (((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
+				if (_elProdHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
 					bdiG2.AddDeleteZeile(0, 1);
 				} else {
 					bdiG2.AddDeleteZeile(1, 1);
@@ -1260,31 +1260,31 @@ namespace SYRIVO.Net.BL.LebenDruck {
 					idauerRW = 0;
 					// With riders for both persons, the longer one sets the table length.
 					if (spnzeileBuzJahrRestWert != null && spnzeileBuzJahrRestWertMv != null) {
-						if ((((BT_Produktbaustein) spnzeileBuzJahrRestWert).DauerInJahren() ?? 0) > (((BT_Produktbaustein) spnzeileBuzJahrRestWertMv).DauerInJahren() ?? 0)) {
-							idauerRW = dauerBisEnde((BT_Produktbaustein) spnzeileBuzJahrRestWert);
+						if ((spnzeileBuzJahrRestWert.DauerInJahren() ?? 0) > (spnzeileBuzJahrRestWertMv.DauerInJahren() ?? 0)) {
+							idauerRW = dauerBisEnde(spnzeileBuzJahrRestWert);
 						} else {
-							idauerRW = dauerBisEnde((BT_Produktbaustein) spnzeileBuzJahrRestWertMv);
+							idauerRW = dauerBisEnde(spnzeileBuzJahrRestWertMv);
 						}
 					} else if (ibiTarifendungPS == 23) {
-						idauerRW = (((BT_Produktbaustein) _elProdHv).GetBeitragszahlungsdauerInJahren() ?? 0) - 1;
-						if ((((BT_Produktbaustein) _elProdHv).GetBeitragszahlungsdauerLaufzeitMonate() ?? 0) > 0) {
+						idauerRW = (_elProdHv.GetBeitragszahlungsdauerInJahren() ?? 0) - 1;
+						if ((_elProdHv.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0) > 0) {
 							idauerRW++;
 						}
 					} else if (_hvProd.URJn(insuredPerson)) {
-						idauerRW = dauerBisEnde((BT_Produktbaustein) spnzeileUrJahrRestWert);
+						idauerRW = dauerBisEnde(spnzeileUrJahrRestWert);
 					} else if (spnzeileBuzJahrRestWertMv != null) {
-						idauerRW = dauerBisEnde((BT_Produktbaustein) spnzeileBuzJahrRestWertMv);
+						idauerRW = dauerBisEnde(spnzeileBuzJahrRestWertMv);
 					} else if (spnzeileBuzJahrRestWert != null) {
-						idauerRW = dauerBisEnde((BT_Produktbaustein) spnzeileBuzJahrRestWert);
+						idauerRW = dauerBisEnde(spnzeileBuzJahrRestWert);
 					}
 					// NR tariffs use the main contract term instead. Call-phase years are
 					// subtracted only for 4-digit tariff endings above 2300.
 					if (bolNurFRVariante) {
-						idauerRW = (((BT_Produktbaustein) _elProdHv).DauerInJahren() ?? 0) - 1;
+						idauerRW = (_elProdHv.DauerInJahren() ?? 0) - 1;
 						if (TarifEndung(_elProdHv, 4) > 2300) {
 							idauerRW = idauerRW - (_elProdHv.GetAbrufphaseJahre() ?? 0);
 						}
-						if (((BT_Produktbaustein) _elProdHv).Dauer != null && (((BT_Produktbaustein) _elProdHv).Dauer.LaufzeitMonate ?? 0) > 0) {
+						if (_elProdHv.Dauer != null && (_elProdHv.Dauer.LaufzeitMonate ?? 0) > 0) {
 							idauerRW++;
 						}
 					}
@@ -1468,21 +1468,21 @@ namespace SYRIVO.Net.BL.LebenDruck {
 							// rider's own term. Shorter riders leave blank cells in the later
 							// years.
 							if (afwsBuzJahrWertRente != null && afwsBuzJahrWertRente.Verlaufseintrag.Count() > iaktuelleZeile) {
-								iLaufzeitBuz = laufzeitJahre((BT_Produktbaustein) _hvProd.GetBuzRente(insuredPerson));
+								iLaufzeitBuz = laufzeitJahre(_hvProd.GetBuzRente(insuredPerson));
 								if (iaktuelleZeile < iLaufzeitBuz) {
 									spnzeileBuz = afwsBuzJahrWertRente.Verlaufseintrag.ElementAt(iaktuelleZeile);
 								}
 							}
 							BT_VerlaufsEintrag spnzeileBuzMv = null;
 							if (afwsBuzJahrWertRenteMv != null && afwsBuzJahrWertRenteMv.Verlaufseintrag.Count() > iaktuelleZeile) {
-								iLaufzeitBuz = laufzeitJahre((BT_Produktbaustein) _hvProd.GetBuzRente(mitversicherterPerson));
+								iLaufzeitBuz = laufzeitJahre(_hvProd.GetBuzRente(mitversicherterPerson));
 								if (iaktuelleZeile < iLaufzeitBuz) {
 									spnzeileBuzMv = afwsBuzJahrWertRenteMv.Verlaufseintrag.ElementAt(iaktuelleZeile);
 								}
 							}
 							BT_VerlaufsEintrag spnzeileUr = null;
 							if (afwsUrJahrWert != null && afwsUrJahrWert.Verlaufseintrag.Count() > iaktuelleZeile) {
-								iLaufzeitBuz = laufzeitJahre((BT_Produktbaustein) _hvProd.GetUnfallrenteUR(insuredPerson));
+								iLaufzeitBuz = laufzeitJahre(_hvProd.GetUnfallrenteUR(insuredPerson));
 								if (iaktuelleZeile < iLaufzeitBuz) {
 									spnzeileUr = afwsUrJahrWert.Verlaufseintrag.ElementAt(iaktuelleZeile);
 								}
@@ -1523,7 +1523,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 								} else {
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("AltRenBUZ", ""));
 								}
-								if (spnzeileUrJahrRestWert != null && i < (((BT_Produktbaustein) spnzeileUrJahrRestWert).DauerInJahren() ?? 0) - 1 && spnzeileUr != null) {
+								if (spnzeileUrJahrRestWert != null && i < (spnzeileUrJahrRestWert.DauerInJahren() ?? 0) - 1 && spnzeileUr != null) {
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Anfang2", BT_AllgemeineFunktionen.KonvertToString(spnzeileUr.Betrag, 2)));
 									bdiG1.VariablenListe.Add(new BT_DruckVarWert("Jahr", spnzeileUr.Termin_DateTime.Value.ToString("dd.MM.yyyy")));
 								} else {
@@ -1540,21 +1540,21 @@ namespace SYRIVO.Net.BL.LebenDruck {
 								}
 								spnzeileBuz = null;
 								if (afwsBuzJahrWertRente != null && afwsBuzJahrWertRente.Verlaufseintrag.Count() > iaktuelleZeile + iAnzahlZeilenMax) {
-									iLaufzeitBuz = laufzeitJahre((BT_Produktbaustein) _hvProd.GetBuzRente(insuredPerson));
+									iLaufzeitBuz = laufzeitJahre(_hvProd.GetBuzRente(insuredPerson));
 									if (i + iAnzahlZeilenMax < iLaufzeitBuz) {
 										spnzeileBuz = afwsBuzJahrWertRente.Verlaufseintrag.ElementAt(iaktuelleZeile + iAnzahlZeilenMax);
 									}
 								}
 								spnzeileBuzMv = null;
 								if (afwsBuzJahrWertRenteMv != null && afwsBuzJahrWertRenteMv.Verlaufseintrag.Count() > iaktuelleZeile + iAnzahlZeilenMax) {
-									iLaufzeitBuz = laufzeitJahre((BT_Produktbaustein) _hvProd.GetBuzRente(mitversicherterPerson));
+									iLaufzeitBuz = laufzeitJahre(_hvProd.GetBuzRente(mitversicherterPerson));
 									if (i + iAnzahlZeilenMax < iLaufzeitBuz) {
 										spnzeileBuzMv = afwsBuzJahrWertRenteMv.Verlaufseintrag.ElementAt(iaktuelleZeile + iAnzahlZeilenMax);
 									}
 								}
 								spnzeileUr = null;
 								if (afwsUrJahrWert != null && afwsUrJahrWert.Verlaufseintrag.Count() > iaktuelleZeile + iAnzahlZeilenMax) {
-									iLaufzeitBuz = laufzeitJahre((BT_Produktbaustein) _hvProd.GetUnfallrenteUR(insuredPerson));
+									iLaufzeitBuz = laufzeitJahre(_hvProd.GetUnfallrenteUR(insuredPerson));
 									if (i + iAnzahlZeilenMax < iLaufzeitBuz) {
 										spnzeileUr = afwsUrJahrWert.Verlaufseintrag.ElementAt(iaktuelleZeile + iAnzahlZeilenMax);
 									}

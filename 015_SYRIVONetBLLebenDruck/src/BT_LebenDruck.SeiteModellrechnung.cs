@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// leaves bBeitragsfrei false, which selects the wording and row deletions for running
 			// premiums.
 			bool bBeitragsfrei = false;
-			if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
+			if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
 				bBeitragsfrei = true;
 			BT_DruckInfo DruckTemp;
 			BT_DruckInfoErweitert DruckTempErw;
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			{
 				// The guaranteed pension increase is read from the first guaranteed-pension entry.
 				// Only its first increase value is shown.
-				List<BT_VersicherungssummeOderLeistung> dynL = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)(_elProdHv)).GetVersicherungssummeOderLeistungObjekte(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
+				List<BT_VersicherungssummeOderLeistung> dynL = _elProdHv.GetVersicherungssummeOderLeistungObjekte(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
 				// N1 formats with one decimal in the current culture. For example, 1.5 prints as
 				// "1,5" under German settings. If no value is present the row reads "keine"
 				// instead of being removed.

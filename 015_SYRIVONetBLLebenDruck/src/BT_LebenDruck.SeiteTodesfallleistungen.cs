@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Only the death-benefit progression entry type 191 is printed. When it is absent,
             // headings and the footer are still emitted, but no table rows are.
-            SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf verlauf = _hvProd.Verlauf.FirstOrDefault(p => (BT_EnumItem)p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.TodesfallleistungFuer_191);
+            SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf verlauf = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.TodesfallleistungFuer_191);
 
             if (isIN)
             {

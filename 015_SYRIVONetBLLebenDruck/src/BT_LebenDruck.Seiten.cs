@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_Tarif kvTarif = null;
                     if (TAA.GetKrankenProdukt() != null)
                     {
-                        var tarife = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().ToList();
+                        var tarife = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().ToList();
                         kvTarif = tarife.FirstOrDefault(_t => _t.TarifID == "TG6") ?? tarife.FirstOrDefault(_t => _t.TarifID == "TA6");
                     }
                     LiefereFesteGesundheitsfragen(_hvProd, _todProd, diVorspann, kvTarif, "");

@@ -55,15 +55,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (TAA.GetKrankenProdukt() != null)
             {
                 //Reihenfolge ist wichtig, wenn mehr als ein Tarif je Baustein angelegt ist
-                f_tarif_rentengarantiezeit_rv = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt
+                f_tarif_rentengarantiezeit_rv = TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>()
                     .Where(p => p.TarifID == "TA6").FirstOrDefault();
 
-                f_tarif_rentengarantiezeit_spareRV = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt
+                f_tarif_rentengarantiezeit_spareRV = TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>()
                     .Where(p => p.TarifID == "TS6").FirstOrDefault();
 
-                f_tarif_rentengarantiezeit_kv = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt
+                f_tarif_rentengarantiezeit_kv = TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>()
                     .Where(p => p.TarifID == "TG6").FirstOrDefault();
             }
@@ -82,11 +82,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 //Reihenfolge ist wichtig, wenn mehr als ein Tarif je Baustein angelegt ist
                 //BE
-                f_tarif_beitragsentlastung_be = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt
+                f_tarif_beitragsentlastung_be = TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>()
                     .Where(p => p.TarifID == "PEG").FirstOrDefault();
                 //GMV
-                f_tarif_beitragsentlastung_kv = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt
+                f_tarif_beitragsentlastung_kv = TAA.GetKrankenProdukt().Elementarprodukt
                     .OfType<BT_Tarif>()
                     .Where(p => p.TarifID == "SG1").FirstOrDefault();
             }
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Only the first elementary product of the accident add-on is checked, and
                     // only for being present.
-                    f_ep_tein = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)tarif).Elementarprodukt.FirstOrDefault();
+                    f_ep_tein = tarif.Elementarprodukt.FirstOrDefault();
                 }
             }
             if (f_ep_tein != null)

@@ -601,7 +601,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The variable list is attached only after all entries are added. The block is
             // registered last.
             dInfo.VariablenListe = dVarWerte;
-            m_variantenListe.Add((BT_DruckInfo)dInfo);
+            m_variantenListe.Add(dInfo);
         }
 
     }

@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The cast exposes the payment mode on the building-block base type; single
                 // premium gets the single-premium wording, every other payment mode gets the
                 // shortened-payment wording.
-                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
+                if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     _tarBeschreibung1 = "Kapitalversicherung auf den Todesfall ohne Gesundheitsfragen gegen Einmalbeitrag zur Absicherung des Bestattungsvorsorge-Vertrags ";
                 else
                     _tarBeschreibung1 = "Kapitalversicherung auf den Todesfall ohne Gesundheitsfragen mit abgekürzter Beitragszahlungsdauer zur Absicherung des Bestattungsvorsorge-Vertrags ";
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _tarBeschreibung2 = "mit aufgeschobener lebenslanger Rentenzahlung, Rentengarantiezeit und Beitragsrückgewähr bei Tod während der Aufschubdauer. Mit Investmentanlage in einem Fonds/Depot während der Aufschubdauer.";
                     }
                 }
-                else if (iIndex == 1 && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                else if (iIndex == 1 && _elProdHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     // Ending 1 only gets this text when the desired payment mode is single
                     // premium; ending 1 with regular payment falls through to the IBU and SBU
@@ -291,7 +291,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 // Single premium and regular payment differ only in the words
                                 // mentioning the single premium.
-                                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) // mit Kosten im ersten Jahr
+                                if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) // mit Kosten im ersten Jahr
                                 {
                                     _tarBeschreibung1 = "Fondsgebundene Rentenversicherung im Rahmen der betrieblichen Altersversorgung mit Einmalbeitrag, aufgeschobener lebenslanger Rentenzahlung undRentenerhöhungsoption. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.\nZum Rentenbeginn oder während der Rentenbezugszeit besteht die Möglichkeit, die versicherte Todesfallleistung in eine erhöhte Altersrente umzuwandeln (Rentenerhöhungsoption).";
                                 }
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 // Same split by payment mode for the private fund-linked advantage
                                 // pension.
-                                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
+                                if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                                     _tarBeschreibung1 = "Fondsgebundene Rentenversicherung mit Einmalbeitrag, aufgeschobener lebenslanger Rentenzahlung und Pflegeoption. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.\nIst die versicherte Person zum Rentenbeginn oder während der Rentenbezugszeit pflegebedürftig, besteht die Möglichkeit, eine Erhöhung der Altersrente zu beantragen (Pflegeoption).";
                                 else
                                     _tarBeschreibung1 = "Fondsgebundene Rentenversicherung mit aufgeschobener lebenslanger Rentenzahlung und Pflegeoption. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.\nIst die versicherte Person zum Rentenbeginn oder während der Rentenbezugszeit pflegebedürftig, besteht die Möglichkeit, eine Erhöhung der Altersrente zu beantragen (Pflegeoption).";
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // Single premium is tested before IstBav, so a single-premium company
                         // pension still gets the private single-premium text.
-                        if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
+                        if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             // Ri013
                             _tarBeschreibung1 = "Fondsgebundene Rentenversicherung gegen Einmalbeitrag mit aufgeschobener lebenslanger Rentenzahlung, Rentengarantiezeit und Beitragsrückgewähr bei Tod während der Aufschubdauer. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.";
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The text between the parentheses comes from LiefereTextVariableBt005_Z4
                         // for the insured person, so the insured person must be set before this
                         // method runs.
-                        _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit(" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                        _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit(" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                                        "Beitragsbefreiung sowie Zahlung einer monatlichen Berufsunfähigkeits-Rente\n" +
                                        "Bei Pflegebedürftigkeit zusätzlich:\n" +
                                        "Zahlung einer lebenslangen monatlichen Pflegerente (Höhe: 100 % der monatlichen Berufsunfähigkeits-Rente) zusätzlich zur Berufsunfähigkeits-Rente\n" +
@@ -500,14 +500,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // increases offset the falling insured pension between years 6 and 10.
                         if (_elProdHv.HatDynamikProzent())
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                               "Beitragsbefreiung sowie Zahlung einer monatlichen Rente\n" +
                                "Die versicherte garantierte monatliche Rente fällt zwischen dem 6. und 10. Versicherungsjahr jährlich gleichmäßig und bleibt danach für die restliche Versicherungsdauer konstant.\n" +
                                 "Durch die vereinbarten planmäßigen Erhöhungen im Rahmen von EVRIDEX Plus kann zwischen dem 6. und 10. Versicherungsjahr das Fallen der versicherten Rente ausgeglichen werden, so dass während der gesamten Vertragslaufzeit der anfängliche Versicherungsschutz in voller Höhe erhalten bleibt.";
                         }
                         else
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit(" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit(" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                            "Beitragsbefreiung sowie Zahlung einer monatlichen Rente\n" +
                            "Die versicherte garantierte monatliche Rente fällt zwischen dem 6. und 10. Versicherungsjahr jährlich gleichmäßig und bleibt danach für die restliche Versicherungsdauer konstant.";
                         }
@@ -528,7 +528,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // and takes precedence over the pupil and student text.
                         if (_prod.IstBSBU() && _elProdHv.IstComfortBU())
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder Berufsunfähigkeit infolge Dienstunfähigkeit oder Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder Berufsunfähigkeit infolge Dienstunfähigkeit oder Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                                            "Beitragsbefreiung sowie Zahlung einer monatlichen Rente";
                         }
                         else if (_prod.HatSchuelerBU(PersonenListe) || _prod.HatStudentBU(PersonenListe))
@@ -538,12 +538,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                         }
                         else if (TarifeGarRentensteigerung(_elProdHv))
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                                "Beitragsbefreiung sowie Zahlung einer monatlichen Rente mit einer garantierten jährlichen Rentensteigerung nach Rentenbeginn";
                         }
                         else if (_prod.IstCTarif(insuredPerson))
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                                 "Beitragsbefreiung sowie Zahlung einer monatlichen Rente";
                         }
                     }
@@ -571,12 +571,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                         }
                         else if (TarifeGarRentensteigerung(_elProdHv))
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                                "Beitragsbefreiung sowie Zahlung einer monatlichen Rente mit einer garantierten jährlichen Rentensteigerung nach Rentenbeginn";
                         }
                         else if (_prod.IstCTarif(insuredPerson))
                         {
-                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4((BT_Produkt)_prod, insuredPerson) + "):\n" +
+                            _tarBeschreibung2 = "Bei Berufsunfähigkeit oder bei Berufsunfähigkeit infolge Pflegebedürftigkeit (" + LiefereTextVariableBt005_Z4(_prod, insuredPerson) + "):\n" +
                                 "Beitragsbefreiung sowie Zahlung einer monatlichen Rente";
                         }
                     }
@@ -590,7 +590,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The explicit null check is redundant in effect, because a nullable
                         // compared with a value is false when null, but it documents that regular
                         // payment is the fallback when no desired mode is set.
-                        if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                        if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             _tarBeschreibung1 = "Selbstständige Pflegerentenversicherung in Form einer monatlichen Rente bei Pflegebedürftigkeit mit lebenslanger Versicherungs- und Leistungsdauer, vereinfachten Gesundheitsfragen und 5- jähriger Wartezeit gegen Einmalbeitrag.";
                         }
@@ -613,7 +613,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The T tariff adds a death benefit to the care wording.
                         if (_prod.IstTTarif()) // Pf028
                         {
-                            if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                            if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 _tarBeschreibung1 = "Selbstständige Pflegerentenversicherung in Form einer monatlichen Rente bei Pflegebedürftigkeit mit lebenslanger Versicherung- und Leistungsdauer und Leistung bei Tod gegen Einmalbeitrag.";
                             }
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         }
                         else // Pf020
                         {
-                            if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                            if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 _tarBeschreibung1 = "Selbstständige Pflegerentenversicherung in Form einer monatlichen Rente bei Pflegebedürftigkeit mit lebenslanger Versicherungs- und Leistungsdauer gegen Einmalbeitrag.";
                             }
@@ -795,7 +795,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // Service incapacity or soldier clauses switch the heading to
                             // Berufs-/Dienstunfähigkeit; the cast is needed because the clause
                             // check lives on the elementary product type.
-                            if (_elProdHv is BT_ArbeitskraftAbsicherung && ((BT_Elementarprodukt)(_elProdHv as BT_ArbeitskraftAbsicherung)).HatDUoderSoldatenklausel()) // Rieste004
+                            if (_elProdHv is BT_ArbeitskraftAbsicherung && (_elProdHv as BT_ArbeitskraftAbsicherung).HatDUoderSoldatenklausel()) // Rieste004
                             {
                                _tarBeschreibung3 = "\n"+"Bei Berufs-/Dienstunfähigkeit bzw. Pflegebedürftigkeit (Comfort-Schutz):\n" +
                                       "Beitragsfreiheit sowie Zahlung einer monatlichen Rente";

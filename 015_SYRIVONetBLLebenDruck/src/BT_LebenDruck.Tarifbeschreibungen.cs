@@ -470,7 +470,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // The cast assumes the insured person of the main cover is a natural person; any other
             // partner type throws here.
-            BT_Person _ehvp = (BT_Person)_prod.GetVersichertePersonHV(PartnerListe);
+            BT_Person _ehvp = _prod.GetVersichertePersonHV(PartnerListe);
 
             BT_DruckInfoGruppen _variante = new BT_DruckInfoGruppen("BT000A002")
             {
@@ -491,7 +491,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Only the first employer found for the insured person is used; further ones
                     // are ignored.
-                    BT_Partner pAG = TAA.GetArbeitgeber(((BT_Person)_prod.GetVersichertePersonHV(PartnerListe)).PartnerID).FirstOrDefault();
+                    BT_Partner pAG = TAA.GetArbeitgeber(_prod.GetVersichertePersonHV(PartnerListe).PartnerID).FirstOrDefault();
                     if (pAG != null)
                     {
                         // The employer table is kept when at least one of name, street or town is
@@ -579,7 +579,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else
                     {
-                        _vl.Add(new BT_DruckVarWert("BT000A002_Z2", ((BT_Person)KundeAlsPerson).NamensString(true)));
+                        _vl.Add(new BT_DruckVarWert("BT000A002_Z2", KundeAlsPerson.NamensString(true)));
                     }
                     _vl.Add(new BT_DruckVarWert("BT000A002_Z3", Kunde.StrasseMitHausnummer()));
                     _vl.Add(new BT_DruckVarWert("BT000A002_Z4", Kunde.PLZMitOrt()));

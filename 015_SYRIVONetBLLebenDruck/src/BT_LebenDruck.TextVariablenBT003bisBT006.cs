@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Elementarprodukt _el = _prod.GetHauptVersicherung();
             // The cast assumes the passed product is also the tariff-side product type, because
             // IstNbl is called on that type. Any other type throws InvalidCastException.
-            Produkt _prod1 = (Produkt)_prod;
+            Produkt _prod1 = _prod;
             StringBuilder sb = new StringBuilder();
             sb.Append("EVRIDEX ");
             if (_prod1.IstNbl())
@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                Produkt _prod1 = (Produkt)_prod;
+                Produkt _prod1 = _prod;
                 StringBuilder sb = new StringBuilder();
                 sb.Append("EVRIDEX ");
                 if (_prod1.IstNbl())
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             StringBuilder sb = new StringBuilder();
             BT_Elementarprodukt _el = _prod.GetHauptVersicherung();
-            Produkt _prod1 = (Produkt)_prod;
+            Produkt _prod1 = _prod;
 
             //Text Versicherungsgesellschaft
             //Text Beamtenversicherung
@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public string LiefereTextVariableBT002_A1(BT_Produkt _prod)
         {
             BT_Elementarprodukt _el = _prod.GetHauptVersicherung();
-            Produkt _prod1 = (Produkt)_prod;
+            Produkt _prod1 = _prod;
             StringBuilder sb = new StringBuilder();
             sb.Append("EVRIDEX ");
             if (_prod1.IstNbl())
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             string _txt = "EVRIDEX ";
 
-            Produkt _prod1 = (Produkt)_prod;
+            Produkt _prod1 = _prod;
             if (_prod1.IstNbl())
             {
                 _txt += "Beamten ";

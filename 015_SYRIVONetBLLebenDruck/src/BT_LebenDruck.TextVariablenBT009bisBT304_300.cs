@@ -26,7 +26,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Looks up the funeral-fee sum on the main insurance. The decline note is suppressed
             // only when that sum exists and is above zero; a missing entry or a value of zero or
             // below prints the decline text.
-            BT_VersicherungssummeOderLeistung vsol = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
+            BT_VersicherungssummeOderLeistung vsol = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
             if (vsol != null)
             {
                 // Wert is read through .Value, so an entry whose Wert has no value throws here
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // Same rule as the funeral-fee passage, but for the grave-care sum. The decline
             // sentence appears unless a positive amount is present.
-            BT_VersicherungssummeOderLeistung vsol = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
+            BT_VersicherungssummeOderLeistung vsol = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
             if (vsol != null)
             {
                 if (vsol.Wert.Value > 0)

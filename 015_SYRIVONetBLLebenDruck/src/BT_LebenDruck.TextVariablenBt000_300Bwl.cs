@@ -831,7 +831,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // If there is no care main insurance, or it is of another type, hv is null and the
             // method returns an empty string.
-            var hv = _prod.GetPflegeAbsicherungHV() as BT_PflegeAbsicherung;
+            var hv = _prod.GetPflegeAbsicherungHV();
 
             decimal deklPflegerenteStufe2;
             deklPflegerenteStufe2 = 0;
@@ -842,7 +842,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // If several entries carry the level-2 type, the last one with a percent value
                     // wins. Entries in other units are ignored, so a value stated as an amount
                     // leaves the result at 0 and no text is printed.
-                    if (versSummeOderLeistung.ArtID == (BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
+                    if (versSummeOderLeistung.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
                         if (versSummeOderLeistung.Wert != null && versSummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                             deklPflegerenteStufe2 = (decimal)versSummeOderLeistung.Wert;
@@ -864,7 +864,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <returns></returns>
         public string LiefereTextVariableBt006_300_Z5(BT_Produkt _prod)
         {
-            var hv = _prod.GetPflegeAbsicherungHV() as BT_PflegeAbsicherung;
+            var hv = _prod.GetPflegeAbsicherungHV();
 
             decimal deklPflegerenteStufe1;
             deklPflegerenteStufe1 = 0m;
@@ -874,7 +874,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // This follows the same rule as Z4, but for level 1. The last matching percent
                     // entry wins, and zero, negative or missing values suppress the text.
-                    if (versSummeOderLeistung.ArtID == (BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
+                    if (versSummeOderLeistung.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
                         if (versSummeOderLeistung.Wert != null && versSummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                             deklPflegerenteStufe1 = (decimal)versSummeOderLeistung.Wert;

@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // The funeral sum's variant picks the model text. A missing sum, a missing variant or
             // any other value gives an empty string.
-            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungVorsorge);
+            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungVorsorge);
             if (VS != null)
             {
                 if (VS.BestattungVorsorgeVariante != null)
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <returns></returns>
         public string LiefereTextVariableBt009_300_Z2(BT_Produkt _prod)
         {
-            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
+            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
             if (VS != null)
             {
                 // Wert is read through Value, so an entry without a value throws instead of
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <returns></returns>
         public string LiefereTextVariableBt009_300_Z3(BT_Produkt _prod)
         {
-            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
+            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
             if (VS != null)
             {
                 if (VS.Wert.Value > 0)
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // This is the inverse of Z2: text appears only when the fee benefit is missing or not
             // positive.
-            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
+            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
             if (VS != null)
             {
                 if (VS.Wert.Value > 0)
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // This is the inverse of Z3: text appears only when the grave-care benefit is missing
             // or not positive.
-            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
+            var VS = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
             if (VS != null)
             {
                 if (VS.Wert.Value > 0)
@@ -743,27 +743,27 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (TAA.GetKrankenProdukt() != null)
             {
                 //Zusatzbausteine - Für Beratungserfassungsbogen in der DMS KFZ auf 40 Zeichen beschränken!!
-                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TS6").FirstOrDefault() != null)
+                if (TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TS6").FirstOrDefault() != null)
                 {
                     SBtarifeKopf.Append(" + TS6");
                 }
 
-                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TA6").FirstOrDefault() != null)
+                if (TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TA6").FirstOrDefault() != null)
                 {
                     SBtarifeKopf.Append(" + TA6");
                 }
 
-                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault() != null)
+                if (TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "TG6").FirstOrDefault() != null)
                 {
                     SBtarifeKopf.Append(" + TG6");
                 }
 
-                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault() != null)
+                if (TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault() != null)
                 {
                     SBtarifeKopf.Append(" + PEG");
                 }
 
-                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault() != null)
+                if (TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "SG1").FirstOrDefault() != null)
                 {
                     SBtarifeKopf.Append(" + SG1");
                 }

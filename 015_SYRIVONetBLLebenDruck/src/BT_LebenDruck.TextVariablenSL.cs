@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					}
 					else
 					{
-						var indexName = ((BT_InfoBasis)indexinfo).AuswahlEintrag().Wert;
+						var indexName = indexinfo.AuswahlEintrag().Wert;
 						return $"Indexpartizipation am {indexName} zu {Indexbeteiligung} %.";
 					}
 				}
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			if(_hvProd.GetSchnellHilfeSH(insuredPerson)!=null)
 				_hvProd.GetSchnellHilfeSH(insuredPerson);
 			if(TAA.GetKrankenProdukt() !=null)
-				((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().Where(p => {return p.TarifID == "TG6";}).FirstOrDefault();
+				TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => {return p.TarifID == "TG6";}).FirstOrDefault();
 			var _infoTeil1 = (BT_DruckInfoGruppen)null;
 			// Logos are appended first so that they print ahead of the proposal section.
 			AllgemeinDruckFormulare.AnhaengenLogos(_hvProd,ref m_variantenListe, Daten.Vermittler, true, false, false, false);
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			{
 				// Takes the first employer of the customer; with no employer the value passed on
 				// is null.
-				BT_Partner _arbeitgeber = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+				BT_Partner _arbeitgeber = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 				_varListe.Add(new BT_DruckVarWert("Name", LiefereTextFuerWenDaten(_arbeitgeber)));
 			}
 			else

@@ -243,7 +243,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 // Vor 7.1.2009?
 
-                                switch (this.TarifEndung((BT_Elementarprodukt)hvProdukt, 2))
+                                switch (this.TarifEndung(hvProdukt, 2))
                                 {
                                     case 21: // 45%
                                         todesfallBonus = 45;
@@ -272,11 +272,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // The last digit of the tariff decides the basis of the percentage:
                             // the death sum, or the death sum reached. For other digits no bracket
                             // text is added.
-                            if (this.TarifEndung((BT_Elementarprodukt)hvProdukt, 1) == 1 /*AA*/)
+                            if (this.TarifEndung(hvProdukt, 1) == 1 /*AA*/)
                             {
                                 uebVor += " (Höhe derzeit " + todesfallBonus + " % der Todesfallsumme; ohne Garantie für die Zukunft)";
                             }
-                            else if (this.TarifEndung((BT_Elementarprodukt)hvProdukt, 1) == 2 /*LH*/)
+                            else if (this.TarifEndung(hvProdukt, 1) == 2 /*LH*/)
                             {
                                 uebVor += " (Höhe derzeit " + todesfallBonus + " % der erreichten Todesfallsumme; ohne Garantie für die Zukunft)";
                             }

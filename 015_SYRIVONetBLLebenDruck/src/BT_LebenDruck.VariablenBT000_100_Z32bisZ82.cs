@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // With no company entry date the field stays open. Like PersNr below, it
                     // always stays a form field, whatever _antragCloud is.
-                    _baustein.VariablenListe.Add(new BT_DruckVarWert("Betriebseintritt", (List<BT_DruckVarWert>)null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_BetriebseintrittVP" + (_nrPerson) });
+                    _baustein.VariablenListe.Add(new BT_DruckVarWert("Betriebseintritt", null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_BetriebseintrittVP" + (_nrPerson) });
                 }
 
                 if (_person.Berufstaetigkeit != null && !string.IsNullOrWhiteSpace(_person.Berufstaetigkeit.Personalnummer))
@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                _baustein.VariablenListe.Add(new BT_DruckVarWert("Betriebseintritt", (List<BT_DruckVarWert>)null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_BetriebseintrittVP" + (_nrPerson) });
+                _baustein.VariablenListe.Add(new BT_DruckVarWert("Betriebseintritt", null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_BetriebseintrittVP" + (_nrPerson) });
                 _baustein.VariablenListe.Add(new BT_DruckVarWert("PersNr", "") { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "Ca_PersNr" + _nrPerson });
             }
 

@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // 0.00 rather than failing.
                 decimal x =
                     _elProdHv.GetVersicherungssummeOderLeistungWert(
-                        (BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                        BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
                 x = x * (_elProdHv.Tarifstufe.GetValueOrDefault()) / 100;
                 // The value is rounded to two places before formatting, so the "N2" output below
                 // never depends on format-time rounding. The group and decimal separators follow
@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (_todProd.GetHauptVersicherung().
                             HatGebrochenesVersJahr())
                         date = SucheTerminZuBetragDateTime(_todProd, 0,
-                                                           (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                           BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                SummeDerEinzahlungenDer_151, 0, null);
                     else
                         date = SucheTerminZuBetragDateTime(_todProd, 0,
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                            DateTime? datum;
                             if (_todProd.HatGebrochenesVersJahr())
                                 datum = SucheTerminZuBetragDateTime(_todProd, i,
-                                                                    (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                    BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                         SummeDerEinzahlungenDer_151, 0, null);
                             else
                                 datum = SucheTerminZuBetragDateTime(_todProd, i,
@@ -605,7 +605,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 DateTime? datum;
                                 if (_todProd.HatGebrochenesVersJahr())
                                     datum = SucheTerminZuBetragDateTime(_todProd, i,
-                                                                        (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                        BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                             SummeDerEinzahlungenDer_151, 0, null);
                                 else
                                     datum = SucheTerminZuBetragDateTime(_todProd, i,
@@ -701,7 +701,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     DateTime? datum;
                                     if (_todProd.HatGebrochenesVersJahr())
                                         datum = SucheTerminZuBetragDateTime(_todProd, i,
-                                                                            (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                            BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                                 SummeDerEinzahlungenDer_151, 0, null);
                                     else
                                         datum = SucheTerminZuBetragDateTime(_todProd, i,
@@ -755,7 +755,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     DateTime? datum;
                     if (_hvProd.HatGebrochenesVersJahr())
                         datum = SucheTerminZuBetragDateTime(_hvProd, 0,
-                                                            (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                            BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                 SummeDerEinzahlungenDer_151, 0, null);
                     else
                         datum = SucheTerminZuBetragDateTime(_hvProd, 0,
@@ -848,7 +848,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                               SummeDerEinzahlungen(
                                                   _hvProd, i)));
                             datum = SucheTerminZuBetragDateTime(_hvProd, i,
-                                                                (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                     SummeDerEinzahlungenDer_151, 0, null);
                             varBliste.Add(new BT_DruckVarWert(
                                               "Jahr",
@@ -905,7 +905,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         DateTime? datum;
                         if (_hvProd.HatGebrochenesVersJahr())
                             datum = SucheTerminZuBetragDateTime(_hvProd, 0,
-                                                                (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                     SummeDerEinzahlungenDer_151, 0, null);
                         else
                             datum = SucheTerminZuBetragDateTime(_hvProd, 0,
@@ -1003,7 +1003,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                   SummeDerEinzahlungen(
                                                       _hvProd, i)));
                                 datum = SucheTerminZuBetragDateTime(_hvProd, i,
-                                                                    (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                    BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                         SummeDerEinzahlungenDer_151, 0, null);
                                 varBliste.Add(new BT_DruckVarWert(
                                                   "Jahr",
@@ -1068,7 +1068,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             DateTime? datum;
                             if (_hvProd.HatGebrochenesVersJahr())
                                 datum = SucheTerminZuBetragDateTime(_hvProd, 0,
-                                                                    (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                    BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                         SummeDerEinzahlungenDer_151, 0, null);
                             else
                                 datum = SucheTerminZuBetragDateTime(_hvProd, 0,
@@ -1185,7 +1185,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                             SummeDerEinzahlungen
                                                 (_hvProd, i)));
                                     datum = SucheTerminZuBetragDateTime(_hvProd, i,
-                                                                        (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                        BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                             SummeDerEinzahlungenDer_151, 0, null);
                                     varBliste.Add(
                                         new BT_DruckVarWert(
@@ -1248,7 +1248,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             DateTime? datum;
                             if (_hvProd.HatGebrochenesVersJahr())
                                 datum = SucheTerminZuBetragDateTime(_hvProd, 0,
-                                                                    (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                    BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                         SummeDerEinzahlungenDer_151, 0, null);
                             else
                                 datum = SucheTerminZuBetragDateTime(_hvProd, 0,
@@ -1361,7 +1361,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                             SummeDerEinzahlungen
                                                 (_hvProd, i)));
                                     datum = SucheTerminZuBetragDateTime(_hvProd, i,
-                                                                        (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.
+                                                                        BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                                             SummeDerEinzahlungenDer_151, 0, null);
                                     varBliste.Add(
                                         new BT_DruckVarWert(

@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
                     var VariablenErgaenzungenTodTab = new List<BT_DruckVarWert>();
                     // Dates here are looked up by total premium-free benefit in the normal
                     // scenario, not by guaranteed death benefit.
-                    VariablenErgaenzungenTodTab.Add(new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, new BT_ST_Szenario?(BT_ST_Szenario.Normal), null)));
+                    VariablenErgaenzungenTodTab.Add(new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, new BT_ST_Szenario?(BT_ST_Szenario.Normal), null)));
                     VariablenErgaenzungenTodTab.Add(new BT_DruckVarWert("GarKapital", GarantierteKapitalabfindung(_hvProd, i)));
                     VariablenErgaenzungenTodTab.Add(new BT_DruckVarWert("WertGes_Z1", GesamteKapitalabfindungOhneBwr(_hvProd, BT_ST_Szenario.Normal, i)));
                     VariablenErgaenzungenTodTab.Add(new BT_DruckVarWert("WertGes_Z2", GesamteKapitalabfindungOhneBwr(_hvProd, BT_ST_Szenario.Guenstig, i)));

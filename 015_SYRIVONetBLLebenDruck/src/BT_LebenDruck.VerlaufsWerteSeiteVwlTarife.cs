@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Same rule as above, for the partly dynamic accumulation rate.
             CanRWert_Z2.Append(AnsammlungszinsTeildyn(false) != null ? AnsammlungszinsTeildyn(false).Value.ToString("N2") : "<nicht gegeben>");
             //Leistungen in der Ablaufphase
-            int anzahljahreBeitrag = (((BT_Produktbaustein)_elProdHv).DauerInJahren() ?? 0) - (_elProdHv.GetAbrufphaseJahre() ?? 0);
+            int anzahljahreBeitrag = (_elProdHv.DauerInJahren() ?? 0) - (_elProdHv.GetAbrufphaseJahre() ?? 0);
             // The payout-phase section is printed only for tariffs with a payout phase. The other
             // sections follow regardless.
             if (TarifeMitAblaufphase(_hvProd))
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // This is five years before the end date, e.g. an end of 2050-12-01 gives
                 // 2045-12-01. Ablauf_DateTime.Value throws if the end date is not set, so this
                 // branch requires it.
-                DateTime datum5JahreVorRentengarantiezeitEnde = ((BT_Produktbaustein)_elProdHv).Ablauf_DateTime.Value.AddYears(-5);
+                DateTime datum5JahreVorRentengarantiezeitEnde = _elProdHv.Ablauf_DateTime.Value.AddYears(-5);
                 // Section heading block. It starts a new page and carries the only visible
                 // table-of-contents entry of this section.
                 BT_DruckInfo infoAblaufphase = new BT_DruckInfo("8_B1.2a")
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // duration of 30 gives rows for years 25 through 30, keyed "Zeile25" to "Zeile30".
                 // A missing duration counts as 0, giving indices -5 to 0. The bound is re-read on
                 // each pass.
-                for (int i = (((BT_Produktbaustein)_elProdHv).DauerInJahren() ?? 0) - 5; i <= (((BT_Produktbaustein)_elProdHv).DauerInJahren() ?? 0); i++)
+                for (int i = (_elProdHv.DauerInJahren() ?? 0) - 5; i <= (_elProdHv.DauerInJahren() ?? 0); i++)
                 {
                     // Every row has the guaranteed value and the total value in four scenarios:
                     // base, pessimistic, optimistic and the additional 50 scenario. The column
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 List<BT_DruckVarWert> VarListeB2a_2 = new List<BT_DruckVarWert>
                 {
                     new BT_DruckVarWert("BT000_Z7", PlusText(_elProdHv)),
-                    new BT_DruckVarWert("Wert", ((BT_Elementarprodukt)_elProdHv).GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme).ToString("N2"))
+                    new BT_DruckVarWert("Wert", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme).ToString("N2"))
                 };
                 infoTodvwl_B2a_2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "Leistungen bei Tod", EintragAnzeigen = true };
                 m_inhaltsverzeichnis.Add(infoTodvwl_B2a_2.Inhaltsverzeichnis);
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 for (int i = 0; i < VerlaufswerteTodesfall(_hvProd); i++)
                 {
                     // A new row list is built only when the contract start date is set.
-                    if (((BT_Produktbaustein)_elProdHv).Beginn_DateTime != null)
+                    if (_elProdHv.Beginn_DateTime != null)
                     {
                         // The date comes from the base scenario for every row, so all scenario
                         // columns share one date per row.
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
                 //Alle Werte der vwl-Tabellen ausdrucken, nicht nur die, die auch Eingang in das Ergebnis (z.B. RB) hatten
-                for (int i = 0; i <= ((BT_Produktbaustein)_elProdHv).DauerInJahren() - 1; i++)
+                for (int i = 0; i <= _elProdHv.DauerInJahren() - 1; i++)
                 {
                     // Rows run from year 0 to duration minus 1, e.g. 30 years give "Zeile0" to
                     // "Zeile29". If the duration is null, the lifted comparison is false and no
@@ -284,9 +284,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
                     //Alle Werte der vwl-Tabellen ausdrucken, nicht nur die, die auch Eingang in das Ergebnis (z.B. RB) hatten
-                    for (int i = 0; i <= ((BT_Produktbaustein)_elProdHv).DauerInJahren() - 1; i++)
+                    for (int i = 0; i <= _elProdHv.DauerInJahren() - 1; i++)
                     {
-                        if (((BT_Produktbaustein)_elProdHv).Beginn_DateTime != null)
+                        if (_elProdHv.Beginn_DateTime != null)
                         {
                             // Every row pairs the cash value with the premium-free pension for
                             // each of three scenarios, plus the guaranteed values. Only these
@@ -335,9 +335,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
                     //Alle Werte der vwl-Tabellen ausdrucken, nicht nur die, die auch Eingang in das Ergebnis (z.B. RB) hatten
-                    for (int i = 0; i <= ((BT_Produktbaustein)_elProdHv).DauerInJahren() - 1; i++)
+                    for (int i = 0; i <= _elProdHv.DauerInJahren() - 1; i++)
                     {
-                        if (((BT_Produktbaustein)_elProdHv).Beginn_DateTime != null)
+                        if (_elProdHv.Beginn_DateTime != null)
                         {
                             // Same row layout as the invest-bonus variant. Only the header block
                             // differs.
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     List<BT_DruckVarWert> variablenListeZeile = new List<BT_DruckVarWert>
                     {
-                        new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, BT_ST_Szenario.basisszenario)),
+                        new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, BT_ST_Szenario.basisszenario)),
                         new BT_DruckVarWert("GarKapital", GarantierteBeitragsfreieVersicherungsumme(_hvProd, i)),
                         new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd, BT_ST_Szenario.basisszenario, i)),
                         new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd, BT_ST_Szenario.pessimistisch, i)),
@@ -460,7 +460,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     List<BT_DruckVarWert> variablenListeZeile = new List<BT_DruckVarWert>
                     {
-                        new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, BT_ST_Szenario.basisszenario)),
+                        new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, BT_ST_Szenario.basisszenario)),
                         new BT_DruckVarWert("GarKapital", GarantierteBeitragsfreieVersicherungsumme(_hvProd, i)),
                         new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd, BT_ST_Szenario.basisszenario, i)),
                         new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd, BT_ST_Szenario.pessimistisch, i)),
@@ -499,7 +499,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     List<BT_DruckVarWert> variablenListeZeile = new List<BT_DruckVarWert>
                     {
-                        new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, BT_ST_Szenario.basisszenario)),
+                        new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_hvProd, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, BT_ST_Szenario.basisszenario)),
                         new BT_DruckVarWert("GarKapital", GarantierteBeitragsfreieVersicherungsumme(_hvProd, i)),
                         new BT_DruckVarWert("WertGes_Z1", GesamteBeitragsfreieVersicherungssumme(_hvProd, BT_ST_Szenario.basisszenario, i)),
                         new BT_DruckVarWert("WertGes_Z2", GesamteBeitragsfreieVersicherungssumme(_hvProd, BT_ST_Szenario.pessimistisch, i)),

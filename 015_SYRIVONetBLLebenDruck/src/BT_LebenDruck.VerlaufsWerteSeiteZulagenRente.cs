@@ -551,7 +551,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 int abrufJahre = _elProdHv.GetAbrufphaseJahre() ?? 0;
                 // The number of rows is taken from the favourable-scenario entries of the possible
                 // one-off capital payment. When no such course exists, the table body stays empty.
-                BT_Verlauf verlaufUeberschuss = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheEinmaligeKapitalzahlung_141 && 
+                BT_Verlauf verlaufUeberschuss = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheEinmaligeKapitalzahlung_141 && 
                     p.UeberschussSatzTyp == BT_ST_Szenario.GuenstigePrognose);
                 // This offset shifts the row index back to a count that starts at pension start,
                 // for the pension-in-payment lookup. In the example above, index 25 reads pension

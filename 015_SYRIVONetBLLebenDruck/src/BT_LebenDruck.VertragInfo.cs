@@ -51,28 +51,28 @@ namespace SYRIVO.Net.BL.LebenDruck
             // (GesamtbeitragGemaessInkl_01). An entry for another frequency, e.g. a yearly figure
             // when the product is paid monthly, is rejected.
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentSame(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentMatching(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentAligned(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
@@ -84,19 +84,19 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsAccidentRiderGrossPaymentEqual(BT_Beitrag p)
         {
             return p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                   p.Zahlungsweise == ((BT_Produkt)TAA.GetUnfallZusatzProdukt()).GetZahlweise();
+                   p.Zahlungsweise == TAA.GetUnfallZusatzProdukt().GetZahlweise();
         }
 
         private bool IsAccidentRiderGrossPaymentSame(BT_Beitrag p)
         {
             return p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                   p.Zahlungsweise == ((BT_Produkt)TAA.GetUnfallZusatzProdukt()).GetZahlweise();
+                   p.Zahlungsweise == TAA.GetUnfallZusatzProdukt().GetZahlweise();
         }
 
         private bool IsHvGrossPaymentChecked(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
@@ -107,27 +107,27 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsTodGrossPaymentEqual(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_todProd).GetZahlweise()
+                _beitr.Zahlungsweise == _todProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsAccidentRiderGrossPaymentAligned(BT_Beitrag p)
         {
             return p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                   p.Zahlungsweise == ((BT_Produkt)TAA.GetUnfallZusatzProdukt()).GetZahlweise();
+                   p.Zahlungsweise == TAA.GetUnfallZusatzProdukt().GetZahlweise();
         }
 
         private bool IsHvGrossPaymentVerified(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentConfirmed(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsTodNetPaymentEqual(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_todProd).GetZahlweise()
+                beitr.Zahlungsweise == _todProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
         }
 
@@ -151,14 +151,14 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsTodElementGrossPaymentEqual(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produktbaustein)_elProdTod).GewuenschteZahlungsweise
+                beitr.Zahlungsweise == _elProdTod.GewuenschteZahlungsweise
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentAgreed(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsHvElementGrossPaymentEqual(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise
+                beitr.Zahlungsweise == _elProdHv.GewuenschteZahlungsweise
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
@@ -181,33 +181,33 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsHvElementGrossPaymentWithAmount(BT_Beitrag _btrg)
         {
             return _btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _btrg.Betrag.HasValue &&
-                   _btrg.Zahlungsweise == ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise;
+                   _btrg.Zahlungsweise == _elProdHv.GewuenschteZahlungsweise;
         }
 
         private bool IsHvElementAmountPaymentEqual(BT_Beitrag _btrg)
         {
             return _btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _btrg.Betrag.HasValue &&
-                   _btrg.Zahlungsweise == ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise;
+                   _btrg.Zahlungsweise == _elProdHv.GewuenschteZahlungsweise;
         }
 
         private bool IsHvGrossPaymentSynced(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentLinked(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentAcknowledged(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
@@ -219,69 +219,69 @@ namespace SYRIVO.Net.BL.LebenDruck
         private bool IsHvNetPaymentEqual(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
         }
 
         private bool IsHvGrossPaymentCompared(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise() &&
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
                 (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsTodGrossPaymentCompared(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_todProd).GetZahlweise()
+                _beitr.Zahlungsweise == _todProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsAccidentRiderGrossPaymentChecked(BT_Beitrag p)
         {
             return p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                   p.Zahlungsweise == ((BT_Produkt)TAA.GetUnfallZusatzProdukt()).GetZahlweise();
+                   p.Zahlungsweise == TAA.GetUnfallZusatzProdukt().GetZahlweise();
         }
 
         private bool IsHvGrossPaymentPaired(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentMatched(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvGrossPaymentReconciled(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvNetPaymentMatched(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
         }
 
         private bool IsHvGrossPaymentAccepted(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvNetPaymentAccepted(BT_Beitrag _beitr)
         {
             return
-                _beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                _beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (_beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
         }
 
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// </summary>
         private bool IsPrimaryInsuredSamePerson(BT_Elementarprodukt _lep)
         {
-            return ((bool)(_lep.IstHauptversicherung == false) &&
+            return (_lep.IstHauptversicherung == false &&
                     (_lep.VersichertePerson).PartnerID == (insuredPerson).PartnerID);
         }
 
@@ -303,27 +303,27 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// </summary>
         private bool IsSecondaryInsuredSamePerson(BT_Elementarprodukt _lep)
         {
-            return ((bool)(_lep.IstHauptversicherung == false) &&
+            return (_lep.IstHauptversicherung == false &&
                     (_lep.VersichertePerson).PartnerID == (mitversicherterPerson).PartnerID);
         }
 
         private bool IsHvGrossPaymentValid(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
 
         private bool IsHvNetPaymentValid(BT_Beitrag beitr)
         {
             return
-                beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+                beitr.Zahlungsweise == _hvProd.GetZahlweise()
                     && (beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
         }
 
         private bool IsHvGrossPaymentApproved(BT_Beitrag beitr)
         {
-            return beitr.Zahlungsweise == ((BT_Produkt)_hvProd).GetZahlweise()
+            return beitr.Zahlungsweise == _hvProd.GetZahlweise()
                    && (beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
         }
     }

@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // This gross monthly premium is a first value only. It is always
                             // replaced below, either by 0 for paid-up contracts or by the
                             // retrieved premium.
-                            vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
+                            vertrag.BeitragMtl = vorvertragsprodukt.Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
                             vertrag.Vsnr = vsnrDesAltenVertrages ?? string.Empty;
 
                             // Dynamik des Altvertrags lesen/setzen
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     vertraege.Add(vertrag);
 
-                    vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
+                    vertrag.BeitragMtl = vorvertragsprodukt.Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
                     vertrag.Vsnr = vsnrDesBestandsvertrages ?? string.Empty;
 
                     // Dynamik des Altvertrags lesen/setzen
@@ -574,7 +574,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // FeldName carries the running number i.
                         varliste.Add(new BT_DruckVarWert("Abweichend_Zulagenopt1", null) { Checkbox = true, FormularfeldBleiben = true, FeldName = "VDB_Abweichend_Zulagenopt" + i });
                         varliste.Add(new BT_DruckVarWert("Termin_Zulagenopt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "VDB_Termin_Zulagenopt" + i });
-                        varliste.Add(new BT_DruckVarWert("MonatsBeitr_Zulagenopt1", ((decimal)vinfo.BeitragMtl).ToString("#,##0.00")));
+                        varliste.Add(new BT_DruckVarWert("MonatsBeitr_Zulagenopt1", vinfo.BeitragMtl.ToString("#,##0.00")));
                         varliste.Add(new BT_DruckVarWert("MonatsBeitrNeu_Zulagenopt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "VDB_MonatsBeitrNeu_Zulagenopt" + i });
 
                         info = new BT_DruckInfo("3_549E1.3", varliste);
@@ -640,7 +640,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varliste.Add(new BT_DruckVarWert("VSNR_Steueropt1", vinfo.Vsnr));
                     varliste.Add(new BT_DruckVarWert("Abweichend_Steueropt1", null) { Checkbox = true, FormularfeldBleiben = true, FeldName = "VDB_Abweichend_Steueropt" + i });
                     varliste.Add(new BT_DruckVarWert("Termin_Steueropt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "VDB_Termin_Steueropt" + i });
-                    varliste.Add(new BT_DruckVarWert("MonatsBeitr_Steueropt1", ((decimal)vinfo.BeitragMtl).ToString("#,##0.00")));
+                    varliste.Add(new BT_DruckVarWert("MonatsBeitr_Steueropt1", vinfo.BeitragMtl.ToString("#,##0.00")));
                     varliste.Add(new BT_DruckVarWert("MonatsBeitrNeu_Steueropt1", string.Empty) { FeldBreite = 150, FormularfeldBleiben = true, FeldName = "VDB_MonatsBeitrNeu_Steueropt" + i });
 
                     info = new BT_DruckInfo("4_549E1.2", varliste);

@@ -150,8 +150,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             // none of the health question blocks below are built.
             if (rPruef != null && rPruef.Fragenkomplex != null && rPruef.Fragenkomplex.Count > 0)
             {
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(rPruef, 
-                    (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige, 
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(rPruef,
+                    BT_EnumFragenkomplexArtErweitert.Sonstige, 
                     out fkJNSonstigen, 
                     out fkOhneJNSonstigen);
             }

@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only the first BT_SteuerlichesKind among the additional partner data is used. If
                 // there is none, the child-benefit number and period fall back to empty kept
                 // fields.
-                var steuerlichKind = ((BT_SteuerlichesKind)_kind.ZusaetzlichePartnerdaten.OfType<BT_SteuerlichesKind>().FirstOrDefault());
+                var steuerlichKind = _kind.ZusaetzlichePartnerdaten.OfType<BT_SteuerlichesKind>().FirstOrDefault();
 
                 if (steuerlichKind != null && !string.IsNullOrWhiteSpace(steuerlichKind.Kindergeldnummer))
                 {

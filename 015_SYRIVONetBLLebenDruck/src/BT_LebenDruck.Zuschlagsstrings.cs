@@ -46,10 +46,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Term in months, with missing years or months counted as 0. For example, 20
                     // years and 6 months gives 20 * 12 + 6 = 246.
-                    int m = (((BT_Produktbaustein)hv).Dauer.LaufzeitJahre ?? 0) * 12 +
-                        (((BT_Produktbaustein)hv).Dauer.LaufzeitMonate ?? 0);
+                    int m = (hv.Dauer.LaufzeitJahre ?? 0) * 12 +
+                        (hv.Dauer.LaufzeitMonate ?? 0);
                     wert = SucheBetragDecimalMonatsweise(_prod, m,
-                        (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
+                        BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
                         GetSzenario());
                 }
                 else if (hv.IstLebenslangerTarif())
@@ -60,17 +60,17 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Fixed at 85 minus the entry age, for example 85 - 40 = 45. These years are
                     // converted to months for the monthly lookup. An entry age above 85 gives a
                     // negative value.
-                    int m = (85 - BT_EintrittsalterHV.Eintrittsalter((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_prod, v)) * 12;
+                    int m = (85 - BT_EintrittsalterHV.Eintrittsalter(_prod, v)) * 12;
                     wert = SucheBetragDecimalMonatsweise(_prod, m,
-                        (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
+                        BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
                         GetSzenario());
                 }
                 else
                 {
                     // Yearly lookup at the end of the main insurance term. A missing duration
                     // becomes year 0.
-                    wert = SucheBetragDecimal(_prod, ((BT_Produktbaustein)_prod.GetHauptVersicherung()).DauerInJahren() ?? 0,
-                        (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
+                    wert = SucheBetragDecimal(_prod, _prod.GetHauptVersicherung().DauerInJahren() ?? 0,
+                        BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
                         GetSzenario());
                 }
                 // No reserve entry at the looked-up position means the tariff cannot receive
@@ -118,14 +118,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     IEnumerable<BT_Kondition> zuschläge = new BT_List<BT_Kondition>();
                     if (hv != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)hv).Kondition
+                        zuschläge = hv.Kondition
                             .Where<BT_Kondition>(delegate(BT_Kondition _p)
                             {
                                 // Only risk surcharges (category Zuschlag) of the given person
                                 // count. Each condition's EntsprechendePerson is dereferenced
                                 // here, so it must be set on every condition of the component.
-                                return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                                    (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                                return _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                    _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                     _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                             });
                     }
@@ -199,10 +199,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -268,10 +268,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -303,10 +303,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -337,10 +337,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     buio_p = _prod.GetSchnellHilfeRenteSHR(_person);
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionBasis.RisikoZuAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -399,14 +399,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     IEnumerable<BT_Kondition> zuschläge = new BT_List<BT_Kondition>();
                     if (hv != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)hv).Kondition
+                        zuschläge = hv.Kondition
                             .Where<BT_Kondition>(delegate(BT_Kondition _p)
                             {
                                 // The filter runs lazily. It is first enumerated by Count() below,
                                 // after the _person null check, so the main insurance part never
                                 // dereferences a null person.
-                                return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
-                                    (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                                return _p.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
+                                    _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                     _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                             });
                     }
@@ -478,10 +478,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -544,10 +544,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -578,10 +578,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)
@@ -611,10 +611,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     buio_p = _prod.GetSchnellHilfeRenteSHR(_person);
                     if (buio_p != null)
                     {
-                        zuschläge = ((BT_Produktbaustein)buio_p).Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
+                        zuschläge = buio_p.Kondition.Where<BT_Kondition>(delegate(BT_Kondition _p)
                         {
-                            return (BT_EnumItem)_p.ArtID == (BT_EnumItem)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
-                                (BT_EnumItem)_p.KategorieID == (BT_EnumItem)BT_EnumKategorieIDBasis.Zuschlag &&
+                            return _p.ArtID == BT_EnumKonditionErweitert.BerufsZuschlagAbschlag &&
+                                _p.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
                                 _p.EntsprechendePerson.PartnerID == _person.PartnerID;
                         });
                         if (zuschläge.Count() > 0)

@@ -215,9 +215,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Only a guaranteed pension that is monthly in both unit and payment counts.
                     // If none exists, "RenteU" is left out, while "UDatum" is still printed.
-                    BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_UR).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
+                    BT_VersicherungssummeOderLeistung cVs = cAK_UR.VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
-                    clvar.Add(new BT_DruckVarWert("UDatum", ((BT_Produktbaustein)cAK_UR).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                    clvar.Add(new BT_DruckVarWert("UDatum", cAK_UR.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
                     if (cVs != null)
                     {
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // "BUZDatum" can be added a second time further down by the premium-waiver
                     // cover, so when both exist the list holds two entries with the same name.
-                    clvar.Add(new BT_DruckVarWert("BUZDatum", ((BT_Produktbaustein)cAK_BUZ_unfall).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                    clvar.Add(new BT_DruckVarWert("BUZDatum", cAK_BUZ_unfall.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
                 }
                 else
                 {
@@ -253,8 +253,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 #region AK_BUZ
                 if (cAK_BUZ != null)
                 {
-                    BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich).FirstOrDefault();
-                    clvar.Add(new BT_DruckVarWert("VersDatum", ((BT_Produktbaustein)cAK_BUZ).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                    BT_VersicherungssummeOderLeistung cVs = cAK_BUZ.VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich).FirstOrDefault();
+                    clvar.Add(new BT_DruckVarWert("VersDatum", cAK_BUZ.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
                     // For Rd, rows 6–9 and row 3 are dropped, and the increase rate comes from the
                     // first guaranteed pension that has a guaranteed increase, printed with one
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         cL.AddDeleteZeile(3, 1);
                         // This lookup reuses cVs, which is then overwritten again below before
                         // "RenteGarR" is read.
-                        cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.GarantierteErhoehung.Count > 0).FirstOrDefault();
+                        cVs = cAK_BUZ.VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.GarantierteErhoehung.Count > 0).FirstOrDefault();
 
                         if (cVs != null)
                         {                            
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 if (((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre != null)
                                 {
-                                    cBezDatum = ((BT_Produktbaustein)cAK_BUZ).Beginn_DateTime.Value.AddYears(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre.Value);
+                                    cBezDatum = cAK_BUZ.Beginn_DateTime.Value.AddYears(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre.Value);
                                     // Months are added only when years are present. With years and
                                     // no months, only the years count.
                                     cBezDatum = cBezDatum.AddMonths(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitMonate.GetValueOrDefault());
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         if (_prod.HatBaz(_person))
                         {
-                            clvar.Add(new BT_DruckVarWert("TeilErwer", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteTeilEA, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
+                            clvar.Add(new BT_DruckVarWert("TeilErwer", cAK_BUZ.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteTeilEA, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                         }
                         else
                         {
@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         cL.AddDeleteZeile(3,3);
                     }
                     
-                    cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
+                    cVs = cAK_BUZ.VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                     if (cVs != null)
                     {
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 #region AK_Beit
                 if (cAK_Beit != null)
                 {
-                    clvar.Add(new BT_DruckVarWert("BUZDatum", ((BT_Produktbaustein)cAK_Beit).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                    clvar.Add(new BT_DruckVarWert("BUZDatum", cAK_Beit.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
                     string cBFreiTxt = "Beitragsfreiheit ";
                     if (_prod.BpJn(_person))
                     {
@@ -473,8 +473,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // getter returns a cover.
                 BT_ArbeitskraftAbsicherung cAK = _prod.GetSchnellHilfeRenteSHR(_person);
 
-                clvar.Add(new BT_DruckVarWert("Ablauf", ((BT_Produktbaustein)cAK).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
-                clvar.Add(new BT_DruckVarWert("RenteGarR", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
+                clvar.Add(new BT_DruckVarWert("Ablauf", cAK.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                clvar.Add(new BT_DruckVarWert("RenteGarR", cAK.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
                 BT_DruckInfoErweitert cL = new BT_DruckInfoErweitert("Tab");                
                           
@@ -525,7 +525,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // Only the first immediate-benefit entry is used. If it is missing or has no
                 // value, "KapAb" is omitted, while the expiry date is still printed.
-                BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK).VersicherungssummeOderLeistung.Where<BT_VersicherungssummeOderLeistung>(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Sofortleistung).FirstOrDefault();
+                BT_VersicherungssummeOderLeistung cVs = cAK.VersicherungssummeOderLeistung.Where<BT_VersicherungssummeOderLeistung>(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Sofortleistung).FirstOrDefault();
 
                 if (cVs != null)
                 {
@@ -535,7 +535,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }                                                           
                 }
 
-                clvar.Add(new BT_DruckVarWert("VersDat", ((BT_Produktbaustein)cAK).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
+                clvar.Add(new BT_DruckVarWert("VersDat", cAK.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
                 // Unlike the other blocks, no footer is attached here, even when _fuss is given.
                 if (_kopf != null) { cL.TabellenKopf = _kopf; }

@@ -595,7 +595,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             
             // A missing index participation counts as 0, and 0 suppresses the block below.
-            decimal dIndexbeteiligung = (decimal)(elProd.IndexPortfolio.Indexbeteiligung ?? 0);
+            decimal dIndexbeteiligung = elProd.IndexPortfolio.Indexbeteiligung ?? 0;
             BT_IndexInfo indexInfo = BT_IndexInfo.Create(elProd);
 
             // No block is added without index info or with zero participation, so nothing is added

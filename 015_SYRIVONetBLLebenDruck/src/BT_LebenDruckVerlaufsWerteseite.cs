@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // to US4 by the same index. The scenarios are therefore expected to have the same
                 // number of entries.
                 BT_Verlauf verlauf1 = _hvProd.Verlauf.FirstOrDefault(p =>
-                                            p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148 &&
+                                            p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148 &&
                                             p.UeberschussSatzTyp == BT_ST_Szenario.Szenario2_2);
                 // If no US2 entry exists, the count stays 0 and becomes -1 below. All three row
                 // loops then run zero times and the tables are added with an empty variable list.

@@ -55,24 +55,24 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The getters are tried in this order, and the first non-null component wins.
             if (_prod.GetBeitragsbefreiungB(_person) != null)
-                beitragsbefreiung = (BT_ArbeitskraftAbsicherung)_prod.GetBeitragsbefreiungB(_person);
+                beitragsbefreiung = _prod.GetBeitragsbefreiungB(_person);
             else if (_prod.GetBeitragsbefreiungBp(_person) != null)
-                beitragsbefreiung = (BT_ArbeitskraftAbsicherung)_prod.GetBeitragsbefreiungBp(_person);
+                beitragsbefreiung = _prod.GetBeitragsbefreiungBp(_person);
 
             if (_prod.GetUnfallbeitragsbefreiungUB(_person) != null)
-                unfallbeitragsbefreiung = (BT_ArbeitskraftAbsicherung)_prod.GetUnfallbeitragsbefreiungUB(_person);
+                unfallbeitragsbefreiung = _prod.GetUnfallbeitragsbefreiungUB(_person);
 
             if (_prod.GetBuzRenteR(_person) != null)
-                buz = (BT_ArbeitskraftAbsicherung)_prod.GetBuzRenteR(_person);
+                buz = _prod.GetBuzRenteR(_person);
             else if (_prod.GetBuzRenteRa(_person) != null)
-                buz = (BT_ArbeitskraftAbsicherung)_prod.GetBuzRenteRa(_person);
+                buz = _prod.GetBuzRenteRa(_person);
             else if (_prod.GetBuzRenteRd(_person) != null)
-                buz = (BT_ArbeitskraftAbsicherung)_prod.GetBuzRenteRd(_person);
+                buz = _prod.GetBuzRenteRd(_person);
             else if (_prod.GetBuzRenteRR(_person) != null)
-                buz = (BT_ArbeitskraftAbsicherung)_prod.GetBuzRenteRR(_person);
+                buz = _prod.GetBuzRenteRR(_person);
 
             if (_prod.GetUnfallrenteUR(_person) != null)
-                unfallrente = (BT_ArbeitskraftAbsicherung)_prod.GetUnfallrenteUR(_person);
+                unfallrente = _prod.GetUnfallrenteUR(_person);
 
 
             //Grundvariante einfügen
@@ -375,18 +375,18 @@ namespace SYRIVO.Net.BL.LebenDruck
             decimal v_Beitrag = 0;
             if (beitragsbefreiung != null)
             {
-                if (((BT_Produktbaustein)beitragsbefreiung).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
+                if (beitragsbefreiung.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     vb_ZahlWeiseMonatlich = false;
 
-                if (((BT_Produktbaustein)beitragsbefreiung).Dauer != null)
+                if (beitragsbefreiung.Dauer != null)
                 {
                     // The end date is the begin date plus term years plus term months, with a
                     // missing part counted as 0. For a 20-year, 6-month term, the date lies 20
                     // years and 6 months after the begin. A null begin date throws here.
                     DateTime vi_DateTime =
-                        ((BT_Produktbaustein)beitragsbefreiung).Beginn_DateTime.Value
-                            .AddYears(((BT_Produktbaustein)beitragsbefreiung).Dauer.LaufzeitJahre ?? 0)
-                            .AddMonths(((BT_Produktbaustein)beitragsbefreiung).Dauer.LaufzeitMonate ?? 0);
+                        beitragsbefreiung.Beginn_DateTime.Value
+                            .AddYears(beitragsbefreiung.Dauer.LaufzeitJahre ?? 0)
+                            .AddMonths(beitragsbefreiung.Dauer.LaufzeitMonate ?? 0);
 
                     varListe.Add(new BT_DruckVarWert("BTA.BU.3.1_Z2",
                         "bis " + vi_DateTime.ToString("dd.MM.yyyy") + "/\n" + "Endalter " +
@@ -395,8 +395,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // The benefit end uses the stored expiry date and end age, while Z2 derives
                     // its end from begin plus term. The two may therefore differ.
                     varListe.Add(new BT_DruckVarWert("LeiDauerB",
-                        "bis " + ((BT_Produktbaustein)beitragsbefreiung).Ablauf_DateTime.Value.ToString("dd.MM.yyyy") +
-                        "/\n" + "Endalter " + ((BT_Elementarprodukt)beitragsbefreiung).Endalter));
+                        "bis " + beitragsbefreiung.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") +
+                        "/\n" + "Endalter " + beitragsbefreiung.Endalter));
                 }
                 else
                 {
@@ -406,8 +406,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 varListe.Add(new BT_DruckVarWert("BU.Z3", LiefereTextVariableBT000_BU_Z3(beitragsbefreiung)));
 
                 String vs_ScoringSchluessel = LiefereVariableBT000_BU_Z17_ScoringSchlüssel(_person);
-                String vs_Berufsgruppe = (((BT_Elementarprodukt)beitragsbefreiung).Berufsgruppe != null
-                                                ? ((BT_Elementarprodukt)beitragsbefreiung).GetBerufsgruppe()
+                String vs_Berufsgruppe = (beitragsbefreiung.Berufsgruppe != null
+                                                ? beitragsbefreiung.GetBerufsgruppe()
                                                 : "keine");
 
                 // The scoring key is appended on its own line below the occupation group, and only
@@ -419,17 +419,17 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 varListe.Add(new BT_DruckVarWert("BU.Z2", vs_Berufsgruppe));
 
-                if (((BT_Produktbaustein)beitragsbefreiung).Beitrag != null)
+                if (beitragsbefreiung.Beitrag != null)
                 {
                     // The waiver premium is matched against the product's requested payment mode,
                     // while the pension premiums below use the pension component's own mode. Only
                     // the first match is taken here, whereas all matches are summed for the
                     // pension.
                     BT_Beitrag gesBeitrag =
-                        ((BT_Produktbaustein)beitragsbefreiung).Beitrag.Where(_btrg =>
+                        beitragsbefreiung.Beitrag.Where(_btrg =>
                            (_btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                               _btrg.Betrag != null &&
-                              _btrg.Zahlungsweise == ((BT_Produktbaustein)_prod).GewuenschteZahlungsweise)
+                              _btrg.Zahlungsweise == _prod.GewuenschteZahlungsweise)
                             ).FirstOrDefault();
 
                     if (gesBeitrag != null && gesBeitrag.Betrag != null)
@@ -442,9 +442,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // the pension sets BT000_Z8 below.
                 if (buz == null)
                 {
-                    varListe.Add(new BT_DruckVarWert("BT000_Z8", (((BT_Produktbaustein)beitragsbefreiung).GewuenschteZahlungsweise == null  
+                    varListe.Add(new BT_DruckVarWert("BT000_Z8", (beitragsbefreiung.GewuenschteZahlungsweise == null  
                         ?  "Zahlungsweise ist null!"
-                        : BT_EnumToString.Zahlweise(((BT_Produktbaustein)beitragsbefreiung).GewuenschteZahlungsweise.Value))
+                        : BT_EnumToString.Zahlweise(beitragsbefreiung.GewuenschteZahlungsweise.Value))
                         ));
                 }
             }
@@ -462,19 +462,19 @@ namespace SYRIVO.Net.BL.LebenDruck
             anrede.Append("");
             if (buz != null)
             {
-                if (((BT_Produktbaustein)buz).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
+                if (buz.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     vb_ZahlWeiseMonatlich = false;
 
-                decimal vi_BuzWert = ((BT_Elementarprodukt)buz).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
+                decimal vi_BuzWert = buz.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 varListe.Add(new BT_DruckVarWert("BTA.BU.3.1_Z3", vi_BuzWert.ToString("N2") + " EUR"));
 
-                if (((BT_Produktbaustein)buz).Dauer != null)
+                if (buz.Dauer != null)
                 {
                     DateTime vi_DateTime1 =
-                        ((BT_Produktbaustein)buz).Beginn_DateTime.Value
-                                    .AddYears(((BT_Produktbaustein)buz).Dauer.LaufzeitJahre ?? 0)
-                                    .AddMonths(((BT_Produktbaustein)buz).Dauer.LaufzeitMonate ?? 0);
+                        buz.Beginn_DateTime.Value
+                                    .AddYears(buz.Dauer.LaufzeitJahre ?? 0)
+                                    .AddMonths(buz.Dauer.LaufzeitMonate ?? 0);
 
                     varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z4",
                             "bis " + vi_DateTime1.ToString("dd.MM.yyyy") + "/\n" + "Endalter " +
@@ -489,27 +489,27 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // so BU.Z2 is added once.
                 if (beitragsbefreiung == null)
                 {
-                    varListe.Add(((BT_Elementarprodukt)buz).Berufsgruppe != null
-                        ? new BT_DruckVarWert("BU.Z2", ((BT_Elementarprodukt)buz).GetBerufsgruppe())
+                    varListe.Add(buz.Berufsgruppe != null
+                        ? new BT_DruckVarWert("BU.Z2", buz.GetBerufsgruppe())
                         : new BT_DruckVarWert("BU.Z2", "keine"));
                 }
 
-                if (((BT_Produktbaustein)buz).Beitrag.Count > 0)
+                if (buz.Beitrag.Count > 0)
                 {
-                    foreach (BT_Beitrag vs_Beitrag in ((BT_Produktbaustein)buz).Beitrag)
+                    foreach (BT_Beitrag vs_Beitrag in buz.Beitrag)
                     {
                         if (vs_Beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                             vs_Beitrag.Betrag != null &&
-                            (vs_Beitrag.Zahlungsweise == ((BT_Produktbaustein)buz).GewuenschteZahlungsweise))
+                            (vs_Beitrag.Zahlungsweise == buz.GewuenschteZahlungsweise))
                         {
                             v_Beitrag += (decimal)vs_Beitrag.Betrag;
                         }
                     }
                 }
 
-                if (((BT_Produktbaustein)buz).GewuenschteZahlungsweise != null)
+                if (buz.GewuenschteZahlungsweise != null)
                 {
-                    varListe.Add(new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise((BT_ST_Zahlungsweise)((BT_Produktbaustein)buz).GewuenschteZahlungsweise)));
+                    varListe.Add(new BT_DruckVarWert("BT000_Z8", BT_EnumToString.Zahlweise((BT_ST_Zahlungsweise)buz.GewuenschteZahlungsweise)));
                 }
                 else if (beitragsbefreiung == null)
                 {
@@ -536,7 +536,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varListe.Add(new BT_DruckVarWert("BU.Z6", ""));
                 }
 
-                BT_VersicherungssummeOderLeistung vs_GarErhVs = ((BT_Elementarprodukt)buz).VersicherungssummeOderLeistung
+                BT_VersicherungssummeOderLeistung vs_GarErhVs = buz.VersicherungssummeOderLeistung
                         .Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente
                         ).FirstOrDefault();
 
@@ -567,7 +567,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The pension takes precedence over the waiver for the benefit end, and a placeholder
             // is printed when neither has an expiry date.
-            if (buz != null && ((BT_Produktbaustein)buz).Ablauf_DateTime != null)
+            if (buz != null && buz.Ablauf_DateTime != null)
             {
                 // For this product type, the benefit end comes from the deviating benefit duration
                 // counted from the begin date, not from the expiry date.
@@ -575,7 +575,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (buz.AbweichendeLeistungsdauer != null && buz.AbweichendeLeistungsdauer.LaufzeitJahre != null)
                     {
-                        DateTime x = ((BT_Produktbaustein)buz).Beginn_DateTime.Value.AddYears(buz.AbweichendeLeistungsdauer.LaufzeitJahre ?? 0).AddMonths(buz.AbweichendeLeistungsdauer.LaufzeitMonate ?? 0);
+                        DateTime x = buz.Beginn_DateTime.Value.AddYears(buz.AbweichendeLeistungsdauer.LaufzeitJahre ?? 0).AddMonths(buz.AbweichendeLeistungsdauer.LaufzeitMonate ?? 0);
                         varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z5", "bis " + x.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + _person.Lebensalter(x)));
                     }
                     else
@@ -585,12 +585,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z5", "bis " + ((BT_Produktbaustein)buz).Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + ((BT_Elementarprodukt)buz).Endalter));
+                    varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z5", "bis " + buz.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + buz.Endalter));
                 }
             }
-            else if (beitragsbefreiung != null && ((BT_Produktbaustein)beitragsbefreiung).Ablauf_DateTime != null)
+            else if (beitragsbefreiung != null && beitragsbefreiung.Ablauf_DateTime != null)
             {
-                varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z5", "bis " + ((BT_Produktbaustein)beitragsbefreiung).Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + ((BT_Elementarprodukt)beitragsbefreiung).Endalter));
+                varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z5", "bis " + beitragsbefreiung.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + beitragsbefreiung.Endalter));
             }
             else
             {
@@ -601,16 +601,16 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 varListe.Add(new BT_DruckVarWert("BT000_ZVS.Z6", "Beitragszahlungsdauer"));
 
-                if (buz != null && ((BT_Produktbaustein)buz).Ablauf_DateTime != null)
+                if (buz != null && buz.Ablauf_DateTime != null)
                 {
                     // The payment end is the begin date plus the premium payment duration in years
                     // and months, and it can lie before the benefit end.
-                    DateTime x = ((BT_Produktbaustein)buz).Beginn_DateTime.Value.AddYears(((BT_Produktbaustein)buz).GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(((BT_Produktbaustein)buz).GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
+                    DateTime x = buz.Beginn_DateTime.Value.AddYears(buz.GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(buz.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
                     varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z7", "bis " + x.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + _person.Lebensalter(x)));
                 }
-                else if (beitragsbefreiung != null && ((BT_Produktbaustein)beitragsbefreiung).Ablauf_DateTime != null)
+                else if (beitragsbefreiung != null && beitragsbefreiung.Ablauf_DateTime != null)
                 {
-                    DateTime x = ((BT_Produktbaustein)beitragsbefreiung).Beginn_DateTime.Value.AddYears(((BT_Produktbaustein)beitragsbefreiung).GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(((BT_Produktbaustein)beitragsbefreiung).GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
+                    DateTime x = beitragsbefreiung.Beginn_DateTime.Value.AddYears(beitragsbefreiung.GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(beitragsbefreiung.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
                     varListe.Add(new BT_DruckVarWert("BTA.BU.3.1.Z7", "bis " + x.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + _person.Lebensalter(x)));
                 }
                 else
@@ -678,11 +678,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // The accident pension is rounded to two places. A value of zero or below
                     // prints as not present.
                     vi_Wert1 =
-                           Math.Round((decimal)((BT_Elementarprodukt)unfallrente).GetVersicherungssummeOderLeistungWert(
+                           Math.Round(unfallrente.GetVersicherungssummeOderLeistungWert(
                              BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1), 2
                                );
 
-                    if (vi_Wert1 > (decimal)0)
+                    if (vi_Wert1 > 0)
                     {
                         varListe.Add(new BT_DruckVarWert("RenteUnfall", vi_Wert1.ToString("N2") + " EUR"));
                     }
@@ -691,32 +691,32 @@ namespace SYRIVO.Net.BL.LebenDruck
                         varListe.Add(new BT_DruckVarWert("RenteUnfall", "<nicht vorhanden>"));
                     }
 
-                    varListe.Add(new BT_DruckVarWert("EndeUnfall", ((BT_Produktbaustein)unfallrente).Ablauf_DateTime == null ? "<nicht vorhanden>" : ("bis " + ((BT_Produktbaustein)unfallrente).Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + ((BT_Elementarprodukt)unfallrente).Endalter))
+                    varListe.Add(new BT_DruckVarWert("EndeUnfall", unfallrente.Ablauf_DateTime == null ? "<nicht vorhanden>" : ("bis " + unfallrente.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + unfallrente.Endalter))
                         );
 
                     // The accident block reports only the accident pension premium, so the sum
                     // from the disability components is discarded first.
                     v_Beitrag = 0;
-                    if (((BT_Produktbaustein)unfallrente).Beitrag.Count > 0)
+                    if (unfallrente.Beitrag.Count > 0)
                     {
-                        foreach (BT_Beitrag vs_Beitrag in ((BT_Produktbaustein)unfallrente).Beitrag)
+                        foreach (BT_Beitrag vs_Beitrag in unfallrente.Beitrag)
                         {
                             if (vs_Beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                                 vs_Beitrag.Betrag != null &&
-                                (vs_Beitrag.Zahlungsweise == ((BT_Produktbaustein)unfallrente).GewuenschteZahlungsweise))
+                                (vs_Beitrag.Zahlungsweise == unfallrente.GewuenschteZahlungsweise))
                             {
                                 v_Beitrag += (decimal)vs_Beitrag.Betrag;
                             }
                         }
                     }
 
-                    varListe.Add(new BT_DruckVarWert("LEndeUnfall", ((BT_Produktbaustein)unfallrente).Ablauf_DateTime == null ? "<nicht vorhanden>" : ("bis " + ((BT_Produktbaustein)unfallrente).Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + ((BT_Elementarprodukt)unfallrente).Endalter))
+                    varListe.Add(new BT_DruckVarWert("LEndeUnfall", unfallrente.Ablauf_DateTime == null ? "<nicht vorhanden>" : ("bis " + unfallrente.Ablauf_DateTime.Value.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + unfallrente.Endalter))
                         );
                     // The payment-duration label is set only when the accident pension has an
                     // expiry date. It uses its own key, separate from the disability label above.
-                    if (((BT_Produktbaustein)unfallrente).Ablauf_DateTime != null)
+                    if (unfallrente.Ablauf_DateTime != null)
                     {
-                        DateTime x = ((BT_Produktbaustein)unfallrente).Beginn_DateTime.Value.AddYears(((BT_Produktbaustein)unfallrente).GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(((BT_Produktbaustein)unfallrente).GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
+                        DateTime x = unfallrente.Beginn_DateTime.Value.AddYears(unfallrente.GetBeitragszahlungsdauerInJahren() ?? 0).AddMonths(unfallrente.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0);
                         varListe.Add(new BT_DruckVarWert("BZDauerUnfall", "bis " + x.ToString("dd.MM.yyyy") + "/\n" + "Endalter " + _person.Lebensalter(x)));
                         varListe.Add(new BT_DruckVarWert("BZDauerUnfallText", "Beitragszahlungsdauer"));
                     }

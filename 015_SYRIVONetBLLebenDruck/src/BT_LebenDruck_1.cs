@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Only the tariff with ID "TG6" is used; if it is absent, _tg6 stays null and
                     // the sickness branch is skipped.
-                    _tg6 = ((DM.Bipro.Tarifierung.BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<DM.Bipro.Kranken.BT_Tarif>().Where( p => p.TarifID == "TG6" ).FirstOrDefault();
+                    _tg6 = TAA.GetKrankenProdukt().Elementarprodukt.OfType<DM.Bipro.Kranken.BT_Tarif>().Where( p => p.TarifID == "TG6" ).FirstOrDefault();
                 }
 
                 // Tarifdaten Unfallzusatz
@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // nur für Ganzheitsplan ein Sonderfall. Wenn Hauptversicherung, dann den Unfallzusatz anzeigen.
                     if( _mainProd.IstSgu() && !_mainProd.IstBieneMaja() )
                     {
-                        _unfall = ( (DM.Bipro.Tarifierung.BT_Produkt)TAA.GetUnfallZusatzProdukt() ).Elementarprodukt
+                        _unfall = TAA.GetUnfallZusatzProdukt().Elementarprodukt
                                 .FirstOrDefault();
                     }
                 }

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.LebenDruck  {
                 if(_beratungsDaten.WeitereGespraechsTeilnehmer.Count() > 3) {
                     // The element is cast to BT_GespraechsPartner without a type check, so any
                     // other element type throws InvalidCastException here.
-                    _teilnehmer = (BT_GespraechsPartner)(_beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(3));
+                    _teilnehmer = _beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(3);
                     _partner = base.Daten.GetPartner(_teilnehmer.PartnerID);
                     // A partner whose name string is null or empty gets its row deleted instead of
                     // printing a blank line. Other participants keep their rows.
@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenDruck  {
                     _druck.AddDeleteZeile(4, 1);
                 }
                 if(_beratungsDaten.WeitereGespraechsTeilnehmer.Count() > 2) {
-                    _teilnehmer = (BT_GespraechsPartner)(_beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(2));
+                    _teilnehmer = _beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(2);
                     _partner = base.Daten.GetPartner(_teilnehmer.PartnerID);
                     if(string.IsNullOrEmpty(_partner.NamensString(true))) {
                         _druck.AddDeleteZeile(3, 1);
@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.LebenDruck  {
                     _druck.AddDeleteZeile(3, 1);
                 }
                 if(_beratungsDaten.WeitereGespraechsTeilnehmer.Count() > 1) {
-                    _teilnehmer = (BT_GespraechsPartner)(_beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(1));
+                    _teilnehmer = _beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(1);
                     _partner = base.Daten.GetPartner(_teilnehmer.PartnerID);
                     if(string.IsNullOrEmpty(_partner.NamensString(true))) {
                         _druck.AddDeleteZeile(2, 1);
@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.LebenDruck  {
                 // The first participant is always present in this branch because the count is at
                 // least one. An empty name therefore keeps the form field open with a width of
                 // 1680 instead of deleting the row.
-                _teilnehmer = (BT_GespraechsPartner)(_beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(0));
+                _teilnehmer = _beratungsDaten.WeitereGespraechsTeilnehmer.ElementAt(0);
                 _partner = base.Daten.GetPartner(_teilnehmer.PartnerID);
                 if(string.IsNullOrEmpty(_partner.NamensString(true))) {
                     _druck.VariablenListe.Add(new BT_DruckVarWert("WTNehmer1", "") {FormularfeldBleiben = true, FeldBreite = 1680});

@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Takes the first contribution whose payment mode equals the product's mode and
                 // whose type is the total contribution. The result is null if none matches.
-                BT_Beitrag beitrg = _elProdHv.Beitrag.FirstOrDefault(beitr => beitr.Zahlungsweise == _hvProd.GetZahlweise() && (BT_EnumItem)beitr.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                BT_Beitrag beitrg = _elProdHv.Beitrag.FirstOrDefault(beitr => beitr.Zahlungsweise == _hvProd.GetZahlweise() && beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 
                 // The payment duration and its label are printed only for recurring payment.
                 // Single premiums, or a missing duration, fall to the empty values.

@@ -167,14 +167,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Variablen, die nur bei Bonusrente gesetzt werden
                 if (UeberschussVerwendungVorLeistung(odAbs) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                 {
-                    wertListe.Add(new BT_DruckVarWert("BonRente", odAbs.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
+                    wertListe.Add(new BT_DruckVarWert("BonRente", odAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
                     // BonRente2 is the halved bonus pension only on the Baz path. In every other
                     // case it carries the full bonus pension, so templates that reference it
                     // always get a value.
                     if (_prod.HatBaz(_person))
-                        wertListe.Add(new BT_DruckVarWert("BonRente2", (odAbs.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig) / 2M).ToString("N2")));
+                        wertListe.Add(new BT_DruckVarWert("BonRente2", (odAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig) / 2M).ToString("N2")));
                     else
-                        wertListe.Add(new BT_DruckVarWert("BonRente2", (odAbs.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig)).ToString("N2")));
+                        wertListe.Add(new BT_DruckVarWert("BonRente2", (odAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig)).ToString("N2")));
                 }
 
 
@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 wertListe.Add(new BT_DruckVarWert("GarRente", uAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
                 wertListe.Add(new BT_DruckVarWert("WertAbsicherung", WertDerAbsicherungFuerEp(uAbs).ToString("N2")));
                 if (UeberschussVerwendungVorLeistung(uAbs) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
-                    wertListe.Add(new BT_DruckVarWert("BonRente", uAbs.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
+                    wertListe.Add(new BT_DruckVarWert("BonRente", uAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
                 wertListe.Add(new BT_DruckVarWert("BT000_ZVS.Z2", LiefereTextVariableBt000_ZvsZ2(_prod, _person)));
                 info.VariablenListe = wertListe;
                 m_variantenListe.Add(info);
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     wertListe.Add(new BT_DruckVarWert("BT000_A.SHRZ.1", ""));
                 wertListe.Add(new BT_DruckVarWert("SHRRente", shAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
                 if (UeberschussVerwendungVorLeistung(shAbs) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
-                    wertListe.Add(new BT_DruckVarWert("BonRente", shAbs.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
+                    wertListe.Add(new BT_DruckVarWert("BonRente", shAbs.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JaehrlichNachschuessig).ToString("N2")));
                 wertListe.Add(new BT_DruckVarWert("BT000_ZVS.Z2", LiefereTextVariableBt000_ZvsZ2(_prod, _person)));
 
                 info.VariablenListe = wertListe;

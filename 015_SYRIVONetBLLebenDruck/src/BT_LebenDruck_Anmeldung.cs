@@ -34,14 +34,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if (TAA.GetKrankenProdukt() != null)
             {
-                hvTG6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>()
+                hvTG6 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>()
                         .Where(p => p.TarifID == "TG6")
                         .FirstOrDefault();
-                hvTA6 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>()
+                hvTA6 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>()
                         .Where(p => p.TarifID == "TA6")
                         .FirstOrDefault();
                 // This lookup matches TarifID "PK2".
-                hvPK2 = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)this.TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>()
+                hvPK2 = this.TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>()
                         .Where(p => p.TarifID == "PK2")
                         .FirstOrDefault();
             }

@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The payment mode is read only for tariff endings 2 and 5. For any other ending
                 // za stays null and the single-premium check below never applies.
                 if (TarifEndung(prodEle, 2) == 5 || TarifEndung(prodEle, 2) == 2)
-                    za = ((BT_Produktbaustein)prodEle).GetZahlweise();
+                    za = prodEle.GetZahlweise();
                 // Single-premium contracts with tariff ending 2 or 5 get no cancellation section.
                 if (!(za != null && za == BT_ST_Zahlungsweise.Einmalig_6))
                 {
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // null. Example: a 30-year duration with 5 drawdown years gives rows for years
                     // 1 to 25. With both values null the bound is 0, so only a year-0 row can
                     // appear.
-                    int MaxVersPjP1 = (((BT_Produktbaustein)prodEle).DauerInJahren() ?? 0) - (prodEle.GetAbrufphaseJahre() ?? 0);
+                    int MaxVersPjP1 = (prodEle.DauerInJahren() ?? 0) - (prodEle.GetAbrufphaseJahre() ?? 0);
                     
 
                     // Branch order matters. Non-occupational DAX and Konzept go first, then every

@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Deferred fund-linked and DAX annuities print the contribution sum under "Rente"
                 // instead of a pension amount; zero or less prints "keine Beitragssumme".
-                decimal bs = elementarprodukt.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                decimal bs = elementarprodukt.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
                 // Rounding to 2 places and then formatting with "N0" shows whole euros, e.g.
                 // 12345.67 prints as 12,346 or 12.346 depending on m_nfi.
                 varListe.Add(bs > 0 ? new BT_DruckVarWert("Rente", Math.Round(bs, 2).ToString("N0", m_nfi) + " EUR") : new BT_DruckVarWert("Rente", "keine Beitragssumme"));
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // one.
                 if ((elementarprodukt.IstFondsgebunden() && !elementarprodukt.IstSofortbeginnendeRente()) || elementarprodukt.IstDaxRente())
                 {
-                    decimal bs = elementarprodukt.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                    decimal bs = elementarprodukt.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
                     varListe.Add(bs > 0 ? new BT_DruckVarWert("Rente", Math.Round(bs, 2).ToString("N0", m_nfi) + " EUR") : new BT_DruckVarWert("Rente", "keine Beitragssumme"));
                 }
                 else if (elementarprodukt.IstFondsgebunden() && elementarprodukt.IstSofortbeginnendeRente())

@@ -55,11 +55,11 @@ namespace SYRIVO.Net.BL.LebenDruck
         
             
             // Anzahl der Jahre am Ende des Sparens: Gültig wenn das Ende der Ansparphase auf die Laufzeit abgestimmt wurde.
-            int _AktAnzahlMonateinRentenBezug = (((BT_Produktbaustein)(this._elProdHv)).Dauer.LaufzeitJahre ?? 0) * 12;
+            int _AktAnzahlMonateinRentenBezug = (this._elProdHv.Dauer.LaufzeitJahre ?? 0) * 12;
             // Total term in months, with missing years or months counted as zero. Example: 10
             // years and 3 months give 10 * 12 + 3 = 123 months. A term of zero gives an empty
             // table, but the heading and page blocks are still printed.
-            _AktAnzahlMonateinRentenBezug += ((BT_Produktbaustein)(this._elProdHv)).Dauer.LaufzeitMonate ?? 0;
+            _AktAnzahlMonateinRentenBezug += this._elProdHv.Dauer.LaufzeitMonate ?? 0;
             #endregion
 
             #region regulärerweise (TarifEndung = KapitalisierungOhneCallOption)
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // a contents entry, shown or hidden, added in the same sequence to
                 // m_inhaltsverzeichnis.
                 btDruckInfo2 = new BT_DruckInfo("10_B1.1a");
-                btDruckInfo2.VariantenNrInReport = (int)3000;
+                btDruckInfo2.VariantenNrInReport = 3000;
                 btDruckInfo2.BausteinAufNeuerSeite = true;
                 btDruckInfo2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis();
                 btDruckInfo2.Inhaltsverzeichnis.Inhalt = "Leistungen bei Rückkauf";
@@ -88,21 +88,21 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Seite Leistungen bei Rückkauf
                 btDruckInfo1 = new BT_DruckInfo("10_B1.1b");
-                btDruckInfo1.VariantenNrInReport = (int)3001;
+                btDruckInfo1.VariantenNrInReport = 3001;
 
                
                 // Beitrag
                 decimal decBeitrag = 0.00m;
-                if (((BT_Produktbaustein)(this._elProdHv)).Beitrag != null)
+                if (this._elProdHv.Beitrag != null)
                 {
                     // Takes the first total premium that has an amount and matches the requested
                     // payment frequency. If none matches, or there are no premiums, the printed
                     // premium stays 0.00.
-                    BT_Beitrag btBeitrag = ((BT_Produktbaustein)(this._elProdHv)).Beitrag
+                    BT_Beitrag btBeitrag = this._elProdHv.Beitrag
                         .Where(_btrg => 
                             _btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                             && _btrg.Betrag.HasValue
-                            && _btrg.Zahlungsweise == ((BT_Produktbaustein)(this._elProdHv)).GewuenschteZahlungsweise
+                            && _btrg.Zahlungsweise == this._elProdHv.GewuenschteZahlungsweise
                             )
                         .FirstOrDefault();
                     if (btBeitrag != null && btBeitrag.Betrag != null)
@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 #region Tabelle Leistungen bei Rückkauf
 
                 btDruckInfo1 = new BT_DruckInfo("10_B1.1c");
-                btDruckInfo1.VariantenNrInReport = (int)3002;
+                btDruckInfo1.VariantenNrInReport = 3002;
                 btDruckInfo1.Abstand = BT_BausteinAbstand.Je_15_mm;
                 btDruckInfo1.ZusatzInfo = BT_BausteinZusatzInfo.TabelleMitUeberschrift;
 
@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 btDruckInfo2 = new BT_DruckInfo("10_B1.2a");
                 // Only this branch sets a template file explicitly for its heading block.
                 btDruckInfo2.ElmevexName = "BT_Leben_B.elmevex";
-                btDruckInfo2.VariantenNrInReport = (int)3005;
+                btDruckInfo2.VariantenNrInReport = 3005;
                 btDruckInfo2.BausteinAufNeuerSeite = true;
                 btDruckInfo2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis();
                 btDruckInfo2.Inhaltsverzeichnis.Inhalt = "Leistungen bei Rückkauf";
@@ -197,18 +197,18 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Seite Leistungen bei Rückkauf
                 btDruckInfo1 = new BT_DruckInfo("10_B1.2b");
-                btDruckInfo1.VariantenNrInReport = (int)3006;
+                btDruckInfo1.VariantenNrInReport = 3006;
 
 
                 // Beitrag
                 decimal decBeitrag = 0.00m;
-                if (((BT_Produktbaustein)(this._elProdHv)).Beitrag != null)
+                if (this._elProdHv.Beitrag != null)
                 {
-                    BT_Beitrag btBeitrag = ((BT_Produktbaustein)(this._elProdHv)).Beitrag
+                    BT_Beitrag btBeitrag = this._elProdHv.Beitrag
                         .Where(_btrg =>
                             _btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                             && _btrg.Betrag.HasValue
-                            && _btrg.Zahlungsweise == ((BT_Produktbaustein)(this._elProdHv)).GewuenschteZahlungsweise
+                            && _btrg.Zahlungsweise == this._elProdHv.GewuenschteZahlungsweise
                             )
                         .FirstOrDefault();
                     if (btBeitrag != null && btBeitrag.Betrag != null)
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 #region Tabelle Leistungen bei Rückkauf
 
                 btDruckInfo1 = new BT_DruckInfo("10_B1.2c");
-                btDruckInfo1.VariantenNrInReport = (int)3007;
+                btDruckInfo1.VariantenNrInReport = 3007;
                 btDruckInfo1.Abstand = BT_BausteinAbstand.Je_15_mm;
                 btDruckInfo1.ZusatzInfo = BT_BausteinZusatzInfo.TabelleMitUeberschrift;
 
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo btDruckInfo2 = null;
 
             btDruckInfo2 = new BT_DruckInfo("BT000D002");
-            btDruckInfo2.VariantenNrInReport = (int)5;
+            btDruckInfo2.VariantenNrInReport = 5;
 
             // The tax notes contents entry is a separate object and is not assigned to
             // btDruckInfo2.Inhaltsverzeichnis. The entry is shown in the contents, but it is not
@@ -349,15 +349,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_akthbk.IstTeildynamischeBonusrente_I())
             {
                 btDruckInfo2 = (_akthbk.IstTeildynamischeBonusrente_I()) && (!hat_kapital) ?
-                new BT_DruckInfo("BT000Y1.2") { VariantenNrInReport = (int)9501, Abstand = BT_BausteinAbstand.Je_5_mm }
+                new BT_DruckInfo("BT000Y1.2") { VariantenNrInReport = 9501, Abstand = BT_BausteinAbstand.Je_5_mm }
                 :
-                new BT_DruckInfo("BT000Y1.1") { VariantenNrInReport = (int)9500, Abstand = BT_BausteinAbstand.Je_5_mm };
+                new BT_DruckInfo("BT000Y1.1") { VariantenNrInReport = 9500, Abstand = BT_BausteinAbstand.Je_5_mm };
             }
             else
             {
                 if (hat_kapital)
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y1.3") { VariantenNrInReport = (int)9503, Abstand = BT_BausteinAbstand.Je_5_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y1.3") { VariantenNrInReport = 9503, Abstand = BT_BausteinAbstand.Je_5_mm };
                 }
                 else
                 {
@@ -400,18 +400,18 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_akthbk.IstTeildynamischeBonusrente_I())
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.5") { VariantenNrInReport = (int)9554, Abstand = BT_BausteinAbstand.KeinAbstand };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.5") { VariantenNrInReport = 9554, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.6") { VariantenNrInReport = (int)9555, Abstand = BT_BausteinAbstand.KeinAbstand };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.6") { VariantenNrInReport = 9555, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
             }
             else
             {
                 if (_akthbk.IstSgu() || _akthbk.IstNES())
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.4") { VariantenNrInReport = (int)9553, Abstand = BT_BausteinAbstand.KeinAbstand };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.4") { VariantenNrInReport = 9553, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
@@ -419,16 +419,16 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         if (_akthbk.IstTeildynamischeBonusrente_I())
                         {
-                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.1") { VariantenNrInReport = (int)9550, Abstand = BT_BausteinAbstand.KeinAbstand };
+                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.1") { VariantenNrInReport = 9550, Abstand = BT_BausteinAbstand.KeinAbstand };
                         }
                         else
                         {
-                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.2") { VariantenNrInReport = (int)9551, Abstand = BT_BausteinAbstand.KeinAbstand };
+                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.2") { VariantenNrInReport = 9551, Abstand = BT_BausteinAbstand.KeinAbstand };
                         }
                     }
                     else
                     {
-                        btDruckInfo2 = new BT_DruckInfo("BT000Y2.3") { VariantenNrInReport = (int)9552, Abstand = BT_BausteinAbstand.KeinAbstand };
+                        btDruckInfo2 = new BT_DruckInfo("BT000Y2.3") { VariantenNrInReport = 9552, Abstand = BT_BausteinAbstand.KeinAbstand };
                     }
                 }
             }

@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // A missing birth date becomes an editable empty field. A known date is printed as
                 // dd.MM.yyyy, for example 05.03.1980, and gets no field settings.
                 VariablenListe.Add(!_person.Geburtsdatum_DateTime.HasValue ? 
-                    new BT_DruckVarWert("GebDat", (List<BT_DruckVarWert>)null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebDatVP" + _nummer } : 
+                    new BT_DruckVarWert("GebDat", null) { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebDatVP" + _nummer } : 
                     new BT_DruckVarWert("GebDat", _person.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
 
                 if (!string.IsNullOrWhiteSpace(_person.Geburtsort))
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    VariablenListe.Add(new BT_DruckVarWert("GebOrt", (List<BT_DruckVarWert>)null)
+                    VariablenListe.Add(new BT_DruckVarWert("GebOrt", null)
                     { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebOrtVP" + _nummer });
                 }
                 if (!string.IsNullOrWhiteSpace(BT_EnumToString.Land(_person.Geburtsland)))
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    VariablenListe.Add(new BT_DruckVarWert("GebLand", (List<BT_DruckVarWert>)null)
+                    VariablenListe.Add(new BT_DruckVarWert("GebLand", null)
                     { FeldBreite = 480, FormularfeldBleiben = true, FeldName = "CA_GebLandVP" + _nummer });
                 }
                 // A negative entry age is treated as unknown. A value of 0 or more prints as "<n>
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    VariablenListe.Add(new BT_DruckVarWert("Eintrittsalter", (List<BT_DruckVarWert>)null)
+                    VariablenListe.Add(new BT_DruckVarWert("Eintrittsalter", null)
                     { FeldBreite = 480, FeldName = "CA_Eintrittsalter_Kind" });
                 }
                 if (string.IsNullOrWhiteSpace(BT_EnumToString.Staatsangehoerigkeit(_person.Staatsangehoerigkeit)))

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
         // Name, Namenszusatz1 and Namenszusatz2 are read through the BT_Partner cast;
         // whitespace-only values count as missing.
-        if (String.IsNullOrWhiteSpace(((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)_kind).Name))
+        if (String.IsNullOrWhiteSpace(_kind.Name))
         {
           vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Name", "")
           {
@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         }
         else
         {
-          vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Name", (((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)_kind).Name)));
+          vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Name", (_kind.Name)));
         }
         if (String.IsNullOrWhiteSpace(_kind.Vorname))
         {
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("VName", _kind.Vorname));
         }
 
-        if (String.IsNullOrWhiteSpace(((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)_kind).Namenszusatz1))
+        if (String.IsNullOrWhiteSpace(_kind.Namenszusatz1))
         {
           vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Zusatz", "")
           {
@@ -161,10 +161,10 @@ namespace SYRIVO.Net.BL.LebenDruck
         }
         else
         {
-          vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Zusatz", ((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)_kind).Namenszusatz1));
+          vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Zusatz", _kind.Namenszusatz1));
         }
 
-        if (String.IsNullOrWhiteSpace(((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)_kind).Namenszusatz2))
+        if (String.IsNullOrWhiteSpace(_kind.Namenszusatz2))
         {
           vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("VorSatz", "")
           {
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         }
         else
         {
-          vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("VorSatz", ((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)_kind).Namenszusatz2));
+          vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("VorSatz", _kind.Namenszusatz2));
         }
         // A missing birth date passes null rather than an empty string as the field value.
         vl1.Add(_kind.Geburtsdatum_DateTime.HasValue
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
         // Only the first BT_SteuerlichesKind entry is used; sk stays null when there is none, and
         // both child benefit fields below then fall back to fillable fields.
-        var sk = ((SYRIVO.Net.DM.Bipro.Partner.BT_Person)_kind).ZusaetzlichePartnerdaten.OfType<SYRIVO.Net.DM.Bipro.Analyse.BT_SteuerlichesKind>().FirstOrDefault();
+        var sk = _kind.ZusaetzlichePartnerdaten.OfType<SYRIVO.Net.DM.Bipro.Analyse.BT_SteuerlichesKind>().FirstOrDefault();
 
         if (sk != null && !String.IsNullOrWhiteSpace(sk.Kindergeldnummer))
         {
@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         }
         else
         {
-          if (String.IsNullOrWhiteSpace(((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)Zap.GetKindergeldBerechtigte(_kind)).Name))
+          if (String.IsNullOrWhiteSpace(Zap.GetKindergeldBerechtigte(_kind).Name))
           {
             vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KGBName", "")
             {
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           }
           else
           {
-            vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KGBName", (((SYRIVO.Net.DM.Bipro.Partner.BT_Partner)Zap.GetKindergeldBerechtigte(_kind)).Name)));
+            vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KGBName", (Zap.GetKindergeldBerechtigte(_kind).Name)));
           }
           if (String.IsNullOrWhiteSpace(Zap.GetKindergeldBerechtigte(_kind).Vorname))
           {

@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
             // TOC line.
             m_inhaltsverzeichnis.Add(varInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
 
-            var ve_betr = _prod.Verlauf.FirstOrDefault(x => x.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_249 && (x.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
+            var ve_betr = _prod.Verlauf.FirstOrDefault(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_249 && (x.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
 
             var wegfall_ueber = new BT_Verlauf();
             var ueber = new BT_Verlauf();
@@ -59,13 +59,13 @@ namespace SYRIVO.Net.BL.LebenDruck {
             {
                 // For the partly dynamic bonus pension, type 110 feeds TeilDynRente and 202 feeds
                 // DynRente; the dynamic surplus pension below swaps the two.
-                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
-                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
+                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110 && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
+                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202 && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
             }
             else if (hvEprod.IstDynamischeUeberschussrente_H())
             {
-                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
-                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
+                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110 && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
+                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202 && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
             }
 
             // A new BT_Verlauf from the fallback has to carry an empty list; an empty series
@@ -181,9 +181,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
             var varInfo = new BT_DruckInfoGruppen("0_B10.1") { VariantenNrInReport = 3520, Abstand = BT_BausteinAbstand.Gross };
             m_inhaltsverzeichnis.Add(varInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
 
-            var ve_betr = _prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_129) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
+            var ve_betr = _prod.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_129 && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
             var ueber = _prod.Verlauf.FirstOrDefault(p =>
-                                                                        p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) &&
+                                                                        p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110 &&
                                                                         p.UeberschussSatzTyp == BT_ST_Szenario.Garantie); 
 
             // Throws if no guaranteed type 110 series exists or if it is empty, because ueber is

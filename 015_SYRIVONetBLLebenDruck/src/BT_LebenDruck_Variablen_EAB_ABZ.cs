@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_prod.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(_p => _p.Karenzzeit != null).Count() == 0) return "";
             // Only the first matching element is used; any further elements with a waiting period
             // are ignored.
-            BT_ArbeitskraftAbsicherung elem = (BT_ArbeitskraftAbsicherung)(_prod.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(_p => _p.Karenzzeit != null).First());
+            BT_ArbeitskraftAbsicherung elem = _prod.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(_p => _p.Karenzzeit != null).First();
             // The text is printed only for a waiting period of more than zero years; a zero or
             // missing duration yields no passage.
             if (elem != null)

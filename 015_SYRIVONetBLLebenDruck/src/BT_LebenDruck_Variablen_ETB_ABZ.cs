@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The main policy must be a product component, or the cast throws. Single-premium
             // payment selects the 6-month scale text; every other payment mode selects the
             // 18-month one.
-            if (((BT_Produktbaustein)_prod.GetHauptVersicherung()).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+            if (_prod.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "mit einmaliger Beitragszahlung und Staffelregelung in den ersten 6 Monaten";
             else
                 return "mit laufender, abgekürzter Beitragszahlungsdauer und Staffelregelung in den ersten 18 Monaten";
@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The extended benefit kind is cast into the base enum to look up the
             // funeral-provision amount. If the amount or its variant is missing, nothing is
             // printed.
-            BT_VersicherungssummeOderLeistung versum = ((BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungVorsorge);
+            BT_VersicherungssummeOderLeistung versum = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungVorsorge);
             if (versum != null)
                 if (versum.BestattungVorsorgeVariante != null)
                     switch (versum.BestattungVorsorgeVariante.Value)
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // The fee add-on appears only when its amount is above zero; a null amount counts as
             // 0.
-            BT_VersicherungssummeOderLeistung versum = ((BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
+            BT_VersicherungssummeOderLeistung versum = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
             if (versum != null)
                 if ((versum.Wert ?? 0) > 0)
                    return "Zusatzleistung für Gebühren mit einer Vorsorgesumme von " + (versum.Wert ?? 0).ToString("N0") + " EUR";
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // The grave-care add-on follows the same rule: it appears only when the amount is
             // above zero.
-            BT_VersicherungssummeOderLeistung versum = ((BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
+            BT_VersicherungssummeOderLeistung versum = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
             if (versum != null)
                 if ((versum.Wert ?? 0) > 0)
                     return "Zusatzleistung für Grabpflege mit einer Vorsorgesumme von " + (versum.Wert ?? 0).ToString("N0") + " EUR";
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// </summary>
         public string LiefereTextVariableBT009_300_EAB_Z1(BT_Produkt _prod)
         {
-            BT_VersicherungssummeOderLeistung versum = ((BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungVorsorge);
+            BT_VersicherungssummeOderLeistung versum = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungVorsorge);
             if (versum != null)
                 if (versum.BestattungVorsorgeVariante != null)
                     switch (versum.BestattungVorsorgeVariante.Value)
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // This text always returns a sentence: one when fees are covered, the other when the
             // amount is null or zero.
-            BT_VersicherungssummeOderLeistung versum = ((BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
+            BT_VersicherungssummeOderLeistung versum = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGebuehr);
             if (versum != null)
                 if ((versum.Wert ?? 0) > 0)
                     return "Die Hinterbliebenen sollten auch von im Zusammenhang mit der Bestattung entstehenden Gebühren entlastet werden.";
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // This text always returns a sentence: one when grave care is covered, the other when
             // the amount is null or zero.
-            BT_VersicherungssummeOderLeistung versum = ((BT_Elementarprodukt)_prod.GetHauptVersicherung()).GetVersicherungssummeOderLeistung((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
+            BT_VersicherungssummeOderLeistung versum = _prod.GetHauptVersicherung().GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungErweitert.BestattungGrabpflege);
             if (versum != null)
                 if ((versum.Wert ?? 0) > 0)
                     return "Die Grabpflege kann voraussichtlich nicht von den Hinterbliebenen übernommen werden, so dass hierfür Kosten anfallen werden.";

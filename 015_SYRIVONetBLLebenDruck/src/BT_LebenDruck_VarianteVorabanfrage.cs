@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             string _produktName;
             if (produkt is LebenProdukt)
             {
-                _produktName = ((BT_Produktbaustein)((LebenProdukt) produkt).GetHauptVersicherung()).Bezeichnung;
+                _produktName = ((LebenProdukt)produkt).GetHauptVersicherung().Bezeichnung;
                 if (_produktName.Contains("Dread"))
                 {
                     _produktName += " (NES)";
@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _lDruckVarWerte = new List<BT_DruckVarWert>
                 {
-                    new BT_DruckVarWert("Produkt", "für " + ((BT_Produktbaustein)produkt).Bezeichnung),
+                    new BT_DruckVarWert("Produkt", "für " + produkt.Bezeichnung),
 					new BT_DruckVarWert("Risikopruefung", risikopruefung ?? String.Empty),
 					new BT_DruckVarWert("hinweis", hinweis ?? String.Empty)
                 };
@@ -88,20 +88,20 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         bool einfacheVariante = true;
 
-                        string tarif = "Tarif " + ((BT_Produktbaustein)_eProd).Bezeichnung;
+                        string tarif = "Tarif " + _eProd.Bezeichnung;
                         // A "B" or "Bp" tariff is printed together with the first "R" or "Ra"
                         // tariff of the product. For example, B with Ra gives the heading "Tarife
                         // B+Ra". The rider is found anywhere in the list, regardless of its
                         // position.
-                        if (((BT_Produktbaustein)_eProd).Bezeichnung == "B" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Bp")
+                        if (_eProd.Bezeichnung == "B" || _eProd.Bezeichnung == "Bp")
                         {
-                            BT_Elementarprodukt rProd = produkt.Elementarprodukt.Where(_e => ((BT_Produktbaustein)_e).Bezeichnung == "R" || ((BT_Produktbaustein)_e).Bezeichnung == "Ra").FirstOrDefault();
+                            BT_Elementarprodukt rProd = produkt.Elementarprodukt.Where(_e => _e.Bezeichnung == "R" || _e.Bezeichnung == "Ra").FirstOrDefault();
                             if (rProd != null)
                             {
-                                tarif = tarif.Replace("Tarif ", "Tarife ") + "+" + ((BT_Produktbaustein)rProd).Bezeichnung;
+                                tarif = tarif.Replace("Tarif ", "Tarife ") + "+" + rProd.Bezeichnung;
                             }
                         }
-                        else if ((((BT_Produktbaustein)_eProd).Bezeichnung == "R" || ((BT_Produktbaustein)_eProd).Bezeichnung == "Ra") && produkt.Elementarprodukt.Any(_e => ((BT_Produktbaustein)_e).Bezeichnung == "B" || ((BT_Produktbaustein)_e).Bezeichnung == "Bp"))
+                        else if ((_eProd.Bezeichnung == "R" || _eProd.Bezeichnung == "Ra") && produkt.Elementarprodukt.Any(_e => _e.Bezeichnung == "B" || _e.Bezeichnung == "Bp"))
                         {
                             // This rider was already named in the combined "B+R" heading, so
                             // printing it again would duplicate the section. Its surcharges,
@@ -512,7 +512,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // genaue Zuschlagshöhe kann nur mit konkreten Tarifdaten ermittelt
                         // werden." This reads the first elementary product, so an empty list
                         // throws here.
-                        if (((BT_Produktbaustein)produkt.Elementarprodukt[0]).Bezeichnung == "Risikoversicherung" || ((BT_Produktbaustein)produkt.Elementarprodukt[0]).Bezeichnung == "Kapitalversicherung")
+                        if (produkt.Elementarprodukt[0].Bezeichnung == "Risikoversicherung" || produkt.Elementarprodukt[0].Bezeichnung == "Kapitalversicherung")
                         {
                             // If the first condition has no reason, the text starts as "Zuschlag
                             // wegen ", and a second reason is then appended after a comma:

@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // Takes the first employer found for the insured person; if none exists, null is
             // passed on.
-            BT_Partner vp = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(((BT_Partner)insuredPerson).PartnerID).FirstOrDefault();       
+            BT_Partner vp = TAA.GetArbeitgeber(insuredPerson.PartnerID).FirstOrDefault();       
             AnhaengenBausteinBT000_A006(vp, false, true);
         }
     }
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // or less prints a text instead of an amount.
                 if (_elProdHv.IstFondsgebunden())
                 {
-                    decimal dBeitrag = _elProdHv.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                    decimal dBeitrag = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
                     // Rounded to two places and then shown with no decimals, so 12345.67 is
                     // printed as 12,346 EUR.
                     _lstVarWerte2.Add(new BT_DruckVarWert("BT000A15_Z6", ((dBeitrag <= 0) ? "keine Beitragssumme" : Math.Round(dBeitrag, 2).ToString("N0") + " EUR")));
@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Smoker status is read from the first risk record of the person; no record or an
                 // unset value prints an empty field.
                 BT_Risiko r =
-                    ((BT_Partner)insuredPerson).ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault();
+                    insuredPerson.ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault();
                 if (r != null && r.Nichtraucher != null)
                 {
                     _lstVarWerte2.Add(((r.Nichtraucher == true) ? new BT_DruckVarWert("Raucher", "Nichtraucher") : new BT_DruckVarWert("Raucher", "Raucher")));
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 r = null;
                 if (mitversicherterPerson != null)
                 {
-                    r = ((BT_Partner)mitversicherterPerson).ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault();
+                    r = mitversicherterPerson.ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault();
                 }
                 if (r != null && r.Nichtraucher != null)
                 {

@@ -739,7 +739,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else if ((element.IstSbu() && element.HatBeitragsverrechnung()))
             {
-                if (((BT_Produkt)_prod).IstNbl())
+                if (_prod.IstNbl())
                 {
                     _bausteinKopf = new BT_DruckInfo("000C2a.21") { VariantenNrInReport = 220 };
                 }
@@ -754,7 +754,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else if (element.IstSbu() && element.HatBonusRente())
             {
-                if (((BT_Produkt)_prod).IstNbl())
+                if (_prod.IstNbl())
                 {
                     _bausteinKopf = new BT_DruckInfo("000C2a.26") { VariantenNrInReport = 225 };
                 }
@@ -915,7 +915,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     if (rueckwert < 0)
                     {
-                        rueckwert = rueckwert * (decimal)-1;
+                        rueckwert = rueckwert * -1;
                     }
 
                     _variablenliste.Add(new BT_DruckVarWert("SchlussBonus", rueckwert.Value.ToString("N2")));
@@ -1580,19 +1580,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // counts as 0.
                 if (element.HatAbrufphase())
                 {
-                    _r += BT_AllgemeineFunktionen.KonvertToString(SucheBetragMit6NK(_prod, (((BT_Produktbaustein)element).DauerInJahren() ?? 0) - (element.GetAbrufphaseJahre() ?? 0), BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierterRentenfaktor_139), 6);
+                    _r += BT_AllgemeineFunktionen.KonvertToString(SucheBetragMit6NK(_prod, (element.DauerInJahren() ?? 0) - (element.GetAbrufphaseJahre() ?? 0), BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierterRentenfaktor_139), 6);
                     _r += " (zum Beginn der flexiblen Abrufphase, zum Ende der flexiblen Abrufphase ist der Rentenfaktor ";
-                    _r += ((BT_Elementarprodukt)element).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor).ToString("N6");
+                    _r += element.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor).ToString("N6");
                     _r += ")";
-                    _rfgt += BT_AllgemeineFunktionen.KonvertToString(SucheBetragMit6NK(_prod, (((BT_Produktbaustein)element).DauerInJahren() ?? 0) - (element.GetAbrufphaseJahre() ?? 0), BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterRentenfaktorIn_140), 6);
+                    _rfgt += BT_AllgemeineFunktionen.KonvertToString(SucheBetragMit6NK(_prod, (element.DauerInJahren() ?? 0) - (element.GetAbrufphaseJahre() ?? 0), BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterRentenfaktorIn_140), 6);
                     _rfgt += " (zum Beginn der flexiblen Abrufphase, zum Ende der flexiblen Abrufphase ist der Rentenfaktor ";
-                    _rfgt += ((BT_Elementarprodukt)element).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.RentenfaktorGesamt).ToString("N6");
+                    _rfgt += element.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.RentenfaktorGesamt).ToString("N6");
                     _rfgt += ")";
                 }
                 else
                 {
-                    _r += ((BT_Elementarprodukt)element).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor).ToString("N6");
-                    _rfgt += ((BT_Elementarprodukt)element).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.RentenfaktorGesamt).ToString("N6");
+                    _r += element.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Rentengarantiefaktor).ToString("N6");
+                    _rfgt += element.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.RentenfaktorGesamt).ToString("N6");
                 }
                 _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000_Z22", LiefereTextVariableBt000_Z22(_prod)), new BT_DruckVarWert("BT000C2d_Z2", _r), new BT_DruckVarWert("BT000C2d_Z3", _rfgt) };
                 _baustein.VariablenListe = _variablenliste;
@@ -1612,10 +1612,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _v.Add(new BT_DruckVarWert("BT000C2e_Z2", _mKostenUeberschussRente.ToString()));
                 _v.Add(new BT_DruckVarWert("BT000C2e_Z3", BT_GarantiefondsInfo.GetDrucktext(element)));
-                _v.Add(new BT_DruckVarWert("BT000C2e_Z5", ((BT_Elementarprodukt)element).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Glaettungsfaktor).ToString("N2")));
+                _v.Add(new BT_DruckVarWert("BT000C2e_Z5", element.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Glaettungsfaktor).ToString("N2")));
                 // The maximum reduction of the initial pension is read from _elProdHv, not from
                 // element.
-                _v.Add(new BT_DruckVarWert("BT000C2e_Z4", ((BT_Elementarprodukt)_elProdHv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.MaxMinderungAnfangsrente).ToString("N2")));
+                _v.Add(new BT_DruckVarWert("BT000C2e_Z4", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.MaxMinderungAnfangsrente).ToString("N2")));
                 _baustein.VariablenListe = _v;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
@@ -1633,7 +1633,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     else
                         _v.Add(new BT_DruckVarWert("BT000C2e_Z1", "<nicht vorhanden>"));
                     _v.Add(new BT_DruckVarWert("BT000C2e_Z2", _mKostenUeberschussRente.ToString()));
-                    _v.Add(new BT_DruckVarWert("BT000C2e_Z4", ((BT_Elementarprodukt)element).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Glaettungsfaktor).ToString("N2")));
+                    _v.Add(new BT_DruckVarWert("BT000C2e_Z4", element.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Glaettungsfaktor).ToString("N2")));
                     if (element.HatSicherungskonzept())
                         _v.Add(new BT_DruckVarWert("BT000C2e_Z3", BT_GarantiefondsInfo.GetDrucktext(element)));
                     else
@@ -2295,15 +2295,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_prod.IstKapitalisierungsTarif() && TarifEndung(_elProdHv, 1) == 4)
             {
                 Int32 _genauigkeit = 0;
-                _genauigkeit = ((BT_Produktbaustein)_elProdHv).Dauer.LaufzeitJahre.GetValueOrDefault() * 12;
-                _genauigkeit = _genauigkeit + ((BT_Produktbaustein)_elProdHv).Dauer.LaufzeitMonate.GetValueOrDefault(); 
+                _genauigkeit = _elProdHv.Dauer.LaufzeitJahre.GetValueOrDefault() * 12;
+                _genauigkeit = _genauigkeit + _elProdHv.Dauer.LaufzeitMonate.GetValueOrDefault(); 
                 _mRenteBwvr = SucheBetragDecimalMonatsweise(_prod, _genauigkeit, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteMonatlichAusBewertungsreserven_119, GetSzenario());
                 _mKapitalBwvr = SucheBetragDecimalMonatsweise(_prod, _genauigkeit, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, GetSzenario()); 
             }
             else
             {
-                _mRenteBwvr = SucheBetragDecimal(_prod, ((BT_Produktbaustein)_prod.GetHauptVersicherung()).DauerInJahren()?? 0, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteMonatlichAusBewertungsreserven_119, GetSzenario());
-                _mKapitalBwvr = SucheBetragDecimal(_prod, ((BT_Produktbaustein)_prod.GetHauptVersicherung()).DauerInJahren()?? 0, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, GetSzenario()); 
+                _mRenteBwvr = SucheBetragDecimal(_prod, _prod.GetHauptVersicherung().DauerInJahren()?? 0, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteMonatlichAusBewertungsreserven_119, GetSzenario());
+                _mKapitalBwvr = SucheBetragDecimal(_prod, _prod.GetHauptVersicherung().DauerInJahren()?? 0, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, GetSzenario()); 
             }
 
             if ((_mRenteBwvr.HasValue && _mRenteBwvr > 0) || (_mKapitalBwvr.HasValue && _mKapitalBwvr > 0))

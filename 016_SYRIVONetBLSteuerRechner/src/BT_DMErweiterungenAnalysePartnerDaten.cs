@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 return decimal.Zero;
 
             return _analysePartnerDaten.GetBestehendeUkPzu()
-                .Sum(_lVtrg => _lVtrg.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitgeberbeitrag)) / (decimal)_zw.IntZahlweise();
+                .Sum(_lVtrg => _lVtrg.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitgeberbeitrag)) / _zw.IntZahlweise();
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 return decimal.Zero;
 
             return _analysePartnerDaten.GetBestehendeUkPzu()
-                .Sum(_lVtrg => _lVtrg.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)) / (decimal)_zw.IntZahlweise();
+                .Sum(_lVtrg => _lVtrg.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)) / _zw.IntZahlweise();
         }
 
         /// <summary>
@@ -350,8 +350,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             // Yearly totals are divided by the number of payments per year and rounded to cents.
             // Example: 1,200 a year on a monthly basis gives 100.00.
-            anBeitrag = Math.Round(anBeitrag / (decimal)zw.IntZahlweise(), 2);
-            agBeitrag = Math.Round(agBeitrag / (decimal)zw.IntZahlweise(), 2);
+            anBeitrag = Math.Round(anBeitrag / zw.IntZahlweise(), 2);
+            agBeitrag = Math.Round(agBeitrag / zw.IntZahlweise(), 2);
         }
 
         /// <summary>
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (_firmenProduktAttribut != null)
                 verlaufseintrag = verlaufseintrag.Where(_bav => _bav.FirmenProduktAttribut.Contains(_firmenProduktAttribut.Value));
 
-            return verlaufseintrag.Sum(_bav => _bav.GetGesBreitagAnno()) / (decimal)_zw.IntZahlweise();
+            return verlaufseintrag.Sum(_bav => _bav.GetGesBreitagAnno()) / _zw.IntZahlweise();
         }
 
         /// <summary>
@@ -489,8 +489,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             else
             {
-                anBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAnno()) / (decimal)zw.IntZahlweise();
-                agBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAgAnno()) / (decimal)zw.IntZahlweise();
+                anBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAnno()) / zw.IntZahlweise();
+                agBeitrag = versorgungsBeitraege.Sum(btrg => btrg.BeitragAgAnno()) / zw.IntZahlweise();
             }
 
             return new Tuple<decimal, decimal>(anBeitrag, agBeitrag);
@@ -1162,7 +1162,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 versorgungsbeitrag = new BT_Versorgungsbeitrag()
                 {
-                    Betrag = btrgPrd.Betrag * (decimal)btrgPrd.Zahlungsweise.IntZahlweise(),
+                    Betrag = btrgPrd.Betrag * btrgPrd.Zahlungsweise.IntZahlweise(),
                     Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1,
                     BeginnMonat = produkt.GetBeginnMonat(),
                     BeitragDesPartners = istPartner,
@@ -1181,8 +1181,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             decimal agBeitrag = produkt.GetAgBeitrag() ?? (decimal)0.0;
 
-            decimal wertgutschrift = (decimal)produkt.GetBeitrag(BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL).Sum();
-            decimal avWertgutschrift = (decimal)produkt.GetBeitrag(BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL).Sum();
+            decimal wertgutschrift = produkt.GetBeitrag(BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL).Sum();
+            decimal avWertgutschrift = produkt.GetBeitrag(BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL).Sum();
 
             // The employer amount includes the two capital-forming benefit credits and is set only
             // when it is positive.
@@ -1191,7 +1191,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (agBeitrag > decimal.Zero)
             {
                 if (betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
-                    versorgungsbeitrag.AGBetrag = agBeitrag * (decimal)btrgPrd.Zahlungsweise.IntZahlweise();
+                    versorgungsbeitrag.AGBetrag = agBeitrag * btrgPrd.Zahlungsweise.IntZahlweise();
                 else
                     versorgungsbeitrag.AGBetrag = agBeitrag;
             }
@@ -1512,7 +1512,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         // the row, exceeds the booked instalments is added as an extra payment on
                         // the row's own date, with no employer share. Example: a figure of 1,500
                         // against 12 × 100 adds 300.
-                        decimal zusatzBetrag = einzahlung.Betrag.Value - (decimal)anzahlZahlungen * beitrag.Betrag.Value;
+                        decimal zusatzBetrag = einzahlung.Betrag.Value - anzahlZahlungen * beitrag.Betrag.Value;
 
                         if (zusatzBetrag > decimal.Zero)
                         {

@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             BT_GesetzlicherVersorgungsbaustein gesBaustein = _analysePartnerDaten.GetGesetzlicheVersorgung(_versArt);
 
             // A missing block gives null, not a default kind.
-            return Create(gesBaustein == null ? (BT_ST_NaeherungErfassung?)null : gesBaustein.VorgabeArt);
+            return Create(gesBaustein == null ? null : gesBaustein.VorgabeArt);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // An unknown key gives null, and the next line then clears the stored kind instead of
             // keeping it.
             BT_NaeherungErfassungInfo eingabeInfo = Create(_vorgabeArt);
-            _person.SetNettoVorgabeArt(eingabeInfo == null ? (BT_ST_NaeherungErfassung?) null : eingabeInfo.NaeherungErfassung);
+            _person.SetNettoVorgabeArt(eingabeInfo == null ? null : eingabeInfo.NaeherungErfassung);
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             // Same rule as above: an unknown key clears the stored gross-tax kind.
             BT_NaeherungErfassungInfo eingabeInfo = Create(_vorgabeArt);
-            _person.SetSteuerBruttoMtlVorgabeArt(eingabeInfo == null ? (BT_ST_NaeherungErfassung?) null : eingabeInfo.NaeherungErfassung);
+            _person.SetSteuerBruttoMtlVorgabeArt(eingabeInfo == null ? null : eingabeInfo.NaeherungErfassung);
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             // Same rule as above: an unknown key clears the stored net kind.
             BT_NaeherungErfassungInfo eingabeInfo = Create(_vorgabeArt);
-            _person.SetNettoVorgabeArt(eingabeInfo == null ? (BT_ST_NaeherungErfassung?)null : eingabeInfo.NaeherungErfassung);
+            _person.SetNettoVorgabeArt(eingabeInfo == null ? null : eingabeInfo.NaeherungErfassung);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             // Same rule as above: an unknown key clears the stored social-insurance gross kind.
             BT_NaeherungErfassungInfo eingabeInfo = Create(_vorgabeArt);
-            _person.SetSVBruttoMtlVorgabeArt(eingabeInfo == null ? (BT_ST_NaeherungErfassung?) null : eingabeInfo.NaeherungErfassung);
+            _person.SetSVBruttoMtlVorgabeArt(eingabeInfo == null ? null : eingabeInfo.NaeherungErfassung);
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // that case nothing is written.
             if (gewuenscht != null)
             {
-                gewuenscht.VorgabeArt = eingabeInfo == null ? (BT_ST_NaeherungErfassung?)null : eingabeInfo.NaeherungErfassung;
+                gewuenscht.VorgabeArt = eingabeInfo == null ? null : eingabeInfo.NaeherungErfassung;
             }
         }
 

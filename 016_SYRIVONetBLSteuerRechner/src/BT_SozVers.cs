@@ -475,7 +475,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			// The net growth factor is (1 + up) / (1 + down). Example: 2 % up and 1 % down gives
 			// 1.02 / 1.01 ≈ 1.0099 per year.
 			Double dynamik = (1 + (Double)(aufZins ?? 0.0M) * 0.01) / (1 + (Double)(abZins ?? 0.0M) * 0.01);
-			return (Decimal)Math.Round((Double)rente * Math.Pow(dynamik, (Double)anzahlJahre), 2);
+			return (Decimal)Math.Round((Double)rente * Math.Pow(dynamik, anzahlJahre), 2);
 		}
 
 
@@ -525,11 +525,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			Int32 monate = 12 / zw.IntZahlweise();
 			// The bands are monthly amounts scaled by months per payment period. Inside a band the
 			// result is the larger of the previous band's maximum and brutto * rate.
-			if (brutto <= (Decimal)(3250 * monate)) return Math.Floor(brutto * 0.34M);
-			else if (brutto <= (Decimal)(3700 * monate)) return Math.Floor(Math.Max((Decimal)(3250 * monate) * 0.34M, brutto * 0.32M));
-			else if (brutto <= (Decimal)(4150 * monate)) return Math.Floor(Math.Max((Decimal)(3700 * monate) * 0.32M, brutto * 0.30M));
-			else if (brutto <= (Decimal)(4600 * monate)) return Math.Floor(Math.Max((Decimal)(4150 * monate) * 0.3M, brutto * 0.28M));
-			else if (brutto <= bbg) return Math.Floor(Math.Max((Decimal)(4600 * monate) * 0.28M, brutto * 0.26M));
+			if (brutto <= 3250 * monate) return Math.Floor(brutto * 0.34M);
+			else if (brutto <= 3700 * monate) return Math.Floor(Math.Max(3250 * monate * 0.34M, brutto * 0.32M));
+			else if (brutto <= 4150 * monate) return Math.Floor(Math.Max(3700 * monate * 0.32M, brutto * 0.30M));
+			else if (brutto <= 4600 * monate) return Math.Floor(Math.Max(4150 * monate * 0.3M, brutto * 0.28M));
+			else if (brutto <= bbg) return Math.Floor(Math.Max(4600 * monate * 0.28M, brutto * 0.26M));
 			else return Math.Floor(bbg * 0.26M);
 		}
 
@@ -779,7 +779,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			Int32 monate = 12 / _auszahlungsweise.IntZahlweise();
 			jahresRente *= monate;
 			// Each child adds 10 % of the pension, up to 100 %.
-			Decimal wert = (Decimal)_anzahlKinder * 0.1M * jahresRente;
+			Decimal wert = _anzahlKinder * 0.1M * jahresRente;
 			if (wert > jahresRente) wert = jahresRente;
 			return Math.Round(wert, 2);
 		}

@@ -483,14 +483,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         // later reads see the same rate used here.
                                         if (partnerObj.Einkommenssteuer.Kirchensteuer != null && partnerObj.Einkommenssteuer.Kirchensteuer.Kirchensteuer == true)
                                         {
-                                            opKirchensteuerSatz = (decimal)BT_Steuergroessen.KirchenSteuersatz(partnerObj);
+                                            opKirchensteuerSatz = BT_Steuergroessen.KirchenSteuersatz(partnerObj);
                                             partnerObj.Einkommenssteuer.Kirchensteuer.Kirchensteuersatz = opKirchensteuerSatz;
                                         }
 
                                         if (otherObj != null && otherObj.Einkommenssteuer != null && otherObj.Einkommenssteuer.Kirchensteuer != null &&
                                             otherObj.Einkommenssteuer.Kirchensteuer.Kirchensteuer == true)
                                         {
-                                            dpKirchensteuerSatz = (decimal)BT_Steuergroessen.KirchenSteuersatz(otherObj);
+                                            dpKirchensteuerSatz = BT_Steuergroessen.KirchenSteuersatz(otherObj);
                                             otherObj.Einkommenssteuer.Kirchensteuer.Kirchensteuersatz = dpKirchensteuerSatz;
                                         }
 

@@ -139,11 +139,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // assessment basis, so the basis is left unset.
                                     if (!SelbststaendigGrvPflichtig || (person.GetBeitragGrvVersorgungswerkJahr() ?? 0) == 0)
                                     {
-                                        Ges_RV.Bemessungsgroesse = Math.Min(Bbg, (decimal)BruttoValorisiert);
+                                        Ges_RV.Bemessungsgroesse = Math.Min(Bbg, BruttoValorisiert);
                                     }
                                     if (Ges_AV != null)
                                     {
-                                        Ges_AV.Bemessungsgroesse = Math.Min(Bbg, (decimal)BruttoValorisiert);
+                                        Ges_AV.Bemessungsgroesse = Math.Min(Bbg, BruttoValorisiert);
                                     }
 
                                     // A stated yearly contribution is spread evenly across the

@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             // Works on a clone so that raising the allowance and recalculating does not change the
             // real case data.
-            BT_SteuerRechner steuerRechner = new BT_SteuerRechner((BT_Geschaeftsvorgang)((BT_Geschaeftsvorgang)this.Daten).Clone());
+            BT_SteuerRechner steuerRechner = new BT_SteuerRechner((BT_Geschaeftsvorgang)Daten.Clone());
             BT_Person kundeAlsPerson = steuerRechner.KundeAlsPerson;
             if (kundeAlsPerson != null)
             {

@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             // The table has 97 entries, for ages 0 to 96, so any older starting age gets a fixed 1
             // %.
             if (rentenBeginnAlter > 96) {
-                ergebnis = (decimal)0.01M;
+                ergebnis = 0.01M;
             }
             else {
                 ergebnis = ertraegeInProtz[rentenBeginnAlter] * 0.01M;
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				}
 			} else {
 				// Pensioners who do not qualify as employees get 102. Everyone else gets 0.
-				return person.IstRentner() ? (decimal) 102 : 0;
+				return person.IstRentner() ? 102 : 0;
 			}
 		}
 
@@ -329,7 +329,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				}
 			} else if ( _veranlagung.HasValue ) {
 				// ### for compatibility not checking if steuerKasse is 0 or 1
-				return _veranlagung.Value == BT_ST_Veranlagung.Splittingtabelle ? (decimal) 72 : 36;
+				return _veranlagung.Value == BT_ST_Veranlagung.Splittingtabelle ? 72 : 36;
 			}
 			// A null class and a null veranlagung give 0. Classes that match neither branch also
 			// give 0.
@@ -519,10 +519,10 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 					case BT_ST_Lohnsteuerklasse.IV:
 					case BT_ST_Lohnsteuerklasse.V:
 					case BT_ST_Lohnsteuerklasse.VI:
-						vsAnKraVers = person.IstSelbststaendig() ? 2800 : (decimal) 1900;
+						vsAnKraVers = person.IstSelbststaendig() ? 2800 : 1900;
 						break;
 					case BT_ST_Lohnsteuerklasse.III:
-						vsAnKraVers = person.IstSelbststaendig() ? 4800 : (decimal) 3000;
+						vsAnKraVers = person.IstSelbststaendig() ? 4800 : 3000;
 						break;
 				}
 				// The lump sum is limited to 12 % of the salary. A contribution computed below
@@ -591,10 +591,10 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 					case BT_ST_Lohnsteuerklasse.I:
 					case BT_ST_Lohnsteuerklasse.II:
 					case BT_ST_Lohnsteuerklasse.IV:
-						vsAnKraVers = person.IstSelbststaendig() ? 2400 : (decimal) 1500;
+						vsAnKraVers = person.IstSelbststaendig() ? 2400 : 1500;
 						break;
 					case BT_ST_Lohnsteuerklasse.III:
-						vsAnKraVers = person.IstSelbststaendig() ? 4800 : (decimal) 3000;
+						vsAnKraVers = person.IstSelbststaendig() ? 4800 : 3000;
 						break;
 				}
 				// Before 2010 the cap is 11 % of the salary, and class Verheiratet_IV is not
@@ -648,7 +648,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			decimal steuer125 = Math.Round( BT_Steuergroessen.Steuer( zveAnno / 12m * 1.25M, jahr, null, BT_ST_Lohnsteuerklasse.I, null ) * 12, 0 );
 			// Example: if the tax at 125 % is 6000 and the tax at 75 % is 2500, the difference
 			// gives 2 * 3500 = 7000.
-			decimal differenz = (decimal) ( 2 ) * ( steuer125 - steuer75 );
+			decimal differenz = 2 * ( steuer125 - steuer75 );
 			return Math.Max( Math.Floor( zveAnno * BT_Steuergroessen.Eingangssteuersatz(jahr) * 0.01M ), differenz );
 		}
 
@@ -694,8 +694,8 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			// monthly view gives 1336 / 12 = 111 and not 111.33. Below the threshold the surcharge
 			// grows in from zero and is 20 % of the tax above the lower bound, limited to 5.5 %.
 			// Example, yearly without splitting: a tax of 1000 gives min(28 * 0.2, 55) = 5.6.
-			if (_steuer < (decimal)(1336 / nPeriodentyp * faktorSplitting)) {
-				return Math.Round(Math.Max(Math.Min((_steuer - (decimal)(972 / nPeriodentyp * faktorSplitting)) * 0.2M, _steuer * 0.055M), 0), 2);
+			if (_steuer < 1336 / nPeriodentyp * faktorSplitting) {
+				return Math.Round(Math.Max(Math.Min((_steuer - 972 / nPeriodentyp * faktorSplitting) * 0.2M, _steuer * 0.055M), 0), 2);
 			}
 			return Math.Round(_steuer * 0.055M,2);
 		}

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// The base gets a null key and the key and text are set afterwards.
         /// </summary>
-        private BT_ZalrorixZusatzBeitragssatzInfo(decimal zusatzBeitragssatz) : base((string)null)
+        private BT_ZalrorixZusatzBeitragssatzInfo(decimal zusatzBeitragssatz) : base(null)
         {
             // Format uses the current culture, so the key separator, such as "1,10", must match
             // what FuelleBipro parses back.

@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             int zahlweise = BT_DatenAllgemein.IntZahlweise(_zw);
             // Zero periods give 0. Example: 60 / 12 = 5 per month.
-            return (decimal)(zahlweise == 0 ? 0 : 60 / zahlweise);
+            return zahlweise == 0 ? 0 : 60 / zahlweise;
         }
 
         /// <summary>

@@ -857,7 +857,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 throw new ArgumentNullException("_zulagenDaten", "BeitragFürMaxZulage benötigt gültige BiPRO-Zulagen-Daten");
             }
 
-            decimal beitragAnno = (decimal)BT_ZulagenGroessen.MinEigenBeitrag(_zw);
+            decimal beitragAnno = BT_ZulagenGroessen.MinEigenBeitrag(_zw);
             // A directly eligible person only needs the minimum own contribution.
             if (_zulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst)
             {

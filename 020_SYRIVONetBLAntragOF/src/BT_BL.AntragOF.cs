@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 AnzeigeText = "Gruppenvertragsnummer",
 
             }.AddTo(_grAS, _p, GetWertPersonObj,
-             _p != null && _p.Gruppenvertragspartner != null ? BT_GruppenvertragspartnerInfo.GetGruppenvertragspartnerNummer(_p.Gruppenvertragspartner.NameSonstigerGruppenvertragspartner) : (Int32?)null,
+             _p != null && _p.Gruppenvertragspartner != null ? BT_GruppenvertragspartnerInfo.GetGruppenvertragspartnerNummer(_p.Gruppenvertragspartner.NameSonstigerGruppenvertragspartner) : null,
             SetWertPersonObj, false);
 
             new BT_ErfassungsfeldInfo<string>()

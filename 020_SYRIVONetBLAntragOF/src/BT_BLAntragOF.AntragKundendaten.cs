@@ -341,11 +341,11 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (Antrag.IstBrilleVersicherung() || Antrag.IstKundenrechner())
                         {
-                            _adress = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe("GruppeAnschrift", GetUeberschrift(TAA, (part as BT_Partner), partnerIndex, Antrag.IstKundenrechner()));
+                            _adress = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe("GruppeAnschrift", GetUeberschrift(TAA, part, partnerIndex, Antrag.IstKundenrechner()));
                         }
                         else
                         {
-                            _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", GetUeberschrift(TAA, (part as BT_Partner), partnerIndex, false));
+                            _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", GetUeberschrift(TAA, part, partnerIndex, false));
                             _adress.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                         }
                         if (Antrag.IstBrilleVersicherung())
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             kundendaten.Bedingungen.Add(BT_BedingungFabrik.CreateAnzeigeText("GruppeAnschrift", new[]
                                 {
-                                    new Tuple<String, object>(null, GetPartnerArt(TAA, (part as BT_Partner), partnerIndex,
+                                    new Tuple<String, object>(null, GetPartnerArt(TAA, part, partnerIndex,
                                         TAA.IstKundenrechner()) + "("), new Tuple<String, object>("GruppeAnschrift.Vorname", null),
                                     new Tuple<String, object>(null, " "), new Tuple<String, object>("GruppeAnschrift.Nachname", null), new Tuple<String, object>(null, ")")
                                 }));
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             kundendaten.Bedingungen.Add(BT_BedingungFabrik.CreateAnzeigeText("GruppeAnschrift", new[]
                                 {
-                                    new Tuple<String, object>(null, GetPartnerArt(TAA, (part as BT_Partner), partnerIndex,
+                                    new Tuple<String, object>(null, GetPartnerArt(TAA, part, partnerIndex,
                                         TAA.IstKundenrechner()) + "("), new Tuple<String, object>("GruppeAnschrift.ArbeitgeberName", null),
                                     new Tuple<String, object>(null, ")")
                                 }));
@@ -421,7 +421,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         }
                         if (expanderExist)
                         {
-                            _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", GetUeberschrift(TAA, (part as BT_Partner), partnerIndex, false));
+                            _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", GetUeberschrift(TAA, part, partnerIndex, false));
                             _adress.Uid = "kundeExpander";
                             kundendaten.Add(_adress);
                             _adress.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
@@ -454,7 +454,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     String _kInfo = "GruppeAnschriftVP" + partnerIndex;
                     if (Antrag.IstBrilleVersicherung() || Antrag.IstKundenrechner())
                     {
-                        _adress = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe(_kInfo, GetUeberschrift(TAA, part as BT_Partner, partnerIndex, Antrag.IstKundenrechner()));
+                        _adress = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe(_kInfo, GetUeberschrift(TAA, part, partnerIndex, Antrag.IstKundenrechner()));
                         if (Antrag.IstBrilleVersicherung())
                         {
                             _adress.AnzeigeText = "Partner/Kind";
@@ -462,7 +462,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     }
                     else
                     {
-                        _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt(_kInfo, GetUeberschrift(TAA, part as BT_Partner, partnerIndex, false));
+                        _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt(_kInfo, GetUeberschrift(TAA, part, partnerIndex, false));
                     }
                     kundendaten.KindInfos.Add(_adress);
 

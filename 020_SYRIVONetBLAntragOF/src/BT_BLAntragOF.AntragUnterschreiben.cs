@@ -282,7 +282,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
             // The document handover choice appears only for life applications that still need
             // attachments.
-            if (lIstUnterschreibenErlaubt && istleben && new BT_LebenBasis(Antrag).GetAlleBenoetigtenAnlagenZumAntrag(((BT_TAA)Antrag).GetErstesLebenProdultVonTAA(), TAA, true, true, true).Any())
+            if (lIstUnterschreibenErlaubt && istleben && new BT_LebenBasis(Antrag).GetAlleBenoetigtenAnlagenZumAntrag(Antrag.GetErstesLebenProdultVonTAA(), TAA, true, true, true).Any())
             {
                 BT_ErfassungsfeldInfo<string> lUebergabeform = BT_ErfassungsfeldFabrik.InfoStringPflicht("UebergabeformDokumente", "Erforderliche Formulare werden");
                 lUebergabeform.AuswahlListe = BT_Auswahllisten.ListeUebergabeformDokumente();
@@ -322,13 +322,13 @@ namespace SYRIVO.Net.BL.AntragOF
                 // check, so a session without BT_Voreinstellung throws here.
                 if (lAntragspruefung != null && lAntragspruefung.ScanAntrag != null ||
                     lAntragspruefungKranken != null && lAntragspruefungKranken.FragenAmPOS != null ||
-                    ((BT_TAA)this.Antrag).ScanAntrag == true ||
+                    Antrag.ScanAntrag == true ||
                     lVoreinstellungen.ScanAntrag == true)
                 {
                     // Reached when the application is explicitly not a scan application and an
                     // existing check result also has not answered scan with true; a null
                     // ScanAntrag on the application skips this block.
-                    if (((BT_TAA)this.Antrag).ScanAntrag == false &&
+                    if (Antrag.ScanAntrag == false &&
                         (lAntragspruefung != null && lAntragspruefung.ScanAntrag != true))
                     {
                         // Without required health questions and with scanning preset, non-eyewear

@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // first tariff. It is null when neither exists, and null passes the "not
                         // Standard and not Quadratisch" test. First() throws if the product list
                         // is empty.
-                        BT_ST_Berechnungsgrundlage? bg = produkte.First().Berechnungsgrundlage ?? (!produkte.First().Elementarprodukt.OfType<BT_Tarif>().Any() ? (BT_ST_Berechnungsgrundlage?)null : produkte.First().Elementarprodukt.OfType<BT_Tarif>().First().Berechnungsgrundlage);
+                        BT_ST_Berechnungsgrundlage? bg = produkte.First().Berechnungsgrundlage ?? (!produkte.First().Elementarprodukt.OfType<BT_Tarif>().Any() ? null : produkte.First().Elementarprodukt.OfType<BT_Tarif>().First().Berechnungsgrundlage);
                         bool istGoP = produkte.Any(kp => kp.IstGoP());
 
                         // Bank transfer is offered only for plain health tariffs (no NPV, AKE/AKF

@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // Sperren=true and no nieLoeschen on this point. The result does not
                         // depend on which child matched, so any one such child is enough.
                         if (!_gliederungspunkt.Element.Any(e => e.LiefereTechnischeInfo("Sperren", "true") != null)
-                            && (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("nieLoeschen") == null))
+                            && (_gliederungspunkt.LiefereTechnischeInfo("nieLoeschen") == null))
                         {
                             _nLoeschen = true;
                         }
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 }
             }
 
-            if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("OKButton") != null)
+            if (_gliederungspunkt.LiefereTechnischeInfo("OKButton") != null)
             {
                 if (!_gliederungspunkt.Element.Any(e => e.LiefereTechnischeInfo("Sperren", "true") != null))
                 {
@@ -128,14 +128,14 @@ namespace SYRIVO.Net.BL.AntragOF
                 }
             }
 
-            if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("Unsichtbar") != null)
+            if (_gliederungspunkt.LiefereTechnischeInfo("Unsichtbar") != null)
             {
                 _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             // A non-short-circuit "&" is used, so both sides are always evaluated. Both are
             // side-effect free, so the result is the same as with "&&".
-            if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("LoeschenErwuenscht") != null & _nLoeschen)
+            if (_gliederungspunkt.LiefereTechnischeInfo("LoeschenErwuenscht") != null & _nLoeschen)
             {
                 _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht);
                 _efiGPPunkt.DatenPaare.Add(new BT_AuswahlEintrag<string>("hatloeschenwunsch", "hatloeschenwunsch"));
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 _efiGPPunkt.UpdateNoetig = true;
             }
 
-            BT_WertMitID meldung = ((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("Fehler");
+            BT_WertMitID meldung = _gliederungspunkt.LiefereTechnischeInfo("Fehler");
 
 
             if (meldung != null)
@@ -155,10 +155,10 @@ namespace SYRIVO.Net.BL.AntragOF
                 BT_MeldungsFactory mf = BT_Singleton<BT_MeldungsFactory>.Instance;
 
                 _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, meldung.Wert));
-                ((BT_Element)_gliederungspunkt).TechnischeInfo.Remove(meldung);
+                _gliederungspunkt.TechnischeInfo.Remove(meldung);
             }
 
-            BT_WertMitID hinweis = ((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("Hinweis");
+            BT_WertMitID hinweis = _gliederungspunkt.LiefereTechnischeInfo("Hinweis");
 
             if (hinweis != null)
             {
@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
             }
 
-            if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("ExpanderOeffnen") != null)
+            if (_gliederungspunkt.LiefereTechnischeInfo("ExpanderOeffnen") != null)
             {
                 _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             }
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.AntragOF
                           + sichtbareAnzeige + "EndeText";
                         _efiGPPunkt.Schluessel = efiSchluesselBereinigen(_efiGPPunkt.Schluessel);
 
-                        if (((BT_Element)_gp).LiefereTechnischeInfo("Unsichtbar") != null)
+                        if (_gp.LiefereTechnischeInfo("Unsichtbar") != null)
                         {
                             _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                                                                                                               && ele.LiefereTechnischeInfo("NurAnzeige") == null))
                                     {
 
-                                        if (((BT_Element)_gp).LiefereTechnischeInfo("nieLoeschen") == null)
+                                        if (_gp.LiefereTechnischeInfo("nieLoeschen") == null)
                                         {
                                             _nLoeschen = true;
                                         }
@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (_immerUpdate)
                         {
                             _wA = false;
-                            if (((BT_Element)_gp).LiefereTechnischeInfo("nieLoeschen") == null)
+                            if (_gp.LiefereTechnischeInfo("nieLoeschen") == null)
                             {
                                 _nLoeschen = true;
                             }
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // If the group is locked by Sperren, a plain button row is added in place
                         // of the OK button. This only happens when no explicit ButtonZeile flag
                         // will add the row below, so the row is not added twice.
-                        if (((BT_Element)_gp).LiefereTechnischeInfo("OKButton") != null & _wA)
+                        if (_gp.LiefereTechnischeInfo("OKButton") != null & _wA)
                         {
 
 
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             else
                             {
                                 //sonst anderen Button evtl, auch wenn man ihn deaktivieren will
-                                if (((BT_Element)_gp).LiefereTechnischeInfo("ButtonZeile", "true") == null)
+                                if (_gp.LiefereTechnischeInfo("ButtonZeile", "true") == null)
                                 {
                                     BT_ErfassungsfeldInfo _efiUpdateOk = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
                                     _efiUpdateOk.Typ = BT_Typ.Button;
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         }
 
-                        if (((BT_Element)_gp).LiefereTechnischeInfo("ButtonZeile", "true") != null)
+                        if (_gp.LiefereTechnischeInfo("ButtonZeile", "true") != null)
                         {
                             BT_ErfassungsfeldInfo _efiUpdateOk = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
                             _efiUpdateOk.Typ = BT_Typ.Button;
@@ -376,16 +376,16 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         }
 
-                        BT_WertMitID meldung = ((BT_Element)_gp).LiefereTechnischeInfo("Fehler");
+                        BT_WertMitID meldung = _gp.LiefereTechnischeInfo("Fehler");
 
                         if (meldung != null)
                         {
                             BT_MeldungsFactory mf = BT_Singleton<BT_MeldungsFactory>.Instance;
                             _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, meldung.Wert));
-                            ((BT_Element)_gp).TechnischeInfo.Remove(meldung);
+                            _gp.TechnischeInfo.Remove(meldung);
                         }
 
-                        BT_WertMitID hinweis = ((BT_Element)_gp).LiefereTechnischeInfo("Hinweis");
+                        BT_WertMitID hinweis = _gp.LiefereTechnischeInfo("Hinweis");
 
                         if (hinweis != null)
                         {
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         }
 
-                        if (((BT_Element)_gp).LiefereTechnischeInfo("ExpanderOeffnen") != null)
+                        if (_gp.LiefereTechnischeInfo("ExpanderOeffnen") != null)
                         {
                             _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
                         }
@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             _efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                         }
 
-                        if (((BT_Element)_gp).LiefereTechnischeInfo("Unsichtbar") != null)
+                        if (_gp.LiefereTechnischeInfo("Unsichtbar") != null)
                         {
                             _efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // keinUpdate=true in the technical info switches updates off. _nieUpdate forces them
             // off, and _immerUpdate forces them on. _immerUpdate is checked last, so it wins when
             // both flags are set.
-            updateNoetig = !(_frage as BT_Element).TechnischeInfo.Where(_t => (_t.ID == "keinUpdate") && (_t.Wert == "true")).Any();
+            updateNoetig = !_frage.TechnischeInfo.Where(_t => (_t.ID == "keinUpdate") && (_t.Wert == "true")).Any();
             
             if (_nieUpdate)
             {

@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     bool? wertBool = _erfassungsfeldInfo.WertBool();
                     if (wertBool != null)
                     {
-                        ((BT_Geschaeftsvorgang)_taa).Test = wertBool;
+                        _taa.Test = wertBool;
                     }
                 }
                     break;

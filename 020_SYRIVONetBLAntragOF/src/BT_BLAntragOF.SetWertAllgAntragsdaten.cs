@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             // When TAA is present, the policyholder comes from the contract.
                             // Otherwise the customer is used.
-                            BT_Partner versicherungsnehmerKunde = TAA != null ? (BT_Partner)TAA.GetVersicherungsnehmerAlsPerson() : Kunde;
+                            BT_Partner versicherungsnehmerKunde = TAA != null ? TAA.GetVersicherungsnehmerAlsPerson() : Kunde;
                             SetWertPersonendaten(ef, versicherungsnehmerKunde);
                         }
                         else if (ef.Schluessel == "GruppeAnschriftArbeitgeber")
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     break;
                 case "GruppeAnschriftKunde":
                 case "GruppeAnschrift":
-                    BT_Partner versicherungsnehmer = TAA != null ? (BT_Partner)TAA.GetVersicherungsnehmerAlsPerson() : Kunde;
+                    BT_Partner versicherungsnehmer = TAA != null ? TAA.GetVersicherungsnehmerAlsPerson() : Kunde;
                     SetWertPersonendaten(_erfassungInfo, versicherungsnehmer);
                     break;
                 case "GruppeBankdaten":

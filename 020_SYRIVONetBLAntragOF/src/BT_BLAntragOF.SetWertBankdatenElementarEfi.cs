@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 else if (efi.Schluessel == "Verwandtschaftsgrad"
                     || efi.Schluessel == "sonstigeBeziehung")
                 {
-                    BT_BasisOF.SetWertPartnerBeziehungZuVn(efi, _partner, ((BT_TAA)Antrag).GetVersicherungsnehmer());
+                    BT_BasisOF.SetWertPartnerBeziehungZuVn(efi, _partner, Antrag.GetVersicherungsnehmer());
                 }
                 else if (efi.Schluessel == "IstErziehungsberechtigt")
                 {
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // counts as a child, always with the policyholder as the parent.
                     foreach (var vp in base.GetVersichertePersonen().Where(vp => vp.IstKind(Antrag)))
                     {
-                        AllgemeinOF.SetWertIstErziehungsberechtigt(efi, ((BT_TAA)Antrag).GetVersicherungsnehmerAlsPerson(), vp);
+                        AllgemeinOF.SetWertIstErziehungsberechtigt(efi, Antrag.GetVersicherungsnehmerAlsPerson(), vp);
                     }
                 }
                 else if (efi.Schluessel == "GruppeAnschriftWunschbestatter")

@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                     }
                                 }
                                 else
-                                    if ((BT_EnumItem)_fragenKomplex.ArtID != (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")
+                                    if (_fragenKomplex.ArtID != BT_EnumFragenkomplexArtErweitert.Sonstige || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")
                                     istVollstaendig = true;
                                     else
                                     {
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                         // field key. The check compares how many child fields
                                         // carry "Fragenkomplexggg" plus that value with the
                                         // group's section count.
-                                        string type = ((BT_EnumItem)_fragenKomplex.ArtID).Wert.ToString();
+                                        string type = _fragenKomplex.ArtID.Wert.ToString();
                                         if (_info.KindInfos.Where(p => p.Schluessel.Contains("Fragenkomplexggg" + type)).Count() ==
                                         _fragenKomplex.Element.OfType<BT_Gliederungspunkt>().Count())
                                         {
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         BT_Kennzeichen kennzeichen = efi.Kennzeichen.GetValueOrDefault();
                         // A DatenAbsicherung field on a question also marks its whole section for
                         // deletion. The answer is still written below.
-                        if (((BT_Kennzeichen) kennzeichen).HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && _gliederungspunkt != null)
+                        if (kennzeichen.HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && _gliederungspunkt != null)
                         {
                             _gliederungspunkt.AddTechnischeInfo("Loeschen", "true");
                         }
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 // Only questions from groups other than Sonstige, or from the
                                 // Sonstige groups "Inhaus" and "Gesundheit und Risiko", are
                                 // recorded as last updated.
-                                if ((BT_EnumItem)_fragenKomplex.ArtID != (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige || ((BT_EnumItem)_fragenKomplex.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
+                                if (_fragenKomplex.ArtID != BT_EnumFragenkomplexArtErweitert.Sonstige || (_fragenKomplex.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
                                 {
                                     _letzteAktualisierteFragen.Add(_frage as BT_EinfacheFrage);
                                 }
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                                _istMehrzeilig, ref _antwortGeaendert);
                                 }
 
-                                if ((BT_EnumItem)_fragenKomplex.ArtID != (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige || ((BT_EnumItem)_fragenKomplex.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
+                                if (_fragenKomplex.ArtID != BT_EnumFragenkomplexArtErweitert.Sonstige || (_fragenKomplex.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
                                 {
                                     _letzteAktualisierteFragen.Add(_frage as BT_EinfacheFrage);
                                 }
@@ -404,7 +404,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                                _istMehrzeilig, ref _antwortGeaendert);
                                     }
                                 }
-                                if ((BT_EnumItem)_fragenKomplex.ArtID != (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige || ((BT_EnumItem)_fragenKomplex.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
+                                if (_fragenKomplex.ArtID != BT_EnumFragenkomplexArtErweitert.Sonstige || (_fragenKomplex.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
                                 {
                                     _letzteAktualisierteFragen.Add(_frage as BT_EinfacheFrage);
                                 }
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 }
 
 
-                                if ((BT_EnumItem)_fragenKomplex.ArtID != (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige || ((BT_EnumItem)_fragenKomplex.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
+                                if (_fragenKomplex.ArtID != BT_EnumFragenkomplexArtErweitert.Sonstige || (_fragenKomplex.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && (_fragenKomplex.Bezeichnung == "Inhaus" || _fragenKomplex.Bezeichnung == "Gesundheit und Risiko")))
                                 {
                                     _letzteAktualisierteFragen.Add(_frage as BT_EinfacheFrage);
                                 }

@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // if none is found the customer stays the addressee.
             if (lp_ != null && lp_.BAV != null && elem_ != null && elem_.VersichertePerson != null)
             {
-                List<BT_Partner> arbggeber = Daten.GetArbeitgeber(((BT_Partnerrolle)elem_.VersichertePerson).PartnerID);
+                List<BT_Partner> arbggeber = Daten.GetArbeitgeber(elem_.VersichertePerson.PartnerID);
                 if (arbggeber != null && arbggeber.Any())
                     _kunde = arbggeber.First();
             }

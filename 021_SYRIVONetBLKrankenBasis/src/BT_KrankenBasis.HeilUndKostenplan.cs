@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
         {
             string rueckgabe = "";
             BT_Antragspruefung pruefung =
-                ((this.TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault(_z => _z.ArtID == BT_ST_ArtAntragspruefung.VVGAbsicherung)) as BT_Antragspruefung;
+                (this.TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault(_z => _z.ArtID == BT_ST_ArtAntragspruefung.VVGAbsicherung);
             if (pruefung != null && pruefung.Pruefergebnis != null && pruefung.Pruefergebnis.Count > 0)
             {
                 // Only the first result of the VVG protection check is evaluated; the clone is
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                         {
                             // Maps each accepted result to its tariff through the product ID in
                             // the person's health product; blank output IDs are left out.
-                            string tarifID = TarifIdFuerAusgabe(KV_TarifID(HoleKrankenProdukt(_person.PartnerID).Elementarprodukt.OfType<BT_Tarif>().Where(t => ((BT_Produktbaustein)t).ID == ergebnisTarif.ProduktID).FirstOrDefault().TarifID));
+                            string tarifID = TarifIdFuerAusgabe(KV_TarifID(HoleKrankenProdukt(_person.PartnerID).Elementarprodukt.OfType<BT_Tarif>().Where(t => t.ID == ergebnisTarif.ProduktID).FirstOrDefault().TarifID));
                             if (!string.IsNullOrWhiteSpace(tarifID))
                             {
                                 rueckgabe.Add(tarifID);

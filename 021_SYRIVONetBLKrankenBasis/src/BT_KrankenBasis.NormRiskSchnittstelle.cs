@@ -186,12 +186,12 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     {
                         // This cast assumes the first entry of Anschrift is a BT_Adresse; any
                         // other type throws.
-                        if (((BT_Adresse)person.Anschrift[0]).Land != null)
+                        if (person.Anschrift[0].Land != null)
                         {
                             day = new SYRIVO.Net.BL.AntragKranken.NormRisk.Data();
                             day.N = "wohnsitz";
                             day.Object = new SYRIVO.Net.BL.AntragKranken.NormRisk.Object();
-                            day.Object.Name = BT_EnumToString.Land(((BT_Adresse)person.Anschrift[0]).Land);
+                            day.Object.Name = BT_EnumToString.Land(person.Anschrift[0].Land);
                             o.DataCollection.Add(day);
                         }
                     }

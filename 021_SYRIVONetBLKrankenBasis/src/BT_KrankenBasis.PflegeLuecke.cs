@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             // per year, and a duration of 3 gives a capital need of 18000.
             myJahresLuecke = myLeistung == null ? null : (decimal?)(myLeistung.Value * myMonateProJahr);
             // Missing analysis data or care-needs data leaves the duration unknown.
-            myDauer = (decimal?)_pers.GetAnalysePartnerDaten()?.PflegeBedarfDaten?.DauerPflegebeduerftigkeit;
+            myDauer = (_pers.GetAnalysePartnerDaten()?.PflegeBedarfDaten?.DauerPflegebeduerftigkeit);
             // Either a missing gap or a missing duration makes the whole capital need unknown
             // rather than zero.
             if (!myJahresLuecke.HasValue || !myDauer.HasValue) return null;

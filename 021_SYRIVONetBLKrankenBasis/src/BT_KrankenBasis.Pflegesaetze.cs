@@ -103,11 +103,11 @@ namespace SYRIVO.Net.BL.KrankenBasis
           // Per-day branch with five slots, indexed 0 to 4: 57.1 counts at 35 % in slot 0 and in
           // full from slot 1 on. Slot 2 adds 58.1 at 85 %, slot 3 adds 58.1 in full and 59.1 at 55
           // %, and slot 4 adds everything in full.
-          ret[0] = (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * (decimal)0.35;
-          ret[1] = (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0);
-          ret[2] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * (decimal)0.85;
-          ret[3] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * (decimal)0.55;
-          ret[4] = ret[1] + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0);
+          ret[0] = (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * (decimal)0.35;
+          ret[1] = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0;
+          ret[2] = ret[1] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * (decimal)0.85;
+          ret[3] = ret[1] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * (decimal)0.55;
+          ret[4] = ret[1] + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0);
         }
 
         if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.NPV))
@@ -146,11 +146,11 @@ namespace SYRIVO.Net.BL.KrankenBasis
             // Daily rates are scaled by 30 days and then weighted with the same 35 %, 85 % and 55
             // % factors as the per-day branch. Example: a 57.1 rate of 20 gives 600 × 0.35 = 210
             // in slot 0.
-            ret[0] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30) * (decimal)0.35;
-            ret[1] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30);
-            ret[2] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30) + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30) * (decimal)0.85;
-            ret[3] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30) + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 30) * (decimal)0.55;
-            ret[4] += (decimal)((_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 30);
+            ret[0] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 * (decimal)0.35;
+            ret[1] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30;
+            ret[2] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30) * (decimal)0.85;
+            ret[3] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30 + ((decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 30) * (decimal)0.55;
+            ret[4] += (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF1) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF2) ?? 0) * 30 + (_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTF3) ?? 0) * 30;
           }
         }
       }
@@ -230,10 +230,10 @@ namespace SYRIVO.Net.BL.KrankenBasis
 
         if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTS))
         {
-          ret[1] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
-          ret[2] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
-          ret[3] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
-          ret[4] += (decimal)(_produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[1] += _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+          ret[2] += _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+          ret[3] += _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+          ret[4] += _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PTS) ?? 0;
         }
       }
       else
@@ -242,10 +242,10 @@ namespace SYRIVO.Net.BL.KrankenBasis
 
         if (_produkt.HatTarif(BT_Tarif.KV_TARIFE.PTS))
         {
-          ret[1] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
-          ret[2] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
-          ret[3] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
-          ret[4] += (decimal)(_produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0);
+          ret[1] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+          ret[2] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+          ret[3] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
+          ret[4] += _produkt.HoleTagegeldImMonat(BT_Tarif.KV_TARIFE.PTS) ?? 0;
         }
       }
 

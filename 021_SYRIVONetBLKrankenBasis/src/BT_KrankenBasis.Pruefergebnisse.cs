@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     if (_ausschluesse.Any())
                     {
                         // Tarife der Personen holen
-                        IEnumerable<BT_Tarif> _tarif = (HoleKrankenProdukt(_person) != null ? ((BT_Produkt)HoleKrankenProdukt(_person)).Elementarprodukt.OfType<BT_Tarif>()
+                        IEnumerable<BT_Tarif> _tarif = (HoleKrankenProdukt(_person) != null ? HoleKrankenProdukt(_person).Elementarprodukt.OfType<BT_Tarif>()
                             : new List<BT_Tarif>());
 
                         foreach (var _ausschluss in _ausschluesse)

@@ -155,7 +155,7 @@ namespace SYRIVO.Net.Service.Leben
                 }
                 else if(e.Item2 is BT_ExpanderObjekt && (e.Item2 as BT_ExpanderObjekt).KindAusgabeObjekte.Count == 0)
                 {
-                    var remexp = e.Item2 as BT_AusgabeObjekt;
+                    var remexp = e.Item2;
 
                     if (remexp != null)
                     {

@@ -110,7 +110,7 @@ namespace SYRIVO.Net.Service.Leben
                             {
                                 if (SendeAnalyseMail)
                                 {
-                                    string fileName = Aggregate.Source.FileRequest.fileName as string;
+                                    string fileName = Aggregate.Source.FileRequest.fileName;
                                     if (!string.IsNullOrEmpty(fileName))
                                     {
                                         try

@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.BavDruck
             SYRIVO.Net.DM.Bipro.Partner.BT_Partner Dummy; 
             // Only the first employer found for the customer is used; if there is none, all three
             // company fields stay open.
-            Dummy = ((BT_Geschaeftsvorgang)this.TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+            Dummy = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
             if (Dummy != null)
             {
                 // The emptiness check uses NamensString(true), but the printed value comes from

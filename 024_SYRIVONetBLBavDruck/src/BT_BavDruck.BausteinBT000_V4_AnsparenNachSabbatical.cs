@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         {
                             // Cannot be reached here, because the enclosing check already requires
                             // retirement or incident.
-                            BT_Produktbaustein _hv = (BT_Produktbaustein)_prod.GetHauptVersicherung();
+                            BT_Produktbaustein _hv = _prod.GetHauptVersicherung();
                             _ende = _hv.Beitrag.FirstOrDefault(_btrg => _btrg.Dauer != null && _btrg.ArtID != BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null).Ablauf_DateTime;
                         }
                         berechneRenBeg(_ende, _sabbatical.Zeitraum.Bis_DateTime, out _renBeg, out _monatRenBeg);
@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         // months gives (7*12+5)/12 = 7 rows; leftover months produce no row.
                         Int32 _anzJahre = (_renBeg * 12 + _monatRenBeg) / 12;
                         // The results of this call are not read afterwards.
-                        berechneRenBeg(_sabbatical.Zeitraum.Bis_DateTime, ((BT_Produktbaustein)_prod.GetHauptVersicherung()).Beginn_DateTime, out _renBeg, out _monatRenBeg);
+                        berechneRenBeg(_sabbatical.Zeitraum.Bis_DateTime, _prod.GetHauptVersicherung().Beginn_DateTime, out _renBeg, out _monatRenBeg);
 
                         DateTime _start;
 
@@ -107,8 +107,8 @@ namespace SYRIVO.Net.BL.BavDruck
                             // sabbatical end year, moved a year ahead when the sabbatical ends in
                             // or after that month; for example, a sabbatical ending in March 2020
                             // with a contract starting in January gives January 2021.
-                            _start = new DateTime(_sabbatical.Zeitraum.Bis_DateTime.Value.Year, ((BT_Produktbaustein)_prod.GetHauptVersicherung()).Beginn_DateTime.Value.Month, 1);
-                            if (_sabbatical.Zeitraum.Bis_DateTime.Value.Month >= ((BT_Produktbaustein)_prod.GetHauptVersicherung()).Beginn_DateTime.Value.Month)
+                            _start = new DateTime(_sabbatical.Zeitraum.Bis_DateTime.Value.Year, _prod.GetHauptVersicherung().Beginn_DateTime.Value.Month, 1);
+                            if (_sabbatical.Zeitraum.Bis_DateTime.Value.Month >= _prod.GetHauptVersicherung().Beginn_DateTime.Value.Month)
                             {
                                 _start = _start.AddYears(1);
                             }
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.BavDruck
                             // Moves back a year when the month is earlier than the elementary
                             // product's start month, so the lookup lands on a contract
                             // anniversary.
-                            if (_ersterLetzterTermin.Month < ((BT_Produktbaustein)BavElementarProdukt()).Beginn_DateTime.Value.Month)
+                            if (_ersterLetzterTermin.Month < BavElementarProdukt().Beginn_DateTime.Value.Month)
                             {
                                 _ersterLetzterTermin = _ersterLetzterTermin.AddYears(-1);
                             }
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.BavDruck
                                 _bausteinInfo.VariablenListe.Add(new BT_DruckVarWert("Gehalt", (_vp.Einkommen != null && _vp.Einkommen.FirstOrDefault() != null ? _vp.Einkommen.FirstOrDefault().Bruttomonatseinkommen.GetValueOrDefault(0).ToString("N2") + " EUR" : "")));
                             }
 
-                            Decimal _sumW = SucheBetragDecimal(_prod, ((BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151), null, _ersterLetzterTermin).GetValueOrDefault(0);
+                            Decimal _sumW = SucheBetragDecimal(_prod, BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, null, _ersterLetzterTermin).GetValueOrDefault(0);
                             _bausteinInfo.VariablenListe.Add(new BT_DruckVarWert("SummeW", _sumW.ToString("N2") + " EUR"));
 
                             // Gesamtwert am Jahresende

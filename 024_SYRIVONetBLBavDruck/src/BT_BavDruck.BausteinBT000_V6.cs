@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Only the pension-insurance (RV) entry of the current net income is fetched here; its
             // assessment base is used as the social-insurance relevant gross for the "Ist" column
             // further down.
-            BT_Sozialversicherung svIst = ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+            BT_Sozialversicherung svIst = nettoIstV.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
 
             decimal bestBavAn;
             decimal bestBavAg;
@@ -138,8 +138,8 @@ namespace SYRIVO.Net.BL.BavDruck
             // Monatlicher Abzug von Steuer 
             varwertliste = new List<BT_DruckVarWert>() 
             {
-                new BT_DruckVarWert("BruttoSteuerIst",  ((BT_Nettoeinkommen)nettoIstV).GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer) == null ? "0,00 EUR" :  (((BT_Nettoeinkommen)nettoIstV).GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer).Value / 12).ToString("N2") + " EUR"),
-                new BT_DruckVarWert("BruttoSteuerNE",   ((BT_Nettoeinkommen)nettoNEV).GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer) == null ? "0,00 EUR" :  (((BT_Nettoeinkommen)nettoNEV).GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer) / anzMonate).Value.ToString("N2") + " EUR"),
+                new BT_DruckVarWert("BruttoSteuerIst",  nettoIstV.GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer) == null ? "0,00 EUR" :  (nettoIstV.GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer).Value / 12).ToString("N2") + " EUR"),
+                new BT_DruckVarWert("BruttoSteuerNE",   nettoNEV.GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer) == null ? "0,00 EUR" :  (nettoNEV.GetNettoEinkommenWert(BT_ST_NettoeinkommenEintrag.BemessungsgroesseSteuer) / anzMonate).Value.ToString("N2") + " EUR"),
             };
 
             // These three totals collect wage tax, solidarity surcharge and church tax. A
@@ -151,32 +151,32 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // A missing tax value prints as 0,00 EUR and adds nothing to the total, so the printed
             // sum always matches the printed rows.
-            if (((BT_Nettoeinkommen)nettoIstV).Steuer != null)
+            if (nettoIstV.Steuer != null)
             {
-                varwertliste.Add(new BT_DruckVarWert("LstIst", ((BT_Nettoeinkommen)nettoIstV).Steuer.Value.ToString("N2") + " EUR"));
-                summeSteuerIst = summeSteuerIst + ((BT_Nettoeinkommen)nettoIstV).Steuer.Value;
+                varwertliste.Add(new BT_DruckVarWert("LstIst", nettoIstV.Steuer.Value.ToString("N2") + " EUR"));
+                summeSteuerIst = summeSteuerIst + nettoIstV.Steuer.Value;
             }
             else
             {
                 varwertliste.Add(new BT_DruckVarWert("LstIst", "0,00 EUR"));
             }
 
-            if (((BT_Nettoeinkommen)nettoNEV).Steuer != null)
+            if (nettoNEV.Steuer != null)
             {
-                varwertliste.Add(new BT_DruckVarWert("LstNE", ((BT_Nettoeinkommen)nettoNEV).Steuer.Value.ToString("N2") + " EUR"));
-                summeSteuerNE = summeSteuerNE + ((BT_Nettoeinkommen)nettoNEV).Steuer.Value;
+                varwertliste.Add(new BT_DruckVarWert("LstNE", nettoNEV.Steuer.Value.ToString("N2") + " EUR"));
+                summeSteuerNE = summeSteuerNE + nettoNEV.Steuer.Value;
             }
             else
             {
                 varwertliste.Add(new BT_DruckVarWert("LstNE", "0,00 EUR"));
             }
 
-            if (((BT_Nettoeinkommen)nettoIstV).Steuer != null && ((BT_Nettoeinkommen)nettoNEV).Steuer != null)
+            if (nettoIstV.Steuer != null && nettoNEV.Steuer != null)
             {
                 // The saving is computed as before minus after, so a reduction from the conversion
                 // appears as a positive amount, e.g. 450,00 - 380,00 = 70,00 EUR.
-                varwertliste.Add(new BT_DruckVarWert("LstSpar", ( ((BT_Nettoeinkommen)nettoIstV).Steuer.Value - ((BT_Nettoeinkommen)nettoNEV).Steuer.Value).ToString("N2") + " EUR"));
-                summeSteuerSpar = summeSteuerSpar + (((BT_Nettoeinkommen)nettoIstV).Steuer.Value - ((BT_Nettoeinkommen)nettoNEV).Steuer.Value);
+                varwertliste.Add(new BT_DruckVarWert("LstSpar", (nettoIstV.Steuer.Value - nettoNEV.Steuer.Value).ToString("N2") + " EUR"));
+                summeSteuerSpar = summeSteuerSpar + (nettoIstV.Steuer.Value - nettoNEV.Steuer.Value);
             }
             else
             {
@@ -185,29 +185,29 @@ namespace SYRIVO.Net.BL.BavDruck
 
             
 
-            if (((BT_Nettoeinkommen)nettoIstV).Solidaritaetszuschlag != null)
+            if (nettoIstV.Solidaritaetszuschlag != null)
             {
-                varwertliste.Add(new BT_DruckVarWert("SoliIst", ((BT_Nettoeinkommen)nettoIstV).Solidaritaetszuschlag.Value.ToString("N2")  + " EUR"));
-                summeSteuerIst = summeSteuerIst + ((BT_Nettoeinkommen)nettoIstV).Solidaritaetszuschlag.Value;
+                varwertliste.Add(new BT_DruckVarWert("SoliIst", nettoIstV.Solidaritaetszuschlag.Value.ToString("N2")  + " EUR"));
+                summeSteuerIst = summeSteuerIst + nettoIstV.Solidaritaetszuschlag.Value;
             }
             else
             {
                 varwertliste.Add(new BT_DruckVarWert("SoliIst", "0,00 EUR"));
             }
-            if (((BT_Nettoeinkommen)nettoNEV).Solidaritaetszuschlag != null)
+            if (nettoNEV.Solidaritaetszuschlag != null)
             {
-                varwertliste.Add(new BT_DruckVarWert("SoliNE", ((BT_Nettoeinkommen)nettoNEV).Solidaritaetszuschlag.Value.ToString("N2") + " EUR"));
-                summeSteuerNE = summeSteuerNE + ((BT_Nettoeinkommen)nettoNEV).Solidaritaetszuschlag.Value;
+                varwertliste.Add(new BT_DruckVarWert("SoliNE", nettoNEV.Solidaritaetszuschlag.Value.ToString("N2") + " EUR"));
+                summeSteuerNE = summeSteuerNE + nettoNEV.Solidaritaetszuschlag.Value;
             }
             else
             {
                 varwertliste.Add(new BT_DruckVarWert("SoliNE", "0,00 EUR"));
             }
 
-            if (((BT_Nettoeinkommen)nettoIstV).Solidaritaetszuschlag != null && ((BT_Nettoeinkommen)nettoNEV).Solidaritaetszuschlag != null)
+            if (nettoIstV.Solidaritaetszuschlag != null && nettoNEV.Solidaritaetszuschlag != null)
             {
-                varwertliste.Add(new BT_DruckVarWert("SoliSpar", (((BT_Nettoeinkommen)nettoIstV).Solidaritaetszuschlag.Value - ((BT_Nettoeinkommen)nettoNEV).Solidaritaetszuschlag.Value).ToString("N2") + " EUR"));
-                summeSteuerSpar = summeSteuerSpar + (((BT_Nettoeinkommen)nettoIstV).Solidaritaetszuschlag.Value - ((BT_Nettoeinkommen)nettoNEV).Solidaritaetszuschlag.Value);
+                varwertliste.Add(new BT_DruckVarWert("SoliSpar", (nettoIstV.Solidaritaetszuschlag.Value - nettoNEV.Solidaritaetszuschlag.Value).ToString("N2") + " EUR"));
+                summeSteuerSpar = summeSteuerSpar + (nettoIstV.Solidaritaetszuschlag.Value - nettoNEV.Solidaritaetszuschlag.Value);
             }
             else
             {
@@ -218,30 +218,30 @@ namespace SYRIVO.Net.BL.BavDruck
             // printed as zero and stay out of every total, even if values are present.
             if(vp1.IstKiSt() == true)
             {
-                if (((BT_Nettoeinkommen)nettoIstV).Kirchensteuer != null)
+                if (nettoIstV.Kirchensteuer != null)
                 {
-                    varwertliste.Add(new BT_DruckVarWert("KistIst", ((BT_Nettoeinkommen)nettoIstV).Kirchensteuer.Value.ToString("N2") + " EUR"));
-                    summeSteuerIst = summeSteuerIst + ((BT_Nettoeinkommen)nettoIstV).Kirchensteuer.Value;
+                    varwertliste.Add(new BT_DruckVarWert("KistIst", nettoIstV.Kirchensteuer.Value.ToString("N2") + " EUR"));
+                    summeSteuerIst = summeSteuerIst + nettoIstV.Kirchensteuer.Value;
                 }
                 else
                 {
                     varwertliste.Add(new BT_DruckVarWert("KistIst", "0,00 EUR"));
                 }
 
-                if ( ((BT_Nettoeinkommen)nettoNEV).Kirchensteuer != null)
+                if (nettoNEV.Kirchensteuer != null)
                 {
-                    varwertliste.Add(new BT_DruckVarWert("KistNE", ((BT_Nettoeinkommen)nettoNEV).Kirchensteuer.Value.ToString("N2") + " EUR"));
-                    summeSteuerNE = summeSteuerNE + ((BT_Nettoeinkommen)nettoNEV).Kirchensteuer.Value;
+                    varwertliste.Add(new BT_DruckVarWert("KistNE", nettoNEV.Kirchensteuer.Value.ToString("N2") + " EUR"));
+                    summeSteuerNE = summeSteuerNE + nettoNEV.Kirchensteuer.Value;
                 }
                 else
                 {
                     varwertliste.Add(new BT_DruckVarWert("KistNE", "0,00 EUR"));
                 }
 
-                if (((BT_Nettoeinkommen)nettoIstV).Kirchensteuer != null && ((BT_Nettoeinkommen)nettoNEV).Kirchensteuer != null)
+                if (nettoIstV.Kirchensteuer != null && nettoNEV.Kirchensteuer != null)
                 {
-                    varwertliste.Add(new BT_DruckVarWert("KistSpar", (((BT_Nettoeinkommen)nettoIstV).Kirchensteuer.Value - ((BT_Nettoeinkommen)nettoNEV).Kirchensteuer.Value).ToString("N2") + " EUR"));
-                    summeSteuerSpar = summeSteuerSpar + (((BT_Nettoeinkommen)nettoIstV).Kirchensteuer.Value - ((BT_Nettoeinkommen)nettoNEV).Kirchensteuer.Value);
+                    varwertliste.Add(new BT_DruckVarWert("KistSpar", (nettoIstV.Kirchensteuer.Value - nettoNEV.Kirchensteuer.Value).ToString("N2") + " EUR"));
+                    summeSteuerSpar = summeSteuerSpar + (nettoIstV.Kirchensteuer.Value - nettoNEV.Kirchensteuer.Value);
                 }
                 else
                 {
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 varwertliste.Add(new BT_DruckVarWert("SVPflichtBruttoIst", svIst.Bemessungsgroesse == null ? "-" : svIst.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
                 // The "after" assessment base is read only inside this branch, so svNE is never
                 // used for exempt persons.
-                BT_Sozialversicherung svNE = ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+                BT_Sozialversicherung svNE = nettoNEV.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
                 varwertliste.Add(new BT_DruckVarWert("SVPflichtBruttoNE", svNE.Bemessungsgroesse == null ? "-" : svNE.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
             }
             else
@@ -278,9 +278,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (vp1.Berufstaetigkeit.SozVersBefreit != true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzRVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzRVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzRVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzRVIst", nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzRVNE", nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzRVSpar", (nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) - nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -291,9 +291,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (vp1.Berufstaetigkeit.SozVersBefreit != true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzAVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzAVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzAVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzAVIst", nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzAVNE", nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzAVSpar", (nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos) - nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -307,9 +307,9 @@ namespace SYRIVO.Net.BL.BavDruck
             // share through payroll.
             if (vp1.IstGesetzlichKrankenVersichert() == true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzKVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzKVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzKVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzKVIst", nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzKVNE", nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzKVSpar", (nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) - nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -320,9 +320,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (vp1.IstGesetzlichKrankenVersichert() == true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzPVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzPVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzPVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzPVIst", nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzPVNE", nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzPVSpar", (nettoIstV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege) - nettoNEV.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -332,10 +332,10 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             // The social-insurance totals are always printed, even when the single rows show "-",
             // and come from SozialVersicherungAN rather than from the sum of the printed rows.
-            varwertliste.Add(new BT_DruckVarWert("SummeSozIst", ((BT_Nettoeinkommen)nettoIstV).SozialVersicherungAN().ToString("N2") + " EUR"));
-            varwertliste.Add(new BT_DruckVarWert("SummeSozNE", ((BT_Nettoeinkommen)nettoNEV).SozialVersicherungAN().ToString("N2") + " EUR"));
+            varwertliste.Add(new BT_DruckVarWert("SummeSozIst", nettoIstV.SozialVersicherungAN().ToString("N2") + " EUR"));
+            varwertliste.Add(new BT_DruckVarWert("SummeSozNE", nettoNEV.SozialVersicherungAN().ToString("N2") + " EUR"));
             // As with taxes, the saving is before minus after.
-            varwertliste.Add(new BT_DruckVarWert("SummeSozSpar", (((BT_Nettoeinkommen)nettoIstV).SozialVersicherungAN() - ((BT_Nettoeinkommen)nettoNEV).SozialVersicherungAN()).ToString("N2") + " EUR"));
+            varwertliste.Add(new BT_DruckVarWert("SummeSozSpar", (nettoIstV.SozialVersicherungAN() - nettoNEV.SozialVersicherungAN()).ToString("N2") + " EUR"));
 
             // The net shown here excludes the bAV contribution; the actual payout including
             // capital-formation effects follows in block 0_V6e.
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 new BT_DruckVarWert("AuszahlungIst",    helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR" ),
                 new BT_DruckVarWert("AuszahlungNE",    helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR" ),
-                new BT_DruckVarWert("SummeSteuerSpar", (summeSteuerSpar + ((BT_Nettoeinkommen)nettoIstV).SozialVersicherungAN() - ((BT_Nettoeinkommen)nettoNEV).SozialVersicherungAN()).ToString("N2") + " EUR"),
+                new BT_DruckVarWert("SummeSteuerSpar", (summeSteuerSpar + nettoIstV.SozialVersicherungAN() - nettoNEV.SozialVersicherungAN()).ToString("N2") + " EUR"),
             };
 
             each.VariablenListe = varwertliste;

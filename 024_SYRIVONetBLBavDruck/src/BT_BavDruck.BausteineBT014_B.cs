@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.BavDruck
         /// </summary>
         public string LiefereVariableBT014_Z13(BT_Produkt _bav)
         {
-          if (_bav.GetHauptVersicherung() != null && (BT_EnumUeberschussverwendungBasis)_bav.GetHauptVersicherung().UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15)
+          if (_bav.GetHauptVersicherung() != null && _bav.GetHauptVersicherung().UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15)
           {
             if (_bav.BAV != null && _bav.BAV.WeitereZusageform == BT_ST_WeitereZusageform.Versorgung)
             {
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     // from the net contribution entry at the same index, so both sequences must
                     // line up year by year.
                     var versprodHV = _hvProd;
-                    var verl = versprodHV.Verlauf.FirstOrDefault(p => (BT_EnumItem)p.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragBasis.GesamteKapitalzahlungBei_6 && p.UeberschussSatzTyp == GetSzenario());
+                    var verl = versprodHV.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamteKapitalzahlungBei_6 && p.UeberschussSatzTyp == GetSzenario());
                     // One table row is produced per history entry; the first row is attached to
                     // the group that the header opened, and later rows repeat the header when a
                     // page breaks.

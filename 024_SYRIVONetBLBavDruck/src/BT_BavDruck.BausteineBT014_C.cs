@@ -278,7 +278,7 @@ namespace SYRIVO.Net.BL.BavDruck
             if (versPerson != null && versPerson.HatStatusRentner())
             {
                 //Wenn(Anspr.HV_Ueberschussverwendung="TeildynamischeBonusrente";
-                if ((BT_EnumUeberschussverwendungBasis)_prod.GetHauptVersicherung().UeberschussverwendungNachLeistung ==
+                if (_prod.GetHauptVersicherung().UeberschussverwendungNachLeistung ==
                     BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15)
                 {
                     druckInfo = new BT_DruckInfoErweitert("14_C4.4")
@@ -515,7 +515,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 versPerson != null && versPerson.Berufstaetigkeit != null && versPerson.Berufstaetigkeit.PsvPflichtig == false)
             {
                 //Wenn(Anspr.HV_Ueberschussverwendung="DynamischeBonusrente";"14_C8.3";
-                if ((BT_EnumUeberschussverwendungBasis)_prod.GetHauptVersicherung().UeberschussverwendungNachLeistung ==
+                if (_prod.GetHauptVersicherung().UeberschussverwendungNachLeistung ==
                     BT_EnumUeberschussverwendungBasis.DynamischeBonusrente_14)
                 {
                     druckInfo = new BT_DruckInfoErweitert("14_C8.3")
@@ -536,7 +536,7 @@ namespace SYRIVO.Net.BL.BavDruck
             else
             {
                 //Wenn(Anspr.HV_Ueberschussverwendung="DynamischeBonusrente";"14_C8.1";
-                if ((BT_EnumUeberschussverwendungBasis)_prod.GetHauptVersicherung().UeberschussverwendungNachLeistung ==
+                if (_prod.GetHauptVersicherung().UeberschussverwendungNachLeistung ==
                     BT_EnumUeberschussverwendungBasis.DynamischeBonusrente_14)
                 {
                     druckInfo = new BT_DruckInfoErweitert("14_C8.1")

@@ -32,8 +32,8 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_Einkommen einkommen = bavHelper.Einkommen;
             // These are direct casts, so they throw if the helper returns a different net income
             // type. Both results are dereferenced below without a null check.
-            BT_Nettoeinkommen nettoIst = (BT_Nettoeinkommen)bavHelper.NettoIst;
-            BT_Nettoeinkommen nettoNeueBav = (BT_Nettoeinkommen)bavHelper.NettoNeueBav;
+            BT_Nettoeinkommen nettoIst = bavHelper.NettoIst;
+            BT_Nettoeinkommen nettoNeueBav = bavHelper.NettoNeueBav;
 
             // VP1 uses the funded product to choose the insured person whose data fills both
             // pages.

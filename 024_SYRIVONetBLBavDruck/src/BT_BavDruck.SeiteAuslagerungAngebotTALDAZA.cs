@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.BavDruck
             List<BT_DruckVarWert> tabelle;
 
             //Arbeitgeber - tolles Linq Statement. Suche im jeweiligen Geschäftsvorgang und nehem den ersten Eintrag. Dieser kann nicht umbedingt der Richtige sein.
-            BT_Partner arbeitgeber = ((SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang)this.TAA).GetArbeitgeber(base.Kunde.PartnerID).FirstOrDefault<BT_Partner>();
+            BT_Partner arbeitgeber = TAA.GetArbeitgeber(base.Kunde.PartnerID).FirstOrDefault<BT_Partner>();
 
             BT_Person versicherterP = BavProdukt().GetVersichertePersonHV(PartnerListe);
             BT_Person mitversicherterP = BavProdukt().GetMitVersichertePersonHV(PartnerListe);

@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			vars.Add(new BT_DruckVarWert("Nachname", anrede));
 			// A missing birth date is passed as a null list instead of an empty string, unlike
 			// GebDat2 below.
-			vars.Add(_person.Geburtsdatum_DateTime == null ? new BT_DruckVarWert("GebDat", (List<BT_DruckVarWert>)null) : new BT_DruckVarWert("GebDat", _person.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
+			vars.Add(_person.Geburtsdatum_DateTime == null ? new BT_DruckVarWert("GebDat", null) : new BT_DruckVarWert("GebDat", _person.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
 			
 			// A missing Berufstaetigkeit or an empty job title prints an empty field.
 			if (_person.Berufstaetigkeit == null || string.IsNullOrWhiteSpace(_person.Berufstaetigkeit.Beruf))

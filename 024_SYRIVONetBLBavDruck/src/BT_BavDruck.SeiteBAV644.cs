@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_DruckInfo variante = null;
 
             BT_Antrag geschaeftsfall = TAA as BT_Antrag;
-            BT_Partner arbeitgeber = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+            BT_Partner arbeitgeber = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 
             string ortDat = "";
 
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // of width 790.
             if (string.IsNullOrWhiteSpace(ortDat))
             {
-                variablenliste.Add(new BT_DruckVarWert("ortDatum", (List<BT_DruckVarWert>)null) { FeldBreite = 790, FormularfeldBleiben = true });
+                variablenliste.Add(new BT_DruckVarWert("ortDatum", null) { FeldBreite = 790, FormularfeldBleiben = true });
             }
             else
             {
@@ -257,25 +257,25 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             else
             {
-                variablenliste.Add(new BT_DruckVarWert("NameFirma", (List<BT_DruckVarWert>)null)
+                variablenliste.Add(new BT_DruckVarWert("NameFirma", null)
                 {
                     FeldBreite = 1670,
                     FormularfeldBleiben = true
                 });
 
-                variablenliste.Add(new BT_DruckVarWert("StrasseFirma", (List<BT_DruckVarWert>)null)
+                variablenliste.Add(new BT_DruckVarWert("StrasseFirma", null)
                 {
                     FeldBreite = 1670,
                     FormularfeldBleiben = true
                 });
 
-                variablenliste.Add(new BT_DruckVarWert("PLZFirma", (List<BT_DruckVarWert>)null)
+                variablenliste.Add(new BT_DruckVarWert("PLZFirma", null)
                 {
                     FeldBreite = 320,
                     FormularfeldBleiben = true
                 });
 
-                variablenliste.Add(new BT_DruckVarWert("OrtFirma", (List<BT_DruckVarWert>)null)
+                variablenliste.Add(new BT_DruckVarWert("OrtFirma", null)
                 {
                     FeldBreite = 1210,
                     FormularfeldBleiben = true

@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_DruckInfo info = null;
 
             SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag antrag = TAA as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;
-            SYRIVO.Net.DM.Bipro.Partner.BT_Partner arbeitgeber = (((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(this.Kunde.PartnerID)).FirstOrDefault();
+            SYRIVO.Net.DM.Bipro.Partner.BT_Partner arbeitgeber = (TAA.GetArbeitgeber(this.Kunde.PartnerID)).FirstOrDefault();
 
             string arbeitsortDatum = "";
             if (antrag != null)

@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // Only the first employer found for the customer is printed; with none, all three
             // employer fields stay empty and fillable.
-            BT_Partner arg = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+            BT_Partner arg = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 
             // Logos are appended right before each page's entry, so each page follows its own
             // logos in m_variantenListe.

@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.BavDruck
         private void SeiteWertkontoAngebot()
         {
             // Takes the first employer of the customer, or null if none exists.
-            BT_Partner ieArbgeber = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+            BT_Partner ieArbgeber = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 
 
             AllgemeinDruckFormulare.AnhaengenLogos(BavProdukt(), ref m_variantenListe, Daten.Vermittler, false, false, false, false);
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // stay blank.
             if (_vp != null)
             {
-                ob.VariablenListe.Add(new BT_DruckVarWert("Name", ((BT_Partner)_vp).NamensString(true)));
+                ob.VariablenListe.Add(new BT_DruckVarWert("Name", _vp.NamensString(true)));
                 ob.VariablenListe.Add(new BT_DruckVarWert("Geschlecht", BT_EnumToString.Geschlecht(_vp.Geschlecht)));
                 ob.VariablenListe.Add(_vp.Geburtsdatum_DateTime == null ? new BT_DruckVarWert("Gebdat", null) : new BT_DruckVarWert("Gebdat", _vp.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy")));
 

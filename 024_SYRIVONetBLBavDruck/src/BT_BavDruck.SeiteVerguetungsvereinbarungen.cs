@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			BT_Antrag antrag = TAA as BT_Antrag;
 			// Takes only the first employer linked to the customer. With none, arbeitgeber stays
 			// null and the employer fields below stay fillable.
-			BT_Partner arbeitgeber = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+			BT_Partner arbeitgeber = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 			// Starts empty so the signature fields further down can be left fillable when neither
 			// place nor date is known.
 			string ortUndDatum = "";
@@ -419,7 +419,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				// Only a one-off top-up payment (Zahlungsweise _4) counts here. It is taken from
 				// the first matching entry.
-				BT_Beitrag zuzahlungsBeitragLfd = BavProdukt().Beitrag.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumBeitragErweitert.Zuzahlung && p.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6).FirstOrDefault();
+				BT_Beitrag zuzahlungsBeitragLfd = BavProdukt().Beitrag.Where(p => p.ArtID == BT_EnumBeitragErweitert.Zuzahlung && p.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6).FirstOrDefault();
 
 				if (zuzahlungsBeitragLfd != null && zuzahlungsBeitragLfd.Erhebung != null && zuzahlungsBeitragLfd.Erhebung.Von_DateTime != null)
 				{
@@ -737,7 +737,7 @@ namespace SYRIVO.Net.BL.BavDruck
 					vwListe.Add(new BT_DruckVarWert("BtrgAG", ""));
 				}
 
-				BT_Beitrag arbeitgeberbeitrag = BavProdukt().Beitrag.Where(_btrg => ((BT_EnumItem) _btrg.ArtID) == BT_EnumBeitragErweitert.Arbeitgeberbeitrag).FirstOrDefault();
+				BT_Beitrag arbeitgeberbeitrag = BavProdukt().Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag).FirstOrDefault();
 
 				if (BT_WiderruflichInfo.IstAgAnteilUnwiderruflich(TAA.Verkaufsprodukt.First()) == true)
 				{
@@ -814,10 +814,10 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					// Prefers the guaranteed pension at expiry and falls back to the general
 					// guaranteed pension. If neither exists, a line for handwriting is printed.
-					summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteBeiAblauf).FirstOrDefault();
+					summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteBeiAblauf).FirstOrDefault();
 					if (summeOderLeistung == null)
 					{
-						summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente).FirstOrDefault();
+						summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => p.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente).FirstOrDefault();
 					}
 
 					vwListe.Add(new BT_DruckVarWert("rentCheck", 1) { Checkbox = true });
@@ -833,10 +833,10 @@ namespace SYRIVO.Net.BL.BavDruck
 				}
 				else //Kapital
 				{
-					summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteAblaufleistung).FirstOrDefault();
+					summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => p.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteAblaufleistung).FirstOrDefault();
 					if (summeOderLeistung == null)
 					{
-						summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme).FirstOrDefault();
+						summeOderLeistung = BavElementarProdukt().VersicherungssummeOderLeistung.Where(p => p.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme).FirstOrDefault();
 					}
 					vwListe.Add(new BT_DruckVarWert("rentCheck", 0) { Checkbox = true });
 					vwListe.Add(new BT_DruckVarWert("kapCheck", 1) { Checkbox = true });

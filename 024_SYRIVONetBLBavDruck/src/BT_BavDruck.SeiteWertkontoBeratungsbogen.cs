@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The employer is looked up by the customer's partner ID through the business
             // transaction, and the first match is used. The result is null if nothing is found.
-            SYRIVO.Net.DM.Bipro.Partner.BT_Partner         _arbeitgeberAntrag           = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+            SYRIVO.Net.DM.Bipro.Partner.BT_Partner         _arbeitgeberAntrag           = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
             // The employer is looked up again, this time by the insured person's partner ID, to
             // get the company data from the consultation. If no employer is found, the company
             // data stays null.

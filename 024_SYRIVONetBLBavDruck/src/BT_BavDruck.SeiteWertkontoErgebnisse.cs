@@ -756,7 +756,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // instead. If the withdrawal starts in an earlier month than the contract start, the
                 // year is counted as the previous contract year. Example: a start in 03/2030 with
                 // a contract starting in 07 uses the salary of 2029.
-                int? _jahrZumAufsetzen = _stoerfall.Zeitraum.Von_DateTime.HasValue ? _stoerfall.Zeitraum.Von_DateTime.Value.Year : (int?)null;
+                int? _jahrZumAufsetzen = _stoerfall.Zeitraum.Von_DateTime.HasValue ? _stoerfall.Zeitraum.Von_DateTime.Value.Year : null;
                 // Im Jahr des Rentenbeginns alle Beträge bis zum Rentenbeginn sind nicht im Wertkontostand Ein- und Auszahlungen enthalten, deshalb Gehalt aus dem entsprechenden Jahr nehmen.
                 if (_stoerfall.Zeitraum.Von_DateTime.HasValue && _stoerfall.Zeitraum.Von_DateTime.Value.Month < BavElementarProdukt().Beginn_DateTime.Value.Month)
                 {

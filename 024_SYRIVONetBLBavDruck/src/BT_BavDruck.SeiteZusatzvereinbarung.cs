@@ -243,11 +243,11 @@ namespace SYRIVO.Net.BL.BavDruck
                 });
                 // Employer change and increase of an existing insurance are always printed
                 // unticked, to be marked by hand.
-                daten_liste.Add(new BT_DruckVarWert("KArbweitgeberwechsel", (int)0)
+                daten_liste.Add(new BT_DruckVarWert("KArbweitgeberwechsel", 0)
                 {
                     Checkbox = true
                 });
-                daten_liste.Add(new BT_DruckVarWert("KErhoehungDV", (int)0)
+                daten_liste.Add(new BT_DruckVarWert("KErhoehungDV", 0)
                 {
                     Checkbox = true
                 });
@@ -255,13 +255,13 @@ namespace SYRIVO.Net.BL.BavDruck
                 // neither KBolz nor KLZ is added to the list.
                 if (BavProdukt().HatBolz())
                 {
-                    daten_liste.Add(new BT_DruckVarWert("KBolz", (int)1) { Checkbox = true });
-                    daten_liste.Add(new BT_DruckVarWert("KLZ", (int)0) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KBolz", 1) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KLZ", 0) { Checkbox = true });
                 }
                 else if (BavProdukt().HatLeistungszusage())
                 {
-                    daten_liste.Add(new BT_DruckVarWert("KBolz", (int)0) { Checkbox = true });
-                    daten_liste.Add(new BT_DruckVarWert("KLZ", (int)1) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KBolz", 0) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KLZ", 1) { Checkbox = true });
                 }
                 zusatz.VariablenListe = daten_liste;
                 m_variantenListe.Add(zusatz);
@@ -288,12 +288,12 @@ namespace SYRIVO.Net.BL.BavDruck
                 // for the 40b financing form, salary conversion for every other form.
                 if (BavProdukt().BAV.Finanzierungsform == BT_ST_Finanzierungsform.DirektversicherungGemaessParagraph40b)
                 {
-                    daten_liste.Add(new BT_DruckVarWert("KAGfinanziert", (int)1) { Checkbox = true });
-                    daten_liste.Add(new BT_DruckVarWert("KEntgelt", (int)0) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KAGfinanziert", 1) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KEntgelt", 0) { Checkbox = true });
                 }
                 else
                 {
-                    daten_liste.Add(new BT_DruckVarWert("KAGfinanziert", (int)0) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KAGfinanziert", 0) { Checkbox = true });
                     daten_liste.Add(new BT_DruckVarWert("KEntgelt", 1) { Checkbox = true });
                 }
                 // The unwiderruflich check returns a nullable bool and is called twice; KSofern is
@@ -302,7 +302,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (BT_WiderruflichInfo.IstAgAnteilUnwiderruflich(TAA.Verkaufsprodukt.First()) != null &&
                     BT_WiderruflichInfo.IstAgAnteilUnwiderruflich(TAA.Verkaufsprodukt.First()) == true)
                 {
-                    daten_liste.Add(new BT_DruckVarWert("KSofern", (int)1) { Checkbox = true });
+                    daten_liste.Add(new BT_DruckVarWert("KSofern", 1) { Checkbox = true });
                 }
                 zusatz.VariablenListe = daten_liste;
                 m_variantenListe.Add(zusatz);

@@ -45,11 +45,11 @@ namespace SYRIVO.Net.BL.BavDruck
                                       : @"Grundbetrag: ";
                 var prozentWert = default(decimal?);
                 if (versorgung is BT_InvalidenVersorgung)
-                    prozentWert = ((BT_Versorgung)
-                        (versorgung as BT_InvalidenVersorgung)).Prozentsatz;
+                    prozentWert = (
+                        versorgung as BT_InvalidenVersorgung).Prozentsatz;
                 else if (versorgung is BT_WitwenVersorgung)
-                    prozentWert = ((BT_Versorgung)
-                        (versorgung as BT_WitwenVersorgung)).Prozentsatz;
+                    prozentWert = (
+                        versorgung as BT_WitwenVersorgung).Prozentsatz;
 
                 // An absolute amount takes precedence over a percentage; when neither is set only
                 // the label is printed.

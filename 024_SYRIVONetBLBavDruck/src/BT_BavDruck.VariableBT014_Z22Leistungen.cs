@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.BavDruck
         public String LiefereVariableBT014_Z25(BT_Produkt _bav)
         {
             // Wenn die zu versorgende Person beherrschend ist, kann diese 
-            BT_Person _vp = (BT_Person)_bav.GetVersichertePersonHV(base.PartnerListe);
+            BT_Person _vp = _bav.GetVersichertePersonHV(base.PartnerListe);
 
             if (_vp != null && _vp.IstBeherrschenderGgf() == true && _vp.IstRentner() == false )
                 return "Evtl. Änderungen der Zusage seit dem o. g. Zusagedatum sind nicht berücksichtigt und führen ggf. zu abweichenden Ergebnissen.";

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // First employer of the customer, or null. Both branches check for null before reading
             // _partner.
-            BT_Partner _partner = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
+            BT_Partner _partner = TAA.GetArbeitgeber(Kunde.PartnerID).FirstOrDefault();
 
             // The employee consultation is the first BT_Beratung that is not the
             // BT_BeratungArbeitgeber subtype. OfType alone would also match employer

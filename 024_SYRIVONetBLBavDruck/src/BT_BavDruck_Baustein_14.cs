@@ -37,7 +37,7 @@ public partial class BT_BavDruck : BT_BavBasis {
 
       BT_DruckInfo VariantenDaten = null;
 
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         VariantenDaten = new BT_DruckInfo ("14_B7.1") {
           VariantenNrInReport = 2560,
           Abstand = BT_BausteinAbstand.Separat
@@ -120,7 +120,7 @@ public partial class BT_BavDruck : BT_BavBasis {
         return;
       }
 
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         // Only the funding value (BT_ST_FinanzierungTaldaza)0 selects the B9.2 variant. Every other
         // funding value, including unknown ones, falls through to B9.3.
         VariantenDaten = new BT_DruckInfo ("14_B9.2") {
@@ -167,7 +167,7 @@ public partial class BT_BavDruck : BT_BavBasis {
 
       BT_DruckInfo VariantenDaten = null;
 
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         VariantenDaten = new BT_DruckInfo ("14_B10.1") {
           VariantenNrInReport = 2590,
           Abstand = BT_BausteinAbstand.Einfach
@@ -202,7 +202,7 @@ public partial class BT_BavDruck : BT_BavBasis {
 
       BT_DruckInfo VariantenDaten = null;
 
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         VariantenDaten = new BT_DruckInfo ("14_B11.1") {
           VariantenNrInReport = 2600,
           Abstand = BT_BausteinAbstand.Zehn
@@ -277,7 +277,7 @@ public partial class BT_BavDruck : BT_BavBasis {
 
       BT_DruckInfo VariantenDaten = null;
 
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         VariantenDaten = new BT_DruckInfo ("14_B13.1") {
           VariantenNrInReport = 2620,
           Abstand = BT_BausteinAbstand.Separat
@@ -324,7 +324,7 @@ public partial class BT_BavDruck : BT_BavBasis {
 
       BT_DruckInfo VariantenDaten = null;
 
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         VariantenDaten = new BT_DruckInfo ("14_B14.1") {
           VariantenNrInReport = 2630,
           Abstand = BT_BausteinAbstand.Separat
@@ -359,7 +359,7 @@ public partial class BT_BavDruck : BT_BavBasis {
       BT_DruckInfo VariantenDaten = null;
 
       // B15 is printed only for funding value 0. Any other value adds nothing to the list.
-      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza != (BT_ST_FinanzierungTaldaza) 0) {
+      if (_prod.BAV.Zusage.Auslagerung.AuslagerungTaldaza != 0) {
         return;
       }
 
@@ -398,14 +398,14 @@ public partial class BT_BavDruck : BT_BavBasis {
       }
 
       if (_bav.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie == BT_ST_Anlagestrategie.Sicherheit) { 
-        if (_bav.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza)0) {
+        if (_bav.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
           return "\"Sicherheit\" mit Kalkulationszins " + LiefereKalkulationszins(_bav, false) + " p. a.";
         }
         return "\"sicherheitsorientiert\" mit Kalkulationszins " + LiefereKalkulationszins(_bav, false) + " p. a.";
       }
 
       if (_bav.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie == BT_ST_Anlagestrategie.Rendite) {
-        if (_bav.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza)0) { 
+        if (_bav.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) { 
           return "\"Rendite\" mit Kalkulationszins " + LiefereKalkulationszins(_bav, false) + " p. a.";
         }
         return "\"renditeorientiert\" mit Kalkulationszins " + LiefereKalkulationszins(_bav, false) + " p. a.";
@@ -450,7 +450,7 @@ public partial class BT_BavDruck : BT_BavBasis {
         return "";
       }
  
-      if (_bav.BAV.Zusage.Auslagerung.AuslagerungTaldaza == (BT_ST_FinanzierungTaldaza)0) {
+      if (_bav.BAV.Zusage.Auslagerung.AuslagerungTaldaza == 0) {
         return "\"PF846380 - Merkblatt zu den Kapitalanlagestrategien der EVRIDEX Pensionsfonds AG (Pensionsplan L2)\"";
       }
 

@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.BavDruck
             if (TarifEndung(v_hv, 2) == 5)
             {
                 // Only ending 5 carries a survivor pension, read as a monthly guaranteed amount.
-                decimal wert = v_hv.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente, BT_ST_Zahlungsweise.Monatlich_8);
+                decimal wert = v_hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente, BT_ST_Zahlungsweise.Monatlich_8);
                 BT014_A2.VariablenListe.Add(new BT_DruckVarWert("TodRente", wert.ToString("N2")));
             }
 

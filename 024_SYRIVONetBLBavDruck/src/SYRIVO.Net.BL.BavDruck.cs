@@ -14,7 +14,7 @@ namespace SYRIVO.Net.BL.BavDruck
             SYRIVO.Net.DM.Zendelio.Leben.BT_Urlaub urlaub = p as SYRIVO.Net.DM.Zendelio.Leben.BT_Urlaub;
             // The as cast yields null for any saving module that is not a BT_Urlaub, so those
             // modules and modules with no Beitrag return false instead of throwing.
-            return urlaub != null && urlaub.Beitrag != null && (BT_EnumItem)urlaub.Beitrag.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Zuzahlung;
+            return urlaub != null && urlaub.Beitrag != null && urlaub.Beitrag.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Zuzahlung;
          }
          internal bool IstRuhestandsEntnahme(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
@@ -35,45 +35,45 @@ namespace SYRIVO.Net.BL.BavDruck
          {
             // Compares through the BT_EnumItem conversion of ArtID, so the match depends on the
             // equality defined for BT_EnumItem.
-            return (BT_EnumItem)_btrg.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag;
+            return _btrg.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag;
          }
          internal bool IstGarantierteKapitalzahlung(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
          {
             // Guaranteed capital payment uses the extended entry type, while guaranteed and total
             // surrender values use the basic entry type. Both enum sources have to stay as they
             // are, or these filters stop matching.
-            return (BT_EnumItem)p.ArtID == SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteKapitalzahlung_168;
+            return p.ArtID == SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteKapitalzahlung_168;
          }
          internal bool IstGarantierterRueckkaufswert(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
          {
-            return (BT_EnumItem)p.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
+            return p.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
          }
          internal bool IstGarantierterRueckkaufswert2(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
          {
-            return (BT_EnumItem)p.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
+            return p.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
          }
          internal bool IstSummeEinzahlungen(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
          {
             // Selects the paid-in total entry from the extended entry types.
-            return (BT_EnumItem)p.ArtID == SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151;
+            return p.ArtID == SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151;
          }
          internal bool IstGarantierterRueckkaufswert3(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
          }
          internal bool IstGesamterRueckkaufswertOben(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
             // Takes only the total surrender value from the upper surplus scenario. Entries with
             // no scenario type, or with any other scenario, are excluded.
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
          }
          internal bool IstGarantierterRueckkaufswert4(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
          }
          internal bool IstGesamterRueckkaufswertOben2(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
          }
          internal bool IstBeitragMitLaufzeit(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag _btrg)
          {
@@ -81,39 +81,39 @@ namespace SYRIVO.Net.BL.BavDruck
             // false operand, a contribution with no Dauer returns false without dereferencing
             // null. Follow-up and initial contributions are excluded even when they have a term,
             // and a term only counts when its years are set.
-            return _btrg.Dauer != null && (BT_EnumItem)_btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag && (BT_EnumItem)_btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null;
+            return _btrg.Dauer != null && _btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null;
          }
          internal bool IstGarantierterRueckkaufswert5(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
          }
          internal bool IstGesamterRueckkaufswertOben3(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
          }
          internal bool IstGesamterRueckkaufswertOben4(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
          }
          internal bool IstBeitragMitLaufzeit2(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag _btrg)
          {
-            return _btrg.Dauer != null && (BT_EnumItem)_btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag && (BT_EnumItem)_btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null;
+            return _btrg.Dauer != null && _btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null;
          }
          internal bool IstGarantierterRueckkaufswert6(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7;
          }
          internal bool IstGesamterRueckkaufswertOben5(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
+            return x.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Szenario.Obere_Ueberschusszahlung_1 && x.UeberschussSatzTyp != null;
          }
          internal bool IstBeitragMitLaufzeit3(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag _btrg)
          {
-            return _btrg.Dauer != null && (BT_EnumItem)_btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag && (BT_EnumItem)_btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null;
+            return _btrg.Dauer != null && _btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre != null;
          }
          internal bool IstSummeEinzahlungen2(SYRIVO.Net.DM.Bipro.Leben.BT_Verlauf p)
          {
-            return (BT_EnumItem)p.ArtID == SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151;
+            return p.ArtID == SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151;
          }
          internal bool IstRuhestandsEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
@@ -129,13 +129,13 @@ namespace SYRIVO.Net.BL.BavDruck
          }
          internal bool IstArbeitnehmerbeitrag(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag x)
          {
-            return (BT_EnumItem)x.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitnehmerbeitrag;
+            return x.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitnehmerbeitrag;
          }
          internal bool IstGesamtbeitrag(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag _btrg)
          {
             // Matches only the total contribution type from the basic contribution enum. Employer
             // and employee contributions are selected by their own filters.
-            return (BT_EnumItem)_btrg.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
+            return _btrg.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
          }
          internal bool IstTelefonFaxOderEmail(SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung k)
          {
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.BavDruck
          {
             // Selects only top-up payments paid quarterly. A top-up with no payment frequency does
             // not match, even though the frequency is compared before the null check.
-            return (BT_EnumItem)p.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Zuzahlung && p.Zahlungsweise.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4 && p.Zahlungsweise != null;
+            return p.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Zuzahlung && p.Zahlungsweise.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4 && p.Zahlungsweise != null;
          }
       }
       /// <summary>
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // The payer is cast to BT_Partnerrolle to read its PartnerID. A payer that is not of
             // that type makes the cast throw InvalidCastException. A null _person throws
             // NullReferenceException.
-            return _person.PartnerID == ((SYRIVO.Net.DM.Bipro.Partner.BT_Partnerrolle)_zahlendePerson).PartnerID;
+            return _person.PartnerID == _zahlendePerson.PartnerID;
          }
       }
       private sealed class ZahlerFilter2
@@ -408,7 +408,7 @@ namespace SYRIVO.Net.BL.BavDruck
          public Func<SYRIVO.Net.DM.Bipro.Partner.BT_Partner, bool> personFilter;
          internal bool IstZahlendePerson(SYRIVO.Net.DM.Bipro.Partner.BT_Partner _person)
          {
-            return _person.PartnerID == ((SYRIVO.Net.DM.Bipro.Partner.BT_Partnerrolle)_zahlendePerson).PartnerID;
+            return _person.PartnerID == _zahlendePerson.PartnerID;
          }
       }
       private sealed class ZahlerFilter3
@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.BavDruck
          public Func<SYRIVO.Net.DM.Bipro.Partner.BT_Partner, bool> personFilter;
          internal bool IstZahlendePerson(SYRIVO.Net.DM.Bipro.Partner.BT_Partner _person)
          {
-            return _person.PartnerID == ((SYRIVO.Net.DM.Bipro.Partner.BT_Partnerrolle)_zahlendePerson).PartnerID;
+            return _person.PartnerID == _zahlendePerson.PartnerID;
          }
       }
    }

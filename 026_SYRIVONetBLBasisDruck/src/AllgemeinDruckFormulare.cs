@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 
 						};
 					else
-							if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_prod).IstNbl())
+							if (_prod.IstNbl())
 						lVariantenGrpLogos = new BT_DruckInfoGruppen("LogosNBQ")
 						{
 							VariantenNrInReport = 17,
@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 
 					};
 				else
-										if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_prod).IstNbl())
+										if (_prod.IstNbl())
 					lVariantenGrpLogos = new BT_DruckInfoGruppen("LogosNB1")
 					{
 						VariantenNrInReport = 16,
@@ -243,14 +243,14 @@ namespace SYRIVO.Net.BL.BasisDruck
 			if (antrag != null)
 			{
 				lVPartner = antrag.GetVersicherungsnehmer();
-				lVm = ((BT_Geschaeftsvorgang)antrag).Vermittler != null ? ((BT_Geschaeftsvorgang)antrag).Vermittler.FirstOrDefault() : (BT_Vermittler)null;
+				lVm = antrag.Vermittler != null ? antrag.Vermittler.FirstOrDefault() : null;
 				lTelWerbung = antrag.TelefonwerbungErwuenscht; lMailWerbung = antrag.MailwerbungErwuenscht;
 				stemp = antrag.Antragsort;
 				lOrtDatum = antrag.Antragsdatum_Datum;
 				
 
 				if (lVm != null)
-					lVmPartner = ((BT_Geschaeftsvorgang)antrag).GetPartner(lVm.PartnerID);
+					lVmPartner = antrag.GetPartner(lVm.PartnerID);
 			}
 			return FormularX130Seite(lVPartner,
 										 lVm,
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 			// Throws if the main coverage is not a Tarifierung product module or its result is
 			// null. Only a leading run of letters followed by exactly four digits counts;
 			// "AB1234xyz" yields "AB1234" and _stellen 2 then gives 34.
-			string test = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produktbaustein)_prod.GetHauptVersicherung()).Bezeichnung;
+			string test = _prod.GetHauptVersicherung().Bezeichnung;
 			if (test != null)
 				lStr = System.Text.RegularExpressions.Regex.Match(test, @"^[a-zA-Z]*\d{4}").ToString();
 			if (string.IsNullOrWhiteSpace(lStr))
@@ -494,7 +494,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 		/// </summary>
 		public static void liefereZerlegtenFragenkomplex(BT_Risikopruefung _risikopruefung, BT_EnumFragenkomplexArtBasis _art, out BT_Fragenkomplex _komplexMitJaNeinFragen, out BT_Fragenkomplex _komplexMitDetailsAngaben)
 		{
-			BT_Fragenkomplex lFragenkomplex = _risikopruefung.Fragenkomplex.Where(_f => _f.ArtID == _art).FirstOrDefault() as BT_Fragenkomplex;
+			BT_Fragenkomplex lFragenkomplex = _risikopruefung.Fragenkomplex.Where(_f => _f.ArtID == _art).FirstOrDefault();
 
 			if (lFragenkomplex != null)
 			{
@@ -1334,21 +1334,21 @@ namespace SYRIVO.Net.BL.BasisDruck
 				if (_antrag.ZusatzFormulareAusfuellenJN == false)
 					return;
 			}
-			BT_Risikopruefung lRisikopruefung = (_vp as BT_Partner).ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().FirstOrDefault();
+			BT_Risikopruefung lRisikopruefung = _vp.ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().FirstOrDefault();
 			BT_DruckInfo lDruckinfoKopf = new BT_DruckInfo("0_PosUU3")
 			{
 				VariantenNrInReport = 423,
 				ElmevexName = "Gesundheitsfragen.elmevex"
 			};
 			if (lRisikopruefung != null)
-				lFragenkomplex = lRisikopruefung.Fragenkomplex.Where(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault() as BT_Fragenkomplex;
+				lFragenkomplex = lRisikopruefung.Fragenkomplex.Where(_f => _f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
 			// Falls back to the health (Kranken) risk assessment when the life one has no
 			// supplementary forms.
 			if (lFragenkomplex == null)
 			{
-				SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung lRisikopruefungKranken = (_vp as BT_Partner).ZusaetzlichePartnerdaten.OfType<SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung>().FirstOrDefault();
+				SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung lRisikopruefungKranken = _vp.ZusaetzlichePartnerdaten.OfType<SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung>().FirstOrDefault();
 				if (lRisikopruefungKranken != null)
-					lFragenkomplex = lRisikopruefungKranken.Fragenkomplex.Where(_f => _f.ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault() as BT_Fragenkomplex;
+					lFragenkomplex = lRisikopruefungKranken.Fragenkomplex.Where(_f => _f.ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
 			}
 			if (lFragenkomplex == null)
 				return;

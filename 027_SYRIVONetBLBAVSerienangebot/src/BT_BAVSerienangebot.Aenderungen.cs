@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             {
                 var produkt = this.Produkt.GetHauptVersicherung();
 
-                var person = this.VersichertePerson as BT_Person;
+                var person = VersichertePerson;
 
                 // For Amtsweg_1 only single-payment financing is offered, and the field is fixed
                 // to "Einmal".
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 }
                 // For anything other than single premium, BU cover is fixed to premium waiver plus
                 // pension.
-                if (((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+                if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     var eaInfo6 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeBuz", "BuzVersicherungsschutzPrivateRente" }) as BT_ErfassungsfeldInfo<string>;
                     if (eaInfo6 != null)
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     if (produkt.IstKonzeptTarif())
                     {
                         eaInfo14.StandardWert = eaInfo14.Wert = BT_UeberschussInfo.VerzinslicheAnsammlung.Schluessel;
-                        ((BT_Produkt)this.Produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Ansammlung_00);
+                        Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Ansammlung_00);
                     }
                     else
                     {
@@ -295,18 +295,18 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                         if (produkt.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungErweitert.Kapitalbonus_107)
                         {
                             eaInfo14.StandardWert = eaInfo14.Wert = BT_UeberschussInfo.VerzinslicheAnsammlung.Schluessel;
-                            ((BT_Produkt)this.Produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Ansammlung_00);
+                            Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Ansammlung_00);
                         }
                         else if (produkt.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                         {
                             // Premium offsetting is mirrored as the same key on the riders.
                             eaInfo14.StandardWert = eaInfo14.Wert = BT_UeberschussInfo.Beitragsabzug.Schluessel;
-                            ((BT_Produkt)this.Produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08);
+                            Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08);
                         }
                         else if (produkt.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Investmentanlage_12)
                         {
                             eaInfo14.StandardWert = eaInfo14.Wert = BT_UeberschussInfo.Investbonus.Schluessel;
-                            ((BT_Produkt)this.Produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Investmentanlage_12);
+                            Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).ToList().ForEach(x => x.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Investmentanlage_12);
                         }
                         else
                         {

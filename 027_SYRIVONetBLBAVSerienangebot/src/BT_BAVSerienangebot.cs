@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             string result = string.Empty;
             
             // Group or result may be missing; then the list of single results stays empty.
-            BT_GruppeBav gruppe = ((BT_Geschaeftsvorgang)Antrag).ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_GruppeBav>().FirstOrDefault();
+            BT_GruppeBav gruppe = Antrag.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_GruppeBav>().FirstOrDefault();
             BT_GruppeBavErgebnis ergebnis = null;
             List<BT_GruppeBavEinzelErgebnis> einzelErgebnisse = new List<BT_GruppeBavEinzelErgebnis>();
             if (gruppe != null)

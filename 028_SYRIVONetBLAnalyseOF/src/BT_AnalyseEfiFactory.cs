@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // For life contracts the reminder date comes from the first benefit's date, not from
             // the contract expiry. An empty benefit list gives no date.
             if (vertrag is BT_LebenVertrag)
-                datum = vertrag.Leistung.Select(x => (DateTime?)x.Termin_DateTime).FirstOrDefault();
+                datum = vertrag.Leistung.Select(x => x.Termin_DateTime).FirstOrDefault();
             // Without a date the field is marked invalid and gets an error message. The contract's
             // reminder state is also set to Anpassung_noetig, so building the field changes the
             // contract.

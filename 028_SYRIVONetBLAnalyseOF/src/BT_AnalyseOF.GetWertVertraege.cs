@@ -780,7 +780,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             // sickness-allowance claim. Without one, a null int? is returned
                             // instead of 0, so the field shows empty.
                             BT_KVTarifart art = vertrag.Tarifart.FirstOrDefault(_art => _art.ArtID == BT_ST_KVZusatzProduktattribut.KrankentagegeldAnspruch);
-                            return art == null ? null : (int?)art.AbWoche;
+                            return art == null ? null : art.AbWoche;
                         }
                         return null;
                     }

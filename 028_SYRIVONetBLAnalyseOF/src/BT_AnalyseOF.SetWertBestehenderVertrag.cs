@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 							{
 								if (lebenVertrag.BAV.Finanzierungsform == BT_ST_Finanzierungsform.EntgeltumwandlungArbeitgeberfinanziert)
 								{
-									vertrag.SetBeitrag(efi.WertDezimal(), (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+									vertrag.SetBeitrag(efi.WertDezimal(), BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
 								}
 							}
 						}

@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     BT_FinanzierungInfo.FuelleBipro(efi.WertText(), bavVertrag);
                     break;
                 case "VtrgAGBeitrag":
-                    ((BT_Produktbaustein)bavVertrag).SetBeitrag(efi.WertDezimal(), BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                    bavVertrag.SetBeitrag(efi.WertDezimal(), BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                     break;
             }
         }
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // The partner data is read before the contract null check, so parameterliste.Person
             // must be a BT_Partner even when the contract is not a capital contract, otherwise the
             // cast throws.
-            var analysePartnerdaten = ((BT_Partner)parameterliste.Person).GetAnalysePartnerDaten();
+            var analysePartnerdaten = parameterliste.Person.GetAnalysePartnerDaten();
             if (vertrag == null) return;
             switch (efi.Schluessel)
             {
@@ -256,7 +256,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     if (analysePartnerdaten != null) { BT_VermoegenArtInfo.FuelleBiPro(efi.WertText(), vertrag, analysePartnerdaten); break; }
                     break;
                 // The free text of "other" is stored as the component's name.
-                case "SonstigeTxt": ((BT_Produktbaustein)vertrag).Bezeichnung = efi.WertText(); break;
+                case "SonstigeTxt": vertrag.Bezeichnung = efi.WertText(); break;
             }
         }
         #endregion

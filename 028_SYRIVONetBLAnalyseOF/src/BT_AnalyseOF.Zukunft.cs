@@ -526,7 +526,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 // Contracts are matched by their number in the insurance check, not by list
                 // position. If no contract matches, the contract stays null.
-                privVertrag = GetPrivateZusatzversicherungen().Where(x => x.NummerImVersicherungscheck == idx).FirstOrDefault() as BT_PkvVertrag;
+                privVertrag = GetPrivateZusatzversicherungen().Where(x => x.NummerImVersicherungscheck == idx).FirstOrDefault();
                 person = GetVersichertePersonVersicherungscheck(privVertrag);
                 bipro.Vertrag = privVertrag;
                 bipro.Person = person;
@@ -591,7 +591,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 string idxStr = efiGruppe.Schluessel.Substring("GrpVermoegen".Length);
                 if (Int32.TryParse(idxStr, out idx))
                 {
-                    vertrag = GetAlleKapitalVertraege().Where(x => x.NummerImVersicherungscheck == idx).FirstOrDefault() as BT_KapitalVertrag;
+                    vertrag = GetAlleKapitalVertraege().Where(x => x.NummerImVersicherungscheck == idx).FirstOrDefault();
                     person = GetVersichertePersonVersicherungscheck(vertrag);
                     if (efiGruppe.IstDatenLoeschen() && vertrag != null )
                     {

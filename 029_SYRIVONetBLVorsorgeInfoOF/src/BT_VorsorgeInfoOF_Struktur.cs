@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 				Max = standardMaxBruttogehalt,
 				MaxFehlerText = string.Format(Resource.FehlerMaxMtlBrutto, standardMaxBruttogehalt)
 			};
-			efiBrutto.AddTo(efiExpanderPersoenlicheDaten, GetWertPersoenlicheDaten, (decimal) standardMinBruttogehalt, SetWertPersoenlicheDaten, true);
+			efiBrutto.AddTo(efiExpanderPersoenlicheDaten, GetWertPersoenlicheDaten, standardMinBruttogehalt, SetWertPersoenlicheDaten, true);
 			efiBrutto.DatenPaare = new List<BT_AuswahlEintrag<string>> {
 				new BT_AuswahlEintrag<string>("Step", "2000"),
 				new BT_AuswahlEintrag<string>("StepStart", "2000"),
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 							string meldungText = string.Format(Resource.FehlerLohnsteuerklasseNichtErlaubt, lohnsteuerklasseAuswahlEintrag.Wert);
 							BT_ErfassungsfeldFabrik.InfoFehler(meldungText).AddTo(efiLohnsteuerklasse);
 						} 
-						efiLohnsteuerklasse.Wert = (string) null;
+						efiLohnsteuerklasse.Wert = null;
 					}
 				}
 			} else {

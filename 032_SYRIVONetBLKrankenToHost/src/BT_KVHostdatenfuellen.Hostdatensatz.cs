@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
             // The shared de-DE format is changed on every call, so digits and separator settings
             // carry over into later calls of both converters. The cast to int throws
             // OverflowException for values outside the int range.
-            m_nfi.NumberDecimalDigits = ((decimal) ((int) _wert) == _wert) ? 0 : 2;
+            m_nfi.NumberDecimalDigits = ((int)_wert == _wert) ? 0 : 2;
             m_nfi.NumberGroupSeparator = "";
             eintrag = _wert.Value.ToString("N", m_nfi);
             

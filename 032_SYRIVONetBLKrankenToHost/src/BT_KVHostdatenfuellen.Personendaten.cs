@@ -697,7 +697,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         : null;
                     if (fragenkomplex != null)
                     {
-                        BT_FrageZahlMitEinheit elementGroesse = BT_BLAntrag.SucheEinfacheFrageMitContains((List<BT_Fragenkomplex>)fragenkomplex, "27", "158", false) as BT_FrageZahlMitEinheit;
+                        BT_FrageZahlMitEinheit elementGroesse = BT_BLAntrag.SucheEinfacheFrageMitContains(fragenkomplex, "27", "158", false) as BT_FrageZahlMitEinheit;
                         if (elementGroesse != null && elementGroesse.AntwortZahlMitEinheit != null)
                         {
                             if (elementGroesse.AntwortZahlMitEinheit.Zahl != null)
@@ -706,7 +706,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             }
                         }
 
-                        BT_FrageZahlMitEinheit elementGewicht = BT_BLAntrag.SucheEinfacheFrageMitContains((List<BT_Fragenkomplex>)fragenkomplex, "27", "36", false) as BT_FrageZahlMitEinheit;
+                        BT_FrageZahlMitEinheit elementGewicht = BT_BLAntrag.SucheEinfacheFrageMitContains(fragenkomplex, "27", "36", false) as BT_FrageZahlMitEinheit;
                         if (elementGewicht != null && elementGewicht.AntwortZahlMitEinheit != null)
                         {
                             if (elementGewicht.AntwortZahlMitEinheit.Zahl != null)

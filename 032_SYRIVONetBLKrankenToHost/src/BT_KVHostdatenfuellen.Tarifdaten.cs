@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                 _antragspruefung.Pruefergebnis[0].PruefergebnisJeVP != null)
                                 ? _antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.FirstOrDefault(
                                     _pruefErgebnisJeVP => _pruefErgebnisJeVP.GesuchterVpNummer ==
-                                                          (decimal)_gesuchterKv.Partnerrollenindex)
+                                                          _gesuchterKv.Partnerrollenindex)
                                 : null;
 
                             if (_pruefergebnisJeVPTmp != null && _pruefergebnisJeVPTmp.PruefergebnisJeTarif != null)
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                                  _antragspruefung.Pruefergebnis[0].PruefergebnisJeVP != null)
                             ? _antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.FirstOrDefault(
                                 _pruefErgebnisJeVP => _pruefErgebnisJeVP.GesuchterVpNummer ==
-                                                      (decimal) _gesuchterKv.Partnerrollenindex)
+                                                      _gesuchterKv.Partnerrollenindex)
                             : null;
 
                         if (_pruefergebnisJeVPTmp != null)
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             _antragspruefung.Pruefergebnis[0].PruefergebnisJeVP != null)
                             ? _antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.FirstOrDefault(
                                 _pruefErgebnisJeVP => _pruefErgebnisJeVP.GesuchterVpNummer ==
-                                                      (decimal)_gesuchterKv.Partnerrollenindex)
+                                                      _gesuchterKv.Partnerrollenindex)
                             : null;
 
                         if (_pruefergebnisJeVPTmp != null)

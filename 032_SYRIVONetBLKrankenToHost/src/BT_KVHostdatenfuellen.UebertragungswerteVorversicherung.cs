@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 if (vorVersicherungen < 3)
                 {
                     //gibt es Pflege in diesem Antrag?
-                    BT_KrankenProdukt pflegeProdukt = ((BT_TAA)Antrag).GetKrankenProdukte().Where(_p => _p.VersichertePerson != null && _p.VersichertePerson.Count > 0 && _p.VersichertePerson[0].PartnerID == person.PartnerID && (_p.IstVollversicherung() || _p.IstBeihilfe())).FirstOrDefault();
+                    BT_KrankenProdukt pflegeProdukt = Antrag.GetKrankenProdukte().Where(_p => _p.VersichertePerson != null && _p.VersichertePerson.Count > 0 && _p.VersichertePerson[0].PartnerID == person.PartnerID && (_p.IstVollversicherung() || _p.IstBeihilfe())).FirstOrDefault();
                     // A full-cover or Beihilfe product is reported as care prior insurance under
                     // the fixed insurer name, starting at the product start. It has no end date,
                     // so Vor_bis is all zeros.
@@ -405,9 +405,9 @@ namespace SYRIVO.Net.BL.KrankenToHost
 
                             // The type again depends on arrears in PrivatePflegeversicherung, not
                             // in the compulsory care insurance read above.
-                            if (((BT_Person)person).PrivatePflegeversicherung != null)
+                            if (person.PrivatePflegeversicherung != null)
                             {
-                                if (((BT_Person)person).PrivatePflegeversicherung.Beitragsrueckstand == true || ((BT_Person)person).PrivatePflegeversicherung.BeitragsrueckstandSeit_DateTime != null)
+                                if (person.PrivatePflegeversicherung.Beitragsrueckstand == true || person.PrivatePflegeversicherung.BeitragsrueckstandSeit_DateTime != null)
                                 {
                                     tmpVorversicherung.Vor_Art = "7";
                                 }

@@ -468,9 +468,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             // Nur echte Beiträge (keine Zuzahlung)
             IEnumerable<BT_Beitrag> xHVBeiträge = xHauptversicherung.Beitrag.Where(
-                (_btrg => _btrg.ArtID != (BT_ST_Beitragsbestandteil)BT_EnumBeitragErweitert.Zuzahlung));
+                (_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
             IEnumerable<BT_Beitrag> xZusatzversicherungBeiträge = _lebenProdukt.Beitrag.Where(
-                (_btrg => _btrg.ArtID != (BT_ST_Beitragsbestandteil)BT_EnumBeitragErweitert.Zuzahlung));
+                (_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
 
             // A null year count clears the duration on all non-top-up premiums and adds no
             // premiums.
@@ -549,7 +549,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             foreach (BT_Beitrag xBeitrag in xBeiträge)
             {
                 // Anfangsbeitrag ignorieren!
-                if (xBeitrag.ArtID != (BT_ST_Beitragsbestandteil) BT_EnumBeitragErweitert.Anfangsbeitrag)
+                if (xBeitrag.ArtID != BT_EnumBeitragErweitert.Anfangsbeitrag)
                 {
                     // Bei Einmalbeitrag keine Bzd setzen
                     if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
@@ -720,14 +720,14 @@ namespace SYRIVO.Net.BL.LebenBasis
                         //							Die Korrektur der EA/Endalter erfolgte aber noch bevor die SYRIVO.Net.GUI.BT587BT_DynamikAuswahl auf dem Panel
                         //							neu aufgerufen wurde. HIER siehe auch die Extra-Korrektur bei der KLV-Dynamik (_fuerDynamik = false)
                         IEnumerable<BT_Beitrag> xBeitraegeDerZusatzversicherungen = _lebenProdukt.Beitrag.Where(
-                            (_btrg => _btrg.ArtID != (BT_ST_Beitragsbestandteil)BT_EnumBeitragErweitert.Zuzahlung));
+                            (_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
                         foreach (BT_Beitrag xBeitrag in xBeitraegeDerZusatzversicherungen)
                         {
                             BT_VersicherungsdauerHV.KorrigiereDauer(xBeitrag, xVersicherungsdauerInJahren, xDauerInMonaten,
                                 _lebenProdukt.Beginn_DateTime, true);
                         }
                         IEnumerable<BT_Beitrag> xHauptVerBeitraege = xLebenHV.Beitrag.Where(
-                            (_btrg => _btrg.ArtID != (BT_ST_Beitragsbestandteil)BT_EnumBeitragErweitert.Zuzahlung && _btrg.ArtID != (BT_ST_Beitragsbestandteil)BT_EnumBeitragErweitert.Folgebeitrag));
+                            (_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung && _btrg.ArtID != BT_EnumBeitragErweitert.Folgebeitrag));
                         foreach (var xBeitrag in xHauptVerBeitraege)
                         {
                             BT_VersicherungsdauerHV.KorrigiereDauer(xBeitrag, xVersicherungsdauerInJahren, xDauerInMonaten,

@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance
                                                                               .GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "BT_BezugsrechtfuerBieneMajaJuniorSchutzBriefHelper benötigt BT_Antrag")
-                                              , (BT_Exception)null);
+                                              , null);
                 Log4BT.Fehler(BT_LogBereich.BT_Anwendung, meldung, "BT_BezugsrechtfuerBieneMajaJuniorSchutzBriefHelper benötigt BT_Antrag");
                 throw meldung;
             }
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance
                                                                               .GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "BT_BezugsrechtfuerBieneMajaJuniorSchutzBriefHelper benötigt Verkaufsprodukt")
-                                              , (BT_Exception)null);
+                                              , null);
                 Log4BT.Fehler(BT_LogBereich.BT_Anwendung, meldung, "BT_BezugsrechtfuerBieneMajaJuniorSchutzBriefHelper benötigt Verkaufsprodukt");
                 throw meldung;
             }
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance
                                                                               .GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "BT_BezugsrechtfuerBieneMajaJuniorSchutzBriefHelper benötigt Produkt")
-                                              , (BT_Exception)null);
+                                              , null);
                 Log4BT.Fehler(BT_LogBereich.BT_Anwendung, meldung, "BT_BezugsrechtfuerBieneMajaJuniorSchutzBriefHelper benötigt Produkt");
                 throw meldung;
             }

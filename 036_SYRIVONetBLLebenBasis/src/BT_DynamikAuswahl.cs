@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_DynamikAuswahl("Dynamik", (BT_EnumDynamikBasis)BT_EnumDynamikErweitert.BBGDynamik_50);
+                return new BT_DynamikAuswahl("Dynamik", BT_EnumDynamikErweitert.BBGDynamik_50);
             }
         }
 

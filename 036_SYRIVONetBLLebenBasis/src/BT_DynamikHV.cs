@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 _r => (_r.VersicherungssummeOderLeistung != null)
                       && _r.VersicherungssummeOderLeistung.Any(
                           _vsol =>
-                          (BT_EnumVersicherungssummeOderLeistungBasis) _vsol.ArtID ==
+                          _vsol.ArtID ==
                           BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
 
             foreach (var Ergebnis in SuchErgebnisse)

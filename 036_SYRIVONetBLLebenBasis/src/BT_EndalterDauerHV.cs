@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // false, so a non-null tariff minimum is kept.
                 if (this.DauerHV.MinWert == null || maxEndalterVp > this.DauerHV.MinWert)
                 {
-                    if (((BT_Produktbaustein)LebenHv).DauerInMonate() > 0)
+                    if (LebenHv.DauerInMonate() > 0)
                     {
                         // One year is subtracted only when the term has a month part. Example:
                         // MinVP 60 and entry age 35 give 25, so the minimum becomes 24 full years,

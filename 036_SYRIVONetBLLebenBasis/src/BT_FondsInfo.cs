@@ -711,7 +711,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						{
 							BT_FondsAnteil fondsAnteil = new BT_FondsAnteil();
 							fondsAnteil.Fondsnummer = fondsImDepot.Fondsnummer;
-							fondsAnteil.Prozentsatz = (decimal)fondsImDepot.Prozentsatz;
+							fondsAnteil.Prozentsatz = fondsImDepot.Prozentsatz;
 							_fondsPortfolio.FondsAnteil.Add(fondsAnteil);
 						}
 					}
@@ -1278,7 +1278,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				// Nothing is offered if the product has no fund portfolio. With a fee tariff only
 				// professional and single or umbrella fund depots are offered, all other types
 				// give an empty list.
-				if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)_ep).FondsPortfolio != null)
+				if (_ep.FondsPortfolio != null)
 				{
 					if (_ep.IstHonorartarif())
 					{

@@ -157,14 +157,14 @@ namespace SYRIVO.Net.BL.LebenBasis
 					// Alle Attribute, die wir gesetzt haben herausfiltern.
 					foreach ( var attribut in Alle( _lebenProdukt ).Where( _info => _info.ProduktAttribute != null ).SelectMany( _info => _info.ProduktAttribute ).Distinct() )
 					{
-						( (List<BT_ST_Produktattribut>) _lebenProdukt.GetHauptVersicherung().Produktattribut ).RemoveAll( _a => _a == attribut );
+						_lebenProdukt.GetHauptVersicherung().Produktattribut.RemoveAll( _a => _a == attribut );
 					}
 				}
 				{
 					// Alle weiteren Attribute, die wir gesetzt haben herausfiltern.
 					foreach ( var attribut in Alle( _lebenProdukt ).Where( _info => _info.WeitereProduktAttribute != null ).SelectMany( _info => _info.WeitereProduktAttribute ).Distinct() )
 					{
-						( (List<BT_ST_WeiteresProduktAttribut>) _lebenProdukt.GetHauptVersicherung().WeiteresProduktAttribut ).RemoveAll( _a => _a == attribut );
+						_lebenProdukt.GetHauptVersicherung().WeiteresProduktAttribut.RemoveAll( _a => _a == attribut );
 					}
 				}
 				return;

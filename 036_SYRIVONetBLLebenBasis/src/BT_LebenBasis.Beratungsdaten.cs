@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                  // payout years. Example: start 01.01.2020, term 30 years, payout phase 10 years
                  // gives 01.01.2040. If the payout phase is longer than the term, the offset is
                  // negative and the date falls before the start.
-                 return      _elProd.Beginn_DateTime.Value.AddYears((int)_elProd.Dauer.LaufzeitJahre.Value - (int)abrufphaseJahre.Value);
+                 return      _elProd.Beginn_DateTime.Value.AddYears(_elProd.Dauer.LaufzeitJahre.Value - abrufphaseJahre.Value);
             }
 
             return null;

@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				// when Ausbildung is missing.
 				int beruflicheStatusID = stellungImBeruf != null ? GetZugeordneteBeruflicheStatusSl(stellungImBeruf) : 0;
 				// Raucher
-				bool? raucher = ((PartnerXml.BT_Partner)_person).IstNichtraucher();
+				bool? raucher = _person.IstNichtraucher();
 				int raucherID = 0;
 				if (raucher != null)
 				{

@@ -390,8 +390,8 @@ public partial class BT_LebenBasis : BT_Basis
                         _vsol.Wert = vsolEM.Wert / 12;
                     }
 
-                    var degevo = vsolEM.GarantierteErhoehung.FirstOrDefault(_dyn => (BT_EnumDynamikBasis)_dyn.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01);
-                    var degevoMRente = _vsol.GarantierteErhoehung.FirstOrDefault(_dyn => (BT_EnumDynamikBasis)_dyn.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01);
+                    var degevo = vsolEM.GarantierteErhoehung.FirstOrDefault(_dyn => _dyn.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01);
+                    var degevoMRente = _vsol.GarantierteErhoehung.FirstOrDefault(_dyn => _dyn.ArtID == BT_EnumDynamikBasis.ProgressiveDynamik_01);
 
                     if ((degevo != null) && (degevoMRente == null))
                         _vsol.GarantierteErhoehung.Add(degevo);

@@ -759,7 +759,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                        BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU,
                        BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EU_EU,
                        BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM,
-                       (BT_EnumUnfaehigkeitsZusatzAuspraegungBasis)BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU
+                       BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU
                 };
             }
         }
@@ -777,7 +777,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU,
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EU_EU, 
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM,
-                    (BT_EnumUnfaehigkeitsZusatzAuspraegungBasis) BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU,
+                    BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU,
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU
                 };
             }
@@ -797,7 +797,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EU_EU, 
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.DreadDisease_DD,
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM,
-                    (BT_EnumUnfaehigkeitsZusatzAuspraegungBasis) BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU,
+                    BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU,
                     BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU
                 };
             }

@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Throws if LebenProdukt is null, because the cast result is dereferenced without
                 // a check. Returns an empty list when no supplementary KomfortBU element exists.
-                return ((BT_Produkt)this.LebenProdukt).Elementarprodukt.Cast<BT_Elementarprodukt>().Where(ele => ele is BT_ArbeitskraftAbsicherung && ele.IstHauptversicherung == false && (ele as BT_ArbeitskraftAbsicherung).Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU).Select(ele => ele as BT_ArbeitskraftAbsicherung).ToList();
+                return LebenProdukt.Elementarprodukt.Cast<BT_Elementarprodukt>().Where(ele => ele is BT_ArbeitskraftAbsicherung && ele.IstHauptversicherung == false && (ele as BT_ArbeitskraftAbsicherung).Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU).Select(ele => ele as BT_ArbeitskraftAbsicherung).ToList();
             }
         }
 

@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
 
                 BT_Pruefergebnis result = pruef.Pruefergebnis;
-                IEnumerable<BT_DetailPruefergebnis> detailpruefung = result.DetailPruefergebnis.Where(d => (BT_Datei)d.Formular != null && d.ProduktID == sparte);
+                IEnumerable<BT_DetailPruefergebnis> detailpruefung = result.DetailPruefergebnis.Where(d => d.Formular != null && d.ProduktID == sparte);
 
                 if (detailpruefung.Any())
                 {
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         // Duplicate key: affected partner ID plus form file name. The same file
                         // for two different persons is kept twice.
-                        if (anlagen.FirstOrDefault(d => (BT_Datei)d.Formular != null && d.BetroffenePerson.PartnerID == formular.BetroffenePerson.PartnerID && d.Formular.Dateiname == formular.Formular.Dateiname) == null)
+                        if (anlagen.FirstOrDefault(d => d.Formular != null && d.BetroffenePerson.PartnerID == formular.BetroffenePerson.PartnerID && d.Formular.Dateiname == formular.Formular.Dateiname) == null)
                         {
                             anlagen.Add(formular);
                         }
@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 sparte = _produkt.Bezeichnung;
 
                 BT_Pruefergebnis result = pruef.Pruefergebnis;
-                IEnumerable<BT_DetailPruefergebnis> detailpruefung = result.DetailPruefergebnis.Where(d => (BT_Datei)d.Formular != null && d.ProduktID == sparte);
+                IEnumerable<BT_DetailPruefergebnis> detailpruefung = result.DetailPruefergebnis.Where(d => d.Formular != null && d.ProduktID == sparte);
 
                 if (detailpruefung.Any())
                 {
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     List<BT_DetailPruefergebnis> anlagen = new List<BT_DetailPruefergebnis>();
                     foreach (BT_DetailPruefergebnis formular in detailpruefung)
                     {
-                        if (anlagen.FirstOrDefault(d => (BT_Datei)d.Formular != null && d.BetroffenePerson.PartnerID == formular.BetroffenePerson.PartnerID && d.Formular.Dateiname == formular.Formular.Dateiname) == null)
+                        if (anlagen.FirstOrDefault(d => d.Formular != null && d.BetroffenePerson.PartnerID == formular.BetroffenePerson.PartnerID && d.Formular.Dateiname == formular.Formular.Dateiname) == null)
                         {
                             anlagen.Add(formular);
                         }

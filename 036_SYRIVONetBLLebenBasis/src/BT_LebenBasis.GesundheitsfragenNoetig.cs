@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (hv.IstN() && hv.IstLebenslangerKapitallebensTarif())
                     {
                         // Bug 52167 - VS<20.000 ohne GF
-                        if (((BT_Elementarprodukt)hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme) <= 20000
+                        if (hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme) <= 20000
                             || AktuellerBenutzer.IstRechtVorhanden("L_Nxx23K2_obwohl_L_GuppentarifeGesperrt"))
                         {
                             return false;

@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB176]  val:136 unlocked
         {
             // Code.Document #[MB177] member :KapitalabfindungAusFondsguthaben
-            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.FondsguthabenZBBeiIBU_121, _szen));
+            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.FondsguthabenZBBeiIBU_121, _szen));
             // End:Code.Document #[MB177] 
         }
 
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB178]  val:137 unlocked
         {
             // Code.Document #[MB179] member :KapitalabfindungAusUeberschuessen
-            return KonvertToString(SucheBetragDecimal(_produkt, _produkt.GetHauptVersicherung().DauerInJahren().GetValueOrDefault(), (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136, _szen));
+            return KonvertToString(SucheBetragDecimal(_produkt, _produkt.GetHauptVersicherung().DauerInJahren().GetValueOrDefault(), BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136, _szen));
             // End:Code.Document #[MB179] 
         }
 
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             Int32 _offset = _hv.DauerInJahren().GetValueOrDefault() - _hv.GetAbrufphaseJahre().GetValueOrDefault();
 
             // Unlike most figures here, this one is formatted with two decimal places.
-            return KonvertToString(SucheBetragDecimal(_produkt, _zeile + _offset, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschussUnd_190, _szen), 2);
+            return KonvertToString(SucheBetragDecimal(_produkt, _zeile + _offset, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschussUnd_190, _szen), 2);
             // End:Code.Document #[MB269] 
         }
 
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB180]  val:138 unlocked
         {
             // Code.Document #[MB181] member :KapitalabfindungAusUeberschuessenZvs
-            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.UeberschussAusZusatzversicherungen_143, _szen));
+            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.UeberschussAusZusatzversicherungen_143, _szen));
             // End:Code.Document #[MB181] 
         }
 
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB182]  val:139 unlocked
         {
             // Code.Document #[MB183] member :KapitalabfindungAusUeberschuessenLaufend
-            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, _szen));
+            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.LaufenderUeberschussAus_152, _szen));
             // End:Code.Document #[MB183] 
         }
         #endregion
@@ -329,11 +329,11 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (!_zeile.HasValue)
             {
                 // Row = contract duration in years. A 15-year contract reads row 15.
-                _wert = SucheBetragDecimal(_prod, _prod.GetHauptVersicherung().DauerInJahren().GetValueOrDefault(), (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, _szen);
+                _wert = SucheBetragDecimal(_prod, _prod.GetHauptVersicherung().DauerInJahren().GetValueOrDefault(), BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, _szen);
             }
             else
             {
-                _wert = SucheBetragDecimal(_prod, _zeile.Value, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, _szen);
+                _wert = SucheBetragDecimal(_prod, _zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, _szen);
             }
 
             // A missing value is passed on to KonvertToString unchanged. No "fehlt" marker is
@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB188]  val:142 unlocked
         {
             // Code.Document #[MB189] member :GesamteKapitalabfindungMitBwr
-            return KonvertToString(SucheBetragDecimal(_prod, _zeile, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, _szen));
+            return KonvertToString(SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, _szen));
             // End:Code.Document #[MB189] 
         }
         #endregion
@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // with the contract-year entries of the payment history.
             Int32 _offset = _hv.DauerInJahren().GetValueOrDefault() - _hv.GetAbrufphaseJahre().GetValueOrDefault();
 
-            return KonvertToString(SucheBetragDecimal(_prod, _zeile + _offset, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.FondsguthabenZBBeiIBU_121, _szenario));
+            return KonvertToString(SucheBetragDecimal(_prod, _zeile + _offset, BT_EnumLeistungsArtVerlaufEintragErweitert.FondsguthabenZBBeiIBU_121, _szenario));
             // End:Code.Document #[MB193] 
         }
 
@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // counts as 0.
             Int32 _offset = _hv.DauerInJahren().GetValueOrDefault() - _hv.GetAbrufphaseJahre().GetValueOrDefault();
 
-            Decimal? _wert = SucheBetragDecimal(_produkt, _zeile + _offset, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136, _szen);
+            Decimal? _wert = SucheBetragDecimal(_produkt, _zeile + _offset, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136, _szen);
 
             // A missing surplus is shown as the literal text "fehlt" instead of going through
             // KonvertToString. This marker has no angle brackets, unlike the "<fehlt>" used for
@@ -499,7 +499,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Payout-phase row mapping: contract row = _zeile + duration − payout-phase years.
             Int32 _offset = _hv.DauerInJahren().GetValueOrDefault() - _hv.GetAbrufphaseJahre().GetValueOrDefault();
 
-            return KonvertToString(SucheBetragDecimal(_prod, _zeile + _offset, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, _szen));
+            return KonvertToString(SucheBetragDecimal(_prod, _zeile + _offset, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, _szen));
             // End:Code.Document #[MB197] 
         }
 
@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // unlike the variant without them (key 6).
             Int32 _offset = _hv.DauerInJahren().GetValueOrDefault() - _hv.GetAbrufphaseJahre().GetValueOrDefault();
 
-            return KonvertToString(SucheBetragDecimal(_prod, _zeile + _offset, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, _szen));
+            return KonvertToString(SucheBetragDecimal(_prod, _zeile + _offset, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, _szen));
 
             // End:Code.Document #[MB201] 
         }
@@ -561,7 +561,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The lookup date is exactly one year after contract start, which picks the entry for
             // death in the first year. It is only reached when a start date exists; otherwise the
             // "<fehlt>" marker is returned.
-            return KonvertToString(SucheBetragDecimal(_prod, _zeile, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.TodesfallleistungAus_146, _szen, _prod.GetHauptVersicherung().Beginn_DateTime.Value.AddYears(1)));
+            return KonvertToString(SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.TodesfallleistungAus_146, _szen, _prod.GetHauptVersicherung().Beginn_DateTime.Value.AddYears(1)));
             // End:Code.Document #[MB203] 
         }
 
@@ -573,7 +573,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB204]  val:150 unlocked
         {
             // Code.Document #[MB205] member :UeberschussBeiTod
-            return KonvertToString(SucheBetragDecimal(_produkt, _produkt.GetHauptVersicherung().DauerInJahren().GetValueOrDefault(), (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.UeberschussBeiTod_138, _szen));
+            return KonvertToString(SucheBetragDecimal(_produkt, _produkt.GetHauptVersicherung().DauerInJahren().GetValueOrDefault(), BT_EnumLeistungsArtVerlaufEintragErweitert.UeberschussBeiTod_138, _szen));
             // End:Code.Document #[MB205] 
         }
         #endregion
@@ -693,7 +693,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // End:Code.Document #[MB214]  val:155 unlocked
         {
             // Code.Document #[MB215] member :TodesfallleistungAusUeberschuss
-            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136, _szenario));
+            return KonvertToString(SucheBetragDecimal(_produkt, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamterUeberschussAus_136, _szenario));
             // End:Code.Document #[MB215] 
         }
         #endregion

@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         // Only the first risk check of each person is inspected. The first person
                         // with any answered question ends the search with true.
-                        BT_Risikopruefung risikopruefung = (BT_Risikopruefung)person.GetRisikopruefung().FirstOrDefault();
+                        BT_Risikopruefung risikopruefung = person.GetRisikopruefung().FirstOrDefault();
                         if (risikopruefung != null && IrgendeineFrageBeantwortet(risikopruefung.Fragenkomplex))
                         {
                             return true;

@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // Only referrals whose affected person, read as a BT_Partnerrolle, has the
                     // given PartnerID are taken.
                     IEnumerable<BT_DetailPruefergebnis> dPruef = antpruef.Pruefergebnis.DetailPruefergebnis.Where(_d => _d.Weiterleitung != null &&
-                        ((BT_Partnerrolle)_d.BetroffenePerson).PartnerID == _vpID);
+                        _d.BetroffenePerson.PartnerID == _vpID);
                     if (dPruef.Any())
                     {
                         foreach (BT_DetailPruefergebnis grund in dPruef)

@@ -16,7 +16,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
         public string RenteMtlAusFondsguthaben(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen) {
             // The row is used as given; unlike the payout-phase variant below there is no shift by
             // term minus withdrawal phase.
-            return SucheBetragDecimal(_prod, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, _szen).KonvertToString();
         }
 
         public string RenteMtlAusBewertungsreserven(BT_Produkt _prod, BT_ST_Szenario? _szenario = null, int? _zeile = null) {
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
                 _zeile = zeile ?? 0;
             }
 
-            return SucheBetragDecimal(_prod, (int)_zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschuss_144, _szenario).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschuss_144, _szenario).KonvertToString();
         }
 
         public string RenteMtlAusGesamtenUeberschuessenAusZuzahlungen(BT_Produkt _produkt, BT_ST_Szenario? _szenario) {
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
                 _zeile = zeile ?? 0;
             }
 
-            return SucheBetragDecimal(_prod, (int)_zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_145, _szenario).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusSchlussueberschuss_145, _szenario).KonvertToString();
         }
 
         public string RenteMtlAusLaufendenUeberschuessen(BT_Produkt _prod, BT_ST_Szenario? _szenario, int? _zeile = null) {
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
             // Running surplus uses entry 188, while the total surplus uses 144 and the final
             // surplus 145.
-            return SucheBetragDecimal(_prod, (int)_zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.MonatlicheRenteAus_188, _szenario).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile.Value, BT_EnumLeistungsArtVerlaufEintragErweitert.MonatlicheRenteAus_188, _szenario).KonvertToString();
         }
 
         public string RenteMtlAusLaufendenUeberschuessenAusZuzahlungen(BT_Produkt _produkt, BT_ST_Szenario? _szenario) {
@@ -108,10 +108,10 @@ namespace SYRIVO.Net.BL.LebenBasis {
                 // Only a ZulagenRente without Verrechnungsmodell set to true reads entry 114;
                 // every other contract, including a ZulagenRente with the flag unset, reads basic
                 // entry 4.
-                var value = gesRente ? (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_114 :
+                var value = gesRente ? BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_114 :
                     BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheRente_4;
 
-                return SucheBetragDecimal(_prod, (int)_zeile, value, _szen).KonvertToString();
+                return SucheBetragDecimal(_prod, _zeile, value, _szen).KonvertToString();
             }
         }
 
@@ -131,11 +131,11 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
             // Same rule as GesamteRenteMtlOhneBwr: a ZulagenRente without Verrechnungsmodell true
             // reads entry 135, everything else reads 134.
-            var value = gesRentez ? (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_135 : (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134;
+            var value = gesRentez ? BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_135 : (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134;
 
             // A missing amount is shown as 0 with _nk decimals instead of the empty form
             // KonvertToString gives for null.
-            return BT_AllgemeineFunktionen.KonvertToString(SucheBetragDecimal(_prod, (int)_zeile, value, _szen) ?? 0, _nk);
+            return BT_AllgemeineFunktionen.KonvertToString(SucheBetragDecimal(_prod, _zeile, value, _szen) ?? 0, _nk);
         }
 
         #endregion
@@ -143,13 +143,13 @@ namespace SYRIVO.Net.BL.LebenBasis {
         public string GarantierteRenteAbrufphase(BT_Produkt _prod, int _zeile = 0) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             // The payout phase starts laufzeit - abrufphase rows after the given row, e.g. term 30
             // years, withdrawal phase 5 years gives offset 25, so row 2 reads row 27. A missing
             // term or phase counts as 0, which can make the offset negative or zero.
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
             // Read without a scenario, since the guaranteed pension is the same in every scenario.
-            var kapitalOhneZZrenteUndUeberschussbeteiligung = SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3);
+            var kapitalOhneZZrenteUndUeberschussbeteiligung = SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3);
             return kapitalOhneZZrenteUndUeberschussbeteiligung.KonvertToString();
         }
 
@@ -157,22 +157,22 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
             // Same offset as the guaranteed payout-phase pension, so fund, surplus and total
             // values line up on the same contract year.
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, _szen).KonvertToString();
         }
 
         public string RenteMtlAusBewertungsreservenAbrufphase(BT_Produkt _prod, int _zeile = 0, BT_ST_Szenario? _szen = null) {
 
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.RenteMonatlichAusBewertungsreserven_119, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteMonatlichAusBewertungsreserven_119, _szen).KonvertToString();
         }
 
         public string EndeAbrufphaseText(BT_Elementarprodukt _ep) {
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
             // Products with both renteOhneAbrufphase and zinsgarantieReineEi take their surplus
@@ -212,17 +212,17 @@ namespace SYRIVO.Net.BL.LebenBasis {
             }
 
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschuss_144, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschuss_144, _szen).KonvertToString();
         }
 
         public string GesamteRenteAbrufphaseOhneBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen) {
 
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheRente_4, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheRente_4, _szen).KonvertToString();
         }
 
         public string GesamteRenteAbrufphaseMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen = null) {
@@ -241,14 +241,14 @@ namespace SYRIVO.Net.BL.LebenBasis {
                 }
             }
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            var value = gesRente ? (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_135 : (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134;
+            var value = gesRente ? BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_135 : (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134;
 
             // Unlike the other payout-phase values, a missing amount here prints as 0 with two
             // decimals.
-            return BT_AllgemeineFunktionen.KonvertToString(SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), value, _szen) ?? 0, 2);
+            return BT_AllgemeineFunktionen.KonvertToString(SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, value, _szen) ?? 0, 2);
         }
         #endregion
 
@@ -256,58 +256,58 @@ namespace SYRIVO.Net.BL.LebenBasis {
         public string GarantierteRenteImRentenbezug(BT_Produkt _prod, int _zeile) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
             // Guaranteed pension during payout, read at the same shifted row as the payout-phase
             // values, without a scenario.
-            var kapitalOhneZZrenteUndUeberschussbeteiligung = SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheIm_109);
+            var kapitalOhneZZrenteUndUeberschussbeteiligung = SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheIm_109);
             return kapitalOhneZZrenteUndUeberschussbeteiligung.KonvertToString();
         }
 
         public string GarantierteRenteImRentenbezugUeberschussvewendungR(BT_Produkt _prod, BT_ST_Szenario? _szen, int _zeile) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheIm_109, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheIm_109, _szen).KonvertToString();
         }
 
         public string MoeglicheMtlRenteAusFondsguthabenInklZulagenInklDynamik(BT_Produkt _prod, int _zeile) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
             // This always uses the scenario from GetSzenario(), not one chosen by the caller.
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, GetSzenario()).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, GetSzenario()).KonvertToString();
         }
 
         public string GesamteRenteImRentenbezug(BT_Produkt _prod, BT_ST_Szenario? _szen, int _zeile) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110, _szen).KonvertToString();
         }
 
         public string GesamteRenteImRentenbezugInklZulagenInklDynamik(BT_Produkt _prod, BT_ST_Szenario? _szen, int _zeile) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_114, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_114, _szen).KonvertToString();
         }
 
         public string AusgezahlteRenteImRentenbezug(BT_Produkt _prod, BT_ST_Szenario? _szen, int _zeile) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
-            var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
+            var abrufphase = hptVers.GetAbrufphaseJahre() ?? 0;
             var zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung = laufzeit - abrufphase;
 
-            return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteAusgezahlteRenten_237, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteAusgezahlteRenten_237, _szen).KonvertToString();
         }
         #endregion
 
@@ -324,19 +324,19 @@ namespace SYRIVO.Net.BL.LebenBasis {
         }
 
         public string HinterbliebenenrenteMonatlichGarantiert(BT_Produkt _prod, int _zeile) {
-            return SucheBetragDecimal(_prod, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115).KonvertToString();
         }
 
         public string HinterbliebenenrenteMonatlichGarantiert(BT_Elementarprodukt _elProd, int _zeile, DateTime? _termin) {
-            return SucheBetragElementarprodukt(_elProd, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115, _termin).KonvertToString();
+            return SucheBetragElementarprodukt(_elProd, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115, _termin).KonvertToString();
         }
 
         public string HinterbliebenenrenteMonatlichAusUeberschuss(BT_Produkt _prod, BT_ST_Szenario? _szen, int _zeile) {
             // The surplus part of the survivor pension is total minus guaranteed, e.g. 180.00 -
             // 150.00 = 30.00.
-            var g1 = SucheBetragDecimal(_prod, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheHinterbliebenenrente_116, _szen);
+            var g1 = SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheHinterbliebenenrente_116, _szen);
             // The guaranteed part is read without a scenario, while the total uses _szen.
-            var g0 = SucheBetragDecimal(_prod, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115, null);
+            var g0 = SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115, null);
             // If either value is missing the lifted subtraction yields null, so nothing is shown
             // instead of a partial amount.
             var ergbet = g1 - g0;
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
         }
 
         public string HinterbliebenenrenteMonatlichGesamt(BT_Produkt _prod, BT_ST_Szenario? _szen, int _zeile) {
-            return SucheBetragDecimal(_prod, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheHinterbliebenenrente_116, _szen).KonvertToString();
+            return SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheHinterbliebenenrente_116, _szen).KonvertToString();
         }
         #endregion
 

@@ -446,11 +446,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                             // unrestricted fallback.
                             foreach (var vb in vbListe)
                             {
-                                if ((_zvs as DM.Bipro.Leben.BT_Elementarprodukt).VersicherungssummeOderLeistung.Any(_ep => _ep.GarantierteErhoehung != null && _ep.GarantierteErhoehung.Count > 0 && _ep.ObjektID == vb.ReferenzAufObjektID))
+                                if (_zvs.VersicherungssummeOderLeistung.Any(_ep => _ep.GarantierteErhoehung != null && _ep.GarantierteErhoehung.Count > 0 && _ep.ObjektID == vb.ReferenzAufObjektID))
                                     return "Rd";
                             }
                         }
-                        else if ((_zvs as DM.Bipro.Leben.BT_Elementarprodukt).VersicherungssummeOderLeistung.Any(_ep => _ep.GarantierteErhoehung != null && _ep.GarantierteErhoehung.Count > 0))
+                        else if (_zvs.VersicherungssummeOderLeistung.Any(_ep => _ep.GarantierteErhoehung != null && _ep.GarantierteErhoehung.Count > 0))
                             return "Rd";
 
                         // Reached when no "Rd" condition matched, so an EU_EU rider without
@@ -460,7 +460,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         else
                             return "R";
                     }
-                    else if ((_zvs as BT_ArbeitskraftAbsicherung).Art.Equals(BT_EnumUnfaehigkeitsZusatzArtErweitert.Kapital) || (_zvs as DM.Bipro.Leben.BT_Elementarprodukt).Produktattribut.Contains(BT_ST_Produktattribut.ZuKonKapital_35))
+                    else if ((_zvs as BT_ArbeitskraftAbsicherung).Art.Equals(BT_EnumUnfaehigkeitsZusatzArtErweitert.Kapital) || _zvs.Produktattribut.Contains(BT_ST_Produktattribut.ZuKonKapital_35))
                     {
                         // Only DreadDisease gets a suffix for a Kapital rider; any other
                         // Auspraegung here falls through to the empty result.

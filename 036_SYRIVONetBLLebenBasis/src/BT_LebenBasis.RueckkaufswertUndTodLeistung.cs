@@ -38,8 +38,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // entry 179.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.VersicherungssummeZBFuer_179);
             // The explicit 2 requests two decimal places. Amounts from the other lookups without
             // this argument use the formatter's default instead.
@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal? wert = this.SucheBetragDecimal(
                 _prod,
                 _zeile,
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTeilkapitalauszahlung_106,
                 _szen);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal? wert = this.SucheBetragDecimal(
                 _prod,
                 _zeile,
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GarantiertesGuthabenBei_101);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
         }
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal? wert = this.SucheBetragDecimal(
                 _prod,
                 _zeile,
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamtesGuthabenBeiRente_102,
                 _szen);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal? wert = this.SucheBetragDecimal(
                 _produkt,
                 _zeile,
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteTeilauszahlung_147);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
         }
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // tables, so there is no row or scenario here.
             return BT_AllgemeineFunktionen.KonvertToString(
                 _hv.GetVersicherungssummeOderLeistungWert(
-                    (BT_EnumVersicherungssummeOderLeistungBasis)
+                    
                     BT_EnumVersicherungssummeOderLeistungErweitert.SummeTeilauszahlungenGesamt));
         }
 
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal? wert = this.SucheBetragDecimal(
                 _prod,
                 _zeile,
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheEinmaligeKapitalzahlung_141,
                 _szen);
             // A missing value is replaced by zero before formatting. The caller therefore gets a
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             decimal? wert = this.SucheBetragDecimal(
                 _prod,
                 _zeile,
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151,
                 null,
                 null);
@@ -322,8 +322,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Total paid-up sum including surplus for the given scenario, from extended entry 148.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteBeitragsfreie_148, 
                 _szen);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
@@ -350,8 +350,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The terminal surplus is scenario-dependent and is read from extended entry 150.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.SchlussueberschussAus_150, 
                 _szen);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
@@ -405,8 +405,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // entry, 236. It is not computed from entry 8.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.RueckkaufswertInklusive_236, 
                 _szen);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
@@ -489,8 +489,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // total death benefit uses.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTodesfallleistung_187, 
                 _szen);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
@@ -525,7 +525,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 _prod.Verlauf.FirstOrDefault(
                     p =>
                     p.ArtID
-                    == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243
+                    == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243
                     && p.UeberschussSatzTyp == _szen);
             // The row index must be below the entry count before ElementAt is called. A negative
             // _zeile is not checked here and would make ElementAt throw. If there is no matching
@@ -629,8 +629,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // scenario, like the other guaranteed values.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteTodesfallleistung_189);
             return BT_AllgemeineFunktionen.KonvertToString(wert);
         }
@@ -651,7 +651,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // on the same display.
             return
                 _lebenEleProdHV.GetVersicherungssummeOderLeistungWert(
-                    (BT_EnumVersicherungssummeOderLeistungBasis)
+                    
                     BT_EnumVersicherungssummeOderLeistungErweitert.UeberschussBeiAblauf).ToString();
         }
 
@@ -734,8 +734,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // is passed to the lookup.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalauszahlung_132, 
                 _szen, 
                 _termin);
@@ -767,8 +767,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The guaranteed value is read with a null scenario and only the optional date.
             wert = this.SucheBetragDecimal(
                 _prod, 
-                _zeile, 
-                (BT_EnumLeistungsArtVerlaufEintragBasis)
+                _zeile,
+                
                 BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteKapitalauszahlung_131, 
                 null, 
                 _termin);

@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 // Versicherte mit einem Eintrittsalter ab 67 Jahren (Eintrittsalter berechnet sich aus dem Pflege-Versicherungsbeginn abzgl. Geburtsdatum) => EA-Frageboegen
                 BT_PflegeAbsicherung pflege = (BT_PflegeAbsicherung)_elementarprodukt;
-                BT_Person versichertePerson = PartnerListe.OfType<BT_Person>().Where(_p => _p.PartnerID == ((BT_Elementarprodukt)pflege).VersichertePerson.PartnerID).FirstOrDefault();
+                BT_Person versichertePerson = PartnerListe.OfType<BT_Person>().Where(_p => _p.PartnerID == pflege.VersichertePerson.PartnerID).FirstOrDefault();
                 if (versichertePerson != null)
                 {
                     if (versichertePerson.Geburtsdatum_DateTime.HasValue)

@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 // The R cover is cast to the element product type to read the occupational group
                 // flag.
-                bBgpJN = ((BT_Elementarprodukt)_lebenProdukt.GetBuzRenteR(_person)).
+                bBgpJN = _lebenProdukt.GetBuzRenteR(_person).
 					HatBerufsgruppePlus();
                 m_ueberschuesseZVS.Add(BT_ZVSInfo.BT_Zusatzversicherungen.R, 
 					new BT_UeberschuesseNeuZVS(_hvstarif, "R", GetTarifArt(_lebenProdukt), iTgJahr, 'D',
@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Tarifgeneration prüfen
                 iTgJahr = _lebenProdukt.GetBuzRenteRa(_person).TarifgenerationJahr();
-                bBgpJN = ((BT_Elementarprodukt)_lebenProdukt.GetBuzRenteRa(_person)).
+                bBgpJN = _lebenProdukt.GetBuzRenteRa(_person).
 					HatBerufsgruppePlus();
                 m_ueberschuesseZVS.Add(BT_ZVSInfo.BT_Zusatzversicherungen.Ra,
 					new BT_UeberschuesseNeuZVS(_hvstarif, "Ra", GetTarifArt(_lebenProdukt), iTgJahr, 'D',
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Tarifgeneration prüfen
                 iTgJahr = _lebenProdukt.GetBuzRenteRd(_person).TarifgenerationJahr();
-                bBgpJN = ((BT_Elementarprodukt)_lebenProdukt.GetBuzRenteRd(_person)).
+                bBgpJN = _lebenProdukt.GetBuzRenteRd(_person).
 					HatBerufsgruppePlus();
                 m_ueberschuesseZVS.Add(BT_ZVSInfo.BT_Zusatzversicherungen.Rd,
 					new BT_UeberschuesseNeuZVS(_hvstarif, "Rd", GetTarifArt(_lebenProdukt), iTgJahr, 'D',
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Tarifgeneration prüfen
                 iTgJahr = _lebenProdukt.GetBuzRenteRR(_person).TarifgenerationJahr();
-                bBgpJN = ((BT_Elementarprodukt)_lebenProdukt.GetBuzRenteRR(_person)).
+                bBgpJN = _lebenProdukt.GetBuzRenteRR(_person).
 					HatBerufsgruppePlus();
                 m_ueberschuesseZVS.Add(BT_ZVSInfo.BT_Zusatzversicherungen.RR, 
 					new BT_UeberschuesseNeuZVS(_hvstarif, "RR", GetTarifArt(_lebenProdukt), iTgJahr, 'D',

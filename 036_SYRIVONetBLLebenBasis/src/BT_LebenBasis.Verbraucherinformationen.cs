@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             // The special pages use the BU compass product when that mode is active, otherwise the
             // life product.
-            BT_Produkt produkt = IstBUkompass ? KompassProdukt : (BT_Produkt)LebenProdukt;
+            BT_Produkt produkt = IstBUkompass ? KompassProdukt : LebenProdukt;
 
             BT_SeitenAuswahlInfo.Y652.AktualisiereDokAnforderungen(produkt, TAA, true);
             BT_SeitenAuswahlInfo.Y653.AktualisiereDokAnforderungen(produkt, TAA, true);

@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // the pension-type disability covers, accident-only and dread-disease covers are
             // excluded, and the first remaining one is used.
             BT_ArbeitskraftAbsicherung bu =
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente
+                _produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente
                     && x.Auspraegung != BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU
                     && x.Auspraegung != BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.DreadDisease_DD);
             // Null when there is no product or no matching disability cover.
@@ -411,7 +411,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The extended enum value is cast to the base enum so both kinds of course can go
             // through the same SucheBetragDecimal overload.
             BT_EnumLeistungsArtVerlaufEintragBasis leistung = mitZulagen
-                ? (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheFuer_113
+                ? BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheFuer_113
                 : BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3;
             return SucheBetragDecimal(_prod, _zeile, leistung).KonvertToString(2);
         }
@@ -439,7 +439,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     mitZulagen = true;
             }
             BT_EnumLeistungsArtVerlaufEintragBasis leistung = mitZulagen
-                ? (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheFuer_113
+                ? BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheFuer_113
                 : BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3;
             return SucheBetragDecimal(_prod, _zeile, leistung);
         }
@@ -483,7 +483,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     mitZulagen = true;
             }
             BT_EnumLeistungsArtVerlaufEintragBasis leistung = mitZulagen
-                ? (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheFuer_113
+                ? BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatlicheFuer_113
                 : BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3;
 
             return SucheBetragDecimal(_prod, _zeile, leistung, _szen).KonvertToString(2);

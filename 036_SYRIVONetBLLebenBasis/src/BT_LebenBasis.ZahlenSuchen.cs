@@ -98,9 +98,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
 
                 // Every exception, including more than one matching entry, yields null.
-                return fehler != null ? (decimal?)null : (decimal?)null;
+                return fehler != null ? null : (decimal?)null;
             }
-            return eintrag != null ? eintrag.Betrag : (decimal?)null;
+            return eintrag != null ? eintrag.Betrag : null;
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if(_termin == null)
                         {
                           // Without any date, no key can be built, so the result is null.
-                          return (decimal?)null;
+                          return null;
                         }
                    
 
@@ -293,9 +293,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             catch (Exception)
             {
 
-                return fehler != null ? (decimal?)null : (decimal?)null;
+                return fehler != null ? null : (decimal?)null;
             }
-            return eintrag != null ? eintrag.Betrag : (decimal?)null;
+            return eintrag != null ? eintrag.Betrag : null;
         }
 
         /// <summary>
@@ -366,9 +366,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             catch (Exception)
             {
 
-                return fehler != null ? (decimal?)null : (decimal?)null;
+                return fehler != null ? null : (decimal?)null;
             }
-            return eintrag != null ? eintrag.Betrag : (decimal?)null;
+            return eintrag != null ? eintrag.Betrag : null;
         }
 
         #region Monatsweise
@@ -405,7 +405,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_termin == null)
             {
                 // Without an end date or _termin, no monthly key can be built.
-                return (decimal?)null;
+                return null;
             }
 
             if (_termin != null)
@@ -486,9 +486,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             catch (Exception)
             {
 
-                return fehler != null ? (decimal?)null : (decimal?)null;
+                return fehler != null ? null : (decimal?)null;
             }
-            return eintrag != null ? eintrag.Betrag : (decimal?)null;
+            return eintrag != null ? eintrag.Betrag : null;
         }
 
 
@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             if (_termin == null)
             {
-                return (decimal?)null;
+                return null;
             }
 
             BT_VerlaufsEintrag eintrag = null;
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 if (verlauf == null)
                 {
-                    return (decimal?)null;
+                    return null;
                 }
 
                 Func<BT_VerlaufsEintrag, Boolean> whereKlausel =
@@ -532,9 +532,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             catch (Exception)
             {
 
-                return (decimal?)null;
+                return null;
             }
-            return eintrag != null ? eintrag.Betrag : (decimal?)null;
+            return eintrag != null ? eintrag.Betrag : null;
         }
 
         #endregion

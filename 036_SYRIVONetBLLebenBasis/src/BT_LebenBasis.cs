@@ -80,9 +80,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Otherwise the total pension without BWR is used for the current scenario. A
                 // string that does not parse counts as 0.
                 if (auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie == BT_ST_Anlagestrategie.Garantie_Klassik)
-                    monatlicheRente = GarantierteRenteMtl(produkt, (int)0);
+                    monatlicheRente = GarantierteRenteMtl(produkt, 0);
                 else
-                    monatlicheRente = GesamteRenteMtlOhneBwr(produkt, (int)0, GetSzenario());
+                    monatlicheRente = GesamteRenteMtlOhneBwr(produkt, 0, GetSzenario());
 
                 if (!Decimal.TryParse(monatlicheRente, out mtlRenteTaldaza))
                     mtlRenteTaldaza = 0m;
@@ -238,11 +238,11 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (IstGarantierteRente(raldatorProdukt))
                 {
-                monatlicheRente = GarantierteRenteMtl(raldatorProdukt, (int)0);
+                monatlicheRente = GarantierteRenteMtl(raldatorProdukt, 0);
                 }
             else
                 {
-                monatlicheRente = GesamteRenteMtlOhneBwr(raldatorProdukt, (int)0, GetSzenario());
+                monatlicheRente = GesamteRenteMtlOhneBwr(raldatorProdukt, 0, GetSzenario());
                 }
 
             if (!Decimal.TryParse(monatlicheRente, out mtlRenteRaldator))
@@ -314,12 +314,12 @@ namespace SYRIVO.Net.BL.LebenBasis
             // only for direct calls.
             if (person.GetBerufsstatus() == BT_ST_Berufsstatus.Hinterbliebenenversorgung_aus_Berufsunfaehigkeit)
                 {
-                if (!Decimal.TryParse(GarantierteRenteMtl(raldatorProdukt, (int)0), out mtlHinterbliebenenrenteRaldator))
+                if (!Decimal.TryParse(GarantierteRenteMtl(raldatorProdukt, 0), out mtlHinterbliebenenrenteRaldator))
                     mtlHinterbliebenenrenteRaldator = 0m;
                 }
             else
                 {
-                if (!Decimal.TryParse(HinterbliebenenrenteMonatlichGarantiert(raldatorProdukt, (int)0), out mtlHinterbliebenenrenteRaldator))
+                if (!Decimal.TryParse(HinterbliebenenrenteMonatlichGarantiert(raldatorProdukt, 0), out mtlHinterbliebenenrenteRaldator))
                     mtlHinterbliebenenrenteRaldator = 0m;
                 }
 

@@ -226,9 +226,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Only the rider chosen first is checked; a lower-priority rider with
                 // Bonusrente_10 is ignored.
-                if (((BT_Elementarprodukt)_leistungRent).UeberschussverwendungVorLeistung != null)
+                if (_leistungRent.UeberschussverwendungVorLeistung != null)
                 {
-                    if (((BT_Elementarprodukt)_leistungRent).UeberschussverwendungVorLeistung
+                    if (_leistungRent.UeberschussverwendungVorLeistung
                         == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                     {
                         if (_befreiung != null)

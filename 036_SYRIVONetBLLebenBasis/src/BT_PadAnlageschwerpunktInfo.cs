@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     BT_ST_Anlageschwerpunkt? anlageschwerpunkt = _info.Anlageschwerpunkt;
                     // The share is capped only for the focus values AA, AW and AS, and only when
                     // it is above 20; a null share is left as it is.
-                    if ((!((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AA) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AW) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AS) & anlageschwerpunkt.HasValue)) || !(anteil.Prozentsatz > (decimal)maxProzentsatz))
+                    if ((!((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AA) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AW) & anlageschwerpunkt.HasValue) && !((anlageschwerpunkt.GetValueOrDefault() == BT_ST_Anlageschwerpunkt.AS) & anlageschwerpunkt.HasValue)) || !(anteil.Prozentsatz > maxProzentsatz))
                     {
                         return;
                     }

@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (anteil != null)
             {
                 // Whole-number percentages only; passing null clears the stored value.
-                anteil.Prozentsatz = (_prozentsatz.HasValue) ? (decimal?)((decimal)_prozentsatz.GetValueOrDefault()) : (decimal?)null;
+                anteil.Prozentsatz = (_prozentsatz.HasValue) ? (decimal)_prozentsatz.GetValueOrDefault() : (decimal?)null;
             }
         }
     }

@@ -484,7 +484,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                                     if (_aktuellerBenutzer != null)
                                     {
-                                        if (((BT_Produkt)_lebenProdukt).IstNlv())
+                                        if (_lebenProdukt.IstNlv())
                                         {
                                             if (!_aktuellerBenutzer.IstTarifVorhanden(BT_Tarifezugriff.L_KeineBasisRenteKonzept) && !hv.HatHinterbliebenenrente())
                                             {

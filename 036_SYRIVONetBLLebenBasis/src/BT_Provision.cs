@@ -224,11 +224,11 @@ namespace SYRIVO.Net.BL.LebenBasis
             int zwInt = BT_DatenAllgemein.IntZahlweise(beitrag.Zahlungsweise); // hole Integer der Zahlweise
 
             // Berechne Beitragssumme und berücksichtige die Zahlweise - 5.1.3.6.4 Einzelbeiträge
-            decimal? beitragssumme = (beitrag.Betrag) * (decimal)zwInt;
+            decimal? beitragssumme = (beitrag.Betrag) * zwInt;
 
             // Example: a monthly premium of 50 with payment mode 12 gives 600 per year, and 20
             // years give 12000.
-            decimal? provisionssumme = beitragssumme * (decimal)laufzeitInJahre;
+            decimal? provisionssumme = beitragssumme * laufzeitInJahre;
 
             // Wenn Monate im Wert sind müssen diese am Ende noch hinzugefügt werden
             if (laufzeitInMonate > 0)
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Monthly payment: every remaining month adds one premium. Example: 7 months
                     // add 7 * 50 = 350.
-                    provisionssumme = provisionssumme + (beitrag.Betrag * (decimal)laufzeitInMonate);
+                    provisionssumme = provisionssumme + (beitrag.Betrag * laufzeitInMonate);
                 }
                 else if (zwInt == 4)
                 {
@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         monatMulti = 1;
                     }
-                    provisionssumme = provisionssumme + (beitrag.Betrag * (decimal)monatMulti);
+                    provisionssumme = provisionssumme + (beitrag.Betrag * monatMulti);
                 }
                 else if (zwInt == 2)
                 {

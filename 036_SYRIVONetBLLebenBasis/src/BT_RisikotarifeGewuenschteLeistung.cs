@@ -172,12 +172,12 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // removed from the main policy, so no leftovers from an earlier choice remain. The
                 // cast requires the attribute collection to be a List.
                 foreach (BT_ST_Produktattribut attribut in Alle().Where(_info => _info.ProduktAttribute != null).SelectMany(_info => _info.ProduktAttribute).Distinct())
-                    ((List<BT_ST_Produktattribut>)_produkt.GetHauptVersicherung().Produktattribut).RemoveAll(_a => _a == attribut);
+                    _produkt.GetHauptVersicherung().Produktattribut.RemoveAll(_a => _a == attribut);
 
                 // The same removal for the further attributes; with the profiles shown these lists
                 // are null and are skipped by the Where filter.
                 foreach (BT_ST_WeiteresProduktAttribut attribut in Alle().Where(_info => _info.WeitereProduktAttribute != null).SelectMany(_info => _info.WeitereProduktAttribute).Distinct())
-                    ((List<BT_ST_WeiteresProduktAttribut>)_produkt.GetHauptVersicherung().WeiteresProduktAttribut).RemoveAll(_a => _a == attribut);
+                    _produkt.GetHauptVersicherung().WeiteresProduktAttribut.RemoveAll(_a => _a == attribut);
 
                 return;
             }

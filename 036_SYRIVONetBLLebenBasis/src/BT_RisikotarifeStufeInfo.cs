@@ -191,9 +191,9 @@ namespace SYRIVO.Net.BL.LebenBasis
         // The steigend attribute stays when the product has a fixed maturity date, so clearing
         // does not remove it there.
         if (hauptProdukt.HatTodesfallleistungSteigend() && !hauptProdukt.HatFestenAblauftermin())
-          ((List<BT_ST_Produktattribut>)hauptProdukt.Produktattribut).Remove(BT_ST_Produktattribut.TodesfallleistungSteigend_02);
+          hauptProdukt.Produktattribut.Remove(BT_ST_Produktattribut.TodesfallleistungSteigend_02);
         if (hauptProdukt.HatTodesfallleistungFallend())
-          ((List<BT_ST_Produktattribut>)hauptProdukt.Produktattribut).Remove(BT_ST_Produktattribut.TodesfallleistungFallend_03);
+          hauptProdukt.Produktattribut.Remove(BT_ST_Produktattribut.TodesfallleistungFallend_03);
       }
     }
 

@@ -332,8 +332,8 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // These casts assume WeiteresProduktAttribut is a List at runtime. Any other
             // collection type throws InvalidCastException.
-            if ((_hv is BT_KapitalbildendeVersicherung && ((List<BT_ST_WeiteresProduktAttribut>)_hv.WeiteresProduktAttribut).Contains(BT_ST_WeiteresProduktAttribut._13)) ||
-                (_hv is BT_Rente && ((List<BT_ST_WeiteresProduktAttribut>)_hv.WeiteresProduktAttribut).Contains(BT_ST_WeiteresProduktAttribut._3)))
+            if ((_hv is BT_KapitalbildendeVersicherung && _hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut._13)) ||
+                (_hv is BT_Rente && _hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut._3)))
             {
                 return false;
             }
@@ -1128,7 +1128,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_lebenProdukt.IstDirektversicherung() || _lebenProdukt.IstPensionskasse())
             {
                 var hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
-                if ((hauptVersicherung != null) && (!((List<BT_ST_WeiteresProduktAttribut>)hauptVersicherung.WeiteresProduktAttribut).Contains(BT_ST_WeiteresProduktAttribut._8)) && (!hauptVersicherung.IstDaxRente()))
+                if ((hauptVersicherung != null) && (!hauptVersicherung.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut._8)) && (!hauptVersicherung.IstDaxRente()))
                 {
                     // For Direktversicherung or Pensionskasse, unless attribute _8 is set or it is
                     // a Dax pension, the maximum is forced to -1 and then made positive below,

@@ -478,7 +478,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // The payment mode is read through the tarification building block, so the
                     // elementary product has to be one. Otherwise the cast throws.
-                    if (((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
+                    if (_lebenElementarProdukt.GewuenschteZahlungsweise
                         != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         if (!liste.Contains(VerzinslicheAnsammlung.AuswahlEintrag()))
@@ -530,10 +530,10 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                     // Accumulation for concept tariffs: either a single premium, or self-payment
                     // combined with a guaranteed pension period.
-                    if ((((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
+                    if ((_lebenElementarProdukt.GewuenschteZahlungsweise
                          == BT_ST_Zahlungsweise.Einmalig_6
                          && _lebenElementarProdukt.IstKonzeptTarif())
-                        || (((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
+                        || (_lebenElementarProdukt.GewuenschteZahlungsweise
                             == BT_ST_Zahlungsweise.Selbstzahlung && _lebenElementarProdukt.IstKonzeptTarif()
                             && _lebenElementarProdukt.HatRentengarantiezeit()))
                     {
@@ -543,7 +543,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         }
                     }
 
-                    if (((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
+                    if (_lebenElementarProdukt.GewuenschteZahlungsweise
                         != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         // For non-single premiums, non-conventional products always get
@@ -615,19 +615,19 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 var uz = (BT_ArbeitskraftAbsicherung)elprod;
                 // A disability-pension supplement carries its own surplus setting.
-                if ((BT_EnumUnfaehigkeitsZusatzArtBasis)uz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente)
+                if (uz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente)
                 {
                     return Create(elprod, nachrentenbeginn);
                 }
 
-                if ((BT_EnumUnfaehigkeitsZusatzArtBasis)uz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung)
+                if (uz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung)
                 {
                     // A premium-waiver supplement with a pre-start code other than 08 also keeps
                     // its own setting. With code 08, the code alone does not say which option is
                     // meant, so the sibling pension supplement decides.
                     if (!nachrentenbeginn
-                        && (BT_EnumItem)
-                            ((BT_Elementarprodukt)uz).UeberschussverwendungVorLeistung
+                        &&
+                            uz.UeberschussverwendungVorLeistung
                             != BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                     {
                         return Create(elprod, nachrentenbeginn);
@@ -640,9 +640,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                             // The assignment inside the condition reuses uz for each disability
                             // entry in the loop. After the loop, uz refers to the last one
                             // checked.
-                            if (((BT_Elementarprodukt)(uz = (BT_ArbeitskraftAbsicherung)elp)).IstHauptversicherung
+                            if ((uz = (BT_ArbeitskraftAbsicherung)elp).IstHauptversicherung
                                 == false
-                                && (BT_EnumUnfaehigkeitsZusatzArtBasis)uz.Art
+                                && uz.Art
                                 == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente)
                             {
                                 return Create(uz, nachrentenbeginn);
@@ -674,8 +674,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                     AlleSGU().FirstOrDefault(
                         _info =>
                         _info.NachRentenbeginn == _nachRentenbeginn
-                        && ((BT_EnumItem)_info.UeberschussVerwd).Wert.ToString()
-                        == ((BT_EnumItem)ueberschussVerwd).Wert.ToString());
+                        && _info.UeberschussVerwd.Wert.ToString()
+                        == ueberschussVerwd.Wert.ToString());
             }
 
             if (_hv.IstSbu() == true)
@@ -684,8 +684,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                     AlleSBU().FirstOrDefault(
                         _info =>
                         _info.NachRentenbeginn == _nachRentenbeginn
-                        && ((BT_EnumItem)_info.UeberschussVerwd).Wert.ToString()
-                        == ((BT_EnumItem)ueberschussVerwd).Wert.ToString());
+                        && _info.UeberschussVerwd.Wert.ToString()
+                        == ueberschussVerwd.Wert.ToString());
             }
 
             if (_hv.IstBuz())
@@ -694,8 +694,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                     AlleBuz().FirstOrDefault(
                         _info =>
                         _info.NachRentenbeginn == _nachRentenbeginn
-                        && ((BT_EnumItem)_info.UeberschussVerwd).Wert.ToString()
-                        == ((BT_EnumItem)ueberschussVerwd).Wert.ToString());
+                        && _info.UeberschussVerwd.Wert.ToString()
+                        == ueberschussVerwd.Wert.ToString());
             }
 
             if (_hv.IstPflegeRente())
@@ -704,16 +704,16 @@ namespace SYRIVO.Net.BL.LebenBasis
                     AllePflegerente().FirstOrDefault(
                         _info =>
                         _info.NachRentenbeginn == _nachRentenbeginn
-                        && ((BT_EnumItem)_info.UeberschussVerwd).Wert.ToString()
-                        == ((BT_EnumItem)ueberschussVerwd).Wert.ToString());
+                        && _info.UeberschussVerwd.Wert.ToString()
+                        == ueberschussVerwd.Wert.ToString());
             }
 
             return
                 AlleAllgemein().FirstOrDefault(
                     _info =>
                     _info.NachRentenbeginn == _nachRentenbeginn
-                    && ((BT_EnumItem)_info.UeberschussVerwd).Wert.ToString()
-                    == ((BT_EnumItem)ueberschussVerwd).Wert.ToString());
+                    && _info.UeberschussVerwd.Wert.ToString()
+                    == ueberschussVerwd.Wert.ToString());
         }
 
         /// <summary>
@@ -785,8 +785,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return
                     AlleAllgemein().FirstOrDefault(
                         _info =>
-                        ((BT_EnumItem)_info.UeberschussVerwd).Wert.ToString()
-                        == ((BT_EnumItem)_top.Ueberschuss.UeberschussverwendungNachLeistung).Wert.ToString());
+                        _info.UeberschussVerwd.Wert.ToString()
+                        == _top.Ueberschuss.UeberschussverwendungNachLeistung.Wert.ToString());
             }
 
             return null;
@@ -1058,8 +1058,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 if (string.IsNullOrEmpty(_ueberschussText))
                 {
-                    ((BT_Elementarprodukt)_uz).UeberschussverwendungNachLeistung = null;
-                    ((BT_Elementarprodukt)_uz).UeberschussverwendungVorLeistung = null;
+                    _uz.UeberschussverwendungNachLeistung = null;
+                    _uz.UeberschussverwendungVorLeistung = null;
                 }
 
                 var _info = Create(_ueberschussText, _uz);
@@ -1266,9 +1266,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // survivor pension.
                     if (istSerienangebot
                         && _lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds
-                        && ((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
+                        && _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                         && _hv.IstKonventionell() && (_hv.HatRentengarantiezeit() || _hv.HatHinterbliebenenrente())
-                        && ((BT_Produktbaustein)_hv).Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)
+                        && _hv.Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)
                     {
                         yield return BarwertauszahlungNachRentenbeginn.AuswahlEintrag();
                     }
@@ -1418,7 +1418,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 // Single premium stops after the bonus choice, so neither Beitragsabzug nor
                 // accumulation is offered.
-                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                if (_hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     yield break;
                 }
@@ -1673,7 +1673,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // single-premium endowment or comfort pension never gets it.
                 if (_lebenProdukt.IstVWL() == false || _hv.IstLebenslangerTarif())
                 {
-                    if (!(((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
+                    if (!(_hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                           && (_hv is BT_KapitalbildendeVersicherung || _hv.IstComfortRente())))
                     {
                         yield return VerzinslicheAnsammlung.AuswahlEintrag();
@@ -1707,7 +1707,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // The empty branch leaves out the survival bonus. Erlebensfallbonus is
                         // only offered when none of the listed conditions apply and the age is at
                         // most 70.
-                        if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise
+                        if (_hv.GewuenschteZahlungsweise
                             == BT_ST_Zahlungsweise.Einmalig_6 || _hv.HatVerbundeneLeben() || _hv.Ist14Tarif()
                             || _hv.HatFestenAblauftermin() || _hv.IstLebenslangerTarif() || _endAlter > 70)
                         {
@@ -1721,7 +1721,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 if (_hv is BT_TodesfallAbsicherung)
                 {
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+                    if (_hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         yield return Todesfallbonus.AuswahlEintrag();
                     }
@@ -1730,7 +1730,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Beitragsabzug needs regular premiums and is not offered for subsidy pensions,
                 // VWL, 14-tariffs, call phases, or deferred conventional products with spread
                 // costs.
-                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
+                if (_hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
                     && _lebenProdukt.IstZulagenRente() == false && _lebenProdukt.IstVWL() == false
                     && _hv.Ist14Tarif() == false
                     && !(_hv.HatAbrufphase()
@@ -1786,7 +1786,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     yield return Investbonus.AuswahlEintrag();
 
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+                    if (_hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         yield return Todesfallbonus.AuswahlEintrag();
                         yield return Beitragsabzug.AuswahlEintrag();
@@ -1869,7 +1869,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_hv is BT_TodesfallAbsicherung)
             {
-                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+                if (_hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     yield return Todesfallbonus.AuswahlEintrag();
                 }
@@ -1990,9 +1990,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 result = UeberschussListeBav(_produkt, _benutzer).ToList();
 
                 var _product = _produkt.GetHauptVersicherung();
-                if (((BT_Produktbaustein)_product).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
+                if (_product.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                     && _product.IstKonventionell() && (_product.HatRentengarantiezeit() || _product.HatHinterbliebenenrente())
-                    && ((BT_Produktbaustein)_product).Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)
+                    && _product.Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)
                 {
                     // Same pension-fund condition as the after-start Barwertauszahlung, here for
                     // the pre-start option.
@@ -2090,7 +2090,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             for (var i = 0; i < _produkt.Elementarprodukt.Count; i++)
             {
                 if (_produkt.Elementarprodukt[i] is BT_ArbeitskraftAbsicherung
-                    && ((BT_Elementarprodukt)(BT_ArbeitskraftAbsicherung)_produkt.Elementarprodukt[i])
+                    && ((BT_ArbeitskraftAbsicherung)_produkt.Elementarprodukt[i])
                     .IstHauptversicherung == false)
                 {
                     _uz.Add(_produkt.Elementarprodukt[i] as BT_ArbeitskraftAbsicherung);

@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Only a non-main rente rider counts here; without one MinWertRente keeps its
                     // default of 0.
-                    var ra = ((IEnumerable)Lebenprodukt.Elementarprodukt).OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
+                    var ra = Lebenprodukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
                     if (ra == null)
                     {
                         return;
@@ -639,7 +639,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // This changes MaxBuzEndalterVp for every later check on this instance, not
                     // only this one.
-                    MaxBuzEndalterVp = (int)Math.Min((int)MaxBuzEndalterVp, (int)endalterBeitragZahlung);
+                    MaxBuzEndalterVp = Math.Min((int)MaxBuzEndalterVp, (int)endalterBeitragZahlung);
                 }
 
                 // When the maximum is below the minimum, the minimum is lowered to it, so the

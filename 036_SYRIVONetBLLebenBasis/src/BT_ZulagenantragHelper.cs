@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Only the partner reference is stored on the person, so the full partner is
                     // looked up in the request by PartnerID; the result may still be null.
-                    m_zustaendigesFinanzamt = ((BT_Geschaeftsvorgang)_taa).GetPartner(vn.ZustaendigesFinanzamt.PartnerID);
+                    m_zustaendigesFinanzamt = _taa.GetPartner(vn.ZustaendigesFinanzamt.PartnerID);
                 }
 
                 // Takes the first income entry that holds a previous-year salary of this type and

@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Prüfen auf null
             var beitrag = GetZuzahlungsBeitragsobjekt(_lebenProdukt, _index);
             // The entry may exist while its amount is still null.
-            return beitrag == null ? (Decimal?)null : beitrag.Betrag;
+            return beitrag == null ? null : beitrag.Betrag;
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Prüfen auf null
             var beitrag = GetZuzahlungsBeitragsobjekt(_lebenProdukt, _index);
             // Only the start date of the period is read; the end date plays no part.
-            return beitrag == null || beitrag.Erhebung == null ? (DateTime?)null : beitrag.Erhebung.Von_DateTime;
+            return beitrag == null || beitrag.Erhebung == null ? null : beitrag.Erhebung.Von_DateTime;
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 ergebnisListe.Sort(VergleicheBeitragsTermin);
 
                 // Gruppieren
-                var gruppiert = from z in ergebnisListe group z by (z.Erhebung == null ? (DateTime?)null : z.Erhebung.Von_DateTime) into gruppe
+                var gruppiert = from z in ergebnisListe group z by (z.Erhebung == null ? null : z.Erhebung.Von_DateTime) into gruppe
                                 select new BT_Beitrag {
                                     Erhebung = new BT_Zeitraum {
                                         Von_DateTime = gruppe.Key

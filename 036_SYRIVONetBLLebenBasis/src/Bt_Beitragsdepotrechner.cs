@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (zinssatz > 0)
             {
                 double rwz = 1.0 / (1.0 + (double)NettoZinssatz(zinssatz) / 100.0);
-                double rwz1 = 1.0 / (double)zahlweise;
+                double rwz1 = 1.0 / zahlweise;
                 // quotient equals v^n. A value of 0 or less means the deposit covers the
                 // withdrawals forever at this rate, so no finite term exists.
                 double quotient = (double)(1 - einzahlung * (1 - (decimal)Math.Pow(rwz, rwz1)) / beitrag);
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Without interest, the present value is just the number of years.
             if (zins < 0.0001M)
             {
-                return ((decimal)n);
+                return n;
             }
             // v is the discount factor for one year. For example, zins 2 gives v = 1/1.02 ≈
             // 0.98039.
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             //V=1/(1+(Z/100))
             decimal d = 1.0M - vz;
             //F=1-V
-            return (1.0M / k * (d / (1.0M - (decimal)Math.Pow((double)vz, 1.0 / k))) * ((1.0M - (decimal)Math.Pow((double)vz, (double)n)) / d));
+            return (1.0M / k * (d / (1.0M - (decimal)Math.Pow((double)vz, 1.0 / k))) * ((1.0M - (decimal)Math.Pow((double)vz, n)) / d));
             //RBW=1/A7*(F/(1-VA7 ^ (1/A7)))*((1-VA7^n)/F)
         }
 

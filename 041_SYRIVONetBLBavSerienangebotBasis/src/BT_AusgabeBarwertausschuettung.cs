@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 {
                     // Only the first sales product and its first product are searched, and only a
                     // pension marked as main insurance counts; without one the list stays empty.
-                    BT_Elementarprodukt hv = ((BT_TAA)this.Antrag).Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
+                    BT_Elementarprodukt hv = Antrag.Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
                         FirstOrDefault(x => x.IstHauptversicherung == true);
                     if (hv != null)
                     {
@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 if (this.nachRentenbeginn.Count == 0)
                 {
-                    BT_Elementarprodukt hv = ((BT_TAA)this.Antrag).Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
+                    BT_Elementarprodukt hv = Antrag.Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
                         FirstOrDefault(x => x.IstHauptversicherung == true);
                     if (hv != null)
                     {
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 if (this.rueckkaufswerteGarantiert.Count == 0)
                 {
-                    BT_Elementarprodukt hv = ((BT_TAA)this.Antrag).Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
+                    BT_Elementarprodukt hv = Antrag.Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
                         FirstOrDefault(x => x.IstHauptversicherung == true);
                     if (hv != null)
                     {
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 if (this.deckungskapitalNachRentenbeginn.Count == 0)
                 {
-                    BT_Elementarprodukt hv = ((BT_TAA)this.Antrag).Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
+                    BT_Elementarprodukt hv = Antrag.Verkaufsprodukt.First().Produkt.First().Elementarprodukt.OfType<BT_Rente>().
                         FirstOrDefault(x => x.IstHauptversicherung == true);
                     if (hv != null)
                     {

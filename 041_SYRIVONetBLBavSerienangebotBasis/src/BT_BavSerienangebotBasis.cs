@@ -520,7 +520,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 // The tariff generation is set here rather than in SetzeStandardwerte, because
                 // that method also runs from the constructor. Setting it there would overwrite the
                 // generation of a contract that is only being loaded.
-                hauptVersicherung.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;      // dies ist bewusst nicht in SetzeStandardwerte() wegen der Kompatibilität
+                hauptVersicherung.Tarifgeneration = AktuelleTarifgeneration;      // dies ist bewusst nicht in SetzeStandardwerte() wegen der Kompatibilität
                 // Tarif-Kennzeichnung
                 LebenBasis.BT_LebenBasis.TarifKennzeichen.SetzeTkz(Produkt, this.Daten);
 
@@ -1221,7 +1221,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                         p.BAV.Zusage.Versorgung.Add(altersAv);
                     }
 
-                    var aa = p.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => ((BT_Elementarprodukt)x).IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
+                    var aa = p.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
                     if (aa != null)
                     {
                         // An invalidity benefit is added on every call without removing the

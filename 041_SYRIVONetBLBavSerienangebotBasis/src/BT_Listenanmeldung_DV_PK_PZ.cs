@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
                 daten[0][0] = "Listenanmeldung";
                 daten[3][0] = "Firma:";
-                BT_Partner arbeitgeber = ((BT_TAA)Antrag).Partner.FirstOrDefault(x => x.Partnerbeziehung.Any(y => y.Art == BT_EnumPartnerbeziehungBasis.Arbeitgeber_19));
+                BT_Partner arbeitgeber = Antrag.Partner.FirstOrDefault(x => x.Partnerbeziehung.Any(y => y.Art == BT_EnumPartnerbeziehungBasis.Arbeitgeber_19));
                 if (null != arbeitgeber)    
                     daten[3][2] = arbeitgeber.Name + arbeitgeber.Namenszusatz3;
                 daten[5][0] = "Vertragsnummer:";
@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
                 // Only the first agent in the list is shown. If there are none, the labels in row
                 // 7 still appear with no values next to them.
-                BT_Vermittler vermittler = ((BT_Geschaeftsvorgang)Antrag).Vermittler.FirstOrDefault();
+                BT_Vermittler vermittler = Antrag.Vermittler.FirstOrDefault();
                 daten[7][0] = "Abschlussstelle";
                 daten[7][3] = "Betreuungsstelle:";
                 daten[7][6] = "Inkassostelle:";
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 // employer share. First() throws if the application has no sales product. If
                 // UnwiderruflichesBezugsrecht is null on a non-Pensionszusage contract, the label
                 // is shown with no text.
-                BT_Bezugsrecht bezugsrecht = ((BT_TAA)Antrag).Verkaufsprodukt.First().Bezugsrecht.FirstOrDefault(x => x.AGAnteil == true);
+                BT_Bezugsrecht bezugsrecht = Antrag.Verkaufsprodukt.First().Bezugsrecht.FirstOrDefault(x => x.AGAnteil == true);
                 if (null != bezugsrecht)
                 {
                     daten[zeile][0] = "Arbeitgeberbeitrag:";
@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 // Written into row 5 after all the optional rows are set. Row 5 is never removed,
                 // so its position is unaffected by the removal loop that follows.
                 daten[5][4] = "Zahlweg:";
-                if (null != ((BT_TAA)Antrag).Zahlungsart && ((BT_TAA)Antrag).Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
+                if (null != Antrag.Zahlungsart && Antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                     daten[5][6] = "Lastschrift";
 
                 // Walks the rows with two indices: i indexes the shrinking list, k indexes the

@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 kopf[3][0] = "Firma:";
                 // The employer is the first partner with an Arbeitgeber_19 relationship. If there
                 // is none, the company cell stays empty.
-                BT_Partner arbeitgeber = ((DM.Bipro.Tarifierung.BT_TAA)this.Antrag).Partner.FirstOrDefault(x => x.Partnerbeziehung.Any(y => (y.Art) == BT_EnumPartnerbeziehungBasis.Arbeitgeber_19));
+                BT_Partner arbeitgeber = Antrag.Partner.FirstOrDefault(x => x.Partnerbeziehung.Any(y => (y.Art) == BT_EnumPartnerbeziehungBasis.Arbeitgeber_19));
                 if(arbeitgeber != null) {
                     kopf[3][2] = arbeitgeber.Name + arbeitgeber.Namenszusatz3;
                 }
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     kopf[5][2] = this.Antrag.Vertragsnummer.Versicherungsscheinnummer;
                 }
 
-                SYRIVO.Net.DM.Bipro.Allgemein.BT_Vermittler vermittler = ((DM.Bipro.Allgemein.BT_Geschaeftsvorgang)this.Antrag).Vermittler.FirstOrDefault();
+                SYRIVO.Net.DM.Bipro.Allgemein.BT_Vermittler vermittler = Antrag.Vermittler.FirstOrDefault();
 
                 kopf[7][0] = "Abschlussstelle";
                 kopf[7][3] = "Betreuungsstelle:";

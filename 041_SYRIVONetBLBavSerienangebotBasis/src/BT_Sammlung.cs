@@ -112,8 +112,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
             // The premium waiver rider's name is appended before the disability annuity rider's
             // name, directly and without a separator.
-            var bu = (produkt as BT_Produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung);
-            var buz = (produkt as BT_Produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
+            var bu = produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung);
+            var buz = produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
 
             if (bu != null)
                 tarifbezeichnung += bu.Bezeichnung;
@@ -154,10 +154,10 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             // The disability annuity rider comes first and the premium waiver rider is the
             // fallback, so only one rider's surplus use is shown.
-            BT_Elementarprodukt buz = (produkt as BT_Produkt).Elementarprodukt
+            BT_Elementarprodukt buz = produkt.Elementarprodukt
                 .OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
             if (buz == null)
-                buz = (produkt as BT_Produkt).Elementarprodukt
+                buz = produkt.Elementarprodukt
                 .OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung);
 
             if (buz == null)
@@ -730,7 +730,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             }
             else
             {
-                var vvl = (prod as BT_Produkt).GetHauptVersicherung().VersicherungssummeOderLeistung
+                var vvl = prod.GetHauptVersicherung().VersicherungssummeOderLeistung
                     .FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
 
                 if (vvl != null)
@@ -974,7 +974,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
         internal static string GetBonusrente(BT_Produkt prod)
         {
-            BT_Elementarprodukt buz = (prod as BT_Produkt).Elementarprodukt
+            BT_Elementarprodukt buz = prod.Elementarprodukt
                 .OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false
                 && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
             if (buz != null)

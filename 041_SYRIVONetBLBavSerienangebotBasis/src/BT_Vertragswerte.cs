@@ -50,16 +50,16 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             this.antrag = antrag;
             // Throws if the application has no sales product or no life product. The cast to
             // BT_TAA throws for any other application type.
-            produkt = ((BT_TAA)antrag).Verkaufsprodukt.First().Produkt.OfType<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt>().First();
+            produkt = antrag.Verkaufsprodukt.First().Produkt.OfType<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt>().First();
             hv = produkt.GetHauptVersicherung();
             // Can stay null if no partner matches the insured person's ID. Every value getter that
             // takes vp then receives null.
-            vp = ((BT_TAA)antrag).Partner.OfType<BT_Person>().FirstOrDefault(x => x.PartnerID == hv.VersichertePerson.PartnerID);
+            vp = antrag.Partner.OfType<BT_Person>().FirstOrDefault(x => x.PartnerID == hv.VersichertePerson.PartnerID);
             // The co-insured person is optional. mvp stays null without one, so the "2.VP" columns
             // are then computed from null.
             if (hv.MitversichertePerson != null)
             {
-                mvp = ((BT_TAA)antrag).Partner.OfType<BT_Person>().FirstOrDefault(x => x.PartnerID == hv.MitversichertePerson.PartnerID);
+                mvp = antrag.Partner.OfType<BT_Person>().FirstOrDefault(x => x.PartnerID == hv.MitversichertePerson.PartnerID);
             }
         }
 

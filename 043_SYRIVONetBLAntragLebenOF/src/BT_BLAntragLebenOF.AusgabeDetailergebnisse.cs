@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // Only the first product that is actually output gets farbe = true; every later
             // product gets false.
             var farbe = true;
-            foreach (BT_Produkt _p in ((BT_Verkaufsprodukt) verkaufsprodukte[0]).Produkt.Cast<BT_Produkt>())
+            foreach (BT_Produkt _p in verkaufsprodukte[0].Produkt.Cast<BT_Produkt>())
             {
                 // Products without an elementary product, or with neither name set, are skipped
                 // and add no output at all.

@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             }
 
             // hole fragenkomplex für Ausland
-            var bf3 = SucheFragenkomplex(rp.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland);
+            var bf3 = SucheFragenkomplex(rp.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Ausland);
 
             if (bf3 != null)
             {
@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             }
 
             // hole fragenkomplex für Versicherung 
-            var bf4 = SucheFragenkomplex(rp.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung);
+            var bf4 = SucheFragenkomplex(rp.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Versicherung);
 
             if (bf4 != null)
             {
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
             // hole fragenkomplex für Einkommen
 
-            var bf5 = SucheFragenkomplex(rp.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Einkommen);
+            var bf5 = SucheFragenkomplex(rp.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Einkommen);
 
             if (bf5 != null)
             {

@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     person.ZusaetzlichePartnerdaten.Add(risikopruefung);
 
                 }
-                var fkomp = SucheFragenkomplex(risikopruefung.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige);
+                var fkomp = SucheFragenkomplex(risikopruefung.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Sonstige);
 
                 {
                     bool mitKlammerString = false;

@@ -50,9 +50,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             _bas.AktuellerBenutzer = AktuellerBenutzer;
             //Unterschreibensart
             BT_Voreinstellung unterschreibenInfo = new BT_Voreinstellung();
-            if (TAA.ZusaetzlicheGeschaeftsvorgangDaten != null && ((IList)TAA.ZusaetzlicheGeschaeftsvorgangDaten).OfType<BT_Voreinstellung>().Count() > 0)
+            if (TAA.ZusaetzlicheGeschaeftsvorgangDaten != null && TAA.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Voreinstellung>().Count() > 0)
             {
-                unterschreibenInfo = ((IList)TAA.ZusaetzlicheGeschaeftsvorgangDaten).OfType<BT_Voreinstellung>().FirstOrDefault();
+                unterschreibenInfo = TAA.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Voreinstellung>().FirstOrDefault();
             }
             if (_bas.GesundheitsfragenNoetig())
             {
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             // inquiry, and every insured person has gender and occupation. Any
                             // exception thrown while filling it is swallowed, so the question
                             // groups below are still built from whatever state exists.
-                            var _erg = ((IList)Antrag.ZusaetzlicheAntragsdaten).OfType<BT_Antragspruefung>().FirstOrDefault();
+                            var _erg = Antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault();
                             if (_erg != null && _erg.ScanAntrag != true)
                             {
                                 _FragenKomplexGesundheitErg.KindInfos.Add(GetErfassungsfelderBelehrung(false));
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             }
                             if (_ap.Voranfrage != true)
                             {
-                                IEnumerable<BT_TechnischeDaten> _tdListe = ((IList)Daten.ZusaetzlicheGeschaeftsvorgangDaten).OfType<BT_TechnischeDaten>();
+                                IEnumerable<BT_TechnischeDaten> _tdListe = Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_TechnischeDaten>();
                                 Boolean _5004 = false;
                                 Boolean _5005 = false;
                                 if (_tdListe != null)
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         // at least one outline point.
                         var _fragenKomplexSonstiges = _vpP.GetRisikopruefung()[0].Fragenkomplex
                                      .FirstOrDefault(f =>
-                                     (BT_EnumItem)f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige &&
+                                     f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige &&
                                      f.Bezeichnung.Contains("Anlagen"));
                         if (_fragenKomplexSonstiges != null && _fragenKomplexSonstiges.Element.OfType<BT_Gliederungspunkt>().Count() > 0)
                         {
@@ -529,9 +529,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         // The next steps, protocol and inquiry fields are shown only for a
                         // preliminary inquiry that has no error on the signing-method field and
                         // already has a check result.
-                        if (!_antragsart.KindInfos.Any(k => k.Schluessel == "Fehler") && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten != null && ((IList)(TAA as BT_Antrag).ZusaetzlicheAntragsdaten).OfType<BT_Antragspruefung>().Count() > 0)
+                        if (!_antragsart.KindInfos.Any(k => k.Schluessel == "Fehler") && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten != null && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().Count() > 0)
                         {
-                            BT_Antragspruefung _apErgebnis = ((IList)(TAA as BT_Antrag).ZusaetzlicheAntragsdaten).OfType<BT_Antragspruefung>().FirstOrDefault();
+                            BT_Antragspruefung _apErgebnis = (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault();
                             if (_apErgebnis != null && _apErgebnis.Pruefergebnis != null && _apErgebnis.Pruefergebnis != null)
                             {
                                 BT_ErfassungsfeldInfo _weiteresVorgehenInfos = BT_ErfassungsfeldFabrik.InfoOberpunkt("WeiteresVorgehen", "Weiteres Vorgehen");

@@ -189,9 +189,9 @@ namespace SYRIVO.Service
                 // Uses the policyholder's product, falling back to the first health product of the
                 // first sales product. The run is refused when every tariff is unset or equals the
                 // -1 placeholder.
-                if (((BT_Produkt) (
+                if ((
                     entscheidung.HoleKrankenProdukt(entscheidung.VN_ID) ??
-                    entscheidung.Verkaufsproduktlist.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault())
+                    entscheidung.Verkaufsproduktlist.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault()
                 ).Elementarprodukt.OfType<BT_Tarif>().All(_tar => _tar.TarifID == null || _tar.TarifID == ((BT_Tarif.KV_TARIFE) (-1)).ToString()))
                 {
                     throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, message: "Kein Tarif gewählt."));

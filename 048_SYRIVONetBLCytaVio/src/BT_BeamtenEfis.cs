@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.CytaVio
                     {
                         foreach (var kind in efi.KindInfos)
                         {
-                            SetWertBesoldungsdaten(kind, (object)person);
+                            SetWertBesoldungsdaten(kind, person);
                         }
                     }
                     break;
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.CytaVio
                     {
                         foreach (var kind in efi.KindInfos)
                         {
-                            SetWertBesoldungsdaten(kind, (object)person);
+                            SetWertBesoldungsdaten(kind, person);
                         }
                     }
                     break;

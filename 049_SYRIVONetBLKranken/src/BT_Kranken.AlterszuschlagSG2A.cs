@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.Kranken
             int schritt = 1;
 
             //BKV
-            if (((BT_Geschaeftsvorgang)TAA).IstBKv())
+            if (TAA.IstBKv())
             {
                 BkvErmittlungAlterszuschlagSG2A();
                 return;

@@ -17,12 +17,12 @@ namespace SYRIVO.Net.BL.Kranken
 		private static decimal BerechneUmstellungsRabattPflegePflicht(BT_BTRG _beitraege, BT_Person _person, BT_BTRG.Rabatt _rabatt, int _geschlecht, BT_Tarif _tarif, int _alter)
 		{
 			// ///////////////////////////////////////////////////////////////////
-			Decimal erg = new Decimal(0, 0, 0, false, (byte)1);
+			Decimal erg = new Decimal(0, 0, 0, false, 1);
 			// ///////////////////////////////////////////////////////////////////
 
 			// Fiktiven Umstellungsrabatt ermitteln
 			// ///////////////////////////////////////////////////////////////////
-			BT_Partnerdaten partnerdaten = ((IEnumerable)(_person.ZusaetzlichePartnerdaten)).OfType<BT_Partnerdaten>().FirstOrDefault();
+			BT_Partnerdaten partnerdaten = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
 			// Only computed when the first additional partner record carries care transfer values;
 			// otherwise the result stays 0.0 with one decimal place.
 			if (
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.Kranken
 			// First pass over the unfiltered history finds the latest introduction year among the
 			// product's tariffs; the second read is then restricted to it. An unmatched tariff
 			// yields a default value, whose year is read without a check.
-			foreach (BT_Tarif dieser in ((IEnumerable)(_kprodukt.Elementarprodukt)).OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
+			foreach (BT_Tarif dieser in _kprodukt.Elementarprodukt.OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
 			{
 				KeyValuePair<String, BT_BTRG.Beitragsentwicklung> dictdieser = TarifEntwicklung(dieser, _geschlecht, dictuni);
 				jahrBeitrag = dictdieser.Value.EinfuehrungsDatum.Year <= jahrBeitrag ? jahrBeitrag : dictdieser.Value.EinfuehrungsDatum.Year;
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.Kranken
 			Dictionary<String, BT_BTRG.Beitragsentwicklung> dict = beitraege.BeitragsHistorieLesen(
 				"bthist_dat",
 				jahrBeitrag);
-			foreach (BT_Tarif dieser in ((IEnumerable)(_kprodukt.Elementarprodukt)).OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
+			foreach (BT_Tarif dieser in _kprodukt.Elementarprodukt.OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
 			{
 				KeyValuePair<String, BT_BTRG.Beitragsentwicklung> dictdieser = TarifEntwicklung(dieser, _geschlecht, dict);
 				if (dictdieser.Key != null)

@@ -53,9 +53,9 @@ namespace SYRIVO.Net.BL.Kranken
                     // The base amount is the existing TarifbeitragInklusiveGesetzlichen_02
                     // premium, or 0 if there is none. The tariff's yearly amount is added to it
                     // below.
-                    decimal? _betrag = _listeBeitraege.Any(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) ?
-                                          _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) == null ? 0 :
-                                          _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).Betrag : 0;
+                    decimal? _betrag = _listeBeitraege.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) ?
+                                          _listeBeitraege.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) == null ? 0 :
+                                          _listeBeitraege.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).Betrag : 0;
 
                     // If there is no entry for the year, FirstOrDefault on the dictionary returns
                     // a default pair whose Value is 0. That 0 starts the fallback search below.
@@ -80,9 +80,9 @@ namespace SYRIVO.Net.BL.Kranken
 
                     // When a _02 premium exists and a historical entry is already present, that
                     // single entry is overwritten instead of a new one being added for each year.
-                    if (_listeBeitraege.Any(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) &&
-                        _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.HistorischerBeitrag) != null)
-                        _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.HistorischerBeitrag).Betrag = _betrag;
+                    if (_listeBeitraege.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) &&
+                        _listeBeitraege.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragErweitert.HistorischerBeitrag) != null)
+                        _listeBeitraege.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragErweitert.HistorischerBeitrag).Betrag = _betrag;
                     else
                         _listeBeitraege.Add(new BT_Beitrag()
                         {

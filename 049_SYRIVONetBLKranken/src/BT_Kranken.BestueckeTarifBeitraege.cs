@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.Kranken
                     }
                 }
 
-                beitrag.Betrag = Math.Round(beitrag.Betrag.Value * tagegeld.Value / (decimal)BT_BTRG.Tagegeldbasis, 2, MidpointRounding.AwayFromZero);
+                beitrag.Betrag = Math.Round(beitrag.Betrag.Value * tagegeld.Value / BT_BTRG.Tagegeldbasis, 2, MidpointRounding.AwayFromZero);
             }
             #endregion
 

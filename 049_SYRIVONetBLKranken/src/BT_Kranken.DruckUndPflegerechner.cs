@@ -274,11 +274,11 @@ namespace SYRIVO.Net.BL.Kranken
                 return;
             }
             // Creates the analysis data on first use so the list below always exists.
-            if (((BT_Partner)person).GetAnalysePartnerDaten() is null)
+            if (person.GetAnalysePartnerDaten() is null)
             {
-                ((BT_Partner)person).SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
+                person.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
             }
-            BT_AnalysePartnerDaten analysepartnerdaten = ((BT_Partner)person).GetAnalysePartnerDaten();
+            BT_AnalysePartnerDaten analysepartnerdaten = person.GetAnalysePartnerDaten();
             if (analysepartnerdaten is null)
             {
                 return;
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 analysepartnerdaten.GewuenschteVersorgung = new BT_List<BT_Versorgungsbaustein>();
             }
-            var pflgBstInList = ((BT_Partner)person)
+            var pflgBstInList = person
                 .GetAnalysePartnerDaten().GewuenschteVersorgung
                 .FirstOrDefault(v => v is BT_GewuenschterVersorgungsbaustein
                             && v.ArtID == BT_ST_Versorgungsart.Pflege
@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.Kranken
                     Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 } as BT_Versorgungsbaustein;
 
-                ((BT_Partner)person).GetAnalysePartnerDaten().GewuenschteVersorgung.Add(pflgBst);
+                person.GetAnalysePartnerDaten().GewuenschteVersorgung.Add(pflgBst);
             }
             else
             {

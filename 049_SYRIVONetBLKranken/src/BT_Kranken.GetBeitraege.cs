@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.Kranken {
                     {
                         BT_Kondition pAdd = new BT_Kondition();
                         pAdd.Wert = Math.Round(einmaligeKostenVollKasko, 2);
-                        pAdd.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.EinmaligeKosten;
+                        pAdd.ArtID = BT_EnumKonditionErweitert.EinmaligeKosten;
                         kp.Kondition.Add(pAdd);
                     }
 
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.Kranken {
                     {
                         BT_Kondition pAdd = new BT_Kondition();
                         pAdd.Wert = Math.Round(laufendeKostenVollKasko, 2);
-                        pAdd.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.LaufendeKosten;
+                        pAdd.ArtID = BT_EnumKonditionErweitert.LaufendeKosten;
                         kp.Kondition.Add(pAdd);
                     }
 
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.Kranken {
                     {
                         BT_Kondition pAdd = new BT_Kondition();
                         pAdd.Wert = Math.Round(verwaltungskostenVollKasko, 2);
-                        pAdd.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Verwaltungskosten;
+                        pAdd.ArtID = BT_EnumKonditionErweitert.Verwaltungskosten;
                         kp.Kondition.Add(pAdd);
                     }
                 }

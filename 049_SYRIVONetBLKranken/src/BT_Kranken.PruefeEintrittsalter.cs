@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.Kranken
 
                 // The reference date is the start of this product; with no start date the next
                 // first of the month is used.
-                return BerechneAlter(gebDat, (DateTime?)kp.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster(), "");
+                return BerechneAlter(gebDat, kp.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster(), "");
             }
             else
             {
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.Kranken
                 BT_Person b = person;
                 // Age is taken at the product start, or at the next first of the month when no
                 // start is set; with no birth date both limit checks are skipped.
-                int? lebensalter = b.Lebensalter((DateTime?)produkt.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
+                int? lebensalter = b.Lebensalter(produkt.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
                 maxAlter = KrankenEintrittsalter.GetMaxEintrittsalter(AktuellerBenutzer, tarif, produkt.IstVollversicherung(), produkt.IstZusatzversicherung(), IstBetrieblicheKV());
                 minAlter = KrankenEintrittsalter.GetMinEintrittsalter(tarif);
                 int? alter = lebensalter;

@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.Kranken
             int? tagegeldVomBenutzer = tarifNPV.HoleTagegeld();
             // Only in the Bkv module is the premium looked up, so the minimum rate can be derived
             // from it; the table must be filled for this tariff before GetBeitraege is read.
-            if ((this.Antrag as BT_Geschaeftsvorgang).Modulname == Modul.KV_Betriebliche.ToString())
+            if (Antrag.Modulname == Modul.KV_Betriebliche.ToString())
             {
                 BestueckeTarifBeitraege(tarifNPV, KundeAlsPerson, false, false);
                 BT_BTRG beitragsTabelle = GetBeitraege();
@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.Kranken
 
                 // The effective rate is the larger of the user value and the derived minimum; a
                 // missing user value counts as 0 and so always yields the minimum.
-                int tagegeldNPVLetztlich = (int)Math.Max((decimal)mindestTagegeldnachBeitragsTabelle, (decimal)tagegeldVomBenutzer.GetValueOrDefault());
+                int tagegeldNPVLetztlich = (int)Math.Max(mindestTagegeldnachBeitragsTabelle, (decimal)tagegeldVomBenutzer.GetValueOrDefault());
 
                 if (tagegeldVomBenutzer.GetValueOrDefault() < mindestTagegeldnachBeitragsTabelle)
                 {

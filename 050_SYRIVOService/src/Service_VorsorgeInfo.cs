@@ -93,7 +93,7 @@ namespace SYRIVO.Service
                 // The delegate adds no extra data; each result is returned as its base calcReturn
                 // type.
                 response.data = (from x in (IEnumerable<calcErfassungsfeldInfos_Return_VS>)this.doCalc<calcErfassungsfeldInfos_Return_VS>(cp, dt, "Angebot", "Produkt", new Base<BT_VorsorgeInfoOF>.doCalcAddXTraData<calcErfassungsfeldInfos_Return_VS>(delegate (BT_VorsorgeInfoOF bl, calcErfassungsfeldInfos_Return_VS r) {
-                }), (Base<BT_VorsorgeInfoOF>.getBL)null) select (calcReturn)x).ToList<calcReturn>();
+                }), null) select (calcReturn)x).ToList<calcReturn>();
             }
             catch (Exception exception)
             {
@@ -114,7 +114,7 @@ namespace SYRIVO.Service
                         ["ctrl_AA_00"] = "Allgemein"
                     };
                     return dictionary;
-                }), (Base<BT_VorsorgeInfoOF>.getBL)null).Item2;
+                }), null).Item2;
             }
             catch (Exception exception)
             {
@@ -134,7 +134,7 @@ namespace SYRIVO.Service
             };
             try
             {
-                object roundTrip = ((Tuple<object, BT_ErfassungsfeldInfo>)base.DoRoundTrip(cp, dt, (string)null, false, new Base<BT_VorsorgeInfoOF>.DoSetData((BT_VorsorgeInfoOF a) => false), (Base<BT_VorsorgeInfoOF>.getBL)null)).Item1;
+                object roundTrip = ((Tuple<object, BT_ErfassungsfeldInfo>)base.DoRoundTrip(cp, dt, null, false, new Base<BT_VorsorgeInfoOF>.DoSetData((BT_VorsorgeInfoOF a) => false), null)).Item1;
             }
             catch (Exception exception)
             {
@@ -148,7 +148,7 @@ namespace SYRIVO.Service
             Response<byte[]> response = new Response<byte[]>(cp);
             try
             {
-                response.data = base.save(cp, dt, (Base<BT_VorsorgeInfoOF>.getBL)null);
+                response.data = base.save(cp, dt, null);
             }
             catch (Exception exception)
             {

@@ -402,7 +402,7 @@ namespace SYRIVO.Net.BL.Basis
                     int _laufzeit = _lebenprodukt.GetBeitragszahlungsdauerInJahren() ?? 0;
                     bool _rente = _hv.IstRententarif();
                     bool _kapital = _hv.IstKapitallebensTarif();
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+                    if (_hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         // Only regular-premium contracts with a term under 5 years are covered;
                         // single premiums are handled by IstLV000_801EinmalbeitragNoetig.
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.BL.Basis
                 // IstKapitallebensTarif.
                 if (_hv.IstFondsgebunden() && (_hv.IstRententarif() || _hv.IstLebensversicherung()))
                 {
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) { return true; }
+                    if (_hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) { return true; }
                 }
             }
             return false;

@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.Basis
 
                                     if (zus != null)
                                     {
-                                        BT_Fragenkomplex fragenkomplex = (zus as BT_Risikopruefung).Fragenkomplex.Where(_f => (BT_EnumItem)_f.ArtID == (BT_EnumItem)SYRIVO.Net.DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
+                                        BT_Fragenkomplex fragenkomplex = (zus as BT_Risikopruefung).Fragenkomplex.Where(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
 
                                         // When no "Anlagen zum Antrag" question group exists, or
                                         // the form has no file name, the form counts as still to
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.Basis
 
                                             if (zus != null)
                                             {
-                                                BT_Fragenkomplex fragenkomplex = (zus as SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung).Fragenkomplex.Where(_f => (BT_EnumItem)_f.ArtID == (BT_EnumItem)SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
+                                                BT_Fragenkomplex fragenkomplex = (zus as SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung).Fragenkomplex.Where(_f => _f.ArtID == DM.Zendelio.Kranken.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
 
                                                 // A document counts as already recorded only when an
                                                 // outline point carries the technical info
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.Basis
 
                 if (zus != null)
                 {
-                    BT_Fragenkomplex fragenkomplex = (zus as BT_Risikopruefung).Fragenkomplex.Where(_f => (BT_EnumItem)_f.ArtID == (BT_EnumItem)SYRIVO.Net.DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
+                    BT_Fragenkomplex fragenkomplex = (zus as BT_Risikopruefung).Fragenkomplex.Where(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
 
                     if (fragenkomplex != null)
                     {
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.Basis
 
                     if (zus != null)
                     {
-                        BT_Fragenkomplex fragenkomplex = (zus as BT_Risikopruefung).Fragenkomplex.Where(_f => (BT_EnumItem)_f.ArtID == (BT_EnumItem)SYRIVO.Net.DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
+                        BT_Fragenkomplex fragenkomplex = (zus as BT_Risikopruefung).Fragenkomplex.Where(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung == "Anlagen zum Antrag").FirstOrDefault();
 
                         if (fragenkomplex != null)
                         {

@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.Basis
             }
             else if (Analyse != null)
             {
-                return Analyse.GetKunde() as BT_Person;
+                return Analyse.GetKunde();
             }
             return null;
         }
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.Basis
 
         public BT_Person GetUebergebenePerson(BT_TAA _antrag)
         {
-            BT_Person gesuchterKunde = _antrag.GetVersicherungsnehmerAlsPerson() as BT_Person;
+            BT_Person gesuchterKunde = _antrag.GetVersicherungsnehmerAlsPerson();
             if (gesuchterKunde == null)
             {
                 // Fallback when there is no policyholder: the first partner that is a person with

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.Basis
             meldung += _methodenname;
             // Both values are cast to float first, so the result has only about 7 significant
             // digits. For example, 3,000,000 ticks at a frequency of 10,000,000 gives 0.3 seconds.
-            double leistung = (float)_stopwatch.ElapsedTicks / (float)System.Diagnostics.Stopwatch.Frequency;
+            double leistung = _stopwatch.ElapsedTicks / (float)System.Diagnostics.Stopwatch.Frequency;
             if (MinStopwatch == null || leistung > MinStopwatch)
             {
                 meldung += ": " + leistung + " Sekunden";

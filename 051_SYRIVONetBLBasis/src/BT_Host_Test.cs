@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.Basis
                         {
                             // Nine digits with two decimals gives 1234567.23, which is seven
                             // integer digits plus two decimals.
-                            item.SetValue(Testeddaten, (double)1234567.23, null);
+                            item.SetValue(Testeddaten, 1234567.23, null);
                         }
                         if (validstring.MaxLaenge == "7")
                         {

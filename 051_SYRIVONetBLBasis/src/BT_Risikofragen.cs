@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.Basis {
  BT_KomplexeFrage komplex = (BT_KomplexeFrage)frage; 
  // A new complex question is built rather than changing the input, so the source questionnaire
  // keeps all its inner questions.
- BT_KomplexeFrage komplexNeu = new BT_KomplexeFrage {  Erweiterung=frage.Erweiterung, Anzeigenummer=frage.Anzeigenummer, Bedingung=frage.Bedingung, EinfacheFrage=new BT_List<BT_EinfacheFrage>(), Erlaeuterung=((BT_Frage)frage).Erlaeuterung, FachlicheID=komplex.FachlicheID, Ordnungsnummer=komplex.Ordnungsnummer, Text=komplex.Text, InstanzID=komplex.InstanzID }; 
+ BT_KomplexeFrage komplexNeu = new BT_KomplexeFrage {  Erweiterung=frage.Erweiterung, Anzeigenummer=frage.Anzeigenummer, Bedingung=frage.Bedingung, EinfacheFrage=new BT_List<BT_EinfacheFrage>(), Erlaeuterung= frage.Erlaeuterung, FachlicheID=komplex.FachlicheID, Ordnungsnummer=komplex.Ordnungsnummer, Text=komplex.Text, InstanzID=komplex.InstanzID }; 
  komplexNeu.ErfassungsfeldInfo = frage.ErfassungsfeldInfo; 
  komplexNeu.FeldbezogeneErfassungsfeldInfos = frage.FeldbezogeneErfassungsfeldInfos; 
  // Only the inner simple questions whose own condition holds are copied; the complex question is

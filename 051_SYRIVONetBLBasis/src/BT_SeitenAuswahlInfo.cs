@@ -598,7 +598,7 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				// Within the value-account case, the component ID decides whether the employer's
 				// social security share or the employee's application is meant.
-				if (((BT_Produktbaustein)produkt).ID == "Sozialversicherung")
+				if (produkt.ID == "Sozialversicherung")
 				{
 					_result.GuiText = "Antrag Arbeitgeber";
 					_result.DruckTextFuerInhaltsverzeichnis = "Antrag Arbeitgeberanteil zur Sozialversicherung";

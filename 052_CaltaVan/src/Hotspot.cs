@@ -549,7 +549,7 @@ namespace CaltaVan
             {
                 // Maps each sum to a letter. A sum of 200 gives 200 % 21 = 11, which is 'p'. The
                 // abs has no effect, because byte values are never negative.
-                sb.Append(HASH_BASE[Math.Abs((short)sum[i]) % HASH_BASE.Length]);
+                sb.Append(HASH_BASE[Math.Abs(sum[i]) % HASH_BASE.Length]);
             }
 
             return configuredPwd.Replace("#id#", sb.ToString());

@@ -86,8 +86,8 @@ namespace SYRIVO.Net.BL.Leben
                 // The certification message is only added when neither the order request nor the
                 // offer request comes from a web service consumer. Because it is an error, adding
                 // it also blocks the tax and provision calculations below.
-                if (!((DatenGetOrder != null && WebService_JN(((BT_ProzessAnfrage)DatenGetOrder.Request).ConsumerID)) ||
-                      (DatenGetOffer != null && WebService_JN(((BT_ProzessAnfrage)DatenGetOffer.Request).ConsumerID))))
+                if (!((DatenGetOrder != null && WebService_JN(DatenGetOrder.Request.ConsumerID)) ||
+                      (DatenGetOffer != null && WebService_JN(DatenGetOffer.Request.ConsumerID))))
                 {
                     _meldungen.Add(meldung);
                 }
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.Leben
                             // With deferred compensation the whole gross contribution is written
                             // to the first employee contribution.
                             BT_Beitrag arbeitnehmerbeitragsobjekt =
-                                cmdLebenProdukt.GetBeitragObjekte((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
+                                cmdLebenProdukt.GetBeitragObjekte(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
                                                .FirstOrDefault();
                             if (arbeitnehmerbeitragsobjekt != null)
                             {
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.Leben
                             // With employer-financed pensions the variable holds the first
                             // employer contribution, not an employee one.
                             BT_Beitrag arbeitnehmerbeitragsobjekt =
-                                cmdLebenProdukt.GetBeitragObjekte((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag)
+                                cmdLebenProdukt.GetBeitragObjekte(BT_EnumBeitragErweitert.Arbeitgeberbeitrag)
                                                .FirstOrDefault();
                             if (arbeitnehmerbeitragsobjekt != null)
                             {

@@ -182,8 +182,8 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     Daten.Dokumentanforderung.Clear();
                     var ku = this.IstBUkompass
-                        ? KompassProdukt as BT_Produkt
-                        : LebenProdukt as BT_Produkt; 
+                        ? KompassProdukt
+                        : LebenProdukt; 
                     #pragma warning disable 612
                     SetzeVerbraucherinformationenGesamt(ku);
 #pragma warning restore 612

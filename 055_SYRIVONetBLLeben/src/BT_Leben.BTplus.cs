@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.Leben {
 							betragZahlung = 0;
 						}
 						if (betragZahlung > 0) {
-							vers_wert_decimal += (decimal)betragZahlung;
+							vers_wert_decimal += betragZahlung;
 						}
 					}
 				}
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.Leben {
 
 		private void UmschaltenAufAngebotPlus() {
 			TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.AuswertungAbschlussentscheidung;
-			var voreinstellungen = TAA.GetVoreinstellungsdaten() as BT_Voreinstellung;
+			var voreinstellungen = TAA.GetVoreinstellungsdaten();
 			if (voreinstellungen != null) {
 				voreinstellungen.EinstiegAngebotPlus = true;
 			}

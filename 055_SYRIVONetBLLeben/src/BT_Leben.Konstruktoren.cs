@@ -258,14 +258,14 @@ namespace SYRIVO.Net.BL.Leben
       }
 
       // Wichtig ist, dass der Beratungsbogen fertig gefüllt ist.
-      var beratungsbogenPRO = new BT_BeratungsbogenPRO(TAA, _lebenProdukt, (List<BT_Partner>)PartnerListe, IstRentenkompass, AlleBuzAuspraegungen, AktuellerBenutzer, GetModul(), this.TarifBegrenzungen);
+      var beratungsbogenPRO = new BT_BeratungsbogenPRO(TAA, _lebenProdukt, PartnerListe, IstRentenkompass, AlleBuzAuspraegungen, AktuellerBenutzer, GetModul(), this.TarifBegrenzungen);
       // A constructor never returns null, so this test always passes; the reasons are always
       // filled.
       if (beratungsbogenPRO != null)
         beratungsbogenPRO.BestueckeBiPROMitGruendePRO();
       // The CONTRA constructor takes the tariff limits and user in a different order than the PRO
       // one; keep the argument order when changing either.
-      var beratungsbogenCONTRA = new BT_BeratungsbogenCONTRA(TAA, _lebenProdukt, (List<BT_Partner>)PartnerListe, IstRentenkompass, AlleBuzAuspraegungen, this.TarifBegrenzungen, AktuellerBenutzer, GetModul());
+      var beratungsbogenCONTRA = new BT_BeratungsbogenCONTRA(TAA, _lebenProdukt, PartnerListe, IstRentenkompass, AlleBuzAuspraegungen, this.TarifBegrenzungen, AktuellerBenutzer, GetModul());
       if (beratungsbogenCONTRA != null)
         beratungsbogenCONTRA.BestueckeBiPROMitGruendeCONTRA();
     }

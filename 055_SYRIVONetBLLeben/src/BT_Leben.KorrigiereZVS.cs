@@ -245,17 +245,17 @@ namespace SYRIVO.Net.BL.Leben
                     zvs.VorgabeRentenbeginn = hauptVersicherung.VorgabeRentenbeginn;
 
                     // Dauer der Zusatzversicherungen
-                    int? oldDauer = ((BT_Produktbaustein)zvs).DauerInJahren();
+                    int? oldDauer = zvs.DauerInJahren();
                     BT_VersicherungsdauerHV.KorrigiereDauer(
                         zvs,
                         hvDauer,
                         hvDauerMonate,
-                        ((BT_Produktbaustein)_lebenProdukt).Beginn_DateTime,
+                        _lebenProdukt.Beginn_DateTime,
                         true);
-                    if ((oldDauer != null) && (oldDauer != ((BT_Produktbaustein)zvs).Dauer.LaufzeitJahre))
+                    if ((oldDauer != null) && (oldDauer != zvs.Dauer.LaufzeitJahre))
                     {
-                        string meldungtext = "Bei der Zusatzversicherung '" + ((BT_Produktbaustein)zvs).Bezeichnung + "' wurde die Dauer von " + oldDauer + " auf "
-                                             + ((BT_Produktbaustein)zvs).Dauer.LaufzeitJahre + " Jahre geändert.";
+                        string meldungtext = "Bei der Zusatzversicherung '" + zvs.Bezeichnung + "' wurde die Dauer von " + oldDauer + " auf "
+                                             + zvs.Dauer.LaufzeitJahre + " Jahre geändert.";
                         // _meldung is overwritten for every changed rider, so only the notice of
                         // the last changed rider is returned.
                         _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetHinweismeldungInnerhalbKorrekturFunktionen(meldungtext);
@@ -272,7 +272,7 @@ namespace SYRIVO.Net.BL.Leben
                             // duration.
                             akZvs.AbweichendeLeistungsdauer.LaufzeitMonate = hvDauerMonate;
 
-                            int? hvEndalter = ((BT_Elementarprodukt)akZvs).Endalter;
+                            int? hvEndalter = akZvs.Endalter;
                             if (hvEndalter != null)
                             {
                                 AktualisiereEndalterFuerElementarprodukt(hvEndalter, _lebenProdukt, akZvs, _partnerListe);
@@ -282,10 +282,10 @@ namespace SYRIVO.Net.BL.Leben
 
                     // The rider's duration is read again after the correction, so premium
                     // durations follow the corrected rider duration.
-                    int? zvsDauerInJahren = ((BT_Produktbaustein)zvs).DauerInJahren();
+                    int? zvsDauerInJahren = zvs.DauerInJahren();
                     if (zvsDauerInJahren != null)
                     {
-                        foreach (BT_Beitrag beitrag in ((BT_Produktbaustein)zvs).Beitrag.Where(_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
+                        foreach (BT_Beitrag beitrag in zvs.Beitrag.Where(_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
                         {
                             // A missing payment mode is treated like regular payment and gets its
                             // duration corrected.
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.Leben
                                     beitrag,
                                     zvsDauerInJahren,
                                     hvDauerMonate,
-                                    ((BT_Produktbaustein)_lebenProdukt).Beginn_DateTime,
+                                    _lebenProdukt.Beginn_DateTime,
                                     false);
                             } 
                             else
@@ -325,18 +325,18 @@ namespace SYRIVO.Net.BL.Leben
 
             foreach (var zvs in _lebenProdukt.GetZusatzVersicherungen())
             {
-                var beginnDT = ((BT_Produktbaustein)zvs).Beginn_DateTime;
-                var endeDT = ((BT_Produktbaustein)zvs).Ablauf_DateTime;
+                var beginnDT = zvs.Beginn_DateTime;
+                var endeDT = zvs.Ablauf_DateTime;
 
                 // Only the first regular premium per rider gets the collection period. Any further
                 // premiums stay untouched.
                 var beitrag =
-                    ((BT_Produktbaustein)zvs).Beitrag.Where(_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung).
+                    zvs.Beitrag.Where(_btrg => _btrg.ArtID != BT_EnumBeitragErweitert.Zuzahlung).
                         FirstOrDefault();
 
                 // The rider's own requested payment mode decides this, not the mode of the
                 // premium.
-                if ((beitrag != null) && (((BT_Produktbaustein)zvs).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6))
+                if ((beitrag != null) && (zvs.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     if (beitrag.Erhebung == null)
                     {

@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.Leben
             }
 
             // Only a notice. It does not block the quote.
-            if (lebenProdukt.IstBieneMaja() && ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)lebenProdukt).IstNbl() && !hv.IstJuniorSchutzBriefEinVersorger())
+            if (lebenProdukt.IstBieneMaja() && lebenProdukt.IstNbl() && !hv.IstJuniorSchutzBriefEinVersorger())
             {
                 MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, BT_LebenBasis.Properties.Resources.FehlerNurNLV));
             }

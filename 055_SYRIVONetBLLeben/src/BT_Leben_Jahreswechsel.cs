@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.Leben
                 var _kond =
                         le.Kondition.FirstOrDefault
                         (_kon =>
-                            _kon.ArtID == (BT_EnumKondition)BT_EnumKonditionBasis.Ratenzahlung
+                            _kon.ArtID == BT_EnumKondition.Ratenzahlung
                             && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                         );
                 // The Euro rate-payment condition holds the loan amount, despite the variable
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.Leben
                                     // decides which branch runs; it is never stored.
                                     sparAnteil = 1.2m * le.Hochrechnungszins.Value;
                                 }
-                                var kond = le.Kondition.FirstOrDefault(_kon => _kon.ArtID == (BT_EnumKondition)BT_EnumKonditionBasis.Ratenzahlung
+                                var kond = le.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKondition.Ratenzahlung
                                                                             && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10);
                                 if (kond != null)
                                 {
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.Leben
 
             // This throws if no Euro rate-payment condition exists. BerechneZins only calls this
             // after finding one.
-            decimal? nominalKredit = hv.Kondition.FirstOrDefault(_kon => _kon.ArtID == (BT_EnumKondition)BT_EnumKonditionBasis.Ratenzahlung
+            decimal? nominalKredit = hv.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKondition.Ratenzahlung
                                                                       && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20).Wert;
             var daten = new BT_EffektivzinsDaten();
             daten.Nominalkredit = nominalKredit;
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     BT_VersicherungssummeOderLeistung _beitragssumme = HV.VersicherungssummeOderLeistung
                                                                             .FirstOrDefault
-                                                                                (_vsl => _vsl.ArtID == (BT_EnumVersicherungssummeOderLeistung)BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                                                                                (_vsl => _vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
                     // When no contribution-sum entry exists, FirstOrDefault returns null and the
                     // result is null.
                     if (_beitragssumme != null && _beitragssumme.Wert != null)
@@ -181,10 +181,10 @@ namespace SYRIVO.Net.BL.Leben
         {
             BT_Elementarprodukt hV = this.LebenElementarProduktHV;
             decimal allgemeinerTeil = hV.GetVersicherungssummeOderLeistungWert(
-                (BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.GesamteHinterbliebenenrente,
+                BT_EnumVersicherungssummeOderLeistungErweitert.GesamteHinterbliebenenrente,
                 BT_ST_Zahlungsweise.Monatlich_8);
             decimal endbetrag = hV.GetVersicherungssummeOderLeistungWert
-                ((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente,
+                (BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente,
                  BT_ST_Zahlungsweise.Monatlich_8);
             // The surplus part is the total survivor pension minus the guaranteed one, both
             // monthly. The year argument is not used.
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.Leben
             // the same product.
             calcVersorgung.BerechneVersorgung(versBausteine, _mitGrv);
 
-            ((List<BT_VersorgungsSumme>)anaPartnerDaten.VersorgungNachAbschluss)
+            anaPartnerDaten.VersorgungNachAbschluss
                       .RemoveAll(_vers => ((IList<String>)_vers.ProduktID).Contains(_produktId) && ((IList<String>)_vers.ProduktID).Count == 1);
 
             // Produkt-ID am Resultat speichern
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.Leben
 
             // Überschussverwendung muss auf nicht Beitragsverrechen eingestellt sein
             if (_lebenProdukt.Elementarprodukt.OfType<BT_Elementarprodukt>()
-                            .Any(_elProdukt => _elProdukt.UeberschussverwendungVorLeistung == (BT_EnumUeberschussverwendungBasis)BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08))
+                            .Any(_elProdukt => _elProdukt.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08))
             {
                 return false;
             }

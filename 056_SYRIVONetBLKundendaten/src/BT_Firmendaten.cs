@@ -217,7 +217,7 @@ namespace SYRIVO.Net.BL.Kundendaten
 
                     var person = Antrag.NeuePersonErstellenUndHinzufuegen();
                     var firma = new BT_JuristischePerson();
-                    Antrag.SetArbeitgeber((BT_Person)person, firma);
+                    Antrag.SetArbeitgeber(person, firma);
 
                     foreach (var item in partnerListe)
                         Daten.Partnerliste().Add(item);

@@ -29,21 +29,21 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             {
                 // The spouse may not have analysis data yet. It is created on demand so that the
                 // Add below has a list to write to.
-                if (((BT_Partner)EhegatteBzwLebenspartner).GetAnalysePartnerDaten() == null)
+                if (EhegatteBzwLebenspartner.GetAnalysePartnerDaten() == null)
                 {
-                    ((BT_Partner)EhegatteBzwLebenspartner).SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
+                    EhegatteBzwLebenspartner.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
                 }
                 AnalysePartnerDatenLebensEhepartner.BestehenderVertrag.Add(vertrag);
-                ((BT_Partner)person).GetAnalysePartnerDaten().BestehenderVertrag.Remove(vertrag);
+                person.GetAnalysePartnerDaten().BestehenderVertrag.Remove(vertrag);
             }
             else if (personArt == "Kunde")
             {
-                if (((BT_Partner)KundeAlsPerson).GetAnalysePartnerDaten() == null)
+                if (KundeAlsPerson.GetAnalysePartnerDaten() == null)
                 {
-                    ((BT_Partner)KundeAlsPerson).SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
+                    KundeAlsPerson.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
                 }
                 AnalysePartnerDatenKunde.BestehenderVertrag.Add(vertrag);
-                ((BT_Partner)person).GetAnalysePartnerDaten().BestehenderVertrag.Remove(vertrag);
+                person.GetAnalysePartnerDaten().BestehenderVertrag.Remove(vertrag);
             }
             else if (personArt.StartsWith("Kind"))
             {
@@ -54,12 +54,12 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 // The result is cast to BT_Partner below, so every entry returned by GetKinder is
                 // expected to be a BT_Partner.
                 BT_Person kind = Daten.GetKinder(Kunde.PartnerID).ElementAt(index) as BT_Person;
-                if (((BT_Partner)kind).GetAnalysePartnerDaten() == null)
+                if (kind.GetAnalysePartnerDaten() == null)
                 {
-                    ((BT_Partner)kind).SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
+                    kind.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
                 }
-                ((BT_Partner)kind).GetAnalysePartnerDaten().BestehenderVertrag.Add(vertrag);
-                ((BT_Partner)person).GetAnalysePartnerDaten().BestehenderVertrag.Remove(vertrag);
+                kind.GetAnalysePartnerDaten().BestehenderVertrag.Add(vertrag);
+                person.GetAnalysePartnerDaten().BestehenderVertrag.Remove(vertrag);
             }
         }
 
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			string text;
 			// The contract is passed as BT_BestehenderVertrag, so the Create overload for the base
 			// type is the one used.
-			BT_BuArtInfo buArt = BT_BuArtInfo.Create((BT_BestehenderVertrag)vertrag);
+			BT_BuArtInfo buArt = BT_BuArtInfo.Create(vertrag);
 			if (buArt != null)
 			{
 				text = buArt.Text;

@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
         public List<IBT_Meldung> PruefungTelEMail()
         {
-            BT_Partner hauptPart = Kunde as BT_Partner;
+            BT_Partner hauptPart = Kunde;
             // The warning appears only when both e-mail and phone are blank; one contact detail is
             // enough.
             if (hauptPart != null && String.IsNullOrWhiteSpace(hauptPart.EMail())

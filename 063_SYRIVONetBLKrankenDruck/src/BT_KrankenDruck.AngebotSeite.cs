@@ -553,7 +553,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 string stellung = BT_EnumToString.StellungImBeruf_NachBipro(person.Berufstaetigkeit.StellungImBeruf);
                 // Only an apprentice police officer gets "in Ausbildung" added, and only when a
                 // job position text exists.
-                if ((BT_EnumItem)person.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufErweitert.Polizist_51 && person.IstAzubi() && !string.IsNullOrWhiteSpace(stellung))
+                if (person.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufErweitert.Polizist_51 && person.IstAzubi() && !string.IsNullOrWhiteSpace(stellung))
                 {
                     stellung = stellung + " in Ausbildung";
                 }

@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                             // The "Stichtag" value is appended to the list already handed to
                             // beitragsInfo, so it only reaches the print if BT_DruckInfoGruppen
                             // holds the same list object rather than a copy.
-                            werteListe.Add(new BT_DruckVarWert("Stichtag", StichtagPflegepflicht.ToString("d. MMMM yyyy", (IFormatProvider)System.Globalization.CultureInfo.GetCultureInfo("de-DE"))));
+                            werteListe.Add(new BT_DruckVarWert("Stichtag", StichtagPflegepflicht.ToString("d. MMMM yyyy", System.Globalization.CultureInfo.GetCultureInfo("de-DE"))));
                         }
 
                         if (!HatTarifeMitAngepasstenBeitrag())

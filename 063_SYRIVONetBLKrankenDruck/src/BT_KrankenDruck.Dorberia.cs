@@ -371,8 +371,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
             // A missing application or product gives a null enum, which is passed on to the text
             // conversion.
-            infoListe.Add(info = ErzeugeZeile("Zahlweg", BT_EnumToString.Zahlweg(Antrag == null ? (BT_ST_Zahlungsart?)null : Antrag.Zahlungsart), BT_BausteinAbstand.GarKeinBaustein));
-            infoListe.Add(info = ErzeugeZeile("Zahlweise", BT_EnumToString.Zahlweise(Verkaufsprodukt == null ? (BT_ST_Zahlungsweise?)null : Verkaufsprodukt.GetZahlweise())));
+            infoListe.Add(info = ErzeugeZeile("Zahlweg", BT_EnumToString.Zahlweg(Antrag == null ? null : Antrag.Zahlungsart), BT_BausteinAbstand.GarKeinBaustein));
+            infoListe.Add(info = ErzeugeZeile("Zahlweise", BT_EnumToString.Zahlweise(Verkaufsprodukt == null ? null : Verkaufsprodukt.GetZahlweise())));
 
             BT_Bankverbindung bankverbindung = null;
             if (Beitragszahler != null)

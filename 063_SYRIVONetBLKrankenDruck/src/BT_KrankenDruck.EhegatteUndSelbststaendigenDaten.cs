@@ -377,13 +377,13 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // The cast picks the list overload of the constructor. Without income, both income
                 // fields still exist but stay empty, at the same width as the other date and
                 // number fields.
-                varWert = new BT_DruckVarWert("Einkuenfte_letztes_Jahr", (List<BT_DruckVarWert>)null);
+                varWert = new BT_DruckVarWert("Einkuenfte_letztes_Jahr", null);
 
                 varWert.FeldName = string.Format("{0}Einkuenfte_letztes_Jahr_{1}", "BT007T005", vpNrText);
                 varWert.FeldBreite = 210;
                 werteListe.Add(varWert);
 
-                varWert = new BT_DruckVarWert("erwartetes_Jahresnettoeinkommen", (List<BT_DruckVarWert>)null);
+                varWert = new BT_DruckVarWert("erwartetes_Jahresnettoeinkommen", null);
 
                 varWert.FeldName = string.Format("{0}erwartetes_Jahresnettoeinkommen_{1}", "BT007T005", vpNrText);
                 varWert.FeldBreite = 210;

@@ -106,12 +106,12 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // The Text value is taken from the first non-empty entry in the order Erkrankung,
                 // Medikament, Untersuchung, Laborwert; its ID goes into "Art". With a match, the
                 // free-text answer is not printed at all.
-                wert = (element.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Erkrankung" && !string.IsNullOrWhiteSpace(t.Wert));
+                wert = element.TechnischeInfo.Find(t => t != null && t.ID == "Erkrankung" && !string.IsNullOrWhiteSpace(t.Wert));
                 if (wert == null)
                 {
-                    wert = (element.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Medikament" && !string.IsNullOrWhiteSpace(t.Wert)) 
-                            ?? (element.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Untersuchung" && !string.IsNullOrWhiteSpace(t.Wert)) 
-                            ?? (element.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Laborwert" && !string.IsNullOrWhiteSpace(t.Wert));
+                    wert = element.TechnischeInfo.Find(t => t != null && t.ID == "Medikament" && !string.IsNullOrWhiteSpace(t.Wert)) 
+                            ?? element.TechnischeInfo.Find(t => t != null && t.ID == "Untersuchung" && !string.IsNullOrWhiteSpace(t.Wert)) 
+                            ?? element.TechnischeInfo.Find(t => t != null && t.ID == "Laborwert" && !string.IsNullOrWhiteSpace(t.Wert));
                 }
                 if (wert != null)
                 {
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     variablenListe = new List<BT_DruckVarWert> { new BT_DruckVarWert("Text", contentWert), new BT_DruckVarWert("Art", contentWertID) };
                     // "siehe" is an optional cross-reference; when missing, "Erkrankung" is
                     // printed empty.
-                    wert = (element.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "siehe" && !string.IsNullOrWhiteSpace(t.Wert));
+                    wert = element.TechnischeInfo.Find(t => t != null && t.ID == "siehe" && !string.IsNullOrWhiteSpace(t.Wert));
                     contentWert = wert == null ? string.Empty : wert.Wert ?? string.Empty;
                     variablenListe.Add(new BT_DruckVarWert("Erkrankung", contentWert));
                     druckInfo = new BT_DruckInfo("BT610T000", variablenListe) { VariantenNrInReport = 6100, Abstand = BT_BausteinAbstand.OhneInds };
@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             {
                 BT_FrageDatum of = element as BT_FrageDatum;
                 variablenListe = new List<BT_DruckVarWert> { new BT_DruckVarWert("Text", of.Text) };
-                BT_WertMitID efiTyp = (element.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "EfiTyp" && !string.IsNullOrWhiteSpace(t.Wert));
+                BT_WertMitID efiTyp = element.TechnischeInfo.Find(t => t != null && t.ID == "EfiTyp" && !string.IsNullOrWhiteSpace(t.Wert));
                 // EfiTyp holds a German-style pattern: "TT.MM.JJJJ" becomes "dd.MM.yyyy". Only T
                 // and J are replaced, so the other letters must already be valid .NET format
                 // characters.
@@ -340,12 +340,12 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 {
                     // The first child carrying a "Relation" value names the TechnischeID of an
                     // earlier question whose text is shown with this group.
-                    BT_Element relatedElement = (of.Element as List<BT_Element>).Find(e => e != null && e.TechnischeInfo.Any(t => t != null && t.ID == "Relation" && !string.IsNullOrWhiteSpace(t.Wert)));
+                    BT_Element relatedElement = of.Element.Find(e => e != null && e.TechnischeInfo.Any(t => t != null && t.ID == "Relation" && !string.IsNullOrWhiteSpace(t.Wert)));
                     string relationText = string.Empty;
                     string relationNr = string.Empty;
                     if (relatedElement != null)
                     {
-                        string relatedElementID = (relatedElement.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Relation" && !string.IsNullOrWhiteSpace(t.Wert)).Wert;
+                        string relatedElementID = relatedElement.TechnischeInfo.Find(t => t != null && t.ID == "Relation" && !string.IsNullOrWhiteSpace(t.Wert)).Wert;
                         if (fragenSammlung.ContainsKey(relatedElementID))
                         {
                             relationText = fragenSammlung[relatedElementID];
@@ -363,18 +363,18 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         }
                     }
                     variablenListe = new List<BT_DruckVarWert>();
-                    BT_WertMitID wert = (of.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Erkrankung" && !string.IsNullOrWhiteSpace(t.Wert));
+                    BT_WertMitID wert = of.TechnischeInfo.Find(t => t != null && t.ID == "Erkrankung" && !string.IsNullOrWhiteSpace(t.Wert));
                     if (wert == null)
                     {
-                        wert = ((of.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Medikament" && !string.IsNullOrWhiteSpace(t.Wert))
-                                ?? (of.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Untersuchung" && !string.IsNullOrWhiteSpace(t.Wert))
-                                ?? (of.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "Laborwert" && !string.IsNullOrWhiteSpace(t.Wert)));
+                        wert = (of.TechnischeInfo.Find(t => t != null && t.ID == "Medikament" && !string.IsNullOrWhiteSpace(t.Wert))
+                                ?? of.TechnischeInfo.Find(t => t != null && t.ID == "Untersuchung" && !string.IsNullOrWhiteSpace(t.Wert))
+                                ?? of.TechnischeInfo.Find(t => t != null && t.ID == "Laborwert" && !string.IsNullOrWhiteSpace(t.Wert)));
                     }
                     string contentWert = wert == null ? string.Empty : wert.Wert ?? string.Empty;
                     string contentWertID = wert == null ? string.Empty : wert.ID ?? string.Empty;
                     variablenListe.Add(new BT_DruckVarWert("Text", contentWert));
                     variablenListe.Add(new BT_DruckVarWert("Art", contentWertID));
-                    wert = (of.TechnischeInfo as List<BT_WertMitID>).Find(t => t != null && t.ID == "siehe" && !string.IsNullOrWhiteSpace(t.Wert));
+                    wert = of.TechnischeInfo.Find(t => t != null && t.ID == "siehe" && !string.IsNullOrWhiteSpace(t.Wert));
                     contentWert = wert == null ? string.Empty : wert.Wert ?? string.Empty;
                     variablenListe.Add(new BT_DruckVarWert("Erkrankung", contentWert));
                     // The relation layout is used only when a related text was found; otherwise

@@ -71,8 +71,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 ppvKinderText = ErzeugePpvKinderNamen(
                     from p in beitFreiheit
                     where p.PrivatePflegepflichtversicherung.BeitragsfreiheitPflegeversicherung == BT_ST_BeitragsfreiheitPflegeversicherung.kostenfreieRe65_Absatz_1
-                    select !String.IsNullOrWhiteSpace(((BT_Partner)p).NamensString(false))
-                               ? ((BT_Partner)p).NamensString(false)
+                    select !String.IsNullOrWhiteSpace(p.NamensString(false))
+                               ? p.NamensString(false)
                                : GetKundenbezeichnung(p, true, 0, true),
                     out ppvKinderWert);
             }
@@ -109,8 +109,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 ppvKinderText = ErzeugePpvKinderNamen(
                     from p in beitFreiheit
                     where p.PrivatePflegepflichtversicherung.BeitragsfreiheitPflegeversicherung == BT_ST_BeitragsfreiheitPflegeversicherung.kostenfreieRe65_Absatz_2
-                    select !String.IsNullOrWhiteSpace(((BT_Partner)p).NamensString(false))
-                               ? ((BT_Partner)p).NamensString(false)
+                    select !String.IsNullOrWhiteSpace(p.NamensString(false))
+                               ? p.NamensString(false)
                                : GetKundenbezeichnung(p, true, 0, true),
                     out ppvKinderWert);
             }
@@ -134,8 +134,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 ppvKinderText = ErzeugePpvKinderNamen(
                     from p in beitFreiheit
                     where p.PrivatePflegepflichtversicherung.BeitragsfreiheitPflegeversicherung == BT_ST_BeitragsfreiheitPflegeversicherung.kostenfreieRe65_Absatz_3
-                    select !String.IsNullOrWhiteSpace(((BT_Partner)p).NamensString(false))
-                               ? ((BT_Partner)p).NamensString(false)
+                    select !String.IsNullOrWhiteSpace(p.NamensString(false))
+                               ? p.NamensString(false)
                                : GetKundenbezeichnung(p, true, 0, true),
                     out ppvKinderWert);
             }
@@ -159,8 +159,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 ppvKinderText = ErzeugePpvKinderNamen(
                     from p in beitFreiheit
                     where p.PrivatePflegepflichtversicherung.BeitragsfreiheitPflegeversicherung == BT_ST_BeitragsfreiheitPflegeversicherung.kostenfreieRe65_Absatz_4
-                    select !String.IsNullOrWhiteSpace(((BT_Partner)p).NamensString(false))
-                               ? ((BT_Partner)p).NamensString(false)
+                    select !String.IsNullOrWhiteSpace(p.NamensString(false))
+                               ? p.NamensString(false)
                                : GetKundenbezeichnung(p, true, 0, true),
                     out ppvKinderWert);
             }
@@ -207,8 +207,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 ppvKinderText = ErzeugePpvKinderNamen(
                     from p in beitFreiheit
                     where p.PrivatePflegepflichtversicherung.StudententarifPflegeversicherung == true
-                    select !String.IsNullOrWhiteSpace(((BT_Partner)p).NamensString(false))
-                               ? ((BT_Partner)p).NamensString(false)
+                    select !String.IsNullOrWhiteSpace(p.NamensString(false))
+                               ? p.NamensString(false)
                                : GetKundenbezeichnung(p, true, 0, true),
                     out ppvKinderWert);
             }

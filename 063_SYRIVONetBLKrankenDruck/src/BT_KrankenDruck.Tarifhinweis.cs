@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     // year. Otherwise the plain block 230A001 is printed without start date and
                     // pro-rata values.
                     if (GetSelbstbehaltAnteilig(tarif, selbstBehalt) != Decimal.Zero &&
-                            GetSelbstbehaltAnteilig(tarif, selbstBehalt) != (Decimal)selbstBehalt)
+                            GetSelbstbehaltAnteilig(tarif, selbstBehalt) != selbstBehalt)
                     {
                         druckVarWert.Add(new BT_DruckVarWert("Versicherungsbeginn", versichDatumAsString));
 
@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         var intSB_RoundedValue = (Int32)GetSelbstbehaltAnteilig(tarif, selbstBehalt);
                         druckVarWert.Add(new BT_DruckVarWert("AnteiligerSB",
                                                                 GetSelbstbehaltAnteilig(tarif, selbstBehalt)
-                                                                    .ToString((Decimal)intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, selbstBehalt) ?
+                                                                    .ToString(intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, selbstBehalt) ?
                                                                         "#,##.## EUR" : "#,##.00 EUR")) { FormularfeldBleiben = true });
 
                         // The third argument true asks for the second pro-rata value, which is
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         intSB_RoundedValue = (Int32)GetSelbstbehaltAnteilig(tarif, selbstBehalt, true);
                         druckVarWert.Add(new BT_DruckVarWert("AnteiligerSBunter21",
                                                                 GetSelbstbehaltAnteilig(tarif, selbstBehalt, true)
-                                                                    .ToString((Decimal)intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, selbstBehalt, true) ?
+                                                                    .ToString(intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, selbstBehalt, true) ?
                                                                         "#,##.## EUR" : "#,##.00 EUR")) { FormularfeldBleiben = true });
 
                         // VariantenNrInReport is ten times the block number, plus the last digit
@@ -226,20 +226,20 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     // deductible. The field names differ ("AnteiligerSelbstbehalt…"), so they must
                     // match the placeholders in the 240 text blocks.
                     if (GetSelbstbehaltAnteilig(tarif, 600) != Decimal.Zero &&
-                            GetSelbstbehaltAnteilig(tarif, 600) != (Decimal)600)
+                            GetSelbstbehaltAnteilig(tarif, 600) != 600)
                     {
                         druckVarWert.Add(new BT_DruckVarWert("Versicherungsbeginn", versichDatumAsString));
 
                         var intSB_RoundedValue = (Int32)GetSelbstbehaltAnteilig(tarif, 600);
                         druckVarWert.Add(new BT_DruckVarWert("AnteiligerSelbstbehalt",
                                                                 GetSelbstbehaltAnteilig(tarif, 600)
-                                                                    .ToString((Decimal)intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, 600) ?
+                                                                    .ToString(intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, 600) ?
                                                                         "#,##.## EUR" : "#,##.00 EUR")) { FormularfeldBleiben = true });
 
                         intSB_RoundedValue = (Int32)GetSelbstbehaltAnteilig(tarif, 600, true);
                         druckVarWert.Add(new BT_DruckVarWert("AnteiligerSelbstbehaltKinderJugendliche",
                                                                 GetSelbstbehaltAnteilig(tarif, 600, true)
-                                                                    .ToString((Decimal)intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, 600, true) ?
+                                                                    .ToString(intSB_RoundedValue == GetSelbstbehaltAnteilig(tarif, 600, true) ?
                                                                         "#,##.## EUR" : "#,##.00 EUR")) { FormularfeldBleiben = true });
 
                         druckInfo = new BT_DruckInfo("BT240A000", druckVarWert)

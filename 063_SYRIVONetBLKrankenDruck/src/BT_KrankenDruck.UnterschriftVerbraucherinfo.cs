@@ -282,9 +282,9 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // For a non-person payer, Vorname and Titel are printed empty only when the
                 // salutation was known; without a payer or Anrede they stay null like the other
                 // fields. This relies on check_VnId still holding the Firma result.
-                varWert = new BT_DruckVarWert("Vorname", hasVorname ? Feldinhalt(((BT_Person)partner).Vorname) : check_VnId == null ? (string)null : string.Empty);
+                varWert = new BT_DruckVarWert("Vorname", hasVorname ? Feldinhalt(((BT_Person)partner).Vorname) : check_VnId == null ? null : string.Empty);
                 werteListe.Add(varWert);
-                varWert = new BT_DruckVarWert("Titel", hasVorname ? Feldinhalt(((BT_Person)partner).Titel) : check_VnId == null ? (string)null : string.Empty);
+                varWert = new BT_DruckVarWert("Titel", hasVorname ? Feldinhalt(((BT_Person)partner).Titel) : check_VnId == null ? null : string.Empty);
                 werteListe.Add(varWert);
                 varWert = new BT_DruckVarWert("Name", partner != null ? Feldinhalt(partner.Name) : null);
                 werteListe.Add(varWert);

@@ -274,14 +274,14 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // decimals in the current culture: 1234.5 prints as "1.235" under German settings.
                 // If no entry matches, the field is null.
                 varWert = new BT_DruckVarWert("kht_pkv",
-                    person.PrivateKrankenversicherung != null ? ((List<BT_VersicherungssummeOderLeistung>)person.PrivateKrankenversicherung.VersicherungssummeOderLeistung)
+                    person.PrivateKrankenversicherung != null ? person.PrivateKrankenversicherung.VersicherungssummeOderLeistung
                         .Find(v => v != null && v.ArtID != null && v.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld)?.Wert?.ToString("N0") : null)
                 {
                     FeldName = String.Format("{0}kht_pkv_{1}", spaltenKopf, vpNrText)
                 };
                 werteListe.Add(varWert);
                 varWert = new BT_DruckVarWert("ta_pkv",
-                    person.PrivateKrankenversicherung != null ? ((List<BT_VersicherungssummeOderLeistung>)person.PrivateKrankenversicherung.VersicherungssummeOderLeistung)
+                    person.PrivateKrankenversicherung != null ? person.PrivateKrankenversicherung.VersicherungssummeOderLeistung
                         .Find(v => v != null && v.ArtID != null && v.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld)?.Wert?.ToString("N0") : null)
                 {
                     FeldName = String.Format("{0}ta_pkv_{1}", spaltenKopf, vpNrText)

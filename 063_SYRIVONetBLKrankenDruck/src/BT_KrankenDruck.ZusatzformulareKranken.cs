@@ -297,9 +297,9 @@ namespace SYRIVO.Net.BL.KrankenDruck
             // and for partners who are not persons, from the care-need data. Null if the source is
             // missing.
             if (IstBeihilfeversicherung() && partner is BT_Person)
-                return (partner as BT_Person).Berufstaetigkeit == null ? (BT_ST_Bundesland?)null : (partner as BT_Person).Berufstaetigkeit.Bundesland;
+                return (partner as BT_Person).Berufstaetigkeit == null ? null : (partner as BT_Person).Berufstaetigkeit.Bundesland;
             else
-                return partner.GetPflegeBedarfDaten() == null ? (BT_ST_Bundesland?)null : partner.GetPflegeBedarfDaten().PflegeBundesland;
+                return partner.GetPflegeBedarfDaten() == null ? null : partner.GetPflegeBedarfDaten().PflegeBundesland;
         }
 
         #endregion

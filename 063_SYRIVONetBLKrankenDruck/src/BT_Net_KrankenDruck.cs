@@ -495,7 +495,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     // BT_Partner. It is only reached for the customer, or for a spouse who is a
                     // civil servant, under a subsidy policy. With no BT_Partnerdaten entry, or no
                     // child count, the field prints as null.
-                    var partnerdaten = ((BT_Partner) person).ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
+                    var partnerdaten = person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
                     varWert = 
                         new BT_DruckVarWert(
                             "kinderanzahlVP",

@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     subId = _subID;
                 }
 
-                falldaten = ((ICompassTransportLayer)new CompassWsTransportLayer(nvgToken)).HoleFalldatenMitId(base.Antrag.Antragsnummer, subId);
+                falldaten = new CompassWsTransportLayer(nvgToken).HoleFalldatenMitId(base.Antrag.Antragsnummer, subId);
                 response response = SendeFalldaten(wsThomasDaten, falldaten, false, false, false, true);
 
                 //Es gibt mehre Tarife (RT20, RT20Premium, RT21) dann immer den mit der höchsten id holen
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             #endregion
                             {
                                 #region AUSLAND
-                                AbbruchGruende abbruchGruendeTMP4 = FuelleRisiko(ref riskListe, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland, "Auslandsaufenthalte", ref wsThomasDaten, ref wsThomasCatalogDaten, ref falldaten,
+                                AbbruchGruende abbruchGruendeTMP4 = FuelleRisiko(ref riskListe, BT_EnumFragenkomplexArtErweitert.Ausland, "Auslandsaufenthalte", ref wsThomasDaten, ref wsThomasCatalogDaten, ref falldaten,
                                     "16949", ref noRisk, ref productId, ref nachLetzterFrage, ref response,
                                     fkID, ref timeOut, null, false, new List<String>(), true, false, false);
 
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 #endregion
                                 {
                                     #region GESAMTVERSICHERUNGSSCHUTZ
-                                    AbbruchGruende abbruchGruendeTMP5 = FuelleRisiko(ref riskListe, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung,
+                                    AbbruchGruende abbruchGruendeTMP5 = FuelleRisiko(ref riskListe, BT_EnumFragenkomplexArtErweitert.Versicherung,
                                         "Gesamtversicherungsschutz", ref wsThomasDaten, ref wsThomasCatalogDaten, ref falldaten,
                                         "17185", ref noRisk, ref productId, ref nachLetzterFrage, ref response,
                                         fkID, ref timeOut, null, false, new List<String>(), true, false, false);

@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 if (param1 is BT_EinfacheFrage)
                 {
-                    bool temp1 = ((BT_EinfacheFrage)(param1 as BT_EinfacheFrage)).TechnischeInfo.Where(_t => _t.ID == "Verarbeitet").Any();
+                    bool temp1 = (param1 as BT_EinfacheFrage).TechnischeInfo.Where(_t => _t.ID == "Verarbeitet").Any();
 
                     if (BT_BLAntrag.FrageHatAntwort(param1 as BT_EinfacheFrage))
                     {
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                         var testSubFrage = (param1 as BT_KomplexeFrage).EinfacheFrage.ElementAt(i);
 
-                        bool temp1b = ((BT_EinfacheFrage)testSubFrage).TechnischeInfo.Where(_t => _t.ID == "Verarbeitet").Any();
+                        bool temp1b = testSubFrage.TechnischeInfo.Where(_t => _t.ID == "Verarbeitet").Any();
 
                         if (temp1b || !_nurVerarbeiteteFragen)
                         {

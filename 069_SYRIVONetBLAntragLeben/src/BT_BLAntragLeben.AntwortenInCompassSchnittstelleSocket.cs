@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Records whether the question carries a "Verarbeitet" marker. With
                     // _nurVerarbeiteteFragen set, only marked questions are sent; otherwise every
                     // answered question is sent.
-                    Boolean schonVerarbeitetOderNichtVerarbeiteteFragen = ((BT_EinfacheFrage)(frage as BT_EinfacheFrage)).TechnischeInfo.Where(_t => _t.ID == "Verarbeitet").Any();
+                    Boolean schonVerarbeitetOderNichtVerarbeiteteFragen = (frage as BT_EinfacheFrage).TechnischeInfo.Where(_t => _t.ID == "Verarbeitet").Any();
 
                     if (FrageHatAntwort(frage as BT_EinfacheFrage))
                     {
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     {
                                         // Every question is deep-copied, so filling one illness
                                         // copy never changes the template or another copy.
-                                        GliederungspunktMitErkrankung.Element.Add((BT_Element)DeepCopy(element as BT_EinfacheFrage));
+                                        GliederungspunktMitErkrankung.Element.Add(DeepCopy(element as BT_EinfacheFrage));
                                      }
 
 
@@ -246,8 +246,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     var childfQ = GliederungspunktMitErkrankung.Element.OfType<BT_FrageWertelisteMitID>().LastOrDefault(e => e.TechnischeID.Contains("115_A"));
 
 
-                                    (childfQ as BT_FrageWertelisteMitID).AntwortWertelisteMitID.WertMitID.Clear();
-                                    (childfQ as BT_FrageWertelisteMitID).AntwortWertelisteMitID.WertMitID.Add(item);
+                                    childfQ.AntwortWertelisteMitID.WertMitID.Clear();
+                                    childfQ.AntwortWertelisteMitID.WertMitID.Add(item);
 
                                     // The value 10 is the length of "caseObj27_". Each copy's
                                     // number is raised by a running offset, e.g. 5 becomes 6, then

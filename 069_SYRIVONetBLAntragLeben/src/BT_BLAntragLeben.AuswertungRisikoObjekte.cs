@@ -221,11 +221,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             // has to include the delivered value, not equal it.
                                             // The first insured person that matches wins.
                                             BT_Person versichertePerson = (from _p in GetVersichertePersonen()
-                                                                           where (_p as BT_Partner).PartnerID.Contains((caseAttributePersonId.CaseAttributeValue[0].Item as StringValue).Value)
+                                                                           where _p.PartnerID.Contains((caseAttributePersonId.CaseAttributeValue[0].Item as StringValue).Value)
                                                                            select _p).FirstOrDefault();
                                             // If no insured person matches, BetroffenePerson
                                             // exists with an unset PartnerID.
-                                            if (versichertePerson != null) (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID = (versichertePerson as BT_Partner).PartnerID;
+                                            if (versichertePerson != null) detailPruefergebnis.BetroffenePerson.PartnerID = versichertePerson.PartnerID;
 
                                         }
                                     }
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             // BUZ-surcharge entry is taken out of the list, and
                                                             // its condition is reused, so the values and person
                                                             // come from the older entry.
-                                                            BT_DetailPruefergebnis vorhandenerRisikoZuschlag = _pruefergebnis.DetailPruefergebnis.Where(_pe => _pe.Kondition != null && (_pe.Kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag || _pe.Kondition.ArtID == (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.BUZZuschlagAntragsfragen)).FirstOrDefault();
+                                                            BT_DetailPruefergebnis vorhandenerRisikoZuschlag = _pruefergebnis.DetailPruefergebnis.Where(_pe => _pe.Kondition != null && (_pe.Kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag || _pe.Kondition.ArtID == BT_EnumKonditionErweitert.BUZZuschlagAntragsfragen)).FirstOrDefault();
                                                             if (vorhandenerRisikoZuschlag != null)
                                                             {
                                                                 _pruefergebnis.DetailPruefergebnis.Remove(vorhandenerRisikoZuschlag);
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             // Prüfung auf Berufsfestgrenze turns the condition
                                                             // into an occupation surcharge. The RiskText is kept
                                                             // unshortened.
-                                                            kondition.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag;
+                                                            kondition.ArtID = BT_EnumKonditionErweitert.BerufsZuschlagAbschlag;
                                                             break;
                                                     }
                                                 }
@@ -438,9 +438,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     detailKondition.BetroffenePerson = new BT_BetroffenePerson();
                                                     if (detailPruefergebnis.BetroffenePerson != null)
                                                     {
-                                                        (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        detailKondition.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         kondition.EntsprechendePerson = new BT_EntsprechendePerson();
-                                                        (kondition.EntsprechendePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        kondition.EntsprechendePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                     }
                                                     if (detailPruefergebnis.ProduktID != null)
                                                     {
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     // Skipped if an entry with the same reason, reason
                                                     // category, condition type, partner and product
                                                     // already exists. Null reasons count as equal.
-                                                    if (!_pruefergebnis.DetailPruefergebnis.Where(_p => ((_p.Kondition != null) && _p.Kondition.Grund == detailKondition.Kondition.Grund && _p.Kondition.ArtIDGrund == detailKondition.Kondition.ArtIDGrund && _p.Kondition.ArtID == detailKondition.Kondition.ArtID && ((_p.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID) && _p.ProduktID == detailKondition.ProduktID)).Any())
+                                                    if (!_pruefergebnis.DetailPruefergebnis.Where(_p => ((_p.Kondition != null) && _p.Kondition.Grund == detailKondition.Kondition.Grund && _p.Kondition.ArtIDGrund == detailKondition.Kondition.ArtIDGrund && _p.Kondition.ArtID == detailKondition.Kondition.ArtID && (_p.BetroffenePerson.PartnerID == detailKondition.BetroffenePerson.PartnerID) && _p.ProduktID == detailKondition.ProduktID)).Any())
                                                     {
                                                         // genau gleicher Vorgang bereits vorhanden? 
                                                         // Metastasen in der Lunge und Lungenerkrankung
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                             basisDetail.Kondition.Grund = cr.RiskText;
                                                                             if (cr.RiskTypeId == "43")
                                                                             {
-                                                                                basisDetail.Kondition.ArtID = (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.BerufsZuschlagAbschlag;
+                                                                                basisDetail.Kondition.ArtID = BT_EnumKonditionErweitert.BerufsZuschlagAbschlag;
                                                                             }
                                                                             else
                                                                             {
@@ -551,14 +551,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         // For example, "Lunge" blocks "Lungenerkrankung". A
                                                         // stored condition with a null Grund makes Contains
                                                         // throw.
-                                                        if (!String.IsNullOrEmpty(detailKondition.Kondition.Grund) && !_pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && (_p.Kondition.Grund.Contains(detailKondition.Kondition.Grund) || detailKondition.Kondition.Grund.Contains(_p.Kondition.Grund)) && (_p.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID && _p.ProduktID == detailKondition.ProduktID).Any())
+                                                        if (!String.IsNullOrEmpty(detailKondition.Kondition.Grund) && !_pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && (_p.Kondition.Grund.Contains(detailKondition.Kondition.Grund) || detailKondition.Kondition.Grund.Contains(_p.Kondition.Grund)) && _p.BetroffenePerson.PartnerID == detailKondition.BetroffenePerson.PartnerID && _p.ProduktID == detailKondition.ProduktID).Any())
                                                         {
                                                             _pruefergebnis.DetailPruefergebnis.Add(detailKondition);
                                                         }
                                                         // The same containment rule applies to the base
                                                         // entry, so a base reason covered by the main reason
                                                         // is dropped.
-                                                        if (!String.IsNullOrEmpty(basisDetail.Kondition.Grund) && !_pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && ((_p.Kondition.Grund.Contains(basisDetail.Kondition.Grund) || basisDetail.Kondition.Grund.Contains(_p.Kondition.Grund)) && (_p.BetroffenePerson as BT_Partnerrolle).PartnerID == (basisDetail.BetroffenePerson as BT_Partnerrolle).PartnerID && _p.ProduktID == basisDetail.ProduktID)).Any())
+                                                        if (!String.IsNullOrEmpty(basisDetail.Kondition.Grund) && !_pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && ((_p.Kondition.Grund.Contains(basisDetail.Kondition.Grund) || basisDetail.Kondition.Grund.Contains(_p.Kondition.Grund)) && _p.BetroffenePerson.PartnerID == basisDetail.BetroffenePerson.PartnerID && _p.ProduktID == basisDetail.ProduktID)).Any())
                                                         {
                                                             _pruefergebnis.DetailPruefergebnis.Add(basisDetail);
                                                         }
@@ -628,9 +628,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailKondition.BetroffenePerson = new BT_BetroffenePerson();
                                                         if (detailPruefergebnis.BetroffenePerson != null)
                                                         {
-                                                            (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            detailKondition.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                             kondition.EntsprechendePerson = new BT_EntsprechendePerson();
-                                                            (kondition.EntsprechendePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            kondition.EntsprechendePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         }
                                                         if (detailPruefergebnis.ProduktID != null)
                                                         {
@@ -639,7 +639,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailKondition.Kondition = kondition;
                                                         // Same duplicate rule as for surcharges. In
                                                         // addition, the reason must not be null.
-                                                        if (!_pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && _p.Kondition.Grund == detailKondition.Kondition.Grund && _p.Kondition.ArtIDGrund == detailKondition.Kondition.ArtIDGrund && _p.Kondition.ArtID == detailKondition.Kondition.ArtID && ((_p.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID) && _p.ProduktID == detailKondition.ProduktID).Any() && (detailKondition.Kondition.Grund != null))
+                                                        if (!_pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && _p.Kondition.Grund == detailKondition.Kondition.Grund && _p.Kondition.ArtIDGrund == detailKondition.Kondition.ArtIDGrund && _p.Kondition.ArtID == detailKondition.Kondition.ArtID && (_p.BetroffenePerson.PartnerID == detailKondition.BetroffenePerson.PartnerID) && _p.ProduktID == detailKondition.ProduktID).Any() && (detailKondition.Kondition.Grund != null))
                                                         {
                                                             _pruefergebnis.DetailPruefergebnis.Add(detailKondition);
                                                         }
@@ -690,7 +690,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             BT_Kondition kondition = null;
 
                                                             kondition = new BT_Kondition();
-                                                            kondition.ArtID = (BT_EnumKonditionBasis)(caseResult.ResultTypeId == "237" ? BT_EnumKonditionErweitert.AusschlussDeckungselement : BT_EnumKonditionErweitert.Klausel);     //11 = AnnahmeMitKlausel, 26 = FormularVorErkrankungMedizinisch 
+                                                            kondition.ArtID = caseResult.ResultTypeId == "237" ? BT_EnumKonditionErweitert.AusschlussDeckungselement : BT_EnumKonditionErweitert.Klausel;     //11 = AnnahmeMitKlausel, 26 = FormularVorErkrankungMedizinisch 
                                                             kondition.Grund = zug.RiskText; // es wird der gesamte Text des Risikotypen angegeben
                                                             if (kondition.Grund != null && kondition.Grund.Contains("Erkrankung"))
                                                             {
@@ -728,9 +728,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             detailKondition.BetroffenePerson = new BT_BetroffenePerson();
                                                             if (detailPruefergebnis.BetroffenePerson != null)
                                                             {
-                                                                (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                                detailKondition.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                                 kondition.EntsprechendePerson = new BT_EntsprechendePerson();
-                                                                (kondition.EntsprechendePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                                kondition.EntsprechendePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                             }
 
                                                             if (detailPruefergebnis.ProduktID != null)
@@ -741,7 +741,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                                             // prüfen ob die Klausel schon im Antrag vorhanden ist - wenn ja, dann nix tun
                                                             BT_DetailPruefergebnis bestehendeKondition = _pruefergebnis.DetailPruefergebnis.Where(_p => _p.Kondition != null && _p.Kondition.KlauselTextKurz == klauselText &&
-                                                                _p.Kondition.KlauselTextLang == klauselTextLang && (_p.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailKondition.BetroffenePerson as BT_Partnerrolle).PartnerID).FirstOrDefault();
+                                                                _p.Kondition.KlauselTextLang == klauselTextLang && _p.BetroffenePerson.PartnerID == detailKondition.BetroffenePerson.PartnerID).FirstOrDefault();
                                                             if (bestehendeKondition == null)
                                                             {
                                                                 // A clause without a risk text takes its reason from
@@ -895,19 +895,19 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             // Forms are added without a duplicate check, so
                                                             // repeated results give repeated forms.
                                                             BT_FormularPruefergebnis formular = new BT_FormularPruefergebnis();
-                                                            (formular as BT_Datei).Dateiname = fileName;
-                                                            (formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
-                                                            (formular as BT_Datei).Dateityp = BT_ST_Dateityp.Formular;
-                                                            if ((formular as BT_Datei).Dateiname.IndexOf(" - ") >= 0)
+                                                            formular.Dateiname = fileName;
+                                                            formular.Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
+                                                            formular.Dateityp = BT_ST_Dateityp.Formular;
+                                                            if (formular.Dateiname.IndexOf(" - ") >= 0)
                                                             {
                                                                 // formularname is computed but not used.
-                                                                String formularname = (formular as BT_Datei).Dateiname.Substring(0, (formular as BT_Datei).Dateiname.IndexOf(" - "));
+                                                                String formularname = formular.Dateiname.Substring(0, formular.Dateiname.IndexOf(" - "));
                                                             }
                                                             BT_DetailPruefergebnis detailFormular = new BT_DetailPruefergebnis();
                                                             detailFormular.BetroffenePerson = new BT_BetroffenePerson();
                                                             if (detailPruefergebnis.BetroffenePerson != null)
                                                             {
-                                                                (detailFormular.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                                detailFormular.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                             }
                                                             if (detailPruefergebnis.ProduktID != null)
                                                             {
@@ -992,7 +992,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             detailWeiterleitung.BetroffenePerson = new BT_BetroffenePerson();
                                                             if (detailPruefergebnis.BetroffenePerson != null)
                                                             {
-                                                                (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                                detailWeiterleitung.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                             }
                                                             if (detailPruefergebnis.ProduktID != null)
                                                             {
@@ -1002,7 +1002,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             // Referrals are unique per product, partner and
                                                             // reason. A null reason is never treated as a
                                                             // duplicate.
-                                                            if (!_pruefergebnis.DetailPruefergebnis.Any(erg => erg.Weiterleitung != null && erg.ProduktID == detailWeiterleitung.ProduktID && erg.BetroffenePerson != null && detailWeiterleitung.BetroffenePerson != null && (erg.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID && erg.Weiterleitung.Grund != null && detailWeiterleitung.Weiterleitung.Grund != null && erg.Weiterleitung.Grund == detailWeiterleitung.Weiterleitung.Grund))
+                                                            if (!_pruefergebnis.DetailPruefergebnis.Any(erg => erg.Weiterleitung != null && erg.ProduktID == detailWeiterleitung.ProduktID && erg.BetroffenePerson != null && detailWeiterleitung.BetroffenePerson != null && erg.BetroffenePerson.PartnerID == detailWeiterleitung.BetroffenePerson.PartnerID && erg.Weiterleitung.Grund != null && detailWeiterleitung.Weiterleitung.Grund != null && erg.Weiterleitung.Grund == detailWeiterleitung.Weiterleitung.Grund))
                                                             {
                                                                 _pruefergebnis.DetailPruefergebnis.Add(detailWeiterleitung);
                                                             }
@@ -1015,14 +1015,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     detailFormular.BetroffenePerson = new BT_BetroffenePerson();
                                                     if (detailPruefergebnis.BetroffenePerson != null)
                                                     {
-                                                        (detailFormular.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        detailFormular.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                     }
                                                     if (detailPruefergebnis.ProduktID != null)
                                                     {
                                                         detailFormular.ProduktID = detailPruefergebnis.ProduktID;
                                                     }
                                                     detailFormular.Formular = new BT_FormularPruefergebnis();
-                                                    (detailFormular.Formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
+                                                    detailFormular.Formular.Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
                                                     object oCaseResultAttribute = caseResult.Items.Where(_i => _i is CaseResultAttribute && (_i as CaseResultAttribute).ResultAttributeTypeId == "9").FirstOrDefault();
                                                     if (oCaseResultAttribute is CaseResultAttribute)
                                                     {
@@ -1031,12 +1031,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         // below then throws.
                                                         if ((oCaseResultAttribute as CaseResultAttribute).AttributeValue.Item is DBRefValue)
                                                         {
-                                                            (detailFormular.Formular as BT_Datei).Dateiname = ((oCaseResultAttribute as CaseResultAttribute).AttributeValue.Item as DBRefValue).Name;
+                                                            detailFormular.Formular.Dateiname = ((oCaseResultAttribute as CaseResultAttribute).AttributeValue.Item as DBRefValue).Name;
                                                         }
-                                                        (detailFormular.Formular as BT_Datei).Dateityp = BT_ST_Dateityp.Formular;
-                                                        if ((detailFormular.Formular as BT_Datei).Dateiname.IndexOf(" - ") >= 0)
+                                                        detailFormular.Formular.Dateityp = BT_ST_Dateityp.Formular;
+                                                        if (detailFormular.Formular.Dateiname.IndexOf(" - ") >= 0)
                                                         {
-                                                            String formularname = (detailFormular.Formular as BT_Datei).Dateiname.Substring(0, (detailFormular.Formular as BT_Datei).Dateiname.IndexOf(" - "));
+                                                            String formularname = detailFormular.Formular.Dateiname.Substring(0, detailFormular.Formular.Dateiname.IndexOf(" - "));
                                                         }
                                                     }
                                                     if (zug.RiskText != null && zug.RiskText.Contains("Erkrankung"))
@@ -1069,7 +1069,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     }
                                                     // Forms are unique per file name, partner and
                                                     // product.
-                                                    if (!_pruefergebnis.DetailPruefergebnis.Where(_p => (_p.Formular != null && ((_p.Formular as BT_Datei).Dateiname == (detailFormular.Formular as BT_Datei).Dateiname) && (_p.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailFormular.BetroffenePerson as BT_Partnerrolle).PartnerID && _p.ProduktID == detailFormular.ProduktID)).Any())
+                                                    if (!_pruefergebnis.DetailPruefergebnis.Where(_p => (_p.Formular != null && (_p.Formular.Dateiname == detailFormular.Formular.Dateiname) && _p.BetroffenePerson.PartnerID == detailFormular.BetroffenePerson.PartnerID && _p.ProduktID == detailFormular.ProduktID)).Any())
                                                     {
 
                                                         _pruefergebnis.DetailPruefergebnis.Add(detailFormular);
@@ -1081,14 +1081,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     // medical-report entry. Later results of type 39 or
                                                     // 49 extend it. The lookup dereferences the current
                                                     // person, so BetroffenePerson must be set.
-                                                    BT_DetailPruefergebnis arztbericht = _pruefergebnis.DetailPruefergebnis.Where(_pr => _pr.ProduktID == detailPruefergebnis.ProduktID && _pr.BetroffenePerson != null && (_pr.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID && _pr.Arztbericht != null).FirstOrDefault();
+                                                    BT_DetailPruefergebnis arztbericht = _pruefergebnis.DetailPruefergebnis.Where(_pr => _pr.ProduktID == detailPruefergebnis.ProduktID && _pr.BetroffenePerson != null && _pr.BetroffenePerson.PartnerID == detailPruefergebnis.BetroffenePerson.PartnerID && _pr.Arztbericht != null).FirstOrDefault();
                                                     if (arztbericht == null)
                                                     {
                                                         arztbericht = new BT_DetailPruefergebnis();
                                                         arztbericht.BetroffenePerson = new BT_BetroffenePerson();
                                                         if (detailPruefergebnis.BetroffenePerson != null)
                                                         {
-                                                            (arztbericht.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            arztbericht.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         }
                                                         if (detailPruefergebnis.ProduktID != null)
                                                         {
@@ -1210,19 +1210,19 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailFormular.BetroffenePerson = new BT_BetroffenePerson();
                                                         if (detailPruefergebnis.BetroffenePerson != null)
                                                         {
-                                                            (detailFormular.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            detailFormular.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         }
                                                         if (detailPruefergebnis.ProduktID != null)
                                                         {
                                                             detailFormular.ProduktID = detailPruefergebnis.ProduktID;
                                                         }
                                                         detailFormular.Formular = new BT_FormularPruefergebnis();
-                                                        (detailFormular.Formular as BT_Datei).Dateiname = klauselText;
-                                                        (detailFormular.Formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
-                                                        (detailFormular.Formular as BT_Datei).Dateityp = BT_ST_Dateityp.Formular;
-                                                        if ((detailFormular.Formular as BT_Datei).Dateiname.IndexOf(" - ") >= 0)
+                                                        detailFormular.Formular.Dateiname = klauselText;
+                                                        detailFormular.Formular.Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
+                                                        detailFormular.Formular.Dateityp = BT_ST_Dateityp.Formular;
+                                                        if (detailFormular.Formular.Dateiname.IndexOf(" - ") >= 0)
                                                         {
-                                                            String formularname = (detailFormular.Formular as BT_Datei).Dateiname.Substring(0, (detailFormular.Formular as BT_Datei).Dateiname.IndexOf(" - "));
+                                                            String formularname = detailFormular.Formular.Dateiname.Substring(0, detailFormular.Formular.Dateiname.IndexOf(" - "));
                                                         }
                                                         _pruefergebnis.DetailPruefergebnis.Add(detailFormular);
                                                     }
@@ -1232,7 +1232,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailKlausel.BetroffenePerson = new BT_BetroffenePerson();
                                                         if (detailPruefergebnis.BetroffenePerson != null)
                                                         {
-                                                            (detailKlausel.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            detailKlausel.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         }
                                                         if (detailPruefergebnis.ProduktID != null)
                                                         {
@@ -1260,7 +1260,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailNachfrage.BetroffenePerson = new BT_BetroffenePerson();
                                                         if (detailPruefergebnis.BetroffenePerson != null)
                                                         {
-                                                            (detailNachfrage.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            detailNachfrage.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         }
                                                         if (detailPruefergebnis.ProduktID != null)
                                                         {
@@ -1294,7 +1294,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailNachfrage.Nachfrage = nachfrage;
                                                         // Questions are unique per product, partner,
                                                         // question and text.
-                                                        if (!_pruefergebnis.DetailPruefergebnis.Any(dp => dp.ProduktID == detailNachfrage.ProduktID && dp.BetroffenePerson != null && (dp.BetroffenePerson as BT_Partnerrolle).PartnerID == (detailNachfrage.BetroffenePerson as BT_Partnerrolle).PartnerID && dp.Nachfrage != null && dp.Nachfrage.Frage == detailNachfrage.Nachfrage.Frage && dp.Nachfrage.Text == detailNachfrage.Nachfrage.Text))
+                                                        if (!_pruefergebnis.DetailPruefergebnis.Any(dp => dp.ProduktID == detailNachfrage.ProduktID && dp.BetroffenePerson != null && dp.BetroffenePerson.PartnerID == detailNachfrage.BetroffenePerson.PartnerID && dp.Nachfrage != null && dp.Nachfrage.Frage == detailNachfrage.Nachfrage.Frage && dp.Nachfrage.Text == detailNachfrage.Nachfrage.Text))
                                                         {
                                                             _pruefergebnis.DetailPruefergebnis.Add(detailNachfrage);
                                                         }
@@ -1306,7 +1306,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     detailWeiterleitung.BetroffenePerson = new BT_BetroffenePerson();
                                                     if (detailPruefergebnis.BetroffenePerson != null)
                                                     {
-                                                        (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        detailWeiterleitung.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                     }
                                                     if (detailPruefergebnis.ProduktID != null)
                                                     {
@@ -1343,12 +1343,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     {
                                                         // The first attribute of type 14 must hold a
                                                         // DBRefValue.
-                                                        String weiterleitungsgrund = ((cra as CaseResultAttribute).AttributeValue.Item as DBRefValue).Name; //"HandelnsBedarfDeckung", "HandelnsBedarfBeitragssumme", "WeiterleitungEO", "WeiterleitungErmittlerVerbraucherVorschriften"
+                                                        String weiterleitungsgrund = (cra.AttributeValue.Item as DBRefValue).Name; //"HandelnsBedarfDeckung", "HandelnsBedarfBeitragssumme", "WeiterleitungEO", "WeiterleitungErmittlerVerbraucherVorschriften"
                                                         BT_DetailPruefergebnis detailWeiterleitung = new BT_DetailPruefergebnis();
                                                         detailWeiterleitung.BetroffenePerson = new BT_BetroffenePerson();
                                                         if (detailPruefergebnis.BetroffenePerson != null)
                                                         {
-                                                            (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                            detailWeiterleitung.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                         }
                                                         if (detailPruefergebnis.ProduktID != null)
                                                         {
@@ -1405,7 +1405,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     detailWeiterleitung.BetroffenePerson = new BT_BetroffenePerson();
                                                     if (detailPruefergebnis.BetroffenePerson != null)
                                                     {
-                                                        (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        detailWeiterleitung.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                     }
                                                     if (detailPruefergebnis.ProduktID != null)
                                                     {
@@ -1427,7 +1427,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     detailWeiterleitung.BetroffenePerson = new BT_BetroffenePerson();
                                                     if (detailPruefergebnis.BetroffenePerson != null)
                                                     {
-                                                        (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        detailWeiterleitung.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                     }
                                                     if (detailPruefergebnis.ProduktID != null)
                                                     {
@@ -1459,7 +1459,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     detailWeiterleitung.BetroffenePerson = new BT_BetroffenePerson();
                                                     if (detailPruefergebnis.BetroffenePerson != null)
                                                     {
-                                                        (detailWeiterleitung.BetroffenePerson as BT_Partnerrolle).PartnerID = (detailPruefergebnis.BetroffenePerson as BT_Partnerrolle).PartnerID;
+                                                        detailWeiterleitung.BetroffenePerson.PartnerID = detailPruefergebnis.BetroffenePerson.PartnerID;
                                                     }
                                                     if (detailPruefergebnis.ProduktID != null)
                                                     {

@@ -219,8 +219,8 @@ namespace SYRIVO.Net.BL.AntragLeben
       // caller.
       beantrageLeistung.CaseAttribute.Add(_ereignisTyp); //Dieser muss einmalig im Aufrufer ausgewertet werden und dann übergeben werden
 
-      beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Prüfungsalter", "292", _source, (double)_alter, "Jahr(e)", "16"));
-      beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Ugrenzenalter", "37", _source, (double)_alter, "Jahr(e)", "16"));
+      beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Prüfungsalter", "292", _source, _alter, "Jahr(e)", "16"));
+      beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Ugrenzenalter", "37", _source, _alter, "Jahr(e)", "16"));
       beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Bonus-Höhe", "259", _source, 0.00, "%", "12"));
       beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Kapitalauszahlung", "351", _source, false));
       beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Rückgewähr (j/n)", "177", _source, _lebenElementarprodukt.HatBeitragsRueckgewaehr()));
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.AntragLeben
               // A one-off payment is scaled by rBMonate into a yearly figure, because the
               // attribute unit is EUR/Jahr. For example, a Wert of 500 becomes 6000.
               beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Rentenhöhe", "222", _source,
-                                                               Convert.ToDouble(_leistung.Wert * (decimal)rBMonate)
+                                                               Convert.ToDouble(_leistung.Wert * rBMonate)
                                                                , "EUR/Jahr", "1"));
             }
             else

@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // Fragenkomplex Ausland
 
-                    BT_Fragenkomplex fragenkomplexAuslandBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland);
+                    BT_Fragenkomplex fragenkomplexAuslandBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Ausland);
                     if (fragenkomplexAuslandBasis != null && !FuegeAntwortenInCompassSchnittstelleEin(fragenkomplexAuslandBasis.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _socketSearch, ref _idPosRequest, _equot))
                     {
                         if (_pruefeVollstaendigkeit)
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // Fragenkomplex Versicherung
 
-                    BT_Fragenkomplex fragenkomplexVersicherungBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung);
+                    BT_Fragenkomplex fragenkomplexVersicherungBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Versicherung);
                     if (fragenkomplexVersicherungBasis != null && !FuegeAntwortenInCompassSchnittstelleEin(fragenkomplexVersicherungBasis.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _socketSearch, ref _idPosRequest, _equot))
                     {
                         if (_pruefeVollstaendigkeit)
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // Fragenkomplex Einkommen
 
-                    BT_Fragenkomplex fragenkomplexKKVersicherungBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Einkommen);
+                    BT_Fragenkomplex fragenkomplexKKVersicherungBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Einkommen);
                     // Unlike the other complexes, income is skipped when its element list is null
                     // or empty, rather than being passed on.
                     if (fragenkomplexKKVersicherungBasis != null && fragenkomplexKKVersicherungBasis.Element != null && fragenkomplexKKVersicherungBasis.Element.Count > 0 && !FuegeAntwortenInCompassSchnittstelleEin(fragenkomplexKKVersicherungBasis.Element, ref _sourceCase, _nurVerarbeiteteFragen, ref _socketSearch, ref _idPosRequest, _equot))
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     if (_vorabanfrage)
                     {
-                        BT_Fragenkomplex fragenkomplexSonstigeVersicherungBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige);
+                        BT_Fragenkomplex fragenkomplexSonstigeVersicherungBasis = SucheFragenkomplex(risikopruefungPerson.Fragenkomplex, BT_EnumFragenkomplexArtErweitert.Sonstige);
                         if ((fragenkomplexSonstigeVersicherungBasis != null) && (fragenkomplexSonstigeVersicherungBasis.Bezeichnung != null))
                         {
                             if ((fragenkomplexSonstigeVersicherungBasis.Bezeichnung == "Gesundheit und Risiko") ||

@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 #region Ausland
 
                     fragenkomplex = SucheFragenkomplex(risikoPruefung.Fragenkomplex,
-                                                        (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland);
+                                                        BT_EnumFragenkomplexArtErweitert.Ausland);
                     if (fragenkomplex != null)
                     {
                         if (!FuegeAntwortenInCompassSchnittstelleEin(fragenkomplex.Element, ref _sourceCase,
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 #region Versicherung
 
                     fragenkomplex = SucheFragenkomplex(risikoPruefung.Fragenkomplex,
-                                                        (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung);
+                                                        BT_EnumFragenkomplexArtErweitert.Versicherung);
                     if (fragenkomplex != null)
                     {
                         if (!FuegeAntwortenInCompassSchnittstelleEin(fragenkomplex.Element, ref _sourceCase,
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 #region Einkommen
 
                     fragenkomplex = SucheFragenkomplex(risikoPruefung.Fragenkomplex,
-                                                        (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Einkommen);
+                                                        BT_EnumFragenkomplexArtErweitert.Einkommen);
 
                     // Unlike the other groups, the income group is also skipped when it has no
                     // elements at all.
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     {
 #region Ggf. Zusatzfragen
                         fragenkomplex = SucheFragenkomplex(risikoPruefung.Fragenkomplex,
-                                                        (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige);
+                                                        BT_EnumFragenkomplexArtErweitert.Sonstige);
 
                         if (fragenkomplex != null && fragenkomplex.Bezeichnung != null)
                         {
@@ -439,7 +439,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // An illness object (TypeId "8") without attribute "115" counts as an empty
             // placeholder and is removed together with every relation pointing to it.
             IEnumerable<Object> collDummyErkrankung =
-                ((List<Object>) _sourceCase.Items).Where(_i => _i is CaseObject && (_i as CaseObject).TypeId == "8");
+                _sourceCase.Items.Where(_i => _i is CaseObject && (_i as CaseObject).TypeId == "8");
 
             if (collDummyErkrankung.Any())
             {
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                         // Relations are matched only by their To field, so every relation that
                         // ends at the placeholder is collected, whichever object it starts from.
-                        IEnumerable<Object> cr = ((List<Object>) _sourceCase.Items).Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).To == (erkrankung as CaseObject).Id);
+                        IEnumerable<Object> cr = _sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).To == (erkrankung as CaseObject).Id);
 
                         if (cr.Any())
                         {
@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // A sport object (TypeId "26") without attribute "163" counts as an empty placeholder
             // and is removed the same way as placeholder illnesses.
             IEnumerable<Object> collDummySport =
-                ((List<Object>)_sourceCase.Items).Where(_i => _i is CaseObject && (_i as CaseObject).TypeId == "26");
+                _sourceCase.Items.Where(_i => _i is CaseObject && (_i as CaseObject).TypeId == "26");
 
             if (collDummySport.Any())
             {
@@ -477,7 +477,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     {
                         dummyObjects.Add(sport as CaseObject);
 
-                        IEnumerable<Object> cr = ((List<Object>)_sourceCase.Items).Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).To == (sport as CaseObject).Id);
+                        IEnumerable<Object> cr = _sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).To == (sport as CaseObject).Id);
 
                         if (cr.Any())
                         {
@@ -495,12 +495,12 @@ namespace SYRIVO.Net.BL.AntragLeben
             // mid-iteration and throw.
             foreach (CaseObject dummy in dummyObjects)
             {
-                ((List<Object>) _sourceCase.Items).Remove(dummy);
+                _sourceCase.Items.Remove(dummy);
             }
 
             foreach (CaseObjectRelation relation in dummyRelations)
             {
-                ((List<Object>) _sourceCase.Items).Remove(relation);
+                _sourceCase.Items.Remove(relation);
             }
 
             // True means every question group that was present was inserted and the placeholders

@@ -753,7 +753,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // "123" stays "123". The cast requires Versicherungsnehmer to be a
                 // BT_Partnerrolle; any other type throws InvalidCastException here. Set this Id
                 // before AntragsFactory is called below, because that call receives sourceCase.Id.
-                sourceCase.Id = ((BT_Partnerrolle)Antrag.Versicherungsnehmer).PartnerID.Substring(0, Math.Min(((BT_Partnerrolle)Antrag.Versicherungsnehmer).PartnerID.Length, 5));
+                sourceCase.Id = Antrag.Versicherungsnehmer.PartnerID.Substring(0, Math.Min(Antrag.Versicherungsnehmer.PartnerID.Length, 5));
 
                 // CSP and NumberOfSourceChanges are set to the same values the sample cases carry,
                 // so built cases and sample cases agree on these fields.

@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 }
 
                 // Die folgenden Screens sind nur in der Sonstige des Leben BiPRO104 betroffen
-                if (_vorabanfrage && (BT_EnumItem)_art == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige)
+                if (_vorabanfrage && _art == BT_EnumFragenkomplexArtErweitert.Sonstige)
                 {
                     // The counter is passed by ref, so each processing call can change it for the
                     // next one. The first two screens reset it to 801. The later ones start from
@@ -733,7 +733,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // navigation point was found. The second is when the entry is one of the listed
                 // screens and no income complex exists yet. The third is any advance query. In all
                 // other cases, only the outline texts are completed.
-                if (screenCommand.Length != 0 || ((_einstiegsScreen == "684" || _einstiegsScreen == "9019" || _einstiegsScreen == "17927" ) && !_risikopruefung.Any(f => (BT_EnumItem)f.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Einkommen)) || _vorabanfrage)
+                if (screenCommand.Length != 0 || ((_einstiegsScreen == "684" || _einstiegsScreen == "9019" || _einstiegsScreen == "17927" ) && !_risikopruefung.Any(f => f.ArtID == BT_EnumFragenkomplexArtErweitert.Einkommen)) || _vorabanfrage)
                 {
                     // Den geaenderten Griff holen und die bereits beantworten Fragen davor plus alle folgenden holen
                     List<BT_EinfacheFrage> geaendertesGriffItem = SucheLetzteAktualisierteFragen(_risikopruefung);
@@ -788,7 +788,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     else if (_geaenderteStellung)
                     {
-                        var _Fragenkomplex = _risikopruefung.FirstOrDefault(_r => (BT_EnumItem)_r.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Einkommen);
+                        var _Fragenkomplex = _risikopruefung.FirstOrDefault(_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Einkommen);
                         if (_Fragenkomplex != null)
                         {
                             // The income complex's first element must be a BT_Gliederungspunkt and
@@ -891,7 +891,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         _FrageText.LiefereTechnischeInfo("Einstieg").Wert != "1691" && _FrageText.LiefereTechnischeInfo("Einstieg").Wert != "4175" &&
                                         _FrageText.LiefereTechnischeInfo("Einstieg").Wert != "17662" && _FrageText.LiefereTechnischeInfo("Einstieg").Wert != "17663")
                                     {
-                                        antwortGriff = ((BT_Antwort)_FrageText.AntwortText).Freitext;
+                                        antwortGriff = _FrageText.AntwortText.Freitext;
                                         if (item.group != null)
                                         {
                                             // Bei einzelnen Griffen muss die festgestellte Problemstelle auch mit der Eingabe passen
@@ -920,7 +920,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             CompassResponseDeserialisierenUndPruefen(_socketLightMode, out _response);
 
                             // Gliederungspunkt des Einstiegs holen
-                            BT_WertMitID gliederungspunkt = ((BT_Element)geaendertesGriff).TechnischeInfo.Where(_t => _t.ID == "Gliederungspunkt").FirstOrDefault();
+                            BT_WertMitID gliederungspunkt = geaendertesGriff.TechnischeInfo.Where(_t => _t.ID == "Gliederungspunkt").FirstOrDefault();
 
                             if (gliederungspunkt != null)
                             {
@@ -983,7 +983,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 if (_einstiegsScreen == "1974" || _einstiegsScreen == "17661")
                 {
                     // Nun ist es aber ggf. wichtig, die bereits gemachten Aussagen aus der BiPRO-CASE zu holen, da sonst evtl. ein Risiko "versteckt" würde
-                    BT_Fragenkomplex _risiko = SucheFragenkomplex(_risikopruefung, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung);
+                    BT_Fragenkomplex _risiko = SucheFragenkomplex(_risikopruefung, BT_EnumFragenkomplexArtErweitert.Versicherung);
                     // After the loop, loeschen is used only if a matching question was found. It
                     // then holds that question, which is the start point for the follow-up screen.
                     BT_Element loeschen = null;
@@ -1037,7 +1037,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         string berufsUnfähigkeitsArt = "";
                         // Antrag must be a BT_TAA, or the cast throws. If any life product reports
                         // IstNES, the alternative screen ids are used.
-                        bool istNes = ((BT_TAA)Antrag).GetLebenProdukte().Any(_p => _p.IstNES());
+                        bool istNes = Antrag.GetLebenProdukte().Any(_p => _p.IstNES());
                         if (remove1974)
                         {
                             berufsUnfähigkeitsArt = istNes ? "17662" : "4175";

@@ -71,10 +71,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                         getNaechstItem(ref personVerbundenesLeben, ref itemBasisvertragLv, _vpName);
                         BT_Fragenkomplex ausland = new BT_Fragenkomplex()
                                         {
-                                            ArtID = (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland,
+                                            ArtID = BT_EnumFragenkomplexArtErweitert.Ausland,
                                             Bezeichnung = GetExpanderUeberschriftVonId(itemBasisvertragLv.group) ?? "Auslandsaufenthalte"
                                         };
-                        frageArt = (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland;
+                        frageArt = BT_EnumFragenkomplexArtErweitert.Ausland;
                         _risikopruefung.Add(ausland);
 
                         VerarbeiteScreenUndErzeugeBiPROFragenWS(itemBasisvertragLv, _sourceCase, null, ref grund, _vpName, frageArt, _neuanlage, (_anfrageTyp == PosAnfrageTyp.VorabAnfrageEQuot || _anfrageTyp == PosAnfrageTyp.VorabAnfrage));
@@ -82,10 +82,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                         getNaechstItem(ref personVerbundenesLeben, ref itemBasisvertragLv, _vpName);
                         BT_Fragenkomplex gsvs = new BT_Fragenkomplex()
                                         {
-                                            ArtID = (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung,
+                                            ArtID = BT_EnumFragenkomplexArtErweitert.Versicherung,
                                             Bezeichnung = GetExpanderUeberschriftVonId(itemBasisvertragLv.group) ?? "Gesamtversicherungsschutz"
                                         };
-                        frageArt = (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung;
+                        frageArt = BT_EnumFragenkomplexArtErweitert.Versicherung;
                         _risikopruefung.Add(gsvs);
 
                         VerarbeiteScreenUndErzeugeBiPROFragenWS(itemBasisvertragLv, _sourceCase, null, ref grund, _vpName, frageArt, _neuanlage, (_anfrageTyp == PosAnfrageTyp.VorabAnfrageEQuot || _anfrageTyp == PosAnfrageTyp.VorabAnfrage));
@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // Questions flagged "keinUpdateBeiFalse" are only sent back when they are yes/no
                 // questions answered yes and their explanation does not contain "weitereAnlegen".
                 // All other flagged questions are dropped. Unflagged questions always pass.
-                List<BT_EinfacheFrage> aktualisierteFragen = SucheLetzteAktualisierteFragen(_risikopruefung).Where(f => { if ((f as BT_EinfacheFrage).LiefereTechnischeInfo("keinUpdateBeiFalse") != null) { if (f is BT_FrageJaNein && (f as BT_FrageJaNein).AntwortJaNein != null) if ((f as BT_FrageJaNein).AntwortJaNein.Entscheidung == true) return !f.Erlaeuterung.Contains("weitereAnlegen"); return false; } else return true; }).ToList();
+                List<BT_EinfacheFrage> aktualisierteFragen = SucheLetzteAktualisierteFragen(_risikopruefung).Where(f => { if (f.LiefereTechnischeInfo("keinUpdateBeiFalse") != null) { if (f is BT_FrageJaNein && (f as BT_FrageJaNein).AntwortJaNein != null) if ((f as BT_FrageJaNein).AntwortJaNein.Entscheidung == true) return !f.Erlaeuterung.Contains("weitereAnlegen"); return false; } else return true; }).ToList();
 
                 screen actionScreen = null;
 
@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // Only when an input field was used, or a flagged question was answered yes, can
                 // the service have added another level. Only then are the case data refreshed and
                 // stored with the first application check, Base64-encoded.
-                if (aktualisierteFragen.Any(f => IstRisikoEingabeFeld(f)) || aktualisierteFragen.OfType<BT_FrageJaNein>().Any(f => { if ((f as BT_Element).LiefereTechnischeInfo("keinUpdateBeiFalse") != null) return f.AntwortJaNein.Entscheidung == true; return false; }))
+                if (aktualisierteFragen.Any(f => IstRisikoEingabeFeld(f)) || aktualisierteFragen.OfType<BT_FrageJaNein>().Any(f => { if (f.LiefereTechnischeInfo("keinUpdateBeiFalse") != null) return f.AntwortJaNein.Entscheidung == true; return false; }))
                 {   // Neue Case-XML Informationen abspeichern, falls eine weitere Ebene dazugerufen wurde
                     ErgaenzeRisikodaten(ref _sourceCase, false, false, ref _idPosRequest, false, true);
                     Antrag.GetErsteAntragspruefung().technischeDaten = KonvertStringZuBase64Byte(_sourceCase.Serialize());
@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             // If no request type is given, the NES type is used as soon as any life product of the
             // application is NES. Otherwise the standard type is used.
-            PosAnfrageTyp anfrageTyp = _anfrageTyp ?? (((BT_TAA)Antrag).GetLebenProdukte().Any(_p => _p.IstNES()) ? PosAnfrageTyp.AntragNES : PosAnfrageTyp.Antrag);
+            PosAnfrageTyp anfrageTyp = _anfrageTyp ?? (Antrag.GetLebenProdukte().Any(_p => _p.IstNES()) ? PosAnfrageTyp.AntragNES : PosAnfrageTyp.Antrag);
             // The call refreshes compassSessionKey as a side effect. Later user actions rely on
             // that key.
             return SendeFalldaten(_sourceCase, anfrageTyp, ref compassSessionKey, "BTN");

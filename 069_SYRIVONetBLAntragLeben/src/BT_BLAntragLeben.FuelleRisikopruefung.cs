@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             bool noFAcall = CompassAufrufErforderlich(vp, _facall, _faformtoload, _mitFormularen);
 
             // Ist ein Rückstandsprodukt vorhanden? 
-            bool rsp = ((BT_TAA)this.Antrag).GetLebenProdukte().Any(_p => _p.IstNES());
+            bool rsp = Antrag.GetLebenProdukte().Any(_p => _p.IstNES());
 
             BT_Antragspruefung anpruf = this.Antrag.GetErsteAntragspruefung();
 

@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // The sort is on the Id length first and then on the Id string, so "900"
                         // sorts before "1000". The LastOrDefault therefore picks the largest
                         // numeric Id.
-                        CaseObject _co = (from caseobj in (List<Object>)angebot.Items
+                        CaseObject _co = (from caseobj in angebot.Items
                                           where caseobj is CaseObject 
                                           where ((CaseObject)caseobj).TypeId == "24"
                                           orderby ((CaseObject)caseobj).Id.Length, ((CaseObject)caseobj).Id

@@ -142,14 +142,14 @@ namespace SYRIVO.Net.BL.AntragLeben
             // Takes the first work-capacity product insured for this same partner. If there is
             // none, the manual-work share is simply left out.
             BT_ArbeitskraftAbsicherung arbeitskraftAbsicherung = ((BT_ArbeitskraftAbsicherung)TAA.GetLebenElementarProdukte().Where(_p => _p is BT_ArbeitskraftAbsicherung && _p.VersichertePerson.PartnerID == _person.PartnerID).FirstOrDefault());
-            if (arbeitskraftAbsicherung != null && arbeitskraftAbsicherung.Berufsgruppe != null && arbeitskraftAbsicherung.Berufsgruppe.ArtID != null && ((BT_EnumItem)arbeitskraftAbsicherung.Berufsgruppe.ArtID).Wert != null)
+            if (arbeitskraftAbsicherung != null && arbeitskraftAbsicherung.Berufsgruppe != null && arbeitskraftAbsicherung.Berufsgruppe.ArtID != null && arbeitskraftAbsicherung.Berufsgruppe.ArtID.Wert != null)
             {
                 // Drops the first character of the enum value text before reading the number, so
                 // the text is expected to be one prefix character followed by digits. A value like
                 // "B4" gives "4", and the next line parses the same text as 4. Text that is not
                 // digits after the first character makes Convert.ToInt32 throw a FormatException.
-                String berufsgruppe = ((BT_EnumItem)arbeitskraftAbsicherung.Berufsgruppe.ArtID).Wert.ToString().Remove(0, 1);
-                Int32 berufsgruppeNum = Convert.ToInt32(((BT_EnumItem)arbeitskraftAbsicherung.Berufsgruppe.ArtID).Wert.ToString().Remove(0, 1));
+                String berufsgruppe = arbeitskraftAbsicherung.Berufsgruppe.ArtID.Wert.ToString().Remove(0, 1);
+                Int32 berufsgruppeNum = Convert.ToInt32(arbeitskraftAbsicherung.Berufsgruppe.ArtID.Wert.ToString().Remove(0, 1));
                 // Only occupation groups numbered 4 or higher get a fixed 61 percent manual-work
                 // share. Lower groups send no share attribute at all.
                 if (berufsgruppeNum >= 4)

@@ -340,7 +340,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 //Antwort-Information für unechte Frage...demnach für den Freitext
             var tmpId = technischeID.Substring(0, technischeID.IndexOf("_"));
                 //Für den Freitext in den Risikozeilen muss die CaseObjekt-ID übertragen werden   #CaseObjekt-ID_Element
-            if (IstRisikoEingabeFeld((object)f))
+            if (IstRisikoEingabeFeld(f))
             {
                 var inputfeld = f.Items.OfType<textInput>().FirstOrDefault();
                 if (inputfeld != null)

@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             }
             else
             {
-                partner = Daten.GetPartner(((BT_Partnerrolle)TAA.Versicherungsnehmer).PartnerID);
+                partner = Daten.GetPartner(TAA.Versicherungsnehmer.PartnerID);
 
                 // VU eigene Partner-ID
                 vn.CaseAttribute.Add(new CaseAttribute("Person-ID", "307", _source, partner.PartnerID.Substring(0, Math.Min(partner.PartnerID.Length, 20)))); // | max. Länge 20 !!

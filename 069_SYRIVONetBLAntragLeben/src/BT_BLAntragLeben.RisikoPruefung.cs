@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 Antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().Count() > 0)
             {
                 // es handelt sich um einen Online-Antrag, der noch geprüft werden muss
-                Log4BT.Info((BT_LogBereich)BT_LogBereich.Versicherungsoberflaeche,
+                Log4BT.Info(BT_LogBereich.Versicherungsoberflaeche,
                     "RisikoPruefung");
                 antragspruefung =
                     Antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>()
@@ -143,9 +143,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                             
                             if (einfachefragenVorab.Any())
                             {
-                                if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtBasis)_f.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit)))
+                                if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit)))
                                 {
-                                    IEnumerable<BT_Fragenkomplex> diagnosenVorab = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtBasis)_f.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit)).FirstOrDefault().Fragenkomplex.Where(_f => (BT_EnumFragenkomplexArtBasis)_f.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit);
+                                    IEnumerable<BT_Fragenkomplex> diagnosenVorab = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit)).FirstOrDefault().Fragenkomplex.Where(_f => _f.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit);
 
                                     List<BT_EinfacheFrage> einfachefragenAntrag = SucheAlleEinfachenFragenMitContains(diagnosenVorab.ToList(), "8", "115");
                                    
@@ -199,9 +199,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                             var einfachefragenSportVorab = SucheAlleEinfachenFragenMitContains(diagnosen.ToList(), "26", "163");
                             if (einfachefragenSportVorab.Any())
                             {
-                                if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtBasis)_f.ArtID == BT_EnumFragenkomplexArtBasis.Hobby)))
+                                if (risiken.Any(_r => _r.Fragenkomplex != null && _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtBasis.Hobby)))
                                 {
-                                    IEnumerable<BT_Fragenkomplex> sportsVorab = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => (BT_EnumFragenkomplexArtBasis)_f.ArtID == BT_EnumFragenkomplexArtBasis.Hobby)).FirstOrDefault().Fragenkomplex.Where(_f => (BT_EnumFragenkomplexArtBasis)_f.ArtID == BT_EnumFragenkomplexArtBasis.Hobby);
+                                    IEnumerable<BT_Fragenkomplex> sportsVorab = risiken.Where(_r => _r.Fragenkomplex != null && _r.Fragenkomplex.Any(_f => _f.ArtID == BT_EnumFragenkomplexArtBasis.Hobby)).FirstOrDefault().Fragenkomplex.Where(_f => _f.ArtID == BT_EnumFragenkomplexArtBasis.Hobby);
 
                                     List<BT_EinfacheFrage> einfachefragenSportAntrag = SucheAlleEinfachenFragenMitContains(sportsVorab.ToList(), "26", "163");
                                     
@@ -484,9 +484,9 @@ namespace SYRIVO.Net.BL.AntragLeben
             }
             catch (Exception ex)
             {
-                BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (BT_ST_Meldung?)null, ex.Message), null);
+                BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, ex.Message), null);
                 // alle Fehler müssen protokolliert werden
-                Log4BT.Fehler((BT_LogBereich)BT_LogBereich.Compass, btex, ex.Message);
+                Log4BT.Fehler(BT_LogBereich.Compass, btex, ex.Message);
                 VerbindungenSchliessen(kommSocket, compassWebservice);
                 
                 // A failed response read is recorded on the application as a failed automatic

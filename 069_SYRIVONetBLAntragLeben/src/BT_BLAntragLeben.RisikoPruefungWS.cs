@@ -459,22 +459,22 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // Return codes "0" and "1" both count as success. Code "1" also adds the first
                     // error text as a warning.
-                    if (((operationResult as operationResult).returnCode == "0") || ((operationResult as operationResult).returnCode == "1"))
+                    if ((operationResult.returnCode == "0") || (operationResult.returnCode == "1"))
                     {
-                        pruefergebnis.CompassErgebnisdaten = KonvertStringZuBase64Byte((operationResult as operationResult).Serialize());
-                        if ((operationResult as operationResult).returnCode == "1" && (operationResult as operationResult).errorDescription != null && (operationResult as operationResult).errorDescription.Count > 0)
+                        pruefergebnis.CompassErgebnisdaten = KonvertStringZuBase64Byte(operationResult.Serialize());
+                        if (operationResult.returnCode == "1" && operationResult.errorDescription != null && operationResult.errorDescription.Count > 0)
                         {
                             pruefergebnis.Hinweis = "Compass Warnung: ";
                             // Only the text after the first colon is kept. For example, "E12:
                             // Limit" becomes " Limit". When the colon is at position 0 or missing,
                             // the whole text is used.
-                            if ((operationResult as operationResult).errorDescription[0].errorText.IndexOf(":") > 0)
+                            if (operationResult.errorDescription[0].errorText.IndexOf(":") > 0)
                             {
-                                pruefergebnis.Hinweis += (operationResult as operationResult).errorDescription[0].errorText.Substring((operationResult as operationResult).errorDescription[0].errorText.IndexOf(":") + 1);
+                                pruefergebnis.Hinweis += operationResult.errorDescription[0].errorText.Substring(operationResult.errorDescription[0].errorText.IndexOf(":") + 1);
                             }
                             else
                             {
-                                pruefergebnis.Hinweis += (operationResult as operationResult).errorDescription[0].errorText;
+                                pruefergebnis.Hinweis += operationResult.errorDescription[0].errorText;
                             }
                         }
 
@@ -485,7 +485,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         else
                         {
-                            antragspruefung.AnzahlPruefungen = (int?)antragspruefung.AnzahlPruefungen + 1;
+                            antragspruefung.AnzahlPruefungen = antragspruefung.AnzahlPruefungen + 1;
                         }
                         // The result is stored before its ArtID is set. Later assignments to
                         // pruefergebnis therefore change the stored object directly.
@@ -494,13 +494,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // This flag marks a response that does not contain a direct result
                         // reference holding a Result.
                         bool retorYesNO = false;
-                        if ((operationResult as operationResult).Item is resultDestinationReference)
+                        if (operationResult.Item is resultDestinationReference)
                         {
-                            if (((operationResult as operationResult).Item as resultDestinationReference).Item is directResultReference)
+                            if ((operationResult.Item as resultDestinationReference).Item is directResultReference)
                             {
-                                if (((((operationResult as operationResult).Item as resultDestinationReference).Item as directResultReference).Result) is Result)
+                                if ((((operationResult.Item as resultDestinationReference).Item as directResultReference).Result) is Result)
                                 {
-                                    operationResult returnCode = (operationResult as operationResult);
+                                    operationResult returnCode = operationResult;
                                     // Result levels map to verdicts as follows. Levels 1 and 4
                                     // mean yes. Level 0 means yes with surcharge. Levels 3 and 7
                                     // mean deferral. Levels 2, 5 and 6 mean a telephone inquiry.
@@ -539,8 +539,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         // Only risks with a non-accepting level (0, 2, 3, 5, 6, 7)
                                         // are passed on to the detail evaluation. The cast assumes
                                         // Items is a List<object>.
-                                        IEnumerable<object> risiken = ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).Items as List<object>).Where(r => r is CaseRisk && ((r as CaseRisk).ResultLevelId == "2" || (r as CaseRisk).ResultLevelId == "6" || (r as CaseRisk).ResultLevelId == "0" || (r as CaseRisk).ResultLevelId == "3" || (r as CaseRisk).ResultLevelId == "5" || (r as CaseRisk).ResultLevelId == "7"));
-                                        IEnumerable<object> objekte = ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).Items as List<object>).Where(r => r is CaseObject);
+                                        IEnumerable<object> risiken = (((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).Items.Where(r => r is CaseRisk && ((r as CaseRisk).ResultLevelId == "2" || (r as CaseRisk).ResultLevelId == "6" || (r as CaseRisk).ResultLevelId == "0" || (r as CaseRisk).ResultLevelId == "3" || (r as CaseRisk).ResultLevelId == "5" || (r as CaseRisk).ResultLevelId == "7"));
+                                        IEnumerable<object> objekte = (((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).Items.Where(r => r is CaseObject);
                                         try
                                         {
                                             AuswertungRisikoObjekte(_nurFormulare, risiken, ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result)), ref pruefergebnis, ref hinweistext, _vorabanfrage, objekte);
@@ -835,11 +835,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Every question complex is marked for recalculation, whatever the verdict.
                     foreach (var person in alleVP)
                     {
-                        for (int a = 0; a < ((BT_Person)person).ZusaetzlichePartnerdaten.Count; a++)
+                        for (int a = 0; a < person.ZusaetzlichePartnerdaten.Count; a++)
                         {
-                            if (((BT_Person)person).ZusaetzlichePartnerdaten[a] is BT_Risikopruefung)
+                            if (person.ZusaetzlichePartnerdaten[a] is BT_Risikopruefung)
                             {
-                                foreach (BT_Fragenkomplex fragenkomplex in ((((BT_Person)person).ZusaetzlichePartnerdaten[a] as BT_Risikopruefung).Fragenkomplex).ToList<BT_Fragenkomplex>())
+                                foreach (BT_Fragenkomplex fragenkomplex in ((person.ZusaetzlichePartnerdaten[a] as BT_Risikopruefung).Fragenkomplex).ToList<BT_Fragenkomplex>())
                                 {
                                     if (fragenkomplex.Element.Count > 0)
                                     {

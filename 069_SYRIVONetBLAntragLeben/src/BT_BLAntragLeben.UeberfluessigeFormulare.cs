@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // from the attachment complex when the upper navigation does not contain them.
                     if (gliederungVp.Element.OfType<BT_Gliederungspunkt>().Count() > 0)
                     {
-                        ((List<BT_Element>)gliederungVp.Element).RemoveAll(e => (e is BT_Gliederungspunkt) &&
+                        gliederungVp.Element.RemoveAll(e => (e is BT_Gliederungspunkt) &&
                             ((e as BT_Gliederungspunkt).Text.Contains("L095 - Zusätzliche Erklärung Tätigkeitsbeschreibung") ||
                             (e as BT_Gliederungspunkt).Text.Contains("LV110_878 - Zusätzliche Erklärung Tätigkeitsbeschreibung")));
                     }
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Same removal pattern as for the occupation forms, here for form LV100_821.
                     if (gliederungVp.Element.OfType<BT_Gliederungspunkt>().Count() > 0)
                     {
-                        ((List<BT_Element>)gliederungVp.Element).RemoveAll(e => (e is BT_Gliederungspunkt) &&
+                        gliederungVp.Element.RemoveAll(e => (e is BT_Gliederungspunkt) &&
                             ((e as BT_Gliederungspunkt).Text.Contains("LV100_821")));
 
                     }
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Navi rauschreiben
                     if (!_nav.Any(n => n.name.Contains(_formularname)))
                     {
-                        ((List<BT_Element>)_neuerfragenkomplexmitzusatzformularen.Element).RemoveAll(e => {
+                        _neuerfragenkomplexmitzusatzformularen.Element.RemoveAll(e => {
                             return (e is BT_Gliederungspunkt) &&
                             (e as BT_Gliederungspunkt).Text.Contains(_formularname);
                         });

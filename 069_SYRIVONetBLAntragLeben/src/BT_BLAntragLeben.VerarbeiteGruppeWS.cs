@@ -1530,7 +1530,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                 }
                                                 else
                                                 {
-                                                    ((BT_EinfacheFrage)_ftx).Text = _freitext;
+                                                    _ftx.Text = _freitext;
                                                 }
                                             }
                                         }
@@ -1543,7 +1543,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     }
                                     else if (_fwlWlmID != null)
                                     {
-                                        AddTechnischeInfoNurAnzeige((BT_EinfacheFrage)_fwlWlmID, gliederungsebene);
+                                        AddTechnischeInfoNurAnzeige(_fwlWlmID, gliederungsebene);
                                         // The choices of an existing list are rebuilt from the
                                         // service every time. Texts that appear twice are kept
                                         // only once.
@@ -1580,7 +1580,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         }
 
 
-                                        ((BT_EinfacheFrage)_fwlWlmID).Text = _freitext;
+                                        _fwlWlmID.Text = _freitext;
                                         AbbruchGruende? _abbruchGrundtmp = FehlermeldungBehandlung(_fwlWlmID, _s2, GetGliederungspunkt(_fragenKomplex, _fwlWlmID), ref _verarbeitungFortsetzen);
 
                                         _abbruchGrund = _abbruchGrundtmp ?? _abbruchGrund;
@@ -1669,7 +1669,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 }
                                 else
                                 {
-                                    AddTechnischeInfoNurAnzeige((BT_EinfacheFrage)_fjn, gliederungsebene);
+                                    AddTechnischeInfoNurAnzeige(_fjn, gliederungsebene);
                                     _fjn.Text = _freitext;
                                     _fjn.Ordnungsnummer = Convert.ToInt32(_q.order);
 

@@ -101,11 +101,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // there is none, "Anlagen zum Antrag" is created once and reused from then on.
                 if (_formular)
                 {
-                    _zuVerwendenderFKAlleEinfachenFragen = _risikoPruefungFuerVP.Where(_r => (BT_EnumItem)_r.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung.Contains("Anlagen")).FirstOrDefault();
+                    _zuVerwendenderFKAlleEinfachenFragen = _risikoPruefungFuerVP.Where(_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung.Contains("Anlagen")).FirstOrDefault();
                     if (_zuVerwendenderFKAlleEinfachenFragen == null)
                     {
                         _zuVerwendenderFKAlleEinfachenFragen = new BT_Fragenkomplex();
-                        _zuVerwendenderFKAlleEinfachenFragen.ArtID = (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige;
+                        _zuVerwendenderFKAlleEinfachenFragen.ArtID = BT_EnumFragenkomplexArtErweitert.Sonstige;
                         _zuVerwendenderFKAlleEinfachenFragen.Bezeichnung = "Anlagen zum Antrag";
                         _risikoPruefungFuerVP.Add(_zuVerwendenderFKAlleEinfachenFragen);
                     }
@@ -131,11 +131,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     else if (_einstiegsScreen == "1972" || _einstiegsScreen == "17659" || _einstiegsScreen == "16949" || _einstiegsScreen == "16950")
                     {
-                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Ausland);
+                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, BT_EnumFragenkomplexArtErweitert.Ausland);
                     }
                     else if (_einstiegsScreen == "1974" || _einstiegsScreen == "9029" || _einstiegsScreen == "17661" || _einstiegsScreen == "17185" || _einstiegsScreen == "17187")
                     {
-                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Versicherung);
+                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, BT_EnumFragenkomplexArtErweitert.Versicherung);
                     }
                     else if (_einstiegsScreen == "3332" || _einstiegsScreen == "3318" || _einstiegsScreen == "17689" || _einstiegsScreen == "3328" || _einstiegsScreen == "17664" ||  _einstiegsScreen == "17689" ||
                         _einstiegsScreen == "17687" || _einstiegsScreen == "17763" || _einstiegsScreen == "17763"  || _einstiegsScreen == "17791" || _einstiegsScreen == "17910" || _einstiegsScreen == "3336" || _einstiegsScreen == "4514" || _einstiegsScreen == "3342" || _einstiegsScreen == "17694" || _einstiegsScreen == "3352" ||
@@ -150,11 +150,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     else if (_einstiegsScreen == "8890" || _einstiegsScreen == "8952" || _einstiegsScreen == "8852" || _einstiegsScreen == "8854" || _einstiegsScreen == "8998" || _einstiegsScreen == "8999" ||
                         _einstiegsScreen == "9000" || _einstiegsScreen == "9001")
                     {
-                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige);
+                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, BT_EnumFragenkomplexArtErweitert.Sonstige);
                     }
                     else if (_einstiegsScreen == "684" || _einstiegsScreen == "9019" || _einstiegsScreen == "17927")
                     {
-                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Einkommen);
+                        _zuVerwendenderFKAlleEinfachenFragen = SucheFragenkomplex(_risikoPruefungFuerVP, BT_EnumFragenkomplexArtErweitert.Einkommen);
                     }
                 }
             }
@@ -583,11 +583,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                             // Remove(0) leaves only the number.
                             _gruppeSpeichern.Text = _gruppenVorlage.Text.Remove(_gruppenVorlage.Text.IndexOf(" ") + 1) + (fixerItemZaehler + 1);
                             BT_EinfacheFrage _frageGruppeZuEinfuegen = null;
-                            if ((_elementListeGruppe[0] as BT_Element) is BT_FrageText)
+                            if (_elementListeGruppe[0] is BT_FrageText)
                             {
                                 _frageGruppeZuEinfuegen = (_elementListeGruppe[0] as BT_FrageText).Clone() as BT_FrageText;
                             }
-                            else if ((_elementListeGruppe[0] as BT_Element) is BT_FrageWertelisteMitID)
+                            else if (_elementListeGruppe[0] is BT_FrageWertelisteMitID)
                             {
                                 _frageGruppeZuEinfuegen = (_elementListeGruppe[0] as BT_FrageWertelisteMitID).Clone() as BT_FrageWertelisteMitID;
                             }
@@ -607,8 +607,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     (_frageGruppeZuEinfuegen as BT_FrageWertelisteMitID).AntwortWertelisteMitID.WertMitID.Add(_idNewWert);
                                 }
                             }
-                            hakenuebernehmen = (BT_Element)_frageGruppeZuEinfuegen;
-                            _gruppeSpeichern.Element.Add((BT_EinfacheFrage)_frageGruppeZuEinfuegen);
+                            hakenuebernehmen = _frageGruppeZuEinfuegen;
+                            _gruppeSpeichern.Element.Add(_frageGruppeZuEinfuegen);
                             // From here on the loop works in the new point, so the renumbering
                             // below applies to the copy.
                             _elementListeGruppe = _gruppeSpeichern.Element;
@@ -751,7 +751,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     else if (element is BT_Gliederungspunkt)
                     {
-                        IEnumerable<BT_Element> inneresElement = (element as BT_Gliederungspunkt).Element.Where(_e => _e is BT_Gliederungspunkt && ((_e as BT_Gliederungspunkt) as BT_Element).TechnischeInfo.Where(_t => _t.ID == "Expander").FirstOrDefault() != null);
+                        IEnumerable<BT_Element> inneresElement = (element as BT_Gliederungspunkt).Element.Where(_e => _e is BT_Gliederungspunkt && (_e as BT_Gliederungspunkt).TechnischeInfo.Where(_t => _t.ID == "Expander").FirstOrDefault() != null);
                         if (inneresElement.Any())
                         {
                             foreach (var item in inneresElement)
@@ -795,7 +795,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         if (!expanderPunkt.Text.Contains("(") && arztBefragt)
                         {
                             BT_FrageWertelisteMitID frageWerteliste = expanderPunkt.Element.Where(_e => _e is BT_FrageWertelisteMitID).FirstOrDefault() as BT_FrageWertelisteMitID;
-                            if (frageWerteliste != null && BT_BLAntrag.FrageHatAntwort(frageWerteliste as BT_EinfacheFrage))
+                            if (frageWerteliste != null && BT_BLAntrag.FrageHatAntwort(frageWerteliste))
                             {
                                 // Looks up the display text of the first chosen value. Because of
                                 // the swapped storage, the answer's Wert holds the option's ID. If

@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 }
 
-                falldatenPerson = ((ICompassTransportLayer)new CompassWsTransportLayer(nvgToken))
+                falldatenPerson = new CompassWsTransportLayer(nvgToken)
                     .HoleFalldatenMitId(Daten.Vorabanfrage, compassKeyPerson);
 
                 response resp = SendeFalldaten(compassSocketPerson, falldatenPerson, false, false, true, false);
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 					// fragenrundenLimit, globalZepNr, resp and falldatenPerson are passed by ref
 					// and shared across all persons, so the round limit of 10 and the step
 					// numbering carry over from one person to the next.
-					abbruchGrundFragenrunde = FuelleRisiko(ref antragFragenkomplex, (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige, "Gesundheit und Risiko", ref compassSocketPerson, ref compassSocket, ref falldatenPerson, compassMaskenID, ref istErsterLauf, ref globalZepNr, ref wurdeKorrigiert, ref resp, compassXmlPackage, ref fragenrundenLimit, risikoFragenIDsFuerRisikopruefung[zaehlerFuerRisikofragenIDFuerRisikopruefung], true, new List<string>(), true, false, false);
+					abbruchGrundFragenrunde = FuelleRisiko(ref antragFragenkomplex, BT_EnumFragenkomplexArtErweitert.Sonstige, "Gesundheit und Risiko", ref compassSocketPerson, ref compassSocket, ref falldatenPerson, compassMaskenID, ref istErsterLauf, ref globalZepNr, ref wurdeKorrigiert, ref resp, compassXmlPackage, ref fragenrundenLimit, risikoFragenIDsFuerRisikopruefung[zaehlerFuerRisikofragenIDFuerRisikopruefung], true, new List<string>(), true, false, false);
 
 					#endregion
 
@@ -514,16 +514,16 @@ namespace SYRIVO.Net.BL.AntragLeben
             #region ZusaetzlichenGeschaeftsvorgangDaten >(1) TechnischeDaten
             //Daten für die Bearbeitung speichern:
 
-            if(((BT_Geschaeftsvorgang)TAA).ZusaetzlicheGeschaeftsvorgangDaten == null)
+            if(TAA.ZusaetzlicheGeschaeftsvorgangDaten == null)
             {
-                ((BT_Geschaeftsvorgang)TAA).ZusaetzlicheGeschaeftsvorgangDaten = new BT_List<BT_ZusaetzlicheGeschaeftsvorgangDaten>();
+                TAA.ZusaetzlicheGeschaeftsvorgangDaten = new BT_List<BT_ZusaetzlicheGeschaeftsvorgangDaten>();
             }
 
             // Adds a technical data entry only when none exists, so repeated calls reuse the same
             // object rather than adding duplicates.
-            if (!((BT_Geschaeftsvorgang)TAA).ZusaetzlicheGeschaeftsvorgangDaten.Any(_z => _z is BT_TechnischeDaten)) ((BT_Geschaeftsvorgang)TAA).ZusaetzlicheGeschaeftsvorgangDaten.Add(new BT_TechnischeDaten() { });
+            if (!TAA.ZusaetzlicheGeschaeftsvorgangDaten.Any(_z => _z is BT_TechnischeDaten)) TAA.ZusaetzlicheGeschaeftsvorgangDaten.Add(new BT_TechnischeDaten() { });
 
-            technischeDaten = ((BT_Geschaeftsvorgang)TAA).ZusaetzlicheGeschaeftsvorgangDaten.FirstOrDefault(_w => _w is BT_TechnischeDaten) as BT_TechnischeDaten;
+            technischeDaten = TAA.ZusaetzlicheGeschaeftsvorgangDaten.FirstOrDefault(_w => _w is BT_TechnischeDaten) as BT_TechnischeDaten;
 
             if(technischeDaten != null )
             technischeDaten.SetzeWertZuSchluessel("EQuot", "true");

@@ -168,9 +168,9 @@ namespace SYRIVO.Net.BL.AntragLeben
                 vpLebensalter = BT_AllgemeineFunktionen.Lebensalter(_person.Geburtsdatum_DateTime.GetValueOrDefault(),
                     produkt.Beginn_DateTime.GetValueOrDefault());
                 attrNode.CaseAttribute.Add(new CaseAttribute("Prüfungsalter (VP)", "901", _source,
-                    (double) vpLebensalter, "Jahr(e)", "16"));
+                    vpLebensalter, "Jahr(e)", "16"));
                 attrNode.CaseAttribute.Add(new CaseAttribute("Antragstellungsalter", "21", _source,
-                    (double) vpLebensalter, "Jahr(e)", "16"));
+                    vpLebensalter, "Jahr(e)", "16"));
             }
             // The signature and KIZV flags are always sent with fixed values.
             attrNode.CaseAttribute.Add(new CaseAttribute("Unterschrift (j/n)", "81", _source, true));

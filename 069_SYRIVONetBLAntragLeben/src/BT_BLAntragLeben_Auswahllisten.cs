@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // Only the first main-insurance elementary product decides the list; with no main
             // insurance the method returns an empty list rather than failing.
-            BT_Elementarprodukt element = ((BT_TAA)Antrag).GetLebenElementarProdukte().FirstOrDefault(ep => ep.IstHauptversicherung == true);
+            BT_Elementarprodukt element = Antrag.GetLebenElementarProdukte().FirstOrDefault(ep => ep.IstHauptversicherung == true);
 
             if (element != null)
             {

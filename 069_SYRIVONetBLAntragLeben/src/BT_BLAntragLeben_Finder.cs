@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 if (_konfiguration.CompassHost.Length > 0)
                 {
-                    _compassLoggingArea = Convert.ToInt32(((BT_LebenKonfiguration)_konfiguration).CompassLoggingArea);
+                    _compassLoggingArea = Convert.ToInt32(_konfiguration.CompassLoggingArea);
                 }
             }
 

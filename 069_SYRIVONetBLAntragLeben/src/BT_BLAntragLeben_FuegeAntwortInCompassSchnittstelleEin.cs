@@ -525,7 +525,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                   // The element right after this question in its list may be the suggestion list
                   // for the same search; it is consumed (removed) below so it is handled only
                   // once.
-                  BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, (_einfacheFrage as BT_EinfacheFrage).FachlicheID, (_einfacheFrage as BT_EinfacheFrage).TechnischeID, ref suchzusatz, ref zaehlerOuter, ref whichPart);
+                  BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, _einfacheFrage.FachlicheID, _einfacheFrage.TechnischeID, ref suchzusatz, ref zaehlerOuter, ref whichPart);
                   if (suchzusatz != null && stelle > -1 && suchzusatz.Count() > whichPart + 1)
                   {
                     BT_Element sugg = suchzusatz[whichPart + 1];
@@ -571,13 +571,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                   if (!String.IsNullOrEmpty((_einfacheFrage as BT_FrageText).AntwortText.Freitext))
                   {
                     #region vorherige Suche
-                    BT_WertMitID dbKeyNachAntwort = (_einfacheFrage as BT_EinfacheFrage).LiefereTechnischeInfo("dbKey");
+                    BT_WertMitID dbKeyNachAntwort = _einfacheFrage.LiefereTechnischeInfo("dbKey");
 
                     // "alterBegriff" means the user kept the typed term, so no search runs and no
                     // key is taken from "dbKey"; "Verweis" means the text was filled from a list
                     // pick above.
-                    bool wichtig = (_einfacheFrage as BT_EinfacheFrage).LiefereTechnischeInfo("alterBegriff") != null;
-                    bool hinweis = (_einfacheFrage as BT_EinfacheFrage).LiefereTechnischeInfo("Verweis") != null;
+                    bool wichtig = _einfacheFrage.LiefereTechnischeInfo("alterBegriff") != null;
+                    bool hinweis = _einfacheFrage.LiefereTechnischeInfo("Verweis") != null;
                     if (dbKeyNachAntwort == null && !wichtig)
                     {
                       var text = (_einfacheFrage as BT_FrageText).AntwortText.Freitext;
@@ -585,14 +585,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                       // single search hit is then still shown to the user instead of taken as is.
                       if (HatSonderzeichen((_einfacheFrage as BT_FrageText).AntwortText.Freitext, "öäüßÖÄÜ-./()[] "))
                       {
-                        (_einfacheFrage as BT_EinfacheFrage).AddTechnischeInfo("Hinweis", "Bitte hier noch keine Detailangaben erfassen.");
+                        _einfacheFrage.AddTechnischeInfo("Hinweis", "Bitte hier noch keine Detailangaben erfassen.");
                       }
                       else
                       {
-                        BT_WertMitID hinw = (_einfacheFrage as BT_EinfacheFrage).LiefereTechnischeInfo("Hinweis", "Bitte hier noch keine Detailangaben erfassen.");
+                        BT_WertMitID hinw = _einfacheFrage.LiefereTechnischeInfo("Hinweis", "Bitte hier noch keine Detailangaben erfassen.");
                         if (hinw != null)
                         {
-                          (_einfacheFrage as BT_EinfacheFrage).TechnischeInfo.Remove(hinw);
+                          _einfacheFrage.TechnischeInfo.Remove(hinw);
                         }
                       }
                       List<candidate> result = RufeCompassSuche(engine.Database, text);
@@ -615,7 +615,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                       if (result != null && result.Count == 1)
                       {
                         dbRefVal.Key = result[0].key;
-                        (_einfacheFrage as BT_EinfacheFrage).AddTechnischeInfo("dbKey", result[0].key);
+                        _einfacheFrage.AddTechnischeInfo("dbKey", result[0].key);
                         if (_naechsteFrage is BT_FrageWerteliste)
                         {
                           _naechsteFrage.AddTechnischeInfo("dbKey", result[0].key);
@@ -679,7 +679,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     #endregion
                   }
-                  else if ((_einfacheFrage as BT_EinfacheFrage).Erlaeuterung == "Erkrankungs-ID")
+                  else if (_einfacheFrage.Erlaeuterung == "Erkrankungs-ID")
                   {
                     //entferne die Anmerkungszeile
                     _sourceCase.Items.Remove(itemZumEinpflegen);
@@ -693,7 +693,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                   int whichPart = -1;
                   List<BT_Element> suchzusatz = null;
                   Int32 zaehlerOuter = 0;
-                  BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, (_einfacheFrage as BT_EinfacheFrage).FachlicheID, (_einfacheFrage as BT_EinfacheFrage).TechnischeID, ref suchzusatz, ref zaehlerOuter, ref whichPart);
+                  BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, _einfacheFrage.FachlicheID, _einfacheFrage.TechnischeID, ref suchzusatz, ref zaehlerOuter, ref whichPart);
                   if (suchzusatz != null && stelle > -1 && suchzusatz.Count() > whichPart + 1)
                   {
                     BT_Element sugg = suchzusatz[whichPart + 1];
@@ -733,8 +733,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                   DBRefValue dbRefVal = new DBRefValue();
                   if (!String.IsNullOrEmpty((_einfacheFrage as BT_FrageText).AntwortText.Freitext))
                   {
-                    BT_WertMitID dbKeyNachAntwort = (_einfacheFrage as BT_EinfacheFrage).LiefereTechnischeInfo("dbKey");
-                    bool wichtig = (_einfacheFrage as BT_EinfacheFrage).LiefereTechnischeInfo("alterBegriff") != null;
+                    BT_WertMitID dbKeyNachAntwort = _einfacheFrage.LiefereTechnischeInfo("dbKey");
+                    bool wichtig = _einfacheFrage.LiefereTechnischeInfo("alterBegriff") != null;
                     if (dbKeyNachAntwort == null && !wichtig)
                     {
                       var sportStr = (_einfacheFrage as BT_FrageText).AntwortText.Freitext;
@@ -772,7 +772,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                       {
                         dbRefVal.Key = result[0].key;
                         dbRefVal.Id = result[0].id;
-                        (_einfacheFrage as BT_EinfacheFrage).AddTechnischeInfo("dbKey", result[0].key ?? result[0].id);
+                        _einfacheFrage.AddTechnischeInfo("dbKey", result[0].key ?? result[0].id);
                         if (_naechsteFrage is BT_FrageWerteliste)
                         {
                           _naechsteFrage.AddTechnischeInfo("dbKey", result[0].key ?? result[0].id);
@@ -1049,7 +1049,7 @@ namespace SYRIVO.Net.BL.AntragLeben
               else if (_einfacheFrage is BT_FrageDatum)
               {
                 DateValue dateValue = new DateValue();
-                BT_WertMitID welcheMaske = (_einfacheFrage as BT_EinfacheFrage).TechnischeInfo.Where(_t => _t.ID == "EfiTyp").FirstOrDefault();
+                BT_WertMitID welcheMaske = _einfacheFrage.TechnischeInfo.Where(_t => _t.ID == "EfiTyp").FirstOrDefault();
                 Boolean IstTagVorhanden = true;
                 // With the "MM.JJJJ" mask only month and year are sent and the day stays empty.
                 if (welcheMaske != null && welcheMaske.Wert == "MM.JJJJ")
@@ -1066,7 +1066,7 @@ namespace SYRIVO.Net.BL.AntragLeben
               }
               else if (_einfacheFrage is BT_FrageZeitraum)
               {
-                BT_WertMitID welcheMaske = (_einfacheFrage as BT_EinfacheFrage).TechnischeInfo.Where(_t => _t.ID == "EfiTyp").FirstOrDefault();
+                BT_WertMitID welcheMaske = _einfacheFrage.TechnischeInfo.Where(_t => _t.ID == "EfiTyp").FirstOrDefault();
                 Boolean IstTagVorhanden = true;
                 if (welcheMaske != null && welcheMaske.Wert == "MM.JJJJ")
                 {

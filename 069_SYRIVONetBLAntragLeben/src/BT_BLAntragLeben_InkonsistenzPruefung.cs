@@ -40,10 +40,10 @@ namespace SYRIVO.Net.BL.AntragLeben
 			BT_Person versichertePerson = _versichertePersonen.First();
 			_erkrankungenAusVorabanfrage = new List<string>();
 			List<BT_Fragenkomplex> fragenkomplexeVP = SucheErstelleRisikopruefungFuerVP (versichertePerson);
-			bool vorabanfrageVorhanden = fragenkomplexeVP.Any (_r => (BT_EnumItem)_r.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung == "Gesundheit und Risiko");
+			bool vorabanfrageVorhanden = fragenkomplexeVP.Any (_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung == "Gesundheit und Risiko");
 			if (vorabanfrageVorhanden)
 			{
-				BT_Fragenkomplex fragenkomplex = fragenkomplexeVP.FirstOrDefault (_r => (BT_EnumItem)_r.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung == "Gesundheit und Risiko");
+				BT_Fragenkomplex fragenkomplex = fragenkomplexeVP.FirstOrDefault (_r => _r.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && _r.Bezeichnung == "Gesundheit und Risiko");
 				BT_List<BT_Element> fk = fragenkomplex.Element;
 				// Clears the updated flags of the pre-inquiry elements before they are copied.
 				LoescheAktualisiertKennzeichen (ref fk);
@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 							string erkrankungstext = frageText.AntwortText.Freitext;
 							_erkrankungenAusVorabanfrage.Add (erkrankungstext);
 							anzahlErkrankungen++;
-							BT_Fragenkomplex fragenkomplexRisiko = fragenkomplexeVP.FirstOrDefault (_r => (BT_EnumItem)_r.ArtID == (BT_EnumItem)BT_EnumFragenkomplexArtBasis.Gesundheit);
+							BT_Fragenkomplex fragenkomplexRisiko = fragenkomplexeVP.FirstOrDefault (_r => _r.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit);
 							if (fragenkomplexRisiko != null && fragenkomplexRisiko.Element != null)
 							{
 								string gesuchterText;
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 		{
 			screen screen = null;
 			navigation navigation = null;
-			bool istNES = ((BT_TAA)Antrag).GetLebenProdukte().Any(_p => _p.IstNES());
+			bool istNES = Antrag.GetLebenProdukte().Any(_p => _p.IstNES());
 			if (_response.Item is screen)
 			{
 				screen = _response.Item as screen;

@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.AntragLeben
           bool bieneMaja = false;
           // Health question elements carry no tariff and are skipped. The cast assumes that every
           // life product is also a tarification product.
-          foreach (var element in ((p as DM.Bipro.Tarifierung.BT_Produkt).Elementarprodukt.Where(ep => !(ep is BT_Gesundheitsfragen))))
+          foreach (var element in (p.Elementarprodukt.Where(ep => !(ep is BT_Gesundheitsfragen))))
           {
             bool bieneMajaTarif = false;
 
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.AntragLeben
           }
           // The survivor pension rider is added only for the first insured person, as a separate
           // risk tariff ending at age 65.
-          if (_indexVp == 1 && hv != null && hz != null && ((DM.Bipro.Tarifierung.BT_Produkt)p).Elementarprodukt.Where(_e => _e is DM.Bipro.Leben.BT_Elementarprodukt && (_e as DM.Bipro.Leben.BT_Elementarprodukt).HatHinterbliebenenrente()).Any())
+          if (_indexVp == 1 && hv != null && hz != null && p.Elementarprodukt.Where(_e => _e is DM.Bipro.Leben.BT_Elementarprodukt && (_e as DM.Bipro.Leben.BT_Elementarprodukt).HatHinterbliebenenrente()).Any())
           {
             BT_TodesfallAbsicherung re = new BT_TodesfallAbsicherung
             {

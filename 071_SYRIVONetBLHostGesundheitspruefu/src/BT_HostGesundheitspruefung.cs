@@ -907,10 +907,10 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                                 p.SetStellungImBeruf(BT_EnumStellungImBerufBasis.Beamtenanwaerter_20);
                                 break;
                             case "16":
-                                p.SetStellungImBeruf((BT_EnumStellungImBerufBasis)BT_EnumStellungImBerufErweitert.SoldatBgsBundespolizist_52);
+                                p.SetStellungImBeruf(BT_EnumStellungImBerufErweitert.SoldatBgsBundespolizist_52);
                                 break;
                             case "17":
-                                p.SetStellungImBeruf((BT_EnumStellungImBerufBasis)BT_EnumStellungImBerufErweitert.Polizist_51);
+                                p.SetStellungImBeruf(BT_EnumStellungImBerufErweitert.Polizist_51);
                                 break;
                             // Nicht vorhanden im Host
                             case "18":

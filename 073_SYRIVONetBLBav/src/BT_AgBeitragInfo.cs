@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.BAV
                     //Gesamtbeitrag (zzgl AG-Beitrag)
                     var bBasis = lebenProdukt.GetBeitrag(Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).Sum();
                     //AG-Beitrag
-                    var bAG = lebenProdukt.GetBeitrag((Datentypen.BT_EnumBeitragBasis)Nvg.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag).Sum();
+                    var bAG = lebenProdukt.GetBeitrag(BT_EnumBeitragErweitert.Arbeitgeberbeitrag).Sum();
                     //AG-Beitragsanteil
                     var agProz = lebenProdukt.GetAgBeitragProzent() ?? 0;
 

@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.BAV
         {
             // Uses an average year of 365.25 days; dates before the start give 0 rather than a
             // negative span.
-            return Math.Max( (decimal)(ende - start).Days/365.25m, 0);
+            return Math.Max((ende - start).Days / 365.25m, 0);
         }
 
         private IBT_Meldung InitWerte()

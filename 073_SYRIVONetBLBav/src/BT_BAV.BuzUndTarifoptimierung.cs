@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.BAV
             BT_Person versichertePerson = VersichertePerson;
             BT_Elementarprodukt hauptVersicherung = produkt.GetHauptVersicherung();
             BT_ArbeitskraftAbsicherung buz =
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt) produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().
+                produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().
                     FirstOrDefault(
                         x => x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung);
             // If no premium-waiver rider exists, one is created for the insured person and
@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.BAV
                               Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU,
                               Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung
                           };
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt) produkt).Elementarprodukt.Add(buz);
+                produkt.Elementarprodukt.Add(buz);
             }
             // The end age comes from the main insurance. Clearing the expiry date and the duration
             // leaves the end age as the only term setting.
@@ -112,20 +112,20 @@ namespace SYRIVO.Net.BL.BAV
             // Only the first disability-pension rider is removed. If there are duplicates, the
             // others stay in the product.
             BT_ArbeitskraftAbsicherung buzRente =
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt) produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().
+                produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().
                     FirstOrDefault(x => x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
             if (buzRente != null)
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt) produkt).Elementarprodukt.Remove(buzRente);
+                produkt.Elementarprodukt.Remove(buzRente);
         }
 
         private void LoescheBuzBeitragsbefreiung(BT_Produkt produkt)
         {
             BT_ArbeitskraftAbsicherung buzBb =
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt) produkt).Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().
+                produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().
                     FirstOrDefault(
                         x => x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung);
             if (buzBb != null)
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt) produkt).Elementarprodukt.Remove(buzBb);
+                produkt.Elementarprodukt.Remove(buzBb);
         }
 
         private void SetVorgabeBerechnungInvalidenleistungBetrag(BT_Produkt produkt,

@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.BAV {
                 throw new NullReferenceException("interner Fehler: BT_BerechneBeitragImJahr benötigt Leben-Produkt als betriebliche Versorgung");
             }
 
-            BT_Beitrag beitrag = produkt.GetBeitragObjekte(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() as BT_Beitrag;
+            BT_Beitrag beitrag = produkt.GetBeitragObjekte(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
 
             // A missing or zero total contribution means nothing is due in any year.
             if (beitrag == null || beitrag.Betrag == null || beitrag.Betrag == 0)

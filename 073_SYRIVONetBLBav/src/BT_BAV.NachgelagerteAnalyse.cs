@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.BAV {
             if (person == null)
                 throw new ArgumentNullException(nameof(person),
                   "interner Fehler in RechneAnalyseBeiBruttovorgabe: gültige BiPRO-Person notwendig");
-            decimal? eigenBeitrag = neueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+            decimal? eigenBeitrag = neueBav.GetBeitrag(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
             // When an analysis exists, an empty sales-product list gets a placeholder so that a
             // life product can be found or created.
             if (!neueBav.Verkaufprodukt.Any() && Analyse != null)
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.BAV {
                     decimal? beitragAg = neueBav.GetAgBeitragEur();
                     neueBav.SetBeitrag(
                       sozVersSparAg + (beitragAg > decimal.Zero ? beitragAg : 0),
-                      (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                      BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                     BeitragAusNeuerBavInsProduktSchreiben(person, neueBav, produkt, eigenBeitrag);
                     analyseDaten.LoescheNettoVerlauf(produkt.ID);
                     netto = steuerBl.CalcNetto(person, produkt.ID, attribut);
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.BAV {
                         decimal tarifWerU = sozVersSparAg;
                         decimal aktuelleWerteZu = sozVersSparAg - sozVersSparAg1;
                         neueBav.SetBeitrag(aktuellerWerU + (beitragAg ?? 0),
-                          (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                          BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                         BeitragAusNeuerBavInsProduktSchreiben(person, neueBav, produkt,
                           eigenBeitrag);
                         analyseDaten.LoescheNettoVerlauf(produkt.ID, attribut);
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.BAV {
                                 value -= 0.01m;
                             else if (value == sozVersSparAg1) value += 0.01m;
                             neueBav.SetBeitrag(value + (beitragAg ?? 0),
-                              (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                              BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                             BeitragAusNeuerBavInsProduktSchreiben(person, neueBav, produkt,
                               eigenBeitrag);
                             analyseDaten.LoescheNettoVerlauf(produkt.ID, attribut);

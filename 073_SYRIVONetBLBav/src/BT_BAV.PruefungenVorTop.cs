@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 if (invaliditaetsleistungETBVerlaufseintrag.Betrag > 0)
                 {
-                    decimal? maxJahresBuRente = (decimal)anzahlJahreBeruf;
+                    decimal? maxJahresBuRente = anzahlJahreBeruf;
 
                     decimal? betrag = BT_ZVS_Buz.GetBuzMaxJahresRenteAusBeruf(vp,
                         zusage.TarifOptimierung.Bu.Auspraegung) / maxJahresBuRente;

@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BAV
 
                 if (auslagerung.PastService != null)
                 {
-                    pastServiceVersorgung = auslagerung.PastService.GetVersorgung<T>() as BT_Versorgung;
+                    pastServiceVersorgung = auslagerung.PastService.GetVersorgung<T>();
                 }
 
                 if (versorgung is BT_AltersVersorgung)
@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.BAV
 
                     if (auslagerung.PastService != null)
                     {
-                        pastServiceVersorgung = auslagerung.PastService.GetVersorgung<T>() as BT_Versorgung;
+                        pastServiceVersorgung = auslagerung.PastService.GetVersorgung<T>();
                     }
 
                     if (versorgung is BT_AltersVersorgung)
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.BAV
                 vsol.Wert = betrag;
                 vsol.Auszahlungsweise = auszahlungsweise;
                 vsol.ObjektID = vorgabeBerechnung.ReferenzAufObjektID;
-                ((BT_Elementarprodukt)produkt.GetHauptVersicherung()).VersicherungssummeOderLeistung.Add(vsol);
+                produkt.GetHauptVersicherung().VersicherungssummeOderLeistung.Add(vsol);
             }
         }
         /// <summary>
@@ -350,7 +350,7 @@ namespace SYRIVO.Net.BL.BAV
                         {
                             BT_HinterbliebenenVorgabeInfo.FuelleBipro(BT_HinterbliebenenVorgabeInfo.Prozent.Schluessel, rente);
 
-                            var bavTaa = (((BT_TAA)TAA.WeitereTAAs.FirstOrDefault()).Clone() as BT_TAA);
+                            var bavTaa = (TAA.WeitereTAAs.FirstOrDefault().Clone() as BT_TAA);
                             var naeherungHibe = new BT_NaeherungHinterbliebenenrente(new BT_BAV(bavTaa) { AktuellerBenutzer = AktuellerBenutzer });
                             rente.Hinterbliebenenversorgung.VorgabeWert = naeherungHibe.Naehere(raldatorBetrag);
                         }
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.BAV
             if (raldatorProdukt.HatBolz() && aktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.bav_RaldatorAuslagerungHinterbliebeneneinschlErfassbar))
             {
                 if (elementarprodukt.UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15
-                    || (BT_EnumItem)elementarprodukt.UeberschussverwendungVorLeistung == (BT_EnumItem)BT_EnumUeberschussverwendungErweitert.Kapitalbonus_107)
+                    || elementarprodukt.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungErweitert.Kapitalbonus_107)
                 {
                     return true;
                 }

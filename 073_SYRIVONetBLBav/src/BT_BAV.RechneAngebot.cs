@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.BAV
                 // 1210 gives about 1.008 and is accepted.
                 if (_vorgabeNeuHR / _vorgabewertHR > ((decimal)101.5 / 100) || _vorgabeNeuHR / _vorgabewertHR < (decimal)98.5/100)
                 {
-                    ((List<IBT_Meldung>)base.Meldungen).Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, Resource.HinweisHinterbliebenenrenteAngepasst));
+                    base.Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, Resource.HinweisHinterbliebenenrenteAngepasst));
 
                     if (IstSerienangebotBAV)
                     {
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.BAV
 
                     // The new bound is rounded to two decimals and kept within 1 to 100 percent.
                     // Its amount is cleared so that the next round recalculates it.
-                    x = (decimal)Math.Round((decimal)(diffH), 2);
+                    x = Math.Round((decimal)(diffH), 2);
                     if (x > 100) x = 100;
                     if (x < 1) x = 1;
                     x_value = null;
@@ -329,7 +329,7 @@ namespace SYRIVO.Net.BL.BAV
                         break;
                     }
 
-                    y = (decimal)Math.Round((decimal)(diffH), 2);
+                    y = Math.Round((decimal)(diffH), 2);
                     if (y > 100) y = 100;
                     if (y < 1) y = 1;
                     y_value = null;

@@ -79,8 +79,8 @@ namespace SYRIVO.Net.BL.BAV
                 // The return value is the sum at factor 1 minus the sum at factor 0, which reduces
                 // to sum × (1 − stufe/100) / (jahre − 1). For example, with a sum of 10000,
                 // Tarifstufe 20 and 11 years: 2800 − 2000 = 800 per year.
-                decimal ergebnisSumme = Versicherungssumme * (((decimal)stufe.Value) / 100M + ((1M - ((decimal)stufe.Value) / 100M) * 0M) / ((decimal)(jahre.Value - 1)));
-                return new decimal?(Math.Round(Versicherungssumme * (((decimal)stufe.Value) / 100M + ((1M - ((decimal)stufe.Value) / 100M) * 1M) / ((decimal)(jahre.Value - 1))) - ergebnisSumme, 2));
+                decimal ergebnisSumme = Versicherungssumme * (stufe.Value / 100M + ((1M - stufe.Value / 100M) * 0M) / (jahre.Value - 1));
+                return new decimal?(Math.Round(Versicherungssumme * (stufe.Value / 100M + ((1M - stufe.Value / 100M) * 1M) / (jahre.Value - 1)) - ergebnisSumme, 2));
             }
             return 0M;
         }
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.BAV
                     // GesamtbeitragGemaessInkl_01 only. If that contribution or its amount is
                     // missing, no limit message is produced.
                     decimal betragLimit = BerechneMaxVervielfaeltigungsBetrag(produkt, this.VersichertePerson);
-                    BT_Beitrag beitrag = produkt.Beitrag.FirstOrDefault(x => x.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                    BT_Beitrag beitrag = produkt.Beitrag.FirstOrDefault(x => x.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                     if (beitrag != null)
                     {
                         if (beitrag.Betrag != null && (beitrag.Betrag.Value > betragLimit))
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.BAV
                             // Each variant writes its employee contribution into the product and
                             // recalculates. The product therefore holds the last variant's state
                             // until it is reset below.
-                            decimal? beitrag = alternativerVertrag.GetBeitrag(beitragArt: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                            decimal? beitrag = alternativerVertrag.GetBeitrag(beitragArt: BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                             BeitragAusNeuerBavInsProduktSchreiben(person, alternativerVertrag, base.LebenProdukt, beitrag);
                             List<IBT_Meldung> tarifrechnung, steuerRechnung;
                             this.RechneAngebotUndSteuer(out tarifrechnung, out steuerRechnung);
@@ -325,7 +325,7 @@ namespace SYRIVO.Net.BL.BAV
                         }
                         //Korrigiert den Beitrag im Produkt wieder
                         gewuenschterVertrag = base.GetGewuenschterBavVertrag(null);
-                        decimal? produktbeitrag = gewuenschterVertrag.GetBeitrag(beitragArt: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                        decimal? produktbeitrag = gewuenschterVertrag.GetBeitrag(beitragArt: BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                         BeitragAusNeuerBavInsProduktSchreiben(person, gewuenschterVertrag as BT_GewuenschterBavVertrag, base.LebenProdukt, produktbeitrag);
                     }
                 }
@@ -345,10 +345,10 @@ namespace SYRIVO.Net.BL.BAV
                 alternativerVertrag.Leistung = new BT_GewuenschterVertragLeistung();
                 // Pension tariffs take guaranteed and total monthly pensions and lump sums from
                 // the benefit history at the end of the term.
-                alternativerVertrag.Leistung.GarantierteMtlAltersrente = base.SucheBetragDecimal(leben, dauer, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3, (BT_ST_Szenario?)null, null);
-                alternativerVertrag.Leistung.GesamteMtlAltersrente = base.SucheBetragDecimal(leben, dauer, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134, (BT_ST_Szenario?)null, null);
-                alternativerVertrag.Leistung.GarantierteKapitalabfindung = base.SucheBetragDecimal(leben, dauer, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5, (BT_ST_Szenario?)null, null);
-                alternativerVertrag.Leistung.GesamteKapitalabfindung = base.SucheBetragDecimal(leben, dauer, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, (BT_ST_Szenario?)null, null);
+                alternativerVertrag.Leistung.GarantierteMtlAltersrente = base.SucheBetragDecimal(leben, dauer, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteMonatliche_3, null, null);
+                alternativerVertrag.Leistung.GesamteMtlAltersrente = base.SucheBetragDecimal(leben, dauer, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134, null, null);
+                alternativerVertrag.Leistung.GarantierteKapitalabfindung = base.SucheBetragDecimal(leben, dauer, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteKapitalzahlung_5, null, null);
+                alternativerVertrag.Leistung.GesamteKapitalabfindung = base.SucheBetragDecimal(leben, dauer, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalabfindung_137, null, null);
             }
             else if (hv is BT_ArbeitskraftAbsicherung)
             {

@@ -246,18 +246,18 @@ namespace SYRIVO.Net.BL.BAV
 				return null;
 			// AG - bzw Gesamtbeitrag laden
 			BT_Beitrag beitrag =
-				((BT_Produktbaustein) produkt).Beitrag.FirstOrDefault(
-					btrg => (BT_EnumItem) btrg.ArtID == (BT_EnumItem) BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+				produkt.Beitrag.FirstOrDefault(
+					btrg => btrg.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
 			if (beitrag == null) //dann Gesamtbeitrag holen
 			{
-				beitrag = ((BT_Produktbaustein)produkt).Beitrag.FirstOrDefault(
-					btrg => (BT_EnumItem)btrg.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+				beitrag = produkt.Beitrag.FirstOrDefault(
+					btrg => btrg.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 				if (beitrag == null)
 					return null;
 			}
 			BT_Beitrag beitragVwl =
-				((BT_Produktbaustein)produkt).Beitrag.FirstOrDefault(
-					btrg => (BT_EnumItem)btrg.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
+				produkt.Beitrag.FirstOrDefault(
+					btrg => btrg.ArtID == BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
 			if (beitragVwl == null)
 				return null;
 			// Missing amounts on either side skip the check.
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.BAV
 
 			//keine weitere Zuzahlung zulässig
 			BT_Beitrag btrg = produkt.Beitrag.Where(
-				_btrg => (BT_EnumItem) _btrg.ArtID == (BT_EnumItem) BT_EnumBeitragErweitert.Zuzahlung).FirstOrDefault();
+				_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Zuzahlung).FirstOrDefault();
 			if (btrg != null && btrg.Erhebung != null)
 			{
 				if (btrg.Erhebung.Von_DateTime != null && btrg.Betrag != null)

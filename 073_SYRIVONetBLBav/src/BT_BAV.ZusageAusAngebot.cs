@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.BAV
             if (hauptVersicherung.HatHinterbliebenenrente())
             {
                 // The guaranteed survivor pension is read from the entry for year 1.
-                decimal? leistungHinterbliebene = SucheBetragDecimal(produkt, 1, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115);
+                decimal? leistungHinterbliebene = SucheBetragDecimal(produkt, 1, BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteMonatliche_115);
 
                 if (leistungHinterbliebene > 0)
                 {

@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.BAV
         private void SetzeTarif(BT_UmrechnungsArt art)
         {
             BT_TarifAuspraegungInfo.FuelleBipro(this.BestimmeTarif(art), this.Produkt);
-            this.Produkt.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+            this.Produkt.Tarifgeneration = BT_LebenBasis.AktuelleTarifgeneration;
             this.Hv.Tarifgeneration = this.Produkt.Tarifgeneration;
             BT_TarifstufeInfo.FuelleBipro(BT_TarifstufeInfo.Einzeltarif, this.Produkt);
         }

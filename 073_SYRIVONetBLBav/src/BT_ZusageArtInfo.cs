@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.BAV
 			if (lebenProdukt.FirmenProdukt != null
 				&& lebenProdukt.FirmenProdukt.FirmenProduktAttribut != null)
 			{
-				((List<BT_ST_FirmenProduktAttribut>)lebenProdukt.FirmenProdukt.FirmenProduktAttribut).Remove(
+				lebenProdukt.FirmenProdukt.FirmenProduktAttribut.Remove(
 					BT_ST_FirmenProduktAttribut.Liquidationsversicherung);
 			}
 

@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
             if (aktuelleRechnerInstanz != null)
             {
                 ergebnis = aktuelleRechnerInstanz.ErzeugeDruckausgabe(_zielPDF, _tabSchluessel);
-                Daten.Dokumentanforderung = (aktuelleRechnerInstanz as BT_Basis).Daten.Dokumentanforderung;
+                Daten.Dokumentanforderung = aktuelleRechnerInstanz.Daten.Dokumentanforderung;
             }
 
             Meldungen.Clear();
@@ -285,10 +285,10 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
 
             if (aktuelleRechnerInstanz != null)
             {
-                ergebnis = (aktuelleRechnerInstanz as BT_Basis).ErzeugeAusgabePDFButton(_efi, _zielPDF);
+                ergebnis = aktuelleRechnerInstanz.ErzeugeAusgabePDFButton(_efi, _zielPDF);
                 // Only the document request is taken back from the calculator; the rest of this
                 // object's data stays as it was.
-                Daten.Dokumentanforderung = (aktuelleRechnerInstanz as BT_Basis).Daten.Dokumentanforderung;
+                Daten.Dokumentanforderung = aktuelleRechnerInstanz.Daten.Dokumentanforderung;
             }
             
             Meldungen.Clear();
@@ -326,8 +326,8 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                         case "AngebotAngebotPlus":                            
                             if (aktuelleRechnerInstanz != null)
                             {
-                                (aktuelleRechnerInstanz as BT_Basis).Daten = Daten;
-                                (aktuelleRechnerInstanz as BT_LebenBasis).AufrufAusSerienangebot = true;
+                                aktuelleRechnerInstanz.Daten = Daten;
+                                aktuelleRechnerInstanz.AufrufAusSerienangebot = true;
                                 // The whole list is passed on, not just this tab, so the
                                 // calculator does its own dispatch by key.
                                 aktuelleRechnerInstanz.SetWert(erfassungsfeldInfoListe);
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                         case "Personen":                            
                             if (aktuelleRechnerInstanz != null)
                             {
-                                (aktuelleRechnerInstanz as BT_Basis).Daten = Daten;
+                                aktuelleRechnerInstanz.Daten = Daten;
                                 aktuelleRechnerInstanz.SetWert(erfassungsfeldInfoListe);
                             }                            
                             break;
@@ -350,7 +350,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                                 {
                                     foreach (BT_ErfassungsfeldInfo kind in efi.KindInfos)
                                     {
-                                        aktuelleRechnerInstanz.SetWertFuerAngebotsausgabe(kind, (BT_Produktbaustein) LebenProdukt, (aktuelleRechnerInstanz as BT_Basis).TAA);
+                                        aktuelleRechnerInstanz.SetWertFuerAngebotsausgabe(kind, LebenProdukt, aktuelleRechnerInstanz.TAA);
                                     }                                    
                                 }
                                                                                                
@@ -943,7 +943,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 }
 
                 //via Factory anlegen
-                aktuelleRechnerInstanz = BT_LebenFactory.CreateBestattungsvorsorge() as BT_BestattungsvorsorgeRechner; 
+                aktuelleRechnerInstanz = BT_LebenFactory.CreateBestattungsvorsorge(); 
                 (aktuelleRechnerInstanz as BT_BestattungsvorsorgeRechner).IstProduktBl = true;
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
@@ -1296,7 +1296,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 ErstelleRechner();
                 if (aktuelleRechnerInstanz != null)
                 {
-                    (aktuelleRechnerInstanz as BT_LebenBasis).AufrufAusSerienangebot = true;
+                    aktuelleRechnerInstanz.AufrufAusSerienangebot = true;
                     BT_ErfassungsfeldInfo efi = aktuelleRechnerInstanz.GetAngebotsausgabeErfassungsfelder(false, false);
                     if (efi != null)
                     {
@@ -1364,7 +1364,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 if (aktuelleRechnerInstanz != null)
                 {
                     aktuelleRechnerInstanz.AktuellerBenutzer = AktuellerBenutzer;
-                    (aktuelleRechnerInstanz as BT_LebenBasis).AufrufAusSerienangebot = true;
+                    aktuelleRechnerInstanz.AufrufAusSerienangebot = true;
                     // Person fields come from the current calculator; with no product chosen, the
                     // tab is empty.
                     return aktuelleRechnerInstanz.GetPersonenErfassungsfelder(false);
@@ -1391,7 +1391,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 if (aktuelleRechnerInstanz != null)
                 {
                     aktuelleRechnerInstanz.AktuellerBenutzer = AktuellerBenutzer;
-                    (aktuelleRechnerInstanz as BT_LebenBasis).AufrufAusSerienangebot = true;
+                    aktuelleRechnerInstanz.AufrufAusSerienangebot = true;
                     // Offer fields come from the current calculator; with no product chosen, the
                     // tab is empty.
                     return aktuelleRechnerInstanz.GetAngebotPlusErfassungsfelder(false);

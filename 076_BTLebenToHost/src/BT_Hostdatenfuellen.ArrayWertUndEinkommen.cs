@@ -103,7 +103,7 @@ namespace BT_LebenToHost
 								{
 									if (frage is BT_FrageText)
 									{
-										BT_WertMitID dbkey = ((BT_Element)frage).LiefereTechnischeInfo("dbKey");
+										BT_WertMitID dbkey = frage.LiefereTechnischeInfo("dbKey");
 										if (dbkey != null)
 										{
 											// A dbKey technical info on a text question takes
@@ -206,7 +206,7 @@ namespace BT_LebenToHost
 									BT_FrageText f = frage as BT_FrageText;
 									if (f.AntwortText != null)
 									{
-										props.SetValue(item, ((BT_Antwort)f.AntwortText).Freitext, null);
+										props.SetValue(item, f.AntwortText.Freitext, null);
 									}
 								}
 								else if (frage is BT_FrageJaNein && props.PropertyType == typeof(string))
@@ -335,7 +335,7 @@ namespace BT_LebenToHost
 							{
 								if (frage != null)
 								{
-									BT_WertMitID dbkey = ((BT_Element)frage).LiefereTechnischeInfo("dbKey");
+									BT_WertMitID dbkey = frage.LiefereTechnischeInfo("dbKey");
 									if (dbkey != null)
 									{
 										array.SetValue(dbkey.Wert, i);
@@ -357,7 +357,7 @@ namespace BT_LebenToHost
 									// These setters apply _fieldinfo, the segment's property, to
 									// the array element, so they only take effect when the element
 									// type itself declares that property.
-									_fieldinfo.SetValue(item, ((BT_Antwort)f.AntwortText).Freitext, null);
+									_fieldinfo.SetValue(item, f.AntwortText.Freitext, null);
 								}
 							}
 							else if (frage is BT_FrageJaNein && _fieldinfo.PropertyType == typeof(string))

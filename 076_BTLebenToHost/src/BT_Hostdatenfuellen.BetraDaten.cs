@@ -69,7 +69,7 @@ namespace BT_LebenToHost
             // "J" when any document request carries the waiver page ID. The enum value is compared
             // by its name string, so renaming the enum member changes this result.
             betraDaten.Verzichtserklaerung =
-                ((BT_Geschaeftsvorgang) antrag).Dokumentanforderung.Any(
+                antrag.Dokumentanforderung.Any(
                     doku =>
                     doku.DokumentID.FirstOrDefault(
                         did => did == SYRIVO.Net.BL.Basis.BT_Enumerationen.SeitenID.VerzichtAufAbgabe.ToString()) != null)
@@ -79,7 +79,7 @@ namespace BT_LebenToHost
             // Compares against only the first document ID of the checklist page info. If that list
             // is empty, FirstOrDefault yields null and matches only a null ID.
             betraDaten.Checkliste =
-                (((BT_Geschaeftsvorgang) antrag).Dokumentanforderung.Any(
+                (antrag.Dokumentanforderung.Any(
                     doku =>
                     doku.DokumentID.FirstOrDefault(
                         did =>
@@ -145,7 +145,7 @@ namespace BT_LebenToHost
             }
             // Looked up even without a co-insured person. The later block runs only when this cast
             // to BT_Person succeeds, so a non-person partner is skipped.
-            BT_Person mvp = ((BT_Geschaeftsvorgang) antrag).GetPartner(hauptversicherung.MitversichertePerson) as BT_Person;
+            BT_Person mvp = antrag.GetPartner(hauptversicherung.MitversichertePerson) as BT_Person;
 
             // All work-capacity products of the contract, not yet filtered by person. The
             // filtering is done per person in the blocks below.
@@ -406,7 +406,7 @@ namespace BT_LebenToHost
             /*Garantiefonds*/
 
             //        Investmentanlage ? 
-            BT_FondsPortfolio garantiePortfolio = ((List<BT_FondsPortfolio>)((BT_Elementarprodukt)hauptversicherung).FondsPortfolio).Find(pf => pf.FondsAnteil.Any(fa => fa.Garantiefonds == true));
+            BT_FondsPortfolio garantiePortfolio = hauptversicherung.FondsPortfolio.Find(pf => pf.FondsAnteil.Any(fa => fa.Garantiefonds == true));
             int garantiewert = 0;
             if (garantiePortfolio != null)
             {
@@ -424,7 +424,7 @@ namespace BT_LebenToHost
 
             // Despite its name, this picks the first request of type data-protection consent.
             BT_Dokumentanforderung beratungsBogen =
-                ((BT_Geschaeftsvorgang) antrag).Dokumentanforderung.Where(
+                antrag.Dokumentanforderung.Where(
                     d => d.ArtID.Contains(BT_ST_DokumentartID.Datenschutzeinverstaendnis)).FirstOrDefault();
             if (beratungsBogen != null)
             {
@@ -433,7 +433,7 @@ namespace BT_LebenToHost
 
             // Matches only when a document ID equals "Dauerzulagenantrag" exactly.
             BT_Dokumentanforderung zulagenBogen =
-                ((BT_Geschaeftsvorgang) antrag).Dokumentanforderung.Where(
+                antrag.Dokumentanforderung.Where(
                     d => d.DokumentID.Contains("Dauerzulagenantrag")).FirstOrDefault();
             if (zulagenBogen != null)
             {
@@ -517,11 +517,11 @@ namespace BT_LebenToHost
             {
                 // Tariff key from the product name. Care premium-jump tariffs end in 11 or 12.
                 // Convert throws if the extracted text is not numeric.
-                int key = Convert.ToInt32(getTarif(((BT_Produktbaustein) hauptversicherung).Bezeichnung, 2));
+                int key = Convert.ToInt32(getTarif(hauptversicherung.Bezeichnung, 2));
                 if (key%100 == 11 || key%100 == 12)
                 {
                     BT_Beitrag beitrag =
-                        ((BT_Produktbaustein) hauptversicherung).Beitrag.FirstOrDefault(
+                        hauptversicherung.Beitrag.FirstOrDefault(
                             b => b.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Folgebeitrag);
 
                     if (beitrag != null)
@@ -545,7 +545,7 @@ namespace BT_LebenToHost
 
                 // Only benefits stated in euros count; the first one found is used.
                 BT_VersicherungssummeOderLeistung v1 =
-                    ((BT_Elementarprodukt) hauptversicherung).GetVersicherungssummeOderLeistungListe(
+                    hauptversicherung.GetVersicherungssummeOderLeistungListe(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1).FirstOrDefault(
                             leistung =>
                             {
@@ -559,7 +559,7 @@ namespace BT_LebenToHost
                 }
 
                 BT_VersicherungssummeOderLeistung v2 =
-                    ((BT_Elementarprodukt) hauptversicherung).GetVersicherungssummeOderLeistungListe(
+                    hauptversicherung.GetVersicherungssummeOderLeistungListe(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2).FirstOrDefault(
                             leistung =>
                             {
@@ -592,7 +592,7 @@ namespace BT_LebenToHost
 
             // Consent is set for Riester or Basis contracts, dated with the application date as
             // ddMMyyyy.
-            if (((BT_Geschaeftsvorgang)antrag).HatRiesterOderBasis())
+            if (antrag.HatRiesterOderBasis())
             {
                 betraDaten.Einwilligungskennzeichen = "J";
 
@@ -711,7 +711,7 @@ namespace BT_LebenToHost
             {
                 // Without a scan number from the document requests, the value is taken from the
                 // technical data key.
-                var zusagdatenliste = ((BT_Geschaeftsvorgang)antrag).ZusaetzlicheGeschaeftsvorgangDaten;
+                var zusagdatenliste = antrag.ZusaetzlicheGeschaeftsvorgangDaten;
                 if (zusagdatenliste != null)
                 {
                     var techdaten = zusagdatenliste.OfType<SYRIVO.Net.DM.Zendelio.Allgemein.BT_TechnischeDaten>().FirstOrDefault();
@@ -724,9 +724,9 @@ namespace BT_LebenToHost
             }
             
             betraDaten.SEPA_Kennzeichen = "000";
-            if (((BT_TAA) antrag).Zahlungsart == BT_ST_Zahlungsart.Bankeinzug)
+            if (antrag.Zahlungsart == BT_ST_Zahlungsart.Bankeinzug)
             {
-                BT_Partner beitragszahler = ((BT_TAA) antrag).GetBeitragszahler();
+                BT_Partner beitragszahler = antrag.GetBeitragszahler();
                 if (beitragszahler != null)
                 {
                     BT_Bankverbindung bv = beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.Standard);
@@ -812,7 +812,7 @@ namespace BT_LebenToHost
             else
             {
                 // When several work-capacity products carry a combination code, the last one wins.
-                foreach (BT_Elementarprodukt _ep in ((BT_TAA)antrag).GetLebenElementarProdukte().Where(_ep => _ep is BT_ArbeitskraftAbsicherung))
+                foreach (BT_Elementarprodukt _ep in antrag.GetLebenElementarProdukte().Where(_ep => _ep is BT_ArbeitskraftAbsicherung))
                 {
                     if(!string.IsNullOrEmpty((_ep as BT_ArbeitskraftAbsicherung).Kombi_KV))
                         betraDaten.Kombiprodukt_Kranken = (_ep as BT_ArbeitskraftAbsicherung).Kombi_KV;

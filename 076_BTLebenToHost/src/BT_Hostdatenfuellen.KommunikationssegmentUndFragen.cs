@@ -34,7 +34,7 @@ namespace BT_LebenToHost
         {
             // Only the first risk assessment is checked. With no answer, or no matching question,
             // the field is a single blank instead of "J" or "N".
-            BT_Risikopruefung risikopruefung = ((BT_Partner) _person).GetRisikopruefung().FirstOrDefault();
+            BT_Risikopruefung risikopruefung = _person.GetRisikopruefung().FirstOrDefault();
             if (risikopruefung != null)
             {
                 BT_FrageJaNein frageJaNein = BT_BLAntrag.SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "231") as BT_FrageJaNein;

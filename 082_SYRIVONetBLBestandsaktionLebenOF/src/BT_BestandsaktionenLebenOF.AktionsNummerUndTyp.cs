@@ -168,13 +168,13 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         // The number is set before the object is added, so the list never holds an
                         // entry without the number.
                         bestAktDaten = new BT_BestandsaktionDaten();
-                        (bestAktDaten as BT_BestandsaktionDaten).FachlicheNummer = wert;
+                        bestAktDaten.FachlicheNummer = wert;
 
                         daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(bestAktDaten);
                     }
                     else
                     {
-                        (bestAktDaten as BT_BestandsaktionDaten).FachlicheNummer = wert;
+                        bestAktDaten.FachlicheNummer = wert;
                     }
                 }
             }
@@ -275,13 +275,13 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     if (bestAktDaten == null)
                     {
                         bestAktDaten = new BT_BestandsaktionDaten();
-                        (bestAktDaten as BT_BestandsaktionDaten).KBMAVNummer = wert;
+                        bestAktDaten.KBMAVNummer = wert;
 
                         daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(bestAktDaten);
                     }
                     else
                     {
-                        (bestAktDaten as BT_BestandsaktionDaten).KBMAVNummer = wert;
+                        bestAktDaten.KBMAVNummer = wert;
                     }
                 }
             }

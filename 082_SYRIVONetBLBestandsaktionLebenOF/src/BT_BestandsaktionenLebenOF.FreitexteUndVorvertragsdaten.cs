@@ -217,19 +217,19 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                {
                   zusaetzlichesDaten = new SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten();
 
-                  (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).BestandsaktionFreitext = new DM.Basis.BT_List<SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionFreitext>();
+                  zusaetzlichesDaten.BestandsaktionFreitext = new DM.Basis.BT_List<SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionFreitext>();
                   var freiText = new SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionFreitext();
                   freiText.Position = position;
 
                   freiText.Text = text;
-                  (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).BestandsaktionFreitext.Add(freiText);
+                  zusaetzlichesDaten.BestandsaktionFreitext.Add(freiText);
 
                   daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(zusaetzlichesDaten);
                }
                else
                {
-                  if ((zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).BestandsaktionFreitext == null)
-                     (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).BestandsaktionFreitext = new DM.Basis.BT_List<SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionFreitext>();
+                  if (zusaetzlichesDaten.BestandsaktionFreitext == null)
+                     zusaetzlichesDaten.BestandsaktionFreitext = new DM.Basis.BT_List<SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionFreitext>();
 
                   // The lookup goes through AktuelleBestandsaktionDaten, not through
                   // zusaetzlichesDaten found above; if the two are different objects, an existing
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                      freiText.Position = position;
 
                      freiText.Text = text;
-                     (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).BestandsaktionFreitext.Add(freiText);
+                     zusaetzlichesDaten.BestandsaktionFreitext.Add(freiText);
                   }
                   else
                   {
@@ -351,7 +351,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten zusaetzlichesDaten = (daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item => item is SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).FirstOrDefault()) as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten;
                if (zusaetzlichesDaten != null)
                {
-                  return (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeDynamik;
+                  return zusaetzlichesDaten.VorvertragsDatenuebernahmeDynamik;
                }
             }
             return null;
@@ -386,11 +386,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                if (zusaetzlichesDaten == null)
                {
                   zusaetzlichesDaten = new SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten();
-                  (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeDynamik = wert;
+                  zusaetzlichesDaten.VorvertragsDatenuebernahmeDynamik = wert;
                   daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(zusaetzlichesDaten);
                }
                else
-                  (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeDynamik = wert;
+                  zusaetzlichesDaten.VorvertragsDatenuebernahmeDynamik = wert;
             }
          }
          catch (Exception ex)
@@ -419,7 +419,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten zusaetzlichesDaten = (daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item => item is SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).FirstOrDefault()) as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten;
                if (zusaetzlichesDaten != null)
                {
-                  var erfassungsfeld = (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeProzentsatz;
+                  var erfassungsfeld = zusaetzlichesDaten.VorvertragsDatenuebernahmeProzentsatz;
                   if (erfassungsfeld == wert)
                      return true;
                   return false;
@@ -463,9 +463,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                }
 
                if (wert == true)
-                  (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeProzentsatz = drei;
+                  zusaetzlichesDaten.VorvertragsDatenuebernahmeProzentsatz = drei;
                else
-                  (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeProzentsatz = null;
+                  zusaetzlichesDaten.VorvertragsDatenuebernahmeProzentsatz = null;
             }
          }
          catch (Exception ex)
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten zusaetzlichesDaten = (daten.ZusaetzlicheGeschaeftsvorgangDaten.Where(item => item is SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).FirstOrDefault()) as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten;
                if (zusaetzlichesDaten != null)
                {
-                  return (zusaetzlichesDaten as SYRIVO.Net.DM.Zendelio.Leben.BT_BestandsaktionDaten).VorvertragsDatenuebernahmeBUEndalter;
+                  return zusaetzlichesDaten.VorvertragsDatenuebernahmeBUEndalter;
                }
             }
             return null;

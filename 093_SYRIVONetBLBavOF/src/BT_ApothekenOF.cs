@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.BavOF
             // The following defaults always overwrite any values already present, including values
             // from data passed to the constructor.
             prod.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Direktversicherung;
-            prod.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+            prod.Tarifgeneration = AktuelleTarifgeneration;
             // The main insurance is assumed to be a BT_Rente. If it is not, the as-cast yields
             // null and the assignments to garantiepodukt below throw.
             BT_Rente garantiepodukt = prod.GetHauptVersicherung() as BT_Rente;
@@ -183,8 +183,8 @@ namespace SYRIVO.Net.BL.BavOF
         }
         public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeDruckausgabe(string _zielPdfPfad, string _tabSchluessel = null)
         {
-            ((List<IBT_Meldung>)Meldungen).Clear();
-            ((List<IBT_Meldung>)BlLeben.Meldungen).Clear();
+            Meldungen.Clear();
+            BlLeben.Meldungen.Clear();
             // The requests are reordered before the copy in dokumentanforderungen is taken, so the
             // copy that is written back at the end already has the empty-kind requests at the
             // front.
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // cleared so the next call does not show them again. Daten is not replaced in this
                 // case.
                 BT_List<BT_ErfassungsfeldInfo> efiListe = MeldungInEfi(meldungen);
-                ((List<IBT_Meldung>)Meldungen).Clear();
+                Meldungen.Clear();
                 return efiListe;
             }
             // After a successful print the working data is taken from the calculation layer, and
@@ -666,7 +666,7 @@ namespace SYRIVO.Net.BL.BavOF
             {
                 // Creates the missing contribution of the given kind, with its art cast to the
                 // base enum as its ArtID.
-                produkt.Beitrag.Add(beitragsteuerpflichtig = new BT_Beitrag() { ArtID = (BT_EnumBeitragBasis)art, Waehrung = BT_ST_Waehrungsschluessel.Euro });
+                produkt.Beitrag.Add(beitragsteuerpflichtig = new BT_Beitrag() { ArtID = art, Waehrung = BT_ST_Waehrungsschluessel.Euro });
             }
             beitragsteuerfrei.Betrag = beitragsteuerpflichtig.Betrag
                 = beitrag;

@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.BavOF
         AuswahlListe = BT_DurchfuehrungswegInfo.ListeNeueBav(AktuellerBenutzer, kunde),
         PflichtFeld = true,
         UpdateNoetig = true,
-      }.AddTo(gruppe, GetWertAnalyseNeuDurchfuehrungsweg, (string)null, SetWertAnalyseNeuDurchfuehrungsweg, true);
+      }.AddTo(gruppe, GetWertAnalyseNeuDurchfuehrungsweg, null, SetWertAnalyseNeuDurchfuehrungsweg, true);
 
       var vorgabenListe = BT_VorgabeNeueBavInfo.Liste(kunde, GetGewuenschterBavVertrag());
       // The first entry of the list is the fallback. This assumes the list is never empty, because

@@ -203,8 +203,8 @@ namespace SYRIVO.Net.BL.BavOF
 			if (netoIst != null)
 			{
 				Decimal wertIst = getWert(netoIst);
-				Decimal? wertNeueBav = (netoNeueBav != null) ? ((Decimal?)getWert(netoNeueBav)) : null;
-				Decimal? wertGehaltPlus = (netoGehaltPlus != null) ? ((Decimal?)getWert(netoGehaltPlus)) : null;
+				Decimal? wertNeueBav = (netoNeueBav != null) ? getWert(netoNeueBav) : null;
+				Decimal? wertGehaltPlus = (netoGehaltPlus != null) ? getWert(netoGehaltPlus) : null;
 				zeile = AddZeile(tab, analyseHelper, labelText, wertIst, wertGehaltPlus, wertNeueBav, mitEur);
 			}
 

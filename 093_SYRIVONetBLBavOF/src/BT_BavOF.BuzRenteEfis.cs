@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.BavOF {
             
             var efiBuzProzent = BT_LebenEfiFactory.BuzVorgabewertProzentEfi;
             // Without a guaranteed increase the percentage is only printed and is not required.
-            if ((string) efiBuzLeistungsstufeRente.Wert != "garantiert") {
+            if (efiBuzLeistungsstufeRente.Wert != "garantiert") {
                 efiBuzProzent.AddKennzeichen(BT_Kennzeichen.PdfButton);
                 efiBuzProzent.PflichtFeld = false;
             }
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.BavOF {
             efiBuzEndalter.UpdateNoetig = true;
             // The benefit end age is relevant input only for the shortened level; otherwise it is
             // print-only.
-            if ((string) efiBuzLeistungsstufeRente.Wert != "abgekuerzt")
+            if (efiBuzLeistungsstufeRente.Wert != "abgekuerzt")
                 efiBuzEndalter.AddKennzeichen(BT_Kennzeichen.PdfButton);
             efiBuzEndalter.AddTo(expanderBuz, GetWertBuz, SetWertBuz, true);
 

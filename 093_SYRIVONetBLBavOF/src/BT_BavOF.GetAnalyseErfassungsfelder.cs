@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.BavOF
                         {
                             Schluessel = "DebugBavAn",
                             AnzeigeText = "Entgeltumwandlung",
-                            Wert = hlp.NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag),
+                            Wert = hlp.NeueBav.GetBeitrag(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag),
                             Einheit = "EUR",
                             Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.BavOF
                         {
                             Schluessel = "DebugBavVwlAn",
                             AnzeigeText = "VWL-AN-Umwandlung (nicht in Entgeltumwandlung enthalten)",
-                            Wert = hlp.NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VwlAn),
+                            Wert = hlp.NeueBav.GetBeitrag(BT_EnumBeitragErweitert.VwlAn),
                             Einheit = "EUR",
                             Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.BavOF
                         {
                             Schluessel = "DebugBavVwlAg",
                             AnzeigeText = "VWL-AG-Umwandlung",
-                            Wert = hlp.NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL),
+                            Wert = hlp.NeueBav.GetBeitrag(BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL),
                             Einheit = "EUR",
                             Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });

@@ -465,7 +465,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // The salary is read for the year of the commitment date, or with a null year
                     // if no commitment date exists.
                     int? jahr = p.BAV != null && p.BAV.Zusagedatum_DateTime.HasValue?
-                        p.BAV.Zusagedatum_DateTime.Value.Year : (int?)null;
+                        p.BAV.Zusagedatum_DateTime.Value.Year : null;
                         
                     if (versicherterMensch != null)
                         return versicherterMensch.GetBruttoMtlOhneVwl(jahr);

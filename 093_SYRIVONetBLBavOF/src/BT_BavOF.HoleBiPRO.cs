@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.BavOF
             // pflichtfeldSetzen macht das Feld zum Pflichtfeld.
             if (pflichtfeldSetzen)
                 efi.PflichtFeld = true;
-            efi.StandardWert = (T)GetWertVoreinstellung<T>(expander.Schluessel, efi.Schluessel);
+            efi.StandardWert = GetWertVoreinstellung<T>(expander.Schluessel, efi.Schluessel);
 
             // This cast throws InvalidCastException when T is not IComparable and the value is not
             // null. A null preset skips the range check.

@@ -39,9 +39,9 @@ namespace SYRIVO.Net.BL.BavOF
       // logged.
       if (!produkt.Elementarprodukt.Any(x => x is BT_ArbeitskraftAbsicherung))
       {
-        if (produkt.VorgabeBerechnung.Any(x => ((BT_EnumItem)x.ArtID).Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.MaximaleRente.ToString()))
+        if (produkt.VorgabeBerechnung.Any(x => x.ArtID.Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.MaximaleRente.ToString()))
         {
-          produkt.VorgabeBerechnung.RemoveAll(x => ((BT_EnumItem)x.ArtID).Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.MaximaleRente.ToString());
+          produkt.VorgabeBerechnung.RemoveAll(x => x.ArtID.Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.MaximaleRente.ToString());
           var bvde =
             new BT_Fehler()
               {

@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.BavOF
       // on another generation.
       if ( VerkaufsProdukt != null )
         {
-        VerkaufsProdukt.SetTarifgeneration((BT_EnumTarifgenerationBasis) BT_LebenBasis.AktuelleTarifgeneration);
+        VerkaufsProdukt.SetTarifgeneration(AktuelleTarifgeneration);
         }
       // Cleared at the end so the next call does not rebuild the default-setting logic again.
       voreinstellungsBlMussNeuErzeugtWerden = false;

@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.BavOF
                 }
                 else
                 {
-                    return ((BT_Basis)BLLebenOF).ErzeugeAusgabePDFButton(efi, zielPdf);
+                    return BLLebenOF.ErzeugeAusgabePDFButton(efi, zielPdf);
                 }
             }
 
@@ -483,7 +483,7 @@ namespace SYRIVO.Net.BL.BavOF
 
         public override List<Attachment> GetMailAttachments(BT_Typ? _typ, string _id, string _tabSchluessel)
         {
-            return ((BT_Basis)BLLebenOF).GetMailAttachments(_typ, _id, _tabSchluessel);
+            return BLLebenOF.GetMailAttachments(_typ, _id, _tabSchluessel);
         }
 
         public override string GetMailVersendetText(string _id)

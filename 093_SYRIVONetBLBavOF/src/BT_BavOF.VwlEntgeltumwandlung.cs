@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.BavOF
                 elProd.IstHauptversicherung = true;
 
                 // alle bekommen die gleiche Tarifgeneration
-                elProd.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+                elProd.Tarifgeneration = AktuelleTarifgeneration;
 
                 produktKopie.Elementarprodukt.Add(elProd);
 

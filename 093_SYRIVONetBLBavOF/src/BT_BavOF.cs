@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.BavOF
             // Casts each entry to BT_Nettoeinkommen. The cast throws if AddZeile passes an entry
             // of another type.
             AddZeile(tabelle, bavAnalyseHelper, "steuerpflichtiges Brutto",
-                nettoEintrag => ((BT_Nettoeinkommen)nettoEintrag).GetSteuerBruttoMtl(), false);
+                nettoEintrag => nettoEintrag.GetSteuerBruttoMtl(), false);
         }
         #endregion
     }

@@ -1011,7 +1011,7 @@ namespace SYRIVO.Net.BL.BavOF {
                     BLLebenOF.SetWertBGScoringObj(efi, LebenProdukt.GetArbeitskraftAbsicherungen(vp));
                     // The field asks about smoking, so the value is inverted for non-smoker. Null
                     // stays null.
-                    vp.SetNichtraucher(efi.WertBool() == null ? (bool?)null : !efi.WertBool().Value);
+                    vp.SetNichtraucher(efi.WertBool() == null ? null : !efi.WertBool().Value);
                     break;
 
                     case "Hinterbliebenenschutz":
@@ -1715,7 +1715,7 @@ namespace SYRIVO.Net.BL.BavOF {
                     return HatWaisenversorgung();
                 
                 case "WaisenrenteEndalter":
-                    return (waisenversorgung != null) ? waisenversorgung.Endalter : (int?)null;
+                    return (waisenversorgung != null) ? waisenversorgung.Endalter : null;
 
                 case "WaisenrenteHoehe":
                     BT_AngabeEuroProzentInfo kl10 = BT_AngabeEuroProzentInfo.Create<BT_WaisenVersorgung>(zusage);
@@ -1959,7 +1959,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Steigerung ab", datumBeginn, false));
 
                 var funktionen = new BT_VersorgungFunktionen(zusage);
-                gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalOhneEur("Anzahl Steigerungen", (decimal)(funktionen.GetAnzahlSteigerungen(versorgung)), 0));
+                gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalOhneEur("Anzahl Steigerungen", funktionen.GetAnzahlSteigerungen(versorgung), 0));
                 gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Erreichbarer Anspruch bis Altersleistungsbeginn", BT_BavBasis.BerechneErreichbarerAnspruch(versorgung, zusage), true));
             }
         }

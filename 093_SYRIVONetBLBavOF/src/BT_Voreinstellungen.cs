@@ -578,7 +578,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         internal void DatenNeuErstellen()
         {
-            BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(((BT_BavBasis)BavOF).Durchfuehrungsweg);
+            BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(BavOF.Durchfuehrungsweg);
             DatenEfis = new SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo(DATENEFIS, DATENEFIS);
             DatenEfis.AddKennzeichen(BT_Kennzeichen.Enabled);
             ErstelleEfisFuerStandardvoreinstellungen();
@@ -590,7 +590,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         void ErstelleEfisFuerStandardvoreinstellungen()
         {
-			List<BT_KompaktVorbelegungInfo> list = BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(((BT_BavBasis)BavOF).Durchfuehrungsweg);
+			List<BT_KompaktVorbelegungInfo> list = BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(BavOF.Durchfuehrungsweg);
 
             if (DatenEfis == null)
             {
@@ -649,7 +649,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         string GetStandardVoreinstellung()
         {
-            switch (((BT_BavBasis)BavOF).Durchfuehrungsweg)
+            switch (BavOF.Durchfuehrungsweg)
             {
                 case BT_ST_Durchfuehrungsweg.Durchfuehrungsweg_5:
                     return BT_KompaktVorbelegungInfo.InvestGarant.Schluessel;
@@ -834,7 +834,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
             List<string> schluessel = new List<string>();
 
-            BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(((BT_BavBasis)BavOF).Durchfuehrungsweg).ForEach(x => schluessel.Add(x.Schluessel));
+            BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(BavOF.Durchfuehrungsweg).ForEach(x => schluessel.Add(x.Schluessel));
             IndividuelleVoreinstellungen.ForEach(x => schluessel.Add(x.Schluessel));
 
             return schluessel.FirstOrDefault(x => !DatenEfis.KindInfos.Any(y => y.Schluessel == x));

@@ -812,7 +812,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 BT_ErfassungsfeldInfo<string> erfassung =
                     BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("Geschlecht", "Geschlecht",
-                                               (IEnumerable<BT_AuswahlEintrag<string>>)BT_Auswahllisten.Geschlechter);
+                                               BT_Auswahllisten.Geschlechter);
                 // The factory's default is cleared so that no gender is preselected.
                 erfassung.StandardWert = null;
                 erfassung.Typ = BT_Typ.Auswahllistenitem;

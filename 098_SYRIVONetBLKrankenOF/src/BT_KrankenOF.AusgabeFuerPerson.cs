@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                                 // BET Text   
                                 if (person.Berufstaetigkeit != null
-                                    && (BT_EnumStellungImBerufBasis)person.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.Angestellter_01
+                                    && person.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.Angestellter_01
                                     && !p.IstBeihilfe()
                                     && p.HatTarif(BT_Tarif.KV_TARIFE.BT_Basistarif_BET))
                                 {
@@ -501,9 +501,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     // Only the first additional partner record of type BT_Partnerdaten is read.
                     // Any missing level along the path gives null.
-                    decimal? ueW = person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Any() ? person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().Uebertragungswerte == null ? (decimal?)null
-                                                  : person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().Uebertragungswerte.Kranken == null ? (decimal?)null
-                                                  : person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().Uebertragungswerte.Kranken.SubstitutiveKVAusNeubestand : (decimal?)null;
+                    decimal? ueW = person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Any() ? person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().Uebertragungswerte == null ? null
+                                                  : person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().Uebertragungswerte.Kranken == null ? null
+                                                  : person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().Uebertragungswerte.Kranken.SubstitutiveKVAusNeubestand : null;
 
                     _return.Add(BT_BildschirmausgabeFabrik.Ueberschrift("ca. " + ueW + "EUR"));
                     _return.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("- Umstellungsrabatt ca.", umstellungsrabattVor));

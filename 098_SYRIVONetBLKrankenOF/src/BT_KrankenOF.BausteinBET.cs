@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         decimal?
                             monatlicheEntlastung =
                                 tarif.VersicherungssummeOderLeistung.FirstOrDefault(
-                                    _vs => (BT_EnumItem) _vs.ArtID == (BT_EnumItem) BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung)
+                                    _vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung)
                                      .Wert,
                             guenstigstEntlaststungBeitrag =
                                 tarif.Beitrag.FirstOrDefault(
@@ -163,18 +163,18 @@ namespace SYRIVO.Net.BL.KrankenOF
                                 // The copy may lack a monthly-relief entry, so it is added with
                                 // the capped value rather than assumed present.
                                 if (!tarifKopie.VersicherungssummeOderLeistung.Any(
-                                        _vs => (BT_EnumItem) _vs.ArtID == (BT_EnumItem) BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung))
+                                        _vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung))
                                 {
                                     tarifKopie.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                                     {
-                                        ArtID = (BT_EnumVersicherungssummeOderLeistungBasis) BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung,
+                                        ArtID = BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung,
                                         Wert = grenzwert
                                     });
                                 }
                                 else
                                 {
                                     tarifKopie.VersicherungssummeOderLeistung.FirstOrDefault(
-                                        _vs => (BT_EnumItem) _vs.ArtID == (BT_EnumItem) BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung)
+                                        _vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung)
                                               .Wert = grenzwert;
                                 }
 

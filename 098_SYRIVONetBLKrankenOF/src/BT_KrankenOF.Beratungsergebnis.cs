@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             BT_Beratung beratung;
             // If several BT_Beratung entries exist, only the last one is read and changed.
-            beratung = (BT_Beratung)this.Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().LastOrDefault();
+            beratung = this.Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().LastOrDefault();
 
             if ( beratung.Empfehlung == null )
             {

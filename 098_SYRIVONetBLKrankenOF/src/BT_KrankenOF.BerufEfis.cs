@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     MinFehlerText = String.Format(Resources.FehlerNichtUeberCalneDexRechenbar, 59),
                     Min = new DateTime(1900, 1, 1),
 
-                    Wert = _kind == null ? (DateTime?)null : _kind.Geburtsdatum_DateTime,
+                    Wert = _kind == null ? null : _kind.Geburtsdatum_DateTime,
                     PflichtFeld = true
                 };
 

@@ -587,7 +587,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "BeginnBestehendeKrankenVersicherung"
                     var pkv = _person.PrivateKrankenversicherung;
-                    return pkv?.VersichertSeit_DateTime == null ? (DateTime?)null : pkv.VersichertSeit_DateTime;
+                    return pkv?.VersichertSeit_DateTime == null ? null : pkv.VersichertSeit_DateTime;
                     #endregion
                 }
 
@@ -597,7 +597,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     var ppk = _person.PrivatePflegepflichtversicherung;
                     // Despite the key name, this reads the premium of the private long-term care
                     // insurance, not of the health cover.
-                    return ppk?.Beitrag == null || ppk.Beitrag.Betrag == null ? (decimal?)null : ppk.Beitrag.Betrag;
+                    return ppk?.Beitrag == null || ppk.Beitrag.Betrag == null ? null : ppk.Beitrag.Betrag;
                     #endregion
                 }
 
@@ -608,7 +608,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // returns null when that entry, its Uebertragungswerte, or the needed Kranken
                     // or Pflege part is missing.
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (DateTime?)null : td.Uebertragungswerte.Kranken.Datum_DateTime; 
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.Datum_DateTime; 
                     #endregion
                 }
 
@@ -616,7 +616,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "VersicherungsendePv"                    
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? (DateTime?)null : td.Uebertragungswerte.Pflege.Datum_DateTime;                    
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? null : td.Uebertragungswerte.Pflege.Datum_DateTime;                    
                     #endregion
                 }
 
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "HoeheUebertragungswerteKV"                    
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.Hoehe;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.Hoehe;
                     #endregion
                 }
 
@@ -632,7 +632,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "HoeheUebertragungswertePV"                    
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? (decimal?)null : td.Uebertragungswerte.Pflege.Hoehe;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? null : td.Uebertragungswerte.Pflege.Hoehe;
                     #endregion
                 }
 
@@ -640,7 +640,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "ReferenzwertPflege"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? (decimal?)null : td.Uebertragungswerte.Pflege.Referenzwert;                    
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? null : td.Uebertragungswerte.Pflege.Referenzwert;                    
                     #endregion
                 }
 
@@ -648,7 +648,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "SubstitutiveKrankenversicherungNeubestand"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.SubstitutiveKVAusNeubestand;                    
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.SubstitutiveKVAusNeubestand;                    
                     #endregion
                 }
 
@@ -656,7 +656,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "ZuschlagGesetzlicherNeubestand"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.MittelAusGZNeubestand;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.MittelAusGZNeubestand;
                     #endregion
                 }
 
@@ -664,7 +664,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "BeitragsstabilisierendNeubestand"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.BeitragsstabilisierendEingesetztNeubestand;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.BeitragsstabilisierendEingesetztNeubestand;
                     #endregion
                 }
 
@@ -672,7 +672,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "SubstitutiveKrankenversicherungAltbestand"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.SubstitutiveKVAusAltbestand;                    
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.SubstitutiveKVAusAltbestand;                    
                     #endregion
                 }
 
@@ -680,7 +680,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "ZuschlagGesetzlicherAltbestand"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.MittelAusGZAltbestand;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.MittelAusGZAltbestand;
                     #endregion
                 }
 
@@ -688,7 +688,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "BeitragsstabilisierendAltbestand"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.BeitragsstabilisierendEingesetztAltbestand;                    
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.BeitragsstabilisierendEingesetztAltbestand;                    
                     #endregion
                 }
 
@@ -703,7 +703,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "SonstigerAbzugKranken"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.SonstigerAbzug;                    
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.SonstigerAbzug;                    
                     #endregion
                 }
 
@@ -711,7 +711,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "SonstigerAbzugPflege"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? (decimal?)null : td.Uebertragungswerte.Pflege.SonstigerAbzug;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? null : td.Uebertragungswerte.Pflege.SonstigerAbzug;
                     #endregion
                 }
 
@@ -719,7 +719,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "BeginnSbStufe"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (DateTime?)null : td.Uebertragungswerte.Kranken.BeginndatumSBStufe_DateTime;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.BeginndatumSBStufe_DateTime;
                     #endregion
                 }
 
@@ -727,7 +727,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "HoeheSbStufe"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? (decimal?)null : td.Uebertragungswerte.Kranken.HoeheSBStufe;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Kranken == null ? null : td.Uebertragungswerte.Kranken.HoeheSBStufe;
                     #endregion
                 }
 
@@ -735,7 +735,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     #region "BeginnPflegePflichtV"
                     var td = _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault();
-                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? (DateTime?)null : td.Uebertragungswerte.Pflege.Beginn_DateTime;
+                    return td?.Uebertragungswerte == null || td.Uebertragungswerte.Pflege == null ? null : td.Uebertragungswerte.Pflege.Beginn_DateTime;
                     #endregion
                 }
 

@@ -535,7 +535,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // a null int rather than 0.
                         return _produkt != null
                             ? _produkt.HoleTagegeld(KV_TARIFE.KHT)
-                            : (int?)null;
+                            : null;
                     }
                 case "AktionenKrankenhausTagegeldWert":
                     {

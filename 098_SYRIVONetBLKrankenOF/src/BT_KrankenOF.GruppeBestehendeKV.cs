@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 efiKkWechselJn.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
                 efiZalrorixVersWannDatum.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
 
-                BT_ZalrorixInfo.FuelleBipro(_person, (string)null);
+                BT_ZalrorixInfo.FuelleBipro(_person, null);
 
                 if (_person.GesetzlicheKrankenversicherung != null)
                     _person.GesetzlicheKrankenversicherung.VersichertSeit_DateTime = null;
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 efiPkvVersWechJa.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
                 efiPkvPpv.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
 
-                BT_PkvInfo.FuelleBipro(_person, (string)null);
+                BT_PkvInfo.FuelleBipro(_person, null);
 
                 if (_person.PrivateKrankenversicherung != null)
                 {

@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 return null;
             }
-            var analysepd = _person.GetAnalysePartnerDaten() as BT_AnalysePartnerDaten;
+            var analysepd = _person.GetAnalysePartnerDaten();
             if (analysepd == null||analysepd.GewuenschteVersorgung==null)
 			{
 				return null;

@@ -38,18 +38,18 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // With several products the sum row comes from the sales product itself, not from
                 // the individual products. The tariff premium without statutory share is preferred
                 // and used only when it is positive.
-                var bt_Beitrag = ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag) { return _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04; });
-                if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && bt_Beitrag.Betrag.Value > 0 && ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert.HasValue)
-                    ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert, 2));
+                var bt_Beitrag = TAA.Verkaufsprodukt.FirstOrDefault().Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag) { return _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04; });
+                if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && bt_Beitrag.Betrag.Value > 0 && TAA.Verkaufsprodukt.FirstOrDefault().Lebenswert.HasValue)
+                    ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, TAA.Verkaufsprodukt.FirstOrDefault().Lebenswert, 2));
                 else if (TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.HatAKF() || _prod.HatAKE()))
                 {
-                    bt_Beitrag = ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
+                    bt_Beitrag = TAA.Verkaufsprodukt.FirstOrDefault().Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
                     {
                         return _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                             _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1;
                     });
-                    if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert.HasValue)
-                        ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert, 2));
+                    if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && TAA.Verkaufsprodukt.FirstOrDefault().Lebenswert.HasValue)
+                        ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, TAA.Verkaufsprodukt.FirstOrDefault().Lebenswert, 2));
                 }
             }
             else if (TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().Count() == 1)
@@ -60,18 +60,18 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 // With a single product the sum is read from that product rather than from the
                 // sales product.
-                var bt_Beitrag = ((BT_Produktbaustein)bt_KrankenProdukt).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag) { return _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04; });
-                if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && bt_Beitrag.Betrag.Value > 0 && ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert.HasValue)
-                    ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert, 2));
+                var bt_Beitrag = bt_KrankenProdukt.Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag) { return _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04; });
+                if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && bt_Beitrag.Betrag.Value > 0 && bt_KrankenProdukt.Lebenswert.HasValue)
+                    ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, bt_KrankenProdukt.Lebenswert, 2));
                 else if (bt_KrankenProdukt.HatAKE() || bt_KrankenProdukt.HatAKF())
                 {
-                    bt_Beitrag = ((BT_Produktbaustein)bt_KrankenProdukt).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
+                    bt_Beitrag = bt_KrankenProdukt.Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
                     {
                         return _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                             _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1;
                     });
-                    if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert.HasValue)
-                        ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert, 2));
+                    if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && bt_KrankenProdukt.Lebenswert.HasValue)
+                        ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, bt_KrankenProdukt.Lebenswert, 2));
                 }
             }
             // The table always ends with a blank line, even when no rows were produced.
@@ -84,9 +84,9 @@ namespace SYRIVO.Net.BL.KrankenOF
             var ausgabe = new List<BT_AusgabeObjekt>();
             foreach (var _tarif in _produkt.Elementarprodukt.OfType<BT_Tarif>())
             {
-                var bt_Beitrag = ((BT_Produktbaustein)_tarif).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag) { return _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04; });
+                var bt_Beitrag = _tarif.Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag) { return _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04; });
                 if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue)
-                    ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal(_tarif.TarifID.Contains("PLUS") ? _tarif.TarifID.Replace("PLUS", "+") : _tarif.TarifID, bt_Beitrag.Betrag, ((BT_Produktbaustein)_tarif).Lebenswert.HasValue ? ((BT_Produktbaustein)_tarif).Lebenswert.GetValueOrDefault() : 0, 2));                
+                    ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal(_tarif.TarifID.Contains("PLUS") ? _tarif.TarifID.Replace("PLUS", "+") : _tarif.TarifID, bt_Beitrag.Betrag, _tarif.Lebenswert.HasValue ? _tarif.Lebenswert.GetValueOrDefault() : 0, 2));                
             }
             return ausgabe.ToArray();
         }

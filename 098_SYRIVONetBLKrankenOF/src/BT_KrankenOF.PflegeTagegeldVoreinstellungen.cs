@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // Tariffs are set before the daily rate preset, since the rate preset is applied per
             // person after the tariff flags.
             SetPflegeTarifeGesetztFuerPerson(_person, true);
-            SetPflegeTagegeldVoreinstellung(_person, (BT_PflegerechnerDaten)null);
+            SetPflegeTagegeldVoreinstellung(_person, null);
         }
 
         protected virtual void SetWertVoreinstellungen(BT_ErfassungsfeldInfo _efi, object _biproObj)
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             // the contract status or group contract value is not dropped.
                             if( _principal == null)
                             {
-                                ((BT_KrankenBasis)_rechner).ErzeugeKrankenProduktFuerPerson(_person);
+                                _rechner.ErzeugeKrankenProduktFuerPerson(_person);
                                 _principal = _rechner.HoleKrankenProdukt(_person);
                             }
                             if( _principal != null)

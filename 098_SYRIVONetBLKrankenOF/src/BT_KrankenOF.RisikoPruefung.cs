@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 // The occupation is taken over only when the free text matches exactly one KV
                 // occupation and that match is the same string.
-                BT_Person person = (BT_Person)GetUebergebenePerson(antrag);
+                BT_Person person = GetUebergebenePerson(antrag);
 
                 if (person != null)
                 {

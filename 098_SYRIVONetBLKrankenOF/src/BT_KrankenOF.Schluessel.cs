@@ -23,15 +23,15 @@ namespace SYRIVO.Net.BL.KrankenOF
     /// </summary>
     public enum BT_ST_ModulUndAblaufsteuerung
     {
-        Modul_KV_Vollzusatz = (int)Modul.KV_VollZusatz,
-        Modul_KV_Vollversicherung = (int)Modul.KV_Vollversicherung,
-        Modul_KV_Zusatzversicherung = (int)Modul.KV_Zusatzversicherung,
-        Modul_KV_Kompakt = (int)Modul.KV_ZusatzKompakt,
-        Modul_KV_Auslandsreise = (int)Modul.KV_Auslandsreise,
-        Modul_KV_PflegeKompass = (int)Modul.KV_PflegeKompass,
-        Modul_KV_Pflegerechner = (int)Modul.KV_Pflege,
-        Modul_KV_Aktionen = (int)Modul.KV_Aktion,
-        Modul_KV_Beihilfe = (int)Modul.KV_Beihilfe
+        Modul_KV_Vollzusatz = Modul.KV_VollZusatz,
+        Modul_KV_Vollversicherung = Modul.KV_Vollversicherung,
+        Modul_KV_Zusatzversicherung = Modul.KV_Zusatzversicherung,
+        Modul_KV_Kompakt = Modul.KV_ZusatzKompakt,
+        Modul_KV_Auslandsreise = Modul.KV_Auslandsreise,
+        Modul_KV_PflegeKompass = Modul.KV_PflegeKompass,
+        Modul_KV_Pflegerechner = Modul.KV_Pflege,
+        Modul_KV_Aktionen = Modul.KV_Aktion,
+        Modul_KV_Beihilfe = Modul.KV_Beihilfe
     }
 
     /// <summary>

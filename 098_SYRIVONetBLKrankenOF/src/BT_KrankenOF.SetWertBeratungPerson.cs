@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             if (Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().Count() == 0)
                 Daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(new BT_Beratung());
 
-            var beratung = (BT_Beratung)Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().LastOrDefault();
+            var beratung = Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().LastOrDefault();
 
             if (beratung.Empfehlung == null)
                 beratung.Empfehlung = new BT_List<BT_Empfehlung>();

@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (_person.ZusaetzlichePartnerdaten == null) _person.ZusaetzlichePartnerdaten = new BT_List<BT_ZusaetzlichePartnerdaten>();
                         if (_person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault() == null)
                         {
-                            ((List<BT_ZusaetzlichePartnerdaten>)_person.ZusaetzlichePartnerdaten).Add(new BT_Partnerdaten());
+                            _person.ZusaetzlichePartnerdaten.Add(new BT_Partnerdaten());
                         }
                         _person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault()
                             .AnzahlBeruecksichtigungsfaehigerKinder = _AnzahlBerueksichtigteKinder;
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             if (_EhePartner.ZusaetzlichePartnerdaten == null) _EhePartner.ZusaetzlichePartnerdaten = new BT_List<BT_ZusaetzlichePartnerdaten>();
                             if (_EhePartner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault() == null)
                             {
-                                ((List<BT_ZusaetzlichePartnerdaten>)_EhePartner.ZusaetzlichePartnerdaten).Add(new BT_Partnerdaten());
+                                _EhePartner.ZusaetzlichePartnerdaten.Add(new BT_Partnerdaten());
                             }
                             _EhePartner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault()
                                 .AnzahlBeruecksichtigungsfaehigerKinder = _AnzahlBerueksichtigteKinder;
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             if (_KundenPerson.ZusaetzlichePartnerdaten == null) _KundenPerson.ZusaetzlichePartnerdaten = new BT_List<BT_ZusaetzlichePartnerdaten>();
                             if (_KundenPerson.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault() == null)
                             {
-                                ((List<BT_ZusaetzlichePartnerdaten>)_KundenPerson.ZusaetzlichePartnerdaten).Add(new BT_Partnerdaten());
+                                _KundenPerson.ZusaetzlichePartnerdaten.Add(new BT_Partnerdaten());
                             }
                             _KundenPerson.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault()
                                 .AnzahlBeruecksichtigungsfaehigerKinder = _AnzahlBerueksichtigteKinder;
@@ -639,7 +639,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // Ergänzungstarif Zuzahlung im Bundesland
                     if (!_person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Any())
                     {
-                        ((List<BT_ZusaetzlichePartnerdaten>)_person.ZusaetzlichePartnerdaten).Add(
+                        _person.ZusaetzlichePartnerdaten.Add(
                             new BT_Partnerdaten() { ErgaenzungWahlleistungen = _erfassungInfo.WertBool() });
                     }
                     else
@@ -651,7 +651,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // Verbeamtung
                     if (!_person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Any())
                     {
-                        ((List<BT_ZusaetzlichePartnerdaten>)_person.ZusaetzlichePartnerdaten).Add(
+                        _person.ZusaetzlichePartnerdaten.Add(
                             new BT_Partnerdaten()
                             {
                                 VerbeamtungVorStichtag = _erfassungInfo.WertText() == "vor2013"
@@ -1046,7 +1046,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // values are kept.
                         if (_PartnerdatenPV.Any() == false)
                         {
-                            ((List<BT_ZusaetzlichePartnerdaten>)_person.ZusaetzlichePartnerdaten).Add(
+                            _person.ZusaetzlichePartnerdaten.Add(
                                 new BT_Partnerdaten()
                                 {
                                     Uebertragungswerte = new BT_Uebertragungswerte()

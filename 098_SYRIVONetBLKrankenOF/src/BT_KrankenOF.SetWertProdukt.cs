@@ -1108,7 +1108,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // The PTF total premium is stored as a Wunschbeitrag entry on the product. The
                     // previous amount is read before the new one is written, because the ratio of
                     // new to old premium rescales the daily rate.
-                    decimal beitrag = (decimal)0;
+                    decimal beitrag = 0;
 
                     //überprüft ob Beitragsart angelegt ist
                     if (!_krankenProdukt.Beitrag.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag))
@@ -1138,7 +1138,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     // This is the previous premium. It is captured before the assignment below
                     // overwrites it.
-                    beitrag = myBeitrag.Betrag != null ? (decimal)myBeitrag.Betrag : (decimal)0;
+                    beitrag = myBeitrag.Betrag != null ? (decimal)myBeitrag.Betrag : 0;
 
                     if (_krankenProdukt.VorgabeArt == BT_EnumVorgabeBerechnungBasis.Bruttobeitrag)
                     {
@@ -1151,7 +1151,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // new rate of 45.
                     if (beitrag > 0 && _krankenProdukt.VorgabeArt == BT_EnumVorgabeBerechnungBasis.Bruttobeitrag)
                     {
-                        decimal? VerhaeltnisTarife = (_erfassungInfo.WertDezimal() ?? (decimal)0) / beitrag;
+                        decimal? VerhaeltnisTarife = (_erfassungInfo.WertDezimal() ?? 0) / beitrag;
 
                         // Index 0 must exist here. The rate is rounded to whole units, with halves
                         // rounded away from zero, so 22.5 becomes 23.

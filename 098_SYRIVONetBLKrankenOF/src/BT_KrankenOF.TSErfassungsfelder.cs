@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 			int bhy = 5;
 
 			BT_Tarif tsTarif = produkt.Elementarprodukt.OfType<BT_Tarif>().
-				FirstOrDefault(tar => tar is BT_Tarif) as BT_Tarif;
+				FirstOrDefault(tar => tar is BT_Tarif);
 			// Before the occupational status has been updated, the stored lower daily allowance is
 			// written back to the product in a normalised form. If none is set, "Kein" is used.
 			if (!StellungBerufAktualisiert)
@@ -178,22 +178,22 @@ namespace SYRIVO.Net.BL.KrankenOF
 					BT_ErfassungsfeldInfo<int?> tagessatzTS1 = BT_KrankenEfiFactory.TagessatzTagegeldTS1Efi;
 					// Kept as the tariff for the second waiting period. The block below may
 					// overwrite it with the TF mapping.
-					BT_Tarif.KV_TARIFE tarif = ((BT_InfoTarifBasis<BT_TagegeldSelbststInfo>) BT_InfoTarifBasis<BT_TagegeldSelbststInfo>.GetKleinerenTarif(produkt)).Tarife.FirstOrDefault();
-					tagessatzTS1.Max = (int?) _berufkriterien.TFTSxHoechst(kleinererWert, produkt.IstVollversicherung(), FreiberuflerTarife);
+					BT_Tarif.KV_TARIFE tarif = BT_InfoTarifBasis<BT_TagegeldSelbststInfo>.GetKleinerenTarif(produkt).Tarife.FirstOrDefault();
+					tagessatzTS1.Max = _berufkriterien.TFTSxHoechst(kleinererWert, produkt.IstVollversicherung(), FreiberuflerTarife);
 					tagessatzTS1.MaxFehlerText = string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerMaxTagessatz, tagessatzTS1.Max);
 					tagessatzTS1.UpdateNoetig = true;
 					// Without a person, income counts as zero, so the preset default rate is used
 					// instead of one derived from income.
 					decimal? einkuenfte = _person != null
 						? GetBemessungswertKrankentagegeldBerechnung(produkt)
-						: (decimal? )decimal.Zero;
+						: decimal.Zero;
 					int? tagegeldWoche = BT_TagegeldSelbststInfo.HoleTagegeldKleineren(produkt);
 
 					// Daily rate from income: annual income / 360, rounded to an int
 					// (Convert.ToInt32 rounds half to even), then raised to the next multiple of 5.
 					// An exact multiple stays. For example, 36000 / 360 = 100, which stays 100.
 					// Likewise, 37000 / 360 = 102.78, which rounds to 103 and becomes 105.
-					if (einkuenfte > (decimal) 0)
+					if (einkuenfte > 0)
 					{
 						einkuenfte /= bhx;
 						einkuenfte = Convert.ToInt32(einkuenfte);
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 						// The default is capped at the occupation maximum. If the income rate is
 						// lower, it becomes the new maximum, with its own error text.
 						tagessatzTS1.StandardWert = Convert.ToInt32(einkuenfte) <= tagessatzTS1.Max ? Convert.ToInt32(einkuenfte) : tagessatzTS1.Max;
-						if (einkuenfte < (decimal?)tagessatzTS1.Max)
+						if (einkuenfte < tagessatzTS1.Max)
 						{
 							tagessatzTS1.Max = Convert.ToInt32(einkuenfte);
 							tagessatzTS1.MaxFehlerText = string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerMaxTSAusEinkuenfte, Convert.ToInt32(einkuenfte));
@@ -354,16 +354,16 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 						BT_ErfassungsfeldInfo<int?> tagessatzTS2 = BT_KrankenEfiFactory.TagessatzTagegeldTS2Efi;
 						tagessatzTS2.Max =
-							(int?)
+							
 							_berufkriterien.TFTSxHoechst(groesserer, produkt.IstVollversicherung(), FreiberuflerTarife);
 						tagessatzTS2.MaxFehlerText = string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerMaxTagessatz, tagessatzTS2.Max);
 						// If existing TS daily rates with a waiting period of up to 6 already
 						// reach the income-based rate, the second field is set to "Kein" and
 						// marked unavailable. Its maximum becomes the income rate minus the lower
 						// rate, never below 0.
-						if (einkuenfte > (decimal) 0)
+						if (einkuenfte > 0)
 						{
-							if (einkuenfte < (decimal?) tagessatzTS2.Max)
+							if (einkuenfte < tagessatzTS2.Max)
 							{
 								int tagegeldNeu =
 									Convert.ToInt32(BT_TagegeldSelbststInfo.HoleTagegeldKleineren(produkt));

@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       /// <returns>Gruppenvertragsnummer als Zahl oder null</returns>
       protected int? GetGruppenvertragspartnerID(BT_Person _person)
       {
-          int? getID = (int?)null;
+          int? getID = null;
           if (_person != null && _person.Gruppenvertragspartner!=null && _person.Gruppenvertragspartner.Gruppenvertragsnummer!=null)
           {
               // Int32.Parse throws on a contract number that is not numeric or does not fit; a

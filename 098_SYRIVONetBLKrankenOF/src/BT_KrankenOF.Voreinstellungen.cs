@@ -479,9 +479,9 @@ namespace SYRIVO.Net.BL.KrankenOF
             return oTaaErweiterung.BeratungsbogenJN;
           }
         case "EinstiegAngebotPlusJN":
-          return this.Voreinstellungsdaten == null ? (bool?) null : this.Voreinstellungsdaten.EinstiegAngebotPlus;
+          return this.Voreinstellungsdaten == null ? null : this.Voreinstellungsdaten.EinstiegAngebotPlus;
         case "ScanAntraegeVoreinstellung":
-          return this.Voreinstellungsdaten == null ? (bool?) null : this.Voreinstellungsdaten.ScanAntrag;
+          return this.Voreinstellungsdaten == null ? null : this.Voreinstellungsdaten.ScanAntrag;
         case "RisikozuschlaegeJN":
           // Like the two cases above, these return null when no Voreinstellungsdaten are loaded.
           return this.Voreinstellungsdaten == null ? null : (object) this.Voreinstellungsdaten.ManuellerRisikozuschlag;

@@ -26,12 +26,12 @@ namespace SYRIVO.Net.BL.KrankenOF
         {
             // The cast selects the Produktbaustein overload, and a null product yields an empty
             // string instead of throwing.
-            return (object)_produkt == null ? string.Empty : ZahlweiseString(((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produktbaustein)_produkt).GewuenschteZahlungsweise);
+            return _produkt == null ? string.Empty : ZahlweiseString(_produkt.GewuenschteZahlungsweise);
         }
 
         protected static string ZahlweiseString(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produktbaustein _ep)
         {
-            return (object)_ep == null ? string.Empty : ZahlweiseString(_ep.GewuenschteZahlungsweise);
+            return _ep == null ? string.Empty : ZahlweiseString(_ep.GewuenschteZahlungsweise);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         protected static void BausteinNPV(SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_ExpanderObjekt _expander, SYRIVO.Net.DM.Bipro.Kranken.BT_KrankenProdukt _produkt)
         {
             SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.NPV);
-            if ((object)bT_Tarif == null)
+            if (bT_Tarif == null)
             {
                 return;
             }
@@ -105,15 +105,15 @@ namespace SYRIVO.Net.BL.KrankenOF
         protected static void BausteinPTF(SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_ExpanderObjekt _expander, SYRIVO.Net.DM.Bipro.Kranken.BT_KrankenProdukt _produkt)
         {
             SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif bT_Tarif;
-            if ((object)(bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTF1)) != null)
+            if ((bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTF1)) != null)
             {
                 _expander.KindAusgabeObjekte.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TagegeldZeile("PTF1", (bT_Tarif.HoleTagegeld() ?? System.Decimal.Zero).ToString(), bT_Tarif.BruttobeitragBeiMonatlicherZahlweise()));
             }
-            if ((object)(bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTF2)) != null)
+            if ((bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTF2)) != null)
             {
                 _expander.KindAusgabeObjekte.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TagegeldZeile("PTF2", (bT_Tarif.HoleTagegeld() ?? System.Decimal.Zero).ToString(), bT_Tarif.BruttobeitragBeiMonatlicherZahlweise()));
             }
-            if ((object)(bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTF3)) != null)
+            if ((bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTF3)) != null)
             {
                 _expander.KindAusgabeObjekte.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TagegeldZeile("PTF3", (bT_Tarif.HoleTagegeld() ?? System.Decimal.Zero).ToString(), bT_Tarif.BruttobeitragBeiMonatlicherZahlweise()));
             }
@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         protected static void BausteinPTS(SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_ExpanderObjekt _expander, SYRIVO.Net.DM.Bipro.Kranken.BT_KrankenProdukt _produkt)
         {
             SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif bT_Tarif;
-            if ((object)(bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTS)) != null)
+            if ((bT_Tarif = _produkt.HoleTarif(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTS)) != null)
             {
                 _expander.KindAusgabeObjekte.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.TagegeldZeile("PTS", (bT_Tarif.HoleTagegeld() ?? System.Decimal.Zero).ToString(), bT_Tarif.BruttobeitragBeiMonatlicherZahlweise()));
             }
@@ -143,8 +143,8 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
             // Two blank rows separate the error block from the preceding output before the bold
             // heading.
-            hashset.Add((SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt)Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
-            hashset.Add((SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt)Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
+            hashset.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
+            hashset.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
             hashset.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftFett("Fehler aus Berechnung:"));
             foreach (SYRIVO.Net.Global.Meldung.IBT_Meldung iBTMeldung in _meldungen)
             {

@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 return;
             }
-            else if (_partnerID == ((BT_Partner)getKunde()).PartnerID)
+            else if (_partnerID == getKunde().PartnerID)
             {
                 SetWertBeendigungBestehendeVersicherungVN(_schluessel, _wert);
             }
@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 return;
             }
-            else if (_partnerID == ((BT_Partner)getKunde()).PartnerID)
+            else if (_partnerID == getKunde().PartnerID)
             {
                 SetWertBeendigungBestehendeVersicherungVN(_schluessel, _wert);
             }

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.KrankenOF {
                     if (null != VsSgl) {
                         // The value is overwritten with the minimum even when it was already
                         // higher.
-                        VsSgl.Wert = (decimal)BT_KrankenBegrenzungen.MinTagessatzNPV;
+                        VsSgl.Wert = BT_KrankenBegrenzungen.MinTagessatzNPV;
                     }
                 }
             }

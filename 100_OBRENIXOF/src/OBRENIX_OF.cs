@@ -1385,7 +1385,7 @@ namespace OBRENIX_OF
             // zugriffVerkaufsprodukt must also implement IBiPROZugriffProduktbaustein, and its
             // TaaZugriff must implement IBiPROZugriffAntrag. Otherwise the casts throw
             // InvalidCastException after the tab has already been built.
-            IBiPROZugriffAntrag zugriffAntrag = (IBiPROZugriffAntrag)((IBiPROZugriffProduktbaustein)zugriffVerkaufsprodukt).TaaZugriff;
+            IBiPROZugriffAntrag zugriffAntrag = (IBiPROZugriffAntrag)zugriffVerkaufsprodukt.TaaZugriff;
             // The built tab is handed to EfiXml together with the application data, under a name
             // formed from the tab key. For example, "Angebot" gives "GetTabEfi_Angebot".
             BT_BasisOF.EfiXml(efi, zugriffAntrag.Antragsdaten, "GetTabEfi_" + schlüssel);

@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.Compass
                                                             _suchBegriff,
                                                             minQuality,
                                                             maxResults,
-                                                            (int)logLevel);
+                                                            logLevel);
                 String searchApplicationResult = compassSearchWSClient.searchApplication(searchApplicationRequest).@return;
                 searchResponse searchResponse = null;
                 if (EntityBase<searchResponse>.Deserialize(searchApplicationResult, out searchResponse))

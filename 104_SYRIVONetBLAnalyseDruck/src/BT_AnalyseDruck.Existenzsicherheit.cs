@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // Third-level counter; the pre-increments below hand out x.y.1, x.y.2, ...
                         // in the order the blocks are added.
                         int lngNummer3 = 0;
-                        ((BT_DruckInfo)druckInfo).VariablenListe = new List<BT_DruckVarWert>
+                        druckInfo.VariablenListe = new List<BT_DruckVarWert>
                         {
                             new BT_DruckVarWert("Nummer", lngNummer+"."+lngNummer2),
                             new BT_DruckVarWert("Nummer2", lngNummer+"."+lngNummer2+"."+(++lngNummer3)),
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             EintragAnzeigen = true
                         };
                         this.m_inhaltsverzeichnis.Add(druckInfo.Inhaltsverzeichnis);
-                        this.m_variantenListe.Add((BT_DruckInfo)druckInfo);
+                        this.m_variantenListe.Add(druckInfo);
 
 
                         // Legal-protection lines collect all legal-protection contracts regardless
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                     varListe.Add(new BT_DruckVarWert("Nummer", lngNummer + "." + lngNummer2 + "." + (++lngNummer3)));
                                 }
 
-                                ((BT_DruckInfo)druckInfo).VariablenListe = varListe;
+                                druckInfo.VariablenListe = varListe;
                                 // Contract blocks get hidden contents entries, which keep the
                                 // contents list in step with the variant list without showing up
                                 // in the printed index.
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             FuelleDerzeitigeAbsicherungRisiko(out druckInfo, out varListe, null, 0, "");
                             varListe.Add(new BT_DruckVarWert("Nummer", lngNummer + "." + lngNummer2 + "." + (++lngNummer3)));
 
-                            ((BT_DruckInfo)druckInfo).VariablenListe = varListe;
+                            druckInfo.VariablenListe = varListe;
                             druckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                             {
                                 EintragAnzeigen = false,
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 varListe.Add(new BT_DruckVarWert("Nummer", lngNummer + "." + lngNummer2 + "." + (++lngNummer3)));
                             }
 
-                            ((BT_DruckInfo)druckInfo).VariablenListe = varListe;
+                            druckInfo.VariablenListe = varListe;
                             druckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                             {
                                 EintragAnzeigen = false,
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         varListe.Add(new BT_DruckVarWert("Nummer", lngNummer + "." + lngNummer2));
                         varListe.Add(new BT_DruckVarWert("Nummer2", lngNummer + "." + lngNummer2 + "." + (++lngNummer3)));
 
-                        ((BT_DruckInfo)druckInfo).VariablenListe = varListe;
+                        druckInfo.VariablenListe = varListe;
                         druckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                         {
                             Nummer1 = lngNummer,
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             EintragAnzeigen = true
                         };
                         this.m_inhaltsverzeichnis.Add(druckInfo.Inhaltsverzeichnis);
-                        this.m_variantenListe.Add((BT_DruckInfo)druckInfo);
+                        this.m_variantenListe.Add(druckInfo);
 
                     }
 
@@ -410,13 +410,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             {
                                 VariantenNrInReport = 89
                             };
-                            ((BT_DruckInfo)druckInfo).Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
+                            druckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                             {
                                 EintragAnzeigen = false,
                                 Nummer1 = lngNummer
                             };
                             this.m_inhaltsverzeichnis.Add(druckInfo.Inhaltsverzeichnis);
-                            this.m_variantenListe.Add((BT_DruckInfo)druckInfo);
+                            this.m_variantenListe.Add(druckInfo);
                         }
                         else
                         {
@@ -426,13 +426,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             {
                                 VariantenNrInReport = 91
                             };
-                            ((BT_DruckInfo)druckInfo).Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
+                            druckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                             {
                                 EintragAnzeigen = false,
                                 Nummer1 = lngNummer
                             };
                             this.m_inhaltsverzeichnis.Add(druckInfo.Inhaltsverzeichnis);
-                            this.m_variantenListe.Add((BT_DruckInfo)druckInfo);
+                            this.m_variantenListe.Add(druckInfo);
                         }
 
                     }

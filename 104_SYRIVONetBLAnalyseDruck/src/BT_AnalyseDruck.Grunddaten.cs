@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 		{
 			// Each child's index in this list fixes its running number ("1.", "2.", …) in the
 			// children block, so the list order is the print order.
-			List<BT_Partner> alleKinderKundePartner = ((DM.Bipro.Allgemein.BT_Geschaeftsvorgang)Analyse).GetKinder(Kunde.PartnerID);
+			List<BT_Partner> alleKinderKundePartner = Analyse.GetKinder(Kunde.PartnerID);
 			// Second number of the table-of-contents entries in chapter 1. Each optional block
 			// that shows an entry increments it first, so the numbering stays gap-free when blocks
 			// are left out.
@@ -214,8 +214,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 					varListe.Add(new BT_DruckVarWert("Stellung2", ("")));
 				}
 
-				varListe.Add(new BT_DruckVarWert("Arbeitgeber1", (((DM.Bipro.Allgemein.BT_Geschaeftsvorgang)Analyse).GetArbeitgeberName(Kunde.PartnerID))));
-				varListe.Add(new BT_DruckVarWert("Arbeitgeber2", (((DM.Bipro.Allgemein.BT_Geschaeftsvorgang)Analyse).GetArbeitgeberName(EhegatteBzwLebenspartner.PartnerID))));
+				varListe.Add(new BT_DruckVarWert("Arbeitgeber1", (Analyse.GetArbeitgeberName(Kunde.PartnerID))));
+				varListe.Add(new BT_DruckVarWert("Arbeitgeber2", (Analyse.GetArbeitgeberName(EhegatteBzwLebenspartner.PartnerID))));
 
 				// A contact row is shown when at least one of the two people has a value. It is
 				// dropped only when both are empty.
@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 						varListe.Add(new BT_DruckVarWert("Beruf1", ("")));
 						varListe.Add(new BT_DruckVarWert("Stellung1", ("")));
 					}
-					varListe.Add(new BT_DruckVarWert("Arbeitgeber1", (((DM.Bipro.Allgemein.BT_Geschaeftsvorgang)Analyse).GetArbeitgeberName(Kunde.PartnerID))));
+					varListe.Add(new BT_DruckVarWert("Arbeitgeber1", (Analyse.GetArbeitgeberName(Kunde.PartnerID))));
 				}
 				else
 				{
@@ -1262,7 +1262,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				{
 					if (immo.Bausumme != null)
 					{
-						varListe.Add(new BT_DruckVarWert("Bausumme", ((immo.Bausumme ?? (decimal)0).ToString("N2") + " EUR")));
+						varListe.Add(new BT_DruckVarWert("Bausumme", ((immo.Bausumme ?? 0).ToString("N2") + " EUR")));
 					}
 					else
 					{
@@ -1448,7 +1448,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 			if (analyse != null && analyse.Eigentum != null)
 			{
 				// This cast assumes VermieteteImmobilie is never null when Eigentum is set.
-				if ((analyse.Eigentum.VermieteteImmobilie as IEnumerable<BT_VermieteteImmobilie>).Any())
+				if (analyse.Eigentum.VermieteteImmobilie.Any())
 				{
 					var analyseObjekt = (Daten as BT_Analyse);
 					List<BT_Immobilie> alleVermieteten = (analyseObjekt != null ? analyseObjekt.GetVermieteteImmobilien() : null);

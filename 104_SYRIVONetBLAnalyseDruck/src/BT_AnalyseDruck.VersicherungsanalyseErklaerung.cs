@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             SYRIVO.Net.DM.Bipro.Partner.BT_Partner _vermittler;
             // Only the first adviser of the business transaction is printed. With none, both
             // adviser fields stay fillable.
-            _vermittler = ((SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang)Analyse).GetVermittler().FirstOrDefault();
+            _vermittler = Analyse.GetVermittler().FirstOrDefault();
 
             if (_vermittler != null)
             {
@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             SYRIVO.Net.DM.Bipro.Partner.BT_Partner _vermittler;
             // Only the first adviser is used, as on the analysis sheet.
-            _vermittler = ((SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang)Analyse).GetVermittler().FirstOrDefault();
+            _vermittler = Analyse.GetVermittler().FirstOrDefault();
 
             if (_vermittler != null)
             {

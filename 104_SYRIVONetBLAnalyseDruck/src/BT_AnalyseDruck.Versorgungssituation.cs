@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // The result is cast to BT_Versorgungsbaustein to read Wert, so the survivor
                     // block uses the gross Wert where the income and retirement blocks use
                     // NettoWert.
-                    if (((BT_Versorgungsbaustein)vsGHVIVResult).Wert != null)
+                    if (vsGHVIVResult.Wert != null)
                     {
                         // eingegebener Zielwert
                         df4 = new BT_DruckInfo("Situa_2.c")
@@ -440,13 +440,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             Abstand = Druck.BT_BausteinAbstand.Abschnitt,
                             VariablenListe = new List<BT_DruckVarWert> {
                     new BT_DruckVarWert("VersText","Vorhandene Versorgung"),
-                    new BT_DruckVarWert("KVVAlter",((BT_Versorgungsbaustein)vsGHVIVResult).Wert.Value.ToString("#,##0")+ " EUR")
+                    new BT_DruckVarWert("KVVAlter",vsGHVIVResult.Wert.Value.ToString("#,##0")+ " EUR")
                          }
                         };
                         m_variantenListe.Add(df4);
 
                         decimal beduerfnis = decimal.Round(vsGHVIV.Wert.Value);
-                          decimal ergebnis = decimal.Round(((BT_Versorgungsbaustein)vsGHVIVResult).Wert.Value);
+                          decimal ergebnis = decimal.Round(vsGHVIVResult.Wert.Value);
                         if (beduerfnis - ergebnis <= 0)
                        {
                             // keine Versorgungslücke, bereits ausreichend versorgt

@@ -380,23 +380,23 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             //Ermittlung der relevanten BU-Verträge
             var bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Berufsunfaehigkeit);
+                .Where(p => p.Leistung.FirstOrDefault().BuArtID == BT_ST_BuArtID.Berufsunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Dienstunfaehigkeit);
+                .Where(p => p.Leistung.FirstOrDefault().BuArtID == BT_ST_BuArtID.Dienstunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Erwerbsunfaehigkeit);
+                .Where(p => p.Leistung.FirstOrDefault().BuArtID == BT_ST_BuArtID.Erwerbsunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Erwerbsunfaehigkeit);
+                .Where(p => p.Leistung.FirstOrDefault().BuArtID == BT_ST_BuArtID.Erwerbsunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Grundunfaehigkeit);
+                .Where(p => p.Leistung.FirstOrDefault().BuArtID == BT_ST_BuArtID.Grundunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             return ret;

@@ -106,15 +106,15 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // The three passes fix the print order as Risiko first, then BU, then UU. Contracts of
             // any other RisikoArt are not listed. partner as BT_Person yields null for partners
             // that are not persons, and that null is passed on to VertragsSpiegel.
-            listeGesamtInhalt.AddRange(todRisiko.Select(tod => (tod as BT_RisikoVertrag).VertragsSpiegel(partner as BT_Person)));
+            listeGesamtInhalt.AddRange(todRisiko.Select(tod => tod.VertragsSpiegel(partner as BT_Person)));
 
             // Typ RisikoArt  BU:
             todRisiko = analysePartnerDaten.BestehenderVertrag.OfType<BT_RisikoVertrag>().Where(p => p.RisikoArt == BT_ST_RisikoArt.BU);
-            listeGesamtInhalt.AddRange(todRisiko.Select(tod => (tod as BT_RisikoVertrag).VertragsSpiegel(partner as BT_Person)));
+            listeGesamtInhalt.AddRange(todRisiko.Select(tod => tod.VertragsSpiegel(partner as BT_Person)));
 
             // Typ RisikoArt  UU:
             todRisiko = analysePartnerDaten.BestehenderVertrag.OfType<BT_RisikoVertrag>().Where(p => p.RisikoArt == BT_ST_RisikoArt.UU);
-            listeGesamtInhalt.AddRange(todRisiko.Select(tod => (tod as BT_RisikoVertrag).VertragsSpiegel(partner as BT_Person)));
+            listeGesamtInhalt.AddRange(todRisiko.Select(tod => tod.VertragsSpiegel(partner as BT_Person)));
 
             return listeGesamtInhalt;
         }

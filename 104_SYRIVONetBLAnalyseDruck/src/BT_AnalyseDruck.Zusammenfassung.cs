@@ -390,7 +390,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // Only the first adviser of the business process is used. Without one, the phone and
             // mail fields stay empty, while the name is still taken from VermittlerName.
-            BT_Partner vermittler = ((BT_Geschaeftsvorgang)Analyse).GetVermittler().FirstOrDefault();
+            BT_Partner vermittler = Analyse.GetVermittler().FirstOrDefault();
 
             StringBuilder vermittlerTelefone = new StringBuilder();
             StringBuilder vermittlerMail = new StringBuilder();

@@ -240,9 +240,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             }
 
             // A product counts as present when its history holds a gross premium entry.
-            bool privatVorhanden = privatProdukt.Verlauf.Any(x => x.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
-            bool basisVorhanden = basisProdukt.Verlauf.Any(x => x.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
-            bool zulagenVorhanden = zulagenProdukt.Verlauf.Any(x => x.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
+            bool privatVorhanden = privatProdukt.Verlauf.Any(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
+            bool basisVorhanden = basisProdukt.Verlauf.Any(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
+            bool zulagenVorhanden = zulagenProdukt.Verlauf.Any(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
             // When no product has a gross premium, the whole selection is disabled and the user's
             // choice is reset to "not chosen".
             if (!(privatVorhanden || basisVorhanden || zulagenVorhanden))

@@ -245,9 +245,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             // The casts assume that every calculator is a BT_LebenOF, and an InvalidCastException
             // is thrown otherwise. A null field means the product offers no guaranteed period.
-            var efiRentengarantiezeitPrivat = ((BT_LebenOF)this.PrivatRechner).GetRentengarantiezeitEfi(privatProdukt, null);
-            var efiRentengarantiezeitZulagen = ((BT_LebenOF)this.ZulagenRechner).GetRentengarantiezeitEfi(zulagenProdukt, null);
-            var efiRentengarantiezeitBasis = ((BT_LebenOF)this.BasisRechner).GetRentengarantiezeitEfi(basisProdukt, null);
+            var efiRentengarantiezeitPrivat = PrivatRechner.GetRentengarantiezeitEfi(privatProdukt, null);
+            var efiRentengarantiezeitZulagen = ZulagenRechner.GetRentengarantiezeitEfi(zulagenProdukt, null);
+            var efiRentengarantiezeitBasis = BasisRechner.GetRentengarantiezeitEfi(basisProdukt, null);
 
             // Ermittlung Maxima (nicht vorliegende Ergebnisse wie Privat bei RuerupRente, werden aussortiert)
             int?[] maxliste = new int?[3];
@@ -286,12 +286,12 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             }
 
             // Dynamikübersteuerungen
-            ((BT_Produktbaustein)zulagenProdukt).DynamikAusVoreinstellungen = ((BT_Produktbaustein)privatProdukt).DynamikAusVoreinstellungen;
-            ((BT_Produktbaustein)basisProdukt).DynamikAusVoreinstellungen = ((BT_Produktbaustein)privatProdukt).DynamikAusVoreinstellungen;
+            zulagenProdukt.DynamikAusVoreinstellungen = privatProdukt.DynamikAusVoreinstellungen;
+            basisProdukt.DynamikAusVoreinstellungen = privatProdukt.DynamikAusVoreinstellungen;
 
             // Private
             var dynamikEfiKindInfos = new BT_ErfassungsfeldInfo();
-            ((BT_LebenOF)this.PrivatRechner).DynamikEfisHinzufuegen(dynamikEfiKindInfos, ref privatProdukt, null, false);
+            PrivatRechner.DynamikEfisHinzufuegen(dynamikEfiKindInfos, ref privatProdukt, null, false);
             // DynamikEndalter Spezialbehandlung
             var dynamikEndalterPrivat = dynamikEfiKindInfos.KindInfos.FirstOrDefault((efi1) => efi1.Schluessel == "DynamikEndAlter") as BT_ErfassungsfeldInfo<int?>;
             if (dynamikEndalterPrivat != null)
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             // Basis
             var dynamikEfiKindInfosBasis = new BT_ErfassungsfeldInfo();
-            ((BT_LebenOF)this.BasisRechner).DynamikEfisHinzufuegen(dynamikEfiKindInfosBasis, ref basisProdukt, null, false);
+            BasisRechner.DynamikEfisHinzufuegen(dynamikEfiKindInfosBasis, ref basisProdukt, null, false);
             // DynamikEndalter Spezialbehandlung
             var dynamikEndalterBasis = dynamikEfiKindInfosBasis.KindInfos.FirstOrDefault((efi1) => efi1.Schluessel == "DynamikEndAlter") as BT_ErfassungsfeldInfo<int?>;
             if (dynamikEndalterBasis != null)

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             // are none.
             if (this.IstAntragFuerBasisRente())
             {
-                this.basisRechner = new BT_BasisRenteRechner((BT_TAA)this.Antrag);
+                this.basisRechner = new BT_BasisRenteRechner(Antrag);
             }
             else
             {
@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
         {
             if (this.IstAntragFuerZulagenRente())
             {
-                this.zulagenRechner = new BT_ZulagenRenteRechner((BT_TAA)this.Antrag);
+                this.zulagenRechner = new BT_ZulagenRenteRechner(Antrag);
             }
             else
             {

@@ -252,19 +252,19 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			// as DateTime? give null.
 			if (_efi.GetType() == typeof(BT_ErfassungsfeldInfo<string>))
 			{
-				return (object)GetWertVoreinstellung<string>(_efi.Schluessel);
+				return GetWertVoreinstellung<string>(_efi.Schluessel);
 			}
 			if (_efi.GetType() == typeof(BT_ErfassungsfeldInfo<decimal?>))
 			{
-				return (object)GetWertVoreinstellung<decimal?>(_efi.Schluessel);
+				return GetWertVoreinstellung<decimal?>(_efi.Schluessel);
 			}
 			if (_efi.GetType() == typeof(BT_ErfassungsfeldInfo<int?>))
 			{
-				return (object)GetWertVoreinstellung<int?>(_efi.Schluessel);
+				return GetWertVoreinstellung<int?>(_efi.Schluessel);
 			}
 			if (_efi.GetType() == typeof(BT_ErfassungsfeldInfo<bool?>))
 			{
-				return (object)GetWertVoreinstellung<bool?>(_efi.Schluessel);
+				return GetWertVoreinstellung<bool?>(_efi.Schluessel);
 			}
 			return null;
 		}
@@ -415,7 +415,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 					return PrivatRechner.GetWertVersicherungsschutz(_efi, GetPrivatProdukt());
 				case "VersorgungswunschGesamt":
 					// The result is null when there is no desired provision or no pension entry.
-					return AnalysePartnerDatenKunde.GewuenschteVersorgung == null ? (decimal?)null : AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter)?.Wert;
+					return AnalysePartnerDatenKunde.GewuenschteVersorgung == null ? null : AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter)?.Wert;
 				case "VorgabeArtGrv":
 					{
 						var gesetzlicheRente = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);

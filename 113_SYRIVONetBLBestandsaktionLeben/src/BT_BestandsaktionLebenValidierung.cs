@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                     // Decimal.ToInt32 truncates toward zero, so 1500.5 becomes 1500, which differs
                     // from the input and is rejected. Values outside the Int32 range throw
                     // OverflowException, which is caught and returns false.
-                    if ((decimal)Decimal.ToInt32(vorgabeWert) != vorgabeWert)
+                    if (Decimal.ToInt32(vorgabeWert) != vorgabeWert)
                     {
                         meldung = "Es sind keine Vorgabewerte mit Nachkommastellen zugelassen";
                         result = false;

@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             if (typeof(TDatenBestandsAktion) == typeof(DatenBestandsAktionKranken))
             {
                 // No clone is made here, so this step changes the shared template application.
-                var krankenVersicherung = new BT_Kranken((BT_Antrag)_musterAntrag) { AktuellerBenutzer = _benutzer };
+                var krankenVersicherung = new BT_Kranken(_musterAntrag) { AktuellerBenutzer = _benutzer };
                 // Only the first person's product is checked for the LhStZ tariff.
                 if (krankenVersicherung.HoleKrankenProdukt(krankenVersicherung.PartnerListe.OfType<DM.Bipro.Partner.BT_Person>().First()).HatTarif(DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SG2A))
                 {

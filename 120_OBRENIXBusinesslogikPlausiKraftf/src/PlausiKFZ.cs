@@ -340,7 +340,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
 
         internal virtual bool ValidiereErstzulassung()
         {
-            var gültigAb = ((IBiPROZugriffProduktbaustein)ProduktZugriff).GetTarifgeneration();
+            var gültigAb = ProduktZugriff.GetTarifgeneration();
             // Without a tariff generation the validation fails and no message is added.
             if (gültigAb == null) return false;
             var erstzulassung = FahrzeugZugriff.GetErstzulassung();
@@ -388,7 +388,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
 
         internal void SetTarifjahr()
         {
-            var gültigAb = ((IBiPROZugriffProduktbaustein)ProduktZugriff).GetTarifgeneration();
+            var gültigAb = ProduktZugriff.GetTarifgeneration();
             var tarifjahr = 0;
             // Without a tariff generation, no tariff year is written at all, so any value set
             // earlier stays in place.

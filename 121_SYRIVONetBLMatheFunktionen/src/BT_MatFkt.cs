@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
         public static decimal EvPolynom(decimal[] polynom, decimal x)
         {
             decimal erg = 0.0m;
-            for (int i = 0; i < (int)polynom.Length; i++)
+            for (int i = 0; i < polynom.Length; i++)
                 erg += Pow(x, i) * polynom[i];
             return erg;
         }
@@ -92,11 +92,11 @@ namespace SYRIVO.Net.BL.MatheFunktionen
             if (Math.Abs(EvPolynom(polynom, x)) < tol)
             {
                 Console.WriteLine("Anzahl Iterationen Newtonverfahren: " + Anzahl);
-                return (decimal)x;
+                return x;
             }
             else if (Math.Abs(nextx - x) < tol && EvPolynom(ableitung, x) != 0.0m)
             {
-                return (decimal)x;
+                return x;
             }
             else
             {
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
             while (Math.Abs(EvPolynom(polynom, x)) >= tol && Anzahl < 10);
 
             Console.WriteLine("Anzahl Iterationen Sekantenverfahren: " + Anzahl);
-            return (decimal)x;
+            return x;
         }
 
         // Liefert die Anzahl der Zahlungen/Jahr.
@@ -228,8 +228,8 @@ namespace SYRIVO.Net.BL.MatheFunktionen
                 // The power goes through double, so precision is limited to double and values
                 // outside the decimal range throw OverflowException on the cast back.
                 decimal? onePlusR =  (decimal?)Math.Pow((double)algoerg, zahlweise);
-                decimal? minus = onePlusR - (decimal)MINUS;
-                decimal? ergebnis = minus * (decimal)MALHUND;
+                decimal? minus = onePlusR - MINUS;
+                decimal? ergebnis = minus * MALHUND;
                 // Math.Round on decimal uses banker's rounding, so 12.685 becomes 12.68.
                 ergebnis = Math.Round((decimal)ergebnis, 2);
                 return ergebnis;

@@ -1146,7 +1146,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 neuBav = NeuesLebenProdukt.GetANBeitrag() ?? 0;
                 
                 decimal alleVwlAnNeuBav = NeuesLebenProdukt.GetBeitrag(
-                    (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VwlAn).Sum();
+                    BT_EnumBeitragErweitert.VwlAn).Sum();
                 // Only a positive employee VWL sum is added.
                 if (alleVwlAnNeuBav > 0)
                 {
@@ -1301,7 +1301,7 @@ namespace SYRIVO.Net.BL.BavBasis
             // its first life product; without either the whole employer share is used.
             if (NeueBav != null && NeueBav.Beitrag.Any())
             {
-                agBeitrag = NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag) ?? 0;
+                agBeitrag = NeueBav.GetBeitrag(BT_EnumBeitragErweitert.Arbeitgeberbeitrag) ?? 0;
             }
             else
             {
@@ -1312,7 +1312,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 }
                 if (produkt != null)
                 {
-                    agBeitrag = produkt.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag).Sum();
+                    agBeitrag = produkt.GetBeitrag(BT_EnumBeitragErweitert.Arbeitgeberbeitrag).Sum();
                 }
                 else
                 {

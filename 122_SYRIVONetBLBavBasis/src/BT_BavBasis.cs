@@ -661,7 +661,7 @@ namespace SYRIVO.Net.BL.BavBasis
             hv.IstHauptversicherung = true;
             hv.Beginn_DateTime = produkt.Beginn_DateTime;
             hv.ID = Guid.NewGuid().ToString();
-            hv.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+            hv.Tarifgeneration = AktuelleTarifgeneration;
         }
 
         public BT_ArbeitskraftAbsicherung ErstelleBuHauptversicherung()

@@ -180,16 +180,16 @@ namespace SYRIVO.Net.BL.BavBasis {
             if(produkt == null) { return null; }
 
             var anBeitrag = produkt.Beitrag.FirstOrDefault(
-                btrg => btrg.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                btrg => btrg.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
 
             var vwlAgAbsAnteil = produkt.Beitrag.FirstOrDefault(
-                btrg => btrg.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
+                btrg => btrg.ArtID == BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
 
             var vwlAnAbs = produkt.Beitrag.FirstOrDefault(
-                btrg => btrg.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VwlAn);
+                btrg => btrg.ArtID == BT_EnumBeitragErweitert.VwlAn);
 
             var vwlAgAnAbsAnteil = produkt.Beitrag.FirstOrDefault(
-                btrg => btrg.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL);
+                btrg => btrg.ArtID == BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL);
 
             // Adds the employee share, the employer share and all savings parts. Missing entries
             // or amounts count as 0.
@@ -228,9 +228,9 @@ namespace SYRIVO.Net.BL.BavBasis {
             if(vwlAnteil > 0) {
 
                 var abs = produkt.Beitrag.FirstOrDefault(btrg => btrg.ArtID ==
-                                                                  (BT_EnumBeitragBasis) BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
+                                                                  BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL);
                 if (abs == null) {
-                    abs = new BT_Beitrag {ArtID = (BT_EnumBeitragBasis) BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL};
+                    abs = new BT_Beitrag {ArtID = BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL };
                     var waehrung = produkt.Beitrag.FirstOrDefault(btrg => btrg.Waehrung != null);
                     if(waehrung != null) {
                         abs.Waehrung = waehrung.Waehrung;

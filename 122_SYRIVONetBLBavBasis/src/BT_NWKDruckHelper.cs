@@ -164,17 +164,17 @@ namespace SYRIVO.Net.BL.BavBasis
 			BT_Produkt vertragsProdukt = taa.Verkaufsprodukt.First().Produkt.OfType<BT_Produkt>().First();
 			// The employee contribution is searched for first on the main insurance, then on the
 			// product itself. For employee-financed contracts it falls back to the total premium.
-			BT_Beitrag beitrag = ((BT_Produktbaustein)vertragsProdukt.GetHauptVersicherung()).Beitrag.FirstOrDefault((BT_Beitrag x) => (BT_EnumItem)x.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+			BT_Beitrag beitrag = vertragsProdukt.GetHauptVersicherung().Beitrag.FirstOrDefault((BT_Beitrag x) => x.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
 			if (beitrag == null)
 			{
-				beitrag = vertragsProdukt.Beitrag.FirstOrDefault((BT_Beitrag x) => (BT_EnumItem)x.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+				beitrag = vertragsProdukt.Beitrag.FirstOrDefault((BT_Beitrag x) => x.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
 			}
 			if (beitrag == null)
 			{
 				BT_ST_Finanzierungsform? finanzierungsform = vertragsProdukt.BAV.Finanzierungsform;
 				if (finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
 				{
-					beitrag = vertragsProdukt.Beitrag.FirstOrDefault((BT_Beitrag x) => (BT_EnumItem)x.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+					beitrag = vertragsProdukt.Beitrag.FirstOrDefault((BT_Beitrag x) => x.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 				}
 			}
 			DateTime? beginn = vertragsProdukt.Beginn_DateTime;
@@ -199,12 +199,12 @@ namespace SYRIVO.Net.BL.BavBasis
 					// further eleven months when vorjahresFaktor is 1.
 					if (nettoVerlauf.Verlaufseintrag[i].Jahr == datum.Value.AddMonths(-1).AddMonths(vorjahresFaktor * -11).Year)
 					{
-						decimal anteilAktuellesJahr = nettoVerlauf.Verlaufseintrag[i].Bruttoeinkommen.Value * (decimal)monateSeitBeginn;
+						decimal anteilAktuellesJahr = nettoVerlauf.Verlaufseintrag[i].Bruttoeinkommen.Value * monateSeitBeginn;
 						int vorjahrIndex = i - 1;
 						// Weights this year's income by monateSeitBeginn and the previous entry's
 						// by the remaining months, then divides by 12 (4 and 8 months: (4*A + 8*B)
 						// / 12). Reads index i - 1, so the matched entry needs a predecessor.
-						gehaltsdurchschnitt = (anteilAktuellesJahr + nettoVerlauf.Verlaufseintrag[vorjahrIndex].Bruttoeinkommen.Value * (decimal)(12 - monateSeitBeginn)) / 12m;
+						gehaltsdurchschnitt = (anteilAktuellesJahr + nettoVerlauf.Verlaufseintrag[vorjahrIndex].Bruttoeinkommen.Value * (12 - monateSeitBeginn)) / 12m;
 					}
 				}
 				BT_Dauer beitragszahldauer = Beitragszahldauer;
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.BavBasis
 				}
 				// Scales the monthly premium down by the contribution-free months (6 free months:
 				// beitrag * 6 / 12).
-				monatsbeitrag = monatsbeitrag * (decimal)(12 - beitragsfreieMonate) / 12m;
+				monatsbeitrag = monatsbeitrag * (12 - beitragsfreieMonate) / 12m;
 			}
 			// When the contract starts after datum, both values stay 0 and the result is 0, not
 			// null.

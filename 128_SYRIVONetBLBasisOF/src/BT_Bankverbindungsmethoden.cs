@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // this method is called.
                 var cryproIO = new CryptIO(datname, Encoding.UTF8);
 
-                string[] bankzeilen = ((TextReader)cryproIO).ReadToEnd().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                string[] bankzeilen = cryproIO.ReadToEnd().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
                 foreach (string zeile in bankzeilen)
                 {
                     // Each line of the bank list holds an 8-character bank code, then a
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                     string blz = _iban.Substring(4, 8);
                                     var cryproIO = new CryptIO(datname, Encoding.UTF8);
 
-                                    string[] bankzeilen = ((TextReader)cryproIO).ReadToEnd().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                                    string[] bankzeilen = cryproIO.ReadToEnd().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
                                     foreach (string zeile in bankzeilen)
                                     {
                                         if (zeile != null && zeile.Length >= 10)
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     string blz = _iban.Substring(4, 8);
                     var cryproIO = new CryptIO(datname, Encoding.UTF8);
 
-                    string[] bankzeilen = ((TextReader)cryproIO).ReadToEnd().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    string[] bankzeilen = cryproIO.ReadToEnd().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
                     foreach (string zeile in bankzeilen)
                     {
                         if (zeile != null && zeile.Length >= 10)

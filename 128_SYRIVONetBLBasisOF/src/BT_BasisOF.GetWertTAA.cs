@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     // The employer's start date is the "since" date of its employer relationship
                     // that points at the policyholder. It is null if there is no employer or no
                     // such relationship.
-                    BT_Partner partArbeitgeber = _taa.GetArbeitgeber(VersicherungsNehmer.PartnerID).FirstOrDefault() as BT_Partner;
+                    BT_Partner partArbeitgeber = _taa.GetArbeitgeber(VersicherungsNehmer.PartnerID).FirstOrDefault();
                     if (partArbeitgeber != null)
                     {
                         BT_Partnerbeziehung partBZ =

@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.BasisOF
             }
             // Antrag is cast directly to BT_TAA. If it is of another type, this throws
             // InvalidCastException instead of the logged BT_Exception.
-            return GetWertPartnerBeziehungZuVn(_erfassungsfeldInfo, partner, ((BT_TAA)Antrag).GetVersicherungsnehmer());
+            return GetWertPartnerBeziehungZuVn(_erfassungsfeldInfo, partner, Antrag.GetVersicherungsnehmer());
         }
 
         /// <summary>

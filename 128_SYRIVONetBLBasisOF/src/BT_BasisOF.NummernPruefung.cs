@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.BasisOF {
         {
             if (_person.Geburtsdatum_DateTime != null && _versicherungsbeginn != null)
             {
-                DateTime gebPlus15 = (DateTime)_person.Geburtsdatum_DateTime.Value.AddYears(15);
+                DateTime gebPlus15 = _person.Geburtsdatum_DateTime.Value.AddYears(15);
                 return gebPlus15 > _versicherungsbeginn;
             }
             else
@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.BasisOF {
 
             // The first risk check entry, if any, supplies the stored permit values used to decide
             // the initial visibility of the fields.
-            BT_Risikopruefung risikopruefung = ((BT_Partner)_person).ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().FirstOrDefault();
+            BT_Risikopruefung risikopruefung = _person.ZusaetzlichePartnerdaten.OfType<BT_Risikopruefung>().FirstOrDefault();
 
             // EERFINC5834 eigene EFI für Aufenthaltserlaubnis
             BT_ErfassungsfeldInfo<bool?> Aufenthaltsgenehmigung = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("HatAufenthaltsgenehmigung", "Aufenthalts- und Arbeitsgenehmigung");
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.BasisOF {
             Aufenthaltsgenehmigung.AddTo(_elternInfo, _person, this.GetWertPersonObj);
 
             // EERFINC5834 Ist Aufenthaltserlaubnis da, muss die Gültigkeit der Erlaubnis erfragt werden.
-            var bedingung1 = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("HatAufenthaltsgenehmigung", BT_Vergleich.Gleich, (object)true, "GueltigkeitDerArbeitsgenehmigung");
+            var bedingung1 = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("HatAufenthaltsgenehmigung", BT_Vergleich.Gleich, true, "GueltigkeitDerArbeitsgenehmigung");
             // Validity is editable only while a permit is given, and becomes read-only again
             // otherwise.
             bedingung1.AnweisungenTrue.Add(new BT_Anweisung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));

@@ -32,15 +32,15 @@ namespace SYRIVO.Net.BL.BasisOF
                 if ( resultAbgeschlossen == true )
                 {
                     if ( !_erwachsen.IstGesetzlicherVertreterVon( _kind.PartnerID ) )
-                    ( (BT_Partner)_erwachsen ).Partnerbeziehung.Add( new BT_Partnerbeziehung( ) 
+                    _erwachsen.Partnerbeziehung.Add( new BT_Partnerbeziehung( ) 
                     {
                         Art = BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13,
-                        PartnerID = ( (BT_Partner)_kind ).PartnerID
+                        PartnerID = _kind.PartnerID
                     } );
                 }
                 else
                 {
-                    ( (BT_Partner)_erwachsen ).Partnerbeziehung.RemoveAll( pb => pb.Art == BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13 );
+                    _erwachsen.Partnerbeziehung.RemoveAll( pb => pb.Art == BT_EnumPartnerbeziehungBasis.GesetzlicherVertreter_13 );
                 }
 
                 // The marker is set on every non-null answer, true or false. A null answer changes
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     // For a legal person its contact persons are deleted first, and then the
                     // entity itself. The direct cast throws if GetAnsprechpartner returns some
                     // other collection type.
-                    List<BT_Person> juristischePersonListe = (List<BT_Person>)_taa.GetAnsprechpartner( wb.PartnerID );
+                    List<BT_Person> juristischePersonListe = _taa.GetAnsprechpartner(wb.PartnerID);
 
                     if ( juristischePersonListe != null )
                     {
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 // Row one is created above when Besteuerung is missing, so only this branch
                 // handles a fresh person.
-                BT_SteuerdatenImAusland zeilenEins = (BT_SteuerdatenImAusland)_person.Besteuerung.SteuerdatenImAusland.FirstOrDefault();
+                BT_SteuerdatenImAusland zeilenEins = _person.Besteuerung.SteuerdatenImAusland.FirstOrDefault();
 
                 if ( zeilenEins != null && result != null )
                 {

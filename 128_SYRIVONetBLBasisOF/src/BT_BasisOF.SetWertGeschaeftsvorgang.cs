@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     if (telefom == null)
                     {
                         telefom = new BT_Kommunikationsverbindung { ArtID = _partner is BT_JuristischePerson ? BT_ST_Kommunikationstyp.Telefon : BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 };
-                        ((List<BT_Kommunikationsverbindung>)_partner.Kommunikationsverbindung).Add(telefom);
+                        _partner.Kommunikationsverbindung.Add(telefom);
                     }
                     SetTelefontypnummerausZeile(telefom, _zeile);
                 }
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     if (telefom == null)
                     {
                         telefom = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.Telefon };
-                        ((List<BT_Kommunikationsverbindung>)_partner.Kommunikationsverbindung).Add(telefom);
+                        _partner.Kommunikationsverbindung.Add(telefom);
                     }
                     SetTelefontypnummerausZeile(telefom, _zeile);
                 }

@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             // Gender and salutation are kept consistent both ways. Any gender text
                             // other than the female value gives the male salutation.
                             person.Geschlecht = BT_DatenAllgemein.GetEnumAusText<BT_ST_Geschlecht>(_erfassungsfeldInfo.WertText());
-                            ((BT_Partner)person).Anrede = (geschlechtText == BT_ST_Geschlecht.Weiblich_2.ToString() ? BT_ST_Anredeschluessel.Frau_2 : BT_ST_Anredeschluessel.Herr_1);
+                            person.Anrede = (geschlechtText == BT_ST_Geschlecht.Weiblich_2.ToString() ? BT_ST_Anredeschluessel.Frau_2 : BT_ST_Anredeschluessel.Herr_1);
                         }
                         break;
                     #endregion
@@ -566,9 +566,9 @@ namespace SYRIVO.Net.BL.BasisOF
                             if (person.Haushalt == null)
                                 person.Haushalt = new BT_Haushalt();
                             if (alleinerziehend == true)
-                                ((BT_Person)person).Haushalt.Haushaltsart = BT_EnumHaushaltsartBasis.Alleinerziehend_03;
-                            else if (((BT_Person)person).Haushalt.Haushaltsart == BT_EnumHaushaltsartBasis.Alleinerziehend_03)
-                                ((BT_Person)person).Haushalt.Haushaltsart = BT_EnumHaushaltsartBasis.Familie_04;
+                                person.Haushalt.Haushaltsart = BT_EnumHaushaltsartBasis.Alleinerziehend_03;
+                            else if (person.Haushalt.Haushaltsart == BT_EnumHaushaltsartBasis.Alleinerziehend_03)
+                                person.Haushalt.Haushaltsart = BT_EnumHaushaltsartBasis.Familie_04;
                         }
                         break;
 
@@ -1417,13 +1417,13 @@ namespace SYRIVO.Net.BL.BasisOF
                             var wert = _erfassungsfeldInfo.WertZahl();
                             // The whole number is widened to decimal. Null is passed on to clear
                             // the rate.
-                            person.SetGrenzsteuersatz(wert == null ? null : (decimal?)wert);
+                            person.SetGrenzsteuersatz(wert == null ? null : wert);
                         }
                         break;
                     case "SteuersatzRente":
                         {
                             var wert = _erfassungsfeldInfo.WertZahl();
-                            person.SetAngenommenerSteuersatzImAlter(wert == null ? null : (decimal?)wert);
+                            person.SetAngenommenerSteuersatzImAlter(wert == null ? null : wert);
                         }
                         break;
                     case "MittelherkuftHaushaltsBudget":

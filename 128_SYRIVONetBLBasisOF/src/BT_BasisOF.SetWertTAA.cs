@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 _taa.Partner.Add(newAnsprech);
 
                                 newAnsprech.SetAnrede(auswahlTaa);
-                                (newAnsprech as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
+                                newAnsprech.Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                                 if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag) { if (_taa.IstVersicherungsnehmerBeitragszahler()) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag).Beitragszahler.PartnerID = newAnsprech.PartnerID; }
                                 _taa.Versicherungsnehmer.PartnerID = newAnsprech.PartnerID;
                                 _taa.Partner.Remove(versicherungsnehmer);

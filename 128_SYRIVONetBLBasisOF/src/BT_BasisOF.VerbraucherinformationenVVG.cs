@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
 							BT_EfiBedingung user = new BT_EfiBedingung(efiFormDerAushaendigung.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_FormDerAushaendigung.Email.Schluessel);
 							BT_Anweisung aktion = new BT_Anweisung(bedingungsErfassungsfeld, BT_Zugriff.Wert, BT_Methode.Zuweisen, null);
-							BT_BedingungGenerator bedingung = new BT_BedingungGenerator(user, aktion, (BT_Anweisung)null);
+							BT_BedingungGenerator bedingung = new BT_BedingungGenerator(user, aktion, null);
 							expander.AddBedingung(bedingung);
 						}
 					}

@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.BasisOF
           // Column keys are numbered from 0 in array order, so UeberschriftSpalte0 belongs to the
           // first heading. Empty headings still take a number so that the columns stay aligned.
           ++spaltenIndex;
-          BT_ErfassungsfeldInfo<string> erfassungsfeldInfo3 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + (object) spaltenIndex, spaltenueberschrift);
+          BT_ErfassungsfeldInfo<string> erfassungsfeldInfo3 = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + spaltenIndex, spaltenueberschrift);
           erfassungsfeldInfo3.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
           erfassungsfeldInfo3.Typ = new BT_Typ?(BT_Typ.LabelLinks);
           erfassungsfeldInfo2.Add(erfassungsfeldInfo3);
@@ -231,9 +231,9 @@ namespace SYRIVO.Net.BL.BasisOF
         BT_Person bt_person = _partner as BT_Person;
         // The purpose example differs for bAV (retirement provision) and other cases. The first
         // three questions are asked in both branches and are stored on the application.
-        BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftZweckDesVertragsabschlusses", _istbav ? "Welchem Zweck dient der Vertragsabschluss (z. B. Altersversorgung, Vermögensaufbau)?" : "Welchem Zweck dient der Vertragsabschluss (z. B. Finanzierung der Eigentumswohnung)?").AddTo(_elternInfo, (object) Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertAntragObj));
-        BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftGrundDerVertragskonstellation", "Weshalb wird die beantragte Vertragskonstellation gewünscht?").AddTo(_elternInfo, (object) Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertAntragObj));
-        BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftWeitereVersicherungen", "Bestehen weitere Versicherungen zum selben oder ähnlichen Zweck oder wurden solche beantragt?").AddTo(_elternInfo, (object) Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertAntragObj));
+        BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftZweckDesVertragsabschlusses", _istbav ? "Welchem Zweck dient der Vertragsabschluss (z. B. Altersversorgung, Vermögensaufbau)?" : "Welchem Zweck dient der Vertragsabschluss (z. B. Finanzierung der Eigentumswohnung)?").AddTo(_elternInfo, Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertAntragObj));
+        BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftGrundDerVertragskonstellation", "Weshalb wird die beantragte Vertragskonstellation gewünscht?").AddTo(_elternInfo, Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertAntragObj));
+        BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftWeitereVersicherungen", "Bestehen weitere Versicherungen zum selben oder ähnlichen Zweck oder wurden solche beantragt?").AddTo(_elternInfo, Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertAntragObj));
         if (_istbav)
         {
           // For bAV the company questions refer to the partner's first employer. If there is none,
@@ -249,25 +249,25 @@ namespace SYRIVO.Net.BL.BasisOF
           // All three revenue fields use the same upper limit, taken from the Umsatz field of
           // BT_Jahresumsatz.
           erfassungsfeldInfo1.Max = GetMaxFeldWert("Umsatz", typeof (BT_Jahresumsatz));
-          erfassungsfeldInfo1.AddTo(_elternInfo, (object) arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          erfassungsfeldInfo1.AddTo(_elternInfo, arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
           BT_ErfassungsfeldInfo<Decimal?> erfassungsfeldInfo2 = BT_ErfassungsfeldFabrik.InfoDecimalEuroPflicht("MittelherkuftFirmenumsatzLetztesJahr", "Letztes Jahr/jährlich");
           erfassungsfeldInfo2.Max = GetMaxFeldWert("Umsatz", typeof (BT_Jahresumsatz));
-          erfassungsfeldInfo2.AddTo(_elternInfo, (object) arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          erfassungsfeldInfo2.AddTo(_elternInfo, arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
           BT_ErfassungsfeldInfo<Decimal?> erfassungsfeldInfo3 = BT_ErfassungsfeldFabrik.InfoDecimalEuroPflicht("MittelherkuftFirmenumsatzVorletztesJahr", "Vorletztes Jahr/jährlich");
           erfassungsfeldInfo3.Max = GetMaxFeldWert("Umsatz", typeof (BT_Jahresumsatz));
-          erfassungsfeldInfo3.AddTo(_elternInfo, (object) arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
-          BT_ErfassungsfeldFabrik.InfoDatumPflicht("MittelherkuftGruendungsdatum", "Wann wurde die Firma gegründet?").AddTo(_elternInfo, (object) arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
-          BT_ErfassungsfeldFabrik.InfoIntPflicht("MittelherkuftAnzahlDerMitarbeiter", "Wie viele Mitarbeiter sind aktuell beschäftigt?").AddTo(_elternInfo, (object) arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
-          BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftAngabenZumUnternehmen", "Bitte machen Sie nähere Angeben zum Unternehmen (z. B. Rechtsform, Unternehmensstruktur, Branche)").AddTo(_elternInfo, (object) arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          erfassungsfeldInfo3.AddTo(_elternInfo, arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          BT_ErfassungsfeldFabrik.InfoDatumPflicht("MittelherkuftGruendungsdatum", "Wann wurde die Firma gegründet?").AddTo(_elternInfo, arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          BT_ErfassungsfeldFabrik.InfoIntPflicht("MittelherkuftAnzahlDerMitarbeiter", "Wie viele Mitarbeiter sind aktuell beschäftigt?").AddTo(_elternInfo, arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftAngabenZumUnternehmen", "Bitte machen Sie nähere Angeben zum Unternehmen (z. B. Rechtsform, Unternehmensstruktur, Branche)").AddTo(_elternInfo, arbeitgeber, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
         }
         else
         {
           BT_ErfassungsfeldInfo<Decimal?> erfassungsfeldInfo = BT_ErfassungsfeldFabrik.InfoDecimalPflicht("MittelherkuftHaushaltsBudget", "Wie hoch ist das aktuell monatlich frei verfügbare Haushalts-Budget (nach Abzug aller laufender Kosten)?");
           erfassungsfeldInfo.Max = GetMaxFeldWert("HaushaltsBudget", typeof (BT_Einkommen));
-          erfassungsfeldInfo.AddTo(_elternInfo, (object) _partner, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          erfassungsfeldInfo.AddTo(_elternInfo, _partner, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
           BT_ErfassungsfeldInfo<string> erfassungsfeldInfo1 = BT_ErfassungsfeldFabrik.InfoStringPflicht("MittelherkuftArbeitgeber", "Wer ist Ihr Arbeitgeber?");
           erfassungsfeldInfo1.Max = GetMaxFeldlaenge("Name", typeof (BT_Partner));
-          erfassungsfeldInfo1.AddTo(_elternInfo, (object) Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertTAAObj));
+          erfassungsfeldInfo1.AddTo(_elternInfo, Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertTAAObj));
           BT_ErfassungsfeldInfo<DateTime?> erfassungsfeldInfo2 = BT_ErfassungsfeldFabrik.InfoDatumPflicht("MittelherkuftEintrittsdatum", "Seit wann?");
           erfassungsfeldInfo2.Max = new DateTime?(DateTime.Today);
           // The entry date must lie between the date the person turned 14 and today. For someone
@@ -281,18 +281,18 @@ namespace SYRIVO.Net.BL.BasisOF
             DateTime? fruehestesDatum = new DateTime?(minimumValue.AddYears(14));
             erfassungsfeldInfo3.Min = fruehestesDatum;
           }
-          erfassungsfeldInfo2.AddTo(_elternInfo, (object) Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertTAAObj));
+          erfassungsfeldInfo2.AddTo(_elternInfo, Antrag, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertTAAObj));
           BT_ErfassungsfeldInfo<string> erfassungsfeldInfo4 = BT_ErfassungsfeldFabrik.InfoString("MittelherkuftAngabenZumUnternehmen", "Bei Selbstständigen: Bitte machen Sie nähere Angeben zum Unternehmen (z. B. Rechtsform, Unternehmensstruktur, Branche)");
           // These fields start as mandatory when the partner is not a person or the person is
           // self-employed. The condition added below re-evaluates this whenever the Berufsstand
           // field changes.
           if (bt_person == null || bt_person.IstSelbststaendig())
             erfassungsfeldInfo4.PflichtFeld = true;
-          erfassungsfeldInfo4.AddTo(_elternInfo, (object) TAA.GetArbeitgeber(_partner.PartnerID).FirstOrDefault(), new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          erfassungsfeldInfo4.AddTo(_elternInfo, TAA.GetArbeitgeber(_partner.PartnerID).FirstOrDefault(), new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
           BT_ErfassungsfeldInfo<string> erfassungsfeldInfo5 = BT_ErfassungsfeldFabrik.InfoString("MittelherkuftAngabenZurTaetigkeit", "und Ihrer Tätigkeit (z. B. Stellung im Betrieb, Aufgabenbereich)");
           if (bt_person == null || bt_person.IstSelbststaendig())
             erfassungsfeldInfo5.PflichtFeld = true;
-          erfassungsfeldInfo5.AddTo(_elternInfo, (object) _partner, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
+          erfassungsfeldInfo5.AddTo(_elternInfo, _partner, new BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt(GetWertPersonObj));
           List<BT_EfiBedingung> efiBedingungList1 = new List<BT_EfiBedingung>();
           efiBedingungList1.Add(new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_EnumStellungImBerufErweitert.SelbststaendigGRVPflichtig_53.Wert.ToString()));
           efiBedingungList1.Add(new BT_EfiBedingung("Berufsstand", BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_EnumStellungImBerufErweitert.SelbststaendigVersorgungswerk_54.Wert.ToString()));

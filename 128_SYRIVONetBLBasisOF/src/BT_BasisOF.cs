@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.BasisOF
 			else
 			{
 				bT_ErfassungsfeldInfo = new BT_ErfassungsfeldInfo();
-                ((List<BT_ErfassungsfeldInfo>)bT_ErfassungsfeldInfo.KindInfos).AddRange(_efiListe);
+                bT_ErfassungsfeldInfo.KindInfos.AddRange(_efiListe);
 			}
 			if (!Directory.Exists(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR))
 			{

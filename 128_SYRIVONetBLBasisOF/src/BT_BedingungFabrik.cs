@@ -436,7 +436,7 @@ namespace SYRIVO.Net.BL.BasisOF
             string[] _anweisungSchluessel, 
             params BT_Kennzeichen[] _neueKennzeichen)
         {
-            return AddKennzeichen(_bedingungSchluessel, _vergleich, _wert, (IEnumerable<string>)_anweisungSchluessel, (IEnumerable<BT_Kennzeichen>)_neueKennzeichen);
+            return AddKennzeichen(_bedingungSchluessel, _vergleich, _wert, _anweisungSchluessel, (IEnumerable<BT_Kennzeichen>)_neueKennzeichen);
         }
 
         public static BT_BedingungGenerator AddKennzeichen(
@@ -691,7 +691,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // A pair with a null key becomes a fixed value with no Zugriff. A pair with a key
             // reads that field's Wert. No Methode is set, because the outer instruction decides
             // how each part is used.
-            return _schluesselWertPaareZumLesen.Select(_enumWertPaar => new BT_Anweisung(_enumWertPaar.Item1, _enumWertPaar.Item1 == null ? (BT_Zugriff?)null : BT_Zugriff.Wert, null, _enumWertPaar.Item2)).ToList();
+            return _schluesselWertPaareZumLesen.Select(_enumWertPaar => new BT_Anweisung(_enumWertPaar.Item1, _enumWertPaar.Item1 == null ? null : BT_Zugriff.Wert, null, _enumWertPaar.Item2)).ToList();
         }
 
         /// <summary>

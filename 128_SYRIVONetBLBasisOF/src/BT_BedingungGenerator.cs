@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// Bedingung mit einer Anweisung für den erfüllten Fall; für den nicht erfüllten Fall gibt es keine.
         /// </summary>
         public BT_BedingungGenerator(BT_EfiBedingung _bedingung, BT_Anweisung _anweisungTrue)
-            : this(_bedingung, _anweisungTrue, (BT_Anweisung)null)
+            : this(_bedingung, _anweisungTrue, null)
         {
         }
 

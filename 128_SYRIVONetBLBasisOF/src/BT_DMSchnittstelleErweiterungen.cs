@@ -1212,7 +1212,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
 			_efi.SetStandardWert(_standardWert);
 
-			object wert = (object)_getWert(_efi, _biproLebenProdukt);
+			object wert = _getWert(_efi, _biproLebenProdukt);
 			// The second argument decides whether the default value is used when the fetched value
 			// fails validation.
 			_efi.SetWert(wert, _setStdwertWennNichtGueltig); // falls der Wert von außerhalb der Gültigkeitsprüfung nicht entspricht, wird der StandardWert gesetzt
@@ -1254,7 +1254,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				return;
 
 			_elternInfo.Add(_efi);
-			object wert = (object)_getWert(_efi, _refLebenProdukt);
+			object wert = _getWert(_efi, _refLebenProdukt);
 			_efi.SetWert(wert);
 		}
 

@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 case K_RETCODE_SPENDE  :
                     // Writes at w_prfzif_stelle, so methods whose check digit sits inside the
                     // number get it at the right spot, for example index 8.
-                    l_kontonr[w_prfzif_stelle] = (int)w_prfzif;
+                    l_kontonr[w_prfzif_stelle] = w_prfzif;
                     l_retcode = K_RETCODE_OKAY;
                     break;
                 case K_RETCODE_KONTONR :

@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public IEnumerator GetEnumerator()
         {
 
-            return ((IEnumerator)(this.DCollection.GetEnumerator()));
+            return this.DCollection.GetEnumerator();
         }
 
         public D Add(D obj)
@@ -376,7 +376,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         {
             get
             {
-                return ((D)(this.DCollection[index]));
+                return this.DCollection[index];
             }
         }
 
@@ -397,14 +397,14 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public D Remove(int index)
         {
 
-            D tempValue = ((D)(this.DCollection[index]));
+            D tempValue = this.DCollection[index];
             this.DCollection.Remove(tempValue);
             return tempValue;
         }
 
         public void Remove(object obj)
         {
-            ((System.Collections.ArrayList)(this.DCollection)).Remove(obj);
+            this.DCollection.Remove(obj);
         }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public IEnumerator GetEnumerator()
         {
 
-            return ((IEnumerator)(this.DCollection.GetEnumerator()));
+            return this.DCollection.GetEnumerator();
         }
 
         public D Add(D obj)
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         {
             get
             {
-                return ((D)(this.DCollection[index]));
+                return this.DCollection[index];
             }
         }
 
@@ -477,14 +477,14 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public D Remove(int index)
         {
 
-            D tempValue = ((D)(this.DCollection[index]));
+            D tempValue = this.DCollection[index];
             this.DCollection.Remove(tempValue);
             return tempValue;
         }
 
         public void Remove(object obj)
         {
-            ((System.Collections.ArrayList)(this.DCollection)).Remove(obj);
+            this.DCollection.Remove(obj);
         }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public IEnumerator GetEnumerator()
         {
 
-            return ((IEnumerator)(this.ObjectCollection.GetEnumerator()));
+            return this.ObjectCollection.GetEnumerator();
         }
 
         public Object Add(Object obj)
@@ -536,7 +536,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         {
             get
             {
-                return ((Object)(this.ObjectCollection[index]));
+                return this.ObjectCollection[index];
             }
         }
 
@@ -557,14 +557,14 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public Object Remove(int index)
         {
 
-            Object tempValue = ((Object)(this.ObjectCollection[index]));
+            Object tempValue = this.ObjectCollection[index];
             this.ObjectCollection.Remove(tempValue);
             return tempValue;
         }
 
         public void Remove(object obj)
         {
-            ((System.Collections.ArrayList)(this.ObjectCollection)).Remove(obj);
+            this.ObjectCollection.Remove(obj);
         }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -602,7 +602,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public IEnumerator GetEnumerator()
         {
 
-            return ((IEnumerator)(this.RefCollection.GetEnumerator()));
+            return this.RefCollection.GetEnumerator();
         }
 
         public Ref Add(Ref obj)
@@ -616,7 +616,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         {
             get
             {
-                return ((Ref)(this.RefCollection[index]));
+                return this.RefCollection[index];
             }
         }
 
@@ -637,14 +637,14 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public Ref Remove(int index)
         {
 
-            Ref tempValue = ((Ref)(this.RefCollection[index]));
+            Ref tempValue = this.RefCollection[index];
             this.RefCollection.Remove(tempValue);
             return tempValue;
         }
 
         public void Remove(object obj)
         {
-            ((System.Collections.ArrayList)(this.RefCollection)).Remove(obj);
+            this.RefCollection.Remove(obj);
         }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -698,7 +698,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public IEnumerator GetEnumerator()
         {
 
-            return ((IEnumerator)(this.DataCollection.GetEnumerator()));
+            return this.DataCollection.GetEnumerator();
         }
 
         public Data Add(Data obj)
@@ -712,7 +712,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         {
             get
             {
-                return ((Data)(this.DataCollection[index]));
+                return this.DataCollection[index];
             }
         }
 
@@ -733,14 +733,14 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public Data Remove(int index)
         {
 
-            Data tempValue = ((Data)(this.DataCollection[index]));
+            Data tempValue = this.DataCollection[index];
             this.DataCollection.Remove(tempValue);
             return tempValue;
         }
 
         public void Remove(object obj)
         {
-            ((System.Collections.ArrayList)(this.DataCollection)).Remove(obj);
+            this.DataCollection.Remove(obj);
         }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -874,7 +874,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public IEnumerator GetEnumerator()
         {
 
-            return ((IEnumerator)(this.DataCollection.GetEnumerator()));
+            return this.DataCollection.GetEnumerator();
         }
 
         public Data Add(Data obj)
@@ -888,7 +888,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         {
             get
             {
-                return ((Data)(this.DataCollection[index]));
+                return this.DataCollection[index];
             }
         }
 
@@ -909,14 +909,14 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         public Data Remove(int index)
         {
 
-            Data tempValue = ((Data)(this.DataCollection[index]));
+            Data tempValue = this.DataCollection[index];
             this.DataCollection.Remove(tempValue);
             return tempValue;
         }
 
         public void Remove(object obj)
         {
-            ((System.Collections.ArrayList)(this.DataCollection)).Remove(obj);
+            this.DataCollection.Remove(obj);
         }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]

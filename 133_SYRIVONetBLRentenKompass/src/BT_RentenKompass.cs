@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 
 			// The start year's customer contributions are spread over the number of payments in
 			// that possibly short first year.
-			decimal benefitInPremium = nv.Verlaufseintrag.Where(x => x.Jahr == vInception.Year).Sum(x => x.VersorgungsBeitragAnnoKunde(gestaltung)) / (decimal)anzPremiumsPerYear;
+			decimal benefitInPremium = nv.Verlaufseintrag.Where(x => x.Jahr == vInception.Year).Sum(x => x.VersorgungsBeitragAnnoKunde(gestaltung)) / anzPremiumsPerYear;
 
 			decimal jahressteuerersparnis = BerechneSteuerersparnisProZahlung(_rechner, _produkt, _analyseDaten);
 			return Math.Round(benefitInPremium - jahressteuerersparnis, 2);
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			// Only the start year's saving is used, spread over the payments in that possibly
 			// short first year.
 			int anzZahlungen = BT_DatenAllgemein.AnzahlDerZahlungenInBeginnRumpfJahr(dtMatch.Month, (BT_ST_Zahlungsweise)pm);
-			return Math.Round(steuerrSumme / (decimal)anzZahlungen, 2);
+			return Math.Round(steuerrSumme / anzZahlungen, 2);
 		}
 
 

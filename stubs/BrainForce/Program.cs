@@ -191,7 +191,7 @@ namespace BrainForce
             DateTime diensteintritt = Xml.Datum(Xml.Pflicht(person, "Diensteintritt"));
             string familienstand = (string)person.Element("Familienstand");
             bool verheiratet = familienstand == "verheiratet" || familienstand == "EingetrageneLebensgemeinschaft";
-            int kinder = (int?)Xml.Ganzzahl(person.Element("AnzahlKinderKindergeldberechtigt")) ?? 0;
+            int kinder = Xml.Ganzzahl(person.Element("AnzahlKinderKindergeldberechtigt")) ?? 0;
 
             var teilzeiten = new List<Teilzeit>();
             var sonstigeZeiten = new List<Tuple<DateTime, DateTime>>();

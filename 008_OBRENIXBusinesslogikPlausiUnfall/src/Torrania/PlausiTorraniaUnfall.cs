@@ -69,7 +69,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.Torrania
         protected void ErgänzeTarifvariante()
         {
             // Cast from the extended to the basic variant enum.
-            ProduktZugriff.SetTarifVariante((BT_EnumVarianteBasis)BT_EnumVarianteErweitert.Grundtarif_0);
+            ProduktZugriff.SetTarifVariante(BT_EnumVarianteErweitert.Grundtarif_0);
         }
     }
 }

@@ -653,7 +653,7 @@ namespace KUDBSVC
                 kuDb.vorname = ku.Vorname;
                 kuDb.rolle = ku.Rolle;
                 kuDb.istMitarbeiter = ku.IstMitarbeiter == true;
-                kuDb.agID = (ku.AgId <= 0) ? (long?)null : (long?)ku.AgId;
+                kuDb.agID = (ku.AgId <= 0) ? null : (long?)ku.AgId;
             }
             return kuDb;
         }
@@ -1075,7 +1075,7 @@ namespace KUDBSVC
                     if (ang.Status != null) angDb.status = ang.Status;
                     if (ang.Versicherungsbeginn != null) angDb.versbeginn = ang.Versicherungsbeginn;
                     if (ang.Version != null) angDb.version = ang.Version;
-                    if (ang.XMLAngebot != null) angDb.xmlang = String.IsNullOrEmpty(ang.XMLAngebot) ? (string)null : ang.XMLAngebot;
+                    if (ang.XMLAngebot != null) angDb.xmlang = String.IsNullOrEmpty(ang.XMLAngebot) ? null : ang.XMLAngebot;
                     if (ang.Zahlweise != null) angDb.zahlweise = ang.Zahlweise;
                     if (ang.IstArchiv != null) angDb.archiv = ang.IstArchiv;
                     if (ang.HatAnalysjalveNex != null) angDb.analysjalveNex = ang.HatAnalysjalveNex;

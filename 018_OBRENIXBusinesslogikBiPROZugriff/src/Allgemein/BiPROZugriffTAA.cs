@@ -121,7 +121,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
 
         public BT_Person GetVersicherungsnehmerAlsPerson()
         {
-            BT_Person retVersi = (BT_Person)this.TaaDaten.GetVersicherungsnehmerAlsPerson();
+            BT_Person retVersi = this.TaaDaten.GetVersicherungsnehmerAlsPerson();
             return retVersi;
         }
         public BT_ST_Zahlungsart? GetZahlweg()

@@ -247,7 +247,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Kraftfahrt
         public void ErstelleZusatzoption(BT_EnumKfzZusatzVersicherungErweitert artId)
         {
             BT_KfzZusatzVersicherung kfzZusatzVersicherung = new BT_KfzZusatzVersicherung();
-            kfzZusatzVersicherung.ArtID = artId as BT_EnumKfzZusatzVersicherungBasis;
+            kfzZusatzVersicherung.ArtID = artId;
 
             // SchutzBrief ist oft schon von der BIPRO-Schnittstelle gesetzt worden, daher nochmal prüfen:
             if (!this.Elementarprodukt.KfzZusatzVersicherung.Where(kfzVersicherung => kfzVersicherung.ArtID == artId).Any())

@@ -319,7 +319,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Kraftfahrt
         private bool HatGegenstand(string gegenstandId)
         {
             return KfzVersicherung.VersichertesFahrzeug
-                .Where(vf => ((BT_VersichertesFahrzeug)vf).GegenstandID == gegenstandId).Any();
+                .Where(vf => vf.GegenstandID == gegenstandId).Any();
         }
         
         public void AddVersichertesFahrzeug(BT_Fahrzeug fahrzeug)

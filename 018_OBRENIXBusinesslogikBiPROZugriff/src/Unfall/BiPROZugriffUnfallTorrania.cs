@@ -75,7 +75,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
                 .FirstOrDefault();
             // Stores the extended value in the basic-typed ArtID by casting, so it relies on both
             // enums using the same numeric values.
-            deckung.ArtID = (BT_EnumDeckungBasis)umfang;
+            deckung.ArtID = umfang;
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.Global.Meldung
         /// Standardkonstruktor
         /// </summary>
         /// <param name="_meldung">globale Meldung die die eventuell ausgelöste Ausnahme näher beschreibt.</param>
-        public BT_Exception(IBT_Meldung _meldung) : this(_meldung, (BT_Exception) null)
+        public BT_Exception(IBT_Meldung _meldung) : this(_meldung, null)
         {
         }
 

@@ -28,7 +28,7 @@ namespace SYRIVO.Net.Global.Serialisierung {
         /// holds at most one instance of each type and Add would otherwise fail.
         /// </summary>
         private static void ErsetzeDataContractSerializerOperationBehavior(OperationDescription description) {
-            DataContractSerializerOperationBehavior dcsOperationBehavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+            DataContractSerializerOperationBehavior dcsOperationBehavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>();
             if (dcsOperationBehavior != null) {
                 description.Behaviors.Remove(dcsOperationBehavior);
             }

@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen{
 			TAA = _taa;
 			// Reuses an existing BT_Beratung on the TAA. If there is none, a new one is created
 			// and attached, so answers written later are stored on the TAA itself.
-			Beratungsdaten = (BT_Beratung) _taa.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().FirstOrDefault();
+			Beratungsdaten = _taa.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().FirstOrDefault();
 			
 			if (Beratungsdaten == null){
 				Beratungsdaten = new BT_Beratung();

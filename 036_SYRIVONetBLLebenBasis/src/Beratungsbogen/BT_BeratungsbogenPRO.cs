@@ -1373,7 +1373,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
 
             // Assumes Auspraegung can be cast to BT_EnumUnfaehigkeitsZusatzAuspraegungBasis. A
             // value of another type throws here.
-            var hatKomfortBU = LebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(_ep => ((BT_EnumUnfaehigkeitsZusatzAuspraegungBasis)_ep.Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU));
+            var hatKomfortBU = LebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(_ep => (_ep.Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU));
             var gesellschaft = BT_GesellschaftInfo.Create(LebenProdukt);
             // Requires comfort BU cover, no Zulagenrente, no child product, a known insurer other
             // than NBL, and a person who is not a civil servant.
@@ -1404,7 +1404,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
                     {
                         var hatBuzC = LebenProdukt.HatBuzC();
                         decimal? rente = BT_BuzRenteEurVorgabe.GetBuzMaxRenteAusBeruf(_person, hatBuzC);
-                        var tatsaechlicheRente = ((BT_Elementarprodukt)elementargrupe_EP.FirstOrDefault()).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
+                        var tatsaechlicheRente = elementargrupe_EP.FirstOrDefault().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
                         // Lifted equality on decimal?: two null values compare as equal and make
                         // the reason due. Any mismatch returns null instead of a non-due entry.
@@ -1421,7 +1421,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
                     // applies, mirroring BUZ-C in the add-on case.
                     var hatBuzRdC = LebenHV.IstComfortBU();
                     decimal? rente = BT_BuzRenteEurVorgabe.GetBuzMaxRenteAusBeruf(_person, hatBuzRdC);
-                    var gewaehlteRente = ((BT_Elementarprodukt)LebenHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
+                    var gewaehlteRente = LebenHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
                     if (rente == gewaehlteRente)
                     {

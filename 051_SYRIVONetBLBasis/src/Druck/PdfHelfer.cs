@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                         string sValue;
                         // A name value, such as the chosen state of a check box or radio button,
                         // is read directly from the first widget of the field.
-                        PdfName value = ((AcroFields.Item) FieldEntry.Value).GetValue(0).GetAsName(PdfName.V);
+                        PdfName value = FieldEntry.Value.GetValue(0).GetAsName(PdfName.V);
 
                         if (value != null)
                         {
@@ -566,7 +566,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                 //Formularfelder sichern
                 foreach (KeyValuePair<string, AcroFields.Item> formfield in pdfStamper.AcroFields.Fields)
                 {
-                    PdfName fn = ((AcroFields.Item) formfield.Value).GetValue(0).GetAsName(PdfName.Ft);
+                    PdfName fn = formfield.Value.GetValue(0).GetAsName(PdfName.Ft);
 
                     // Only fields whose first widget has field type Sig are treated as signature
                     // fields.
@@ -590,7 +590,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     // The old field has to be removed before a field with the same name can be
                     // added.
                     pdfStamper.AcroFields.RemoveField(fname); //loeschen
-                    AcroFields.Item acf = (AcroFields.Item) tmpSigItem.Value;
+                    AcroFields.Item acf = tmpSigItem.Value;
                     PdfArray rectArray = acf.GetValue(0).GetAsArray(PdfName.Rect);
 
                     // Position and size come from the Rect of the first widget, given as lower

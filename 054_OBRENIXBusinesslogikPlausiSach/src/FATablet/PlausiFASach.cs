@@ -309,7 +309,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             int basisschutzGefahrenzonenWertMin = 1;
             int basisschutzGefahrenzonenWertMax = 4;
 
-            bool hatBasisschutzDeckung = this.ProduktZugriff.IstDeckungMitArtIdVorhanden((BT_EnumDeckungBasis)BT_EnumDeckungErweitert.BasisSchutz);
+            bool hatBasisschutzDeckung = this.ProduktZugriff.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.BasisSchutz);
 
             if (hatBasisschutzDeckung)
             {
@@ -357,7 +357,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             int basisschutzGefahrenzonenWertMin = 1;
             int basisschutzGefahrenzonenWertMax = 4;
 
-            bool hatBasisschutzDeckung = this.ProduktZugriff.IstDeckungMitArtIdVorhanden((BT_EnumDeckungBasis)BT_EnumDeckungErweitert.KomplettSchutz_1317);
+            bool hatBasisschutzDeckung = this.ProduktZugriff.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.KomplettSchutz_1317);
 
             if (hatBasisschutzDeckung)
             {

@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             // Außer Kraft setzen durch vorher AlteDurchfuehrungswege zu löschen
             foreach (var attribut in alleFirmenProduktAttribute())
             {
-                ((List<BT_ST_FirmenProduktAttribut>)bavVertrag.FirmenProduktAttribut).Remove(attribut);
+                bavVertrag.FirmenProduktAttribut.Remove(attribut);
             }
 
             // The removal loop above first takes out every known route attribute and then adds
@@ -552,7 +552,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             // FirmenProduktAttribut must be a List, otherwise the casts throw.
             if (info != null && info.FirmenProduktAttribute != null)
             {
-                ((List<BT_ST_FirmenProduktAttribut>)bavVertrag.FirmenProduktAttribut).AddRange(info.FirmenProduktAttribute);
+                bavVertrag.FirmenProduktAttribut.AddRange(info.FirmenProduktAttribute);
             }
         }
 
@@ -601,12 +601,12 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
 
             foreach (var attribut in alleFirmenProduktAttribute())
             {
-                ((List<BT_ST_FirmenProduktAttribut>)bavProdukt.FirmenProdukt.FirmenProduktAttribut).Remove(attribut);
+                bavProdukt.FirmenProdukt.FirmenProduktAttribut.Remove(attribut);
             }
 
             if (info != null && info.FirmenProduktAttribute != null)
             {
-                ((List<BT_ST_FirmenProduktAttribut>)bavProdukt.FirmenProdukt.FirmenProduktAttribut).AddRange(info.FirmenProduktAttribute);
+                bavProdukt.FirmenProdukt.FirmenProduktAttribut.AddRange(info.FirmenProduktAttribute);
             }
         }
 

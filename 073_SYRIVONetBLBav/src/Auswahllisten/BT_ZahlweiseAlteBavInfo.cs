@@ -139,14 +139,14 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
                 // gets only an employer contribution.
                 if (_bav.BAV == null || _bav.BAV.Finanzierungsform != BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
                 {
-                    _bav.Beitrag.Add(new BT_Beitrag { ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag });
+                    _bav.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.Arbeitnehmerbeitrag });
                 }
                 // Conversion plus employer subsidy gets both contributions, the employee one from
                 // the branch above.
                 if (_bav.BAV != null && (_bav.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert ||
                                              _bav.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert))
                 {
-                    _bav.Beitrag.Add(new BT_Beitrag { ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag });
+                    _bav.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.Arbeitgeberbeitrag });
                 }
             }
 

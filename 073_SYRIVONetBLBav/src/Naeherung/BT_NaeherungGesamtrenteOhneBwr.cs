@@ -105,8 +105,8 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
         {
             // Earlier guaranteed pension entries are removed first, so each iteration leaves
             // exactly one pair of linked entries.
-            Produkt.VorgabeBerechnung.RemoveAll(x => (BT_EnumItem)x.Kontext == BT_EnumVorgabeBerechnungKontextBasis.Rente);
-            Hv.VersicherungssummeOderLeistung.RemoveAll(x => (BT_EnumItem)x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
+            Produkt.VorgabeBerechnung.RemoveAll(x => x.Kontext == BT_EnumVorgabeBerechnungKontextBasis.Rente);
+            Hv.VersicherungssummeOderLeistung.RemoveAll(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
 
             if (Hv.HatHinterbliebenenrente())
             {
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
             else if (laufzeit > 30)
                 {bonusratenfaktor *= 1.03m;}
 
-            if (Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(x => (BT_EnumItem)x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
+            if (Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(x => x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                 bonusratenfaktor *= 1.05m;
 
             return Math.Max(1, bonusratenfaktor);

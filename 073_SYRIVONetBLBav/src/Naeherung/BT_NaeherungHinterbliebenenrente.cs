@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
         protected override decimal GetErlaubteAbweichung(decimal ziel)
         {
             BT_VersicherungssummeOderLeistung garantierteRente = Rente.VersicherungssummeOderLeistung.FirstOrDefault(x =>
-                (BT_EnumItem)x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
+                x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                 x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
 
             return garantierteRente != null
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
         protected override void LeseErgebnis(BT_Naeherungswerte werte)
         {
             // The survivor pension is read at the start date; a missing amount counts as 0.
-            decimal ergebnis = Bl.SucheBetragDecimal(Produkt, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheHinterbliebenenrente_116, Rente.GetSzenario(), Produkt.Beginn_DateTime)
+            decimal ergebnis = Bl.SucheBetragDecimal(Produkt, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheHinterbliebenenrente_116, Rente.GetSzenario(), Produkt.Beginn_DateTime)
             ?? 0;
 
             werte.Ergebnis = ergebnis;

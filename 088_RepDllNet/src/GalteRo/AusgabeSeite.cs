@@ -308,9 +308,9 @@ namespace GalteRo
                 // The footer must be drawn before the page is appended and cleared, or it would be
                 // lost. It also increments Seitenzaehler, which the new page depends on.
                 Footer();
-                if (pageList.AppendPage((uint)pageList.AnzPages() + 1, page) == 0)
+                if (pageList.AppendPage(pageList.AnzPages() + 1, page) == 0)
                 {
-                    Console.WriteLine("Seite " + Convert.ToString((uint)pageList.AnzPages() + 1) + " konnte nicht eingefügt werden");
+                    Console.WriteLine("Seite " + Convert.ToString(pageList.AnzPages() + 1) + " konnte nicht eingefügt werden");
                 }
                 page.ClearPage(btRepPageNet.enumBtPageAreaNet.PageAll);
                 Header();

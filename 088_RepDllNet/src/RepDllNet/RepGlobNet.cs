@@ -14,18 +14,18 @@ namespace RepDllNet
         /// <summary>Objektarten wie sie die Objektklassen in Art eintragen</summary>
         public enum ReportObject : uint
         {
-            TBSOBJTYP_BEREICH = (uint)btToolsNet.BT_Art.BT_BEREICH,
-            TBSOBJTYP_WORT = (uint)btToolsNet.BT_Art.BT_WORT,
-            TBSOBJTYP_ZEILE = (uint)btToolsNet.BT_Art.BT_ZEILE,
-            TBSOBJTYP_BLOCK = (uint)btToolsNet.BT_Art.BT_BLOCK,
-            TBSOBJTYP_BILD = (uint)btToolsNet.BT_Art.BT_BILD,
-            TBSOBJTYP_LINIE = (uint)btToolsNet.BT_Art.BT_LINIE,
-            TBSOBJTYP_KREIS = (uint)btToolsNet.BT_Art.BT_KREIS,
-            TBSOBJTYP_CHART = (uint)btToolsNet.BT_Art.BT_CHART,
-            TBSOBJTYP_TAB = (uint)btToolsNet.BT_Art.BT_TAB,
-            TBSOBJTYP_SIGN = (uint)btToolsNet.BT_Art.BT_SIGN,
-            TBSOBJTYP_BARCODE = (uint)btToolsNet.BT_Art.BT_BARCODE,
-            TBSOBJTYP_GRUPPE = (uint)btToolsNet.BT_Art.BT_GRUPPE
+            TBSOBJTYP_BEREICH = btToolsNet.BT_Art.BT_BEREICH,
+            TBSOBJTYP_WORT = btToolsNet.BT_Art.BT_WORT,
+            TBSOBJTYP_ZEILE = btToolsNet.BT_Art.BT_ZEILE,
+            TBSOBJTYP_BLOCK = btToolsNet.BT_Art.BT_BLOCK,
+            TBSOBJTYP_BILD = btToolsNet.BT_Art.BT_BILD,
+            TBSOBJTYP_LINIE = btToolsNet.BT_Art.BT_LINIE,
+            TBSOBJTYP_KREIS = btToolsNet.BT_Art.BT_KREIS,
+            TBSOBJTYP_CHART = btToolsNet.BT_Art.BT_CHART,
+            TBSOBJTYP_TAB = btToolsNet.BT_Art.BT_TAB,
+            TBSOBJTYP_SIGN = btToolsNet.BT_Art.BT_SIGN,
+            TBSOBJTYP_BARCODE = btToolsNet.BT_Art.BT_BARCODE,
+            TBSOBJTYP_GRUPPE = btToolsNet.BT_Art.BT_GRUPPE
         }
 
         /// <summary>Einheiten je Zoll in 1/10 mm</summary>
@@ -209,7 +209,7 @@ namespace RepDllNet
     /// <summary>Objektart der Tabelle</summary>
     public enum REPOBJ_ART : uint
     {
-        BTREP_OBJ_ART_TAB = (uint)btToolsNet.BT_Art.BT_TAB
+        BTREP_OBJ_ART_TAB = btToolsNet.BT_Art.BT_TAB
     }
 
     /// <summary>Verschiebemodus von Move(): relativ oder an eine neue Position</summary>

@@ -212,15 +212,15 @@ namespace RepDllNet {
 				if(options.Is(TCB_VERTICAL)) {
 					System.Drawing.Drawing2D.Matrix m = 
 						new System.Drawing.Drawing2D.Matrix(0, 1, -1, 0,
-						(float)(RepGlobNet.LoMMcoToDPx((uint)(srect.lft + srect.tp + srect.height), g)),
-						(float)((srect.tp - srect.lft) < 0 ? -(double)RepGlobNet.LoMMcoToDPx((uint)(srect.lft - srect.tp), g) : (double)RepGlobNet.LoMMcoToDPx((uint)(srect.tp - srect.lft), g)));
+						RepGlobNet.LoMMcoToDPx((uint)(srect.lft + srect.tp + srect.height), g),
+						(float)((srect.tp - srect.lft) < 0 ? -(double)RepGlobNet.LoMMcoToDPx((uint)(srect.lft - srect.tp), g) : RepGlobNet.LoMMcoToDPx((uint)(srect.tp - srect.lft), g)));
 
 					g.Transform = m;
 				}
 				if(options.Is(TCB_TEXT))
-					srect.btm = srect.tp + (int)((double)srect.height * 0.75);
+					srect.btm = srect.tp + (int)(srect.height * 0.75);
 
-                hbrush = new System.Drawing.SolidBrush(sm.Drawing.Color.FromArgb((int)color.r,(int) color.g, (int)color.b));
+                hbrush = new System.Drawing.SolidBrush(sm.Drawing.Color.FromArgb(color.r, color.g, color.b));
 				foreach(BarCodeStripeNet bc in barcode) {
 					if(!bc.isblank) {
 						srect.rgt = srect.lft + (int)bc.width;
@@ -232,7 +232,7 @@ namespace RepDllNet {
 					srect.lft = Inhalt.lft;
 					srect.tp = srect.btm;
 					if(options.Is(TCB_VERTICAL))
-						srect.btm = srect.tp + (int)((double)Inhalt.width * 0.25);
+						srect.btm = srect.tp + (int)(Inhalt.width * 0.25);
 					else
 						srect.btm = Inhalt.btm;
 					DrawBarText(g, srect, hbrush);
@@ -251,7 +251,7 @@ namespace RepDllNet {
 			else
 				text = charset;
 
-			using(sm.Drawing.Font font = new sm.Drawing.Font("Arial", (float)srect.height, sm.Drawing.GraphicsUnit.Pixel))
+			using(sm.Drawing.Font font = new sm.Drawing.Font("Arial", srect.height, sm.Drawing.GraphicsUnit.Pixel))
 				g.DrawString(text, font, hbrush, srect.lft, srect.tp);
 		}
 

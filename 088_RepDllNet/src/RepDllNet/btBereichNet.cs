@@ -690,7 +690,7 @@ namespace RepDllNet
                                                  (int)RepGlobNet.LoMMcoToDPy(RhmDicke(TB_BORDER_B), scrnG));
 
                 zRectNet scrnR = RepGlobNet.LoMMrecToDP(Bereich, scrnG);
-                Pen pen = new Pen(Color.FromArgb((int)border.Value.color.r, (int)border.Value.color.g, (int)border.Value.color.b));
+                Pen pen = new Pen(Color.FromArgb(border.Value.color.r, border.Value.color.g, border.Value.color.b));
 
                 pen.StartCap = System.Drawing.Drawing2D.LineCap.Flat;
                 pen.EndCap = System.Drawing.Drawing2D.LineCap.Flat;
@@ -778,7 +778,7 @@ namespace RepDllNet
                 zRectNet scrnIRect = RepGlobNet.LoMMrecToDP(Bereich, g);
 
                 Rectangle rect = new Rectangle(scrnIRect.lft, scrnIRect.tp, scrnIRect.width, scrnIRect.height);
-                SolidBrush brush = new SolidBrush(Color.FromArgb((int)this.BgColor.r, (int)this.BgColor.g, (int)this.BgColor.b));
+                SolidBrush brush = new SolidBrush(Color.FromArgb(BgColor.r, BgColor.g, BgColor.b));
 
                 if (Style.Is(TB_ROUND_CORNER))
                 {
@@ -876,7 +876,7 @@ namespace RepDllNet
             Brush pBrushd = null;
             Brush pBrusho;
             // Every gradient runs between the background colour and black.
-            Color color = Color.FromArgb((int)c_bg.r, (int)c_bg.g, (int)c_bg.b);
+            Color color = Color.FromArgb(c_bg.r, c_bg.g, c_bg.b);
 
             zRectNet scrnIRect = RepGlobNet.LoMMrecToDP(Bereich, dsp);
             Rectangle rect = new Rectangle(scrnIRect.lft, scrnIRect.tp, scrnIRect.width, scrnIRect.height);
@@ -957,7 +957,7 @@ namespace RepDllNet
                     zRectNet scrnIRect = RepGlobNet.LoMMrecToDP(new zRectNet(Bereich.lft + shadow.Value.pos.x, Bereich.tp + shadow.Value.pos.y,
                                                                               Bereich.rgt + shadow.Value.pos.x, Bereich.btm + shadow.Value.pos.y), g);
                     Rectangle rect = new Rectangle(scrnIRect.lft, scrnIRect.tp, scrnIRect.width, scrnIRect.height);
-                    SolidBrush brush = new SolidBrush(Color.FromArgb((int)shadow.Value.color.r, (int)shadow.Value.color.g, (int)shadow.Value.color.b));
+                    SolidBrush brush = new SolidBrush(Color.FromArgb(shadow.Value.color.r, shadow.Value.color.g, shadow.Value.color.b));
 
                     if (Style.Is(TB_ROUND_CORNER))
                     {
@@ -1663,7 +1663,7 @@ namespace RepDllNet
                     {
                         // Each side given in Mode gets the same thickness and its option reset to
                         // 0.
-                        border.Value.side[i].dicke = (uint)Dicke;
+                        border.Value.side[i].dicke = Dicke;
                         border.Value.side[i].option = 0;
                         stil.Set(randBit);
                     }
@@ -1764,7 +1764,7 @@ namespace RepDllNet
         public bool IsLinkedTo(btBereichNet b)
         {
             if (b != null &&
-                (object)this == (object)b.LinkedTo())
+                this == b.LinkedTo())
                 return true;
 
             return false;

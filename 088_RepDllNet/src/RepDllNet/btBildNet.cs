@@ -264,21 +264,21 @@ namespace RepDllNet {
 
 				if((img = Img) != null) {
 					if(Options().Is(TBMP_PROP_SCALE)) {
-						double c = (double)img.Width / (double)img.Height;
+						double c = img.Width / (double)img.Height;
 						int	width, height;
 						if(c > 1) {
 							width = Inhalt.width;
-							height = (int)((double)width / c);
+							height = (int)(width / c);
 							if(height > Inhalt.height) {
 								height = Inhalt.height;
-								width = (int)((double)height * c);
+								width = (int)(height * c);
 							}
 						} else {
 							height = Inhalt.height;
-							width = (int)((double)height * c);
+							width = (int)(height * c);
 							if(width > Inhalt.width) {
 								width = Inhalt.width;
-								height = (int)((double)width / c);
+								height = (int)(width / c);
 							}
 						}
 						SetInhalt(new btRepStdNet.zDimensionNet(width, height), null);

@@ -227,7 +227,7 @@ namespace RepDllNet
                     ZO.Move(PO, 1u);
                     if ((diff = Inhalt.width - ZO.Width()) != 0)
                     {
-                        ZO.Resize(diff, (Int32)0);
+                        ZO.Resize(diff, 0);
                     }
                     PO.y += ZO.Height();
                 }
@@ -451,7 +451,7 @@ namespace RepDllNet
             {
                 if (Count() > 0)
                 {
-                    Obj.AppendWort(0, "", Zeile((Pos < Count()) ? (Int32)Pos : (Int32)(Count() - 1)).LastObj().FontSpec, 0, true, dsp);
+                    Obj.AppendWort(0, "", Zeile((Pos < Count()) ? (Int32)Pos : Count() - 1).LastObj().FontSpec, 0, true, dsp);
                 }
                 else
                 {
@@ -462,7 +462,7 @@ namespace RepDllNet
             {
                 // The new line is placed at the bottom edge of the line at Pos; ReOrgBlock
                 // restacks afterwards.
-                PO.y = Zeile((Pos < Count()) ? (Int32)Pos : (Int32)(Count() - 1)).BRechtsUnten().y;
+                PO.y = Zeile((Pos < Count()) ? (Int32)Pos : Count() - 1).BRechtsUnten().y;
             }
             Obj.Move(PO, 1u);
             AppendObj(Pos, Obj);

@@ -51,7 +51,7 @@ namespace RepDllNet
         }
 
         public btChartNet(btChartNet Obj)
-            : base((btBereichNet)Obj)
+            : base(Obj)
         {
             Art = (uint)btToolsNet.BT_Art.BT_CHART;
             Init();

@@ -230,21 +230,21 @@ namespace RepDllNet
                     // RhmRundung is a diameter, so it is halved to get the corner radius; each Arc
                     // then spans a 2*radius box in one corner.
                     float radius = (float)obj.RhmRundung() / 2;
-                    curpage.MoveTo(rect.rgt, (float)rect.btm - radius);   // rechts unten
-                    curpage.LineTo(rect.rgt, (float)rect.tp + radius);   // rechts oben
-                    curpage.LineTo((float)rect.rgt - radius, rect.tp);   // aussen oben horiz.
-                    curpage.LineTo((float)rect.lft + radius, rect.tp);   // links oben horiz.
-                    curpage.LineTo(rect.lft, (float)rect.tp + radius); // links oben vert.
-                    curpage.LineTo(rect.lft, (float)rect.btm - radius); // links oben vert.
-                    curpage.LineTo((float)rect.lft + radius, rect.btm);   // links unten horiz.
-                    curpage.LineTo((float)rect.rgt - radius, rect.btm);   // rechts unten horiz.
-                    curpage.LineTo(rect.rgt, (float)rect.btm - radius);   // rechts unten
+                    curpage.MoveTo(rect.rgt, rect.btm - radius);   // rechts unten
+                    curpage.LineTo(rect.rgt, rect.tp + radius);   // rechts oben
+                    curpage.LineTo(rect.rgt - radius, rect.tp);   // aussen oben horiz.
+                    curpage.LineTo(rect.lft + radius, rect.tp);   // links oben horiz.
+                    curpage.LineTo(rect.lft, rect.tp + radius); // links oben vert.
+                    curpage.LineTo(rect.lft, rect.btm - radius); // links oben vert.
+                    curpage.LineTo(rect.lft + radius, rect.btm);   // links unten horiz.
+                    curpage.LineTo(rect.rgt - radius, rect.btm);   // rechts unten horiz.
+                    curpage.LineTo(rect.rgt, rect.btm - radius);   // rechts unten
                     // Because y points down, the corner boxes are given as (x, tp+2r) to (x', tp);
                     // the negative sweep angles trace the corners in the flipped space.
-                    curpage.Arc((float)rect.rgt - 2 * radius, (float)rect.tp + 2 * radius, (float)rect.rgt, (float)rect.tp, 0, -90);   // P3, P4
-                    curpage.Arc((float)rect.lft, (float)rect.tp + 2 * radius, (float)rect.lft + 2 * radius, (float)rect.tp, -90, -90);  // P5, P6
-                    curpage.Arc((float)rect.lft, (float)rect.btm, (float)rect.lft + 2 * radius, (float)rect.btm - 2 * radius, -180, -90);  // P7, P8
-                    curpage.Arc((float)rect.rgt - 2 * radius, (float)rect.btm, (float)rect.rgt, (float)rect.btm - 2 * radius, -270, -90); // P7, P8
+                    curpage.Arc(rect.rgt - 2 * radius, rect.tp + 2 * radius, rect.rgt, rect.tp, 0, -90);   // P3, P4
+                    curpage.Arc(rect.lft, rect.tp + 2 * radius, rect.lft + 2 * radius, rect.tp, -90, -90);  // P5, P6
+                    curpage.Arc(rect.lft, rect.btm, rect.lft + 2 * radius, rect.btm - 2 * radius, -180, -90);  // P7, P8
+                    curpage.Arc(rect.rgt - 2 * radius, rect.btm, rect.rgt, rect.btm - 2 * radius, -270, -90); // P7, P8
                     curpage.ClosePath();
                 }
                 else
@@ -270,19 +270,19 @@ namespace RepDllNet
                 if (obj.Style.Is(btRepStdNet.REP_SEL_ROUND))
                 {
                     float rad = (float)obj.RhmRundung() / 2;
-                    curpage.MoveTo(rect.rgt, (float)rect.btm - rad);   // rechts unten
-                    curpage.LineTo(rect.rgt, (float)rect.tp + rad);   // rechts oben
+                    curpage.MoveTo(rect.rgt, rect.btm - rad);   // rechts unten
+                    curpage.LineTo(rect.rgt, rect.tp + rad);   // rechts oben
                     curpage.LineTo(rect.rgt - rad, rect.tp);   // aussen oben horiz.
                     curpage.LineTo(rect.lft + rad, rect.tp);   // links oben horiz.
-                    curpage.LineTo((float)rect.lft, (float)rect.tp + rad); // links oben vert.
-                    curpage.LineTo((float)rect.lft, (float)rect.btm - rad); // links oben vert.
+                    curpage.LineTo(rect.lft, rect.tp + rad); // links oben vert.
+                    curpage.LineTo(rect.lft, rect.btm - rad); // links oben vert.
                     curpage.LineTo(rect.lft + rad, rect.btm);   // links unten horiz.
                     curpage.LineTo(rect.rgt - rad, rect.btm);   // rechts unten horiz.
-                    curpage.LineTo(rect.rgt, (float)rect.btm - rad);   // rechts unten
-                    curpage.Arc((float)rect.rgt - 2f * rad, (float)rect.tp + 2 * rad, (float)rect.rgt, (float)rect.tp, 0, -90);   // P3, P4
-                    curpage.Arc((float)rect.lft, (float)rect.tp + 2 * rad, (float)rect.lft + 2 * rad, (float)rect.tp, -90, -90);  // P5, P6
-                    curpage.Arc((float)rect.lft, (float)rect.btm, (float)rect.lft + 2 * rad, (float)rect.btm - 2 * rad, -180, -90);  // P7, P8
-                    curpage.Arc((float)rect.rgt - 2 * rad, (float)rect.btm, (float)rect.rgt, (float)rect.btm - 2 * rad, -270, -90); // P7, P8
+                    curpage.LineTo(rect.rgt, rect.btm - rad);   // rechts unten
+                    curpage.Arc(rect.rgt - 2f * rad, rect.tp + 2 * rad, rect.rgt, rect.tp, 0, -90);   // P3, P4
+                    curpage.Arc(rect.lft, rect.tp + 2 * rad, rect.lft + 2 * rad, rect.tp, -90, -90);  // P5, P6
+                    curpage.Arc(rect.lft, rect.btm, rect.lft + 2 * rad, rect.btm - 2 * rad, -180, -90);  // P7, P8
+                    curpage.Arc(rect.rgt - 2 * rad, rect.btm, rect.rgt, rect.btm - 2 * rad, -270, -90); // P7, P8
                     curpage.ClosePath();
                 }
                 else
@@ -302,7 +302,7 @@ namespace RepDllNet
                     curpage.NewPath();
 
                     float rad = (float)obj.RhmRundung() / 2;
-                    curpage.RoundRectangle((float)obj.Inhalt.lft, (float)obj.Inhalt.tp, (float)obj.Inhalt.width, (float)obj.Inhalt.height, rad);
+                    curpage.RoundRectangle(obj.Inhalt.lft, obj.Inhalt.tp, obj.Inhalt.width, obj.Inhalt.height, rad);
                     curpage.Clip();
                     curpage.NewPath();
                     // The Region here only serves as a non-null marker telling EndClipInhalt to
@@ -326,14 +326,14 @@ namespace RepDllNet
                 float rgt = rect.rgt;
                 float tp = rect.tp;
                 float btm = rect.btm;
-                float LeftDicke = (float)obj.RhmDicke(btRepStdNet.REP_SEL_LEFTLINE);
-                float TopDicke = (float)obj.RhmDicke(btRepStdNet.REP_SEL_TOPLINE);
-                float RightDicke = (float)obj.RhmDicke(btRepStdNet.REP_SEL_RIGHTLINE);
-                float BottomDicke = (float)obj.RhmDicke(btRepStdNet.REP_SEL_BOTTOMLINE);
+                float LeftDicke = obj.RhmDicke(btRepStdNet.REP_SEL_LEFTLINE);
+                float TopDicke = obj.RhmDicke(btRepStdNet.REP_SEL_TOPLINE);
+                float RightDicke = obj.RhmDicke(btRepStdNet.REP_SEL_RIGHTLINE);
+                float BottomDicke = obj.RhmDicke(btRepStdNet.REP_SEL_BOTTOMLINE);
 
                 curpage.SetRGBColorStrokeF(obj.Border.Value.color.r / 255f, obj.Border.Value.color.g / 255f, obj.Border.Value.color.b / 255f);
-                curpage.SetLineCap((int)PdfContentByte.LINE_CAP_BUTT);
-                curpage.SetLineJoin((int)PdfContentByte.LINE_CAP_BUTT);
+                curpage.SetLineCap(PdfContentByte.LINE_CAP_BUTT);
+                curpage.SetLineJoin(PdfContentByte.LINE_CAP_BUTT);
 
                 // Rounded frames are stroked as one closed outline using the top thickness, and
                 // return early, so per-side thicknesses do not apply to them.
@@ -402,7 +402,7 @@ namespace RepDllNet
             float BckRad;
             PdfShading shading = null;
             PdfShadingPattern pattern = null;
-            Color BgColor = new Color((int)(obj.BgColor.r), (int)(obj.BgColor.g), (int)(obj.BgColor.b));
+            Color BgColor = new Color(obj.BgColor.r, obj.BgColor.g, obj.BgColor.b);
             switch (obj.Style.Value & 0x0FF00000u)   // Verläufe
             {
                 case btRepStdNet.REP_SEL_RADMITTE:    // Mitte --> Außen
@@ -413,16 +413,16 @@ namespace RepDllNet
                     shading = PdfShading.SimpleRadial(curpage.PdfWriter,
                         obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, 0,
                         obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, BckRad / 2, BgColor, Color.Black);
-                    stretchX = (float)obj.Bereich.width / BckRad;
-                    stretchY = (float)obj.Bereich.height / BckRad;
+                    stretchX = obj.Bereich.width / BckRad;
+                    stretchY = obj.Bereich.height / BckRad;
                     break;
                 case btRepStdNet.REP_SEL_RADAUSSEN:   // Außen --> Mitte
                     BckRad = Math.Min(obj.Bereich.width, obj.Bereich.height);
                     shading = PdfShading.SimpleRadial(curpage.PdfWriter,
                         obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, 0,
                         obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, BckRad / 2, Color.Black, BgColor);
-                    stretchX = (float)obj.Bereich.width / BckRad;
-                    stretchY = (float)obj.Bereich.height / BckRad;
+                    stretchX = obj.Bereich.width / BckRad;
+                    stretchY = obj.Bereich.height / BckRad;
                     break;
                 case btRepStdNet.REP_SEL_VERTIKAL:
                     shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.rgt, Rect.tp, Color.Black, BgColor);
@@ -442,7 +442,7 @@ namespace RepDllNet
             // flip; the translation terms keep the stretched gradient centred on the area's
             // centre.
             pattern.Matrix = new float[] { 72f/254*stretchX, 0, 0, -(72f/254)*stretchY,
-                -(stretchX-1)*72f/254*(obj.Bereich.lft+obj.Bereich.width/2), (curpage.PdfDocument as Document).PageSize.Height+(stretchY-1)*72f/254*(obj.Bereich.tp+obj.Bereich.height/2) };
+                -(stretchX-1)*72f/254*(obj.Bereich.lft+obj.Bereich.width/2), curpage.PdfDocument.PageSize.Height+(stretchY-1)*72f/254*(obj.Bereich.tp+obj.Bereich.height/2) };
             curpage.SetShadingFill(pattern);
             curpage.Rectangle(obj.Bereich.lft, obj.Bereich.tp, obj.Bereich.width, obj.Bereich.height);
             curpage.Fill();
@@ -501,7 +501,7 @@ namespace RepDllNet
                     GetPointOnLine(anfx, anfy, endx, endy, 1, ywert * 0.75f, ref stopx, ref stopy);
             }
 
-            curpage.SetLineWidth((float)obj.Dicke());
+            curpage.SetLineWidth(obj.Dicke());
             curpage.SetRGBColorStrokeF(obj.VgColor.r / 255f, obj.VgColor.g / 255f, obj.VgColor.b / 255f);
             float[] sfloat = new float[4];
             int slen = 0;
@@ -600,9 +600,9 @@ namespace RepDllNet
         {
             float tip_x = 0, tip_y = 0;          // Spitze
             float wing1_x, wing1_y, wing2_x, wing2_y;    // Fluegel
-            Color VgColor = new Color((int)obj.VgColor.r, (int)obj.VgColor.g, (int)obj.VgColor.b);
-            float length = (float)(arrow[Wo].laenge);           // Laenge
-            float width = (float)(arrow[Wo].breite);            // Breite
+            Color VgColor = new Color(obj.VgColor.r, obj.VgColor.g, obj.VgColor.b);
+            float length = arrow[Wo].laenge;           // Laenge
+            float width = arrow[Wo].breite;            // Breite
             // SetRGBColorStroke and SetRGBColorFill take 0 to 255 integers, so the colour is not
             // divided by 255 here as it is elsewhere.
             curpage.SetRGBColorStroke(VgColor.R, VgColor.G, VgColor.B);
@@ -783,7 +783,7 @@ namespace RepDllNet
             else
             {
                 // With no content a 10-unit black X is drawn across the box as a placeholder.
-                curpage.SetRGBColorStroke((int)0, (int)0, (int)0);
+                curpage.SetRGBColorStroke(0, 0, 0);
                 curpage.SetLineWidth(10);
                 curpage.MoveTo(obj.BX1(), obj.BY1());
                 curpage.LineTo(obj.BX2(), obj.BY2());
@@ -878,7 +878,7 @@ namespace RepDllNet
                 {
                     // Shifts the pivot so that rotated text turns about its baseline and not about
                     // its top edge.
-                    double luftiger = (float)obj.OwnBaseLine();
+                    double luftiger = obj.OwnBaseLine();
                     drehOrigin.x = (int)(luftiger * Math.Sin(drehwinkel));
                     drehOrigin.y = (int)(luftiger * (-1.0 + Math.Cos(drehwinkel)));
                 }
@@ -953,7 +953,7 @@ namespace RepDllNet
                         float UlThickness = (float)fi.FontInfo(pdsp).Ref_otm().otm.otmsUnderscoreSize * 254 / (float)pdsp.DpiX;
                         float UlPos = (float)fi.FontInfo(pdsp).Ref_otm().otm.otmsUnderscorePosition * 254 / (float)pdsp.DpiY;
                         curpage.SetRGBColorStrokeF(obj.VgColor.r / 255f, obj.VgColor.g / 255f, obj.VgColor.b / 255f);
-                        curpage.SetLineCap((int)PdfContentByte.LINE_CAP_BUTT);
+                        curpage.SetLineCap(PdfContentByte.LINE_CAP_BUTT);
                         curpage.SetLineWidth(UlThickness);
                         curpage.MoveTo(point.x, point.y - UlPos);
                         curpage.LineTo(point.x + obj.TextWidth(), point.y - UlPos);
@@ -964,7 +964,7 @@ namespace RepDllNet
                         float UlThickness = (float)fi.FontInfo(pdsp).Ref_otm().otm.otmsStrikeoutSize * 254 / (float)pdsp.DpiX;
                         float UlPos = (float)fi.FontInfo(pdsp).Ref_otm().otm.otmsStrikeoutPosition * 254 / (float)pdsp.DpiY;
                         curpage.SetRGBColorStrokeF(obj.VgColor.r / 255f, obj.VgColor.g / 255f, obj.VgColor.b / 255f);
-                        curpage.SetLineCap((int)PdfContentByte.LINE_CAP_BUTT);
+                        curpage.SetLineCap(PdfContentByte.LINE_CAP_BUTT);
                         curpage.SetLineWidth(UlThickness);
                         curpage.MoveTo(point.x, point.y - UlPos);
                         curpage.LineTo(point.x + obj.TextWidth(), point.y - UlPos);
@@ -992,8 +992,8 @@ namespace RepDllNet
 
                 curpage.SetRGBColorStrokeF(obj.VgColor.r / 255f, obj.VgColor.g / 255f, obj.VgColor.b / 255f);
                 curpage.SetRGBColorFillF(1, 1, 1);
-                curpage.SetLineCap((int)PdfContentByte.LINE_CAP_BUTT);
-                curpage.SetLineJoin((int)PdfContentByte.LINE_CAP_BUTT);
+                curpage.SetLineCap(PdfContentByte.LINE_CAP_BUTT);
+                curpage.SetLineJoin(PdfContentByte.LINE_CAP_BUTT);
                 curpage.SetLineWidth(2);
                 curpage.Rectangle(rect.lft, rect.tp, rect.width, rect.height);
                 curpage.FillStroke();
@@ -1027,7 +1027,7 @@ namespace RepDllNet
             drawPDFBereich(obj);
             for (int i = obj.Count() - 1; i >= 0; i--)
             {
-                drawPDFZeile(obj.Zeile(i) as btZeileNet);
+                drawPDFZeile(obj.Zeile(i));
             }
             drawPDFBorder(obj);
         }
@@ -1053,7 +1053,7 @@ namespace RepDllNet
             }
             else
             {
-                curpage.SetRGBColorStroke((int)0, (int)0, (int)0);
+                curpage.SetRGBColorStroke(0, 0, 0);
                 curpage.SetLineWidth(10);
                 curpage.MoveTo(obj.BX1(), obj.BY1());
                 curpage.LineTo(obj.BX2(), obj.BY2());
@@ -1092,9 +1092,9 @@ namespace RepDllNet
             if (obj.Options().Is(btRepStdNet.REP_OPT_BAR_TEXT))    // Text
             {
                 // When text is shown, the bars take the top 75 % and the text the remaining 25 %.
-                Rect.btm = Rect.tp + (int)((double)(Rect.height) * 0.75);
+                Rect.btm = Rect.tp + (int)(Rect.height * 0.75);
             }
-            System.Collections.Generic.IEnumerator<BarCodeStripeNet> stripeenum = (System.Collections.Generic.IEnumerator<BarCodeStripeNet>)obj.Barcode().GetEnumerator();
+            System.Collections.Generic.IEnumerator<BarCodeStripeNet> stripeenum = obj.Barcode().GetEnumerator();
             BarCodeStripeNet stripe;
             curpage.SetRGBColorFillF(obj.Color().r / 255f, obj.Color().g / 255f, obj.Color().b / 255f);
             while (stripeenum.MoveNext())    // solange noch was da ist
@@ -1119,7 +1119,7 @@ namespace RepDllNet
                 Rect.tp = Rect.btm;
                 if (obj.Options().Is(btRepStdNet.REP_OPT_BAR_ROTATE))    // drehen
                 {
-                    Rect.btm = Rect.tp + (int)(((double)(obj.Inhalt.width) * 0.25));
+                    Rect.btm = Rect.tp + (int)((obj.Inhalt.width * 0.25));
                 }
                 else
                 {

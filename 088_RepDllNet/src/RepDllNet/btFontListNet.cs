@@ -23,7 +23,7 @@ namespace RepDllNet
         /// <summary>Vergleicht zwei Schriftangaben (null ist nur null gleich)</summary>
         public static bool FontsEqual(PeldeMex.TbszFontSpec a, PeldeMex.TbszFontSpec b)
         {
-            if ((object)a == (object)b)
+            if (a == b)
                 return true;
             if (a == null || b == null)
                 return false;

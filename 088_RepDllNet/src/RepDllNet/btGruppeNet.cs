@@ -237,7 +237,7 @@ namespace RepDllNet
         /// Gruppe, welche geklont werden soll.
         /// </param>
         public btGruppeNet(btGruppeNet Obj) :
-            base((btBereichNet)Obj)
+            base(Obj)
         {
             Art = (uint)btToolsNet.BT_Art.BT_GRUPPE;
 
@@ -973,7 +973,7 @@ namespace RepDllNet
         public override btBereichNet Clone()
         {
             btGruppeNet temp = new btGruppeNet(this);
-            return (btBereichNet)temp;
+            return temp;
         }
 
         /// <summary>

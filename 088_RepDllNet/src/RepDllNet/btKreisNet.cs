@@ -25,7 +25,7 @@ namespace RepDllNet
         /// Zeiger auf die Klasse welche kopiert werden soll.
         /// </param>
         public btKreisNet(btKreisNet Obj) :
-            base((btBereichNet)Obj)
+            base(Obj)
         {
             Art = (uint)btToolsNet.BT_Art.BT_KREIS;
         }
@@ -65,7 +65,7 @@ namespace RepDllNet
             btRepStdNet.zColorNet Color =
                 ((Style.Value & TB_BORDER_ALL) == 0) ? BgColor : Border.Value.color;
 
-            Pen MyPen = new Pen(System.Drawing.Color.FromArgb((int)Color.r, (int)Color.g, (int)Color.b));
+            Pen MyPen = new Pen(System.Drawing.Color.FromArgb(Color.r, Color.g, Color.b));
 
             // Grafik rahmenlos zeichnen...
             if (!Style.Is(btBereichNet.TG_LAYOUT_FIX))
@@ -95,7 +95,7 @@ namespace RepDllNet
                 {
                     Brush Fill = new SolidBrush(
                        System.Drawing.Color.FromArgb(
-                          (int)BgColor.r, (int)BgColor.g, (int)BgColor.b));
+                          BgColor.r, BgColor.g, BgColor.b));
                     g.FillEllipse(Fill, Point1.x, Point1.y, Point2.x - Point1.x, Point2.y - Point1.y);
                     g.DrawEllipse(MyPen, Point1.x, Point1.y, Point2.x - Point1.x, Point2.y - Point1.y);
                     Fill.Dispose();
@@ -140,7 +140,7 @@ namespace RepDllNet
         public override btBereichNet Clone()
         {
             btKreisNet temp = new btKreisNet(this);
-            return (btBereichNet)temp;
+            return temp;
         }
 
         #endregion // Manipulation methods

@@ -76,8 +76,8 @@ namespace RepDllNet
 			if ((Obj.Options() & TL_ARROWS) == TL_ARROWS)
 			{
 				options |= (byte)TL_ARROWS;
-				Obj.LineArrowType (ARROW_LEFT, out arrow[(int)0]);
-				Obj.LineArrowType (ARROW_RIGHT, out arrow[(int)1]);
+				Obj.LineArrowType (ARROW_LEFT, out arrow[0]);
+				Obj.LineArrowType (ARROW_RIGHT, out arrow[1]);
 			}
 		}
 		// methods
@@ -218,7 +218,7 @@ namespace RepDllNet
 			// The arrowSize variable is reused here for the pen width in pixels.
 			arrowSize.x = (int)RepGlobNet.LoMMcoToDPx(dicke, RepGlobNet.GetFontList().GetCalcDisplay(g));
 			arrowSize.y = 0;
-			Pen hpen = new Pen(Color.FromArgb((int)VgColor.r, (int)VgColor.g, (int)VgColor.b), arrowSize.x);
+			Pen hpen = new Pen(Color.FromArgb(VgColor.r, VgColor.g, VgColor.b), arrowSize.x);
 			hpen.DashStyle = style;
 			g.DrawLine (hpen, start.x, start.y, end.x, end.y);
 			// Arrowheads are always outlined with a solid 1 px pen whatever the line's dash style.
@@ -245,7 +245,7 @@ namespace RepDllNet
 			zPointNet arrowSize = new zPointNet((int)RepGlobNet.LoMMcoToDPx(arrow[(int)Wo].breite, RepGlobNet.GetFontList().GetCalcDisplay(g)),
 				(int)RepGlobNet.LoMMcoToDPy(arrow[(int)Wo].laenge, RepGlobNet.GetFontList().GetCalcDisplay(g)));
 
-			using (Brush hBrush = new SolidBrush(Color.FromArgb((int)VgColor.r, (int)VgColor.g, (int)VgColor.b)))
+			using (Brush hBrush = new SolidBrush(Color.FromArgb(VgColor.r, VgColor.g, VgColor.b)))
 			{
 				switch (arrow[(int)Wo].typ)
 				{

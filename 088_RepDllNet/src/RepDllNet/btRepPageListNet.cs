@@ -148,7 +148,7 @@ namespace RepDllNet
 								// example, 10000 bytes are copied as 4096, 4096 and 1808.
 								do 
 								{
-									max=Math.Min(Len,(UInt32)4096);
+									max=Math.Min(Len, 4096);
 									if (fs.Read(Puffer,0,(int)max)==max)
 									{
 										Len-=max;

@@ -1026,7 +1026,7 @@ namespace RepDllNet
                                                     // with ".pdf" finds the extension.
                                                     for (int ii = 0; ii < buf.Length; ii++)
                                                     {
-                                                        buf[ii] = Char.ToLower((char)buf[ii]);
+                                                        buf[ii] = Char.ToLower(buf[ii]);
                                                     }
                                                     string outfile = (buf.Replace(".tmp", ".pdf")).ToString();
                                                     pageitems.Add(ptr); // wir haben mit saveitems.Remove() den ersten entfernt

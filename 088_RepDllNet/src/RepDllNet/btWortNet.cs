@@ -134,7 +134,7 @@ namespace RepDllNet
         /** Standard Copy } */
         
         public btWortNet(btWortNet Obj)
-            : base((btBereichNet)Obj)
+            : base(Obj)
         {
             this.Init();
 
@@ -192,7 +192,7 @@ namespace RepDllNet
                 PeldeMex.ElmevexREP_WORT wort = new PeldeMex.ElmevexREP_WORT();
 
                 wort.textlen = (uint)((text == null ? 0 : text.Length));
-                wort.flags = (uint)flags.Value;
+                wort.flags = flags.Value;
                 wort.@ref = referenz;
                 // fontitem must be set before writing; a null font item throws here.
                 wort.schrift = fontitem.FontSpec;
@@ -203,7 +203,7 @@ namespace RepDllNet
                 {
                     // Text is written as characters after the header, so Read takes textlen
                     // characters back in the same order.
-                    bw.Write((char[])text.ToCharArray());
+                    bw.Write(text.ToCharArray());
                 }
             }
 
@@ -564,7 +564,7 @@ namespace RepDllNet
                     (int)RepGlobNet.LoMMcoToDPy((uint)textdev.y, g));
 
                 // Winkel in Zehntelgrad
-                float tmp = (float)Winkel / 10f;
+                float tmp = Winkel / 10f;
 
                 top_left = new Point(tl.x, tl.y);
 
@@ -605,7 +605,7 @@ namespace RepDllNet
 
                 // The pen is at least two device pixels wide so the box stays visible at low
                 // resolution.
-                UInt32 pwd = (UInt32)Math.Max(RepGlobNet.LoMMcoToDPx(2, g), 2);
+                UInt32 pwd = Math.Max(RepGlobNet.LoMMcoToDPx(2, g), 2);
                 Pen p = new Pen(
                      Color.FromArgb(VgColor.r,
                          VgColor.g,
@@ -662,7 +662,7 @@ namespace RepDllNet
             if (g == null || Style.Is(64u))
                 return res;
 
-            if (textmm.width <= (long)Width)
+            if (textmm.width <= Width)
                 return res;
 
             if (text == null)
@@ -704,7 +704,7 @@ namespace RepDllNet
                     txtsiz = RepGlobNet.DPdimToLoMM(txtsiz, dsp);
 
                     res = last;
-                    if (txtsiz.width > (long)Width)
+                    if (txtsiz.width > Width)
                         break;
                     // Width is counted down by each fitting piece, so later pieces are tested
                     // against what is left of the line.
@@ -726,7 +726,7 @@ namespace RepDllNet
 
 
                         txtsiz = RepGlobNet.DPdimToLoMM(txtsiz, dsp);
-                        if (txtsiz.width > (long)Width)
+                        if (txtsiz.width > Width)
                         {
                             res = i;
                             break;

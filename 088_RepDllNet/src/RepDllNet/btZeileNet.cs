@@ -335,7 +335,7 @@ using PeldeMex;
           // and at the start of later left-aligned rows, so leading blanks do not shift the text.
           if (wort.Flags.Is(1024)) // SpaceObject dynamisch zusammenschieben
           {
-            if (!Regex.IsMatch((String) wort.Text ?? "", @"[^ \t]")) // und nur ' ' drin ist
+            if (!Regex.IsMatch(wort.Text ?? "", @"[^ \t]")) // und nur ' ' drin ist
             {                     // Versatz vom linken Rand
               if ((options.Value & (TZ_CENTER|TZ_BLOCK)) != 0x00 
                || ((options.Value & TZ_LEFT) != 0x00  && i > 1))
@@ -359,7 +359,7 @@ using PeldeMex;
             {
               // A trailing space word of a right, centred or justified row gets no width, so it
               // does not push the visible text inward.
-              if (!Regex.IsMatch((String) wort.Text ?? "", @"[^ \t]")) 
+              if (!Regex.IsMatch(wort.Text ?? "", @"[^ \t]")) 
               { // kein DelOnClose ( ' ' interpretieren wie Text )  
                 // und nur ' ' drin ist
                 if ((options.Value & (TZ_RIGHT|TZ_CENTER|TZ_BLOCK)) != 0)
@@ -378,7 +378,7 @@ using PeldeMex;
               breakSelf = true;
               if (wort.Flags.Is(1024))
               {
-                if (!Regex.IsMatch((String) wort.Text ?? "", @"[^ \t]")) 
+                if (!Regex.IsMatch(wort.Text ?? "", @"[^ \t]")) 
                 { // kein DelOnClose ( ' ' interpretieren wie Text )  
                   // und nur ' ' drin ist
                   if ((options.Value & (TZ_RIGHT|TZ_CENTER|TZ_BLOCK)) != 0)
@@ -392,7 +392,7 @@ using PeldeMex;
             wort.Referenz = r_base;
             if (wort.Flags.Is(1024)) // SpaceObject dynamisch zusammenschieben
             {
-              if (!Regex.IsMatch((String) wort.Text ?? "", @"[^ \t]")             // und nur ' ' drin ist
+              if (!Regex.IsMatch(wort.Text ?? "", @"[^ \t]")             // und nur ' ' drin ist
                && flags == TZ_BLOCK)
               {                                       // Versatz 
                 // In justified rows each gap word takes the computed gap width instead of its own
@@ -939,7 +939,7 @@ using PeldeMex;
       }
       public void AppendWort(UInt32 Pos, String Text, PeldeMex.TbszFontSpec Schrift, Int32 Len, Boolean Anpassen, System.Drawing.Graphics dsp=null)
       {
-        btWortNet wort = new btWortNet(ILinksOben(), (Int32)(Len), Inhalt.height, Text, 4481u);
+        btWortNet wort = new btWortNet(ILinksOben(), Len, Inhalt.height, Text, 4481u);
 
         if (wort != null)
         {
@@ -1027,7 +1027,7 @@ using PeldeMex;
                     
                     // Part length is clamped to the text end and is at least 1. Example: "abcdefg"
                     // with Pos 2..4 gives min(3, 6-2+1) = 3, which is "cde".
-                    lng = (Int32)Math.Max(Math.Min((Int64)(Pos.hi-Pos.lo+1), cbLen-Pos.lo+1), 1);
+                    lng = (Int32)Math.Max(Math.Min(Pos.hi - Pos.lo + 1, cbLen-Pos.lo+1), 1);
                     wrt = txt.Substring(Pos.lo, lng);
                     faktory = (btWortNet)wort.Clone();
                     faktory.Text = wrt;

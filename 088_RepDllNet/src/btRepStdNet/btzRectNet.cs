@@ -145,7 +145,7 @@ namespace RepDllNet
         public static bool operator ==(zRectNet d1, zRectNet d2)
         {
             // Reference check first handles both operands null as equal before any field access.
-            if ((object)d1 == (object)d2)
+            if (d1 == (object)d2)
             {
                 return true;
             }
@@ -282,7 +282,7 @@ namespace RepDllNet
 
         public static bool operator ==(zPointNet d1, zPointNet d2)
         {
-            if ((object)d1 == (object)d2)
+            if (d1 == (object)d2)
             {
                 return true;
             }
@@ -338,7 +338,7 @@ namespace RepDllNet
 
         public static bool operator ==(zDimensionNet d1, zDimensionNet d2)
         {
-            if ((object)d1 == (object)d2)
+            if (d1 == (object)d2)
             {
                 return true;
             }

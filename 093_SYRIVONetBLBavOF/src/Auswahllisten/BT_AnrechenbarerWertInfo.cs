@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 return;
             BT_AnrechenbarerWertInfo info = Alle().SingleOrDefault(x => x.Schluessel == schluessel);
             // An unknown key clears the stored value to null rather than leaving the previous one.
-            rdv.AnrechenbarerWert = (info == null) ? (BT_ST_Anrechenbar?) null : info.Wert;
+            rdv.AnrechenbarerWert = (info == null) ? null : info.Wert;
         }
     }
 }

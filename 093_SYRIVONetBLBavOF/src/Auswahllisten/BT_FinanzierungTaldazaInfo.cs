@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
             // The cast reaches the key of the base type, matching the lookup in the other lists.
             var vorhanden = Alle()
-                .FirstOrDefault(x => ((BT_InfoBasis)x).Schluessel == schluessel);
+                .FirstOrDefault(x => x.Schluessel == schluessel);
 
             if (vorhanden == null || vorhanden.Schluessel == Keine.Schluessel)
             {
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             }
 
             var vorhanden = Alle()
-                .FirstOrDefault(x => ((BT_InfoBasis)x).Schluessel == schluessel);
+                .FirstOrDefault(x => x.Schluessel == schluessel);
 
             if (vorhanden == null)
             {

@@ -80,17 +80,17 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
       if (_auswahl.Equals(KleinerZehn.Schluessel))
       {
         _unternehmensdaten.Fluktuationsrate =
-          (int) System.Convert.ToInt16(KleinerZehn.Schluessel);
+          System.Convert.ToInt16(KleinerZehn.Schluessel);
       }
       else if (_auswahl.Equals(KleinerFuenfundzwanzig.Schluessel))
       {
         _unternehmensdaten.Fluktuationsrate =
-          (int) System.Convert.ToInt16(KleinerFuenfundzwanzig.Schluessel);
+          System.Convert.ToInt16(KleinerFuenfundzwanzig.Schluessel);
       }
       else if (_auswahl.Equals(GroesserFuenfundzwanzig.Schluessel))
       {
         _unternehmensdaten.Fluktuationsrate =
-          (int) System.Convert.ToInt16(GroesserFuenfundzwanzig.Schluessel);
+          System.Convert.ToInt16(GroesserFuenfundzwanzig.Schluessel);
       }
     }
 
@@ -107,17 +107,17 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
       }
 
       if (_unternehmensdaten.Fluktuationsrate ==
-        (int) System.Convert.ToInt16(KleinerZehn.Schluessel))
+        System.Convert.ToInt16(KleinerZehn.Schluessel))
       {
         return KleinerZehn.Schluessel;
       }
       else if (_unternehmensdaten.Fluktuationsrate ==
-        (int) System.Convert.ToInt16(KleinerFuenfundzwanzig.Schluessel))
+        System.Convert.ToInt16(KleinerFuenfundzwanzig.Schluessel))
       {
         return KleinerFuenfundzwanzig.Schluessel;
       }
       else if (_unternehmensdaten.Fluktuationsrate ==
-        (int) System.Convert.ToInt16(GroesserFuenfundzwanzig.Schluessel))
+        System.Convert.ToInt16(GroesserFuenfundzwanzig.Schluessel))
       {
         return GroesserFuenfundzwanzig.Schluessel;
       }

@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // The cast to BT_Partner throws if VersichertePerson is of another type; the
                     // "as" cast then yields null for an employer that is not a legal entity, which
                     // skips the check.
-                    var arbeitgeber = Daten.GetArbeitgeber(((BT_Partner)VersichertePerson).PartnerID).FirstOrDefault() as BT_JuristischePerson;
+                    var arbeitgeber = Daten.GetArbeitgeber(VersichertePerson.PartnerID).FirstOrDefault() as BT_JuristischePerson;
                     if (arbeitgeber != null)
                     {
                         if (arbeitgeber.Gruendungsdatum_DateTime != null)
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 
             // The section applies only to a natural person; any other insured party gets no
             // existing-scheme fields.
-            BT_Person person = VersichertePerson as BT_Person;
+            BT_Person person = VersichertePerson;
             if (person == null)
             {
                 return;

@@ -196,21 +196,21 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "ZusaetzlicheHinweise":
                     if (i != null)
                     {
-                        return (i as BT_Beratung).Hinweise;
+                        return i.Hinweise;
                     }
                     return null;
 
                 case "OrtDerBeratungAuswahl":
                     if (i != null)
                     {
-                        return (i as BT_Beratung).OrtDerBeratungAuswahl;
+                        return i.OrtDerBeratungAuswahl;
                     }
                     return null;
 
                 case "OrtDerBeratungFreieEingabe":
                     if (i != null)
                     {
-                        return (i as BT_Beratung).OrtDerBeratung;
+                        return i.OrtDerBeratung;
                     }
                     return null;
 
@@ -219,21 +219,21 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "GespraechBeginn":
                     if (i != null)
                     {
-                        return (i as BT_Beratung).GespraechBeginn_DateTime;
+                        return i.GespraechBeginn_DateTime;
                     }
                     return null;
 
                 case "GespraechEnde":
                     if (i != null)
                     {
-                        return (i as BT_Beratung).GespraechEnde_DateTime;
+                        return i.GespraechEnde_DateTime;
                     }
                     return null;
 
                 case "Gespraechsdatum":
                     if (i != null)
                     {
-                        return (i as BT_Beratung).DatumDerBeratung_DateTime;
+                        return i.DatumDerBeratung_DateTime;
                     }
                     return null;
 

@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // Unlike every other key, this one reads the employer's company data rather
                     // than the consultation, but it is still only reached when an existing scheme
                     // record is present.
-                    var ag = Daten.GetArbeitgeber(((BT_Partner)VersichertePerson).PartnerID).FirstOrDefault();
+                    var ag = Daten.GetArbeitgeber(VersichertePerson.PartnerID).FirstOrDefault();
                     if (ag != null)
                     {
                         var ud = ag.GetUnternehmensdaten();

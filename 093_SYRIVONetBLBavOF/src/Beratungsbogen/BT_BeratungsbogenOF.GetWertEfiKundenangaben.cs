@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen {
                     // Only the first income entry is read; an empty list gives a null Decimal
                     // instead of throwing, the cast giving both branches one type.
                     return (VersichertePerson.Einkommen.Count == 0)
-                        ? (Decimal?)null
+                        ? null
                         : VersichertePerson.Einkommen.FirstOrDefault().Bruttomonatseinkommen;
                 case "Versorgungswunsch":
                     // Only the first desired-provision entry of this exact type counts; entries of
@@ -136,14 +136,14 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen {
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
                                 x => x.ArtID == BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich).Zustimmung
-                            : (bool?)null;
+                            : null;
                 case "WeiterePersonenHaushaltseinkommen":
                     return
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(
                             x => x.ArtID == BT_ST_GrundContra.WeiterePersonMitEinkommen)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
                                 x => x.ArtID == BT_ST_GrundContra.WeiterePersonMitEinkommen).Zustimmung
-                            : (bool?)null;
+                            : null;
                 case "WegfallZukuenftigerVerpflichtungen":
                     return
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(
@@ -151,14 +151,14 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen {
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
                                 x => x.ArtID == BT_ST_GrundContra.WegfallVonBelastungen)
                                 .Zustimmung
-                            : (bool?)null;
+                            : null;
                 case "MaxEndalter":
                     return
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(
                             x => x.ArtID == BT_ST_GrundContra.MaximalVersicherbaresEndalter)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
                                 x => x.ArtID == BT_ST_GrundContra.MaximalVersicherbaresEndalter).Zustimmung
-                            : (bool?)null;
+                            : null;
                 case "WeitereGrundContra":
                     // Unlike the other reasons, this one returns the free-text description rather
                     // than the yes/no consent, so the fallback is a plain null instead of a null

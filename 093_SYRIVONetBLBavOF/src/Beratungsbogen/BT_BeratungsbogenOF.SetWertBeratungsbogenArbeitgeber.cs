@@ -308,7 +308,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
           // otherwise it throws.
           if( BT_DMSchnittstelleErweiterungen.WertBool( efi ) == true && regelungen.RegelungBav.All( x => x.ArtId != BT_ST_RegelungBav.Einzelzusage ) )
           {
-            ( (List<BT_RegelungBav>)regelungen.RegelungBav ).Add( new BT_RegelungBav { ArtId = BT_ST_RegelungBav.Einzelzusage } );
+            regelungen.RegelungBav.Add( new BT_RegelungBav { ArtId = BT_ST_RegelungBav.Einzelzusage } );
           }
           break;
 
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
           // The question asks whether policies should continue, but the model stores whether they
           // end, so the value is inverted. An unanswered field (null) stays null instead of
           // becoming true. For example, yes (continue) is stored as false (no ending).
-          BT_LebenOF.SetBeendigungVersicherung( efi.Schluessel, BT_DMSchnittstelleErweiterungen.WertBool( efi ) == null ? (bool?)null : !BT_DMSchnittstelleErweiterungen.WertBool( efi ), beratung );
+          BT_LebenOF.SetBeendigungVersicherung( efi.Schluessel, BT_DMSchnittstelleErweiterungen.WertBool( efi ) == null ? null : !BT_DMSchnittstelleErweiterungen.WertBool( efi ), beratung );
           break;
 
         case "NachteilNeueAbschlusskosten":

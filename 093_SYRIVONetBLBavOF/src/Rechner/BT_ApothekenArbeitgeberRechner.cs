@@ -53,8 +53,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             ep.Produktattribut.Add(BT_ST_Produktattribut.ExterneHI);
             ep.Produktattribut.Add(BT_ST_Produktattribut.Versorgungsausgleich);
             ep.WeiteresProduktAttribut.Add(BT_ST_WeiteresProduktAttribut.WM4);
-            ((BT_Produktbaustein)ep).Variante = (BT_EnumVarianteBasis)BT_EnumVarianteErweitert.RabattierterTarif_K5;
-            ((BT_Produktbaustein)produkt).Variante = (BT_EnumVarianteBasis)BT_EnumVarianteErweitert.RabattierterTarif_K5;
+            ep.Variante = BT_EnumVarianteErweitert.RabattierterTarif_K5;
+            produkt.Variante = BT_EnumVarianteErweitert.RabattierterTarif_K5;
 
             ep.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Bonusrente_10;
         }
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // Maps the stored employer contribution back to its entry key and must use the
                     // same amounts as SetWertKonkret. Any other amount gives null, so no entry is
                     // selected.
-                    var beitragKap = pem.Beitrag.FirstOrDefault(x => x.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                    var beitragKap = pem.Beitrag.FirstOrDefault(x => x.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                     if (beitragKap != null)
                     {
                         if (beitragKap.Betrag == Convert.ToDecimal(27.5)) return "Beitrag1";

@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                 case "TarifArt":
 
-                    BT_ST_Zahlungsweise? gewuenschteZahlungsweise = ((BT_Produktbaustein)BavProdukt()).GewuenschteZahlungsweise;
+                    BT_ST_Zahlungsweise? gewuenschteZahlungsweise = BavProdukt().GewuenschteZahlungsweise;
 
                     if (gewuenschteZahlungsweise.HasValue)
                     {

@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     BT_Produkt prod = this.BavProdukt();
                     // A payment mode that cannot be resolved clears the desired payment mode
                     // instead of keeping the old one.
-                    prod.SetGewuenschteZahlungsweise(zahlw != null ? zahlw.Zahlweise : (BT_ST_Zahlungsweise?)null);
+                    prod.SetGewuenschteZahlungsweise(zahlw != null ? zahlw.Zahlweise : null);
                     if (zahlw != null)
                     {
                         if (zahlw.Zahlweise == BT_ST_Zahlungsweise.Einmalig_6)

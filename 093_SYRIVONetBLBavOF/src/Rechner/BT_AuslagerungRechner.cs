@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     kalkulatorischeVerzinsungAuslagerungEfi.Min = minZins;
                     // Holders of the Bav_ZeroGrenzen right get no upper bound; the lower bound and
                     // the default of maxZins still apply to them.
-                    kalkulatorischeVerzinsungAuslagerungEfi.Max = IstRechtVorhanden(BT_Rechtezugriff.Bav_ZeroGrenzen) ? null : maxZins as decimal?;
+                    kalkulatorischeVerzinsungAuslagerungEfi.Max = IstRechtVorhanden(BT_Rechtezugriff.Bav_ZeroGrenzen) ? null : maxZins;
                     // The default is the highest net interest the strategy allows after support
                     // costs, not the lower bound.
                     kalkulatorischeVerzinsungAuslagerungEfi.StandardWert = maxZins;
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             // Instalment fields are needed only if the requested payment mode is not a single
             // premium.
-            if(((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+            if(produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 AddTaldazaBilanzfoermigRatenzahlungEfis(efi, pruefen);
             }

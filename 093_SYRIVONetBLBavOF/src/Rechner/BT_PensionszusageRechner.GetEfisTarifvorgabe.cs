@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             }
             var bolz = bavProdukt.HatBolz();
 
-            var VersPerson = VersichertePerson as BT_Person;
+            var VersPerson = VersichertePerson;
 
             if (bavProdukt.BAV.Zusage != null && bavProdukt.BAV.Zusage.TarifOptimierung == null)
             {

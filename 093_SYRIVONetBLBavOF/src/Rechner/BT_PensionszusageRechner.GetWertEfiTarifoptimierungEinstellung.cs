@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                         // Returns a typed null so the caller's "as decimal?" cast still gives null
                         // when no participation info exists.
-                        return (decimal?)null;
+                        return null;
                         }
 
                     return ixb.Schluessel;
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             if (IstProduktBl)
                 efi.StandardWert = (bool?)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efi, topVoreinstellungen);
 
-            efi.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             var efi2 = BT_BavEFIs.Ueberschussverwendung();
             if (IstProduktBl)
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     efi2.StandardWert = BT_UeberschussInfo.DynamischeBonusrente.Schluessel;
                     }
                 }
-            efi2.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi2.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
             }
 
         void GetEfisVoreinstellungenTodesfallleistung(BT_ErfassungsfeldInfo gruppe, BT_TarifOptimierung top, BT_TarifOptimierung topVoreinstellungen)
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             var efiTodesfallleistung = BT_BavEFIs.TodesfallleistungAlleJahre();
             if (IstProduktBl)
                 efiTodesfallleistung.StandardWert = (String)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efiTodesfallleistung, topVoreinstellungen);
-            efiTodesfallleistung.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efiTodesfallleistung.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
             }
 
         void GetEfisVoreinstellungenKonzepttarife(BT_ErfassungsfeldInfo gruppe, BT_TarifOptimierung top, BT_TarifOptimierung topVoreinstellungen)
@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efi.StandardWert = (int?)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efi, topVoreinstellungen);
             else
                 efi.PflichtFeld = false;
-            efi.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
             }
 
         void GetEfisVoreinstellungenDaxRente(BT_ErfassungsfeldInfo gruppe, BT_TarifOptimierung top, BT_TarifOptimierung topVoreinstellungen)
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efi.StandardWert = VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efi, topVoreinstellungen) as String;
             else
                 efi.StandardWert = efi.AuswahlListe.First().Schluessel;
-            efi.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             var efiIndexbeteiligung = BT_LebenEfiFactory.IndexbeteiligungEfi;
             efiIndexbeteiligung.AnzeigeText = "Indexpartizipation";
@@ -362,14 +362,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efiIndexbeteiligung.StandardWert = VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efiIndexbeteiligung, topVoreinstellungen) as decimal?;
             else
                 efiIndexbeteiligung.StandardWert = efiIndexbeteiligung.AuswahlListe.First().Schluessel;
-            efiIndexbeteiligung.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efiIndexbeteiligung.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             var efi2 = BT_BavEFIs.WertsteigerungIndexRente();
             if (IstProduktBl)
                 efi2.StandardWert = (int?)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efi2, topVoreinstellungen);
             else
                 efi2.PflichtFeld = false;
-            efi2.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi2.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
             }
 
         void GetEfisVoreinstellungenInvestBonus(BT_ErfassungsfeldInfo gruppe, BT_TarifOptimierung top, BT_TarifOptimierung topVoreinstellungen)
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efi.StandardWert = (bool?)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efi, topVoreinstellungen);
             else
                 efi.PflichtFeld = false;
-            efi.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             var efi2 = BT_BavEFIs.WertsteigerungInvest();
             if (IstProduktBl)
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efi2.AddUnsichtbarUndKeinSetter();
                 }
 
-            efi2.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi2.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             // When Invest is false, the rate field is hidden with no setter. When it is true, it
             // is shown again without calling its setter.
@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efiPortfolioArt.StandardWert = (String)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efiPortfolioArt, topVoreinstellungen);
             else
                 efiPortfolioArt.StandardWert = BT_PortfolioartInfo.Einzelfonds.Schluessel;
-            efiPortfolioArt.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efiPortfolioArt.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
 
             // Brings the main insurance's fund portfolio in line with the settings before the fund
             // fields are built, so those fields see the current depot. This is skipped when hv
@@ -459,7 +459,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             var efi = lebenOf.GetInvestmentanlageEfi(produkt, fondsInfo, null, false);
             if (efi != null)
                 {
-                efi.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+                efi.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
                 }
 
             // Name / Art der Investmentanlage und der FondsPortfolio im Vergleichsprodukt
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efi2.StandardWert = (int?)VoreinstellungsBl.GetWertEfiTarifoptimierungEinstellung(efi2, topVoreinstellungen);
             else
                 efi2.PflichtFeld = false;
-            efi2.AddTo(gruppe, (Object)top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
+            efi2.AddTo(gruppe, top, GetWertEfiTarifoptimierungEinstellung, SetWertEfiTarifoptimierungEinstellung);
             }
 
         #endregion

@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     }
 
                 case "Zahlweise":
-                    BT_ZahlweiseInfo.FuelleBipro(efi.WertText(), ref lp, (BT_Verkaufsprodukt)null);
+                    BT_ZahlweiseInfo.FuelleBipro(efi.WertText(), ref lp, null);
                     break;
                 case "Altersleistung":
                     BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // Earlier messages are cleared and the current tariff generation is stamped on the
                 // product before any tab fields are built.
                 post.Clear();
-                BavProdukt().Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+                BavProdukt().Tarifgeneration = AktuelleTarifgeneration;
                 BT_ErfassungsfeldInfo efi = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel };
 
                 switch (tabSchluessel)

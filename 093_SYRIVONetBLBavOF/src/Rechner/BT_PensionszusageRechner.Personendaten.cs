@@ -369,11 +369,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
 						// If the insured person has no employer, one is created with a new ID,
 						// because the tax rate is stored on the employer.
-						BT_JuristischePerson arbeitgeber = ((BT_Geschaeftsvorgang)TAA).GetArbeitgeber(person.PartnerID).FirstOrDefault() as BT_JuristischePerson;
+						BT_JuristischePerson arbeitgeber = TAA.GetArbeitgeber(person.PartnerID).FirstOrDefault() as BT_JuristischePerson;
 						if (arbeitgeber == null)
 						{
 							arbeitgeber = new BT_JuristischePerson {PartnerID = Guid.NewGuid().ToString()};
-							((BT_Geschaeftsvorgang)TAA).SetArbeitgeber(person, arbeitgeber);
+							TAA.SetArbeitgeber(person, arbeitgeber);
 						}
 						arbeitgeber.Steuersatz = efi.WertDezimal();
 					}
@@ -485,7 +485,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 				BT_Produkt produkt = LebenProdukt;
 				// For products with HatBolz the checkbox shows whether a spouse exists; otherwise
 				// it shows whether a widow's pension is in the commitment.
-				return produkt != null && produkt.HatBolz() ? EhegatteBzwLebenspartner != null : (object)HatWitwenversorgung();
+				return produkt != null && produkt.HatBolz() ? EhegatteBzwLebenspartner != null : HatWitwenversorgung();
 			}
 
 			return null;

@@ -244,13 +244,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // Tariff optimisation always works on the current tariff generation, so an older
                 // generation on the main cover is overwritten before the fields are built.
                 if (referenzver.Tarifgeneration != BT_LebenBasis.AktuelleTarifgeneration)
-                    referenzver.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+                    referenzver.Tarifgeneration = AktuelleTarifgeneration;
                 BT_ErfassungsfeldInfo erfassungsfeldInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeTop", "Tarifoptimierung");
                 BT_ErfassungsfeldInfo<string> efiTarifartTop = BT_BavEFIs.TarifartTop(produkt, person);
                 efiTarifartTop.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 // The tariff type defaults to conventional optimisation and is marked so a change
                 // takes effect in the session at once.
-                efiTarifartTop.AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, (BT_TarifArtInfo.TopKonventionell as BT_InfoBasis).Schluessel, SetWertEfiTarifoptimierung, true);
+                efiTarifartTop.AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, BT_TarifArtInfo.TopKonventionell.Schluessel, SetWertEfiTarifoptimierung, true);
                 GetEfiTarifstufe(produkt, person, null).AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, SetWertEfiTarifoptimierung, true);
                 BT_ErfassungsfeldInfo<DateTime?> efiVersicherungsbeginn = BLLebenOF.GetVersicherungsbeginnEFI(produkt);
                 efiVersicherungsbeginn.AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, efiVersicherungsbeginn.StandardWert, SetWertEfiTarifoptimierung, true);

@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         optierung.SetMitVersichertePerson(string.Empty);
                     }
                     //Tarifgeneration
-                    produkt.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+                    produkt.Tarifgeneration = AktuelleTarifgeneration;
                     break;
                 case "Ueberschuss":
                 case "UeberschussRente":

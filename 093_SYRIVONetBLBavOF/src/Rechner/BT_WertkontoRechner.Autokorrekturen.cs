@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                                      .ForEach(x => x.Beitrag.Ablauf_DateTime = Beitragszahlungsende);
 
             hauptpositionsversicherung.Tarifgeneration =
-                wertkonto.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
+                wertkonto.Tarifgeneration = AktuelleTarifgeneration;
             BT_LebenBasis.TarifKennzeichen.SetzeTkz(wertkonto, Daten);
             hauptpositionsversicherung.UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Ansammlung_00;
         }

@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     bavp.Beitrag.Clear();
                     //
                     bavp.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
-                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = (BT_EnumBeitragBasis)Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
+                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
                 }
                 else
                 {

@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
             // Assumes the employer form is a BT_BeratungArbeitgeber; any other type makes the cast
             // throw.
-            var wert = ((BT_BeratungArbeitgeber)BeratungsbogenArbeitgeber).Wunsch.FirstOrDefault(x => x.ArtId == wunsch);
+            var wert = BeratungsbogenArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == wunsch);
             if (wert != null)
                 return wert.Zustimmung;
 
@@ -291,10 +291,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
         private void SetWertWunsch(BT_ST_Wunsch wunsch, BT_ErfassungsfeldInfo efi)
         {
-            var wert = ((BT_BeratungArbeitgeber)BeratungsbogenArbeitgeber).Wunsch.FirstOrDefault(x => x.ArtId == wunsch);
+            var wert = BeratungsbogenArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == wunsch);
 
             if (wert == null)
-                ((BT_BeratungArbeitgeber)BeratungsbogenArbeitgeber).Wunsch.Add(wert = new BT_Wunsch() { ArtId = wunsch });
+                BeratungsbogenArbeitgeber.Wunsch.Add(wert = new BT_Wunsch() { ArtId = wunsch });
 
             // The stored value follows the field's boolean value, so an empty field may overwrite
             // an earlier answer.

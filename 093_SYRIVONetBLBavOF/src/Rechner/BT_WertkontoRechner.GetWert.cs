@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 case "vertragsbeginn":
                     // No null check here: BavProdukt() must return a BT_Produktbaustein, or the
                     // cast throws.
-                    return ((BT_Produktbaustein)base.BavProdukt()).Beginn_DateTime;
+                    return base.BavProdukt().Beginn_DateTime;
                 case "ueberstundenJaehrlich":
                     {
                         BT_Ueberstunden urlaubJ = UeberstundenLaufend;
@@ -71,11 +71,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 case "ZahlweiseMonatlichJaNein":
                     // Only deposits with a Beitrag whose ArtID equals the current Beitragsart
                     // count; deposits of another contribution type do not switch the frequency on.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && x.Beitrag.ArtID == Beitragsart);
                 case "ZahlweiseViertelJaNein":
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && x.Beitrag.ArtID == Beitragsart);
                 case "ZahlweiseHalbJaNein":
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && x.Beitrag.ArtID == Beitragsart);
                 case "ZahlweiseJaehrlichJaNein":
                     // Yearly payment counts as selected whenever a yearly deposit exists, without
                     // the Beitragsart filter used for the other frequencies.
@@ -86,15 +86,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // Unlike the JaNein cases, First throws when no matching deposit exists, so
                     // this key must only be read when ZahlweiseMonatlichJaNein is true for the
                     // same Beitragsart.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && x.Beitrag.ArtID == Beitragsart).Beitrag.Betrag;
                 case "ZahlweiseViertel":
                     // Throws like the monthly case when no quarterly deposit with this Beitragsart
                     // exists; read only after ZahlweiseViertelJaNein is true.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && x.Beitrag.ArtID == Beitragsart).Beitrag.Betrag;
                 case "ZahlweiseHalb":
                     // Throws when no half-yearly deposit with this Beitragsart exists; read only
                     // after ZahlweiseHalbJaNein is true.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && x.Beitrag.ArtID == Beitragsart).Beitrag.Betrag;
                 case "ZahlweiseJaehrlich":
                     // Not null-guarded: Jahresbeitrag must be set, which ZahlweiseJaehrlichJaNein
                     // reports.

@@ -192,11 +192,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
       // Net-income entries with no period are set to monthly.
       AnalyseDaten.NettoVerlauf
         .SelectMany(x => x.Verlaufseintrag)
-        .Where(x => ((BT_Nettoeinkommen)x).Zeitraum == null)
+        .Where(x => x.Zeitraum == null)
         .ToList()
         .ForEach(x =>
         {
-          ((BT_Nettoeinkommen)x).Zeitraum = BT_ST_Zahlungsweise.Monatlich_8;
+          x.Zeitraum = BT_ST_Zahlungsweise.Monatlich_8;
         });
 
       // The downstream tax analysis runs only on request.
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
           beitrag.Erhebung = ErhebungszeitraumEinmalbeitrag;
           beitrag.Dauer = DauerEinmalbeitrag;
           beitrag.Zahlungsweise = BT_ST_Zahlungsweise.TARIF;
-          beitrag.ArtID = (BT_EnumBeitragBasis)Beitragsart;
+          beitrag.ArtID = Beitragsart;
         }
 
         Einmalbeitragseingabe = true;
@@ -433,7 +433,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
           {
             Beitrag = new BT_Beitrag
             {
-              ArtID = (BT_EnumBeitragBasis) BT_EnumBeitragErweitert.Zuzahlung
+              ArtID = BT_EnumBeitragErweitert.Zuzahlung
             }
           });
         }

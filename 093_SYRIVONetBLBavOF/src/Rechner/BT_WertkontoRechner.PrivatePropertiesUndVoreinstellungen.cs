@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 // Casts the product returned by BavProdukt to BT_Produktbaustein, so the product
                 // must be one or the cast throws. Any interval not listed below gives null.
-                switch (((BT_Produktbaustein) base.BavProdukt()).GewuenschteZahlungsweise)
+                switch (base.BavProdukt().GewuenschteZahlungsweise)
                 {
                     case BT_ST_Zahlungsweise.Monatlich_8:
                         return "monatliche";
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // the entry falls back to that duration.
                 if (werte == null)
                 {
-                    return ((BT_Produktbaustein) BavProdukt()).Dauer;
+                    return BavProdukt().Dauer;
                 }
 
                 // Stored format is "years,months" with either side allowed empty, e.g. "3," means
@@ -133,8 +133,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                 // Non-numeric text throws a FormatException from Convert.ToInt32, and there is no
                 // fallback here.
-                dauer.LaufzeitJahre = string.IsNullOrWhiteSpace(parts[0]) ? (int?) null : Convert.ToInt32(parts[0]);
-                dauer.LaufzeitMonate = string.IsNullOrWhiteSpace(parts[1]) ? (int?) null : Convert.ToInt32(parts[1]);
+                dauer.LaufzeitJahre = string.IsNullOrWhiteSpace(parts[0]) ? null : Convert.ToInt32(parts[0]);
+                dauer.LaufzeitMonate = string.IsNullOrWhiteSpace(parts[1]) ? null : Convert.ToInt32(parts[1]);
 
                 return dauer;
             }
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             get
             {
                 BT_Dauer dauer = Beitragszahldauer;
-                DateTime? beginn = ((BT_Produktbaustein) BavProdukt()).Beginn_DateTime;
+                DateTime? beginn = BavProdukt().Beginn_DateTime;
 
                 if (dauer == null || !beginn.HasValue)
                 {

@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // midpoints rounded away from zero. For example, 3000 / (40 * 4.3333) =
                 // 17.3078..., which gives 17.31. It is null unless both hours and monthly gross
                 // are set.
-                return (x != null && x.Wochenstunden != null && x.Bruttomonatseinkommen != null) ? (decimal?)Math.Round((decimal)x.Bruttomonatseinkommen / ((decimal)x.Wochenstunden * 4.3333m), 2, MidpointRounding.AwayFromZero) : null;
+                return (x != null && x.Wochenstunden != null && x.Bruttomonatseinkommen != null) ? Math.Round((decimal)x.Bruttomonatseinkommen / ((decimal)x.Wochenstunden * 4.3333m), 2, MidpointRounding.AwayFromZero) : null;
             }
         }
 
@@ -213,7 +213,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             get
             {
                 DateTime? x = this.VersichertePerson.Geburtsdatum_DateTime;
-                return x != null ? (DateTime?)BT_SozVers.GesetzlicherRentenBeginn((DateTime)x) : null;
+                return x != null ? ((DateTime)x).GesetzlicherRentenBeginn() : null;
             }
         }
 
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 Tuple<int, int, int> x = this.VersichertePerson.GetAlterPersonBeiDatum(DateTime.Now);
                 // Only the first component of the age tuple is returned.
-                return (x != null) ? (int?)x.Item1 : null;
+                return (x != null) ? x.Item1 : null;
             }
         }
 
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 { x = this.VersichertePerson.GetAlterPersonBeiDatum(this.Rentenbeginn); }
                 // The age returned is the first component of the age at the chosen pension start
                 // date.
-                return (x != null) ? (int?)x.Item1 : null;
+                return (x != null) ? x.Item1 : null;
             }
         }
 

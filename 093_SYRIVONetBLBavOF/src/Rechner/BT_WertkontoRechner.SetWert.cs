@@ -172,11 +172,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                                 // an employee contribution.
                                 if (finanzierungsformNeu == BT_ST_Finanzierungsform.Mischfinanziert)
                                 {
-                                    Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && x.Beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                                    Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && x.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                                 }
                                 else
                                 {
-                                    Wertkonto.Ansparbaustein.ForEach(x => x.Beitrag.ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                                    Wertkonto.Ansparbaustein.ForEach(x => x.Beitrag.ArtID = BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                                 }
                             }
                             else
@@ -187,11 +187,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                                     // switch relabels everything as employer-paid.
                                     if (finanzierungsformNeu == BT_ST_Finanzierungsform.Mischfinanziert)
                                     {
-                                        Wertkonto.Ansparbaustein.RemoveAll(x => x.Beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                                        Wertkonto.Ansparbaustein.RemoveAll(x => x.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                                     }
                                     else
                                     {
-                                        Wertkonto.Ansparbaustein.ForEach(x => x.Beitrag.ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                                        Wertkonto.Ansparbaustein.ForEach(x => x.Beitrag.ArtID = BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                                     }
                                 }
                         }
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             string tarifSchluessel = efi.WertText();
                             // No person is passed, so the tariff is filled without person-specific
                             // data.
-                            BT_TarifAuspraegungInfo.FuelleBipro(tarifSchluessel, BavProdukt(), (BT_Person)null);
+                            BT_TarifAuspraegungInfo.FuelleBipro(tarifSchluessel, BavProdukt(), null);
                             // Tariff-dependent adjustments must follow FuelleBipro, because they
                             // read the newly filled tariff.
                             AnpassungenAnTarif(tarifSchluessel);

@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 // With Entnahme among the calculation presets, the amount fields of every payment
                 // frequency are hidden and their stored amounts are set to null, so that amounts
                 // from an earlier entry are not carried into the calculation.
-                var mitEntnahme = bavProdukt.VorgabeBerechnung.Any(x => x.ArtID == (BT_EnumItem)BT_EnumVorgabeBerechnungErweitert.Entnahme);
+                var mitEntnahme = bavProdukt.VorgabeBerechnung.Any(x => x.ArtID == BT_EnumVorgabeBerechnungErweitert.Entnahme);
                 if (NurEinmalbeitragMoeglich) {
                     // Alle Eintraege loeschen, die keine Einzahlung Einmalig sind
                     Wertkonto.Ansparbaustein.RemoveAll(x => {
@@ -261,10 +261,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                                 // A holiday day is valued as weekly hours / 5 times the hourly
                                 // gross. For example, 3 days × 20.00 × 40 / 5 = 480.00; rounding
                                 // happens only after the division.
-                                summe += Math.Round((decimal)efiEinzahlungUrlaubJaehrlich.Wert * (decimal)bruttoProStunde * (decimal)wochenstunden / (decimal)5, 2, MidpointRounding.AwayFromZero);
+                                summe += Math.Round((decimal)efiEinzahlungUrlaubJaehrlich.Wert * (decimal)bruttoProStunde * (decimal)wochenstunden / 5, 2, MidpointRounding.AwayFromZero);
                             }
                             // 300 Euro minimale Umwandlung
-                            if (summe < (decimal)300) {
+                            if (summe < 300) {
                                 efiEinzahlungBetragJaehrlich.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Gesamtwert der Umwandlung darf nicht unter 300 liegen."));
                                 efiEinzahlungUeberstundenJaehrlich?.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Gesamtwert der Umwandlung darf nicht unter 300 liegen."));
                                 efiEinzahlungUrlaubJaehrlich?.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Gesamtwert der Umwandlung darf nicht unter 300 liegen."));
@@ -297,10 +297,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                             }
                             // Urlaubsgeld
                             if (efiEinzahlungUrlaubEinmalig?.Wert != null && bruttoProStunde != null && wochenstunden != null) {
-                                summe += Math.Round((decimal)efiEinzahlungUrlaubEinmalig.Wert * (decimal)bruttoProStunde * (decimal)wochenstunden / (decimal)5, 2, MidpointRounding.AwayFromZero);
+                                summe += Math.Round((decimal)efiEinzahlungUrlaubEinmalig.Wert * (decimal)bruttoProStunde * (decimal)wochenstunden / 5, 2, MidpointRounding.AwayFromZero);
                             }
                             // 300 Euro minimale Umwandlung
-                            if (summe < (decimal)300) {
+                            if (summe < 300) {
                                 efiEinzahlungBetragEinmalig.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Gesamtwert der Umwandlung darf nicht unter 300 liegen."));
                                 efiEinzahlungUeberstundenEinmalig?.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Gesamtwert der Umwandlung darf nicht unter 300 liegen."));
                                 efiEinzahlungUrlaubEinmalig?.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Gesamtwert der Umwandlung darf nicht unter 300 liegen."));
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                     efiStoerfallAlter.AddTo(gruppe, this.GetWert);
                     // The capital field for the termination payout is only offered when Entnahme
                     // is among the calculation presets, the same test as mitEntnahme above.
-                    if (bavProdukt.VorgabeBerechnung.Any(x => { return x.ArtID == (BT_EnumItem)BT_EnumVorgabeBerechnungErweitert.Entnahme; })) {
+                    if (bavProdukt.VorgabeBerechnung.Any(x => { return x.ArtID == BT_EnumVorgabeBerechnungErweitert.Entnahme; })) {
                         BT_WertkontoEfiFabrik.AuszahlungStoerfallKapital.AddTo(gruppe, this.GetWert);
                     }
                 }

@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
         {
             decimal? ergebnis = null;
             BT_Produkt produkt = vp.GetLebenProdukte()[0];
-            BT_Elementarprodukt hv = (BT_Elementarprodukt)produkt.GetHauptVersicherung();
+            BT_Elementarprodukt hv = produkt.GetHauptVersicherung();
             var vsolListe = hv.VersicherungssummeOderLeistung;
             ergebnis = GetKapitalwertAusVsol(gesamt, vsolListe);
             // The plain sum insured is a fallback only for guaranteed values. With Gesamt set
@@ -329,7 +329,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
         private static BT_Verlauf GetTodesVerlauf(Vorgaben vorgabe, BT_Produkt produkt)
         {
             BT_Verlauf ergebnis = null;
-            var elv = (BT_Elementarprodukt)produkt.GetHauptVersicherung();
+            var elv = produkt.GetHauptVersicherung();
             if (vorgabe.Daten.UeberschussUndInvestment.Gesamt)
             {
                 // The Gesamt death history uses the guarantee scenario, unless the main cover

@@ -128,11 +128,11 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             {
                 var betrag = verlaufsEintrag.Betrag * faktor;
                 // Keeps the largest amount across all entries; a null amount counts as 0.
-                Ablaufwunsch = Math.Max(betrag ?? (decimal)0, Ablaufwunsch);
+                Ablaufwunsch = Math.Max(betrag ?? 0, Ablaufwunsch);
             }
 
             // Never negative; with no entries this stays at its previous value, 0 by default.
-            Ablaufwunsch = Math.Max(Ablaufwunsch, (decimal) 0);
+            Ablaufwunsch = Math.Max(Ablaufwunsch, 0);
         }
         
         //----- BU -----
@@ -156,10 +156,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             {
                 // Unlike the retirement amount, the disability amount is used unscaled, whatever
                 // the payout mode.
-                Invalidenwunsch = Math.Max(verlaufsEintrag.Betrag ?? (decimal)0, Invalidenwunsch);
+                Invalidenwunsch = Math.Max(verlaufsEintrag.Betrag ?? 0, Invalidenwunsch);
             }
 
-            Invalidenwunsch = Math.Max(Invalidenwunsch, (decimal) 0);
+            Invalidenwunsch = Math.Max(Invalidenwunsch, 0);
         }
 
         //----- TOD -----
@@ -198,12 +198,12 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             if (TodesfallleistungRente)
             {
                 decimalWert = verlaufseintraege[0].Betrag * faktor;
-                hilfsWertNeu = hilfsWertAlt = Math.Max(decimalWert ?? (decimal) 0, (decimal) 0);
+                hilfsWertNeu = hilfsWertAlt = Math.Max(decimalWert ?? 0, 0);
 
                 if (verlaufseintraege.Count == 2)
                 {
                     decimalWert = verlaufseintraege[1].Betrag * faktor;
-                    var wertNach = Math.Max(decimalWert ?? (decimal)0, (decimal)0);
+                    var wertNach = Math.Max(decimalWert ?? 0, 0);
 
                     var termin1 = verlaufseintraege[1].Termin_DateTime;
                     var termin0 = verlaufseintraege[0].Termin_DateTime;
@@ -237,8 +237,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
                     var betrag = (i < verlaufEintraegeCount)
                                      ? verlaufseintraege[i].Betrag*faktor
                                      : Todeswunsch[i - 1];
-                    Todeswunsch[i] = betrag ?? (decimal)0;
-                    Todeswunsch[i] = Math.Max(Todeswunsch[i], (decimal)0);
+                    Todeswunsch[i] = betrag ?? 0;
+                    Todeswunsch[i] = Math.Max(Todeswunsch[i], 0);
                 }
             }
         }
@@ -246,11 +246,11 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
 
         private void KorrigiereBools()
         {
-            if (Ablaufleistung && Ablaufwunsch == (decimal)0)
+            if (Ablaufleistung && Ablaufwunsch == 0)
             {
                 AblaufleistungKapital = AblaufleistungRente = false;
             }
-            if (Invalidenleistung && Invalidenwunsch == (decimal)0)
+            if (Invalidenleistung && Invalidenwunsch == 0)
             {
                 InvalidenleistungKapital = InvalidenleistungRente = false;
             }
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             // empty.
             if (Todesfallleistung &&
                 Todeswunsch.Length > 0 &&
-                Todeswunsch[0] == (decimal)0)
+                Todeswunsch[0] == 0)
             {
                 TodesfallleistungKapital = TodesfallleistungRente = false;
             }
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             TodesfallleistungKapital = false;
             for (int index = 0; index < Todeswunsch.Length; index++)
             {
-                Todeswunsch[index] = (decimal)0;
+                Todeswunsch[index] = 0;
             }
         }
 
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
 
             InvalidenleistungRente = false;
             InvalidenleistungKapital = false;
-            Invalidenwunsch = (decimal)0;
+            Invalidenwunsch = 0;
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos
         {
             var bavProdukt = leben.LebenProdukt;
             var hauptVersicherung = bavProdukt.GetHauptVersicherung();
-            List<BT_AuswahlEintrag<string>> ueberschussListe = BT_UeberschussInfo.UeberschussListeBav(bavProdukt, ((BT_Basis)leben).AktuellerBenutzer).ToList();
+            List<BT_AuswahlEintrag<string>> ueberschussListe = BT_UeberschussInfo.UeberschussListeBav(bavProdukt, leben.AktuellerBenutzer).ToList();
             if (hauptVersicherung.IstFondsgebunden())
             {
                 var invBonus = new BT_AuswahlEintrag<string>("Invest-Bonus", "Invest-Bonus");

@@ -40,11 +40,11 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
                 {
                     return new PlausiPrivatBerufsVerkehrsRechtsschutzFA(produktZugriff, meldungsListe);
                 }
-                else if (produktZugriff.IstLeistungsartInLeistungsartBereichVorhanden((BT_ST_Leistungsart)19, (BT_ST_LeistungsartBereich)0))
+                else if (produktZugriff.IstLeistungsartInLeistungsartBereichVorhanden((BT_ST_Leistungsart)19, 0))
                 {
                     return new PlausiVierPfotenRechtsschutzFA(produktZugriff, meldungsListe);
                 }
-                else if (produktZugriff.IstLeistungsartInLeistungsartBereichVorhanden((BT_ST_Leistungsart)20, (BT_ST_LeistungsartBereich)0))
+                else if (produktZugriff.IstLeistungsartInLeistungsartBereichVorhanden((BT_ST_Leistungsart)20, 0))
                 {
                     return new PlausiInternetRechtsschutzFA(produktZugriff, meldungsListe);
                 }

@@ -593,7 +593,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                     {
                             neuePartnerbeziehung.Art = BT_EnumPartnerbeziehungBasis.Lebenspartner_02;
                     }
-                    if ((BT_EnumItem)neuePartnerbeziehung.Art != null)
+                    if (neuePartnerbeziehung.Art != null)
                     {
                         _person.Partnerbeziehung = new BT_List<BT_Partnerbeziehung>();
                         neuePartnerbeziehung.PartnerID = neuerPartner.PartnerID;
@@ -608,7 +608,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                     {
                             neuePartnerbeziehung.Art = BT_EnumPartnerbeziehungBasis.Kind_03;
                     }
-                    if ((BT_EnumItem)neuePartnerbeziehung.Art != null)
+                    if (neuePartnerbeziehung.Art != null)
                     {
                         _person.Partnerbeziehung = new BT_List<BT_Partnerbeziehung>();
                         neuePartnerbeziehung.PartnerID = neuerPartner.PartnerID;
@@ -629,7 +629,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                                 neuePartnerbeziehung.Art = BT_EnumPartnerbeziehungBasis.Kind_03;
                                 break;
                         }
-                        if ((BT_EnumItem)neuePartnerbeziehung.Art != null)
+                        if (neuePartnerbeziehung.Art != null)
                         {
                             _person.Partnerbeziehung = new BT_List<BT_Partnerbeziehung>();
                             neuePartnerbeziehung.PartnerID = neuerPartner.PartnerID;

@@ -194,7 +194,7 @@ namespace CalneDex.SV
 					{
 						if (shtt.Any(x => x.ElternInfo != null && x.ElternInfo.Schluessel != "GruppeProgrammeinstellungen"))
 						{
-							((BT_ErfassungsfeldInfo)ret.Shit).DatenPaare.Add(new BT_AuswahlEintrag<string>() { Schluessel = "tec_FZT:" + 4, Wert = "" });
+							ret.Shit.DatenPaare.Add(new BT_AuswahlEintrag<string>() { Schluessel = "tec_FZT:" + 4, Wert = "" });
 						}
 					}
 

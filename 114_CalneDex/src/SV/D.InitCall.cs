@@ -370,7 +370,7 @@ namespace CalneDex.SV
                                 {
                                     if (StoreContainer.get(sid) != null)
                                     {
-                                        st.aD = ret.Shit as SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo;
+                                        st.aD = ret.Shit;
                                         DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo));
                                         using (MemoryStream ms = new MemoryStream())
                                         {
@@ -415,7 +415,7 @@ namespace CalneDex.SV
                                 {
                                     if (StoreContainer.get(sid) != null)
                                     {
-                                        st.aD = ret.Shit as SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo;
+                                        st.aD = ret.Shit;
                                         DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo));
                                         using (MemoryStream ms = new MemoryStream())
                                         {

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             {
                 // The application is read as a BT_Geschaeftsvorgang, and only its first agent gets
                 // the closing, collection and servicing office numbers.
-                BT_Vermittler xmlVermittler = ((BT_Geschaeftsvorgang)this.KrankenDaten.Antrag).Vermittler.FirstOrDefault();
+                BT_Vermittler xmlVermittler = KrankenDaten.Antrag.Vermittler.FirstOrDefault();
 
                 if (null != xmlVermittler)
                 {

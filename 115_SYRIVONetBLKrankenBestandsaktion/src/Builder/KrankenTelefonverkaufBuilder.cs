@@ -371,13 +371,13 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         /// </summary>
         public void SetVermittler()
         {
-            BT_Vermittler v = ((BT_Geschaeftsvorgang)KrankenDaten.Antrag).Vermittler.FirstOrDefault();
+            BT_Vermittler v = KrankenDaten.Antrag.Vermittler.FirstOrDefault();
             if (KrankenDaten.Antrag != null)
             {
                 if (v == null)
                 {
                     v = new BT_Vermittler();
-                    ((BT_Geschaeftsvorgang)KrankenDaten.Antrag).Vermittler.Add(v);
+                    KrankenDaten.Antrag.Vermittler.Add(v);
                 }
                 if (v.Niederlassungsdaten == null)
                 {

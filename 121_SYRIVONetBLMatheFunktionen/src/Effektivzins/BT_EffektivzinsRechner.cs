@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                                 for (z = 1; z < zinsenQuartalsweise.Length; z++)
                                 {
                                     schuldenAnnuitaet = BT_MatFkt.Summe(quartalszahlung, z - 1);
-                                    zinsenQuartalsweise[quartalCounter * 12 / (int)anzahlZahlweise] +=
+                                    zinsenQuartalsweise[quartalCounter * 12 / anzahlZahlweise] +=
                                         (nominalkredit - schuldenAnnuitaet) * ((decimal)dblNominalzinsPlusOne - 1) /
                                         12;
                                     if (z == 12 / anzahlZahlweise * quartalCounter)
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                                 for (z = 1; z < zinsenQuartalsweise.Length; z++)
                                 {
                                     cashflow = BT_MatFkt.Summe(quartalszahlung, z - 1);
-                                    zinsenQuartalsweise[quartalCounter * 12 / (int)anzahlZahlweise] +=
+                                    zinsenQuartalsweise[quartalCounter * 12 / anzahlZahlweise] +=
                                         (nominalkredit - cashflow) * ((decimal)dblNominalzinsPlusOne - 1) / 12;
                                     if (z == 12 / anzahlZahlweise * (quartalCounter + 1))
                                     {
@@ -390,7 +390,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                         for (z = 1; z < zinsenQuartalsweise.Length; z++)
                         {
                             cashflow = BT_MatFkt.Summe(quartalszahlung, z - 1);
-                            zinsenQuartalsweise[quartalCounter * 12 / (int)anzahlZahlweise] +=
+                            zinsenQuartalsweise[quartalCounter * 12 / anzahlZahlweise] +=
                                 (nominalkredit - cashflow) * ((decimal)dblNominalzinsPlusOne - 1) / 12;
                             if (z == 12 / anzahlZahlweise * quartalCounter)
                             {
@@ -414,7 +414,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                             // instalment.
                             for (z = 0; z < zahlungMonatlich.Length; z++)
                             {
-                                zahlungMonatlich[quartalCounter * 12 / (int)anzahlZahlweise] = ratesumme;
+                                zahlungMonatlich[quartalCounter * 12 / anzahlZahlweise] = ratesumme;
                                 if (z == 12 / anzahlZahlweise * quartalCounter)
                                 {
                                     if (z < werte.Festschreibung * 12 &&
@@ -431,14 +431,14 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
 
                             // The residual debt stored in the last slot is added to the final
                             // instalment.
-                            zahlungMonatlich[quartalCounter * 12 / (int)anzahlZahlweise] +=
+                            zahlungMonatlich[quartalCounter * 12 / anzahlZahlweise] +=
                                 zinsenMonatlich[zinsenMonatlich.Length - 1];
                         }
                         else
                         {
                             for (z = 0; z < zahlungMonatlich.Length; z++)
                             {
-                                zahlungMonatlich[quartalCounter * 12 / (int)anzahlZahlweise] = ratesumme;
+                                zahlungMonatlich[quartalCounter * 12 / anzahlZahlweise] = ratesumme;
                                 if (z == 12 / anzahlZahlweise * quartalCounter)
                                 {
                                     if (z < werte.Festschreibung * 12)
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
                             // fixed-rate period; with a given instalment no term is entered.
                             if (werte.Laufzeit == null || werte.Laufzeit > werte.Festschreibung)
                             {
-                                zahlungMonatlich[quartalCounter * 12 / (int)anzahlZahlweise] +=
+                                zahlungMonatlich[quartalCounter * 12 / anzahlZahlweise] +=
                                     zinsenMonatlich[zinsenMonatlich.Length - 1];
                             }
                         }

@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
 
             // With no target year given, the largest month index, rounded up to whole years, is
             // passed as the term.
-            werte.ErgebnisBarwert = barwert_alternativberechnung((werte.Berechnungsjahr ?? (groesterBetrag + 11) / 12), 12,(double) ((double) ((decimal) (werte.Zinssatz ?? 0))), betragspol);
+            werte.ErgebnisBarwert = barwert_alternativberechnung((werte.Berechnungsjahr ?? (groesterBetrag + 11) / 12), 12,(double) ((double) (werte.Zinssatz ?? 0)), betragspol);
 
             if ((werte.Berechnungsjahr ?? 0) > 0)
             {
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                 {
                     werte.ErgebnisEndwert = werte.ErgebnisBarwert;
                     for (int m = 0; m < (werte.Berechnungsjahr ?? 0); m++)
-                        werte.ErgebnisEndwert = (werte.ErgebnisEndwert * Convert.ToDecimal(1.0 + ((double) ((decimal) (werte.Zinssatz ?? 0))/100.0)));
+                        werte.ErgebnisEndwert = (werte.ErgebnisEndwert * Convert.ToDecimal(1.0 + ((double) (werte.Zinssatz ?? 0) /100.0)));
                 }
             }
             // Results below 0.001 in size count as empty and become null.
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
                         {
                             // The month at position s earns w*(unterjahr-s)/unterjahr, e.g. at 6%
                             // the first month of 12 gets factor 1.055.
-                            hhBeitrpol[n] = hhBeitrpol[n] + (beitrpol[((n - 1) * unterjahr) + s] * (1 + w * ((double)(unterjahr - s) / (double)(unterjahr))));
+                            hhBeitrpol[n] = hhBeitrpol[n] + (beitrpol[((n - 1) * unterjahr) + s] * (1 + w * ((unterjahr - s) / (double)(unterjahr))));
                         }
                     }
                 }

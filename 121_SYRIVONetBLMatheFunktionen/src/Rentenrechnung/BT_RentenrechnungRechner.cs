@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rentenrechnung
                             werte.ErgebnisEndwertRentenrechnung = Math.Round((decimal)werte.ErgebnisEndwertRentenrechnung, 2);
                             // Amounts below 0.001 after rounding are treated as not computable and
                             // set to null, which the screen reports as "Berechnung nicht möglich".
-                            if (Math.Abs((decimal) werte.ErgebnisEndwertRentenrechnung) < (decimal) (0.1m/100))
+                            if (Math.Abs((decimal) werte.ErgebnisEndwertRentenrechnung) < 0.1m / 100)
                                 werte.ErgebnisEndwertRentenrechnung = null;
                         }
 
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rentenrechnung
                             // same capital.
                             werte.ErgebnisEndwertRentenrechnung = werte.ErgebnisEndwertRentenrechnung*zinsFaktor2;
                             werte.ErgebnisEndwertRentenrechnung = Math.Round(werte.ErgebnisEndwertRentenrechnung ?? 0, 2);
-                            if (Math.Abs((decimal)werte.ErgebnisEndwertRentenrechnung) < (decimal)(0.1m / 100))
+                            if (Math.Abs((decimal)werte.ErgebnisEndwertRentenrechnung) < 0.1m / 100)
                                 werte.ErgebnisEndwertRentenrechnung = null;
                         }
 
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rentenrechnung
                         {
                             // Derives the Barwert result by scaling the payment by qⁿ.
                             werte.ErgebnisBarwertRentenrechnung = Math.Round((decimal)werte.ErgebnisEndwertRentenrechnung * BT_MatFkt.Pow(zinsFaktor2, werte.LaufzeitRentenrechnung * perioden), 2);
-                            if (Math.Abs((decimal)werte.ErgebnisBarwertRentenrechnung) < (decimal)(0.1m / 100))
+                            if (Math.Abs((decimal)werte.ErgebnisBarwertRentenrechnung) < 0.1m / 100)
                                 werte.ErgebnisBarwertRentenrechnung = null;
                         }
 

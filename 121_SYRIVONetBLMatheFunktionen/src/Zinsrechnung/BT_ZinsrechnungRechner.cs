@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Zinsrechnung
             {
                 // Any failure is traced and the requested result is cleared to null, so callers
                 // must check it for null.
-                System.Diagnostics.Trace.WriteLine((object)ex);
+                System.Diagnostics.Trace.WriteLine(ex);
                 if (werte != null)
                 {
                     if (werte.ZielDerBerechnung == "Endwert")

@@ -1321,7 +1321,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                          };
             wgText.WortListe.Add( new BT_Wort
                                   {
-                                      Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                      Formatierung = _fettdruck ? Formatierung.Fett : null,
                                       Text = _text
                                   } );
 
@@ -1333,7 +1333,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                           };
             wgWert1.WortListe.Add( new BT_Wort
                                    {
-                                       Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                       Formatierung = _fettdruck ? Formatierung.Fett : null,
                                        Text = _waehrung && !string.IsNullOrEmpty( _wert1 )
                                                   ? _wert1 + Waehrungsstring
                                                   : _wert1
@@ -1347,7 +1347,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                           };
             wgWert2.WortListe.Add( new BT_Wort
                                    {
-                                       Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                       Formatierung = _fettdruck ? Formatierung.Fett : null,
                                        Text = _waehrung && !string.IsNullOrEmpty( _wert2 )
                                                   ? _wert2 + Waehrungsstring
                                                   : _wert2
@@ -1361,7 +1361,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                           };
             wgWert3.WortListe.Add( new BT_Wort
                                    {
-                                       Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                       Formatierung = _fettdruck ? Formatierung.Fett : null,
                                        Text = _waehrung && !string.IsNullOrEmpty( _wert3 )
                                                   ? _wert3 + Waehrungsstring
                                                   : _wert3
@@ -1392,7 +1392,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                          };
             wgText.WortListe.Add( new BT_Wort
                                   {
-                                      Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                      Formatierung = _fettdruck ? Formatierung.Fett : null,
                                       Text = _text
                                   } );
 
@@ -1406,7 +1406,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             // which shows as " EUR" alone.
             wgWert1.WortListe.Add( new BT_Wort
                                    {
-                                       Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                       Formatierung = _fettdruck ? Formatierung.Fett : null,
                                        Text = _waehrung ? _wert1 + Waehrungsstring : _wert1
                                    } );
 
@@ -1433,7 +1433,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                          };
             wgText.WortListe.Add( new BT_Wort
                                   {
-                                      Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                      Formatierung = _fettdruck ? Formatierung.Fett : null,
                                       Text = _text
                                   } );
 
@@ -1446,7 +1446,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             // The same rule applies here: " EUR" is appended without checking for an empty value.
             wgWert1.WortListe.Add( new BT_Wort
                                    {
-                                       Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                       Formatierung = _fettdruck ? Formatierung.Fett : null,
                                        Text = _waehrung ? _wert1 + Waehrungsstring : _wert1
                                    } );
 
@@ -1458,7 +1458,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                           };
             wgWert2.WortListe.Add( new BT_Wort
                                    {
-                                       Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                       Formatierung = _fettdruck ? Formatierung.Fett : null,
                                        Text = _waehrung ? _wert2 + Waehrungsstring : _wert2
                                    } );
 
@@ -1490,7 +1490,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                          };
             wgText.WortListe.Add( new BT_Wort
                                   {
-                                      Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                      Formatierung = _fettdruck ? Formatierung.Fett : null,
                                       Text = _text
                                   } );
 
@@ -1512,7 +1512,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                              };
                 wgWert.WortListe.Add( new BT_Wort
                                       {
-                                          Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                          Formatierung = _fettdruck ? Formatierung.Fett : null,
                                           Text = _waehrung ? wert + Waehrungsstring : wert
                                       } );
                 zeile.WortgruppenListe.Add( wgWert );
@@ -1535,7 +1535,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                          };
             wgText.WortListe.Add( new BT_Wort
                                   {
-                                      Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                      Formatierung = _fettdruck ? Formatierung.Fett : null,
                                       Text = _text
                                   } );
 
@@ -1556,7 +1556,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                              };
                 wgWert.WortListe.Add( new BT_Wort
                                       {
-                                          Formatierung = _fettdruck ? Formatierung.Fett : (Formatierung?)null,
+                                          Formatierung = _fettdruck ? Formatierung.Fett : null,
                                           Text = _waehrung ? wert + Waehrungsstring : wert
                                       } );
                 zeile.WortgruppenListe.Add( wgWert );
@@ -1907,7 +1907,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 							   Text = _waehrungListe[ i ] && !string.IsNullOrEmpty( _spaltenListe[i] )
 										? _spaltenListe[ i ] + Waehrungsstring
 										: _spaltenListe[ i ],
-							   Formatierung = _fettdruckListe[ i ] ? Formatierung.Fett : (Formatierung?)null,
+							   Formatierung = _fettdruckListe[ i ] ? Formatierung.Fett : null,
 							   Schriftgroesse = _schriftGroesse
 						   };
 					wg.WortListe.Add( wort );

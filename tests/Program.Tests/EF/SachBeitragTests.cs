@@ -111,7 +111,7 @@ namespace Program.Tests.EF
             var antwort = new BusinesslogikAufrufer().GetOffer(new BT_OfferRequest { Angebot = angebot });
 
             Assert.Empty(antwort.Status.Meldung);
-            AppDomain.CurrentDomain.SetData("beitrag", ((BT_Angebot)antwort.Angebot).Verkaufsprodukt[0].Produkt[0].Beitrag[0].Betrag);
+            AppDomain.CurrentDomain.SetData("beitrag", antwort.Angebot.Verkaufsprodukt[0].Produkt[0].Beitrag[0].Betrag);
         }
 
         /// <summary>

@@ -127,9 +127,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
 
             // Beitragszahlungsdauer
             hv = lebenProdukt.GetHauptVersicherung();
-            if (hv != null && ((BT_Produktbaustein)hv).Dauer != null)
+            if (hv != null && hv.Dauer != null)
             {
-                BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt: lebenProdukt, _bzdJahre: ((BT_Produktbaustein)hv).Dauer.LaufzeitJahre);
+                BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt: lebenProdukt, _bzdJahre: hv.Dauer.LaufzeitJahre);
             }
 
             AddGruppeDetailsAngebotKompakt2(versichertePersonGrp, ref lebenProdukt);

@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
         }
 
         private void VorgabeEfiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
-            List<BT_AuswahlEintrag<string>> _vorgabeListe = BT_VorgabeArtInfo.VorgabeListeLebenBasisRente(_lebenProdukt, BeitragsdepotErlaubt(_lebenProdukt, (List<IBT_Meldung>)null)).ToList();
+            List<BT_AuswahlEintrag<string>> _vorgabeListe = BT_VorgabeArtInfo.VorgabeListeLebenBasisRente(_lebenProdukt, BeitragsdepotErlaubt(_lebenProdukt, null)).ToList();
 
             BT_ErfassungsfeldInfo<string> _efiVorgabe = BT_ErfassungsfeldFabrik.InfoComboBoxPflichtUpdate("VorgabeArt", "Vorgabe", _vorgabeListe);
             // The first entry becomes the default. An empty list leaves no default.

@@ -2050,7 +2050,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                     }
 
                     // Tarifgeneration
-                    TAA.Verkaufsprodukt.Last().SetTarifgeneration((BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration);
+                    TAA.Verkaufsprodukt.Last().SetTarifgeneration(AktuelleTarifgeneration);
                 }
             }
         }

@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                 // The insured person is looked up in the transaction's own partner list, not in
                 // PartnerListe; if none is found the group is discarded and null returned.
                 var mitversichertePerson = _hauptVersicherung.GetVersichertePerson(
-                    ((BT_Geschaeftsvorgang)TAA).Partnerliste());
+                    TAA.Partnerliste());
 
                 if (mitversichertePerson != null)
                 {

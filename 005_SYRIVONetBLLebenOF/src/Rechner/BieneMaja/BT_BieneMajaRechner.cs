@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     if (!String.IsNullOrEmpty(perId.Geburtsdatum_DateTime?.AddYears(7).ToString("dd.MM.yyyy")))
                     {
                       var date = perId.Geburtsdatum_DateTime.Value.AddYears(7).ToString("dd.MM.yyyy");
-                      _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("ab " + date, GarantierteTodesfallleistung(_lebenProdukt, (int)(7 - alter), null), true, false,
+                      _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("ab " + date, GarantierteTodesfallleistung(_lebenProdukt, 7 - alter, null), true, false,
                                                                         HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
                 }

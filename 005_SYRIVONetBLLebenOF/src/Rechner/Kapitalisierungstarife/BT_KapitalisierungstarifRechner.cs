@@ -575,14 +575,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             else if (_erfassungInfo.Schluessel == ArbeitgeberAnsprechpartner)
             {
                 // Ansprechpartner einsetzen
-                Daten.SetAnsprechpartnerName(_partner as BT_JuristischePerson, (String)_erfassungInfo.WertText());
+                Daten.SetAnsprechpartnerName(_partner as BT_JuristischePerson, _erfassungInfo.WertText());
             }
             else if (_erfassungInfo.Schluessel == FunktionDesAnsprechpartners)
             {
                 var juristischePerson = _partner as BT_JuristischePerson;
                 if (juristischePerson != null)
                 {
-                    TAA.SetAnsprechpartnerFunktion(juristischePerson, (String) _erfassungInfo.WertText());
+                    TAA.SetAnsprechpartnerFunktion(juristischePerson, _erfassungInfo.WertText());
                 }
             }
 

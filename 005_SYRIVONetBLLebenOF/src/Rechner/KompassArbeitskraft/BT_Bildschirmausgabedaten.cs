@@ -25,21 +25,21 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft {
                 // The (object) cast forces a reference null check, so an overloaded == on
                 // BT_Versorgungsbaustein is not used here; a missing wish yields 0 rather than
                 // null, but a present wish may still return a null Wert.
-                return (object)gewuenscht == null ? 0 : gewuenscht.Wert;
+                return gewuenscht == null ? 0 : gewuenscht.Wert;
             }
         }
 
         public decimal? GewuenschteVersorgungGewichtetHeute {
             get {
                 BT_Versorgungsbaustein gewuenscht = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Rente);
-                return (object)gewuenscht == null ? 0 : gewuenscht.GewichteterWertHeute;
+                return gewuenscht == null ? 0 : gewuenscht.GewichteterWertHeute;
             }
         }
 
         public decimal? GewuenschteVersorgungGewichtetRentenbeginn {
             get {
                 BT_Versorgungsbaustein gewuenscht = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Rente);
-                return (object)gewuenscht == null ? 0 : gewuenscht.GewichteterWertRentenBeginn;
+                return gewuenscht == null ? 0 : gewuenscht.GewichteterWertRentenBeginn;
             }
         }
 

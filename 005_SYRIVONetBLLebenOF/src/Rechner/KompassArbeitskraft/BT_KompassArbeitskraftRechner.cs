@@ -939,7 +939,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 BT_ErfassungsfeldInfo buLeistungsumfang = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU, "BuzLeistungsumfang");
                 if (buLeistungsumfang != null)
                 {
-                    BT_ErfassungsfeldInfo buLeistungsumfangEfi = buLeistungsumfang as BT_ErfassungsfeldInfo;
+                    BT_ErfassungsfeldInfo buLeistungsumfangEfi = buLeistungsumfang;
                     // The label gets "Produkt 1" because the second product's field is added to
                     // the same group.
                     buLeistungsumfangEfi.AnzeigeText += " Produkt 1";
@@ -1476,7 +1476,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 BT_ArbeitskraftAbsicherung arbeitskraftAbsicherung = _lebenProdukt.GetArbeitskraftAbsicherungHV();
                 if (arbeitskraftAbsicherung != null)
                 {
-                    vorgabewert.Min = (decimal)min;
+                    vorgabewert.Min = min;
 
                     // Beruf mit GUV ist abhängig vom Produkt
                     decimal? maxRenteAusBeruf = BT_BuzRenteEurVorgabe.GetBuzMaxRenteAusBeruf(person, arbeitskraftAbsicherung.IstKomfortvariante());

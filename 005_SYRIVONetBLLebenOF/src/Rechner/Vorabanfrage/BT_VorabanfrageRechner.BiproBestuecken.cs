@@ -500,7 +500,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                 {
                                     ReferenzAufObjektID = uuid,
                                     ArtID = BT_EnumVorgabeBerechnungBasis.Versicherungssumme,
-                                    Kontext = (BT_EnumVorgabeBerechnungKontextBasis)
+                                    Kontext =
                                               BT_EnumVorgabeBerechnungKontextErweitert.SchwereErkrankungAbsicherung
                                 });
                             }
@@ -531,13 +531,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                 });
 
                                 //Risiko braucht Risikoklasse
-                                if (((BT_Person)KundeAlsPerson).ZusaetzlichePartnerdaten.OfType<BT_Risiko>().Count() == 0)
+                                if (KundeAlsPerson.ZusaetzlichePartnerdaten.OfType<BT_Risiko>().Count() == 0)
                                 {
-                                    ((BT_Person)KundeAlsPerson).ZusaetzlichePartnerdaten.Add(new BT_Risiko { Nichtraucher = true });
+                                    KundeAlsPerson.ZusaetzlichePartnerdaten.Add(new BT_Risiko { Nichtraucher = true });
                                 }
                                 else
                                 {
-                                    ((BT_Person)KundeAlsPerson).ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault().Nichtraucher = true;
+                                    KundeAlsPerson.ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault().Nichtraucher = true;
                                 }
                             }
 
@@ -567,13 +567,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                 });
 
                                 //Kapital braucht Risikoklasse
-                                if (((BT_Person)KundeAlsPerson).ZusaetzlichePartnerdaten.OfType<BT_Risiko>().Count() == 0)
+                                if (KundeAlsPerson.ZusaetzlichePartnerdaten.OfType<BT_Risiko>().Count() == 0)
                                 {
-                                    ((BT_Person)KundeAlsPerson).ZusaetzlichePartnerdaten.Add(new BT_Risiko { Nichtraucher = true });
+                                    KundeAlsPerson.ZusaetzlichePartnerdaten.Add(new BT_Risiko { Nichtraucher = true });
                                 }
                                 else
                                 {
-                                    ((BT_Person)KundeAlsPerson).ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault().Nichtraucher = true;
+                                    KundeAlsPerson.ZusaetzlichePartnerdaten.OfType<BT_Risiko>().FirstOrDefault().Nichtraucher = true;
                                 }
                             }
 
@@ -740,7 +740,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
                         // The tariff generation is always set to the current one after the
                         // component has been added.
-                        TAA.Verkaufsprodukt.Last().SetTarifgeneration((BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration);
+                        TAA.Verkaufsprodukt.Last().SetTarifgeneration(AktuelleTarifgeneration);
 
                         //Hole den orakeltechnischen Beginn und setzte ihn als Standardbeginn
                         SetVersicherungsbeginn(GetVorbelegungVersicherungsbeginn(produkt.GetHauptVersicherung()), produkt);
@@ -788,10 +788,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 {
                     // Krankentagegeld is created at most once per offer. It starts with the first
                     // life product, and the last argument is 1.
-                    if (!((BT_Geschaeftsvorgang)TAA).HatKranken())
+                    if (!TAA.HatKranken())
                     {
                         BT_ZVS_TG6.ErzeugeKrankenTagegeld(TAA, BT_ZVS_TG6.GetTG6TarifID(), KundeAlsPerson,
-                            ((BT_Produktbaustein)TAA.GetErstesLebenProdukt()).Beginn_DateTime, 1);
+                            TAA.GetErstesLebenProdukt().Beginn_DateTime, 1);
                     }
                 }
             }

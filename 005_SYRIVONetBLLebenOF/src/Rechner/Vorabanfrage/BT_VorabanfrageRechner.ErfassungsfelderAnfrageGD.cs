@@ -129,18 +129,18 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
                 if (ProduktauswahlGDAnfrage.Contains("Risiko"))
                 {
-                    prod = this.TAA.GetLebenProdukte().FirstOrDefault<BT_Produkt>((Func<BT_Produkt, bool>)(_p => _p.IstRisikoLebensversicherung()));
+                    prod = this.TAA.GetLebenProdukte().FirstOrDefault<BT_Produkt>(_p => _p.IstRisikoLebensversicherung());
                 }
                 else
                 {
-                    prod = this.TAA.GetLebenProdukte().FirstOrDefault<BT_Produkt>((Func<BT_Produkt, bool>)(_p => _p.IstKapitalLebensversicherung()));
+                    prod = this.TAA.GetLebenProdukte().FirstOrDefault<BT_Produkt>(_p => _p.IstKapitalLebensversicherung());
                 }
 
                 // Until the technical data carries a "SummeEingegeben" entry, end age, premium and
                 // sum of the first elementary product are cleared so the fields start empty; with
                 // no technical data an empty instance is used and the check counts as missing.
                 if (!((
-                    ((BT_Geschaeftsvorgang)base.TAA).ZusaetzlicheGeschaeftsvorgangDaten
+                    TAA.ZusaetzlicheGeschaeftsvorgangDaten
                     .OfType<BT_TechnischeDaten>()
                     .FirstOrDefault<BT_TechnischeDaten>()
                     ) ?? new BT_TechnischeDaten()).HatEintragMitSchluessel("SummeEingegeben"))

@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 				// unchanged.
 				if (ergebniss != null)
 				{
-					((BT_Geschaeftsvorgang) TAA).Vorabanfrage = null;
+					TAA.Vorabanfrage = null;
 					if (antragspruefungen.FirstOrDefault() != null)
 					{
 						antragspruefungen.FirstOrDefault().fragenAmPOS = true;

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
                             // The matching field is found by comparing its display text with the
                             // outline point text, so both texts must be the same.
-                            BT_ErfassungsfeldInfo efiOkButton = listResult[0].KindInfos.FirstOrDefault(_k => _k.AnzeigeText == gpMitOKButton.Text) as BT_ErfassungsfeldInfo;
+                            BT_ErfassungsfeldInfo efiOkButton = listResult[0].KindInfos.FirstOrDefault(_k => _k.AnzeigeText == gpMitOKButton.Text);
                             if (efiOkButton != null)
                             {
                                 efiOkButton.AddKennzeichen(BT_Kennzeichen.MitRahmen);
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 {
                     // Only the first risk check of the person is searched, for a complex of kind
                     // Sonstige whose name contains "Anlagen".
-                    BT_Fragenkomplex zusaetzlicheFormulare = person.GetRisikopruefung()[0].Fragenkomplex.Where(f => f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && f.Bezeichnung.Contains("Anlagen")).FirstOrDefault() as BT_Fragenkomplex;
+                    BT_Fragenkomplex zusaetzlicheFormulare = person.GetRisikopruefung()[0].Fragenkomplex.Where(f => f.ArtID == BT_EnumFragenkomplexArtErweitert.Sonstige && f.Bezeichnung.Contains("Anlagen")).FirstOrDefault();
                     if (zusaetzlicheFormulare != null)
                     {
                         zusaetzlicheFormulareFuerPerson = true;

@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
         /// </summary>
         int? LetzterUploadZaehler()
         {
-            return ((BT_Geschaeftsvorgang)this.TAA).Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen"))
+            return TAA.Datei.Where(d => d.DateiID.Contains("HochgelandeUnterlagen"))
                 .Select(d => { int nummer; int.TryParse(d.DateiID.Replace("HochgelandeUnterlagen", ""), out nummer); return (int?)nummer; }).Max();
         }
 
@@ -137,14 +137,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         DokumentartID = { BT_ST_DokumentartID.SonstigeVdUnterlagen }
                     };
                     //überprüfen einer vergangen hochgeladene Datei im Aufruf (nur die Dateiname prüfen)
-                    if (((BT_Geschaeftsvorgang)this.Antrag).Datei.Any(d => d.Dateiname == pdfdatei.Item2))
+                    if (Antrag.Datei.Any(d => d.Dateiname == pdfdatei.Item2))
                     {
                         // A file whose name was already uploaded only raises an info message and
                         // is still added as a new entry under its own ID.
                         Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Keine, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
                     }
 
-                    ((BT_Geschaeftsvorgang)this.Antrag).Datei.Add(datei);
+                    Antrag.Datei.Add(datei);
 
                     // The file ID is kept in the technical data with itself as the value, so it is
                     // carried along with that data.
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         // This assumes a BT_Antragspruefung entry exists; without one,
                         // FirstOrDefault returns null and the cast dereference throws. The
                         // "GDAnfrage" case below checks for this first.
-                        BT_Pruefergebnis pr = ((BT_Antragspruefung)Antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault()).Pruefergebnis;
+                        BT_Pruefergebnis pr = Antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault().Pruefergebnis;
                         List<BT_LebenBasis.BT_EnumProdukteVorabanfrage> ListeVoranfragen = ListeFuerAngebotserstellung(pr);
                         // The index is not range-checked here, unlike the GDAnfrage case, so the
                         // same throws apply as for the processing type.

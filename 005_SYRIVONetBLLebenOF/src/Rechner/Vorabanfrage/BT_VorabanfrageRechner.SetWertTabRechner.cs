@@ -258,12 +258,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
 													// A file with a name that already exists is still
 													// added, but a warning is raised for it.
-													if (((BT_Geschaeftsvorgang)Antrag).Datei.Any(d => d.Dateiname == pdfdatei.Item2))
+													if (Antrag.Datei.Any(d => d.Dateiname == pdfdatei.Item2))
 													{
 														Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung._76_, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
 													}
 
-													((BT_Geschaeftsvorgang)Antrag).Datei.Add(tmp);
+													Antrag.Datei.Add(tmp);
 
 													// The file ID is also stored as a key in the
 													// technical data. This lets the upload table and the
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 												// technical data.
 												if (zeile.IstAktualisiert() && zeile.HatKennzeichen(BT_Kennzeichen.Aktualisiert))
 												{
-													((BT_Geschaeftsvorgang)TAA).Datei.RemoveAll(d => d.DateiID == zeile.Schluessel);
+													TAA.Datei.RemoveAll(d => d.DateiID == zeile.Schluessel);
 
 													TechnischeDaten.LoescheEintrag(zeile.Schluessel);
 

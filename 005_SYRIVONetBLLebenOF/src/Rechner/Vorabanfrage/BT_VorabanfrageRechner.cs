@@ -270,11 +270,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     // The cast assumes every BT_Antrag is a BT_Geschaeftsvorgang. With no
                     // intermediary present, an empty one is added to the application as a side
                     // effect of reading the field.
-                    BT_Vermittler vermittler = (_antrag as BT_Geschaeftsvorgang).Vermittler.FirstOrDefault();
+                    BT_Vermittler vermittler = _antrag.Vermittler.FirstOrDefault();
                     if (vermittler == null)
                     {
                         vermittler = new BT_Vermittler();
-                        (_antrag as BT_Geschaeftsvorgang).Vermittler.Add(vermittler);
+                        _antrag.Vermittler.Add(vermittler);
                     }
            
                     // Only a private e-mail connection is used. Other communication types give
@@ -385,8 +385,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     }
                     return _lebenProduktListe.Any(_produkt => _produkt.Elementarprodukt.OfType<BT_Elementarprodukt>().
                     Where(_e =>_e is BT_ArbeitskraftAbsicherung && 
-                    ((_e as BT_ArbeitskraftAbsicherung) as BT_Elementarprodukt).Produktattribut.Contains(BT_ST_Produktattribut.NichtZumBeruf) && 
-                    ((_e as BT_ArbeitskraftAbsicherung) as BT_Elementarprodukt).Produktattribut.Contains(BT_ST_Produktattribut.Unfall)).Any());
+                    (_e as BT_ArbeitskraftAbsicherung).Produktattribut.Contains(BT_ST_Produktattribut.NichtZumBeruf) && 
+                    (_e as BT_ArbeitskraftAbsicherung).Produktattribut.Contains(BT_ST_Produktattribut.Unfall)).Any());
                 case "KinderVersorgeversicherung" :
                     if(!_lebenProduktListe.Any(_produkt => _produkt.Elementarprodukt.OfType<BT_Elementarprodukt>().
                         Where(_e => _e.IstJuniorSchutzBriefOhneVersorger()).Any()))

@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
         /// <summary>
         /// Lowest monthly default amount for the subsidised contribution.
         /// </summary>
-        public const decimal MinMtlVorgabeWertZulage = (decimal)10;
+        public const decimal MinMtlVorgabeWertZulage = 10;
 
         #endregion
 

@@ -430,7 +430,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
         {
             if (ZulagenDaten.Kinder != null && _anStelle < ZulagenDaten.Kinder.Count && ZulagenDaten.Kinder[_anStelle] != null)
             {
-                return ZulagenDaten.Kinder[_anStelle].FoerderungEndJahr((IEnumerable<BT_Partner>)PartnerListe);
+                return ZulagenDaten.Kinder[_anStelle].FoerderungEndJahr(PartnerListe);
             }
             else
                 return null;

@@ -333,9 +333,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     var expanderModulUeberschrift = BT_BasisOF.GetExpanderModulUeberschrift(BT_Basis.GetModul(Daten),false);
                     antragErfassungsfelder.Add(expanderModulUeberschrift);
                     FuegtAntragsexpander(expanderModulUeberschrift.KindInfos, _pruefen, TAA, "GruppeAntragAllgemeinKunde", GetUeberschrift("Kunde", KundeAlsPerson), true, true);
-                    ((BT_Geschaeftsvorgang) Antrag.WeitereTAAs.FirstOrDefault()).Vermittler = ((BT_Geschaeftsvorgang)TAA).Vermittler; //OF-69
-                    var ehePartner = ((BT_Geschaeftsvorgang)TAA).GetLebenspartnerEhepartner(Kunde.PartnerID);
-                    FuegtAntragsexpander(expanderModulUeberschrift.KindInfos, _pruefen, Antrag.WeitereTAAs.FirstOrDefault(), "GruppeAntragAllgemeinEhegatte", GetUeberschrift(ehePartner.Partnerbeziehung.Any(pb => (BT_EnumPartnerbeziehungBasis)pb.Art == BT_EnumPartnerbeziehungBasis.Lebenspartner_02) ? "Lebenspartner" : "Ehegatte", EhegatteZulagenRenteImPartnerVertrag), false, ZulagenDaten.PartnerIstUnmittelbarFoerderberechtigt);
+                    Antrag.WeitereTAAs.FirstOrDefault().Vermittler = TAA.Vermittler; //OF-69
+                    var ehePartner = TAA.GetLebenspartnerEhepartner(Kunde.PartnerID);
+                    FuegtAntragsexpander(expanderModulUeberschrift.KindInfos, _pruefen, Antrag.WeitereTAAs.FirstOrDefault(), "GruppeAntragAllgemeinEhegatte", GetUeberschrift(ehePartner.Partnerbeziehung.Any(pb => pb.Art == BT_EnumPartnerbeziehungBasis.Lebenspartner_02) ? "Lebenspartner" : "Ehegatte", EhegatteZulagenRenteImPartnerVertrag), false, ZulagenDaten.PartnerIstUnmittelbarFoerderberechtigt);
                 }
 
 				#region Debug
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
         protected void FuegtAntragsexpander(List<BT_ErfassungsfeldInfo> _antragErfassungsfelder, bool _pruefen, BT_TAA _taa, string _schluessel, string _ueberschrift, bool _istaufklappen, bool? _istunmittelbar)
         {
-            var antragZulagenRente = new BT_BLAntragLebenOF((BT_Geschaeftsvorgang)_taa, AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
+            var antragZulagenRente = new BT_BLAntragLebenOF(_taa, AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
             antragZulagenRente.AktuellerBenutzer = AktuellerBenutzer;
             var antragErfassungsfelder = antragZulagenRente.GetZulagenAntragErfassungsfelder(_schluessel, _ueberschrift, _istaufklappen, _istunmittelbar, _pruefen);
             

@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     // Find returns null when no default with this key is in the list; then no
                     // default age is taken from it.
                     BT_ErfassungsfeldInfo vorbelegungEfi = _voreinstellungenEfiListe.Find(_efi => _efi.Schluessel == efiKindBis.Schluessel);
-                    int? anzahl = vorbelegungEfi != null ? vorbelegungEfi.WertZahl() : (int?)null;
+                    int? anzahl = vorbelegungEfi != null ? vorbelegungEfi.WertZahl() : null;
                     if (anzahl.HasValue)
                     {
                         efiKindBis.StandardWert = anzahl;

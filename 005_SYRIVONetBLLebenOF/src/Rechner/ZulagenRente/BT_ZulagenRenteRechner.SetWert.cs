@@ -116,11 +116,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 // yields null and the cast result is dereferenced.
                 if (DruckZentatorButtonFuerEhegatteGedrueckt)
                 {
-                    vermittler = ((BT_Geschaeftsvorgang)((BT_TAA)this.Antrag).WeitereTAAs.FirstOrDefault()).Vermittler.FirstOrDefault();
+                    vermittler = Antrag.WeitereTAAs.FirstOrDefault().Vermittler.FirstOrDefault();
                 }
                 else
                 {
-                    vermittler = ((BT_Geschaeftsvorgang)this.Antrag).Vermittler.FirstOrDefault();
+                    vermittler = Antrag.Vermittler.FirstOrDefault();
                 }
 
                 if (vermittler != null)

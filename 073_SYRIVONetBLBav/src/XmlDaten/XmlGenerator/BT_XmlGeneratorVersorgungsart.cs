@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten.XmlGenerator
                 decimal? steigerungsbetrag = versorgung.Steigerung.Wert;
 
                 decimal? betrag = wert * steigerungsbetrag;
-                decimal desigetVon100 = (decimal)hundert;
+                decimal desigetVon100 = hundert;
                 berechneterBetrag = betrag / desigetVon100;
             }
             else

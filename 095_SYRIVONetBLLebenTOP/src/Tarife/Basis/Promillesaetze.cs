@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
 
             if (!vorg.Daten.UeberschussUndInvestment.Gesamt)
             {
-                gesEndleistung = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt) leben.LebenElementarProduktHV).
+                gesEndleistung = leben.LebenElementarProduktHV.
                     GetVersicherungssummeOderLeistungWert
                     (BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
 

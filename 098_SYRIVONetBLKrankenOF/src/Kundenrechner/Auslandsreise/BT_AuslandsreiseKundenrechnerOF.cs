@@ -28,12 +28,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
         {
             ErzeugeKrankenProduktFuerPerson(VersicherungsNehmerAlsPerson, BT_ST_KVVersicherungart.Auslandsreise, BT_ST_KVZusatzProduktattribut.NurFamilie_13);
             Daten.Modulname = Modul.BT_Auslandsreise_Kundenrechner.ToString();
-            ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
-            ((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
-            ((BT_Elementarprodukt)((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Elementarprodukt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
-            ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Beginn_DateTime = null;
-            ((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Beginn_DateTime = null;
-            ((BT_Elementarprodukt)((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Elementarprodukt[0]).Beginn_DateTime = null;
+            TAA.Verkaufsprodukt[0].SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
+            TAA.Verkaufsprodukt[0].Produkt[0].SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
+            TAA.Verkaufsprodukt[0].Produkt[0].Elementarprodukt[0].SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
+            TAA.Verkaufsprodukt[0].Beginn_DateTime = null;
+            TAA.Verkaufsprodukt[0].Produkt[0].Beginn_DateTime = null;
+            TAA.Verkaufsprodukt[0].Produkt[0].Elementarprodukt[0].Beginn_DateTime = null;
             Log4BT.Applikation = Daten.Modulname;
         }
 
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
 
             // Substring(0, 10) assumes the culture string starts with a ten-character date such as
             // "01.05.2024"; a null start date makes ToString() empty and Substring throws.
-            strMail += "Ihr Reiseschutz beginnt am " + ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Beginn_DateTime.ToString().Substring(0, 10) + " und gilt für folgende Personen:" + Environment.NewLine;
+            strMail += "Ihr Reiseschutz beginnt am " + TAA.Verkaufsprodukt[0].Beginn_DateTime.ToString().Substring(0, 10) + " und gilt für folgende Personen:" + Environment.NewLine;
 
             foreach (var vp in GetVersichertePersonen())
             {
@@ -592,7 +592,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                   ErzeugeKrankenProduktFuerPerson(KundeAlsPerson);
 
                   produkt = KrankenProdukt(KundeAlsPerson);
-                  ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Beginn_DateTime = null;
+                  TAA.Verkaufsprodukt[0].Beginn_DateTime = null;
                   // A product newly created for the customer always starts without a start date so
                   // the user must enter one.
                   produkt.Beginn_DateTime = null;//wenn Kunde als Person ein Produkt bekommt immer loeschen

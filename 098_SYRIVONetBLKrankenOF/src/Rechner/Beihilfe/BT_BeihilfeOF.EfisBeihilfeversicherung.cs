@@ -278,7 +278,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // The daily rate maximum depends on it: at age 20 the child and youth maximum
                 // applies, at age 21 the adult maximum. The cast of Geburtsdatum_DateTime relies
                 // on the null check made before.
-                int kindAlter = (int)BT_AllgemeineFunktionen.Lebensalter((DateTime)person.Geburtsdatum_DateTime, produkt.Beginn_DateTime ?? produktVt?.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
+                int kindAlter = ((DateTime)person.Geburtsdatum_DateTime).Lebensalter(produkt.Beginn_DateTime ?? produktVt?.Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
 
                 var efiKhtTvN51408_ZALRORIX_Beihilfe = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(kindAlter);
 

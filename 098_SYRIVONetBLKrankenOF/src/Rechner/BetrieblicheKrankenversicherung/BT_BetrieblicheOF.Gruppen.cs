@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     AnzeigeText = "AG-Anteil in " + einheit,
                     UpdateNoetig = true,
                     PflichtFeld = true,
-                    Min = (decimal)0
+                    Min = 0
                 };
                 agAnteil.AddTo(produktauswahl, produkt, GetWertProduktObj, SetWertProduktObj);
 
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                         AnzeigeText = "AN-Anteil in " + einheit,
                         UpdateNoetig = true,
                         PflichtFeld = true,
-                        Min = (decimal)0
+                        Min = 0
                     };
                     anAnteil.AddTo(produktauswahl, produkt, GetWertProduktObj, SetWertProduktObj);
                 }

@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     {
                         // A new phone connection is added to the contact person's connection list.
                         ansprechpartnert = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.Telefon };
-                        ((BT_Partner)ansprechpartner).Kommunikationsverbindung.Add(ansprechpartnert);
+                        ansprechpartner.Kommunikationsverbindung.Add(ansprechpartnert);
                     }
                     // A break here has the same effect as a return, since nothing follows the
                     // switch.

@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 return;
             // Keeps _firma pointing at the current policyholder when that holder is a legal
             // person, so company fields are written to the right partner.
-            if (((BT_Partner)_firma).PartnerID != VersicherungsNehmer.PartnerID && VersicherungsNehmer is BT_JuristischePerson)
+            if (_firma.PartnerID != VersicherungsNehmer.PartnerID && VersicherungsNehmer is BT_JuristischePerson)
                 _firma = (BT_JuristischePerson)VersicherungsNehmer;
             foreach (BT_ErfassungsfeldInfo efi in efis)
             {
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
         public override List<BT_ErfassungsfeldInfo> GetAngebotErfassungsfelder(bool pruefen )
         {
             // Same policyholder sync as in SetWert, so the built fields show the current company.
-            if (((BT_Partner)_firma).PartnerID != VersicherungsNehmer.PartnerID && VersicherungsNehmer is BT_JuristischePerson)
+            if (_firma.PartnerID != VersicherungsNehmer.PartnerID && VersicherungsNehmer is BT_JuristischePerson)
                 _firma = (BT_JuristischePerson)VersicherungsNehmer;
             var result = new List<BT_ErfassungsfeldInfo>();
             var result1 = BT_BasisOF.GetStartModulGruppe();

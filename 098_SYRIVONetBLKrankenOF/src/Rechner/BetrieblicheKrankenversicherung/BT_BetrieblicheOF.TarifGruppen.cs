@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 // unset.
                 if (_beitragsberechnung == "CSV" || _beitragsberechnung == "EAG")
                     return _beitragsberechnung;
-                List<BT_Person> personenCsv = BetrieblicheErweiterungen.GetBkvVersichertePersonen((List<BT_Verkaufsprodukt>)Verkaufsproduktlist, PartnerListe, TAA);
+                List<BT_Person> personenCsv = BetrieblicheErweiterungen.GetBkvVersichertePersonen(Verkaufsproduktlist, PartnerListe, TAA);
                 if (personenCsv.Any())
                     _beitragsberechnung = "CSV";
                 if (!personenCsv.Any() && AnzahlVp > 0)

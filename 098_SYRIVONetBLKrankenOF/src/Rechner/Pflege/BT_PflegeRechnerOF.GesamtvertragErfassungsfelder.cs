@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                 // Masken Kurzerfassung Gesamtvertrag
-                ((BT_ErfassungsfeldInfo<string>) zahlweiseEfi).AddTo(gesamtvertragEfis, pflegeProdukt, GetWertProduktObj, SetWertProduktObj);
+                zahlweiseEfi.AddTo(gesamtvertragEfis, pflegeProdukt, GetWertProduktObj, SetWertProduktObj);
                 AddRabattstufeEfis(gesamtvertragEfis, pflegeProdukt, VoreinstellungenEfiListe);
             }
 

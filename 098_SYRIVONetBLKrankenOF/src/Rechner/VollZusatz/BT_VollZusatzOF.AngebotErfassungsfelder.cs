@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     // Children are partners related to the policyholder or the partner as child,
                     // stepchild or foster child.
-                    kinder.AddRange(PartnerListe.Where(x => x.Partnerbeziehung.Any(y => (y.PartnerID.Equals(VN_ID) || (getPartner() != null && y.PartnerID.Equals(getPartner().PartnerID))) && y.Art != null && (((BT_EnumPartnerbeziehungBasis)y.Art) == BT_EnumPartnerbeziehungBasis.Kind_03 || ((BT_EnumPartnerbeziehungBasis)y.Art) == BT_EnumPartnerbeziehungBasis.Pflegekind_05 || ((BT_EnumPartnerbeziehungBasis)y.Art) == BT_EnumPartnerbeziehungBasis.Stiefkind_04))));
+                    kinder.AddRange(PartnerListe.Where(x => x.Partnerbeziehung.Any(y => (y.PartnerID.Equals(VN_ID) || (getPartner() != null && y.PartnerID.Equals(getPartner().PartnerID))) && y.Art != null && (y.Art == BT_EnumPartnerbeziehungBasis.Kind_03 || y.Art == BT_EnumPartnerbeziehungBasis.Pflegekind_05 || y.Art == BT_EnumPartnerbeziehungBasis.Stiefkind_04))));
 					
                     if (kinder != null && kinder.Count > 0)
                     {
@@ -299,7 +299,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 var kinder = new List<BT_Partner>();
                 if (PartnerListe != null)
                 {
-                    kinder.AddRange(PartnerListe.Where(x => x.Partnerbeziehung.Any(y => (y.PartnerID.Equals(VN_ID) || (getPartner() != null && y.PartnerID.Equals(getPartner().PartnerID))) && y.Art != null && (((BT_EnumPartnerbeziehungBasis)y.Art) == BT_EnumPartnerbeziehungBasis.Kind_03 || ((BT_EnumPartnerbeziehungBasis)y.Art) == BT_EnumPartnerbeziehungBasis.Pflegekind_05 || ((BT_EnumPartnerbeziehungBasis)y.Art) == BT_EnumPartnerbeziehungBasis.Stiefkind_04))));
+                    kinder.AddRange(PartnerListe.Where(x => x.Partnerbeziehung.Any(y => (y.PartnerID.Equals(VN_ID) || (getPartner() != null && y.PartnerID.Equals(getPartner().PartnerID))) && y.Art != null && (y.Art == BT_EnumPartnerbeziehungBasis.Kind_03 || y.Art == BT_EnumPartnerbeziehungBasis.Pflegekind_05 || y.Art == BT_EnumPartnerbeziehungBasis.Stiefkind_04))));
 				}
                 if (kinder != null && kinder.Count > 0)
                 {

@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                                     SetWertProdukt(_inf2, VoreinstellungProduktErwachsene);
                                                     break;
                                                 case "BedarfBundesland":
-                                                    var _pers = VoreinstellungProduktErwachsene.GetVersichertePerson(((BT_Basis)VoreinstellungBL).PartnerListe);
+                                                    var _pers = VoreinstellungProduktErwachsene.GetVersichertePerson(VoreinstellungBL.PartnerListe);
                                                     SetWertPerson(_inf2, _pers);
                                                     break;
                                             }
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                         SetWertVoreinstellungen(_inf2, PflegedatenJugendliche);
                                         break;
                                     case "BedarfBundesland":
-                                        var _pers = VoreinstellungProduktJugendliche.GetVersichertePerson(((BT_Basis)VoreinstellungBL).PartnerListe);
+                                        var _pers = VoreinstellungProduktJugendliche.GetVersichertePerson(VoreinstellungBL.PartnerListe);
                                         SetWertPerson(_inf2, _pers);
                                         break;
                                 }

@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                 {
                     erfassungsfeldInfo_.StandardWert =
                         (kunde.Berufstaetigkeit == null ?
-                            (BT_ST_Bundesland?)null : kunde.Berufstaetigkeit.Bundesland).
+                            null : kunde.Berufstaetigkeit.Bundesland).
                                  ToString();
                     if (pflegeDaten != null && 
                             (pflegeDaten.TagessaetzeFestJN == null ||

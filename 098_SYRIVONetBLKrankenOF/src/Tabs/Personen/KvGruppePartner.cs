@@ -39,14 +39,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             efi.AnzeigeText = "Ehegatte";
          }
 
-         BT_Person person = ((BT_KrankenBasis) of).getPartner();
+         BT_Person person = of.getPartner();
 
          SetGeschlecht(efi, person);
          SetGeburtsDatum(efi, person);
 
          // The travel abroad module needs only sex and birth date, so job, state, children and
          // income are never built there.
-         if (((object) of) is BT_AuslandsreiseOF)
+         if (of is BT_AuslandsreiseOF)
          {
             return efi; // in der Auslandsreise sind die folgenden Werte nicht nötig
          }
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
       /// (gesetzt in Abhängigkeit der Methode) </param>
       protected override void SetBundesland(BT_ErfassungsfeldInfo efi, BT_Person person)
       {
-         BT_Person kunde = ((BT_KrankenBasis)of).getKunde();
+         BT_Person kunde = of.getKunde();
          base.SetBundesland(efi,person);
          if (istBeihilfe)
          {
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                BT_ErfassungsfeldInfo<string> efiEinkommenBeihilfe = BT_KrankenEfiFactory.EinkommenBeihilfeEfi;
                // The income list depends on the customer's state, not the partner's, and on
                // whether the person was a civil servant before the reference date.
-               efiEinkommenBeihilfe.AuswahlListe = BT_EinkommenInfo.Liste(bl,((BT_KrankenBasis)of).GetVerbeamtungVorStichtagFuerBeihilfe(person)).ToList();
+               efiEinkommenBeihilfe.AuswahlListe = BT_EinkommenInfo.Liste(bl, of.GetVerbeamtungVorStichtagFuerBeihilfe(person)).ToList();
                //Entscheidung letzter Meeting: Wenn AP , dann kein Tarif möglich
                if (person.IstAnwaerter() || (person.IstPolizist() && person.IstAzubi() && person.Geburtsdatum_DateTime.HasValue))
                {
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 
          // In module G the state fields below are skipped. The Beihilfe income list above is still
          // added in that module.
-         if (((BT_Basis)of).Daten.Modulname == Modul.G.ToString()) return; // VG-010 --> Pauschalen aus Medportal
+         if (of.Daten.Modulname == Modul.G.ToString()) return; // VG-010 --> Pauschalen aus Medportal
 
          // This is the complement of the branch above. It runs only when a job position is set and
          // is not employee, self-employed or not employed, so a person gets either the income list
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             BT_ErfassungsfeldInfo<int?> efiBeruecksKinder = BT_KrankenEfiFactory.BeruecksichtigungsfaehigeKinderEfi;
             // The hint appears only when no children are entered at all, but the Beihilfe
             // calculation finds eligible children. It does not block input.
-            if (((BT_Basis)of).AnzahlKinder == 0 && BeruecksichtigungsfaehigeKinder(person) > 0)
+            if (of.AnzahlKinder == 0 && BeruecksichtigungsfaehigeKinder(person) > 0)
                efiBeruecksKinder.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.M_125, "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
 
             efiBeruecksKinder.AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj, false);
@@ -204,8 +204,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
          }
          //Beide auf null (BL und Kinder), da sonst Tarife angeboten werden, 
          //obwohl Person im Pflege-Rechner neu eingegeben wird und kein BL existiert
-         person.SetBundesland((string)null);
-         of.SetWertBedarfBundesland(person, (string)null);
+         person.SetBundesland(null);
+         of.SetWertBedarfBundesland(person, null);
          BT_KrankenOF.SetBeruecksichtigungsfaehigeKinder(person, null); 
       }
 
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             BT_ErfassungsfeldInfo<bool?> angabenEinkommenEfi = BT_KrankenEfiFactory.AngabenEinkommenEfi(person);
             // In module G, unless the offer is AngebotPlus, the income field is entered but not
             // printed.
-            if (((BT_Basis)of).Daten.Modulname == Modul.G.ToString() && !((BT_Basis)of).TAA.IstAngebotPlus())
+            if (of.Daten.Modulname == Modul.G.ToString() && !of.TAA.IstAngebotPlus())
             {
                
                angabenEinkommenEfi.AddKennzeichen(BT_Kennzeichen.NurKopierbar);

@@ -222,7 +222,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                 {
                     this.Erweiterung = new SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung();
                 }
-                BT_Erweiterung objErweiterung = this.Erweiterung as BT_Erweiterung;
+                BT_Erweiterung objErweiterung = Erweiterung;
                 // An extension that already has the right type is returned as is, with no copy.
                 if(objErweiterung is SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung)
                     return (SYRIVO.Net.DM.Zendelio.Allgemein.BT_AdresseErweiterung)objErweiterung;

@@ -983,7 +983,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				List<BT_Partner> partnerListe = Partnerliste();
 				if (partnerListe != null && partnerListe.Count > 0)
 				{
-					BT_Partner partner = (BT_Partner)partnerListe.FirstOrDefault(_person
+					BT_Partner partner = partnerListe.FirstOrDefault(_person
 							=> _person is BT_Person && _person.Partnerbeziehung.Any(
 							_pb =>
 							_pb.Art == BT_EnumPartnerbeziehungBasis.Ehepartner_01

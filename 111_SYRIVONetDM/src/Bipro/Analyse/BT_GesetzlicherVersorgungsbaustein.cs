@@ -119,7 +119,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 		/// </summary>
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[XmlElement(ElementName = "BisherigeRentenanwartschaft", IsNullable = true, Namespace="http://www.bipro.net/namespace/analyse")]
-		[BT_Valid(MaxWert = (string)"9999999999.99", MaxNachkommastellen = (string)"2")]
+		[BT_Valid(MaxWert = "9999999999.99", MaxNachkommastellen = "2")]
 		public System.Nullable<decimal> BisherigeRentenanwartschaft
 		{
 			get {return m_BisherigeRentenanwartschaft;}

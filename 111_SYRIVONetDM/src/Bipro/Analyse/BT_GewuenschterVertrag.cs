@@ -229,7 +229,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         {
             // Both kinds are compared as BT_EnumItem, so basis and extended contribution types are
             // looked up in the same list.
-            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => (BT_EnumItem)b.ArtID == (BT_EnumItem)beitragArt);
+            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => b.ArtID == beitragArt);
             // A new entry is created only when a value is given. Passing null for a missing type
             // does nothing, while null for an existing entry clears its amount but keeps the
             // entry.
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         public void SetAGBeitragProzent(decimal? prozent)
         {
-            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => (BT_EnumItem)b.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => b.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
             // This works like SetBeitrag but stores a percentage instead of an amount. The
             // employer euro amount on the same entry is left untouched.
             if (prozent.HasValue && btrg == null)
@@ -268,7 +268,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         public decimal? GetBeitrag(BT_EnumBeitragBasis beitragArt)
         {
-            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => (BT_EnumItem)b.ArtID == (BT_EnumItem)beitragArt);
+            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => b.ArtID == beitragArt);
 
             if (btrg != null)
                 return btrg.Betrag;
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
             // Entries without a percentage are skipped, so an employer entry holding only a euro
             // amount is ignored here.
-            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = beitraege.FirstOrDefault(b => (BT_EnumItem)b.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitgeberbeitrag && b.Prozentsatz.HasValue);
+            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = beitraege.FirstOrDefault(b => b.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && b.Prozentsatz.HasValue);
             if (btrg != null)
                 return btrg.Prozentsatz;
             else
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         {
             // Only the contract's own list is searched, and an entry holding only a percentage is
             // skipped.
-            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => (BT_EnumItem)b.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitgeberbeitrag && b.Betrag.HasValue);
+            SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag btrg = this.Beitrag.FirstOrDefault(b => b.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && b.Betrag.HasValue);
             if (btrg != null)
                 return btrg.Betrag;
             else
@@ -413,7 +413,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             // contribution entries. With an empty list it goes straight to the product.
             if (this.Beitrag.Any())
             {
-                SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag agBtrg = this.Beitrag.FirstOrDefault(b => (BT_EnumItem)b.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag agBtrg = this.Beitrag.FirstOrDefault(b => b.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                 decimal eur = agBtrg != null ? (agBtrg.Betrag ?? decimal.Zero) : decimal.Zero;
 
                 decimal proz = this.GetAGBeitragProzent() ?? decimal.Zero;
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         public SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag GetAvwlBeitragObjekt()
         {
-            return this.Beitrag.FirstOrDefault(btrg => (BT_EnumItem)btrg.ArtID == (BT_EnumItem)BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL);
+            return this.Beitrag.FirstOrDefault(btrg => btrg.ArtID == BT_EnumBeitragErweitert.AVWLAnteilVomBruttobeitrag_AVWL);
         }
 
         /// <summary>

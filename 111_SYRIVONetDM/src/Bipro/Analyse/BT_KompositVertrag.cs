@@ -187,7 +187,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 			Int32 minus = -1;
 			if (IstRechtsschutz() == true)
 			{
-				if (this.Vertragssumme == (decimal)minus)
+				if (this.Vertragssumme == minus)
 				{
 					return true;
 				}

@@ -468,12 +468,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		{
 			// Adds the AN shares of all kinds, treating null as 0; negative values reduce the
 			// total.
-			return Sozialversicherung.Sum( _sozVers => ( decimal ) ( _sozVers.ANBeitrag ?? 0 ) );
+			return Sozialversicherung.Sum( _sozVers => _sozVers.ANBeitrag ?? 0);
 		}
 
 		public decimal SozialVersicherungPartnerAN()
 		{
-			return SozialversicherungPartner.Sum( _sozVers => ( decimal ) ( _sozVers.ANBeitrag ?? 0 ) );
+			return SozialversicherungPartner.Sum( _sozVers => _sozVers.ANBeitrag ?? 0);
 		}
 
 		/// <summary>
@@ -521,7 +521,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		public decimal SozialVersicherungAG()
 		{
 			// Adds the AG shares of all kinds, treating null as 0.
-			return Sozialversicherung.Sum( _sozVers => ( decimal ) ( _sozVers.AGBeitrag ?? 0 ) );
+			return Sozialversicherung.Sum( _sozVers => _sozVers.AGBeitrag ?? 0);
 		}
 
 		public void SetNettoEinkommenEintrag( BT_ST_NettoeinkommenEintrag _artID, decimal _wert )

@@ -234,7 +234,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 					// BT_ST_Betrag decides the range, matching the BT_ValidAttribute of at most 2
 					// decimals and 9999999999.99. For example, 1.999 or 10000000000 would throw
 					// here.
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -617,7 +617,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 						
 					// The text must first pass BT_ST_Datum. Only then is it parsed, with the
 					// current culture.
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid((System.String)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out validResult))
 						throw validResult;	
 						
 					System.DateTime tryResult;
@@ -712,7 +712,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 						
 					// BT_ST_DatumZeit checks the combined date-time text before parsing. A failure
 					// throws its own exception, not FalschesDatumZeitFormat.
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_DatumZeit.IsValid((System.String)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_DatumZeit.IsValid(value, out validResult))
 						throw validResult;	
 						
 					System.DateTime tryResult;
@@ -789,7 +789,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 	
 					// BT_ST_Text255 enforces the 0 to 255 length from BT_ValidAttribute. A longer
 					// text throws, and the old Thema stays.
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Text255.IsValid((System.String)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Text255.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -1243,7 +1243,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				{
 					global::SYRIVO.Net.Global.Meldung.BT_Exception validResult;
 	
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -1275,7 +1275,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				{
 					global::SYRIVO.Net.Global.Meldung.BT_Exception validResult;
 	
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -1307,7 +1307,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				{
 					global::SYRIVO.Net.Global.Meldung.BT_Exception validResult;
 	
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -1339,7 +1339,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				{
 					global::SYRIVO.Net.Global.Meldung.BT_Exception validResult;
 	
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -1371,7 +1371,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				{
 					global::SYRIVO.Net.Global.Meldung.BT_Exception validResult;
 	
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	
@@ -1403,7 +1403,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 				{
 					global::SYRIVO.Net.Global.Meldung.BT_Exception validResult;
 	
-					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid((System.Nullable<decimal>)value, out validResult))
+					if (!global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Betrag.IsValid(value, out validResult))
 						throw validResult;
 				}
 	

@@ -78,7 +78,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 				
 					// The text must pass the date check before parsing. Otherwise the checker's
 					// exception is thrown and nothing is stored.
-					if (!BT_ST_Datum.IsValid((string)value, out BT_Exception ex))
+					if (!BT_ST_Datum.IsValid(value, out BT_Exception ex))
 						throw ex;
 					DateTime nettoBerechnungsTermin_DateTime = new DateTime();
 					// DateTime.TryParse uses the current culture. A string that passes the check
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 				Regex rx = new Regex(@"[0-3][0-9].[0-1][0-9].\d{4}");
         		// Input that does not match is ignored without an error, and the stored date stays
         		// as it was.
-        		if (value != null && rx.IsMatch((string)value)) {
+        		if (value != null && rx.IsMatch(value)) {
 					DateTime nettoBerechnungsTermin_DateTime = new DateTime();
 					if (DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out nettoBerechnungsTermin_DateTime)) {
 						m_NettoBerechnungsTermin_DateTime = nettoBerechnungsTermin_DateTime;
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 			set { 
 				// Comparison is by reference, so assigning the same list instance skips element
 				// validation.
-				if ((object)m_ProduktID != (object)value && (value != null)) {
+				if (m_ProduktID != value && (value != null)) {
 				
 					// Every element must be a valid ID. The first invalid one throws, and the
 					// previous list is kept.

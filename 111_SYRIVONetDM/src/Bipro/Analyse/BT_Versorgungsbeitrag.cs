@@ -192,7 +192,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 			if (AnzahlBeitraegeImJahr != null) return (decimal)AnzahlBeitraegeImJahr * (decimal)Betrag;
 			// Without a count, the payment schedule is used, and a missing BeginnMonat falls back
 			// to BT_ST_Monat._3. Betrag is non-null here because IstBeitragPositiv passed.
-			if (Zahlungsweise != null) return BT_DatenAllgemein.ZahlungImJahr((decimal)Betrag, (BT_ST_Monat)(BeginnMonat ?? BT_ST_Monat.Januar_01) ,(BT_ST_Zahlungsweise)Zahlungsweise);
+			if (Zahlungsweise != null) return BT_DatenAllgemein.ZahlungImJahr((decimal)Betrag, BeginnMonat ?? BT_ST_Monat.Januar_01, (BT_ST_Zahlungsweise)Zahlungsweise);
 			// If there is neither a count nor a Zahlungsweise, the yearly amount cannot be derived
 			// and 0 is returned.
 			return 0M;
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		{
 			if ((AGBetrag ?? 0M) <= 0M) return 0M;
 			if (AnzahlBeitraegeImJahr != null) return (decimal)AnzahlBeitraegeImJahr * (decimal)AGBetrag;
-			if (Zahlungsweise != null) return BT_DatenAllgemein.ZahlungImJahr((decimal)AGBetrag, (BT_ST_Monat)(BeginnMonat ?? BT_ST_Monat.Januar_01), (BT_ST_Zahlungsweise)Zahlungsweise);
+			if (Zahlungsweise != null) return BT_DatenAllgemein.ZahlungImJahr((decimal)AGBetrag, BeginnMonat ?? BT_ST_Monat.Januar_01, (BT_ST_Zahlungsweise)Zahlungsweise);
 			return 0M;
 		}
 

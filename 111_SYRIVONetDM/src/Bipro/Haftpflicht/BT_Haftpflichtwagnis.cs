@@ -212,7 +212,7 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
           IBT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,null,meldungstext);
           throw new BT_Exception(meldung);
         }
-        return tmp as SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung;
+        return tmp;
       }
     }
 

@@ -325,12 +325,12 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 		/// </summary>
 		public override void Initialize ()
 		{
-			this.Rabattgrundjahr = (Int32?) 1;
-			this.SchadenfreieJahre = (Int32?) 1;
+			this.Rabattgrundjahr = 1;
+			this.SchadenfreieJahre = 1;
 			// 1.99 is a double literal, converted to decimal by the cast before the Prozent check
 			// runs.
 			this.Beitragssatz = (Decimal?) 1.99;
-			this.Typklasse = (Int32?) 1;
+			this.Typklasse = 1;
 			this.Regionalklasse = "Test";
 		}
 	}

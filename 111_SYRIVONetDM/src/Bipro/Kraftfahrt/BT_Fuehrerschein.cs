@@ -219,7 +219,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 		public override void Initialize ()
 		{
 			this.FuehrerscheinAusstellung_DateTime = (System.DateTime?) (new DateTime(2000,1,1));
-			this.EUFuehrerschein = (Boolean?) false;
+			this.EUFuehrerschein = false;
 		}
 	}
 }

@@ -295,10 +295,10 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 		/// </summary>
 		public override void Initialize ()
 		{
-			this.Rabattgrundjahr = (Int32?) 1;
-			this.SchadenfreieJahre = (Int32?) 1;
+			this.Rabattgrundjahr = 1;
+			this.SchadenfreieJahre = 1;
 			this.Beitragssatz = (Decimal?) 1.99;
-			this.Typklasse = (Int32?) 1;
+			this.Typklasse = 1;
 			this.Regionalklasse = "Test";
 		}
 	}

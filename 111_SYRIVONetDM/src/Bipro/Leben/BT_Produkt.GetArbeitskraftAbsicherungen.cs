@@ -286,7 +286,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EU_EU,
                 BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU,
                 BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU,
-                (BT_EnumUnfaehigkeitsZusatzAuspraegungBasis)BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU
+                BT_EnumUnfaehigkeitsZusatzAuspraegungErweitert.PremiumBU
             };
             return this.GetArbeitskraftAbsicherungen(_auspraegungen, _person);
         }

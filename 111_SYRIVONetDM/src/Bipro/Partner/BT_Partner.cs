@@ -742,7 +742,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             // The flag is stored inverted, as "do not cover". It is written to every matching
             // block. Examples: true stores false, false stores true, and null stays null.
             foreach (BT_GewuenschterVersorgungsbaustein vs in GetAnalysePartnerDaten().GewuenschteVersorgung.OfType<BT_GewuenschterVersorgungsbaustein>().Where(_v => _v.ArtID == _versorgungsArt))
-                vs.NichtAbsichern = _absicherungGewuenscht != null ? !_absicherungGewuenscht : (bool?)null ;
+                vs.NichtAbsichern = _absicherungGewuenscht != null ? !_absicherungGewuenscht : null;
 
         }
 

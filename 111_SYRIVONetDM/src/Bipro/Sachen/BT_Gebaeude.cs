@@ -708,7 +708,7 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
             this.Kaufjahr = 1;
             // decimal(199, 0, 0, false, 2) is 199 scaled by 10^-2, that is 1.99, within the two
             // decimal places the field allows.
-            this.KaufpreisImKaufjahr = new decimal(199, 0, 0, false, ((byte)(2)));
+            this.KaufpreisImKaufjahr = new decimal(199, 0, 0, false, 2);
             this.RohbauBeginnDatum_DateTime = new DateTime(2000, 1, 1);
             this.RohbauEndeDatum_DateTime = new DateTime(2000, 1, 1);
             this.Fertighaushersteller = "Test";
@@ -808,7 +808,7 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
         {
             this.Bezeichnung = "Test";
             // 1.99 (199 with scale 2). Werteinheit stays null.
-            this.Wert = new decimal(199, 0, 0, false, ((byte)(2)));
+            this.Wert = new decimal(199, 0, 0, false, 2);
         }
     }
 
@@ -905,7 +905,7 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
         public override void Initialize()
         {
             // Sets the sample value 1.99 and a sample address; ArtID and Werteinheit stay null.
-            this.Wert = new decimal(199, 0, 0, false, ((byte)(2)));
+            this.Wert = new decimal(199, 0, 0, false, 2);
             this.Objektanschrift = new BT_Objektanschrift(true);
         }
     }

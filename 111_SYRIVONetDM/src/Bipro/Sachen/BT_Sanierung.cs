@@ -127,7 +127,7 @@ using SYRIVO.Net.DM.Properties;
 		public override void Initialize()
 		{
 			// Eigentliche Klasse
-			this.Anteil = new decimal(199, 0, 0, false, ((byte)(2)));
+			this.Anteil = new decimal(199, 0, 0, false, 2);
 			// The year is 1 and the share is 1.99 (199 scaled by two decimal places); both values
 			// are merely test defaults.
 			this.Jahr = 1;

@@ -964,7 +964,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 			this.ZusaetzlicheAntragsdaten = new BT_List<BT_ZusaetzlicheAntragsdaten>();
 			// The cast is to the list element type; GetErsteAntragspruefung will find no
 			// BT_Antragspruefung in this test data.
-			this.ZusaetzlicheAntragsdaten.Add((BT_ZusaetzlicheAntragsdaten)new BT_AnbieterWechsel(true));
+			this.ZusaetzlicheAntragsdaten.Add(new BT_AnbieterWechsel(true));
 		}
 
 		#region Custom

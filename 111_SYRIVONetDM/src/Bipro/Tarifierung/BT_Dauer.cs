@@ -135,7 +135,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     BT_MeldungsFactory factory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     string text = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, text));
+                    throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, text));
                 }
 
                 return ergbnv;

@@ -178,7 +178,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, out pR))
                         m_Beginn_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out pR))
                         m_Beginn_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -265,7 +265,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, out pR))
                         m_Ablauf_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out pR))
                         m_Ablauf_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 

@@ -1412,7 +1412,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     // When there is no annual total premium (result 0), the employee and employer
                     // contributions, each scaled to a year, are added instead.
-                    gesBeitr = this.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) + this.GetBeitragAnno((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
+                    gesBeitr = this.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) + this.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                 }
                 return gesBeitr;
             }
@@ -1919,22 +1919,22 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     // The sum is amount × years × instalments per year. Example: 50 a month for 10
                     // years gives 50 × 10 × 12 = 6000. LaufzeitMonate is ignored, and a null year
                     // count makes the result null.
-                    return (beitrag.Betrag * (decimal?)beitrag.Dauer.LaufzeitJahre) * (decimal?)zweise_monatlich;
+                    return (beitrag.Betrag * beitrag.Dauer.LaufzeitJahre) * zweise_monatlich;
                 }
                 if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 {
-                    return (beitrag.Betrag * (decimal?)beitrag.Dauer.LaufzeitJahre) * (decimal?)zweise_halbjaehrlich;
+                    return (beitrag.Betrag * beitrag.Dauer.LaufzeitJahre) * zweise_halbjaehrlich;
                 }
                 if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                 {
-                    return (beitrag.Betrag * (decimal?)beitrag.Dauer.LaufzeitJahre) * (decimal?)zweise_vierteljaehrlich;
+                    return (beitrag.Betrag * beitrag.Dauer.LaufzeitJahre) * zweise_vierteljaehrlich;
                 }
                 if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
                 {
-                    return beitrag.Betrag * (decimal?)beitrag.Dauer.LaufzeitJahre;
+                    return beitrag.Betrag * beitrag.Dauer.LaufzeitJahre;
                 }
                 // Any payment frequency not listed above, including none, is treated as monthly.
-                return (beitrag.Betrag * (decimal?)beitrag.Dauer.LaufzeitJahre) * (decimal?)zweise_monatlich;
+                return (beitrag.Betrag * beitrag.Dauer.LaufzeitJahre) * zweise_monatlich;
             }
 
             public virtual void SetId()

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         {
             get
             {
-                return new @BT_EnumBeitragErweitert { Wert = (Enum)BT_STE_BeitragErweitert.NettoBeitragUnfallmeldestecker, EnumTyp = typeof(BT_STE_BeitragErweitert) };
+                return new @BT_EnumBeitragErweitert { Wert = BT_STE_BeitragErweitert.NettoBeitragUnfallmeldestecker, EnumTyp = typeof(BT_STE_BeitragErweitert) };
             }
         }
 
@@ -33,7 +33,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         {
             get
             {
-                return new @BT_EnumBeitragErweitert { Wert = (Enum)BT_STE_BeitragErweitert.BruttoBeitragUnfallmeldestecker, EnumTyp = typeof(BT_STE_BeitragErweitert) };
+                return new @BT_EnumBeitragErweitert { Wert = BT_STE_BeitragErweitert.BruttoBeitragUnfallmeldestecker, EnumTyp = typeof(BT_STE_BeitragErweitert) };
             }
         }
 		#region GetEnumItem

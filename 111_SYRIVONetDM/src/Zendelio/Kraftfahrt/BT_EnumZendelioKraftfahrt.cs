@@ -33,7 +33,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
                 // Wert holds the boxed enum member and EnumTyp its type; GetEnumItem matches on
                 // Wert.ToString(), so renaming an enum member changes the text accepted from the
                 // XML.
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K200903_200903, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K200903_200903, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K200905_200905, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K200905_200905, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -53,7 +53,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K200907_200907, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K200907_200907, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -61,7 +61,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K201001_201001, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K201001_201001, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -69,7 +69,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K201003_201003, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K201003_201003, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K201010_201010, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K201010_201010, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -85,7 +85,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgenerationErweitert {Wert = (Enum)BT_STE_TarifgenerationErweitert.K201101_201101, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
+                return new @BT_EnumTarifgenerationErweitert {Wert = BT_STE_TarifgenerationErweitert.K201101_201101, EnumTyp = typeof(BT_STE_TarifgenerationErweitert)};
             }
         }
         
@@ -136,7 +136,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.AngestellteOeDFamilienangehoerige_8, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.AngestellteOeDFamilienangehoerige_8, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.BahnPostTelekomPostbank_9, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.BahnPostTelekomPostbank_9, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.EVUWohnungsunternehmenD_10, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.EVUWohnungsunternehmenD_10, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.PrivateKrankenhaeuserD_11, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.PrivateKrankenhaeuserD_11, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.LufthansaVerkehrsbetriebe_12, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.LufthansaVerkehrsbetriebe_12, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.BeamterAufLebenszeitF_13, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.BeamterAufLebenszeitF_13, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.AktivesMitgliedFreiwillige_14, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.AktivesMitgliedFreiwillige_14, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumTarifgruppeErweitert {Wert = (Enum)BT_STE_TarifgruppeErweitert.PrivatwirtschaftN_0, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
+                return new @BT_EnumTarifgruppeErweitert {Wert = BT_STE_TarifgruppeErweitert.PrivatwirtschaftN_0, EnumTyp = typeof(BT_STE_TarifgruppeErweitert)};
             }
         }
         
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
             {
                 // EnumTyp is BT_STE_SFKlasseKFVErweitert, so an SF26 from here is a different item
                 // from the KH SF26 even though both render as "SF26".
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF26, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF26, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF27, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF27, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF28, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF28, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -274,7 +274,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF29, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF29, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -282,7 +282,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF30, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF30, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF31, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF31, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF32, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF32, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF33, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF33, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF34, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF34, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKFVErweitert {Wert = (Enum)BT_STE_SFKlasseKFVErweitert.SF35, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
+                return new @BT_EnumSFKlasseKFVErweitert {Wert = BT_STE_SFKlasseKFVErweitert.SF35, EnumTyp = typeof(BT_STE_SFKlasseKFVErweitert)};
             }
         }
         
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF26, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF26, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF27, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF27, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF28, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF28, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -402,7 +402,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF29, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF29, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF30, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF30, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF31, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF31, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -426,7 +426,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF32, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF32, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -434,7 +434,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF33, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF33, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF34, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF34, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumSFKlasseKHErweitert {Wert = (Enum)BT_STE_SFKlasseKHErweitert.SF35, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
+                return new @BT_EnumSFKlasseKHErweitert {Wert = BT_STE_SFKlasseKHErweitert.SF35, EnumTyp = typeof(BT_STE_SFKlasseKHErweitert)};
             }
         }
         
@@ -506,7 +506,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumVarianteErweitert {Wert = (Enum)BT_STE_VarianteErweitert.Grundtarif_0, EnumTyp = typeof(BT_STE_VarianteErweitert)};
+                return new @BT_EnumVarianteErweitert {Wert = BT_STE_VarianteErweitert.Grundtarif_0, EnumTyp = typeof(BT_STE_VarianteErweitert)};
             }
         }
         
@@ -514,7 +514,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumVarianteErweitert {Wert = (Enum)BT_STE_VarianteErweitert.Haustarif_2, EnumTyp = typeof(BT_STE_VarianteErweitert)};
+                return new @BT_EnumVarianteErweitert {Wert = BT_STE_VarianteErweitert.Haustarif_2, EnumTyp = typeof(BT_STE_VarianteErweitert)};
             }
         }
         
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumVarianteErweitert {Wert = (Enum)BT_STE_VarianteErweitert.Renault_65, EnumTyp = typeof(BT_STE_VarianteErweitert)};
+                return new @BT_EnumVarianteErweitert {Wert = BT_STE_VarianteErweitert.Renault_65, EnumTyp = typeof(BT_STE_VarianteErweitert)};
             }
         }
         
@@ -530,7 +530,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         { 
             get
             {
-                return new @BT_EnumVarianteErweitert {Wert = (Enum)BT_STE_VarianteErweitert.Nissan_66, EnumTyp = typeof(BT_STE_VarianteErweitert)};
+                return new @BT_EnumVarianteErweitert {Wert = BT_STE_VarianteErweitert.Nissan_66, EnumTyp = typeof(BT_STE_VarianteErweitert)};
             }
         }
         

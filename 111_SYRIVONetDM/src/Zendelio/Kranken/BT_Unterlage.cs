@@ -181,7 +181,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 			{
 				// The compare is by reference, so assigning the same list object again skips
 				// validation even if entries were added to it since.
-				if ((object)this.m_Grund != (object)value && value != null)
+				if (m_Grund != value && value != null)
 				{
 					// Every entry is checked before the list is stored, so one invalid reason
 					// rejects the whole list.

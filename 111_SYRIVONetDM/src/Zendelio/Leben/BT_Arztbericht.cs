@@ -50,7 +50,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben{
 			set {
 				// Reference comparison: handing back the same list object skips validation, so
 				// items added to it afterwards are never rechecked.
-				if ((((object)this.m_Untersuchungen != (object)value) 
+				if (((m_Untersuchungen != value) 
 							&& (value != null))) {
 					System.Int32 _temp_i = 0;
 					// Each entry must pass the 255-character text check; the first failing entry

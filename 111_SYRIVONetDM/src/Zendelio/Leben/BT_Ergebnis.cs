@@ -77,8 +77,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
     public override void Initialize()
     {
         // Initialize overrides the base version and sets both flags to false, not null.
-        this.MinTodesfallschutzErfuellt = (bool?)false;
-        this.BeitragUebersteigtLeistung = (bool?)false;
+        this.MinTodesfallschutzErfuellt = false;
+        this.BeitragUebersteigtLeistung = false;
     }
     #endregion
 	}

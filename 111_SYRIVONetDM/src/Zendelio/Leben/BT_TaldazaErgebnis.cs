@@ -120,9 +120,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
     {
         // Initialize replaces any existing list with a new one holding a single entry of 1.99.
         this.Bruttobeitrag = new BT_List<decimal?>();
-        this.Bruttobeitrag.Add((decimal?)1.99m);
-        this.Einloesebeitrag = (decimal?)1.99m;
-        this.Gesamtbewertungssumme = (decimal?)1.99m;
+        this.Bruttobeitrag.Add(1.99m);
+        this.Einloesebeitrag = 1.99m;
+        this.Gesamtbewertungssumme = 1.99m;
     }
     #endregion
 	}

@@ -84,7 +84,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[SYRIVO.Net.Global.Serialisierung.BT_Valid(MinWert = @"0")]
 		public new System.Nullable<decimal> Abschlusskosten{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Abschlusskosten));
+		        return this.m_Abschlusskosten;
 		    }
 		    set {
 		        // Assigning the value already held is a no-op: no validation runs and nothing is
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="AnrechenbarerWert", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<BT_ST_Anrechenbar> AnrechenbarerWert{
 		    get {
-		        return ((System.Nullable<BT_ST_Anrechenbar>)(this.m_AnrechenbarerWert));
+		        return this.m_AnrechenbarerWert;
 		    }
 		    set {
 		        // Stored without any check, because the enum type itself is the only restriction.
@@ -132,7 +132,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[SYRIVO.Net.Global.Serialisierung.BT_Valid(MinWert = @"0")]
 		public new System.Nullable<decimal> Kalkulationszins{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Kalkulationszins));
+		        return this.m_Kalkulationszins;
 		    }
 		    set {
 		        // Assigning the value already held skips validation. A change, including one from
@@ -369,7 +369,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Beitrag", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<decimal> Beitrag{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Beitrag));
+		        return this.m_Beitrag;
 		    }
 		    set {
 		        // No range validation applies here, unlike the percentage members. Null is written
@@ -474,7 +474,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[SYRIVO.Net.Global.Serialisierung.BT_Valid(MinWert = @"0")]
 		public new System.Nullable<decimal> Indexbeteiligung{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Indexbeteiligung));
+		        return this.m_Indexbeteiligung;
 		    }
 		    set {
 		        // The equality guard means re-assigning the current value never re-validates it.
@@ -501,7 +501,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="IndexstichtagMonat", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Monat> IndexstichtagMonat{
 		    get {
-		        return ((System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Monat>)(this.m_IndexstichtagMonat));
+		        return this.m_IndexstichtagMonat;
 		    }
 		    set {
 		        // No check is applied, and null serializes as a nil element.
@@ -553,7 +553,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Alter", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<BT_ST_Uebertragung> Alter{
 		    get {
-		        return ((System.Nullable<BT_ST_Uebertragung>)(this.m_Alter));
+		        return this.m_Alter;
 		    }
 		    set {
 		        this.m_Alter = value;
@@ -564,7 +564,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Invaliden", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<BT_ST_Uebertragung> Invaliden{
 		    get {
-		        return ((System.Nullable<BT_ST_Uebertragung>)(this.m_Invaliden));
+		        return this.m_Invaliden;
 		    }
 		    set {
 		        this.m_Invaliden = value;
@@ -575,7 +575,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Witwen", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<BT_ST_Uebertragung> Witwen{
 		    get {
-		        return ((System.Nullable<BT_ST_Uebertragung>)(this.m_Witwen));
+		        return this.m_Witwen;
 		    }
 		    set {
 		        this.m_Witwen = value;
@@ -716,7 +716,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="ArtID", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<BT_ST_EntnahmeArt> ArtID{
 		    get {
-		        return ((System.Nullable<BT_ST_EntnahmeArt>)(this.m_ArtID));
+		        return this.m_ArtID;
 		    }
 		    set {
 		        this.m_ArtID = value;
@@ -729,7 +729,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Betrag", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<decimal> Betrag{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Betrag));
+		        return this.m_Betrag;
 		    }
 		    set {
 		        this.m_Betrag = value;
@@ -744,7 +744,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[SYRIVO.Net.Global.Serialisierung.BT_Valid(MinWert = @"0")]
 		public new System.Nullable<decimal> Prozent{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Prozent));
+		        return this.m_Prozent;
 		    }
 		    set {
 		        // The setter skips when unchanged and validates only present values against
@@ -769,7 +769,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Waehrung", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Waehrungsschluessel> Waehrung{
 		    get {
-		        return ((System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Waehrungsschluessel>)(this.m_Waehrung));
+		        return this.m_Waehrung;
 		    }
 		    set {
 		        this.m_Waehrung = value;
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Zahlweise", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise> Zahlweise{
 		    get {
-		        return ((System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise>)(this.m_Zahlweise));
+		        return this.m_Zahlweise;
 		    }
 		    set {
 		        this.m_Zahlweise = value;
@@ -847,7 +847,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		    // Unlike the percentage members, this setter stores any value, including negatives,
 		    // with no range check.
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Anzahl));
+		        return this.m_Anzahl;
 		    }
 		    set {
 		        this.m_Anzahl = value;
@@ -893,7 +893,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="Anzahl", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]		public new System.Nullable<decimal> Anzahl{
 		    get {
-		        return ((System.Nullable<decimal>)(this.m_Anzahl));
+		        return this.m_Anzahl;
 		    }
 		    set {
 		        this.m_Anzahl = value;

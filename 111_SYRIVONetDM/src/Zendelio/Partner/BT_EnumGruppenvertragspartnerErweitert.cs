@@ -17,295 +17,295 @@ namespace SYRIVO.Net.DM.Zendelio.Partner {
 		/// extended enum type so that code reading the item knows which enum Wert belongs to.
 		/// </summary>
 		public static BT_EnumGruppenvertragspartnerErweitert UfbUmu {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.UfbUmu, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.UfbUmu, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BAF {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BAF, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BAF, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BKK24 {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BKK24, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BKK24, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BKKSpar {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BKKSpar, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BKKSpar, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BKKGildemeisterSeidensticker {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BKKGildemeisterSeidensticker, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BKKGildemeisterSeidensticker, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert Adidas {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.Adidas, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.Adidas, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert AdolfWuerth {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.AdolfWuerth, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.AdolfWuerth, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert AirFrance {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.AirFrance, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.AirFrance, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert AssenheimerMulfinger {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.AssenheimerMulfinger, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.AssenheimerMulfinger, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert ATVVermoegensanlagen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.ATVVermoegensanlagen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.ATVVermoegensanlagen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert AuslaendischeKaufleute {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.AuslaendischeKaufleute, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.AuslaendischeKaufleute, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert AutohausFoeller {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.AutohausFoeller, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.AutohausFoeller, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert AutohausVollmer {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.AutohausVollmer, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.AutohausVollmer, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BayerischerReitUndFahrverband {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BayerischerReitUndFahrverband, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BayerischerReitUndFahrverband, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BFFFinanzdienstleister {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BFFFinanzdienstleister, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BFFFinanzdienstleister, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BundesverbandDeutscheBestatter {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BundesverbandDeutscheBestatter, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BundesverbandDeutscheBestatter, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert BundesverbandDeutscheWirtschaft {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.BundesverbandDeutscheWirtschaft, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.BundesverbandDeutscheWirtschaft, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert DBNLandwirteNebenberuf {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.DBNLandwirteNebenberuf, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.DBNLandwirteNebenberuf, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert Edeka {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.Edeka, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.Edeka, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert EMU {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.EMU, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.EMU, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert ESEuropaService {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.ESEuropaService, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.ESEuropaService, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert EWK {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.EWK, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.EWK, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert FDPBayern {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.FDPBayern, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.FDPBayern, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert FlughafenNuernberg {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.FlughafenNuernberg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.FlughafenNuernberg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert GebruederEupen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.GebruederEupen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.GebruederEupen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert GWU {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.GWU, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.GWU, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert HeilpraktikerVersorgungswerk {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.HeilpraktikerVersorgungswerk, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.HeilpraktikerVersorgungswerk, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert HessischerReitUndFahrverband {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.HessischerReitUndFahrverband, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.HessischerReitUndFahrverband, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert HugoPfohe {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.HugoPfohe, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.HugoPfohe, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert InnungKraftfahrzeuggewerbe {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.InnungKraftfahrzeuggewerbe, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.InnungKraftfahrzeuggewerbe, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert JeverVersicherung {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.JeverVersicherung, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.JeverVersicherung, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert Kannenberg {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.Kannenberg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.Kannenberg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KHStElisabethPetrus {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KHStElisabethPetrus, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KHStElisabethPetrus, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KonsumgesellschaftBerlin {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KonsumgesellschaftBerlin, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KonsumgesellschaftBerlin, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugBadenWuerttemberg {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugBadenWuerttemberg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugBadenWuerttemberg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugBayern {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugBayern, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugBayern, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugBerlinBrandenburg {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugBerlinBrandenburg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugBerlinBrandenburg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugHamburg {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugHamburg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugHamburg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugHessen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugHessen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugHessen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugMecklenburgVorpommern {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugMecklenburgVorpommern, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugMecklenburgVorpommern, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugNiedersachsenBremen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugNiedersachsenBremen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugNiedersachsenBremen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugNordrheinWestfalen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugNordrheinWestfalen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugNordrheinWestfalen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugPfalz {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugPfalz, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugPfalz, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugRheinland {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugRheinland, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugRheinland, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugSaarland {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSaarland, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSaarland, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugSachsen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSachsen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSachsen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugSachsenAnhalt {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSachsenAnhalt, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSachsenAnhalt, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugSchleswigHolstein {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSchleswigHolstein, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugSchleswigHolstein, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KraftfahrzeugThueringen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugThueringen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KraftfahrzeugThueringen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KreisFinanzmangagement {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KreisFinanzmangagement, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KreisFinanzmangagement, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert KreislandvolkverbandWesermarsch {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.KreislandvolkverbandWesermarsch, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.KreislandvolkverbandWesermarsch, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert LandesverbandNiedersaechsischesLandvolk {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.LandesverbandNiedersaechsischesLandvolk, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.LandesverbandNiedersaechsischesLandvolk, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert LugertUndPartner {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.LugertUndPartner, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.LugertUndPartner, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert MUndLAllfinanz {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.MUndLAllfinanz, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.MUndLAllfinanz, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert MahagMuenchen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.MahagMuenchen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.MahagMuenchen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert Mahler {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.Mahler, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.Mahler, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert MMCAutoDeutschland {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.MMCAutoDeutschland, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.MMCAutoDeutschland, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert NUeRNBERGERVersorgungkasse_RALDATOR {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.NUeRNBERGERVersorgungkasse_RALDATOR, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.NUeRNBERGERVersorgungkasse_RALDATOR, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert OttoVersand {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.OttoVersand, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.OttoVersand, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert PferdesportBerlinBrandenburg {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.PferdesportBerlinBrandenburg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.PferdesportBerlinBrandenburg, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert PflegeheimWestfalenhoehe {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.PflegeheimWestfalenhoehe, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.PflegeheimWestfalenhoehe, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert proVisio {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.proVisio, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.proVisio, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert RefugiumKlinik {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.RefugiumKlinik, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.RefugiumKlinik, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert Roemerturm {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.Roemerturm, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.Roemerturm, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert RudolfWoehrl {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.RudolfWoehrl, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.RudolfWoehrl, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert SUndGAutomobil {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.SUndGAutomobil, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.SUndGAutomobil, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert SMP {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.SMP, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.SMP, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert SozialverbandVdK {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.SozialverbandVdK, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.SozialverbandVdK, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert SparHandel {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.SparHandel, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.SparHandel, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert TVCreglingen {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.TVCreglingen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.TVCreglingen, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert VereinAlternativeVersorgungskonzepte {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.VereinAlternativeVersorgungskonzepte, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.VereinAlternativeVersorgungskonzepte, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert VerbandThueringerPferdezuechter {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.VerbandThueringerPferdezuechter, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.VerbandThueringerPferdezuechter, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		public static BT_EnumGruppenvertragspartnerErweitert ExpertAG {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.ExpertAG, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.ExpertAG, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner {
 		/// through GetEnumItem like any other.
 		/// </summary>
 		public static BT_EnumGruppenvertragspartnerErweitert SonstigerGruppenvertragspartner {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.SonstigerGruppenvertragspartner, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.SonstigerGruppenvertragspartner, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 		/// <summary>
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner {
 		/// therefore breaks stored values even if this property keeps its name.
 		/// </summary>
 		public static BT_EnumGruppenvertragspartnerErweitert VDU_VDU {
-			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = (Enum)BT_STE_GruppenvertragspartnerErweitert.VDU_VDU, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
+			get { return new BT_EnumGruppenvertragspartnerErweitert() { Wert = BT_STE_GruppenvertragspartnerErweitert.VDU_VDU, EnumTyp = typeof(BT_STE_GruppenvertragspartnerErweitert) }; }
 		}
 
 

@@ -1194,7 +1194,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
             this.Jahr = 1;
             // This default has two decimal places so that it stays within the declared
             // MaxNachkommastellen of 2.
-            this.Umsatz = ((decimal)(1.99M));
+            this.Umsatz = 1.99M;
         }
         #endregion Methods
     }

@@ -204,8 +204,8 @@ namespace SYRIVO.Net.DM.Zendelio.Sachen
 		public override void Initialize()
 		{
 			// Einfache Felder vorbesetzen
-			Flaeche = (decimal?)1.99m;
-			UeberdachteFlaeche = (decimal?)1.99m;
+			Flaeche = 1.99m;
+			UeberdachteFlaeche = 1.99m;
 			// Musspflichtige Strukturknoten vorbesetzen
 			Vermieter = new SYRIVO.Net.DM.Basis.BT_List<BT_Vermieter>();
 			// Each entry is built with true, so its own base and Initialize prefill it
@@ -549,7 +549,7 @@ namespace SYRIVO.Net.DM.Zendelio.Sachen
 		{
 			// Einfache Felder vorbesetzen
 			Stichwort = "Test";
-			Anteil = (decimal?)1.99m;
+			Anteil = 1.99m;
 			// Musspflichtige Strukturknoten vorbesetzen
 			Beinhaltet = new SYRIVO.Net.DM.Basis.BT_List<BT_Beinhaltet>();
 			Beinhaltet.Add(new BT_Beinhaltet(true));

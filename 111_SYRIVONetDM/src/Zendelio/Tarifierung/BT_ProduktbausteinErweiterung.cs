@@ -340,7 +340,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
             ID = "Test";
             // Through the string views this reads as "2000-01-01" and "01.01.2000".
             Tarifdatum_DateTime = new System.DateTime(2000, 1, 1);
-            Tarifjahr = (int)1;
+            Tarifjahr = 1;
             DynamikAusVoreinstellungen = false;
             VarianteAusVoreinstellungen = false;
             APSumme = (decimal)1.99;

@@ -24,7 +24,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
       _e = null;
       
       // Null stays null, and a comparison with null is false, so null counts as valid.
-      decimal? _value = (int?)_fondsnummer;
+      decimal? _value = _fondsnummer;
       
       // The limit is compared as a value, not as a number of digits: 999999 passes, 1000000 fails.
       if (_value > m_TotalDigits)

@@ -261,7 +261,7 @@ namespace CalneDex.SV.h
             gruppe.Add(new BT_ErfassungsfeldInfo<decimal?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Std komma Zahl(#,##0)", AnzeigeFormat = "#,##0", Wert = Convert.ToDecimal(vorgabeZahl) });
             // "00000" pads to at least five digits. 12345 already has five, so it shows as 12345.
             // A value of 42 would show as 00042.
-            gruppe.Add(new BT_ErfassungsfeldInfo<decimal?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Std komma Zahl(00000)", AnzeigeFormat = "00000", Wert = (decimal)12345 });
+            gruppe.Add(new BT_ErfassungsfeldInfo<decimal?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Std komma Zahl(00000)", AnzeigeFormat = "00000", Wert = 12345 });
             // "###0.0" has no group separator and keeps one decimal place, so 123456789.1 shows as
             // 123456789.1.
             gruppe.Add(new BT_ErfassungsfeldInfo<decimal?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Std komma Zahl(###0.0)", AnzeigeFormat = "###0.0", Wert = 123456789.1M });

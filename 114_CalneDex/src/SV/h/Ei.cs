@@ -343,7 +343,7 @@ namespace CalneDex.SV.h
                     // and third members combined. This must stay the inverse of shityEnum2Int.
                     foreach (var x in this.Z.Where((x) => x.StartsWith("KZ:")).ToList())
                     {
-                        var nx = (BT_Kennzeichen)Enum.GetValues(typeof(BT_Kennzeichen)).Cast<BT_Kennzeichen>().ToArray()[int.Parse(x.Substring( 3))];
+                        var nx = Enum.GetValues(typeof(BT_Kennzeichen)).Cast<BT_Kennzeichen>().ToArray()[int.Parse(x.Substring(3))];
                         // HTMLUnterschriftsPDF is not restored when the field also carries the
                         // DP:PDFBUTTON||AKT pair.
                         if (nx == BT_Kennzeichen.PdfButton && this.Z.Contains("DP:PDFBUTTON||AKT"))
@@ -1514,7 +1514,7 @@ namespace CalneDex.SV.h
                     {
                         r.Add("TC:7");
                     }
-                    if(((object)this.shit).GetType().GetProperties().Any((x)=>x.Name == "AnzeigeFormat"))
+                    if(shit.GetType().GetProperties().Any((x)=>x.Name == "AnzeigeFormat"))
                     {
                         var AF = (string)((dynamic)this.shit).AnzeigeFormat;
                         if (!string.IsNullOrWhiteSpace(AF))
@@ -1599,7 +1599,7 @@ namespace CalneDex.SV.h
                         {
                             // A decimal field without a format defaults to ZF:12, which is two
                             // decimal places.
-                            if (((object)this.shit).GetType().FullName.ToUpper().IndexOf("SYSTEM.DECIMAL") > -1)
+                            if (shit.GetType().FullName.ToUpper().IndexOf("SYSTEM.DECIMAL") > -1)
                             {
                                 r.Add("ZF:12"); // 2 Stellen hinter Komma bei Decimals
                             }

@@ -65,7 +65,7 @@ namespace CalneDex.SV.h {
                 _store[key] = value;
                 value.sID = key;
                 value.ts = DateTime.Now;
-                var cuid = (System.ServiceModel.Web.WebOperationContext.Current.IncomingRequest.Headers["myCUID"] as string);
+                var cuid = System.ServiceModel.Web.WebOperationContext.Current.IncomingRequest.Headers["myCUID"];
                 if (!string.IsNullOrWhiteSpace(cuid) && cuid.Contains("||")) {
                     var split = cuid.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
                     Store.initUser(split[0].Substring(5), split[1]);

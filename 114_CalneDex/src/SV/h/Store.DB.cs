@@ -92,7 +92,7 @@ namespace CalneDex.SV.h
 						SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo data2set = prfd.data2set;
 						for (; data2set.KindInfos.Count > 0; data2set = data2set.KindInfos.Last())
 						{}
-						PropertyInfo pi = (((object)data2set).GetType().GetProperty("Wert"));
+						PropertyInfo pi = (data2set.GetType().GetProperty("Wert"));
 						if (prfd.running && !string.IsNullOrWhiteSpace(prfData.Data2Fetch[2]) && pi != null)
 						{
 							Type t = pi.PropertyType;

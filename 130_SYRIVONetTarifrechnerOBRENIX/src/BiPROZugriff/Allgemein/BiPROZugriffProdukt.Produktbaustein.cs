@@ -404,7 +404,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 			BT_EnumKategorieIDBasis kategorie;
 			// Zero counts as a discount, so a null or zero value is stored as a discount of 0 and
 			// never as a surcharge.
-			if(wert <= (decimal)0)
+			if(wert <= 0)
 			{
 				kategorie = BT_EnumKategorieIDBasis.Abschlag;
 			}

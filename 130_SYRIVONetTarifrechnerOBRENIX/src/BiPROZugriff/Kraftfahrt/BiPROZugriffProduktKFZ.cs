@@ -105,17 +105,17 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
                 // Each branch casts the usage object to BT_FahrzeugnutzungErweitert. For PKW,
                 // camping vehicles and motorbikes the usage must be stored in that extended form.
                 // Other vehicle types return null.
-                return ((BT_FahrzeugnutzungErweitert) ((BT_PKW) GetFahrzeug()).PKWNutzung).AlterAeltesterNutzer;
+                return ((BT_PKW)GetFahrzeug()).PKWNutzung.AlterAeltesterNutzer;
             }
 
             else if (GetFahrzeug() is BT_CampingKfz)
             {
-                return ((BT_FahrzeugnutzungErweitert) ((BT_CampingKfz) GetFahrzeug()).CampingKfzNutzung)
+                return ((BT_CampingKfz)GetFahrzeug()).CampingKfzNutzung
                     .AlterAeltesterNutzer;
             }
             else if (GetFahrzeug() is BT_KradTrikeQuad)
             {
-                return ((BT_FahrzeugnutzungErweitert) ((BT_KradTrikeQuad) GetFahrzeug()).KradTrikeQuadNutzung)
+                return ((BT_KradTrikeQuad)GetFahrzeug()).KradTrikeQuadNutzung
                     .AlterAeltesterNutzer;
             }
             else
@@ -135,25 +135,25 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
                 // The youngest user is the younger of the youngest male and the youngest female
                 // user. A missing value on one side does not hide the other.
                 return KleineresAlterZurück(
-                    ((BT_FahrzeugnutzungErweitert) ((BT_PKW) GetFahrzeug()).PKWNutzung).AlterJuengsterMaennlicherNutzer,
-                    ((BT_FahrzeugnutzungErweitert) ((BT_PKW) GetFahrzeug()).PKWNutzung)
+                    ((BT_PKW)GetFahrzeug()).PKWNutzung.AlterJuengsterMaennlicherNutzer,
+                    ((BT_PKW)GetFahrzeug()).PKWNutzung
                     .AlterJuengsterWeiblicherNutzer);
             }
 
             else if (GetFahrzeug() is BT_CampingKfz)
             {
                 return KleineresAlterZurück(
-                    ((BT_FahrzeugnutzungErweitert) ((BT_CampingKfz) GetFahrzeug()).CampingKfzNutzung)
+                    ((BT_CampingKfz)GetFahrzeug()).CampingKfzNutzung
                     .AlterJuengsterMaennlicherNutzer,
-                    ((BT_FahrzeugnutzungErweitert) ((BT_CampingKfz) GetFahrzeug()).CampingKfzNutzung)
+                    ((BT_CampingKfz)GetFahrzeug()).CampingKfzNutzung
                     .AlterJuengsterWeiblicherNutzer);
             }
             else if (GetFahrzeug() is BT_KradTrikeQuad)
             {
                 return KleineresAlterZurück(
-                    ((BT_FahrzeugnutzungErweitert) ((BT_KradTrikeQuad) GetFahrzeug()).KradTrikeQuadNutzung)
+                    ((BT_KradTrikeQuad)GetFahrzeug()).KradTrikeQuadNutzung
                     .AlterJuengsterMaennlicherNutzer,
-                    ((BT_FahrzeugnutzungErweitert) ((BT_KradTrikeQuad) GetFahrzeug()).KradTrikeQuadNutzung)
+                    ((BT_KradTrikeQuad)GetFahrzeug()).KradTrikeQuadNutzung
                     .AlterJuengsterWeiblicherNutzer);
             }
             else
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
             if ((GetFahrzeug() != null) && (GetFahrzeug() is BT_KradTrikeQuad))
             {
                 return
-                    ((BT_FahrzeugnutzungErweitert) ((BT_KradTrikeQuad) GetFahrzeug()).KradTrikeQuadNutzung)
+                    ((BT_KradTrikeQuad)GetFahrzeug()).KradTrikeQuadNutzung
                     .AltersgruppeJuengsterFahrer;
             }
             else
@@ -323,37 +323,37 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
                 // This casts to the base BT_Fahrzeugnutzung, not the extended type, because every
                 // vehicle type carries Fahrzeugverwendung. Each type exposes its usage under its
                 // own property name, which is why there is one branch per type.
-                return ((BT_Fahrzeugnutzung) ((BT_PKW) GetFahrzeug()).PKWNutzung).Fahrzeugverwendung;
+                return ((BT_PKW)GetFahrzeug()).PKWNutzung.Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_CampingKfz)
             {
-                return ((BT_Fahrzeugnutzung) ((BT_CampingKfz) GetFahrzeug()).CampingKfzNutzung).Fahrzeugverwendung;
+                return ((BT_CampingKfz)GetFahrzeug()).CampingKfzNutzung.Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_KradTrikeQuad)
             {
-                return ((BT_Fahrzeugnutzung) ((BT_KradTrikeQuad) GetFahrzeug()).KradTrikeQuadNutzung)
+                return ((BT_KradTrikeQuad)GetFahrzeug()).KradTrikeQuadNutzung
                     .Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_LKWLeicht)
             {
-                return ((BT_Fahrzeugnutzung) ((BT_LKWLeicht) GetFahrzeug()).LKWNutzung).Fahrzeugverwendung;
+                return ((BT_LKWLeicht)GetFahrzeug()).LKWNutzung.Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_LKWSchwer)
             {
-                return ((BT_Fahrzeugnutzung) ((BT_LKWSchwer) GetFahrzeug()).LKWNutzung).Fahrzeugverwendung;
+                return ((BT_LKWSchwer)GetFahrzeug()).LKWNutzung.Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_Zugmaschine)
             {
                 // Tractor units keep their usage under LKWNutzung, like trucks.
-                return ((BT_Fahrzeugnutzung) ((BT_Zugmaschine) GetFahrzeug()).LKWNutzung).Fahrzeugverwendung;
+                return ((BT_Zugmaschine)GetFahrzeug()).LKWNutzung.Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_Bus)
             {
-                return ((BT_Fahrzeugnutzung) ((BT_Bus) GetFahrzeug()).BusNutzung).Fahrzeugverwendung;
+                return ((BT_Bus)GetFahrzeug()).BusNutzung.Fahrzeugverwendung;
             }
             if (GetFahrzeug() is BT_Anhaenger)
             {
-                return ((BT_Fahrzeugnutzung) ((BT_Anhaenger) GetFahrzeug()).AnhaengerNutzung).Fahrzeugverwendung;
+                return ((BT_Anhaenger)GetFahrzeug()).AnhaengerNutzung.Fahrzeugverwendung;
             }
             return null; // Eigentlich eine Situation die nie auftritt. Durch fehlende Vererbung in der BiPRO-Struktur aber nicht vermeidbar und zur Sicherheit erforderlich (setzen des Wertes wird somit auch gesichert)
         }
@@ -417,7 +417,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
         public bool? GetHalterIstSonstigerAbweichenderHalter()
         {
             // Halter ist bei FZM als Partner hinterlegt
-            BT_Partner halterID = Angebotsdaten.GetPartnerMitID(((BT_Partnerrolle) GetFahrzeug().Halter).PartnerID);
+            BT_Partner halterID = Angebotsdaten.GetPartnerMitID(GetFahrzeug().Halter.PartnerID);
             // Alle zusaetzlichen Partnerdaten durchlaufen
             if (halterID != null)
             {
@@ -477,17 +477,17 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
         {
             if (GetFahrzeug() is BT_PKW)
             {
-                return ((BT_FahrzeugnutzungErweitert) ((BT_PKW) GetFahrzeug()).PKWNutzung)
+                return ((BT_PKW)GetFahrzeug()).PKWNutzung
                     .JahresfahrleistungKlasse;
             }
             if (GetFahrzeug() is BT_CampingKfz)
             {
-                return ((BT_FahrzeugnutzungErweitert) ((BT_CampingKfz) GetFahrzeug()).CampingKfzNutzung)
+                return ((BT_CampingKfz)GetFahrzeug()).CampingKfzNutzung
                     .JahresfahrleistungKlasse;
             }
             if (GetFahrzeug() is BT_KradTrikeQuad)
             {
-                return ((BT_FahrzeugnutzungErweitert) ((BT_KradTrikeQuad) GetFahrzeug()).KradTrikeQuadNutzung).
+                return ((BT_KradTrikeQuad)GetFahrzeug()).KradTrikeQuadNutzung.
                     JahresfahrleistungKlasse;
             }
             return null; // Eigentlich eine Situation die nie auftritt. Zur Sicherheit jedoch eingebaut (Typ-Sicherheit: falls rechner fehlerhaft Typen erweitert; macht BiPRO-Zugriffsobjekt mit)
@@ -580,22 +580,22 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
             if (GetFahrzeug() is BT_PKW)
             {
                 return
-                    (BT_List<BT_ST_Nutzerkreis>) ((BT_FahrzeugnutzungErweitert) ((BT_PKW) GetFahrzeug()).PKWNutzung)
+                    ((BT_PKW)GetFahrzeug()).PKWNutzung
                     .Nutzerkreis; // Fahrzeugnutzung ist eine Unterelementstruktur der verschiedenen KFZ-Produkte, kommen die Elemente mit anderen Namen vor  (in diesem Fall primaryKey Collision beim BiPROserializer)
             }
 
             if (GetFahrzeug() is BT_CampingKfz)
             {
                 return
-                    (BT_List<BT_ST_Nutzerkreis>) ((BT_FahrzeugnutzungErweitert) ((BT_CampingKfz) GetFahrzeug())
-                        .CampingKfzNutzung).Nutzerkreis;
+                    ((BT_CampingKfz)GetFahrzeug())
+                        .CampingKfzNutzung.Nutzerkreis;
             }
 
             if (GetFahrzeug() is BT_KradTrikeQuad)
             {
                 return
-                    (BT_List<BT_ST_Nutzerkreis>) ((BT_FahrzeugnutzungErweitert) ((BT_KradTrikeQuad) GetFahrzeug())
-                        .KradTrikeQuadNutzung).Nutzerkreis;
+                    ((BT_KradTrikeQuad)GetFahrzeug())
+                        .KradTrikeQuadNutzung.Nutzerkreis;
             }
 
             return null; // Eigentlich nie auftretende situation zu Sicherheit drin (falls FZM steht etwas falsch in der Rechenkerndefinition). 
@@ -769,7 +769,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
                 BT_PartnerdatenKfz partnerKfzdatenObject = beliebigesPartnerdatenObjekt as BT_PartnerdatenKfz;
                 if (partnerKfzdatenObject != null)
                 {
-                    return (BT_EnumTarifgruppeBasis) partnerKfzdatenObject.Tarifgruppe;
+                    return partnerKfzdatenObject.Tarifgruppe;
                 }
             }
 

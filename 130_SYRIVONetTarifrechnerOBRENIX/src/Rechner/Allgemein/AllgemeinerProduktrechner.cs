@@ -71,7 +71,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 		protected DatenFürBeitragstabellenzugriff StelleAllgemeineGrunddatenFürBeitragstabellenZugriffBereit()
 		{
 			var rückgabeTemp = new DatenFürBeitragstabellenzugriff();
-			IKonzerngesellschaftFabrik konzerngesellschaftFabrik = new KonzerngesellschaftFabrik((BiPROZugriffProdukt)this.Produktdaten);
+			IKonzerngesellschaftFabrik konzerngesellschaftFabrik = new KonzerngesellschaftFabrik(Produktdaten);
 			rückgabeTemp.Konzerngesellschaft = konzerngesellschaftFabrik.BestimmeKonzerngesellschaft();
 			rückgabeTemp.Tarifjahr = Produktdaten.GetTarifjahr().Value;
 			rückgabeTemp.Tarifgeneration = Produktdaten.GetTarifgeneration().Value;

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ
             var übergabe = StandardRechenmodul.BerechneZuAbschlagAufProzentbasis(wertZurAbschlagsErmittlung, //zwischenSumme
                                 zwischensummeZurAddition, //Zwischensumme zur Addition des Zuschlags
                                 summeDerZuschlagspflichtigenSonderausstattung /
-                                (decimal)fahrzeugNeuwert* 100, ERundungsart.KaufmännischAufZweiStellenRunden);
+                                fahrzeugNeuwert * 100, ERundungsart.KaufmännischAufZweiStellenRunden);
             übergabe.Text = KFZRechenFunktionsNamen.ZuschlagSonderausstattung;
             return übergabe;
         }

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Allgemein
             Dictionary<BT_ST_Zahlungsweise, decimal> beiträge = AllgemeineRechenfunktionen.BerechneBeiträgeNachZahlweiseAufBasisMonatsbeitrag(monatsbeitrag, ERundungsart.KaufmännischAufZweiStellenRunden);
             foreach (BT_ST_Zahlungsweise zahlweise in beiträge.Keys)
             {
-                ((BiPROZugriffProduktbaustein) this.Produktdaten).SetBeitrag(beiträge[zahlweise], zahlweise, DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Tarifgrundbeitrag);
+                Produktdaten.SetBeitrag(beiträge[zahlweise], zahlweise, DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Tarifgrundbeitrag);
             }
         }
 

@@ -68,7 +68,7 @@ namespace Dialyse.Web.REST {
                             // Each output object is reduced to its trimmed ToString text. An
                             // object that does not cast to BT_AusgabeObjekt becomes null here and
                             // throws.
-                            string line = (x as SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt).ToString().Trim();
+                            string line = x.ToString().Trim();
                             bool ok = line.Length > 0;
                             // vExt takes the second non-empty output line and is reported as
                             // KEY_TARIF. Once it is set, the counter stops.
@@ -165,11 +165,10 @@ namespace Dialyse.Web.REST {
             // The nested Append calls add fields to the path "Personen.GruppeKunde". Only the
             // first element of the resulting list, the root, is passed on. gesch == 0 means
             // female; any other value means male. DateTime.Parse uses the server culture.
-            var perso = FieldInfoExtensions.Append<string>(FieldInfoExtensions.Append<string>(FieldInfoExtensions.Append<DateTime?>(FieldInfoExtensions.Append<string>(FieldInfoExtensions.create<bool?>("Personen.GruppeKunde.KundeVersichern", true),
+            var perso = FieldInfoExtensions.Append<string>(FieldInfoExtensions.Append<DateTime?>(FieldInfoExtensions.Append<string>(FieldInfoExtensions.create<bool?>("Personen.GruppeKunde.KundeVersichern", true),
                 "Geschlecht", gesch == 0 ? "Weiblich_2" : "Maennlich_1"),
                 "GebDat", DateTime.Parse(gebDat)),
-                "Beruf", beruf),
-                "StellungImBeruf", berufStel.Contains("SelbstaendigUnd") ? "Selbststaendiger_04" : "Angestellter_01") as List<BT_ErfassungsfeldInfo>;
+                "Beruf", beruf).Append<string>(                "StellungImBeruf", berufStel.Contains("SelbstaendigUnd") ? "Selbststaendiger_04" : "Angestellter_01");
             var to_input = new List<BT_ErfassungsfeldInfo>();
             // to_input accumulates roots. The Produkt root is added later and both are sent on
             // each following SetWert call, so person data is set again each time.
@@ -280,7 +279,7 @@ namespace Dialyse.Web.REST {
                         String vExt = "";
                         int uniqueVExt = 0;
                         foreach(var x in result.Item1) {
-                            string line = (x as SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt).ToString().Trim();
+                            string line = x.ToString().Trim();
                             bool ok = line.Length > 0;
                             if(ok && vExt.Length == 0) {
                                 uniqueVExt++;

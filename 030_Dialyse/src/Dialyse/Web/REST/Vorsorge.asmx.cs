@@ -344,7 +344,7 @@ namespace Dialyse.Web.REST
                                                 new BT_ErfassungsfeldInfo<string> { Schluessel="PersonFamilienstand", Wert=stammdatenFamilienstand, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
                                                 new BT_ErfassungsfeldInfo<int?> { Schluessel="PersonAnzahlKinder", Wert=anzKinder, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
                                                 new BT_ErfassungsfeldInfo<string>  { Schluessel="AdresseBundesland", Wert=BndLand2Enum[Bundesland], Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
-                                                new BT_ErfassungsfeldInfo<decimal?> { Schluessel="GehaltBruttoMtl", Wert=(decimal)MtlBrutto, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
+                                                new BT_ErfassungsfeldInfo<decimal?> { Schluessel="GehaltBruttoMtl", Wert=MtlBrutto, Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
                                                 new BT_ErfassungsfeldInfo<string> { Schluessel="VorgabeArt", Wert="Näherung", Kennzeichen=BT_Kennzeichen.KZ_ENTITY_IST_JOB_READY_FORMULAR},
                                             }.ToList()
                                         },

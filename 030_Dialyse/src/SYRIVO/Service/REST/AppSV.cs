@@ -120,7 +120,7 @@ namespace SYRIVO.Service.REST
                 var pr = new Pflegekosten_Return();
                 var pflege = new BT_PflegeAppOF();
                 pflege.Init( r==1 , bnd , DateTime.Parse(geb), w1,w2,w3, s);
-                var me = ((BT_Kranken)pflege).Berechne(false, false);
+                var me = pflege.Berechne(false, false);
                 var err = new Error_Return();
                 var bset=false;
                 foreach (var y in me)

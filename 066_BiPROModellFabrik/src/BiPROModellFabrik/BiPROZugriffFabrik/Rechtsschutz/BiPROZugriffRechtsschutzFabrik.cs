@@ -51,7 +51,7 @@ namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
             // category.
             BT_Kondition carreerBonus = new BT_Kondition();
             carreerBonus.ArtID = SYRIVO.Net.DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.SonderZuAbschlag;
-            carreerBonus.Wert = (decimal?)(10);
+            carreerBonus.Wert = 10;
             carreerBonus.Werteinheit = BT_ST_Werteinheit.Prozent_10;
             carreerBonus.KategorieID = BT_EnumKategorieIDBasis.Abschlag;
 

@@ -49,7 +49,7 @@ namespace BiPROModellFabrik.Fabrik.Fahrzeug
             };
             // The cast throws InvalidCastException if the given application access does not also
             // implement IBiPROZugriffTAA.
-            return new BiPROZugriffPKW(pkw, (IBiPROZugriffTAA)antragZugriff);
+            return new BiPROZugriffPKW(pkw, antragZugriff);
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ namespace BiPROZugriffModell.Fabrik.Kraftfahrt
 
                 SFEinstufungsgrund = SFEinstufungsgrund,
                 SFKlasseFuerEinstufung = string.IsNullOrEmpty(SFKlasseFuerEinstufung) || SFKlasseFuerEinstufung == KEINE_SFK_VORHANDEN
-                                        ? (BT_EnumSFKlasseKHBasis)null
+                                        ? null
                                         : (BT_EnumSFKlasseKHBasis)(object)BT_EnumSFKlasseKHErweitert.GetEnumItem(SFKlasseFuerEinstufung),
                 VNHatWohneigentum = wohneigentum,
                 FahrerSchutzAbschließen = fahrerSchutz,

@@ -110,7 +110,7 @@ namespace ProduktModell.Privat.Allgemein
             // without a null check.
             BT_Beitrag beitrag = new BT_Beitrag
             {
-                ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.NettoBeitragUnfallmeldestecker,
+                ArtID = BT_EnumBeitragErweitert.NettoBeitragUnfallmeldestecker,
                 Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6
             };
 

@@ -134,8 +134,8 @@ namespace ProduktModell.Privat.Kraftfahrt
             if (SollEingeschlossenWerden(MAIDAbschlag))
             {
                 Allgemeine.ErweitereProduktBausteinUmKondition(
-                    produkt, 
-                    (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.MAIDAbschlag_MAID, 
+                    produkt,
+                    BT_EnumKonditionErweitert.MAIDAbschlag_MAID, 
                     MAIDAbschlag.Value, 
                     BT_EnumKategorieIDBasis.Abschlag, 
                     BT_ST_Werteinheit.Prozent_10);
@@ -147,8 +147,8 @@ namespace ProduktModell.Privat.Kraftfahrt
             if (SollEingeschlossenWerden(Mehrvertragsnachlass))
             {
                 var konditionNachlass = Allgemeine.ErweitereProduktBausteinUmKondition(
-                    produkt, 
-                    (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Mehrvertragsnachlass_MVN, 
+                    produkt,
+                    BT_EnumKonditionErweitert.Mehrvertragsnachlass_MVN, 
                     Mehrvertragsnachlass.Value, 
                     BT_EnumKategorieIDBasis.Abschlag, 
                     BT_ST_Werteinheit.Prozent_10);
@@ -157,23 +157,23 @@ namespace ProduktModell.Privat.Kraftfahrt
             else if (SollEingeschlossenWerden(MehrVertragsNachlassDeckelId))
             {
                 var konditionNachlass = Allgemeine.ErweitereProduktBausteinUmKondition(
-                    produkt, 
-                    (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Mehrvertragsnachlass_MVN);
+                    produkt,
+                    BT_EnumKonditionErweitert.Mehrvertragsnachlass_MVN);
                 konditionNachlass.MehrVertragsNachlassDeckelID = MehrVertragsNachlassDeckelId;
             }
 
             if (VNHatWohneigentum)
             {
                 Allgemeine.ErweitereProduktBausteinUmKondition(
-                    produkt, 
-                    (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Wohneigentum);
+                    produkt,
+                    BT_EnumKonditionErweitert.Wohneigentum);
             }
 
             if (WillkommensBonus)
             {
                 Allgemeine.ErweitereProduktBausteinUmKondition(
                     produkt,
-                    (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.WillkommensBonus);
+                    BT_EnumKonditionErweitert.WillkommensBonus);
             }
 
             // Beitrag is used without a null check, so the product must already have a premium
@@ -200,7 +200,7 @@ namespace ProduktModell.Privat.Kraftfahrt
 
             var zusatz = new BT_KfzZusatzVersicherung
             {
-                ArtID = (BT_EnumKfzZusatzVersicherungBasis)artIdZusatz
+                ArtID = artIdZusatz
             };
 
             deckung.KfzZusatzVersicherung.Add(zusatz);

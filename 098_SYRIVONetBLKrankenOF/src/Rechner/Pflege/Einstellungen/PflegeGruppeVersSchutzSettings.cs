@@ -43,15 +43,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Einstellungen
        /// </summary>
        protected override void SetRabattstufe(BT_ErfassungsfeldInfo efi)
        {
-           BT_PflegeRechnerOF rechner = pflegeOf.RechnerFuerVoreinstellungen as BT_PflegeRechnerOF;
-           var person = ((BT_KrankenBasis)rechner).getKunde();
-           var krankenprodukt = ((BT_KrankenBasis)rechner).HoleKrankenProdukt(person);
+           BT_PflegeRechnerOF rechner = pflegeOf.RechnerFuerVoreinstellungen;
+           var person = rechner.getKunde();
+           var krankenprodukt = rechner.HoleKrankenProdukt(person);
            // A product is created only when the customer has none yet, so AddRabattstufeEfis
            // always receives a product for the customer.
            if (krankenprodukt == null) //Nur bei noch nicht angelegten Produkten!
            {
-               ((BT_KrankenBasis)rechner).ErzeugeKrankenProduktFuerPerson(person);
-               krankenprodukt = ((BT_KrankenBasis)rechner).HoleKrankenProdukt(person);
+               rechner.ErzeugeKrankenProduktFuerPerson(person);
+               krankenprodukt = rechner.HoleKrankenProdukt(person);
            }
 
            rechner.AddRabattstufeEfis(efi, krankenprodukt, null, false, false);

@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Einstellungen
 
             // The variant number is cast straight to the enum, so variants 1 to 3 must match its
             // values 1 to 3.
-            if (!((BT_KrankenBasis)pflegeOf).KompassVarianteAnbieten((BT_KrankenBasis.BT_KompassEnum)(_variante)))
+            if (!pflegeOf.KompassVarianteAnbieten((BT_KrankenBasis.BT_KompassEnum)(_variante)))
                 return;
 
 

@@ -369,7 +369,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 				if (kProd == null)
 				{
 					RechnerFuerVoreinstellungen.ErzeugeKrankenProduktFuerPerson(p);
-					kProd = RechnerFuerVoreinstellungen.HoleKrankenProdukt(p) as BT_KrankenProdukt;
+					kProd = RechnerFuerVoreinstellungen.HoleKrankenProdukt(p);
 				}
 
 				// kProd is used without a null check after it is created.
@@ -1875,7 +1875,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 			BT_ErfassungsfeldInfo<DateTime?> geburtsdatumEfi = BT_KrankenEfiFactory.GeburtsdatumEfi(person, this.AktuellerBenutzer);
 			// The customer must be at least 18 at the first of this month; other persons only need
 			// a birth date that is not in the future.
-			geburtsdatumEfi.Max = !istKunde ? (DateTime?)DateTime.Today : new DateTime(DateTime.Today.Year - 18, DateTime.Today.Month, 1);
+			geburtsdatumEfi.Max = !istKunde ? DateTime.Today : new DateTime(DateTime.Today.Year - 18, DateTime.Today.Month, 1);
 			geburtsdatumEfi.MaxFehlerText = String.Format(KrankenBasis.Properties.Resources.FehlerAlterVNZuNiedrig, 18);
 			if (kProd != null && AktuellerBenutzer != null && !AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BisAlter70Erlaubt))
 			{

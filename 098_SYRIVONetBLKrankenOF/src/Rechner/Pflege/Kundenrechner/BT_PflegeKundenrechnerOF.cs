@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                         // the cast to int truncates. Example: slider 3000, NPV 600 gives (2400)/30
                         // = 80. If either value is null the result is null, which is passed on to
                         // SetzeOderLoescheTarifUndTagegeld.
-                        var tagegeldPTS = _erfassungInfo.WertZahl() != null && _npv != null ? (int?) ((_erfassungInfo.WertZahl() - _npv)/30) : null;
+                        var tagegeldPTS = _erfassungInfo.WertZahl() != null && _npv != null ? (_erfassungInfo.WertZahl() - _npv) / 30 : null;
                         SetzeOderLoescheTarifUndTagegeld(_krankenProdukt, KV_TARIFE.PTS, tagegeldPTS);
                         // Truncation can leave the tariffs below the requested value. The stored
                         // slider value is then cut to NPV + PTS*30, so it matches what is insured.

@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 _liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                 _liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(
                     "Versicherungsbeginn",
-                    String.Format("{0:dd.MM.yyyy}", ((BT_Produktbaustein)Verkaufsprodukt).Beginn_DateTime)));
+                    String.Format("{0:dd.MM.yyyy}", Verkaufsprodukt.Beginn_DateTime)));
             }
             // Products marked ErstelleKeinAngebot are left out of the total. The amounts follow
             // the chosen payment interval despite the variable name, and the label below is
@@ -85,9 +85,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     .Sum(krankenProdukt => krankenProdukt.Get_BruttobeitragGemaessZahlweise());
 
             string GesamtbeitragText = "Gesamtbeitrag monatlich";
-            if (((BT_Produktbaustein)this.Verkaufsprodukt).GewuenschteZahlungsweise != null)
+            if (Verkaufsprodukt.GewuenschteZahlungsweise != null)
             {
-                switch (((BT_Produktbaustein)this.Verkaufsprodukt).GewuenschteZahlungsweise)
+                switch (Verkaufsprodukt.GewuenschteZahlungsweise)
                 {
                     case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         GesamtbeitragText = "Gesamtbeitrag vierteljährlich";

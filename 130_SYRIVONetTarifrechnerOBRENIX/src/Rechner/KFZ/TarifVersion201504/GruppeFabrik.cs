@@ -40,7 +40,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
         {
             // Both values are cast to BT_EnumItem, so the basic package type can be compared with
             // a value of the extended package enumeration.
-            if ((BT_EnumItem)this.paket == (BT_EnumItem)BT_EnumPaketErweitert.AktionFestpreistarif)
+            if (paket == BT_EnumPaketErweitert.AktionFestpreistarif)
             {
                 // Only the fixed-price promotion package gives group 55. Every other package gives
                 // group 0.

@@ -970,7 +970,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
                 // The tax amount per frequency is gross minus net. For example, a gross of 119.00
                 // and a net of 100.00 give 19.00. This requires nettobeiträge to hold every key
                 // that bruttoBeiträge has.
-                this.produktDatenKFZ.SetSteuernFürZahlweise((decimal?)(this.bruttoBeiträge[key] - this.nettobeiträge[key]), this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, key, BT_ST_Steuerart.Versicherungsteuer_1);
+                this.produktDatenKFZ.SetSteuernFürZahlweise(this.bruttoBeiträge[key] - this.nettobeiträge[key], this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, key, BT_ST_Steuerart.Versicherungsteuer_1);
             }
         }
 

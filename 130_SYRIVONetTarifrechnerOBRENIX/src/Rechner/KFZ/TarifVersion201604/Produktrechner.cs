@@ -302,7 +302,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
             {
                 // Applies only to tariff variant Haustarif_2. The discount is computed from
                 // zwischenSumme15, and its result replaces the running sum.
-                if ((BT_EnumItem)Produktdaten.GetTarifvariante() == (BT_EnumItem)BT_EnumVarianteErweitert.Haustarif_2)
+                if (Produktdaten.GetTarifvariante() == BT_EnumVarianteErweitert.Haustarif_2)
                 {
                     letztesZwischenErgebnis = rechenFunktionen.BerechneMitarbeiterNachlass(zwischenSumme15, produktDatenKFZ.GetWerkstattPlusWirdAbgeschlossen(), beitragsTabellenDaten);
                     rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
@@ -380,7 +380,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
             // Untergruppe is not 0. When this condition is false, nettobeiträge stays empty. Then
             // no per-frequency net, gross or tax values are written, and add-ons keep only their
             // annual amount.
-            if ((4 != beitragsTabellenDaten.Beitragsset) || ((int)beitragsTabellenDaten.Untergruppe != 0))
+            if ((4 != beitragsTabellenDaten.Beitragsset) || (beitragsTabellenDaten.Untergruppe != 0))
             {
                 // All four frequencies start from the same annual sum, before that frequency's
                 // surcharge or discount is applied below.
@@ -500,7 +500,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
         private void BerechneZuAbschlagTarifGruppeBCDEFH()
         {
             if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagTarifGruppeBCDEFH]
-                && ((BT_EnumItem)produktDatenKFZ.GetTarifGruppeDesVersicherungsnehmers() != (BT_EnumItem)BT_EnumTarifgruppeErweitert.PrivatwirtschaftN_0))
+                && (produktDatenKFZ.GetTarifGruppeDesVersicherungsnehmers() != BT_EnumTarifgruppeErweitert.PrivatwirtschaftN_0))
             {
                 var faktorFabrik = new TarifVersion201504.TarifGruppenBCDEFHElementIdFabrik(produktDatenKFZ);
                 letztesZwischenErgebnis = rechenFunktionen.BerechneTarifGruppenBCDEFHZuAbschlag(aktuelleZwischenSumme, faktorFabrik, beitragsTabellenDaten);

@@ -325,7 +325,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                                                                     AlleVerkaufsoffenenWagnisse(produktDaten) &&
                                                                     AlleKonzerngesellschaften(produktDaten) &&
                                                                     AlleSparten(produktDaten) &&
-                                                                    ((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Haustarif_2
+                                                                    produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Haustarif_2
                                                                  );
 
             #endregion
@@ -417,8 +417,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                                                                                                                     produktDaten.GetSparte() == BT_ST_Sparte.Luftfahrzeug
                                                                                                             ) &&
                                                                                                             (
-                                                                                                                    ((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Renault_65 ||
-                                                                                                                    ((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Nissan_66
+                                                                                                                    produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Renault_65 ||
+                                                                                                                    produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Nissan_66
                                                                                                             )
                                                                                                         );
 
@@ -644,10 +644,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
         /// </summary>
         private static bool AlleTarifvarianten(BiPROZugriffProduktKFZ produktDaten)
         {
-            return (((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Grundtarif_0 ||
-                    ((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Haustarif_2 ||
-                    ((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Renault_65 ||
-                    ((BT_EnumItem)produktDaten.GetTarifvariante()) == BT_EnumVarianteErweitert.Nissan_66
+            return (produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Grundtarif_0 ||
+                    produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Haustarif_2 ||
+                    produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Renault_65 ||
+                    produktDaten.GetTarifvariante() == BT_EnumVarianteErweitert.Nissan_66
                    );
         }
 

@@ -167,7 +167,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                 // one but no broker present, nothing is set either.
                 if (!string.IsNullOrEmpty(_applicationItem.ExternalAgencyNumber))
                 {
-                    var vermittler = ((BT_Geschaeftsvorgang)_antragNeu).Vermittler.FirstOrDefault();
+                    var vermittler = _antragNeu.Vermittler.FirstOrDefault();
                     if (vermittler != null)
                     {
                         vermittler.VermittlernummerVM = _applicationItem.ExternalAgencyNumber;
@@ -183,7 +183,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     }
                 }
 
-                ((BT_Geschaeftsvorgang)_antragNeu).VorgangsnummerVU = _applicationItem.ApplicationNumber;
+                _antragNeu.VorgangsnummerVU = _applicationItem.ApplicationNumber;
 
                 // The external application number, if given, takes precedence over any existing
                 // file reference.
@@ -196,11 +196,11 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                 {
                     // Unlike the agency number above, a missing broker is created here so the
                     // insurer-side broker number is never lost.
-                    BT_Vermittler vermittlerVU = ((BT_Geschaeftsvorgang)_antragNeu).Vermittler.FirstOrDefault();
+                    BT_Vermittler vermittlerVU = _antragNeu.Vermittler.FirstOrDefault();
                     if (vermittlerVU == null)
                     {
-                        ((BT_Geschaeftsvorgang)_antragNeu).Vermittler.Add(new BT_Vermittler());
-                        vermittlerVU = ((BT_Geschaeftsvorgang)_antragNeu).Vermittler.FirstOrDefault();
+                        _antragNeu.Vermittler.Add(new BT_Vermittler());
+                        vermittlerVU = _antragNeu.Vermittler.FirstOrDefault();
                     }
                     if (vermittlerVU != null)
                     {

@@ -261,7 +261,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
 
                 // The cast reaches the elementary product list through the BT_Produkt type from
                 // the Kranken namespace import.
-                foreach (BT_Elementarprodukt eprodukt in ((BT_Produkt)produkt).Elementarprodukt)
+                foreach (BT_Elementarprodukt eprodukt in produkt.Elementarprodukt)
                 {
                     // Elementary products without an ID are skipped, but duplicate IDs are kept.
                     if (eprodukt.ID != null)

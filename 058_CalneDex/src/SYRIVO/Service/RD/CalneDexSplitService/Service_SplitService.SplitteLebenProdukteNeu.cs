@@ -102,17 +102,17 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                   if (hatKranken ||
                       (_verbundNrListeKranken != null && _verbundNrListeKranken.Count > 0))
                      {
-                     if ((((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung.IndexOf(" mit") > - 1))
+                     if ((vkp.Produkt[0].Bezeichnung.IndexOf(" mit") > - 1))
                         {
-                        ((BT_Produktbaustein)antragNeu.Verkaufsprodukt[0]).Bezeichnung = ((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung.Substring(0, ((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung.IndexOf(" mit")) + " (Kombi Leben/Kranken)";
+                        antragNeu.Verkaufsprodukt[0].Bezeichnung = vkp.Produkt[0].Bezeichnung.Substring(0, vkp.Produkt[0].Bezeichnung.IndexOf(" mit")) + " (Kombi Leben/Kranken)";
                         }
-                     else if ((((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung.IndexOf("+") > -1))
+                     else if ((vkp.Produkt[0].Bezeichnung.IndexOf("+") > -1))
                         {
-                        ((BT_Produktbaustein)antragNeu.Verkaufsprodukt[0]).Bezeichnung = ((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung.Substring(0, ((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung.IndexOf("+")) + " (Kombi Leben/Kranken)";
+                        antragNeu.Verkaufsprodukt[0].Bezeichnung = vkp.Produkt[0].Bezeichnung.Substring(0, vkp.Produkt[0].Bezeichnung.IndexOf("+")) + " (Kombi Leben/Kranken)";
                         }
                      else
                         {
-                        ((BT_Produktbaustein)antragNeu.Verkaufsprodukt[0]).Bezeichnung = ((BT_Produktbaustein)vkp.Produkt[0]).Bezeichnung + " (Kombi Leben/Kranken)";
+                        antragNeu.Verkaufsprodukt[0].Bezeichnung = vkp.Produkt[0].Bezeichnung + " (Kombi Leben/Kranken)";
                         }
 
                      }
@@ -222,7 +222,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
 
             // The old result is read from a clone so that the rerun below cannot change the object
             // kept as pruefergebnisAlt.
-            IEnumerable<BT_Antragspruefung> antragspruefungAlt = (((BT_BasisObjekt)_antrag).Clone() as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>();
+            IEnumerable<BT_Antragspruefung> antragspruefungAlt = (_antrag.Clone() as BT_Antrag).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>();
             if (antragspruefungAlt.Count() > 0 && antragspruefungAlt.FirstOrDefault().Pruefergebnis != null && antragspruefungAlt.FirstOrDefault().Pruefergebnis.Count > 0)
                {
                // A result of type Risikopruefung is preferred. Otherwise the first check entry is

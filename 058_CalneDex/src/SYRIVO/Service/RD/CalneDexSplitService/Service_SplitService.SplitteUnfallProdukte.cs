@@ -157,7 +157,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
     private static void SplitteUnfallProdukte(BT_Antrag _antrag, ref SplitResponse _resp)
     {
       // The cast to BT_TAA throws InvalidCastException for any other application type.
-      IEnumerable<BT_Verkaufsprodukt> suhVkp = ((BT_TAA)_antrag).Verkaufsprodukt.Where(_vkp => _vkp.HatSUHProdukt());
+      IEnumerable<BT_Verkaufsprodukt> suhVkp = _antrag.Verkaufsprodukt.Where(_vkp => _vkp.HatSUHProdukt());
 
       foreach (var vkp in suhVkp)
       {

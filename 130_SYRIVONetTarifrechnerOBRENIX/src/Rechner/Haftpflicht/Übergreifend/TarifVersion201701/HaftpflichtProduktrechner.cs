@@ -122,7 +122,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
                 SetzeBenannteZwischensumme(HaftpflichtSpezifischeMeldungsTexte.ZwischenergebnisTarifjahresbeitrag);
 
                 // 4.2.2	Der „TarifJahresBeitrag“ wird in BiPRO-SG 110 zurückgegeben.
-                ((BiPROZugriffProduktbaustein)haftpflichtZugriff).SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(
+                haftpflichtZugriff.SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(
                         letztesZwischenErgebnis.Ergebnis,
                         ERundungsart.NichtRunden),
                     BT_ST_Zahlungsweise.Jaehrlich_1, BT_EnumBeitragErweitert.Tarifjahresbeitrag);

@@ -112,7 +112,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FHD.TarifVersion201108
       beitragsTabellenDaten.Konzerngesellschaft = konzerngesellschaftFabrik.BestimmeKonzerngesellschaft();
 
       beitragsTabellenDaten.Tarifgeneration = (DateTime)produktDatenKfz.GetTarifgeneration();
-      beitragsTabellenDaten.Tarifjahr = (int)produktDatenKfz.GetTarifjahr().Value;
+      beitragsTabellenDaten.Tarifjahr = produktDatenKfz.GetTarifjahr().Value;
       beitragsTabellenDaten.Tarifvariante = 40;
       beitragsTabellenDaten.Beitragsset = 11;
       beitragsTabellenDaten.Gruppe = 0;

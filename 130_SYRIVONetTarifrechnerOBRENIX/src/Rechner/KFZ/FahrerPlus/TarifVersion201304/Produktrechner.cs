@@ -211,7 +211,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FahrerPlus.TarifVersion2013
       this.beitragsTabellenDaten.Konzerngesellschaft = konzerngesellschaftFabrik.BestimmeKonzerngesellschaft();
 
       this.beitragsTabellenDaten.Tarifgeneration = (DateTime)produktDatenFahrerPlus.GetTarifgeneration();
-      this.beitragsTabellenDaten.Tarifjahr = (int)produktDatenFahrerPlus.GetTarifjahr().Value;
+      this.beitragsTabellenDaten.Tarifjahr = produktDatenFahrerPlus.GetTarifjahr().Value;
 
       IBeitragssetFabrik beitragssetFabrik = new BeitragsSetFabrik(this.produktDatenFahrerPlus);
       this.beitragsTabellenDaten.Beitragsset = beitragssetFabrik.BestimmeBeitragsSet();

@@ -77,7 +77,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
 
             // The deductible is added to the base as is, e.g. 150 gives 1100150. Any fractional
             // part is dropped by the cast.
-            var elementId = (int) (1100000 + selbstbeteiligungsFabrik.ErmittleSelbstbeteiligung()); 
+            var elementId = 1100000 + selbstbeteiligungsFabrik.ErmittleSelbstbeteiligung(); 
             
             return elementId;
         }

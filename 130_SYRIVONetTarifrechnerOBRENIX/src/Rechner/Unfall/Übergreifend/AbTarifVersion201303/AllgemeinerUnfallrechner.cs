@@ -125,7 +125,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             // The Tarifjahresbeitrag is split across the payment frequencies and written to the
             // product under that type.
             SetzeBenannteZwischensumme(AllgemeineMeldungstexte.Tarifjahresbeitrag,
-               (BT_EnumBeitragBasis) BT_EnumBeitragErweitert.Tarifjahresbeitrag);
+               BT_EnumBeitragErweitert.Tarifjahresbeitrag);
 
             //Zbschläge auf den produktbezogenen Beitrag
             BerechneProduktbezogeneZuAbschläge();

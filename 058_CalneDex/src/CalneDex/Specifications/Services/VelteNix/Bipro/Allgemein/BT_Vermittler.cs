@@ -141,7 +141,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein
 				// stands at that point.
 				if (returnValue == null)
 				{
-					IBT_Meldung bt_Meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (BT_ST_Meldung?)null,
+					IBT_Meldung bt_Meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
 																												   string.Format("FalscheErweiterung {0}", Erweiterung.GetType().Name));
 					throw new BT_Exception(bt_Meldung);
 				}

@@ -85,7 +85,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung
                     // DateTime.TryParse uses the current culture, so the result for a given string
                     // depends on the thread's culture settings.
                     if (DateTime.TryParse(value, out tempDate)) this.m_Antragsdatum_DateTime = tempDate;
-                    else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(default(BT_ST_Meldungsart), (BT_ST_Meldung?)null, "FalschesDatumsFormat"));
+                    else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(default(BT_ST_Meldungsart), null, "FalschesDatumsFormat"));
                 }
             }
         }

@@ -57,7 +57,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung
             }
             // When the source is not a BT_Produktbaustein, the as-cast passes null to the base
             // Initialize.
-            base.Initialize(_epDM as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produktbaustein);
+            base.Initialize(_epDM);
         }
 
     }
