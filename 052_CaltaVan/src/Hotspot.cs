@@ -483,9 +483,9 @@ namespace CaltaVan
             WLAN_HOSTED_NETWORK_REASON failReason;
             uint keyLength;
             string passphrase;
-            bool isPermanent;
+            bool isPassPhrase;
             bool isPersistent;
-            uint result = WlanApi.WlanHostedNetworkQuerySecondaryKey(clientHandle, out keyLength, out passphrase, out isPermanent, out isPersistent, out failReason, IntPtr.Zero);
+            uint result = WlanApi.WlanHostedNetworkQuerySecondaryKey(clientHandle, out keyLength, out passphrase, out isPassPhrase, out isPersistent, out failReason, IntPtr.Zero);
 
             if (result != ERROR_SUCCESS)
             {
