@@ -87,8 +87,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             var gesamteRBbeiAufgeschobenen =
                 _prod.Verlauf.FirstOrDefault(
                     p =>
-                     p.ArtID ==
-                     BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241);
+                    p.ArtID ==
+                    BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241);
             // The number of entries in the deferred total pension course sets how many rows each
             // pension and capital table gets. A missing course counts as zero, and the section is
             // then left out.

@@ -165,10 +165,11 @@ namespace Dialyse.Web.REST {
             // The nested Append calls add fields to the path "Personen.GruppeKunde". Only the
             // first element of the resulting list, the root, is passed on. gesch == 0 means
             // female; any other value means male. DateTime.Parse uses the server culture.
-            var perso = FieldInfoExtensions.Append<string>(FieldInfoExtensions.Append<DateTime?>(FieldInfoExtensions.Append<string>(FieldInfoExtensions.create<bool?>("Personen.GruppeKunde.KundeVersichern", true),
+            var perso = FieldInfoExtensions.Append<string>(FieldInfoExtensions.Append<string>(FieldInfoExtensions.Append<DateTime?>(FieldInfoExtensions.Append<string>(FieldInfoExtensions.create<bool?>("Personen.GruppeKunde.KundeVersichern", true),
                 "Geschlecht", gesch == 0 ? "Weiblich_2" : "Maennlich_1"),
                 "GebDat", DateTime.Parse(gebDat)),
-                "Beruf", beruf).Append<string>(                "StellungImBeruf", berufStel.Contains("SelbstaendigUnd") ? "Selbststaendiger_04" : "Angestellter_01");
+                "Beruf", beruf),
+                "StellungImBeruf", berufStel.Contains("SelbstaendigUnd") ? "Selbststaendiger_04" : "Angestellter_01");
             var to_input = new List<BT_ErfassungsfeldInfo>();
             // to_input accumulates roots. The Produkt root is added later and both are sent on
             // each following SetWert call, so person data is set again each time.
