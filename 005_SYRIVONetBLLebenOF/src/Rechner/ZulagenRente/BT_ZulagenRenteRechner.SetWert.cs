@@ -126,8 +126,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 if (vermittler != null)
                 {
                     // The address is read from the broker partner's first communication entry of
-                    // type URI_WWW. If the broker has none, the base address is kept.
-                    var kommunikation = this.GetPartner(vermittler.PartnerID).Kommunikationsverbindung.Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.URI_WWW).FirstOrDefault();
+                    // type EMail. If the broker has none, the base address is kept.
+                    var kommunikation = this.GetPartner(vermittler.PartnerID).Kommunikationsverbindung.Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.EMail_50).FirstOrDefault();
 
                     if (kommunikation != null)
                     {
