@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -24,6 +25,26 @@ namespace Program.Tests.Leben
 
             Assert.Equal("post@makler.example", rechner.GetMailFromAdresse(BT_Typ.CheckBox, "VorabanfrageSenden"));
             Assert.Equal("post@makler.example", rechner.GetMailFromAdresse(BT_Typ.Button, "SendAbschluss"));
+        }
+
+        /// <summary>
+        /// Heiratet der Kunde (Familienstand von ledig auf verheiratet geändert), bekommt der Ehegatte denselben
+        /// Familienstand.
+        /// </summary>
+        [Fact]
+        public void Heirat_setzt_den_Familienstand_des_Ehegatten()
+        {
+            var rechner = BT_LebenFactory.CreateZulagenRente();
+            var kunde = rechner.KundeAlsPerson;
+            kunde.Familienstand = BT_ST_Familienstand.Ledig_1;
+            var ehegatte = rechner.TAA.ErstelleEhegattenOderLebenspartner(kunde);
+
+            var familienstand = new BT_ErfassungsfeldInfo<string> { Schluessel = "Familienstand", Wert = BT_ST_Familienstand.Verheiratet_2.ToString() };
+            familienstand.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
+            rechner.SetWertFuerPerson(new BT_ErfassungsfeldInfo { Schluessel = "GruppeKunde", KindInfos = new List<BT_ErfassungsfeldInfo> { familienstand } }, kunde);
+
+            Assert.Equal(BT_ST_Familienstand.Verheiratet_2, kunde.Familienstand);
+            Assert.Equal(BT_ST_Familienstand.Verheiratet_2, ehegatte.Familienstand);
         }
     }
 }

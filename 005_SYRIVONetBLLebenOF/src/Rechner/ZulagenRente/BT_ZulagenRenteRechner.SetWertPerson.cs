@@ -267,9 +267,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                             ZulagenDaten.PartnerIstUnmittelbarFoerderberechtigt = null;
                             ZulagenDaten.ZulagePartnerBeruecksichtigen = null;
                         }
-                        else if ((tmpFamilienstand == BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 &&
+                        else if ((tmpFamilienstand != BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 &&
                                  _person.IstInEingetragenerLebenspartnerschaft())
-                                || (tmpFamilienstand == BT_ST_Familienstand.Verheiratet_2 &&
+                                || (tmpFamilienstand != BT_ST_Familienstand.Verheiratet_2 &&
                                     _person.IstVerheiratet()))
                         {
                             if (EhegatteBzwLebenspartner != null)
