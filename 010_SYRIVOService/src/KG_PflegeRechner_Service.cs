@@ -32,15 +32,15 @@ namespace SYRIVO.Service
             var response = new Response<List<calcReturn>>(cp);
             response.data = new List<calcReturn>();
             string Leistungsart = "";
-            // Only the first extra value is read; it must be a string or the cast throws. With no
-            // extra values the benefit type stays empty. A null addData throws before the try
-            // block, so it is not logged or returned in the response.
-            if (addData.Count() > 0)
-            {
-                Leistungsart = (String)addData[0];
-            }
             try
             {
+                // Only the first extra value is read; it must be a string or the cast throws. With
+                // no extra values the benefit type stays empty. A null addData throws too; both
+                // are logged and returned in the response.
+                if (addData.Count() > 0)
+                {
+                    Leistungsart = (String)addData[0];
+                }
                 // The same value is passed as both the benefit type and the additional calculation
                 // info. Each result is cast back to calcReturn so the list matches the contract's
                 // return type.

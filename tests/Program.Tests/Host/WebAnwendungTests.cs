@@ -67,6 +67,14 @@ namespace Program.Tests.Host
                         "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetTabPersonen xmlns=\"http://tempuri.org/\"><cp/><withCheck>false</withCheck></GetTabPersonen></s:Body></s:Envelope>");
                     Assert.Contains("Beamter_03", antwort);
 
+                    // Pflegerechner (010): calc ohne Zusatzdaten meldet den Fehler in der Antwort, nicht als SOAP-Fault.
+                    client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                    client.Headers["SOAPAction"] = "\"http://tempuri.org/IService_Pflegerechner/calc\"";
+                    antwort = client.UploadString(basis + "Leben/Service_Pflegerechner.svc",
+                        "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><calc xmlns=\"http://tempuri.org/\"><cp/><dt/></calc></s:Body></s:Envelope>");
+                    Assert.Contains("<calcResponse", antwort);
+                    Assert.Contains("Key>Service<", antwort);
+
                     // .asmx der Webanwendung (030): Altersvorsorge-Rechnung, ohne Datenbank.
                     client.Headers["Content-Type"] = "text/xml; charset=utf-8";
                     client.Headers["SOAPAction"] = "\"http://vorsorge.example/calc_ALTER\"";
