@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenOF;
@@ -540,12 +541,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             if (efi.AnzeigeText == "IBAN")
                             {
                                 // The value is split into groups of four, e.g. 22 characters give
-                                // "DE12 3456 7890 1234 5678 90"; the Substring calls require at
-                                // least 22 characters and a shorter text throws.
-                                string ibanNeu =
-                                    feldinhaltText.Substring(0, 4) + " " + feldinhaltText.Substring(4, 4) + " " +
-                                    feldinhaltText.Substring(8, 4) + " " + feldinhaltText.Substring(12, 4) + " " +
-                                    feldinhaltText.Substring(16, 4) + " " + feldinhaltText.Substring(20, 2);
+                                // "DE12 3456 7890 1234 5678 90"; a shorter or empty text is grouped
+                                // the same way.
+                                string ibanNeu = Regex.Replace(feldinhaltText, ".{4}(?!$)", "$0 ");
                                 tabellenzeileListe.Add(this.ErzeugeTabellenzeile(zeilenIndex, new[]
                                 {
                                     efi.AnzeigeText,
@@ -573,10 +571,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         // captions; all others add only their children's rows.
                         if (efi.AnzeigeText == "IBAN")
                         {
-                            string ibanNeu =
-                                feldinhaltText.Substring(0, 4) + " " + feldinhaltText.Substring(4, 4) + " " +
-                                feldinhaltText.Substring(8, 4) + " " + feldinhaltText.Substring(12, 4) + " " +
-                                feldinhaltText.Substring(16, 4) + " " + feldinhaltText.Substring(20, 2);
+                            string ibanNeu = Regex.Replace(feldinhaltText, ".{4}(?!$)", "$0 ");
                             tabellenzeileListe.Add(this.ErzeugeTabellenzeile(zeilenIndex, new[]
                             {
                                 efi.AnzeigeText,
