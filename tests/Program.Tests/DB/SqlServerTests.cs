@@ -39,6 +39,22 @@ namespace Program.Tests.DB
         }
 
         [Fact]
+        public void Service1_Dateiausgabe_nur_in_gueltiger_Sitzung()
+        {
+            var cp = new CallPara { client_id = Guid.NewGuid(), UserCreds = @"TEST\ablage", commands = new List<string>() };
+            var fremd = new CallPara { client_id = Guid.NewGuid(), UserCreds = @"TEST\fremd", commands = new List<string>() };
+            using (var logger = new Logger()) logger.Session_Insert(cp.UserCreds, cp.client_id, "none");
+            var dienst = new Service1();
+            Guid id = Guid.NewGuid(), idFremd = Guid.NewGuid();
+
+            Assert.Equal(1, dienst.insertFO(cp, "ablage", cp.UserCreds, id, new TimeSpan(1, 0, 0), "a.pdf", new byte[] { 1, 2, 3 }).data);
+            Assert.Equal(new byte[] { 1, 2, 3 }, dienst.getFO(cp, "ablage", cp.UserCreds, id).data);
+            Assert.Null(dienst.getFO(fremd, "fremd", fremd.UserCreds, id).data);
+            Assert.Equal(0, dienst.insertFO(fremd, "fremd", fremd.UserCreds, idFremd, new TimeSpan(1, 0, 0), "b.pdf", new byte[] { 4 }).data);
+            Assert.Empty(dienst.getFO(cp, "ablage", cp.UserCreds, idFremd).data);
+        }
+
+        [Fact]
         public void KUDBSVC_speichert_Kunde_mit_Angebot_und_laedt_ihn()
         {
             {

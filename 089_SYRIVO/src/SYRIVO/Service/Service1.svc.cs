@@ -445,6 +445,10 @@ namespace SYRIVO.Service
                 {
                     using (var l = new Logger())
                     {
+                        var s_r = l.Session_valid(LoginName, cp.client_id);
+                        if (!s_r.valid.Value)
+                            return r;
+
                         l.FO_Insert(id, validSpan, name, Data);
                         r.data = 1;
                     }
@@ -468,6 +472,10 @@ namespace SYRIVO.Service
                 {
                     using (var l = new Logger())
                     {
+                        var s_r = l.Session_valid(LoginName, cp.client_id);
+                        if (!s_r.valid.Value)
+                            return r;
+
                         r.data = l.FO_Select(id);
                     }
                 }
