@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         }
 
         /// <summary>
-        /// Hospital daily allowance contracts of client, partner and children. Persons without
+        /// Sick pay contracts of client, partner and children. Persons without
         /// analysis data add nothing, and no record is created for them.
         /// </summary>
         protected List<BT_PkvVertrag> GetKrankentagegeldVersicherung()
@@ -137,11 +137,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 if (person.GetAnalysePartnerDaten() != null)
                 {
-                    // A contract counts as hospital daily allowance when one Tarifart entry is
-                    // Krankenhaustagegeldversicherung, or when it has no Tarifart entries at all.
+                    // A contract counts as sick pay when one Tarifart entry is Krankentagegeld,
+                    // or when it has no Tarifart entries at all.
                     // Contracts without a tariff type therefore also appear in
                     // GetZusatzversicherungen.
-                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld) || !y.Tarifart.Any()).ToList();
+                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld) || !y.Tarifart.Any()).ToList();
                 }
             }
 

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Service;
 using Xunit;
 
@@ -134,6 +136,35 @@ namespace Program.Tests.Analyse
             antwort = dienst.GetTabEinnahmenAusgaben(cp, new List<BT_ErfassungsfeldInfo> { reiter }, false);
             Assert.Empty(antwort.err);
             Assert.Contains(Felder(antwort.data.Single().Corrs.Single()), _f => _f.Schluessel == "GehaltBruttoMtl");
+        }
+
+        /// <summary>Analyse des Dienstes 001 mit den persönlichen Daten einer ledigen Angestellten.</summary>
+        private static shitBL Kundin()
+        {
+            var bl = new shitBL();
+            Reiter(bl, "PersoenlicheDaten", new Dictionary<string, object>
+            {
+                { "Vorname", "Erika" }, { "Nachname", "Muster" }, { "Geschlecht", "Weiblich_2" },
+                { "PersGebDat", (DateTime?)new DateTime(1980, 3, 7) }, { "PersStellung", "Angestellter_01" }, { "PersFamStand", "Ledig_1" }
+            });
+            return bl;
+        }
+
+        /// <summary>
+        /// Eine bestehende Krankenzusatzversicherung mit dem Tarif Krankentagegeld steht auf dem Reiter Existenzsicherheit
+        /// unter Krankentagegeld als Vertrag (Gruppe mit ihrer Nummer), nicht nur die Frage nach einem Vertrag.
+        /// </summary>
+        [Fact]
+        public void Krankentagegeld_Zusatzvertrag_steht_unter_Krankentagegeld()
+        {
+            var bl = Kundin();
+            bl.AnalysePartnerDatenKunde.BestehenderVertrag.Add(new BT_PkvVertrag
+            {
+                ArtID = BT_ST_KVVersicherungart.Zusatzversicherung, NummerImVersicherungscheck = 1,
+                Tarifart = { new BT_KVTarifart { ArtID = BT_ST_KVZusatzProduktattribut.Krankentagegeld } }
+            });
+            var gruppe = Felder(bl.GetTabErfassungsfeld("Existenzsicherheit", false)).First(_f => _f.Schluessel == "GrpKrankentagegeld");
+            Assert.Contains(gruppe.KindInfos, _f => _f.Schluessel == "GrpPkvAlleLeistungen1");
         }
     }
 }
