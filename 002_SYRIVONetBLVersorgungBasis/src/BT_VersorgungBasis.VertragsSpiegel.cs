@@ -440,9 +440,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         {
             BT_Person kunde = this.KundeAlsPerson;
             List<BT_Partner> kinder = this.Daten.GetKinder(kunde.PartnerID);
-            // This calls the same widow's pension routine as MtlZusatzOeDeGrosseWitwenRenteKunde
-            // with the same arguments, so both methods return the same amount.
-            return BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(kunde.GetAnalysePartnerDaten(), kinder.Count, BT_ST_Zahlungsweise.Monatlich_8);
+            return BT_SozVers.BerechneZusatzversorgungOedHalbwaisenrente(kunde.GetAnalysePartnerDaten(), kinder.Count, BT_ST_Zahlungsweise.Monatlich_8);
 
         }
 

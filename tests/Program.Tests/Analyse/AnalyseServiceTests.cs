@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using SYRIVO.Net.DM.Bipro.Analyse;
+using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Zendelio.Kranken;
@@ -165,6 +166,23 @@ namespace Program.Tests.Analyse
             });
             var gruppe = Felder(bl.GetTabErfassungsfeld("Existenzsicherheit", false)).First(_f => _f.Schluessel == "GrpKrankentagegeld");
             Assert.Contains(gruppe.KindInfos, _f => _f.Schluessel == "GrpPkvAlleLeistungen1");
+        }
+
+        /// <summary>
+        /// Zusatzversorgung öffentlicher Dienst, Rente 1.000 EUR, ein Kind: die Halbwaisenrente ist 10 % (100 EUR), die
+        /// große Witwenrente 55 % zuzüglich der Waisenrente (650 EUR).
+        /// </summary>
+        [Fact]
+        public void ZusatzversorgungOeD_Halbwaisenrente_ist_nicht_die_Witwenrente()
+        {
+            var bl = Kundin();
+            bl.AnalysePartnerDatenKunde.VorhandeneVersorgung.Add(new BT_VorhandenerVersorgungsbaustein
+            {
+                ArtID = BT_ST_Versorgungsart.Rente, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.ORentengarantie, Wert = 1000m
+            });
+            bl.Daten.SetKinder(bl.KundeAlsPerson, new[] { new BT_Person() });
+            Assert.Equal(100m, bl.MtlZusatzOeDeHalbWaisenRente());
+            Assert.Equal(650m, bl.MtlZusatzOeDeGrosseWitwenRenteKunde());
         }
     }
 }
