@@ -94,8 +94,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (vermieteteImmobilieVorhanden && !gebaeudeGlasVertraege.Any())
             {
                 BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                    BT_ST_RisikoSparte.Wohngebaeude,
-                    "Wohngebäude",
+                    BT_ST_RisikoSparte.GebaeudeGlas,
+                    "Gebäude-Glas",
                     false,
                     BT_Enumerationen.Statusampel.Gelb,
                     String.Empty);
@@ -106,8 +106,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (vermieteteImmobilieVorhanden && gebaeudeGlasVertraege.Any())
             {
                 BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                    BT_ST_RisikoSparte.Wohngebaeude,
-                    "Wohngebäude",
+                    BT_ST_RisikoSparte.GebaeudeGlas,
+                    "Gebäude-Glas",
                     true,
                     BT_Enumerationen.Statusampel.Gruen,
                     String.Empty);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -183,6 +184,22 @@ namespace Program.Tests.Analyse
             bl.Daten.SetKinder(bl.KundeAlsPerson, new[] { new BT_Person() });
             Assert.Equal(100m, bl.MtlZusatzOeDeHalbWaisenRente());
             Assert.Equal(650m, bl.MtlZusatzOeDeGrosseWitwenRenteKunde());
+        }
+
+        /// <summary>
+        /// Vermietete Immobilie ohne Gebäudeglasversicherung: Hab und Gut zeigt eine gelbe Ampel Gebäude-Glas, und keine
+        /// Wohngebäude-Ampel, da die Kundin kein eigenes Wohngebäude hat.
+        /// </summary>
+        [Fact]
+        public void Vermietete_Immobilie_ohne_Gebaeudeglas_zeigt_Gebaeude_Glas()
+        {
+            var bl = Kundin();
+            bl.AnalyseDaten.Eigentum = new BT_Eigentum { VermieteteImmobilieVorhanden = true };
+            var ampeln = bl.ErmittleBedarfHabUndGut();
+            var glas = Assert.Single(ampeln, _a => _a.RisikoSparte == BT_ST_RisikoSparte.GebaeudeGlas);
+            Assert.Equal("Gebäude-Glas", glas.Sparte);
+            Assert.Equal(BT_Enumerationen.Statusampel.Gelb, glas.Ampel);
+            Assert.DoesNotContain(ampeln, _a => _a.RisikoSparte == BT_ST_RisikoSparte.Wohngebaeude);
         }
     }
 }
