@@ -219,9 +219,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             var analyseDaten = AnalyseDaten;
             var vertraege = AnalysePartnerDatenKunde.GetAutoVertraege();
 
-            // Only a Kasko contract type turns the light red, with the note that no Kasko cover
-            // exists; this check runs before the Kombi/Vollkasko check, so a customer holding both
-            // types gets red, not green.
+            // A liability-only contract turns the light red, with the note that no Kasko cover
+            // exists; this check runs before the Teilkasko/Vollkasko check, so a customer holding
+            // both types gets red, not green.
             if (vertraege.Any(x => x.ArtID == BT_ST_RisikoSparte.KFZHaftpflicht))
             {
                 var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.KFZHaftpflicht,
