@@ -94,8 +94,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             // the main cover.
             if (hauptpolice == null || !(hauptpolice is BT_ArbeitskraftAbsicherung))
             {
+                leben.Elementarprodukt.Remove(hauptpolice);
                 hauptpolice = new BT_ArbeitskraftAbsicherung();
                 hauptpolice.IstHauptversicherung = true;
+                leben.Elementarprodukt.Add(hauptpolice);
             }
             if (string.IsNullOrEmpty(hauptpolice.ID))
             {
@@ -103,13 +105,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             }
             hauptpolice.Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung;
 
-            // When no insured person exists yet, a new partner ID links a new person to the main
-            // cover.
+            // When no insured person exists yet, a new person joins the partners and its partner ID
+            // links it to the main cover.
             BT_Person person = hauptpolice.GetVersichertePerson(PartnerListe);
             if (person == null)
             {
                 // Bei Läufer gibt es bisher noch keine Person
-                person = new BT_Person() { PartnerID = Guid.NewGuid().ToString() };
+                person = taa.NeuePersonErstellenUndHinzufuegen();
                 hauptpolice.VersichertePerson = new BT_VersichertePerson() { PartnerID = person.PartnerID };
             }
 

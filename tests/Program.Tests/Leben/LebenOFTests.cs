@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.Leben
+{
+    // Setzt wie der Sterbegeldtest das Arbeitsverzeichnis des Prozesses: dieselbe Sammlung, nicht nebenläufig.
+    [Collection("SqlServerErsatz")]
+    public class LebenOFTests
+    {
+        /// <summary>
+        /// Grundfähigkeitsrechner (GU) auf dem Reiter AngebotAngebotPlus: Geburtsdatum, Beruf und garantierte Monatsrente
+        /// eintragen, übernehmen und ausgeben lassen (Rechnung über btLVS210.exe); der Monatsbeitrag.
+        /// </summary>
+        private static decimal GUMonatsbeitrag(BT_GrundfaehigkeitRechner _rechner)
+        {
+            var reiter = _rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
+            var felder = SterbegeldRechnerTests.Felder(reiter).ToList();
+            var werte = new Dictionary<string, object> { { "GebDat", new DateTime(1984, 10, 2, 12, 0, 0) }, { "Beruf", "Lehrer" }, { "VorgabeWert", 1000m } };
+            foreach (var feld in felder.Where(_f => _f.KindInfos == null || _f.KindInfos.Count == 0))
+            {
+                if (werte.ContainsKey(feld.Schluessel))
+                    feld.SetWert(werte[feld.Schluessel]);
+                else
+                    feld.Kennzeichen = (feld.Kennzeichen ?? 0) | BT_Kennzeichen.SetterNichtAufrufen;
+            }
+            _rechner.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
+
+            string altesVerzeichnis = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                _rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus");
+            }
+            finally
+            {
+                Environment.CurrentDirectory = altesVerzeichnis;
+            }
+            return decimal.Parse(_rechner.BeitragBruttoGemaessZahlweise(_rechner.LebenProdukt), CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// Ein Grundfähigkeitsrechner auf einem neuen Antrag ohne Grundfähigkeits-Hauptversicherung legt sie mit ihrer
+        /// versicherten Person selbst an und rechnet wie der Rechner der Fabrik.
+        /// </summary>
+        [Fact]
+        public void Grundfaehigkeit_ohne_Hauptversicherung_rechnet_wie_aus_der_Fabrik()
+        {
+            decimal fabrik = GUMonatsbeitrag(BT_LebenFactory.CreateGrundfaehigkeit());
+            Assert.True(fabrik > 0, "Beitrag " + fabrik);
+            Assert.Equal(fabrik, GUMonatsbeitrag(new BT_GrundfaehigkeitRechner()));
+        }
+    }
+}
