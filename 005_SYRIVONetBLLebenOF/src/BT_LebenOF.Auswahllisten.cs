@@ -131,17 +131,19 @@ namespace SYRIVO.Net.BL.LebenOF {
             // nicht verheiratet (d.h. marriageStatus 7.verwitwet oder 4.geschieden) ODER einmalig
             BT_EfiBedingung efiBedingung = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_ST_Familienstand.Verwitwet_4.ToString());
             BT_EfiBedingung efiBedingung2 = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_ST_Familienstand.Geschieden_3.ToString());
+            BT_Verknuepfung verknuepfung = BT_Verknuepfung.Oder;
 
             // verheiratet ODER eingetragene Lebenspartnerschaft
             if (_person.IstVerheiratet() || _person.IstInEingetragenerLebenspartnerschaft()) {
                 efiBedingung = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Familienstand.Verwitwet_4.ToString());
                 efiBedingung2 = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Familienstand.Geschieden_3.ToString());
+                verknuepfung = BT_Verknuepfung.Und;
             }
 
             var contextTrue = new BT_Anweisung(_schluessel, BT_Zugriff.ZweiterPartner, BT_Methode.Hidden, true);
             var contextFalse = new BT_Anweisung(_schluessel, BT_Zugriff.ZweiterPartner, BT_Methode.Hidden, false);
             var bedingung = new BT_BedingungGenerator(efiBedingung, contextTrue, contextFalse);
-            bedingung.AddBedingungen(BT_Verknuepfung.Oder, efiBedingung2);
+            bedingung.AddBedingungen(verknuepfung, efiBedingung2);
             _expanderEfi.AddBedingung(bedingung);
 		}
 

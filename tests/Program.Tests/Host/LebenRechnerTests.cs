@@ -273,6 +273,24 @@ namespace Program.Tests.Host
         }
 
         /// <summary>
+        /// CalneDex D, Basisrente (BA) eines verheirateten Kunden: die Bedingung der Kundengruppe (ihr zB) für den zweiten
+        /// Partner hängt am Familienstand (weder verwitwet noch geschieden) und ist nicht für jeden Familienstand wahr.
+        /// </summary>
+        [Fact]
+        public void D_Basisrente_Verheiratete_Partnerbedingung_haengt_am_Familienstand()
+        {
+            MitHost(a =>
+            {
+                var json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+                var antwort = Senden(json, a, "BA", Post(json, a, new Dictionary<string, object> { { "tic", Guid.NewGuid().ToString() }, { "bt", "BA" }, { "ta", 0 }, { "j", new object[0] } }),
+                    new Dictionary<string, string> { { "Familienstand", "Verheiratet_2" } });
+                var kundengruppe = (Dictionary<string, object>)((ArrayList)antwort["K"])[0];
+                string bedingung = (string)((ArrayList)((ArrayList)kundengruppe["zB"])[0])[0];
+                Assert.Matches("^CondData.getD\\('[0-9]+'\\).W!='Verwitwet_4'&&CondData.getD\\('[0-9]+'\\).W!='Geschieden_3'$", bedingung);
+            });
+        }
+
+        /// <summary>
         /// CalneDex D, Druck des BU-Angebots mit dem Umfang Individuell (Seite Angebot): die Seitenauswahl findet ihre
         /// Seiten, und das PDF nennt den Kunden, die garantierte Monatsrente, den zu zahlenden Beitrag und in der
         /// Fußzeile den Stand der Druckstücknummer; mit dem Krankentagegeld TG6 (der Host am Port seines Kranken-Dienstes)
