@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // a screen name. The checks run from top to bottom, and the first match wins, so a
             // name listed under two products gets the earlier one.
             if (_rechnerName == "SL_Bestattung" ||
-                _rechnerName == Modul.SterbegeldCF.ToString() ||
+                _rechnerName == Modul.LV_Bestattungsvorsorge.ToString() ||
                 _rechnerName == "Modul_Bestattung")
             {
                 return BT_LebenFactory.CreateBestattungsvorsorge();

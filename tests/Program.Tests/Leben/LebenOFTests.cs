@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
 using SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit;
+using SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld;
 using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.Global.Version;
 using Xunit;
 
 namespace Program.Tests.Leben
@@ -54,6 +57,17 @@ namespace Program.Tests.Leben
             decimal fabrik = GUMonatsbeitrag(BT_LebenFactory.CreateGrundfaehigkeit());
             Assert.True(fabrik > 0, "Beitrag " + fabrik);
             Assert.Equal(fabrik, GUMonatsbeitrag(new BT_GrundfaehigkeitRechner()));
+        }
+
+        /// <summary>
+        /// GetRechner liefert zum Modulnamen des Sterbegelds (SterbegeldCF) den Sterbegeldrechner und zu dem der
+        /// Bestattungsvorsorge (LV_Bestattungsvorsorge, wie ihr Rechner ihn setzt) deren Rechner.
+        /// </summary>
+        [Fact]
+        public void GetRechner_unterscheidet_Sterbegeld_und_Bestattungsvorsorge()
+        {
+            Assert.IsType<BT_SterbegeldRechner>(BT_LebenOF.GetRechner(Modul.SterbegeldCF.ToString()));
+            Assert.IsType<BT_BestattungsvorsorgeRechner>(BT_LebenOF.GetRechner(Modul.LV_Bestattungsvorsorge.ToString()));
         }
     }
 }
