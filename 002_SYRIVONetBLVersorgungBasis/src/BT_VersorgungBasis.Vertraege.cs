@@ -137,11 +137,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 if (person.GetAnalysePartnerDaten() != null)
                 {
-                    // A contract counts as sick pay when one Tarifart entry is Krankentagegeld,
-                    // or when it has no Tarifart entries at all.
+                    // A supplementary contract counts as sick pay when one Tarifart entry is
+                    // Krankentagegeld, or when it has no Tarifart entries at all; so do the
+                    // contracts of type Krankentagegeld that the analysis creates.
                     // Contracts without a tariff type therefore also appear in
                     // GetZusatzversicherungen.
-                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld) || !y.Tarifart.Any()).ToList();
+                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld) || !y.Tarifart.Any())
+                        .Concat(person.GetAnalysePartnerDaten().BestehenderVertrag.OfType<BT_PkvVertrag>().Where(y => y.ArtID == BT_ST_KVVersicherungart.Krankentagegeld)).ToList();
                 }
             }
 

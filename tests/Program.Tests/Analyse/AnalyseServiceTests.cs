@@ -165,8 +165,15 @@ namespace Program.Tests.Analyse
                 ArtID = BT_ST_KVVersicherungart.Zusatzversicherung, NummerImVersicherungscheck = 1,
                 Tarifart = { new BT_KVTarifart { ArtID = BT_ST_KVZusatzProduktattribut.Krankentagegeld } }
             });
+            // so wie die Analyse einen neuen Krankentagegeld-Vertrag anlegt (BT_AnalyseOF.SetWertBuPflegeRisiko)
+            bl.AnalysePartnerDatenKunde.BestehenderVertrag.Add(new BT_PkvVertrag
+            {
+                ArtID = BT_ST_KVVersicherungart.Krankentagegeld, NummerImVersicherungscheck = 2,
+                Tarifart = { new BT_KVTarifart { ArtID = BT_ST_KVZusatzProduktattribut.Krankentagegeld } }
+            });
             var gruppe = Felder(bl.GetTabErfassungsfeld("Existenzsicherheit", false)).First(_f => _f.Schluessel == "GrpKrankentagegeld");
             Assert.Contains(gruppe.KindInfos, _f => _f.Schluessel == "GrpPkvAlleLeistungen1");
+            Assert.Contains(gruppe.KindInfos, _f => _f.Schluessel == "GrpPkvAlleLeistungen2");
         }
 
         /// <summary>
