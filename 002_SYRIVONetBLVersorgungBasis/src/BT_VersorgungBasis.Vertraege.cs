@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     // Contracts without a tariff type therefore also appear in
                     // GetZusatzversicherungen.
                     rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld) || !y.Tarifart.Any())
-                        .Concat(person.GetAnalysePartnerDaten().BestehenderVertrag.OfType<BT_PkvVertrag>().Where(y => y.ArtID == BT_ST_KVVersicherungart.Krankentagegeld)).ToList();
+                        .Concat(person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenVertraege(BT_ST_KVVersicherungart.Krankentagegeld, null)).ToList();
                 }
             }
 
