@@ -114,10 +114,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 if (ehepartner != null)
                 {
                     // Takes the first product whose first insured person is the spouse; a product
-                    // without insured persons makes FirstOrDefault yield null and the PartnerID
-                    // access throw.
+                    // without insured persons is passed over.
                     var krankenProdukt = TAA.GetKrankenProdukte()
-                        .FirstOrDefault(kp => kp.VersichertePerson.FirstOrDefault().PartnerID == ehepartner.PartnerID);
+                        .FirstOrDefault(kp => kp.VersichertePerson.FirstOrDefault()?.PartnerID == ehepartner.PartnerID);
 
                     if (krankenProdukt != null && krankenProdukt.IstVollversicherung())
                     {

@@ -238,8 +238,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         {
             // A product belongs to a person only through its first insured person, so products
             // covering several people are matched on that first entry alone. A product with no
-            // insured person makes FirstOrDefault return null, and reading PartnerID then throws.
-            BT_KrankenProdukt vp = TAA.GetKrankenProdukte().FirstOrDefault(kp => kp.VersichertePerson.FirstOrDefault().PartnerID == person.PartnerID);
+            // insured person belongs to no one.
+            BT_KrankenProdukt vp = TAA.GetKrankenProdukte().FirstOrDefault(kp => kp.VersichertePerson.FirstOrDefault()?.PartnerID == person.PartnerID);
             // A person without a matching health product gets no questions and no PartnerID data
             // pair, so the group for that person stays empty.
             if (vp != null)

@@ -1,6 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.AntragKrankenOF;
+using SYRIVO.Net.BL.BasisOF;
+using SYRIVO.Net.DM.Bipro.Allgemein;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Kranken;
+using SYRIVO.Net.DM.Bipro.Partner;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
 
@@ -8,6 +15,51 @@ namespace Program.Tests.Kranken
 {
     public class AntragKrankenTests
     {
+        /// <summary>
+        /// Ein Antrag mit einem verheirateten Kunden und seinem Ehegatten; jedes Produkt ist eine
+        /// Vollversicherung der genannten Person, null steht für ein Produkt ohne versicherte Person.
+        /// </summary>
+        private static BT_Antrag Antrag(out BT_Person _kunde, out BT_Person _ehegatte, params int?[] _produkte)
+        {
+            var antrag = new BT_Antrag();
+            var kunde = antrag.NeuePersonErstellenUndHinzufuegen();
+            kunde.Name = "Keller";
+            kunde.Vorname = "Jonas";
+            kunde.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
+            kunde.Geburtsdatum_DateTime = new DateTime(1980, 5, 15);
+            kunde.Familienstand = BT_ST_Familienstand.Verheiratet_2;
+            kunde.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland_D;
+            antrag.Versicherungsnehmer = new BT_Versicherungsnehmer { PartnerID = kunde.PartnerID };
+            var ehegatte = antrag.ErstelleEhegattenOderLebenspartner(kunde);
+            ehegatte.Name = "Keller";
+            ehegatte.Vorname = "Anna";
+            ehegatte.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
+            ehegatte.Geburtsdatum_DateTime = new DateTime(1982, 3, 1);
+            ehegatte.Familienstand = BT_ST_Familienstand.Verheiratet_2;
+            var personen = new[] { kunde, ehegatte };
+            var verkaufsprodukt = new BT_Verkaufsprodukt();
+            foreach (int? person in _produkte)
+            {
+                var produkt = new BT_KrankenProdukt { Versicherungsart = SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung };
+                if (person != null)
+                {
+                    produkt.VersichertePerson.Add(new SYRIVO.Net.DM.Bipro.Kranken.BT_VersichertePerson { PartnerID = personen[person.Value].PartnerID });
+                    produkt.Elementarprodukt.Add(new BT_Tarif { TarifID = "TOP3", Beginn_DateTime = new DateTime(2027, 1, 1) });
+                }
+                verkaufsprodukt.Produkt.Add(produkt);
+            }
+            antrag.Verkaufsprodukt.Add(verkaufsprodukt);
+            _kunde = kunde;
+            _ehegatte = ehegatte;
+            return antrag;
+        }
+
+        /// <summary>Alle Felder des Baums, jedes vor seinen Kindern.</summary>
+        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(IEnumerable<BT_ErfassungsfeldInfo> _efis)
+        {
+            return _efis.SelectMany(_e => new[] { _e }.Concat(Alle(_e.KindInfos ?? new List<BT_ErfassungsfeldInfo>())));
+        }
+
         /// <summary>
         /// Die Übersichtstabelle des Abschlusses (Kundenrechner) zeigt die IBAN in Vierergruppen, auch eine leere
         /// oder eine ausländische, die kürzer oder länger als eine deutsche ist.
@@ -24,6 +76,22 @@ namespace Program.Tests.Kranken
             var zeilen = new BT_BLAntragKrankenOF().ErzeugeTabellenzeilen(ref zeile, new List<BT_ErfassungsfeldInfo> { iban });
 
             Assert.Equal(new[] { "IBAN", _erwartet }, zeilen.Single().KindInfos.Select(_z => _z.AnzeigeText));
+        }
+
+        /// <summary>
+        /// Ein Produkt ohne versicherte Person vor dem des Ehegatten: der Antrag baut die sonstigen
+        /// Versicherungen beider Personen auf, mit der Beitragsbegrenzung für den Ehegatten.
+        /// </summary>
+        [Fact]
+        public void Antrag_mit_einem_Produkt_ohne_versicherte_Person()
+        {
+            BT_Person kunde, ehegatte;
+            var antrag = Antrag(out kunde, out ehegatte, 0, null, 1);
+
+            var efis = Alle(new BT_BLAntragKrankenOF(antrag, SYRIVO.Net.BL.Benutzerverwaltung.API.BT_Benutzerverwaltung.HoleDefaultBenutzer()).GetAntragErfassungsfelder(false)).ToList();
+
+            Assert.Contains(efis, _e => _e.Schluessel == "BeitragsbegrenzungBeiPpvFuerEhegatte");
+            Assert.Equal(2, efis.Count(_e => _e.Schluessel == "HatabgelehteKv"));
         }
     }
 }
