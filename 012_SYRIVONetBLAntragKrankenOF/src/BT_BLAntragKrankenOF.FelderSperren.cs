@@ -450,11 +450,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     // Beginn Tabellenerstellung
 
-                    if (efi.KindInfos.Count == 0)
+                    // A field without a caption, such as the phone type, gives no row of its own.
+                    if (efi.KindInfos.Count == 0 && efi.AnzeigeText != null)
                     {
                         #region Wert ohne Subwerte
                         if (efi.AnzeigeText.Contains("Staatsangehörigkeit")
-                            && Enum.TryParse(efi.GetWert().ToString(), out BT_ST_Laenderkennzeichen result))
+                            && Enum.TryParse(efi.GetWert()?.ToString(), out BT_ST_Laenderkennzeichen result))
                         {
                             feldinhaltText = Basis.BT_EnumToString.Staatsangehoerigkeit(result);
                         }

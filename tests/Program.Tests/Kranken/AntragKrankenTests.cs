@@ -93,5 +93,21 @@ namespace Program.Tests.Kranken
             Assert.Contains(efis, _e => _e.Schluessel == "BeitragsbegrenzungBeiPpvFuerEhegatte");
             Assert.Equal(2, efis.Count(_e => _e.Schluessel == "HatabgelehteKv"));
         }
+
+        /// <summary>
+        /// Der Abschluss des Kundenrechners zeigt die Kundendaten eines deutschen Kunden mit Telefon-Auswahl in der
+        /// Übersichtstabelle.
+        /// </summary>
+        [Fact]
+        public void Abschluss_zeigt_die_Kundendaten_in_der_Uebersicht()
+        {
+            BT_Person kunde, ehegatte;
+            var antrag = Antrag(out kunde, out ehegatte, 0);
+
+            var efis = Alle(new BT_BLAntragKrankenOF { Daten = antrag }
+                .GetAbschlussKundenrechnerErfassungsfeldInfo(BT_ST_Sparte._42, false, new List<string>())).ToList();
+
+            Assert.Contains(efis, _e => _e.KindInfos.Count == 2 && _e.KindInfos[1].AnzeigeText == "Jonas");
+        }
     }
 }
