@@ -263,17 +263,17 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
 
             // Rule evaluated on the consent field: when it equals true, the true instruction list
             // runs, otherwise the false list. The false list sets both channels to false and
-            // removes their READ_ONLY flag. The true list sets KontaktEmail to true and flags
-            // fields READ_ONLY as listed. Reordering the instructions changes which value and flag
-            // win.
+            // flags them READ_ONLY, as the build does without consent. The true list sets
+            // KontaktEmail to true and removes the READ_ONLY flag of both channels. Reordering the
+            // instructions changes which value and flag win.
             var bedEinwilligung = BT_BedingungFabrik.DelPflichtfeld("EinwilligungInformationsanfrage", BT_Vergleich.Gleich, true, "KontaktTelefon");
-            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
             bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
-            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
             bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
             bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
             bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
             // The rule is attached to the consent group, so it acts on the fields added to
             // efiEinwilligung above.

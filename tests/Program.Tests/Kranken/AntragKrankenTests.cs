@@ -109,5 +109,27 @@ namespace Program.Tests.Kranken
 
             Assert.Contains(efis, _e => _e.KindInfos.Count == 2 && _e.KindInfos[1].AnzeigeText == "Jonas");
         }
+
+        /// <summary>
+        /// Die Regel der Werbeeinwilligung im Abschluss gibt die Kanäle frei, wenn der Kunde einwilligt, und
+        /// sperrt sie beim Widerruf, wie der Aufbau des Reiters sie nach der gespeicherten Einwilligung zeigt.
+        /// </summary>
+        [Fact]
+        public void Werbekanaele_folgen_der_Einwilligung()
+        {
+            BT_Person kunde, ehegatte;
+            var antrag = Antrag(out kunde, out ehegatte, 0);
+
+            var efis = Alle(new BT_BLAntragKrankenOF { Daten = antrag }
+                .GetAbschlussKundenrechnerErfassungsfeldInfo(BT_ST_Sparte._42, false, new List<string>())).ToList();
+
+            Assert.True(efis.Single(_e => _e.Schluessel == "KontaktEmail").HatKennzeichen(BT_Kennzeichen.NurAnzeige));
+            var regel = efis.Single(_e => _e.Schluessel == "GruppeEinwilligung").Bedingungen.Single();
+            foreach (string kanal in new[] { "KontaktEmail", "KontaktTelefon" })
+            {
+                Assert.Contains(BT_AnweisungFabrik.DelNurAnzeige(kanal).ToString(), regel.Item2);
+                Assert.Contains(BT_AnweisungFabrik.AddNurAnzeige(kanal).ToString(), regel.Item3);
+            }
+        }
     }
 }
