@@ -221,6 +221,7 @@ namespace SYRIVO.Net.BL.AntragKranken
             // objects.
             var _object = request.Proposal.DataCollection[0].Object.DataCollection[4].Set;
 
+            formularGeaendert = false;
             //Check wo die Produktowner stehen
             foreach (var vp in GetVersichertePersonen())
             {
@@ -300,7 +301,6 @@ namespace SYRIVO.Net.BL.AntragKranken
                     // The form name is added even when no product matched and Name stayed unset.
                     vObj.DataCollection.Add(Formular);
 
-                    formularGeaendert = false;
                     // Only the health question complex is filled into the request.
                     var frage = vErstelleRisikopruefung.Where(_r => _r.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumFragenkomplexArtBasis.Gesundheit).FirstOrDefault();
                     if (frage == null)

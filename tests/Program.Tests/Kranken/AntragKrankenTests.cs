@@ -131,5 +131,26 @@ namespace Program.Tests.Kranken
                 Assert.Contains(BT_AnweisungFabrik.AddNurAnzeige(kanal).ToString(), regel.Item3);
             }
         }
+
+        /// <summary>
+        /// Die gespeicherten Gesundheitsangaben des Kunden gehören zu einem anderen Formular, sein Ehegatte hat
+        /// noch keine: der Formularwechsel bleibt gemeldet, auch nachdem die Anfrage den Ehegatten bestückt hat.
+        /// </summary>
+        [Fact]
+        public void Formularwechsel_einer_frueheren_Person_bleibt_gemeldet()
+        {
+            BT_Person kunde, ehegatte;
+            var antrag = Antrag(out kunde, out ehegatte, 0, 1);
+            var gesundheit = new BT_Fragenkomplex { ArtID = BT_EnumFragenkomplexArtBasis.Gesundheit, Bezeichnung = "Gesundheit" };
+            gesundheit.Element.Add(new BT_FrageWerteliste { FachlicheID = "Kurzformular_frage_1" });
+            var risikopruefung = new BT_Risikopruefung();
+            risikopruefung.Fragenkomplex.Add(gesundheit);
+            kunde.ZusaetzlichePartnerdaten.Add(risikopruefung);
+            var antragKranken = new BT_BLAntragKrankenOF(antrag, null);
+
+            antragKranken.BestueckeNormRiskSchnittstelle(false);
+
+            Assert.True(antragKranken.FormularGeaendert);
+        }
     }
 }
