@@ -200,10 +200,10 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_prod.GetUnfallrenteUR(insuredPerson) != null) _unfall = _prod.GetUnfallrenteUR(insuredPerson);
             // Zahlungsdauer Baustein
 
-            if (_unfall != null)
+            if (_unfall != null && _unfall.Beitrag.Count > 0)
             {
-                // Only the first contribution entry of the accident rider is read; an empty
-                // Beitrag list throws here.
+                // Only the first contribution entry of the accident rider is read; without one no
+                // block is added.
                 BT_Beitrag _beitrag = _unfall.Beitrag[0];
                 DateTime? urEnde = null;
                 if (_beitrag.Dauer != null && _beitrag.Dauer.LaufzeitJahre != null)

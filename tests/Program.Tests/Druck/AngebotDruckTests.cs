@@ -5,9 +5,11 @@ using System.Text;
 using iTextSharp.text.pdf;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
+using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -96,6 +98,27 @@ namespace Program.Tests.Druck
             {
                 Directory.Delete(pool, true);
             }
+        }
+
+        /// <summary>
+        /// Absicherungsvorschlag (105_N001) zu einem Produkt mit Unfallrente UR, deren Beitragsliste leer ist:
+        /// die Bausteine 105_N001a und 105_N001b werden geliefert, ohne Beitragsdauer-Baustein der UR.
+        /// </summary>
+        [Fact]
+        public void Baustein_105_N001_mit_Unfallrente_ohne_Beitrag()
+        {
+            var rechner = BT_LebenFactory.CreatePrivateRente();
+            var produkt = rechner.LebenProdukt;
+            produkt.GetHauptVersicherung().Bezeichnung = "NR1205";
+            produkt.SetBeginn(new DateTime(2027, 1, 1));
+            var unfallrente = new BT_ArbeitskraftAbsicherung { IstHauptversicherung = false, Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente, Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU };
+            unfallrente.SetVersichertePerson(rechner.TAA.Partner.OfType<BT_Person>().First());
+            produkt.Elementarprodukt.Add(unfallrente);
+            var druck = new BT_LebenDruck(rechner.TAA, false);
+
+            druck.LiefereBaustein_BT105_N001(produkt);
+
+            Assert.Equal(new[] { "105_N001a", "105_N001b" }, druck.VariantenListe.Select(_v => _v.VariantenId).Where(_id => _id.StartsWith("105_")));
         }
     }
 }
