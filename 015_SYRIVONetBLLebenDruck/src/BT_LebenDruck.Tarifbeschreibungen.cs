@@ -104,11 +104,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _variante.SchriftsetzenJa = true;
                         _variante.Schriftgroesse = _schriftgroesse ?? 8;
                     }
+                    m_variantenListe.Add(_variante);
                     if (_mitWerbenamen)
                     {
-                        // The 9_A1 block is queued here, followed by 9_A1.b and one of the two
-                        // 9_A10 blocks, keeping that order in the report.
-                        m_variantenListe.Add(_variante);
+                        // With advertising names the 9_A1 block is followed by 9_A1.b and one of
+                        // the two 9_A10 blocks, keeping that order in the report.
                         _variante = new BT_DruckInfo
                         {
                             VariantenId = "9_A1.b",

@@ -12,6 +12,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using Xunit;
 
@@ -119,6 +120,24 @@ namespace Program.Tests.Druck
             druck.LiefereBaustein_BT105_N001(produkt);
 
             Assert.Equal(new[] { "105_N001a", "105_N001b" }, druck.VariantenListe.Select(_v => _v.VariantenId).Where(_id => _id.StartsWith("105_")));
+        }
+
+        /// <summary>
+        /// Tarifbeschreibung (VVG-Seite, ohne Werbenamen) eines Produkts mit dem Attribut vwl: der Baustein 9_A1 wird
+        /// geliefert, die Werbenamen-Bausteine 9_A1.b und 9_A10 nicht.
+        /// </summary>
+        [Fact]
+        public void Tarifbeschreibung_vwl_ohne_Werbenamen_liefert_9_A1()
+        {
+            var rechner = BT_LebenFactory.CreatePrivateRente();
+            var produkt = rechner.LebenProdukt;
+            produkt.GetHauptVersicherung().Bezeichnung = "NR1205";
+            produkt.GetHauptVersicherung().ProduktAttributHinzufuegen(BT_ST_Produktattribut.vwl);
+            var druck = new BT_LebenDruck(rechner.TAA, false);
+
+            druck.Tarifbeschreibungen(produkt, false, BT_BausteinAbstand.Kopffuss_3, 8);
+
+            Assert.Equal(new[] { "9_A1" }, druck.VariantenListe.Select(_v => _v.VariantenId).Where(_id => _id.StartsWith("9_A")));
         }
     }
 }
