@@ -193,10 +193,10 @@ namespace SYRIVO.Net.BL.LebenDruck
             bbDruck = new BT_DruckInfo("B000A14.7") { VariantenNrInReport = 56, Abstand = BT_BausteinAbstand.random1 };
           else
             if (!prod1.IstSgu())
-              if (!prod1.IstVorteilsRente() || !prod1.IstZulagenRente())
+              if (!prod1.IstVorteilsRente() || prod1.IstZulagenRente())
               {
                 // This is only reached for non-SGU products. The inner condition is false only
-                // when the product is both an advantage and an allowance pension.
+                // for an advantage pension that is not an allowance pension.
                 bbDruck = new BT_DruckInfo("B000A14.3") { VariantenNrInReport = 52, Abstand = BT_BausteinAbstand.random1 };
               }
           #endregion

@@ -123,6 +123,27 @@ namespace Program.Tests.Druck
         }
 
         /// <summary>
+        /// Hinweis A14 einer Plus-Rente (Dynamik ohne Hochrechnung, Garantietarif): eine ZulagenRente erhält B000A14.3,
+        /// auch als VorteilsRente (mit Pflegeoption), wie im Zweig der Dynamiktarife (A14.1) und der anderen Gesellschaft.
+        /// </summary>
+        [Fact]
+        public void Hinweis_A14_3_fuer_Vorteils_ZulagenRente_im_Garantietarif()
+        {
+            var rechner = BT_LebenFactory.CreatePrivateRente();
+            var produkt = rechner.LebenProdukt;
+            var hv = produkt.GetHauptVersicherung();
+            hv.Bezeichnung = "NR1205";
+            hv.Dynamik.Add(new BT_Dynamik { ArtID = BT_EnumDynamikBasis.ProgressiveDynamik_01 });
+            hv.ProduktAttributHinzufuegen(BT_ST_Produktattribut.Riesterrente_20);
+            hv.WeiteresProduktAttribut.Add(SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut.Pflegeoption);
+            var druck = new BT_LebenDruck(rechner.TAA, false);
+
+            druck.AnhaengenBausteinBT000_A14(produkt);
+
+            Assert.Contains(druck.VariantenListe, _v => _v.VariantenId == "B000A14.3");
+        }
+
+        /// <summary>
         /// Tarifbeschreibung (VVG-Seite, ohne Werbenamen) eines Produkts mit dem Attribut vwl: der Baustein 9_A1 wird
         /// geliefert, die Werbenamen-Bausteine 9_A1.b und 9_A10 nicht.
         /// </summary>
