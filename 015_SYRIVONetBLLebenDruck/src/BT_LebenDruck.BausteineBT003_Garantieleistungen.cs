@@ -381,11 +381,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The fund-share percentages are computed for all four scenarios. Proz1 to Proz4
             // follow the same scenario order as Rente1 to Rente4.
-            l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.DurchschnittDu)));
+            l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Mittel)));
             l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Minimum)));
             l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Stand", _mStandUeberschuss));
             l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Bestleistung)));
-            l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Mittel)));
+            l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.DurchschnittDu)));
 
             m_variantenListe.Add(l_druckinfo);
         }
