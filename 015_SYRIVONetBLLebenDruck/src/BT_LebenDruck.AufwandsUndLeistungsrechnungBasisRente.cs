@@ -1163,9 +1163,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 						int lElement;
 						// Index of the sum plotted at slot lZaehler. With a remainder the index
 						// moves back by (4 - lRest) so the last plotted point falls on the last
-						// entry. Example with 10 entries and lRest = 1: slot 1 gives 3 - 3 = 0,
-						// slot 2 gives 4, slot 3 gives 8.
-						lElement = lZaehler * 4 - 1;
+						// entry. Example with 10 entries and lRest = 1: slot 1 gives 4 - 3 = 1,
+						// slot 2 gives 5, slot 3 gives 9.
+						lElement = lZaehler * 4;
 						if (lRest > 0)
 						{
 							lElement = lElement - (4 - lRest);

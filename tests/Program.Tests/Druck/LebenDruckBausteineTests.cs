@@ -1,16 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.BL.LebenOF;
+using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
+using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
 
 namespace Program.Tests.Druck
 {
-    [Collection("Druck")]
+    // Die Basisrente rechnet wie die Rechner der Leben-Tests im Arbeitsverzeichnis der Tests: dieselbe Sammlung.
+    [Collection("SqlServerErsatz")]
     public class LebenDruckBausteineTests
     {
         /// <summary>
@@ -32,6 +37,48 @@ namespace Program.Tests.Druck
 
             var werte = druck.VariantenListe.Single().VariablenListe.ToDictionary(_v => _v.Name, _v => _v.Wert);
             Assert.Equal(new object[] { "9 %", "7 %", "5 %", "3 %" }, new[] { werte["Proz1"], werte["Proz2"], werte["Proz3"], werte["Proz4"] });
+        }
+
+        /// <summary>
+        /// Aufwands- und Leistungsrechnung einer nicht steuerfinanzierten Basisrente (Rechnung über btLVS210.exe): die
+        /// Grafik des Bausteins 2_F4.1 zeigt nach dem Balken der Beiträge jede vierte Rentensumme bis zum letzten Alter
+        /// der Break-even-Liste.
+        /// </summary>
+        [Fact]
+        public void Aufwands_und_Leistungsrechnung_BasisRente_Grafik_endet_mit_dem_letzten_Alter()
+        {
+            var rechner = BT_LebenFactory.CreateBasisRente();
+            var reiter = rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
+            var werte = new Dictionary<string, object> { { "GebDat", new DateTime(1979, 3, 21, 12, 0, 0) }, { "EinkommenBruttoJahr", 50000m }, { "VorgabeWert", 180m } };
+            foreach (var feld in Leben.SterbegeldRechnerTests.Felder(reiter).Where(_f => _f.KindInfos == null || _f.KindInfos.Count == 0))
+            {
+                if (werte.ContainsKey(feld.Schluessel))
+                    feld.SetWert(werte[feld.Schluessel]);
+                else
+                    feld.Kennzeichen = (feld.Kennzeichen ?? 0) | BT_Kennzeichen.SetterNichtAufrufen;
+            }
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
+            string altesVerzeichnis = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus");
+            }
+            finally
+            {
+                Environment.CurrentDirectory = altesVerzeichnis;
+            }
+            var produkt = rechner.LebenProdukt;
+            BT_SeitenAuswahlInfo.AufwandsLeistungsrechnung.AktualisiereDokAnforderungen(produkt, rechner.TAA);
+
+            var druck = new BT_LebenDruck(rechner.TAA, false);
+
+            var grafik = druck.VariantenListe.OfType<BT_DruckInfoGruppen>().Single(_g => _g.VariantenId == "2_F4.1")
+                .Gruppenelemente.OfType<BT_DruckInfoGrafik>().Single();
+            var summen = new BT_SteuerRechnerBasis(rechner.TAA).CalcBreakEven(produkt.ID).SummenNettoRenteZumAlter;
+            Assert.True(summen.Count > 8, "Summen: " + summen.Count);
+            Assert.Equal(summen.Last().Item1.ToString("N0", CultureInfo.CurrentCulture), grafik.YText.Last());
+            Assert.DoesNotContain(summen.First().Item1.ToString("N0", CultureInfo.CurrentCulture), grafik.YText.Skip(1));
         }
     }
 }
