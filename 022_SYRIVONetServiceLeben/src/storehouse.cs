@@ -243,7 +243,7 @@ namespace SYRIVO.Net.Service.Leben
                                 ((dynamic)bl).XmlLesen(ms);
                                 sto.BusinessObject = bl;
                             }
-                            ((dynamic)typeof(Base<string>)).setNLD(bl, cp);
+                            Base<string>.setNLD(bl, cp);
                             if (d["Allg_Shit"].Length > 0)
                             {
                                 ms = new MemoryStream(Encoding.UTF8.GetBytes(d["Allg_Shit"]));

@@ -90,5 +90,25 @@ namespace Program.Tests.Leben
         {
             Assert.Equal(new[] { "Fehler: Min Allgemein (Eintrittsalter, der versicherten Person, 40)" }, Rechne(33, 8000m, BT_LebenFactory.CreateSterbegeld()));
         }
+
+        /// <summary>
+        /// Sitzung des Rechnerdienstes (022) mit dem Sterbegeldrechner: saveBLOnlySync legt sie in T_sessDat des
+        /// SQL-Server-Stand-ins ab, und GetStore stellt sie samt den allgemeinen Angaben wieder her, wenn der Speicher sie
+        /// nicht mehr hält.
+        /// </summary>
+        [Fact]
+        public void Gespeicherte_Sitzung_wird_mit_ihrem_Rechner_wiederhergestellt()
+        {
+            var cp = new SYRIVO.Service.CallPara { client_id = Guid.NewGuid() };
+            var store = SYRIVO.Net.Service.Leben.storeHouse.GetStore(cp);
+            store.BusinessObject = BT_LebenFactory.CreateSterbegeld();
+            store.AllgEfi = new BT_ErfassungsfeldInfo { Schluessel = "Allgemein" };
+            store.saveBLOnlySync();
+            SYRIVO.Net.Service.Leben.storeHouse.remove(store);
+
+            var wieder = SYRIVO.Net.Service.Leben.storeHouse.GetStore(cp);
+            Assert.IsType<SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner>(wieder.BusinessObject);
+            Assert.Equal("Allgemein", wieder.AllgEfi?.Schluessel);
+        }
     }
 }
