@@ -473,17 +473,15 @@ namespace SYRIVO.Net.Service.Leben
                     // Locally every file must keep all five fields, so the parts this method does
                     // not rebuild are copied from the newest earlier file for this client.
                     string _2 = "";
-                    string _4 = "";
                     string _5 = "";
 
                     Dictionary<string, string> d = getPersistanceData(this.ClientID);
-                    // Without an earlier file the person, general and cache fields are written
-                    // empty; with one, the dictionary always has all five keys because
-                    // getPersistanceData fills every key once a file is found.
+                    // Without an earlier file the person and cache fields are written empty; with
+                    // one, the dictionary always has all five keys because getPersistanceData
+                    // fills every key once a file is found.
                     if (d.Count > 0)
                     {
                         _2 = d["PL_Person"];
-                        _4 = d["Allg_Shit"];
                         _5 = d["Meta_Data"];
                     }
 
@@ -494,7 +492,7 @@ namespace SYRIVO.Net.Service.Leben
                     bl.AddRange(new byte[1]);
                     bl.AddRange(Encoding.UTF8.GetBytes(_2));
                     bl.AddRange(new byte[1]);
-                    bl.AddRange(Encoding.UTF8.GetBytes(_4));
+                    bl.AddRange(Encoding.UTF8.GetBytes(_3));
                     bl.AddRange(new byte[1]);
                     bl.AddRange(Encoding.UTF8.GetBytes(_5));
                     bl.AddRange(new byte[1]);

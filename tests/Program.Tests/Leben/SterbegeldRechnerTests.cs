@@ -110,5 +110,28 @@ namespace Program.Tests.Leben
             Assert.IsType<SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner>(wieder.BusinessObject);
             Assert.Equal("Allgemein", wieder.AllgEfi?.Schluessel);
         }
+
+        /// <summary>
+        /// Ohne Datenbank (offline, wie im Konsolen-Host) schreibt saveBLOnlySync die Sitzung in eine Datei, mit den
+        /// allgemeinen Angaben (AllgEfi), wie sie jetzt sind.
+        /// </summary>
+        [Fact]
+        public void Offline_gespeicherte_Sitzung_haelt_die_allgemeinen_Angaben()
+        {
+            bool? online = SYRIVO.Service.ConfigCollection._online;
+            SYRIVO.Service.ConfigCollection._online = false;
+            try
+            {
+                var store = new SYRIVO.Net.Service.Leben.Store(Guid.NewGuid()) { BusinessObject = BT_LebenFactory.CreateSterbegeld() };
+                store.AllgEfi = new BT_ErfassungsfeldInfo { Schluessel = "Allgemein" };
+                store.saveBLOnlySync();
+
+                Assert.Contains("Allgemein", SYRIVO.Net.Service.Leben.Store.getPersistanceData(store.ClientID)["Allg_Shit"]);
+            }
+            finally
+            {
+                SYRIVO.Service.ConfigCollection._online = online;
+            }
+        }
     }
 }
