@@ -72,9 +72,9 @@ namespace SYRIVO.Net.BL.KrankenBasis
         /// </summary>
         public void SortiereProdukte()
         {
-            List<BT_Produkt> list = new List<BT_Produkt>();
             foreach (BT_Verkaufsprodukt verkaufsprodukt in base.TAA.Verkaufsprodukt)
             {
+                List<BT_Produkt> list = new List<BT_Produkt>();
                 List<BT_KrankenProdukt> productsBezVN = verkaufsprodukt.Produkt.OfType<BT_KrankenProdukt>().ToList<BT_KrankenProdukt>();
                 // This finds products whose insured persons include the policyholder. VN_ID
                 // identifies that person.

@@ -5,10 +5,12 @@ using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.DM.Zendelio.Kranken;
 using Xunit;
 
 namespace Program.Tests.Kranken
@@ -151,6 +153,36 @@ namespace Program.Tests.Kranken
             antragKranken.BestueckeNormRiskSchnittstelle(false);
 
             Assert.True(antragKranken.FormularGeaendert);
+        }
+
+        /// <summary>Ein Krankenantrag des Versicherungsnehmers (PartnerID 1), Vollversicherung in jedem Verkaufsprodukt.</summary>
+        private static BT_Antrag Antrag(int _verkaufsprodukte)
+        {
+            var antrag = new BT_Antrag { Versicherungsnehmer = new BT_Versicherungsnehmer { PartnerID = "1" } };
+            antrag.Partner.Add(new BT_Person { PartnerID = "1", Geburtsdatum_DateTime = new System.DateTime(1980, 5, 15) });
+            for (int i = 0; i < _verkaufsprodukte; i++)
+            {
+                var produkt = new BT_KrankenProdukt { Versicherungsart = BT_ST_KVVersicherungart.Vollversicherung };
+                produkt.VersichertePerson.Add(new BT_VersichertePerson { PartnerID = "1" });
+                var verkaufsprodukt = new BT_Verkaufsprodukt();
+                verkaufsprodukt.Produkt.Add(produkt);
+                antrag.Verkaufsprodukt.Add(verkaufsprodukt);
+            }
+            return antrag;
+        }
+
+        /// <summary>
+        /// Jedes Verkaufsprodukt behält nach dem Sortieren nur seine eigenen Krankenprodukte.
+        /// </summary>
+        [Fact]
+        public void Sortieren_laesst_jedem_Verkaufsprodukt_seine_Produkte()
+        {
+            var antrag = Antrag(2);
+            var zweitesProdukt = antrag.Verkaufsprodukt[1].Produkt.Single();
+
+            new BT_KrankenBasis(antrag).SortiereProdukte();
+
+            Assert.Equal(new[] { zweitesProdukt }, antrag.Verkaufsprodukt[1].Produkt);
         }
     }
 }
