@@ -110,8 +110,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     // Prüfung auf Vollständigkeit der Daten
 	                foreach (BT_Person person in GetVersichertePersonen())
 	                {
-	                    // Only the first health check of each person is examined. A null result is
-	                    // passed on unchecked into the completeness test.
+	                    // Only the first health check of each person is examined. A person without
+	                    // one counts as not completely answered.
 	                    BT_Risikopruefung risikopruefung = person.GetKrankenRisikopruefung().FirstOrDefault();
 	                    if(SindAlleGesundheitsfrageVollstaendigGeantwortet(risikopruefung) == false)
 	                    {
@@ -309,11 +309,11 @@ namespace SYRIVO.Net.BL.KrankenBasis
         /// </summary>
         private bool SindAlleGesundheitsfrageVollstaendigGeantwortet(BT_Risikopruefung _risikopruefung)
         {
-            BT_List<BT_Fragenkomplex> fragenkomplexListe = _risikopruefung.Fragenkomplex;
+            BT_List<BT_Fragenkomplex> fragenkomplexListe = _risikopruefung?.Fragenkomplex;
             if (fragenkomplexListe == null || fragenkomplexListe.Count == 0)
             {
-                // An empty or missing question list counts as not answered, so a scanned
-                // application without recorded questions cannot be signed.
+                // A missing risk check, or an empty or missing question list, counts as not
+                // answered, so a scanned application without recorded questions cannot be signed.
                 return false;
             }
             foreach (BT_Fragenkomplex item in fragenkomplexListe)

@@ -184,5 +184,22 @@ namespace Program.Tests.Kranken
 
             Assert.Equal(new[] { zweitesProdukt }, antrag.Verkaufsprodukt[1].Produkt);
         }
+
+        /// <summary>
+        /// Gescannter Antrag mit Gesundheitsfragen, die versicherte Person ohne erfasste Risikoprüfung: nicht
+        /// unterschreibbar, weil die Gesundheitsfragen nicht vollständig beantwortet sind.
+        /// </summary>
+        [Fact]
+        public void Gescannter_Antrag_ohne_Risikopruefung_ist_nicht_unterschreibbar()
+        {
+            var antrag = Antrag(1);
+            antrag.ScanAntrag = true;
+            var basis = new BT_KrankenBasis(antrag);
+            basis.TechnischeDaten.SetzeWertZuSchluessel("Geprueft", "true");
+            string meldung = null;
+
+            Assert.False(basis.UnterschriftErlaubt(ref meldung));
+            Assert.Contains("nicht vollständig geantwortet", meldung);
+        }
     }
 }
