@@ -44,11 +44,16 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 lock (synchronisationLockAusCache)
                 {
                     // Keys are upper-cased invariantly, so lookups ignore the casing of the parts.
-                    retVal = cache[cacheKonstKey + bezeichnung.ToUpperInvariant()] as BT_Berufkriterien;
+                    BT_Berufkriterien gecacht = cache[cacheKonstKey + bezeichnung.ToUpperInvariant()] as BT_Berufkriterien;
+                    // Each caller gets its own copy of the cached lookup, so the person's fields
+                    // set below and by the caller stay with this call.
+                    if (gecacht != null)
+                    {
+                        retVal = new BT_Berufkriterien(gecacht.Daten) { BerufsbezeichnungKranken = gecacht.BerufsbezeichnungKranken, WerteListe = gecacht.WerteListe,
+                            Quelle = gecacht.Quelle, BerufGefunden = gecacht.BerufGefunden, HatMitarbeiter = gecacht.HatMitarbeiter, IstNeugruendung = gecacht.IstNeugruendung };
+                    }
                     if (retVal != null && _person.Berufstaetigkeit != null)
                     {
-                        // These fields are written onto the cached instance itself, so they
-                        // reflect the person of the latest call.
                         retVal.IstNeugruendung = _person.Berufstaetigkeit.IstNeugruendung(_beginn);
                         retVal.HatMitarbeiter = (_person.Berufstaetigkeit.Mitarbeiteranzahl != null && _person.Berufstaetigkeit.Mitarbeiteranzahl.Value > 0);
                     }

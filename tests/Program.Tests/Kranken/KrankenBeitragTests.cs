@@ -127,6 +127,27 @@ namespace Program.Tests.Kranken
         }
 
         /// <summary>
+        /// Berufskriterien derselben Person (Arzt) aus dem Zwischenspeicher für einen zweiten Fall ohne Mitarbeiter:
+        /// die zuerst gelieferten Kriterien behalten ihre Mitarbeiterangabe.
+        /// </summary>
+        [Fact]
+        public void Berufskriterien_aus_dem_Zwischenspeicher_behalten_die_Angaben_ihres_Falls()
+        {
+            string partnerId = Guid.NewGuid().ToString();
+            Func<int, SYRIVO.Net.DM.Bipro.Partner.BT_Person> person = _mitarbeiter => new SYRIVO.Net.DM.Bipro.Partner.BT_Person
+            {
+                PartnerID = partnerId,
+                Berufstaetigkeit = new SYRIVO.Net.DM.Bipro.Partner.BT_Berufstaetigkeit { KVBeruf = "Arzt", Mitarbeiteranzahl = _mitarbeiter }
+            };
+            var basis = new SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag());
+
+            var mitMitarbeitern = basis.GetBerufkriterien(basis.Daten, person(3));
+            basis.GetBerufkriterien(basis.Daten, person(0));
+
+            Assert.True(mitMitarbeitern.HatMitarbeiter);
+        }
+
+        /// <summary>
         /// REST-Endpunkt Pflegekosten (127) wie im Web.config: webHttp mit JSON-Abfrage und dem Dienstverhalten
         /// ErgebnisTypBekannt (022); die als object deklarierte Antwort kommt mit Beiträgen als JSON an.
         /// </summary>
