@@ -548,14 +548,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 BT_ST_Foerderungsberechtigung? fbKundeOld = null;
                 // During parental leave a person is treated as indirectly eligible for that year
                 // only; the previous value is restored at the end of the iteration.
-                if (persAndVerKunde.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner && InElternzeit(jahr, persAndVerKunde.Person, this.PartnerListe, persAndVerKunde.ZulagenDaten))
+                if (persAndVerKunde.ZulagenDaten?.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner && InElternzeit(jahr, persAndVerKunde.Person, this.PartnerListe, persAndVerKunde.ZulagenDaten))
                 {
                     fbKundeOld = persAndVerKunde.ZulagenDaten.Foerderungsberechtigung;
                     persAndVerKunde.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.partner;
                 }
 
                 BT_ST_Foerderungsberechtigung? fbPartnerOld = null;
-                if (persAndVerKundePartner != null && persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner && InElternzeit(jahr, persAndVerKundePartner.Person, this.PartnerListe, persAndVerKundePartner.ZulagenDaten))
+                if (persAndVerKundePartner != null && persAndVerKundePartner.ZulagenDaten?.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner && InElternzeit(jahr, persAndVerKundePartner.Person, this.PartnerListe, persAndVerKundePartner.ZulagenDaten))
                 {
                     fbPartnerOld = persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung;
                     persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.partner;
@@ -1293,7 +1293,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (datenPartner != null && datenPartner.BeitragAnno > 0)
             {
                 // rückwärts - sprich wir fügen dem Einkommen die Versorgungbeiträge des Partners hinzu:
-                if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.partner)
+                if (datenPartner.ZulagenDaten?.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.partner)
                 {
                     BT_Verlaufseintrag einkommenPartner = this.BerechneZulage(datenPartner, null, jahr);
 
