@@ -101,28 +101,28 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Sach
 
         /// <summary>
         /// Where is a hazard zone of the natural hazard kind; ToList adds nothing to Any, and the
-        /// result is never null despite the nullable type.
+        /// result is null only when the product has no basic protection cover.
         /// </summary>
         public bool? ExistiertBasisSchutzGefahrenzone()
         {
-            return BasisSchutz.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021).ToList().Any();
+            return BasisSchutz?.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021).ToList().Any();
         }
 
         public decimal? GetBasisSchutzGefahrenzoneWert()
         {
             // Find returns the first match, so only the first natural hazard zone's value is read;
             // null when there is none.
-            return BasisSchutz.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021)?.Wert;
+            return BasisSchutz?.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021)?.Wert;
         }
 
         public bool? ExistiertKomplettSchutzGefahrenzone()
         {
-            return KomplettSchutz.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021).ToList().Any();
+            return KomplettSchutz?.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021).ToList().Any();
         }
 
         public decimal? GetKomplettSchutzGefahrenzoneWert()
         {
-            return KomplettSchutz.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021)?.Wert;
+            return KomplettSchutz?.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021)?.Wert;
         }
 
         public bool ExistiertRückstauSchutzGefahr()

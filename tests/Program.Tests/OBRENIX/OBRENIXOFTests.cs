@@ -2,6 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.BasisOF;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Komposit;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+using global::OBRENIX.Businesslogik.BiPROZugriff.Allgemein;
+using global::OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Sach;
+using global::OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
 using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
 
@@ -13,6 +19,27 @@ namespace Program.Tests.OBRENIX
         {
             yield return efi;
             foreach (var kind in efi.KindInfos.SelectMany(Alle)) yield return kind;
+        }
+
+        private static BT_Angebot Angebot(BT_SUHVersicherung produkt)
+        {
+            var verkaufsprodukt = new BT_Verkaufsprodukt();
+            verkaufsprodukt.Produkt.Add(produkt);
+            var angebot = new BT_Angebot();
+            angebot.Verkaufsprodukt.Add(verkaufsprodukt);
+            return angebot;
+        }
+
+        private static T Zugriff<T>(BT_SUHVersicherung produkt)
+        {
+            return new BiPROZugriffAngebot(Angebot(produkt)).GetAlleVerkaufsprodukte().Single().GetAlleProduktZugriffe().OfType<T>().Single();
+        }
+
+        private static BT_Deckung Deckung(BT_EnumDeckungBasis art, decimal versicherungssumme)
+        {
+            var deckung = new BT_Deckung { ArtID = art, VersichertePerson = new BT_VersichertePerson { PartnerID = "P1" } };
+            deckung.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, Wert = versicherungssumme });
+            return deckung;
         }
 
         [Fact]
@@ -56,6 +83,24 @@ namespace Program.Tests.OBRENIX
                 .Validiere(new global::OBRENIX.Businesslogik.BiPROZugriff.Allgemein.BiPROZugriffAngebot(angebot));
 
             Assert.Empty(meldungen);
+        }
+
+        /// <summary>
+        /// Eine Hausratversicherung ohne Glasdeckung hat weder Basis- noch Komplettschutz: die Gefahrenzonen dieser
+        /// Deckungen sind dann unbekannt (null), statt eine NullReferenceException zu werfen.
+        /// </summary>
+        [Fact]
+        public void Hausrat_ohne_Glasdeckung_hat_keine_Glas_Gefahrenzone()
+        {
+            var hausrat = new BT_SUHVersicherung { Sparte = BT_ST_Sparte.VerbundeneHausrat_130 };
+            hausrat.Elementarprodukt.Add(Deckung(BT_EnumDeckungBasis.Hausrat_1301, 50000));
+
+            var zugriff = Zugriff<IBiPROZugriffHausrat>(hausrat);
+
+            Assert.Null(zugriff.ExistiertBasisSchutzGefahrenzone());
+            Assert.Null(zugriff.GetBasisSchutzGefahrenzoneWert());
+            Assert.Null(zugriff.ExistiertKomplettSchutzGefahrenzone());
+            Assert.Null(zugriff.GetKomplettSchutzGefahrenzoneWert());
         }
     }
 }
