@@ -134,12 +134,11 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
         }
 
         /// <summary>
-        /// This reads the invalidity cover (0301), not a daily allowance cover, so it gives the
-        /// same value as GetInvaliditätsleistungVersicherungssumme.
+        /// Reads the daily allowance cover (0304), as GetTagegeldVersicherungssumme does.
         /// </summary>
         public decimal? GeTagegeldVersicherungssumme()
         {
-            return GetVersicherungssummeAusDeckung(BT_EnumDeckungBasis.UnfallInvaliditaet_0301);
+            return GetVersicherungssummeAusDeckung(BT_EnumDeckungBasis.UnfallKrankentagegeld_0304);
         }
 
         /// <summary>

@@ -102,5 +102,19 @@ namespace Program.Tests.OBRENIX
             Assert.Null(zugriff.ExistiertKomplettSchutzGefahrenzone());
             Assert.Null(zugriff.GetKomplettSchutzGefahrenzoneWert());
         }
+
+        /// <summary>
+        /// Die Tagegeld-Versicherungssumme eines Unfallprodukts ist die des Krankentagegelds (0304), nicht die der
+        /// Invaliditätsleistung.
+        /// </summary>
+        [Fact]
+        public void Unfall_Tagegeld_ist_die_Summe_des_Krankentagegelds()
+        {
+            var unfall = new BT_SUHVersicherung { Sparte = BT_ST_Sparte.Unfall_030 };
+            unfall.Elementarprodukt.Add(Deckung(BT_EnumDeckungBasis.UnfallInvaliditaet_0301, 100000));
+            unfall.Elementarprodukt.Add(Deckung(BT_EnumDeckungBasis.UnfallKrankentagegeld_0304, 20));
+
+            Assert.Equal(20m, Zugriff<IBiPROZugriffUnfall>(unfall).GeTagegeldVersicherungssumme());
+        }
     }
 }
