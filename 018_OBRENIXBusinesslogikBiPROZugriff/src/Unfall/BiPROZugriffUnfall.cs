@@ -73,12 +73,12 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
 
         public bool ExistiertUnfallTagegeld()
         {
-            return IstDeckungMitArtIdVorhanden(BT_EnumDeckungBasis.UnfallKrankenhaustagegeld_0303);
+            return IstDeckungMitArtIdVorhanden(BT_EnumDeckungBasis.UnfallKrankentagegeld_0304);
         }
 
         public bool ExistiertKrankenhaustagegeld()
         {
-            return IstDeckungMitArtIdVorhanden(BT_EnumDeckungBasis.UnfallKrankentagegeld_0304);
+            return IstDeckungMitArtIdVorhanden(BT_EnumDeckungBasis.UnfallKrankenhaustagegeld_0303);
         }
 
         public bool ExistiertKosmetischeOperationen()
@@ -142,7 +142,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Unfall
         }
 
         /// <summary>
-        /// This reads cover 0304, which ExistiertKrankenhaustagegeld also checks, while
+        /// This reads cover 0304, which ExistiertUnfallTagegeld also checks, while
         /// GetKrankenhaustagegeldVersicherungssumme reads 0303.
         /// </summary>
         public decimal? GetTagegeldVersicherungssumme()

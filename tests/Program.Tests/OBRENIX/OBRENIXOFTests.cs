@@ -116,5 +116,22 @@ namespace Program.Tests.OBRENIX
 
             Assert.Equal(20m, Zugriff<IBiPROZugriffUnfall>(unfall).GeTagegeldVersicherungssumme());
         }
+
+        /// <summary>
+        /// Ein Familienschutz-Unfallprodukt mit Krankenhaustagegeld (0303) und seiner Summe wird ohne die Meldung
+        /// "Tagegeld Versicherungssumme fehlt." plausibilisiert.
+        /// </summary>
+        [Fact]
+        public void FA_Unfall_mit_Krankenhaustagegeld_meldet_kein_fehlendes_Tagegeld()
+        {
+            var unfall = new BT_SUHVersicherung { Sparte = BT_ST_Sparte.Unfall_030 };
+            unfall.Kondition.Add(new BT_Kondition { ArtID = SYRIVO.Net.DM.Zendelio.Komposit.BT_EnumKonditionErweitert.FamilienSchutz });
+            unfall.Elementarprodukt.Add(Deckung(BT_EnumDeckungBasis.UnfallInvaliditaet_0301, 100000));
+            unfall.Elementarprodukt.Add(Deckung(BT_EnumDeckungBasis.UnfallKrankenhaustagegeld_0303, 20));
+
+            var meldungen = new global::OBRENIX.Businesslogik.Plausi.Engine.PlausiEngine(true).Validiere(new BiPROZugriffAngebot(Angebot(unfall)));
+
+            Assert.DoesNotContain(meldungen, m => m.Text.Contains("Tagegeld"));
+        }
     }
 }
