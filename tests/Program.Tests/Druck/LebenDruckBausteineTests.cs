@@ -9,7 +9,6 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
 
 namespace Program.Tests.Druck
@@ -48,26 +47,7 @@ namespace Program.Tests.Druck
         public void Aufwands_und_Leistungsrechnung_BasisRente_Grafik_endet_mit_dem_letzten_Alter()
         {
             var rechner = BT_LebenFactory.CreateBasisRente();
-            var reiter = rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
-            var werte = new Dictionary<string, object> { { "GebDat", new DateTime(1979, 3, 21, 12, 0, 0) }, { "EinkommenBruttoJahr", 50000m }, { "VorgabeWert", 180m } };
-            foreach (var feld in Leben.SterbegeldRechnerTests.Felder(reiter).Where(_f => _f.KindInfos == null || _f.KindInfos.Count == 0))
-            {
-                if (werte.ContainsKey(feld.Schluessel))
-                    feld.SetWert(werte[feld.Schluessel]);
-                else
-                    feld.Kennzeichen = (feld.Kennzeichen ?? 0) | BT_Kennzeichen.SetterNichtAufrufen;
-            }
-            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { reiter });
-            string altesVerzeichnis = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            try
-            {
-                rechner.ErzeugeBildschirmausgabe("AngebotAngebotPlus");
-            }
-            finally
-            {
-                Environment.CurrentDirectory = altesVerzeichnis;
-            }
+            Leben.LebenOFTests.RechneAngebot(rechner, new Dictionary<string, object> { { "GebDat", new DateTime(1979, 3, 21, 12, 0, 0) }, { "EinkommenBruttoJahr", 50000m }, { "VorgabeWert", 180m } });
             var produkt = rechner.LebenProdukt;
             BT_SeitenAuswahlInfo.AufwandsLeistungsrechnung.AktualisiereDokAnforderungen(produkt, rechner.TAA);
 

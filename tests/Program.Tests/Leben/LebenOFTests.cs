@@ -17,18 +17,16 @@ namespace Program.Tests.Leben
     public class LebenOFTests
     {
         /// <summary>
-        /// Grundfähigkeitsrechner (GU) auf dem Reiter AngebotAngebotPlus: Geburtsdatum, Beruf und garantierte Monatsrente
-        /// eintragen, übernehmen und ausgeben lassen (Rechnung über btLVS210.exe); der Monatsbeitrag.
+        /// Reiter AngebotAngebotPlus eines Leben-Rechners: die Werte eintragen (die übrigen Felder übergeht SetWert),
+        /// übernehmen und im Arbeitsverzeichnis der Tests ausgeben lassen (Rechnung über btLVS210.exe).
         /// </summary>
-        private static decimal GUMonatsbeitrag(BT_GrundfaehigkeitRechner _rechner)
+        internal static void RechneAngebot(BT_LebenOF _rechner, Dictionary<string, object> _werte)
         {
             var reiter = _rechner.GetTabErfassungsfeld("AngebotAngebotPlus", false);
-            var felder = SterbegeldRechnerTests.Felder(reiter).ToList();
-            var werte = new Dictionary<string, object> { { "GebDat", new DateTime(1984, 10, 2, 12, 0, 0) }, { "Beruf", "Lehrer" }, { "VorgabeWert", 1000m } };
-            foreach (var feld in felder.Where(_f => _f.KindInfos == null || _f.KindInfos.Count == 0))
+            foreach (var feld in SterbegeldRechnerTests.Felder(reiter).Where(_f => _f.KindInfos == null || _f.KindInfos.Count == 0))
             {
-                if (werte.ContainsKey(feld.Schluessel))
-                    feld.SetWert(werte[feld.Schluessel]);
+                if (_werte.ContainsKey(feld.Schluessel))
+                    feld.SetWert(_werte[feld.Schluessel]);
                 else
                     feld.Kennzeichen = (feld.Kennzeichen ?? 0) | BT_Kennzeichen.SetterNichtAufrufen;
             }
@@ -44,6 +42,14 @@ namespace Program.Tests.Leben
             {
                 Environment.CurrentDirectory = altesVerzeichnis;
             }
+        }
+
+        /// <summary>
+        /// Grundfähigkeitsrechner (GU): Geburtsdatum, Beruf und garantierte Monatsrente rechnen lassen; der Monatsbeitrag.
+        /// </summary>
+        private static decimal GUMonatsbeitrag(BT_GrundfaehigkeitRechner _rechner)
+        {
+            RechneAngebot(_rechner, new Dictionary<string, object> { { "GebDat", new DateTime(1984, 10, 2, 12, 0, 0) }, { "Beruf", "Lehrer" }, { "VorgabeWert", 1000m } });
             return decimal.Parse(_rechner.BeitragBruttoGemaessZahlweise(_rechner.LebenProdukt), CultureInfo.CurrentCulture);
         }
 
