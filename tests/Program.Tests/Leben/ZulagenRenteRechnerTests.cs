@@ -50,7 +50,6 @@ namespace Program.Tests.Leben
             Assert.Equal(BT_ST_Familienstand.Verheiratet_2, kunde.Familienstand);
             Assert.Equal(BT_ST_Familienstand.Verheiratet_2, ehegatte.Familienstand);
         }
-    
 
         /// <summary>
         /// Hauptversicherungen ohne Zulagendaten (ein Zustand, den der Zulagenrechner sonst überall prüft) ergeben
