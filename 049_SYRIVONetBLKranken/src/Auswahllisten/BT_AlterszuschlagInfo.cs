@@ -170,11 +170,11 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return;
             }
 
-            // This replaces the whole condition list, so any other conditions on the tariff are
-            // dropped. For example, Z25 yields a single condition: Grund "Z25", Wert 25, unit
-            // percent.
-            tarif.Kondition = new DM.Basis.BT_List<BT_Kondition>()
-                                  {
+            // This replaces the statutory surcharge conditions; the other conditions on the tariff
+            // stay. For example, Z25 yields the condition: Grund "Z25", Wert 25, unit percent.
+            tarif.Kondition.RemoveAll(k => k.KategorieID == BT_EnumKategorieIDBasis.Zuschlag
+                                           && k.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag);
+            tarif.Kondition.Add(
                                       new BT_Kondition()
                                           {
                                               KategorieID =
@@ -187,8 +187,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                                                   item.Zuschlag,
                                               Werteinheit =
                                                   BT_ST_Werteinheit.Prozent_10
-                                          }
-                                  };
+                                          });
         }
     }
 }

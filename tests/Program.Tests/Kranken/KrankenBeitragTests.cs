@@ -127,6 +127,26 @@ namespace Program.Tests.Kranken
         }
 
         /// <summary>
+        /// Ein Alterszuschlag auf einem Tarif mit Risikozuschlag ersetzt nur den gesetzlichen Zuschlag.
+        /// </summary>
+        [Fact]
+        public void Alterszuschlag_laesst_den_Risikozuschlag_des_Tarifs_stehen()
+        {
+            var tarif = new SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif();
+            tarif.Kondition.Add(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Kondition
+            {
+                KategorieID = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumKategorieIDBasis.Zuschlag,
+                ArtID = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumKonditionBasis.RisikoZuAbschlag,
+                Wert = 10m
+            });
+
+            SYRIVO.Net.BL.Kranken.Auswahllisten.BT_AlterszuschlagInfo.Setter(tarif, "Z25");
+
+            Assert.True(tarif.HatRisikozuschlag());
+            Assert.Equal("Z25", SYRIVO.Net.BL.Kranken.Auswahllisten.BT_AlterszuschlagInfo.Getter(tarif));
+        }
+
+        /// <summary>
         /// Berufskriterien derselben Person (Arzt) aus dem Zwischenspeicher für einen zweiten Fall ohne Mitarbeiter:
         /// die zuerst gelieferten Kriterien behalten ihre Mitarbeiterangabe.
         /// </summary>
