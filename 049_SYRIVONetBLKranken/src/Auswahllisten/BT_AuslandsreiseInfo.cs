@@ -9,7 +9,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
   /// </summary>
   public class BT_AuslandsreiseInfo : BT_InfoTarifBasis<BT_AuslandsreiseInfo>
   {
-    public static BT_AuslandsreiseInfo AuslandsreiseKrankenV => new BT_AuslandsreiseInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.KV_Basis }, Text = "Auslandsreisekrankenversicherung (AKE)" };
+    public static BT_AuslandsreiseInfo AuslandsreiseKrankenV => new BT_AuslandsreiseInfo { Tarife = new List<KV_TARIFE> { KV_TARIFE.Auslandsreise }, Text = "Auslandsreisekrankenversicherung (AKE)" };
 
     /// <summary>
     /// Empty tariff list, flagged by IstNulleintrag, as in the outpatient list.

@@ -147,6 +147,21 @@ namespace Program.Tests.Kranken
         }
 
         /// <summary>
+        /// Die Auslandsreisekrankenversicherung, wie die Erfassung sie mit dem Tarif Auslandsreise wählt, wird angesetzt
+        /// und als gewählt gelesen.
+        /// </summary>
+        [Fact]
+        public void Auslandsreise_wird_mit_ihrem_Tarif_angesetzt()
+        {
+            var produkt = new SYRIVO.Net.DM.Bipro.Kranken.BT_KrankenProdukt();
+            string auslandsreise = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.Auslandsreise.ToString();
+
+            SYRIVO.Net.BL.Kranken.Auswahllisten.BT_AuslandsreiseInfo.FuelleBipro(auslandsreise, produkt, SYRIVO.Net.BL.Kranken.Auswahllisten.BT_AuslandsreiseInfo.Alle());
+
+            Assert.Equal(auslandsreise, SYRIVO.Net.BL.Kranken.Auswahllisten.BT_AuslandsreiseInfo.GetWert(produkt, SYRIVO.Net.BL.Kranken.Auswahllisten.BT_AuslandsreiseInfo.Alle()));
+        }
+
+        /// <summary>
         /// Berufskriterien derselben Person (Arzt) aus dem Zwischenspeicher für einen zweiten Fall ohne Mitarbeiter:
         /// die zuerst gelieferten Kriterien behalten ihre Mitarbeiterangabe.
         /// </summary>
