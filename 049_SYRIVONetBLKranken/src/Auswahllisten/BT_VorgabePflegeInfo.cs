@@ -9,7 +9,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     public class BT_VorgabePflegeInfo : BT_InfoBasis
     {
         /// <summary>
-        /// The member names serve as keys, matched against VorgabeArt.Wert.ToString().
+        /// The member names serve as keys of the entries.
         /// </summary>
         public enum VorgabeEnum
         {
@@ -56,14 +56,12 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return null;
             }
 
-            // This relies on VorgabeArt being set, because only the product itself is checked for
-            // null.
-            if(_produkt.VorgabeArt.Wert.ToString() == Gesamtbeitrag.Schluessel)
+            if(_produkt.VorgabeArt == DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis.Bruttobeitrag)
             {
                 return Gesamtbeitrag.Text;
             }
 
-            if (_produkt.VorgabeArt.Wert.ToString() == Gesamttagessatz.Schluessel)
+            if (_produkt.VorgabeArt == DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert.Tagessaetze)
             {
                 return Gesamttagessatz.Text;
             }
@@ -80,17 +78,17 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 
             if(_text == Gesamtbeitrag.Text)
             {
-                _produkt.VorgabeArt = new DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis(); 
+                _produkt.VorgabeArt = DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis.Bruttobeitrag;
                 return;
             }
 
             if(_text == Gesamttagessatz.Text)
             {
-                _produkt.VorgabeArt = new DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis();
+                _produkt.VorgabeArt = DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert.Tagessaetze;
                 return;
             }
 
-            _produkt.VorgabeArt = new DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis();
+            _produkt.VorgabeArt = null;
         }
     }
 }

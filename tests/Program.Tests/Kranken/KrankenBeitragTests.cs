@@ -162,6 +162,19 @@ namespace Program.Tests.Kranken
         }
 
         /// <summary>
+        /// Die gewählte Pflegevorgabe "Tagessatz" wird im Produkt gespeichert und als dieselbe Anzeige gelesen.
+        /// </summary>
+        [Fact]
+        public void Pflegevorgabe_Tagessatz_bleibt_gewaehlt()
+        {
+            var produkt = new SYRIVO.Net.DM.Bipro.Kranken.BT_KrankenProdukt();
+
+            SYRIVO.Net.BL.Kranken.Auswahllisten.BT_VorgabePflegeInfo.FuelleBipro("Tagessatz", produkt);
+
+            Assert.Equal("Tagessatz", SYRIVO.Net.BL.Kranken.Auswahllisten.BT_VorgabePflegeInfo.Create(produkt));
+        }
+
+        /// <summary>
         /// Berufskriterien derselben Person (Arzt) aus dem Zwischenspeicher für einen zweiten Fall ohne Mitarbeiter:
         /// die zuerst gelieferten Kriterien behalten ihre Mitarbeiterangabe.
         /// </summary>
