@@ -103,13 +103,13 @@ namespace SYRIVO.Net.BL.BavDruck
             // Any payment frequency other than these four leaves a narrow blank field to fill in
             // by hand.
             if (BavProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
-                variablenListe.Add(new BT_DruckVarWert("ZW", "1"));
+                variablenListe.Add(new BT_DruckVarWert("ZW", "12"));
             else if (BavProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                 variablenListe.Add(new BT_DruckVarWert("ZW", "4"));
             else if (BavProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 variablenListe.Add(new BT_DruckVarWert("ZW", "2"));
             else if (BavProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1)
-                variablenListe.Add(new BT_DruckVarWert("ZW", "12"));
+                variablenListe.Add(new BT_DruckVarWert("ZW", "1"));
             else
                 variablenListe.Add(new BT_DruckVarWert("ZW", "") { FormularfeldBleiben = true, FeldBreite = 100 });
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using iTextSharp.text.pdf;
 using SYRIVO.Net.BL.Basis;
+using SYRIVO.Net.BL.BavDruck;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.BL.LebenOF;
@@ -159,6 +160,23 @@ namespace Program.Tests.Druck
             druck.Tarifbeschreibungen(produkt, false, BT_BausteinAbstand.Kopffuss_3, 8);
 
             Assert.Equal(new[] { "9_A1" }, druck.VariantenListe.Select(_v => _v.VariantenId).Where(_id => _id.StartsWith("9_A")));
+        }
+
+        /// <summary>
+        /// Zusatzvereinbarung BAV-818 eines monatlich gezahlten Produkts: das Feld ZW nennt die Zahlungen im Jahr
+        /// wie bei vierteljährlich (4) und halbjährlich (2), also 12.
+        /// </summary>
+        [Fact]
+        public void BAV818_nennt_zwoelf_Zahlungen_bei_monatlicher_Zahlweise()
+        {
+            var rechner = BT_LebenFactory.CreatePrivateRente();
+            rechner.LebenProdukt.GetHauptVersicherung().Bezeichnung = "NR1205";
+            rechner.LebenProdukt.SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
+            rechner.TAA.Dokumentanforderung.Add(new BT_Dokumentanforderung { DokumentID = { BT_Enumerationen.SeitenID.ZusatzvereinbarungAntragBAV818.ToString() } });
+
+            var druck = new BT_BavDruck(rechner.TAA);
+
+            Assert.Equal("12", druck.VariantenListe.First(_v => _v.VariantenId == "BA818-1").VariablenListe.First(_w => _w.Name == "ZW").Wert);
         }
     }
 }
