@@ -79,8 +79,8 @@ namespace SYRIVO.Net.BL.BavDruck
 
 
             string Ueberschuss = "";
-            // The block is filled and added only for annuity tariffs; for any other tariff nothing
-            // is added to the variant list.
+            // For an annuity tariff the text starts with the surplus use after the benefit start of an
+            // immediate annuity; the variant block below is filled and added for every tariff.
             if (ElProdukt.IstRententarif())
             {
                 if (ElProdukt.IstSofortbeginnendeRente())
@@ -92,6 +92,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     Ueberschuss = "";
                 }
+            }
                 // Deferred annuity: the text holds the surplus use before the benefit start,
                 // including the depot number, on one line and the use after the benefit start on
                 // the next.
@@ -218,7 +219,6 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
 
                 m_variantenListe.Add(dkVar);
-            }
         }
 
         /// <summary>

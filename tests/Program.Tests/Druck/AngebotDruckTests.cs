@@ -178,5 +178,23 @@ namespace Program.Tests.Druck
 
             Assert.Equal("12", druck.VariantenListe.First(_v => _v.VariantenId == "BA818-1").VariablenListe.First(_w => _w.Name == "ZW").Wert);
         }
+
+        /// <summary>
+        /// Angebotsseite des bAV-Gruppenangebots zu einer Risikoversicherung (kein Rententarif): der Textteil Var_I_1a
+        /// mit Beginn und Überschussverwendung steht vor der Tabelle.
+        /// </summary>
+        [Fact]
+        public void Gruppenangebot_einer_Risikoversicherung_liefert_den_Textteil()
+        {
+            var rechner = BT_LebenFactory.CreateRisikotarifeRechner();
+            rechner.LebenProdukt.GetHauptVersicherung().Bezeichnung = "N2901K2";
+            rechner.TAA.SetArbeitgeber(rechner.TAA.Partner.OfType<BT_Person>().First(), new BT_JuristischePerson { Name = "Muster GmbH" });
+            rechner.TAA.ZusaetzlicheGeschaeftsvorgangDaten.Add(new SYRIVO.Net.DM.Zendelio.Leben.BT_GruppeBav { GruppeBavErgebnis = new SYRIVO.Net.DM.Zendelio.Leben.BT_GruppeBavErgebnis() });
+            rechner.TAA.Dokumentanforderung.Add(new BT_Dokumentanforderung { DokumentID = { BT_Enumerationen.SeitenID.GruppenangebotAngebotsseite.ToString() } });
+
+            var druck = new BT_BavDruck(rechner.TAA);
+
+            Assert.Contains(druck.VariantenListe, _v => _v.VariantenId == "Var_I_1a");
+        }
     }
 }
