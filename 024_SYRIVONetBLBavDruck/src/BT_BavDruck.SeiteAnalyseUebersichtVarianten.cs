@@ -807,7 +807,7 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_Einkommenssteuer ESt = _vp.Einkommenssteuer;
             if (nettoIst != null)
             {
-                BT_Sozialversicherung pv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflege);
+                BT_Sozialversicherung kv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
 
                 di = new BT_DruckInfoErweitert("BS0007BG");
                 di.VariantenNrInReport = 120;
@@ -822,8 +822,8 @@ namespace SYRIVO.Net.BL.BavDruck
                         vp.IstKiSt() == true ? 
                         new BT_DruckVarWert("KistJN", "Ja") : 
                         new BT_DruckVarWert("KistJN", "Nein"),
-                        pv != null && pv.ANBeitragssatz != null ? 
-                        new BT_DruckVarWert("ProzKV", pv.ANBeitragssatz.Value.ToString("N2")+" %") : 
+                        kv != null && kv.ANBeitragssatz != null ? 
+                        new BT_DruckVarWert("ProzKV", kv.ANBeitragssatz.Value.ToString("N2")+" %") : 
                         new BT_DruckVarWert("ProzKV", "")
                     };
 
