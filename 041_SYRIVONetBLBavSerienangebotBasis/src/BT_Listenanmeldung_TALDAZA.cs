@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
                 // Kalkulationsgrundlage
                 kopf[zeilenNummer][0] = "Kalkulationsgrundlage:";
-                kopf[zeilenNummer][4] = BT_Sammlung.GetKapitalanlagestrategieTALDAZA(this.produkt);
+                kopf[zeilenNummer][4] = BT_Sammlung.GetKalkulationsgrundlage(this.produkt);
                 zeilenNummer++;
 
                 // Kapitalanlagestrategie

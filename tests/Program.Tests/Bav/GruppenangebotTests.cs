@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -17,13 +18,35 @@ namespace Program.Tests.Bav
         {
             // The group offer service (075) runs each CSV row on the saved template: the template's insurance
             // start gives the employee's term, and the row gets its .calnedex file.
+            MitStapelzeile("Direktversicherung", stapel =>
+            {
+                Assert.Matches("Muster, Erika;07.03.1980;weiblich;;[0-9]+ Jahre;[0-9]+ Jahre;monatlich;", new BT_AusgabeVertragswerte(stapel.Antrag).ErgebnisseCSVZeile());
+                byte[] calnedex;
+                Assert.True(stapel.TryErzeugeCalneDexDatei(out calnedex));
+            });
+        }
+
+        [Fact]
+        public void Listenanmeldung_Pensionsfonds_nennt_die_Kalkulationsgrundlage()
+        {
+            // A pension fund row's list registration shows the past-service calculation method as its basis.
+            MitStapelzeile("RueckdeckungTaldazaL", stapel =>
+            {
+                var kopf = new BT_Listenanmeldung_TALDAZA(stapel.Antrag).ZellenErstellen(new string[0][]);
+                Assert.Equal("BilanzwertRuckdeckung", kopf.First(z => z[0] == "Kalkulationsgrundlage:")[4]);
+            });
+        }
+
+        /// <summary>Saves the template for the route (as D's GA does), loads it as the service does and parses one employee row.</summary>
+        private static void MitStapelzeile(string durchfuehrungsweg, Action<BT_BAVSerienangebot> pruefen)
+        {
             CultureInfo alteKultur = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 var vorlage = new BT_BAVSerienangebot();
                 var weg = new BT_ErfassungsfeldInfo<string> { Schluessel = "Durchfuehrungsweg" };
-                weg.SetWert("Direktversicherung");
+                weg.SetWert(durchfuehrungsweg);
                 vorlage.SetWert(new List<BT_ErfassungsfeldInfo> { new BT_ErfassungsfeldInfo { Schluessel = "Allgemein", KindInfos = new List<BT_ErfassungsfeldInfo> { weg } } });
                 var tab = vorlage.GetTabErfassungsfeld("Versorgung", false);
                 var werte = new Dictionary<string, object> { { "Gesellschaft", "PRITANIX" }, { "TarifArt", "KlassischeRente" }, { "VorgabeWert", (decimal?)100m } };
@@ -40,9 +63,7 @@ namespace Program.Tests.Bav
                 stapel.LadeStream(new MemoryStream(stream.ToArray()));
                 Assert.True(stapel.TryParseCSVDaten(new[] { "Lfd. Nr.", "Name", "Vorname", "Geburtsdatum", "Geschlecht", "Vorgabewert" },
                     new[] { "1", "Muster", "Erika", "07.03.1980", "weiblich", "100" }));
-                Assert.Matches("Muster, Erika;07.03.1980;weiblich;;[0-9]+ Jahre;[0-9]+ Jahre;monatlich;", new BT_AusgabeVertragswerte(stapel.Antrag).ErgebnisseCSVZeile());
-                byte[] calnedex;
-                Assert.True(stapel.TryErzeugeCalneDexDatei(out calnedex));
+                pruefen(stapel);
             }
             finally
             {
