@@ -549,12 +549,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                         {
                             this.Produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie = BT_ST_Anlagestrategie.FondsgebundenePolice;
                         }
-                        else if (ueberschussInfo.Schluessel == BT_UeberschussInfo.Modell_KS.Schluessel)
+                        else if (ueberschussInfo != null && ueberschussInfo.Schluessel == BT_UeberschussInfo.Modell_KS.Schluessel)
                         {
                             this.Produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie = BT_ST_Anlagestrategie.FondsgebundenePolice;
                         }
-                        else if (ueberschussInfo.Schluessel == BT_UeberschussInfo.Modell_KR.Schluessel
-                            || ueberschussInfo.Schluessel == BT_UeberschussInfo.Modell_KRI.Schluessel)
+                        else if (ueberschussInfo != null && (ueberschussInfo.Schluessel == BT_UeberschussInfo.Modell_KR.Schluessel
+                            || ueberschussInfo.Schluessel == BT_UeberschussInfo.Modell_KRI.Schluessel))
                         {
                             this.Produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie = BT_ST_Anlagestrategie.GarantiegebundenePolice;
                         }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using SYRIVO.Net.BL.BAVSerienangebot;
 using SYRIVO.Net.BL.BavSerienangebotBasis;
+using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
 
@@ -34,6 +35,21 @@ namespace Program.Tests.Bav
             {
                 var kopf = new BT_Listenanmeldung_TALDAZA(stapel.Antrag).ZellenErstellen(new string[0][]);
                 Assert.Equal("BilanzwertRuckdeckung", kopf.First(z => z[0] == "Kalkulationsgrundlage:")[4]);
+            });
+        }
+
+        [Fact]
+        public void Pensionsfonds_Zeile_mit_teildynamischer_Bonusrente_bleibt_ohne_Fehler()
+        {
+            // A pension fund row finds no surplus info; with a bonus pension other than the dynamic one the
+            // row's print run must log no error (the service then leaves out the row's contract values).
+            MitStapelzeile("RueckdeckungTaldazaL", stapel =>
+            {
+                stapel.BavProdukt().GetHauptVersicherung().UeberschussverwendungNachLeistung = BT_EnumUeberschussverwendungBasis.TeildynamischeBonusrente_15;
+                byte[] pdf, xml;
+                string dateiname;
+                stapel.TryErzeugeDruckausgabe(out pdf, out dateiname, out xml);
+                Assert.False(stapel.Logger.EnthaeltFehler);
             });
         }
 
