@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			{
 				List<BT_ErfassungsfeldInfo> _erfSammlungPruefung; // Erfassungsfelder für alle Risikoprüfung der versicherten Personen
 				//Erstellt die Erfassungsfelder zur Risikoprüfung für alle versicherten Personen
-				_erfSammlungPruefung = _antragLeben.GetErfassungsfelderVorabPruefung();
+				_erfSammlungPruefung = _antragLeben.GetErfassungsfelderVorabPruefung(false, false, false);
 
 				// The data may have been changed while the fields were built, so it is taken over
 				// from the helper instance.
