@@ -207,9 +207,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             if (pruefen)
             {
-                // Partner expenses are appended to the customer's own list, not to a copy. After
-                // this runs the partner entries exist twice, once in each party's data.
-                var lstAusgabe = AnalysePartnerDatenKunde.Ausgabe;
+                // Partner expenses are appended to a copy of the customer's list, so neither
+                // party's data changes.
+                var lstAusgabe = AnalysePartnerDatenKunde.Ausgabe.ToList();
                 if (AnalysePartnerDatenLebensEhepartner != null
                     && AnalysePartnerDatenLebensEhepartner.Ausgabe != null)
                 {

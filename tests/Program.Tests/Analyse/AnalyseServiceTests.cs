@@ -208,5 +208,18 @@ namespace Program.Tests.Analyse
             Assert.Equal(BT_Enumerationen.Statusampel.Gelb, glas.Ampel);
             Assert.DoesNotContain(ampeln, _a => _a.RisikoSparte == BT_ST_RisikoSparte.Wohngebaeude);
         }
+
+        /// <summary>
+        /// Die Prüfung der Einnahmen und Ausgaben hängt die Ausgaben des Partners nicht an die der Kundin an.
+        /// </summary>
+        [Fact]
+        public void Pruefung_Einnahmen_Ausgaben_laesst_Ausgaben_der_Kundin_wie_sie_sind()
+        {
+            var bl = Kundin();
+            Reiter(bl, "PersoenlicheDaten", new Dictionary<string, object> { { "WeitereEingabePartner", (bool?)true } });
+            bl.EhegatteBzwLebenspartner.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten { Ausgabe = { new BT_Ausgabe { ArtID = BT_ST_Ausgabe.Kredit, Wert = 10000m } } });
+            bl.GetTabErfassungsfeld("EinnahmenAusgaben", true);
+            Assert.Empty(bl.AnalysePartnerDatenKunde.Ausgabe);
+        }
     }
 }
