@@ -181,20 +181,20 @@ namespace SYRIVO.Net.BL.Basis
                             }
                             else
                             {
-                                // This branch changes the read product in qb, not the slot in TAA.
-                                // The slot already holds the same person and is left as it is.
-                                if (krankenProdukt.Elementarprodukt.Count == 0)
-                                    krankenProdukt.Elementarprodukt.Add(
+                                // The slot already holds the same person and gets the same defaults
+                                // as a slot of someone else above.
+                                if (kp.Elementarprodukt.Count == 0)
+                                    kp.Elementarprodukt.Add(
                                     new BT_Tarif()
                                     {
                                         ID = Guid.NewGuid().ToString()
                                     });
-                                if (krankenProdukt.ID == null)
-                                    krankenProdukt.ID = Guid.NewGuid().ToString();
-                                krankenProdukt.Sparte = BT_ST_Sparte.Krankenversicherung_020;
-                                krankenProdukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
-                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
-                                ((krankenProdukt.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = krankenProdukt.Berechnungsgrundlage;
+                                if (kp.ID == null)
+                                    kp.ID = Guid.NewGuid().ToString();
+                                kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
+                                kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
+                                kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
+                                ((kp.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = kp.Berechnungsgrundlage;
                             }
                         }
                         // The index advances even when the person is not found in qb. A skipped

@@ -5,7 +5,9 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.Global.Version;
 using Xunit;
@@ -76,6 +78,23 @@ namespace Program.Tests.Basis
             };
             new BT_BasisOF().SetInternationaleIBAN(bankverbindung, "CY", null);
             Assert.Equal("CY84MALT011000012345MTLCAST001S", ((BT_BankverbindungErweiterung)bankverbindung.Erweiterung).InternationaleIBAN);
+        }
+
+        [Fact]
+        public void XmlPartnerLesen_ergaenzt_das_Krankenprodukt_derselben_Person()
+        {
+            // The read health product insures the person that the product here already insures:
+            // the product here gets its tariff and ID.
+            var gelesen = new BT_Antrag();
+            var person = gelesen.NeuePersonErstellenUndHinzufuegen();
+            gelesen.Verkaufsprodukt.Add(new BT_Verkaufsprodukt { Produkt = { new BT_KrankenProdukt { VersichertePerson = { new BT_VersichertePerson { PartnerID = person.PartnerID } } } } });
+            var xml = new MemoryStream();
+            new BT_Basis(gelesen).XmlSchreiben(xml);
+            var produkt = new BT_KrankenProdukt { VersichertePerson = { new BT_VersichertePerson { PartnerID = person.PartnerID } } };
+            var basis = new BT_Basis(new BT_Antrag { Verkaufsprodukt = { new BT_Verkaufsprodukt { Produkt = { produkt } } } });
+            Assert.True(basis.XmlPartnerLesen(new MemoryStream(xml.ToArray()), ""));
+            Assert.NotNull(produkt.ID);
+            Assert.Single(produkt.Elementarprodukt);
         }
     }
 }
