@@ -368,7 +368,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
       // box is still empty, no second empty box is added.
       if ((efiTypBesitzImmobilie == null) || efiTypBesitzImmobilie.HatWert())
       {
-        efiVermieteteImmobilie.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+        if (index > 0)
+          efiVermieteteImmobilie.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
         efiTypBesitzImmobilie = new BT_ErfassungsfeldInfo<string>
         {

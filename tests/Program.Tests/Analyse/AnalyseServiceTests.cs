@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using SYRIVO.Net.BL.Basis;
+using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -207,6 +208,17 @@ namespace Program.Tests.Analyse
             Assert.Equal("Gebäude-Glas", glas.Sparte);
             Assert.Equal(BT_Enumerationen.Statusampel.Gelb, glas.Ampel);
             Assert.DoesNotContain(ampeln, _a => _a.RisikoSparte == BT_ST_RisikoSparte.Wohngebaeude);
+        }
+
+        /// <summary>
+        /// Ohne vermietete Immobilie bleibt die Frage danach sichtbar; erst ein Ja zeigt die leere Auswahlbox für die erste.
+        /// </summary>
+        [Fact]
+        public void Frage_nach_vermieteter_Immobilie_ist_ohne_Immobilie_sichtbar()
+        {
+            var felder = Felder(Kundin().GetTabErfassungsfeld("PersoenlicheDaten", false)).ToList();
+            Assert.False(felder.First(_f => _f.Schluessel == "BesitzImmobilieJN").IstUnsichtbar());
+            Assert.True(felder.First(_f => _f.Schluessel == "BesitzImmobilieTyp0").IstUnsichtbar());
         }
 
         /// <summary>
