@@ -158,15 +158,14 @@ namespace SYRIVO.Net.BL.LebenBasis
                 BT_Verlauf
             verlaufMitSzen = _lebenProdukt.Verlauf.FirstOrDefault(_ver =>
             _ver.ArtID == _artID
-            && _ver.UeberschussSatzTyp == BT_ST_Szenario.HochrechnungszinsSatz);
+            && _ver.UeberschussSatzTyp == _szenario);
 
                 BT_Verlauf verlaufOhneSzen = _lebenProdukt.Verlauf.FirstOrDefault(_ver =>
                 _ver.ArtID == _artID);
 
                 
-                // With a scenario, this fallback always takes the HochrechnungszinsSatz table of
-                // kind _artID. It ignores which scenario value was passed. Without a scenario, it
-                // takes the first table of kind _artID.
+                // With a scenario, this fallback takes the table of kind _artID for that scenario.
+                // Without a scenario, it takes the first table of kind _artID.
                 verlauf = _szenario != null ? verlaufMitSzen : verlaufOhneSzen;
             }
 

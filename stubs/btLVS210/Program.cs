@@ -19,15 +19,17 @@
 //   the namespace of the request's extended life kinds (that of its STE_TarifgenerationErweitert); without a pension
 //   tariff also lv:Verlauf ArtID 3 (GarantierteMonatliche_3) with the same entries, which the screen output and the
 //   print read as the disability product's guaranteed monthly pension, and lv:Verlauf 2 once more with UeberschussSatzTyp
-//   HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario: the print's yearly net premiums);
+//   HochrechnungszinsSatz, for each surplus scenario 1-4 and for Antrag, Planung and _0_garantierterUeberschussanteil
+//   (036 SucheBetragDecimal reads the one of the scenario asked: the print's yearly net premiums, the product information
+//   sheet's, the signing page's and the premium breakdown's net premium);
 // - each disability tariff but B: its guaranteed monthly pension R as tarif:VersicherungssummeOderLeistung GarantierteRente in
 //   EUR (Werteinheit 20, Auszahlungsweise 8), the entry the provision analysis reads (036 GarantierteBURenteMtl);
 // - a product with a pension tariff: lv:Verlauf ArtID 3 (GarantierteMonatliche_3, the guaranteed monthly pension R; with a
 //   guaranteed capital K as the benefit, GarantierteAblaufleistung, the pension it buys at the end of deferral, K / (12·ä(x+n))),
 //   137 (GesamteKapitalabfindung_137, the capital) and 134 (GesamteRenteMitBewertungsreserven_134, the monthly lifelong
 //   pension), 137/134 typed like 201, one entry per year k = 0..n of the deferral from Beginn; 137 and 134 once with
-//   UeberschussSatzTyp HochrechnungszinsSatz (the table 036 SucheBetragDecimal reads for a scenario) and once for each
-//   surplus scenario 1-4 (the sample rule has no surplus, so each scenario has the same course);
+//   UeberschussSatzTyp HochrechnungszinsSatz and once for each surplus scenario 1-4 (036 SucheBetragDecimal reads the one
+//   of the scenario asked; the sample rule has no surplus, so each scenario has the same course);
 // - a pension main tariff: its yearly guaranteed pension 12R as its first tarif:VersicherungssummeOderLeistung GarantierteRente
 //   with a value (in EUR, Werteinheit 20, Auszahlungsweise 1, no Waehrung), which the screen's "Jahresrente" and the print's
 //   offer line (015 GarantierteJahresrente, EUR only) read, unless it has one (written for a premium target, below, or the
@@ -450,7 +452,7 @@ namespace BtLvs210
             if (buDauer > 0)
                 produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("201", beginn, buDauer, buRente, erweitert()));
             if (buDauer > 0 && rente == null)
-                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente), Szenario(new XElement(nettoVerlauf), "HochrechnungszinsSatz"));
+                produkt.Elements(Lv + "Verlauf").Last().AddAfterSelf(Verlauf("3", beginn, buDauer, buRente), new[] { "HochrechnungszinsSatz", "1", "2", "3", "4", "Antrag", "Planung", "_0_garantierterUeberschussanteil" }.Select(szenario => Szenario(new XElement(nettoVerlauf), szenario)));
             if (rente != null)
             {
                 // The payout table runs to age 100 inclusive from the exact age at the end of deferral, which the insurance age may pass by a year.

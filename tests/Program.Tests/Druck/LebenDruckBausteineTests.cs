@@ -39,6 +39,29 @@ namespace Program.Tests.Druck
         }
 
         /// <summary>
+        /// Baustein 2_Z10.3: GesRente1 bis GesRente4 tragen die gesamte monatliche Rente im Einstiegsjahr aus den
+        /// Verläufen der Szenarien gut, mittel1, mittel2 und schlecht.
+        /// </summary>
+        [Fact]
+        public void Z10_Gesamtrenten_folgen_den_Szenarien()
+        {
+            var rechner = BT_LebenFactory.CreatePrivateRente();
+            var produkt = rechner.LebenProdukt;
+            produkt.SetBeginn(new DateTime(2027, 1, 1));
+            produkt.GetHauptVersicherung().UeberschussverwendungNachLeistung = null;
+            var szenarien = new[] { BT_ST_Szenario.gut, BT_ST_Szenario.mittel1, BT_ST_Szenario.mittel2, BT_ST_Szenario.schlecht };
+            for (int i = 0; i < szenarien.Length; i++)
+                produkt.Verlauf.Add(new BT_Verlauf { ArtID = (BT_EnumLeistungsArtVerlaufEintragBasis)SYRIVO.Net.DM.Zendelio.Leben.BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteMitBewertungsreserven_134, UeberschussSatzTyp = szenarien[i],
+                    Verlaufseintrag = { new BT_VerlaufsEintrag { Termin_DateTime = new DateTime(2032, 1, 1), Betrag = 400 - 100 * i } } });
+            var druck = new BT_LebenDruck(rechner.TAA, true) { VariantenListe = new List<BT_DruckInfo>() };
+
+            druck.AnhaengenBausteinBT002_Z10(produkt, 5, false, false);
+
+            var werte = druck.VariantenListe.Single(_v => _v.VariantenId == "2_Z10.3").VariablenListe.ToDictionary(_v => _v.Name, _v => _v.Wert);
+            Assert.Equal(new object[] { "400,00", "300,00", "200,00", "100,00" }, new[] { werte["GesRente1"], werte["GesRente2"], werte["GesRente3"], werte["GesRente4"] });
+        }
+
+        /// <summary>
         /// Aufwands- und Leistungsrechnung einer nicht steuerfinanzierten Basisrente (Rechnung über btLVS210.exe): die
         /// Grafik des Bausteins 2_F4.1 zeigt nach dem Balken der Beiträge jede vierte Rentensumme bis zum letzten Alter
         /// der Break-even-Liste.
