@@ -244,10 +244,11 @@ namespace SYRIVO.Net.BL.LebenBasis
         public static void FuelleBipro(String _text, BT_Produkt _produkt, BT_Person _person)
         {
             // Create is called before the empty check so both branches share one variable; for
-            // blank text it returns null and is replaced by Standard just below.
+            // blank text it returns null and is replaced by Standard just below; without a product
+            // blank text, too, goes to the else branch, whose null checks end the call.
             BT_BULeistungsumfangInfo auspraegungInfo = Create(_text, _produkt);
 
-            if (String.IsNullOrWhiteSpace(_text))
+            if (String.IsNullOrWhiteSpace(_text) && _produkt != null)
             {
                 // An empty text clears the scope: Standard is used only as a vehicle, its
                 // Auspraegung is nulled below, and the RU or EM attributes added in the loop are

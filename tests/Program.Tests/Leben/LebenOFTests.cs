@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
 using SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit;
 using SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld;
+using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Version;
 using Xunit;
@@ -63,6 +65,15 @@ namespace Program.Tests.Leben
             decimal fabrik = GUMonatsbeitrag(BT_LebenFactory.CreateGrundfaehigkeit());
             Assert.True(fabrik > 0, "Beitrag " + fabrik);
             Assert.Equal(fabrik, GUMonatsbeitrag(new BT_GrundfaehigkeitRechner()));
+        }
+
+        /// <summary>
+        /// Ein leerer BU-Leistungsumfang ohne Produkt ändert nichts, wie ein unbekannter.
+        /// </summary>
+        [Fact]
+        public void Leerer_BU_Leistungsumfang_ohne_Produkt_aendert_nichts()
+        {
+            Assert.Null(Record.Exception(() => BT_BULeistungsumfangInfo.FuelleBipro("", null, new BT_Person())));
         }
 
         /// <summary>
