@@ -282,9 +282,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_produkt.IstSgu())
             {
                 // SGU has no surplus participation, so the first guaranteed surrender value course
-                // is taken without a growth match. FirstOrDefault is dereferenced, so an empty
-                // list is not handled.
-                return liste.FirstOrDefault().Verlaufseintrag.LastOrDefault().Betrag ?? 0;
+                // is taken without a growth match; without such a course the result is 0.
+                return liste.FirstOrDefault()?.Verlaufseintrag.LastOrDefault().Betrag ?? 0;
             }
             foreach (BT_Verlauf verlauf in liste)
             {

@@ -7,6 +7,7 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
 using SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit;
 using SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld;
+using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Version;
@@ -74,6 +75,17 @@ namespace Program.Tests.Leben
         public void Leerer_BU_Leistungsumfang_ohne_Produkt_aendert_nichts()
         {
             Assert.Null(Record.Exception(() => BT_BULeistungsumfangInfo.FuelleBipro("", null, new BT_Person())));
+        }
+
+        /// <summary>
+        /// Eine SGU ohne Verlauf des garantierten Rückkaufswerts hat 0 als mögliche Ablaufleistung aus der Überschussbeteiligung.
+        /// </summary>
+        [Fact]
+        public void SGU_ohne_Rueckkaufswertverlauf_hat_keine_Ablaufleistung_aus_Ueberschuessen()
+        {
+            var rechner = BT_LebenFactory.CreateBerufsunfaehigkeit();
+            rechner.LebenProdukt.GetHauptVersicherung().Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung;
+            Assert.Equal(0m, rechner.MoeglicheAblaufleistungAusUeberschussbeteiligung(rechner.LebenProdukt));
         }
 
         /// <summary>
