@@ -460,10 +460,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     if (_buzen != null)
                     {
-                        // FirstOrDefault on the rider list is dereferenced directly, so a list
-                        // without a pension entry throws here. The unit and currency copied from
-                        // the pension are then overwritten by the fixed currency set below.
-                        var _buzSumme = _buzen.FirstOrDefault(_buz => _buz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente).VersicherungssummeOderLeistung.FirstOrDefault(_vSumme => _vSumme.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
+                        // A rider list without a pension entry copies nothing. The unit and
+                        // currency copied from the pension are then overwritten by the fixed
+                        // currency set below.
+                        var _buzSumme = _buzen.FirstOrDefault(_buz => _buz.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente)?.VersicherungssummeOderLeistung.FirstOrDefault(_vSumme => _vSumme.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
 
                         if (_buzSumme != null)
                         {

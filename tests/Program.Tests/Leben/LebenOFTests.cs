@@ -8,7 +8,9 @@ using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
 using SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit;
 using SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Version;
 using Xunit;
@@ -86,6 +88,19 @@ namespace Program.Tests.Leben
             var rechner = BT_LebenFactory.CreateBerufsunfaehigkeit();
             rechner.LebenProdukt.GetHauptVersicherung().Produktgruppe = BT_ST_Produktgruppe.Taetigkeitsunfaehigkeitsversicherung;
             Assert.Equal(0m, rechner.MoeglicheAblaufleistungAusUeberschussbeteiligung(rechner.LebenProdukt));
+        }
+
+        /// <summary>
+        /// Schnellhilfe mit garantierter Rente zu einer Risikoleben, deren Person keine BU-Rente hat: der Vorgabewert wird gesetzt.
+        /// </summary>
+        [Fact]
+        public void Schnellhilfe_Rente_ohne_BU_Rente_setzt_Vorgabewert()
+        {
+            var produkt = BT_LebenFactory.CreateRisikotarifeRechner().LebenProdukt;
+            var sh = new BT_ArbeitskraftAbsicherung();
+            sh.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente });
+            BT_ZVS_SH.SetVorgabewertSH(5000m, sh, produkt, new List<BT_ArbeitskraftAbsicherung>());
+            Assert.Equal(5000m, sh.VersicherungssummeOderLeistung.Single().Wert);
         }
 
         /// <summary>
