@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Normal;
                             foreach (BT_DetailPruefergebnis _detaildkfz in _pruefergebnis.DetailPruefergebnis)
                             {
-                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
+                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.Normal;
                             }
                         }
                     }
