@@ -44,9 +44,7 @@ namespace SYRIVO.Net.BL.AntragLeben
       else if (_produkt.IstRueckdeckungsversicherungMitUk() || _produkt.IstAuslagerungPensionszusage())
       {
         result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VersichertePerson_2.ToString(), "(Haupt-)versorgungsberechtigte Person"));
-        // The listed entry is VP, but the default is VN. Callers therefore get a default that is
-        // not among the choices added here.
-        _standardwert = BT_ST_Bezugsrecht.Versicherungsnehmer_1.ToString();
+        _standardwert = BT_ST_Bezugsrecht.VersichertePerson_2.ToString();
       }
       if (_produkt.IstArbeitgeberfinanzierteBav())
       {
