@@ -107,7 +107,9 @@ namespace SYRIVO.Net.BL.BavOF
           }
 
           // The salutation always follows the gender, and it is cleared for any other gender
-          // value. This runs even when person is null.
+          // value. Without a person there is nothing to set.
+          if (person == null)
+            break;
           if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
             person.Anrede = BT_ST_Anredeschluessel.Herr_1;
           else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
