@@ -233,9 +233,9 @@ namespace SYRIVO.Net.BL.BavOF {
 			case nameof(HinterbliebenenRenteWert):
 				if (hv is BT_Rente r && r.Hinterbliebenenversorgung != null) {
 					var vorg = efi.WertDezimal();
-					// A percentage target is multiplied by 12 before storing; e.g. 5 entered
-					// becomes 60.
-					if (r.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz)
+					// An absolute target is entered monthly and stored per year, so it is
+					// multiplied by 12; e.g. 5 entered becomes 60. A percentage stays as entered.
+					if (r.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Absolut)
 						vorg *= 12;
 					r.Hinterbliebenenversorgung.VorgabeWert = vorg;
 				}

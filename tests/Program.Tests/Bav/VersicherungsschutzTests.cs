@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using SYRIVO.Net.BL.BavOF.Rechner;
+using SYRIVO.Net.DM.Bipro.Leben;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.Bav
+{
+    public class VersicherungsschutzTests
+    {
+        [Fact]
+        public void Hinterbliebenenrente_in_Prozent_bleibt_der_eingegebene_Prozentsatz()
+        {
+            // The pension-fund calculator (D's XC): the survivors' pension as 60 % of the old-age
+            // pension is stored as 60, not converted like a monthly amount.
+            var rechner = new BT_PensionskasseRechner();
+            var art = new BT_ErfassungsfeldInfo<string> { Schluessel = "HinterbliebenenRenteArt" };
+            art.SetWert("Prozentsatz");
+            var wert = new BT_ErfassungsfeldInfo<decimal?> { Schluessel = "HinterbliebenenRenteWert" };
+            wert.SetWert(60m);
+            var schutz = new BT_ErfassungsfeldInfo { Schluessel = "GruppeVersicherungsSchutz", KindInfos = new List<BT_ErfassungsfeldInfo> { art, wert } };
+            var versicherungen = new BT_ErfassungsfeldInfo { Schluessel = "GruppeVersicherungen", KindInfos = new List<BT_ErfassungsfeldInfo> { schutz } };
+
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { new BT_ErfassungsfeldInfo { Schluessel = "Produkt", KindInfos = new List<BT_ErfassungsfeldInfo> { versicherungen } } });
+
+            var rente = Assert.IsType<BT_Rente>(rechner.BavProdukt().GetHauptVersicherung());
+            Assert.Equal(60m, rente.Hinterbliebenenversorgung.VorgabeWert);
+        }
+    }
+}
