@@ -125,11 +125,12 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
         }
       }
 
-      if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.AG) &&
+      if ((vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.AG) ||
+           vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Arbeitnehmer_1)) &&
           arbeitnehmerbeitrag != null)
       {
-        // Under employer financing an employee amount still left from the previous form becomes
-        // the new employer amount.
+        // Under employee financing the employee amount is kept. Under employer financing an
+        // employee amount still left from the previous form becomes the new employer amount.
         betrag = arbeitnehmerbeitrag.Betrag;
       }
 
