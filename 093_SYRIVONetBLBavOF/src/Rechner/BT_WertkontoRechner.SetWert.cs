@@ -68,7 +68,19 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             BT_BAVProdukt produkt = BavProdukt();
                             BT_Elementarprodukt produktHaupt = produkt.GetHauptVersicherung();
 
-                            // The birth date is written first. Every AlterBeiDatum and
+                            // Early retirement takes precedence over a one-off withdrawal. Only
+                            // one of them supplies the age that is carried over to the new birth
+                            // date; it is taken from the old birth date.
+                            if (vorzeitigErfassen != null && vorzeitigErfassen.Zeitraum != null)
+                            {
+                                AlterBeiVorverlegung = this.AlterBeiDatum(vorzeitigErfassen.Zeitraum.Von_DateTime);
+                            }
+                            else if (einmaligErfassen != null && einmaligErfassen.Zeitraum != null)
+                            {
+                                AlterBeiVorverlegung = this.AlterBeiDatum(einmaligErfassen.Zeitraum.Von_DateTime);
+                            }
+
+                            // The birth date is written next. Every AlterBeiDatum and
                             // DatumBeiAlter call below works from this new value.
                             SetWertPersonObj(efi, VersichertePerson);
 
@@ -82,18 +94,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                                     VersichertePerson1.Berufstaetigkeit = new BT_Berufstaetigkeit();
                                 }
                                 VersichertePerson1.Berufstaetigkeit.Betriebsaustritt_DateTime = Rentenbeginn;
-                            }
-
-                            // Early retirement takes precedence over a one-off withdrawal. Only
-                            // one of them supplies the age that is carried over to the new birth
-                            // date.
-                            if (vorzeitigErfassen != null && vorzeitigErfassen.Zeitraum != null)
-                            {
-                                AlterBeiVorverlegung = this.AlterBeiDatum(vorzeitigErfassen.Zeitraum.Von_DateTime);
-                            }
-                            else if (einmaligErfassen != null && einmaligErfassen.Zeitraum != null)
-                            {
-                                AlterBeiVorverlegung = this.AlterBeiDatum(einmaligErfassen.Zeitraum.Von_DateTime);
                             }
 
                             if (VersichertePerson1.Berufstaetigkeit != null)

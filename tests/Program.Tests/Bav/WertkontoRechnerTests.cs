@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SYRIVO.Net.BL.BavOF.Rechner;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.Bav
+{
+    public class WertkontoRechnerTests
+    {
+        private static BT_ErfassungsfeldInfo Feld<T>(string schluessel, T wert)
+        {
+            var efi = new BT_ErfassungsfeldInfo<T> { Schluessel = schluessel };
+            efi.SetWert(wert);
+            return efi;
+        }
+
+        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(BT_ErfassungsfeldInfo efi)
+        {
+            yield return efi;
+            foreach (var kind in efi.KindInfos.SelectMany(Alle))
+                yield return kind;
+        }
+
+        [Fact]
+        public void Einmalige_Entnahme_folgt_dem_geaenderten_Geburtsdatum()
+        {
+            // Value account (D's WK): a one-off withdrawal at 60; when the birth date moves five
+            // years later, the withdrawal moves with it and stays at age 60.
+            var rechner = new BT_WertkontoRechner();
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { Feld<DateTime?>("GebDatVp", new DateTime(1985, 5, 15)) });
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { Feld<bool?>("stoerfallJaNein", true), Feld<int?>("einmaligeEntnahmeAlter", 60) });
+
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { Feld<DateTime?>("GebDatVp", new DateTime(1990, 5, 15)) });
+
+            var alter = Alle(rechner.GetTabErfassungsfeld("Produkt", false)).First(x => x.Schluessel == "einmaligeEntnahmeAlter");
+            Assert.Equal(60, ((BT_ErfassungsfeldInfo<int?>)alter).Wert);
+        }
+    }
+}
