@@ -797,6 +797,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         }
 
 
+                        // The net calculation covers the year of early retirement, as for the sabbatical.
+                        if (AlleSteuerdatenErfasst) mySteuerRechner.CalcNetto(myPerson, (string)null, null, ruhestandNetto.einkommen.Jahr, ruhestandNetto.einkommen.Jahr);
                         //Steuer holen
                         BT_Verlaufseintrag nettoVerlaufSteuer = null;
                         // Only the net history without product IDs is used here.
