@@ -434,10 +434,10 @@ namespace SYRIVO.Net.BL.BavOF
                     gruppeEfi.KindInfos.Remove(efiRentenbeginn);
                 }
             }
-            if (elementarHv.VorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.bitte_waehlen)
+            if (efiEndalter != null && elementarHv.VorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.bitte_waehlen)
             {
-                // efiEndalter comes from GetEfiEndalter and can be null here. With no
-                // pension-start choice, the end age is fixed at its standard value.
+                // efiEndalter comes from GetEfiEndalter and is null when the product allows no
+                // end age. With no pension-start choice, the end age is fixed at its standard value.
                 efiEndalter.AddKennzeichen(BT_Kennzeichen.NurAnzeige); // wir wollen das Standard Endalter
                 if (IstProduktBl)
                 {
