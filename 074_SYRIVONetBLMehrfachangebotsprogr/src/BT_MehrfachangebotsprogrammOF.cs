@@ -691,20 +691,20 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
             {
                 var produkt = LebenProdukt;
                 var person = VersichertePerson;
-                // Unlike the other builders, the sample values are written to the insured person
-                // even when a care pension product already exists, so any entered person data is
-                // overwritten.
-                BestueckeMusterVersichertePerson(ref person);
                 var bestaktionsDaten = AktuelleBestandsaktionDaten;
                 if (produkt != null && produkt.IstPflegeRente())
                 {                    
                     // An existing product of the right type is reused with the current data, and
-                    // the current insured person becomes the policyholder.
+                    // the current insured person becomes the policyholder; the entered person
+                    // data stays.
                     aktuelleRechnerInstanz = new BT_PflegeRenteRechner(Daten as BT_TAA);
                     aktuelleRechnerInstanz.TAA.SetVersicherungsNehmer(VersichertePerson);
                 }
                 else
                 {
+                    // Only a new care pension product gets the sample values for the insured
+                    // person.
+                    BestueckeMusterVersichertePerson(ref person);
                     //PflegeRente via Factory anlegen
                     aktuelleRechnerInstanz = BT_LebenFactory.CreatePflegeRente();
                     //wichtig, da in BT_PflegeRente.PflegeRente_InitialenTarifierungsblockAnlegen() ein Produkt über BT_SystemRahmenwerte.Global().ST_ListeVKProdukte liegt!
