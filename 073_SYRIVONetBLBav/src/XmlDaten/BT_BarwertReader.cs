@@ -211,9 +211,12 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
                         var knotenEstBilanzExtra = zuordnungAusZusage.XPathSelectElement("kategorien/kategorie/kvarianten/kvariante[@kvariante='ertragsteuerbilanzextra']");
                         var knotenBilMog = zuordnung.XPathSelectElement("kategorien/kategorie/kvarianten/kvariante[@kvariante='bilmog']");
 
-                        // This is called even when the BilMoG node is missing; the call then
-                        // reaches the deserialiser with a null node.
-                        LeseErgebnisRueckstellung(knotenBilMog, null, meldungen);
+                        // The BilMoG provision is read only when its node exists; without it the
+                        // tax-balance nodes are still read.
+                        if (knotenBilMog != null)
+                        {
+                            LeseErgebnisRueckstellung(knotenBilMog, null, meldungen);
+                        }
 
                         // Both tax-balance nodes are required. If either is missing, only an error
                         // message is recorded and the tax-balance provision stays unset.
