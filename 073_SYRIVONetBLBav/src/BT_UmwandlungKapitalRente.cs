@@ -229,6 +229,10 @@ namespace SYRIVO.Net.BL.BAV
                 {
                     this.SpeichereErgebnis(rueckdeckung, ergebnis, art);
                 }
+                else
+                {
+                    return ergebnis;
+                }
             }
             this.SchreibeUmgewandelteLeistung(produkt, art, ergebnis);
             return ergebnis;
