@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
                 Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 Wert = werte.Vorgabe,
                 Waehrung = BT_ST_Waehrungsschluessel.Euro,
-                Werteinheit = BT_ST_Werteinheit.Prozent_der_gewaehlten_Rente,
+                Werteinheit = BT_ST_Werteinheit.PositiverBetrag,
                 ObjektID = objektID
             };
 
