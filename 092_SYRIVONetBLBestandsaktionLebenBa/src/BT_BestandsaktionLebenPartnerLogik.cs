@@ -75,11 +75,17 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                     // missing role or partner on either side leaves the target untouched.
                     if (versicherungsnehmerQuell != null && versicherungsnehmerZiel != null)
                     {
+                        // The target's StellungImBeruf is captured before its occupation is
+                        // cleared, and reapplied after the source occupation is assigned.
+                        BT_EnumStellungImBerufBasis neueStellungImBeruf = null;
+                        if (versicherungsnehmerZiel.Berufstaetigkeit != null)
+                        {
+                            neueStellungImBeruf = versicherungsnehmerZiel.Berufstaetigkeit.StellungImBeruf;
+                        }
+
                         // Familienstand is cleared rather than copied, so the target never
                         // inherits the source's marital status.
                         versicherungsnehmerZiel.Familienstand = null;
-                        // Berufstaetigkeit is set to null before the check further down, so that
-                        // check always finds null and neueStellungImBeruf stays null.
                         versicherungsnehmerZiel.Berufstaetigkeit = null;
                         versicherungsnehmerZiel.PartnernummerVM = versicherungsnehmerQuell.PartnernummerVM;
                         versicherungsnehmerZiel.PartnernummerVU = versicherungsnehmerQuell.PartnernummerVU;
@@ -90,17 +96,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                         versicherungsnehmerZiel.Vorname = versicherungsnehmerQuell.Vorname;
                         versicherungsnehmerZiel.Titel = versicherungsnehmerQuell.Titel;
 
-                        BT_EnumStellungImBerufBasis neueStellungImBeruf = null;
-                        if (versicherungsnehmerZiel.Berufstaetigkeit != null)
-                        {
-                            neueStellungImBeruf = versicherungsnehmerZiel.Berufstaetigkeit.StellungImBeruf;
-                        }
-
                         // The target receives the source's Berufstaetigkeit reference, not a copy,
                         // so later changes through either person affect both.
                         versicherungsnehmerZiel.Berufstaetigkeit = versicherungsnehmerQuell.Berufstaetigkeit;
                         // Called after the assignment so it acts on the occupation just taken from
-                        // the source; with the clearing above, the argument passed is always null.
+                        // the source; it carries the position the target had before the copy.
                         versicherungsnehmerZiel.SetStellungImBeruf(neueStellungImBeruf);
                         
                         versicherungsnehmerZiel.Steueridentifikationsnummer = versicherungsnehmerQuell.Steueridentifikationsnummer;
@@ -201,8 +201,14 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                     {
                         versichertePersonZiel.PartnernummerVM = versichertePersonQuell.PartnernummerVM;
                         versichertePersonZiel.PartnernummerVU = versichertePersonQuell.PartnernummerVU;
-                        // Familienstand and Berufstaetigkeit are cleared here as for the
-                        // policyholder, so the occupation position read below is always null.
+                        // As for the policyholder, the target's StellungImBeruf is captured
+                        // before Familienstand and Berufstaetigkeit are cleared.
+                        BT_EnumStellungImBerufBasis neueStellungImBeruf = null;
+                        if (versichertePersonZiel.Berufstaetigkeit != null)
+                        {
+                            neueStellungImBeruf = versichertePersonZiel.Berufstaetigkeit.StellungImBeruf;
+                        }
+
                         versichertePersonZiel.Familienstand = null;
                         versichertePersonZiel.Berufstaetigkeit = null;
                         versichertePersonZiel.Anrede = versichertePersonQuell.Anrede;
@@ -211,12 +217,6 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                         versichertePersonZiel.Name = versichertePersonQuell.Name;
                         versichertePersonZiel.Vorname = versichertePersonQuell.Vorname;
                         versichertePersonZiel.Titel = versichertePersonQuell.Titel;
-
-                        BT_EnumStellungImBerufBasis neueStellungImBeruf = null;
-                        if (versichertePersonZiel.Berufstaetigkeit != null)
-                        {
-                            neueStellungImBeruf = versichertePersonZiel.Berufstaetigkeit.StellungImBeruf;
-                        }
 
                         // The occupation object is shared by reference with the source person.
                         versichertePersonZiel.Berufstaetigkeit = versichertePersonQuell.Berufstaetigkeit;
