@@ -24,6 +24,8 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
             {
                 { PlausiMeldungsID.FehlerAblaufdatumFehlt, BT_ST_Meldungsart.Fehler },
 
+                { PlausiMeldungsID.FehlerAblaufdatumUngültig, BT_ST_Meldungsart.Fehler },
+
                 { PlausiMeldungsID.FehlerAmtlichesKennzeichenFehlt, BT_ST_Meldungsart.Fehler },
 
                 { PlausiMeldungsID.FehlerBeginndatum, BT_ST_Meldungsart.Fehler },

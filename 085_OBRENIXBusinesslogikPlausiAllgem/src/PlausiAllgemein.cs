@@ -192,7 +192,7 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
             // The end date must lie strictly after the tariff generation date; equal dates fail.
             if (versAblauf.Value.CompareTo(dtPTarifgeneration) <= 0)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerBeginndatumLiegtZuWeitInDerZukunft);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerAblaufdatumUngültig);
                 return false;
             }
 

@@ -9,11 +9,12 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
     public enum PlausiMeldungsID
     {
         /// <summary>
-        /// The 999xx codes are handed out downward from 99999, and the lowest one is 99973
-        /// (FehlerTarifgenerationFehlt). They are not listed in numeric order, so sorting by value
+        /// The 999xx codes are handed out downward from 99999, and the lowest one is 99972
+        /// (FehlerAblaufdatumUngültig). They are not listed in numeric order, so sorting by value
         /// alone will not show which numbers are still free.
         /// </summary>
         FehlerAblaufdatumFehlt= 99999,
+        FehlerAblaufdatumUngültig = 99972,
         FehlerAmtlichesKennzeichenFehlt = 99998,
         FehlerBeginndatum = 99997,
         FehlerBeginndatumFehlt= 99900,

@@ -57,6 +57,12 @@ namespace OBRENIX.Businesslogik.Plausi.Resources {
             }
         }
         
+        public static string FehlerAblaufdatumUngültig {
+            get {
+                return ResourceManager.GetString("FehlerAblaufdatumUngültig", resourceCulture);
+            }
+        }
+        
         public static string FehlerAktivSchadenhilfeVersicherungssummeFehlt {
             get {
                 return ResourceManager.GetString("FehlerAktivSchadenhilfeVersicherungssummeFehlt", resourceCulture);

@@ -133,5 +133,26 @@ namespace Program.Tests.OBRENIX
 
             Assert.DoesNotContain(meldungen, m => m.Text.Contains("Tagegeld"));
         }
+
+        private class Plausi : global::OBRENIX.Businesslogik.Plausi.Allgemein.PlausiAllgemein
+        {
+            public Plausi(global::OBRENIX.Businesslogik.BiPROZugriff.Interfaces.IBiPROZugriffProdukt produktZugriff, SYRIVO.Net.DM.Basis.BT_List<SYRIVO.Net.Global.Meldung.IBT_Meldung> meldungsListe)
+                : base(produktZugriff, meldungsListe)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Ein Ablauf vor der Tarifgeneration wird als ungültiges Ablaufdatum gemeldet, nicht als zu spätes Beginndatum.
+        /// </summary>
+        [Fact]
+        public void Ablauf_vor_Tarifgeneration_meldet_ungueltiges_Ablaufdatum()
+        {
+            var unfall = new BT_SUHVersicherung { Sparte = BT_ST_Sparte.Unfall_030, Tarifdatum_DateTime = new DateTime(2024, 1, 1), Ablauf_DateTime = new DateTime(2023, 1, 1) };
+            var meldungen = new SYRIVO.Net.DM.Basis.BT_List<SYRIVO.Net.Global.Meldung.IBT_Meldung>();
+
+            Assert.False(new Plausi(Zugriff<global::OBRENIX.Businesslogik.BiPROZugriff.Interfaces.IBiPROZugriffProdukt>(unfall), meldungen).ValidiereVersicherungsAblauf());
+            Assert.Equal("Ablaufdatum ungültig.", meldungen.Single().Text);
+        }
     }
 }
