@@ -778,7 +778,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var p = node.SelectSingleNode(name);
             // In recursive mode the search runs depth-first and returns the first direct-child
             // match found at any depth. Without recursion only direct children are searched.
-            return !rekursiv || p != null ? p : node.ChildNodes.OfType<XmlNode>().Select(kind => GetNode(kind, name, true)).FirstOrDefault();
+            return !rekursiv || p != null ? p : node.ChildNodes.OfType<XmlNode>().Select(kind => GetNode(kind, name, true)).FirstOrDefault(treffer => treffer != null);
         }
 
         /// <summary>
