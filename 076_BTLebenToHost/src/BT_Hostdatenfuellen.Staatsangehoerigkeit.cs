@@ -37,12 +37,14 @@ namespace BT_LebenToHost
 					case BT_ST_Laenderkennzeichen.Frankreich_F:
 						return 72020000;								
 						
+					case BT_ST_Laenderkennzeichen.Oesterreich_A:
 					case BT_ST_Laenderkennzeichen.AT:	// Österreich
 						return 72030000;
 
 					case BT_ST_Laenderkennzeichen.Schweiz_CH:
 						return 72040000;
 
+					case BT_ST_Laenderkennzeichen.Spanien_E:
 					case BT_ST_Laenderkennzeichen.ElSalvador_ES:	// Spanien
 						return 72050000;
 
@@ -65,9 +67,9 @@ namespace BT_LebenToHost
 
 		private static Int32 KonvertiertRestlicheStaatsangehoerigkeit(Nullable<BT_ST_Laenderkennzeichen> land)
 		{
-			// The comparisons lift to nullable, but this is only reached with a value. The eight
-			// listed exceptions get 72070000, the same code as Germany, while every other country
-			// gets the group code 72060000.
+			// The comparisons lift to nullable, but this is only reached with a value. The listed
+			// exceptions get 72070000, the same code as Germany, while every other country gets the
+			// group code 72060000. Spanien_E never arrives here: the switch above gives it Spain's code.
 			if(   land != BT_ST_Laenderkennzeichen.ZZ
 			   && land != BT_ST_Laenderkennzeichen.Iran_IR
 			   && land != BT_ST_Laenderkennzeichen.Griechenland_GR
