@@ -309,12 +309,12 @@ namespace SYRIVO.Net.BL.KrankenOF
             // always shows the product-based preset.
             if ( krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.KT_G) != null )
             {
-                infBeratungsergebnis.Add(BT_ErfassungsfeldFabrik.InfoBoolMitVorbelegung("BeratungBegruendungRisikoPro", 
+                infBeratungsergebnis.Add(BT_ErfassungsfeldFabrik.InfoBoolMitVorbelegung("BeratungBegruendungKrankenhaustagegeld", 
                     "Um Krankenhaustagegeld zu erhalten", true));
             }
             else
             {
-                infBeratungsergebnis.Add(BT_ErfassungsfeldFabrik.InfoBoolMitVorbelegung("BeratungBegruendungRisikoPro", 
+                infBeratungsergebnis.Add(BT_ErfassungsfeldFabrik.InfoBoolMitVorbelegung("BeratungBegruendungKrankenhaustagegeld", 
                     "Um Krankenhaustagegeld zu erhalten", false));
             }
 

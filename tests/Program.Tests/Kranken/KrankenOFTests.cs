@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using SYRIVO.Net.BL.KrankenOF;
+using SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Kranken;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.Kranken
+{
+    public class KrankenOFTests
+    {
+        /// <summary>
+        /// Das Beratungsergebnis eines Kunden mit Vollversicherung: das Feld "Um Krankenhaustagegeld zu erhalten" hat
+        /// seinen eigenen Schlüssel und nicht den des Felds zur Absicherung bei Arbeitsunfähigkeit (beide Antworten
+        /// gingen auf denselben Schlüssel).
+        /// </summary>
+        [Fact]
+        public void Beratungsergebnis_Krankenhaustagegeld_hat_einen_eigenen_Schluessel()
+        {
+            var antrag = new BT_Antrag();
+            var kunde = antrag.NeuePersonErstellenUndHinzufuegen();
+            kunde.Geburtsdatum_DateTime = new DateTime(1980, 5, 15);
+            var produkt = new BT_KrankenProdukt { Versicherungsart = SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung };
+            produkt.VersichertePerson.Add(new BT_VersichertePerson { PartnerID = kunde.PartnerID });
+            var verkaufsprodukt = new BT_Verkaufsprodukt();
+            verkaufsprodukt.Produkt.Add(produkt);
+            antrag.Verkaufsprodukt.Add(verkaufsprodukt);
+            var gruppe = (BT_ErfassungsfeldInfo)typeof(BT_KrankenOF).GetMethod("GetBeratungsergebnisErfassungsfelder", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new BT_KrankenOF(antrag), new object[] { kunde.PartnerID });
+            var felder = gruppe.KindInfos.Where(f => f.AnzeigeText == "Um Krankenhaustagegeld zu erhalten" || f.Schluessel == "BeratungBegruendungRisikoPro").ToList();
+            Assert.Equal(2, felder.Select(f => f.Schluessel).Distinct().Count());
+            Assert.Equal("BeratungBegruendungKrankenhaustagegeld", felder.Single(f => f.AnzeigeText == "Um Krankenhaustagegeld zu erhalten").Schluessel);
+        }
+    }
+}
