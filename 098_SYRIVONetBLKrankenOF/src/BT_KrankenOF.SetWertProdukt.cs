@@ -979,7 +979,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // VorgabePflege Block
                 case "PflegeTagessatzFest":
 
-                    // Both "Kompakt" and "Standard" set the same mode. Any other text leaves the
+                    // "Kompakt" and "Standard" each set their own mode. Any other text leaves the
                     // previous mode unchanged.
                     if (_erfassungInfo.WertText() == "Kompakt")
                     {
@@ -987,7 +987,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                     else if (_erfassungInfo.WertText() == "Standard")
                     {
-                        this.m_pflegeVorgabe = BT_ST_Berechnungsmodus.VorgabePflegeKompakt;
+                        this.m_pflegeVorgabe = BT_ST_Berechnungsmodus.Standard;
                     }
 
                     break;

@@ -36,5 +36,16 @@ namespace Program.Tests.Kranken
             Assert.Equal(2, felder.Select(f => f.Schluessel).Distinct().Count());
             Assert.Equal("BeratungBegruendungKrankenhaustagegeld", felder.Single(f => f.AnzeigeText == "Um Krankenhaustagegeld zu erhalten").Schluessel);
         }
+
+        /// <summary>
+        /// Die Pflegevorgabe "Standard" bleibt gewählt (auch sie setzte den Modus Kompakt).
+        /// </summary>
+        [Fact]
+        public void Pflegevorgabe_Standard_bleibt_gewaehlt()
+        {
+            var rechner = new BT_KrankenOF();
+            rechner.SetWertProdukt(new BT_ErfassungsfeldInfo<string> { Schluessel = "PflegeTagessatzFest", Wert = "Standard" }, null);
+            Assert.Equal("Standard", rechner.GetWertProdukt(new BT_ErfassungsfeldInfo<string> { Schluessel = "PflegeTagessatzFest" }, null));
+        }
     }
 }
