@@ -47,5 +47,22 @@ namespace Program.Tests.Kranken
             rechner.SetWertProdukt(new BT_ErfassungsfeldInfo<string> { Schluessel = "PflegeTagessatzFest", Wert = "Standard" }, null);
             Assert.Equal("Standard", rechner.GetWertProdukt(new BT_ErfassungsfeldInfo<string> { Schluessel = "PflegeTagessatzFest" }, null));
         }
+
+        /// <summary>
+        /// Betriebliche KV: die Finanzierung wird auf arbeitgeberfinanziert gestellt, während das Formular noch den
+        /// AN-Anteil der Mischfinanzierung mitschickt; der AN-Anteil ändert an der Finanzierung nichts (er las die
+        /// Vorgabe der Mischfinanzierung, die es nicht mehr gibt: NullReferenceException).
+        /// </summary>
+        [Fact]
+        public void Betriebliche_AN_Anteil_einer_Finanzierung_ohne_Mischung_bleibt_ohne_Wirkung()
+        {
+            var rechner = new BT_BetrieblicheOF();
+            var gruppe = new BT_ErfassungsfeldInfo { Schluessel = "GruppeProdukte_F1" };
+            gruppe.Add(new BT_ErfassungsfeldInfo<string> { Schluessel = "Finanzierung", Wert = "arbeitgeberfinanziert" });
+            gruppe.Add(new BT_ErfassungsfeldInfo<decimal?> { Schluessel = "AnAnteil", Wert = 30m });
+            rechner.SetWert(new List<BT_ErfassungsfeldInfo> { gruppe });
+            Assert.Equal(BT_ST_Finanzierungsform.Arbeitgeberfinanziert, rechner.TAA.Finanzierung[0].FinanzierungArt);
+            Assert.Null(rechner.TAA.Finanzierung[0].VorgabeMischfinanzierung);
+        }
     }
 }

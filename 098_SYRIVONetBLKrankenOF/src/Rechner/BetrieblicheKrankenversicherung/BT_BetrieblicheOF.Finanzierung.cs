@@ -266,6 +266,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanziert)
             {
                 SetAgAnteil(fnum, 100.0M - value);
+                return;
             }
 
             if (fin.VorgabeMischfinanzierung.Prozentsatz.HasValue)
