@@ -183,8 +183,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                     kGeburtsdatum.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     kGeburtsdatum.PflichtFeld = false;
                 }
-
-                kGeburtsdatum.PflichtFeld = true;
+                else
+                {
+                    kGeburtsdatum.PflichtFeld = true;
+                }
             }
 
             kGeburtsdatum.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, SetWertPersonObj, false);

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using SYRIVO.Net.BL.KrankenOF;
+using SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe;
 using SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
+using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using Xunit;
@@ -63,6 +65,48 @@ namespace Program.Tests.Kranken
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { gruppe });
             Assert.Equal(BT_ST_Finanzierungsform.Arbeitgeberfinanziert, rechner.TAA.Finanzierung[0].FinanzierungArt);
             Assert.Null(rechner.TAA.Finanzierung[0].VorgabeMischfinanzierung);
+        }
+
+        /// <summary>
+        /// Beihilfe: ein Antrag, in dem nur der minderjährige Anwärter ein Produkt hat; sein Geburtsdatum ist noch
+        /// nicht erfasst.
+        /// </summary>
+        private static BT_BeihilfeOF BeihilfeNurAnwaerter()
+        {
+            var antrag = new BT_Antrag();
+            var kunde = antrag.NeuePersonErstellenUndHinzufuegen();
+            kunde.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
+            kunde.Geburtsdatum_DateTime = new DateTime(1975, 3, 1);
+            antrag.Versicherungsnehmer = new BT_Versicherungsnehmer { PartnerID = kunde.PartnerID };
+            kunde.SetAbsicherungGewuenscht(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.PKV, false);
+            var anwaerter = antrag.NeuePersonErstellenUndHinzufuegen();
+            anwaerter.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
+            anwaerter.Partnerbeziehung.Add(new BT_Partnerbeziehung { PartnerID = kunde.PartnerID, Art = BT_EnumPartnerbeziehungBasis.SonstigerVerwandter_12 });
+            var produkt = new BT_KrankenProdukt();
+            produkt.VersichertePerson.Add(new BT_VersichertePerson { PartnerID = anwaerter.PartnerID });
+            var verkaufsprodukt = new BT_Verkaufsprodukt();
+            verkaufsprodukt.Produkt.Add(produkt);
+            antrag.Verkaufsprodukt.Add(verkaufsprodukt);
+            return new BT_BeihilfeOF(antrag) { AktuellerBenutzer = SYRIVO.Net.BL.Benutzerverwaltung.API.BT_Benutzerverwaltung.HoleDefaultBenutzer() };
+        }
+
+        /// <summary>Alle Felder des Baums, jedes vor seinen Kindern.</summary>
+        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(IEnumerable<BT_ErfassungsfeldInfo> _efis)
+        {
+            return _efis.Where(e => e != null).SelectMany(e => new[] { e }.Concat(Alle(e.KindInfos)));
+        }
+
+        /// <summary>
+        /// Beihilfe: hat nur der minderjährige Anwärter ein Produkt, ist das verborgene Geburtsdatum des Kunden kein
+        /// Pflichtfeld (es wurde gleich wieder zum Pflichtfeld und sperrte die Seite).
+        /// </summary>
+        [Fact]
+        public void Beihilfe_verborgenes_Geburtsdatum_des_Kunden_ohne_Produkt_ist_kein_Pflichtfeld()
+        {
+            var rechner = BeihilfeNurAnwaerter();
+            rechner.getMinderjAnwaerter().Geburtsdatum_DateTime = new DateTime(2010, 4, 1);
+            var gruppe = Alle(rechner.GetAngebotErfassungsfelder(false)).First(e => e.KindInfos.Any(k => k.Schluessel == "Geburtsdatum"));
+            Assert.False(gruppe.KindInfos.First(k => k.Schluessel == "Geburtsdatum").PflichtFeld);
         }
     }
 }
