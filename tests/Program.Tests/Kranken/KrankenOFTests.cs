@@ -108,5 +108,17 @@ namespace Program.Tests.Kranken
             var gruppe = Alle(rechner.GetAngebotErfassungsfelder(false)).First(e => e.KindInfos.Any(k => k.Schluessel == "Geburtsdatum"));
             Assert.False(gruppe.KindInfos.First(k => k.Schluessel == "Geburtsdatum").PflichtFeld);
         }
+
+        /// <summary>
+        /// Beihilfe: der minderjährige Anwärter hat ein Produkt, aber noch kein Geburtsdatum; die Angebotsseite
+        /// entsteht (NullReferenceException auf der Länge des Geburtsdatums).
+        /// </summary>
+        [Fact]
+        public void Beihilfe_Anwaerter_ohne_Geburtsdatum_laesst_die_Angebotsseite_entstehen()
+        {
+            var rechner = BeihilfeNurAnwaerter();
+            Assert.NotEmpty(rechner.GetAngebotErfassungsfelder(false));
+            Assert.NotNull(rechner.KrankenProdukt(rechner.getMinderjAnwaerter()));
+        }
     }
 }

@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             bool minderjAnwUnvollstaendig = false;
             if (getMinderjAnwaerter() != null && KrankenProdukt(getMinderjAnwaerter()) != null)
             {
-                if (getMinderjAnwaerter().Geschlecht.HasValue && getMinderjAnwaerter().Geburtsdatum_Datum.Length == 10 &&
+                if (getMinderjAnwaerter().Geschlecht.HasValue && getMinderjAnwaerter().Geburtsdatum_Datum != null && getMinderjAnwaerter().Geburtsdatum_Datum.Length == 10 &&
                     getMinderjAnwaerter().Berufstaetigkeit != null && getMinderjAnwaerter().Berufstaetigkeit.StellungImBeruf != null &&
                     !string.IsNullOrEmpty(getMinderjAnwaerter().Berufstaetigkeit.KVBeruf) &&
                     !string.IsNullOrEmpty(Convert.ToString(getMinderjAnwaerter().Berufstaetigkeit.StellungImBeruf.Wert)))
