@@ -460,9 +460,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
     var efiListe = new List<string> { efiSelbstandigSeit.Schluessel, efiAnzMitarb.Schluessel };
     // This condition also hides both fields in the form whenever "StellungBeruf" changes away from
-    // self-employed. It compares against self-employed only, so a freelancer set at runtime hides
-    // them too, while the check above keeps them visible for freelancers.
+    // self-employed and freelance, like the check above.
     var efiGruppeAngabenSelbststaendigeBedingung = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("StellungBeruf", BT_Vergleich.UngleichStr, BT_EnumStellungImBerufBasis.Selbststaendiger_04.Wert.ToString(), efiListe);
+    efiGruppeAngabenSelbststaendigeBedingung.AddBedingungen(BT_Verknuepfung.Und, new BT_EfiBedingung("StellungBeruf", BT_Zugriff.Wert, BT_Vergleich.UngleichStr, BT_EnumStellungImBerufBasis.Freiberufler_05.Wert.ToString()));
 
     BT_DMSchnittstelleErweiterungen.AddBedingung(_gruppe, efiGruppeAngabenSelbststaendigeBedingung);
 
