@@ -768,10 +768,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                         case BT_KrankenEfisVoreinstellungen.GruppeVariante1:
                                             foreach (BT_ErfassungsfeldInfo _kind in kindEfi.KindInfos)
                                             {
-                                                if (_kind.Schluessel != BT_Kompass_Fragen.BedarfBundesland)
+                                                if (_kind.Schluessel == BT_Kompass_Fragen.BedarfBundesland)
                                                 {
-                                                    // The state field itself is skipped here, as it was
-                                                    // already set in the first pass.
+                                                    // Only the state field is taken here: its allowances
+                                                    // need the states of all three variants from the
+                                                    // first pass.
                                                     BT_Verkaufsprodukt produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (produkt1 != null)
                                                     {
@@ -803,7 +804,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                         case BT_KrankenEfisVoreinstellungen.GruppeVariante2:
                                             foreach (BT_ErfassungsfeldInfo _kind in kindEfi.KindInfos)
                                             {
-                                                if (_kind.Schluessel != BT_Kompass_Fragen.BedarfBundesland)
+                                                if (_kind.Schluessel == BT_Kompass_Fragen.BedarfBundesland)
                                                 {
                                                     BT_Verkaufsprodukt produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (produkt1 != null)
@@ -830,7 +831,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                         case BT_KrankenEfisVoreinstellungen.GruppeVariante3:
                                             foreach (BT_ErfassungsfeldInfo _kind in kindEfi.KindInfos)
                                             {
-                                                if (_kind.Schluessel != BT_Kompass_Fragen.BedarfBundesland)
+                                                if (_kind.Schluessel == BT_Kompass_Fragen.BedarfBundesland)
                                                 {
                                                     BT_Verkaufsprodukt produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (produkt1 != null)
