@@ -17,11 +17,13 @@ namespace Program.Tests.Bav
             }
         }
 
+        /// <summary>
+        /// Der Folgevertrag (RALDATOR) hat keinen Partner mit der ID der versicherten Person; das Geschlecht wird dort
+        /// auch für die fehlende Person gesetzt, und die versicherte Person bekommt ihre Anrede.
+        /// </summary>
         [Fact]
         public void Geschlecht_ohne_Person_im_Folgevertrag_setzt_die_Anrede()
         {
-            // The follow-up contract (RALDATOR) holds no partner with the insured person's ID, so
-            // the gender is also set for a missing person there; the insured person gets it.
             var rechner = new Auslagerung();
             rechner.TAA.WeitereTAAs.Add(new BT_Antrag());
             var geschlecht = new BT_ErfassungsfeldInfo<string> { Schluessel = "GeschlechtVp" };

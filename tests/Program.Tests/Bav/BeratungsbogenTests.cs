@@ -14,11 +14,13 @@ namespace Program.Tests.Bav
 {
     public class BeratungsbogenTests
     {
+        /// <summary>
+        /// Beratungsbogen des Arbeitgebers: ein bestehender Vertrag mit Vorgabe Bruttobeitrag und 100 EUR
+        /// Arbeitnehmerbeitrag; die Arbeitnehmerfinanzierung behält die 100 EUR.
+        /// </summary>
         [Fact]
         public void Arbeitnehmerfinanzierung_behaelt_den_Arbeitnehmerbeitrag_des_bisherigen_Vertrags()
         {
-            // Employer advice form: an existing contract with gross contribution default and an
-            // employee contribution of 100; choosing employee financing keeps the 100.
             var rechner = new BT_PensionskasseRechner();
             rechner.GetTabErfassungsfeld("Produkt", false);
             var beratung = new BT_BeratungsbogenOF(rechner.Daten, null).GetBeratungArbeitgeber(true);

@@ -8,11 +8,13 @@ namespace Program.Tests.Bav
 {
     public class VersicherungsschutzTests
     {
+        /// <summary>
+        /// Pensionskassenrechner (D's XC): die Hinterbliebenenrente mit 60 % der Altersrente wird als 60 gespeichert,
+        /// nicht wie ein Monatsbetrag umgerechnet.
+        /// </summary>
         [Fact]
         public void Hinterbliebenenrente_in_Prozent_bleibt_der_eingegebene_Prozentsatz()
         {
-            // The pension-fund calculator (D's XC): the survivors' pension as 60 % of the old-age
-            // pension is stored as 60, not converted like a monthly amount.
             var rechner = new BT_PensionskasseRechner();
             var art = new BT_ErfassungsfeldInfo<string> { Schluessel = "HinterbliebenenRenteArt" };
             art.SetWert("Prozentsatz");

@@ -23,11 +23,13 @@ namespace Program.Tests.Bav
                 yield return kind;
         }
 
+        /// <summary>
+        /// Wertkonto (D's WK): eine einmalige Entnahme mit 60; rückt das Geburtsdatum fünf Jahre später, rückt die
+        /// Entnahme mit und bleibt beim Alter 60.
+        /// </summary>
         [Fact]
         public void Einmalige_Entnahme_folgt_dem_geaenderten_Geburtsdatum()
         {
-            // Value account (D's WK): a one-off withdrawal at 60; when the birth date moves five
-            // years later, the withdrawal moves with it and stays at age 60.
             var rechner = new BT_WertkontoRechner();
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { Feld<DateTime?>("GebDatVp", new DateTime(1985, 5, 15)) });
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { Feld<bool?>("stoerfallJaNein", true), Feld<int?>("einmaligeEntnahmeAlter", 60) });
