@@ -16,13 +16,6 @@ namespace Program.Tests.Bav
             return efi;
         }
 
-        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(BT_ErfassungsfeldInfo efi)
-        {
-            yield return efi;
-            foreach (var kind in efi.KindInfos.SelectMany(Alle))
-                yield return kind;
-        }
-
         /// <summary>
         /// Wertkonto (D's WK): eine einmalige Entnahme mit 60; rückt das Geburtsdatum fünf Jahre später, rückt die
         /// Entnahme mit und bleibt beim Alter 60.
@@ -36,7 +29,7 @@ namespace Program.Tests.Bav
 
             rechner.SetWert(new List<BT_ErfassungsfeldInfo> { Feld<DateTime?>("GebDatVp", new DateTime(1990, 5, 15)) });
 
-            var alter = Alle(rechner.GetTabErfassungsfeld("Produkt", false)).First(x => x.Schluessel == "einmaligeEntnahmeAlter");
+            var alter = Leben.SterbegeldRechnerTests.Felder(rechner.GetTabErfassungsfeld("Produkt", false)).First(x => x.Schluessel == "einmaligeEntnahmeAlter");
             Assert.Equal(60, ((BT_ErfassungsfeldInfo<int?>)alter).Wert);
         }
     }

@@ -90,12 +90,6 @@ namespace Program.Tests.Kranken
             return new BT_BeihilfeOF(antrag) { AktuellerBenutzer = SYRIVO.Net.BL.Benutzerverwaltung.API.BT_Benutzerverwaltung.HoleDefaultBenutzer() };
         }
 
-        /// <summary>Alle Felder des Baums, jedes vor seinen Kindern.</summary>
-        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(IEnumerable<BT_ErfassungsfeldInfo> _efis)
-        {
-            return _efis.Where(e => e != null).SelectMany(e => new[] { e }.Concat(Alle(e.KindInfos)));
-        }
-
         /// <summary>
         /// Beihilfe: hat nur der minderjährige Anwärter ein Produkt, ist das verborgene Geburtsdatum des Kunden kein
         /// Pflichtfeld (es wurde gleich wieder zum Pflichtfeld und sperrte die Seite).
@@ -105,7 +99,7 @@ namespace Program.Tests.Kranken
         {
             var rechner = BeihilfeNurAnwaerter();
             rechner.getMinderjAnwaerter().Geburtsdatum_DateTime = new DateTime(2010, 4, 1);
-            var gruppe = Alle(rechner.GetAngebotErfassungsfelder(false)).First(e => e.KindInfos.Any(k => k.Schluessel == "Geburtsdatum"));
+            var gruppe = rechner.GetAngebotErfassungsfelder(false).SelectMany(Leben.SterbegeldRechnerTests.Felder).First(e => e.KindInfos.Any(k => k.Schluessel == "Geburtsdatum"));
             Assert.False(gruppe.KindInfos.First(k => k.Schluessel == "Geburtsdatum").PflichtFeld);
         }
 
